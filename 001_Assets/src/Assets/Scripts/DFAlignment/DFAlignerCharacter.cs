@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DFAlignerCharacter : JAnimatedSprite {
+  public DFAlignerCharacter() {
+  }
+}

@@ -1,0 +1,626 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+
+using UnityEngine;
+
+using Boo.Lang.Runtime;
+
+using Core;
+
+using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
+
+public partial class DFLobbyMaster : JObject
+{
+	public override void RefreshLayout (bool a)
+	{
+		DFLobbyMaster tcf = this;
+		int[] columns = new int[EmbeddedResourceLoader.GetInt (129087)];
+		EmbeddedResourceLoader.InitArray (columns, 129091);
+		int num = EmbeddedResourceLoader.GetInt (129116);
+		if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			battleButton.SetVisible (EmbeddedResourceLoader.GetInt (129120) != 0);
+			battleButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129124), EmbeddedResourceLoader.GetInt (129128), columns [num], EmbeddedResourceLoader.GetInt (129132)));
+			num += EmbeddedResourceLoader.GetInt (129136);
+		} else {
+			battleButton.SetVisible (EmbeddedResourceLoader.GetInt (129140) != 0);
+		}
+		if (!RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			num += EmbeddedResourceLoader.GetInt (129144);
+			for (int i = EmbeddedResourceLoader.GetInt (129148); i < columns.Length; i += EmbeddedResourceLoader.GetInt (129156)) {
+				columns [i] += EmbeddedResourceLoader.GetInt (129152);
+			}
+		}
+		teamButton.SetVisible (EmbeddedResourceLoader.GetInt (129160) != 0);
+		teamButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129164), EmbeddedResourceLoader.GetInt (129168), columns [num], EmbeddedResourceLoader.GetInt (129172)));
+		num += EmbeddedResourceLoader.GetInt (129176);
+		if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			fusionButton.SetVisible (EmbeddedResourceLoader.GetInt (129180) != 0);
+			fusionButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129184), EmbeddedResourceLoader.GetInt (129188), columns [num], EmbeddedResourceLoader.GetInt (129192)));
+			num += EmbeddedResourceLoader.GetInt (129196);
+		} else {
+			fusionButton.SetVisible (EmbeddedResourceLoader.GetInt (129200) != 0);
+		}
+		if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			magiclabButton.SetVisible (EmbeddedResourceLoader.GetInt (129204) != 0);
+			magiclabButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129208), EmbeddedResourceLoader.GetInt (129212), columns [num], EmbeddedResourceLoader.GetInt (129216)));
+			num += EmbeddedResourceLoader.GetInt (129220);
+			JSprite jSprite = (JSprite)magiclabButton.FindChild (SecondaryResourceLoader.GetString (162796));
+			JObject jObject = magiclabButton.FindChild (SecondaryResourceLoader.GetString (9791));
+			JObject jObject2 = magiclabButton.FindChild (SecondaryResourceLoader.GetString (162815));
+			JObject jObject3 = magiclabButton.FindChild (SecondaryResourceLoader.GetString (7764));
+			JDynamicText jDynamicText2 = (JDynamicText)jObject3.FindChild (SecondaryResourceLoader.GetString (9791));
+			if (PlayerProgress.GetInstance ().IsFeatureUnlocked (SecondaryResourceLoader.GetString (162836))) {
+				bool flag = jSprite.SetSprite5 (SecondaryResourceLoader.GetString (162849));
+				jObject.SetVisible (EmbeddedResourceLoader.GetInt (129224) != 0);
+				jObject2.SetVisible (EmbeddedResourceLoader.GetInt (129228) != 0);
+				magiclabButton.SetClickHandler (new CompilerGenerated.VoidCallback (this.StartRewardRoutine2));
+				int num2 = PlayerProgress.GetInstance ().GetPendingCount () + PlayerProgress.GetInstance ().GetUnreadCount ();
+				if (num2 > EmbeddedResourceLoader.GetInt (129232)) {
+					jObject3.SetVisible (EmbeddedResourceLoader.GetInt (129236) != 0);
+					string text = num2.ToString ();
+					jDynamicText2.SetText (text);
+					jObject3.SetSize (new Vector4 (EmbeddedResourceLoader.GetInt (129240), EmbeddedResourceLoader.GetInt (129244), text.Length * EmbeddedResourceLoader.GetInt (129248) + EmbeddedResourceLoader.GetInt (129252), EmbeddedResourceLoader.GetInt (129256)));
+				} else {
+					jObject3.SetVisible (EmbeddedResourceLoader.GetInt (129260) != 0);
+				}
+			} else {
+				bool flag2 = jSprite.SetSprite5 (SecondaryResourceLoader.GetString (162868));
+				jObject.SetVisible (EmbeddedResourceLoader.GetInt (129264) != 0);
+				jObject2.SetVisible (EmbeddedResourceLoader.GetInt (129268) != 0);
+				magiclabButton.SetClickHandler (new CompilerGenerated.VoidCallback (this.ShowOverlayNotice));
+				jObject3.SetVisible (EmbeddedResourceLoader.GetInt (129272) != 0);
+			}
+		} else {
+			magiclabButton.SetVisible (EmbeddedResourceLoader.GetInt (129276) != 0);
+		}
+		if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			equipButton.SetVisible (EmbeddedResourceLoader.GetInt (129280) != 0);
+			equipButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129284), EmbeddedResourceLoader.GetInt (129288), columns [num], EmbeddedResourceLoader.GetInt (129292)));
+			num += EmbeddedResourceLoader.GetInt (129296);
+			JSprite jSprite3 = (JSprite)equipButton.FindChild (SecondaryResourceLoader.GetString (162907));
+			JObject jObject4 = equipButton.FindChild (SecondaryResourceLoader.GetString (9791));
+			JObject jObject5 = equipButton.FindChild (SecondaryResourceLoader.GetString (162815));
+			if (PlayerProgress.GetInstance ().IsFeatureUnlocked (SecondaryResourceLoader.GetString (13241))) {
+				bool flag3 = jSprite3.SetSprite5 (SecondaryResourceLoader.GetString (162928));
+				jObject4.SetVisible (EmbeddedResourceLoader.GetInt (129300) != 0);
+				jObject5.SetVisible (EmbeddedResourceLoader.GetInt (129304) != 0);
+				equipButton.SetClickHandler (new CompilerGenerated.VoidCallback (this.OpenEquipView));
+			} else {
+				bool flag4 = jSprite3.SetSprite5 (SecondaryResourceLoader.GetString (162951));
+				jObject4.SetVisible (EmbeddedResourceLoader.GetInt (129308) != 0);
+				jObject5.SetVisible (EmbeddedResourceLoader.GetInt (129312) != 0);
+				equipButton.SetClickHandler (new CompilerGenerated.VoidCallback (this.ShowOverlayDetail));
+			}
+		} else {
+			equipButton.SetVisible (EmbeddedResourceLoader.GetInt (129316) != 0);
+		}
+		JSprite jSprite4 = (JSprite)previewButton.FindChild (SecondaryResourceLoader.GetString (162994));
+		JObject jObject6 = previewButton.FindChild (SecondaryResourceLoader.GetString (9791));
+		JObject jObject7 = previewButton.FindChild (SecondaryResourceLoader.GetString (162815));
+		if (PlayerProgress.GetInstance ().IsFeatureUnlocked (SecondaryResourceLoader.GetString (6495))) {
+			bool flag5 = jSprite4.SetSprite5 (SecondaryResourceLoader.GetString (163007));
+			jObject6.SetVisible (EmbeddedResourceLoader.GetInt (129320) != 0);
+			jObject7.SetVisible (EmbeddedResourceLoader.GetInt (129324) != 0);
+		} else {
+			bool flag6 = jSprite4.SetSprite5 (SecondaryResourceLoader.GetString (163032));
+			jObject6.SetVisible (EmbeddedResourceLoader.GetInt (129328) != 0);
+			jObject7.SetVisible (EmbeddedResourceLoader.GetInt (129332) != 0);
+		}
+		previewButton.SetVisible (EmbeddedResourceLoader.GetInt (129336) != 0);
+		previewButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129340), EmbeddedResourceLoader.GetInt (129344), columns [num], EmbeddedResourceLoader.GetInt (129348)));
+		num += EmbeddedResourceLoader.GetInt (129352);
+		if (!RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			questButton.SetVisible (EmbeddedResourceLoader.GetInt (129356) != 0);
+			questButton.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129360), EmbeddedResourceLoader.GetInt (129364), columns [num], EmbeddedResourceLoader.GetInt (129368)));
+			num += EmbeddedResourceLoader.GetInt (129372);
+		} else {
+			questButton.SetVisible (EmbeddedResourceLoader.GetInt (129376) != 0);
+		}
+		battleButton.SetEnabled (EmbeddedResourceLoader.GetInt (129380) != 0);
+		teamButton.SetEnabled (EmbeddedResourceLoader.GetInt (129384) != 0);
+		fusionButton.SetEnabled (EmbeddedResourceLoader.GetInt (129388) != 0);
+		magiclabButton.SetEnabled (EmbeddedResourceLoader.GetInt (129392) != 0);
+		equipButton.SetEnabled (EmbeddedResourceLoader.GetInt (129396) != 0);
+		cancelButton.SetEnabled (EmbeddedResourceLoader.GetInt (129400) != 0);
+		FilterButton.SetEnabled (EmbeddedResourceLoader.GetInt (129404) != 0);
+		confirmButton.SetEnabled (EmbeddedResourceLoader.GetInt (129408) != 0);
+		closeButton.SetEnabled (EmbeddedResourceLoader.GetInt (129412) != 0);
+		chattingPanel.SetVisible (EmbeddedResourceLoader.GetInt (129416) != 0);
+		buttonPool.SetVisible (EmbeddedResourceLoader.GetInt (129420) != 0);
+		if (tcf.currentScene == null && RuntimeServices.EqualityOperator (tcf.lobbyState, null) && RuntimeServices.EqualityOperator (tcf.ServerConnection, null)) {
+			scrollArea.EnableSwipe ();
+		}
+		bottomBar.SetVisible (EmbeddedResourceLoader.GetInt (129424) != 0);
+		footerPanel.ClearEffects ();
+		BackButton.ClearEffects ();
+		if (!a) {
+			footerPanel.SetVisible (EmbeddedResourceLoader.GetInt (129428) != 0);
+			footerPanel.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129432), EmbeddedResourceLoader.GetInt (129436), EmbeddedResourceLoader.GetInt (129440), EmbeddedResourceLoader.GetInt (129444)));
+			footerPanel.AddEffect (new ShakeTween (new Vector4 (EmbeddedResourceLoader.GetInt (129448), EmbeddedResourceLoader.GetInt (129452), EmbeddedResourceLoader.GetInt (129456), EmbeddedResourceLoader.GetInt (129460)), EmbeddedResourceLoader.GetFloat (129464)));
+			headerPanel.ClearEffects ();
+			headerPanel.SetVisible (EmbeddedResourceLoader.GetInt (129468) != 0);
+			headerPanel.SetPosition (tcf.headerOffset + new Vector4 (EmbeddedResourceLoader.GetInt (129472), EmbeddedResourceLoader.GetInt (129476), EmbeddedResourceLoader.GetInt (129480), EmbeddedResourceLoader.GetInt (129484)));
+			headerPanel.AddEffect (new ShakeTween (tcf.headerOffset, EmbeddedResourceLoader.GetFloat (129488)));
+			if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+				if (tcf.currentScene == null && RuntimeServices.EqualityOperator (tcf.lobbyState, null) && DFUITutorial.GetInstance ().GetTitle () == null) {
+					tcf.ShowMenuButton (EmbeddedResourceLoader.GetInt (129492) != 0);
+					chattingPanel.ClearEffects ();
+					chattingPanel.SetVisible (EmbeddedResourceLoader.GetInt (129496) != 0);
+					chattingPanel.SetPosition (tcf.ComputeChattingOffset () + new Vector4 (EmbeddedResourceLoader.GetInt (129500), EmbeddedResourceLoader.GetInt (129504), EmbeddedResourceLoader.GetInt (129508), EmbeddedResourceLoader.GetInt (129512)));
+					chattingPanel.AddEffect (new ShakeTween (tcf.ComputeChattingOffset (), EmbeddedResourceLoader.GetFloat (129516)));
+					tcf.RefreshLobbyButtons ();
+					buttonPool.ClearEffects ();
+					buttonPool.SetVisible (EmbeddedResourceLoader.GetInt (129520) != 0);
+					buttonPool.SetPosition (tcf.ComputeDialogOffset () + new Vector4 (EmbeddedResourceLoader.GetInt (129524), EmbeddedResourceLoader.GetInt (129528), EmbeddedResourceLoader.GetInt (129532), EmbeddedResourceLoader.GetInt (129536)));
+					buttonPool.AddEffect (new ShakeTween (tcf.ComputeDialogOffset (), EmbeddedResourceLoader.GetFloat (129540)));
+				}
+				accountBar.RefreshPartyInfo ();
+			}
+			accountBar.ClearEffects ();
+			accountBar.SetVisible (EmbeddedResourceLoader.GetInt (129544) != 0);
+			accountBar.SetPosition (tcf.accountBarBounds + new Vector4 (EmbeddedResourceLoader.GetInt (129548), EmbeddedResourceLoader.GetInt (129552), EmbeddedResourceLoader.GetInt (129556), EmbeddedResourceLoader.GetInt (129560)));
+			accountBar.AddEffect (new ShakeTween (tcf.accountBarBounds, EmbeddedResourceLoader.GetFloat (129564)));
+			BackButton.AddEffectWithRepeat (new ScaleTween (BackButton.GetAlpha (), EmbeddedResourceLoader.GetInt (129568), EmbeddedResourceLoader.GetFloat (129572)), EmbeddedResourceLoader.GetInt (129576), EmbeddedResourceLoader.GetInt (129580) != 0);
+		} else {
+			footerPanel.SetAlpha (EmbeddedResourceLoader.GetInt (129584));
+			footerPanel.SetVisible (EmbeddedResourceLoader.GetInt (129588) != 0);
+			footerPanel.SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129592), EmbeddedResourceLoader.GetInt (129596), EmbeddedResourceLoader.GetInt (129600), EmbeddedResourceLoader.GetInt (129604)));
+			headerPanel.SetPosition (tcf.headerOffset);
+			headerPanel.SetVisible (EmbeddedResourceLoader.GetInt (129608) != 0);
+			if (RuntimeServices.EqualityOperator (ServerConnection, null)) {
+				if (tcf.currentScene == null && RuntimeServices.EqualityOperator (tcf.lobbyState, null) && DFUITutorial.GetInstance ().GetTitle () == null) {
+					tcf.ShowMenuButton (EmbeddedResourceLoader.GetInt (129612) != 0);
+					chattingPanel.SetPosition (tcf.ComputeChattingOffset ());
+					chattingPanel.SetVisible (EmbeddedResourceLoader.GetInt (129616) != 0);
+					tcf.RefreshLobbyButtons ();
+					buttonPool.SetPosition (tcf.ComputeDialogOffset ());
+					buttonPool.SetVisible (EmbeddedResourceLoader.GetInt (129620) != 0);
+				}
+				accountBar.RefreshPartyInfo ();
+			}
+			accountBar.SetPosition (tcf.accountBarBounds);
+			accountBar.SetVisible (EmbeddedResourceLoader.GetInt (129624) != 0);
+			BackButton.SetVisible (EmbeddedResourceLoader.GetInt (129628) != 0);
+		}
+		if (!RuntimeServices.EqualityOperator (ServerConnection, null)) {
+			BackButton.ClearEffects ();
+			BackButton.SetAlpha (EmbeddedResourceLoader.GetInt (129632));
+			BackButton.SetVisible (EmbeddedResourceLoader.GetInt (129636) != 0);
+		}
+		tcf.UpdateStaminaIcon ();
+		quickQuestBar.RefreshQuest ();
+	}
+
+	private void SelectSlot (int a)
+	{
+		ItemIndex tcg = new ItemIndex ();
+		tcg.Index = a;
+		BoardCharacters [tcg.Index].SetClickHandler (new CompilerGenerated.VoidCallback (new ItemClickHandler (tcg, this).OnItemClicked));
+	}
+
+	public override void SetLeadCharacterVisible (bool a)
+	{
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129640)].SetVisible (a);
+	}
+
+	public override void CheckRunningSkill ()
+	{
+		if (BoardCharacters [EmbeddedResourceLoader.GetInt (129644)].HasRunningSkill ()) {
+			BoardCharacters [EmbeddedResourceLoader.GetInt (129648)].NotifyRunningSkill ();
+		}
+	}
+
+	public override void SetLeadCharacter (string a)
+	{
+		SpriteCache.GetInstance ().Preload (a);
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129652)].LoadCharacterSprite (a);
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129656)].SetIdleAnimation ();
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129660)].SetScale (EmbeddedResourceLoader.GetInt (129664));
+	}
+
+	public override void OpenStatusPanel (TutorialStep a)
+	{
+		OpenStatusPanel (a, SecondaryResourceLoader.GetString (110686));
+	}
+
+	public override void OpenStatusPanel (TutorialStep a, string b)
+	{
+		statusPanel.SetParty (a);
+		PushPanel (new CompilerGenerated.VoidCallback (this.CloseStatusPanel), new CompilerGenerated.AssetsLoadedCallable (this.ShowTeamHeroes));
+		statusPanel.ShowPartyView (b);
+	}
+
+	public override void OpenSoulPanel (TutorialStep a)
+	{
+		OpenSoulPanel (a, SecondaryResourceLoader.GetString (110686));
+	}
+
+	public override void OpenSoulPanel (TutorialStep a, string b)
+	{
+		statusPanel.SetParty (a);
+		DFLobbyMaster tcf = this;
+		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.CloseSoulPanel), new CompilerGenerated.AssetsLoadedCallable (this.HideTeamHeroes));
+		tcf.statusPanel.ShowSoulView (b);
+	}
+
+	private void ShowIntro ()
+	{
+		statusPanel.OpenPanelFor (SecondaryResourceLoader.GetString (18119));
+		RefreshLayout (EmbeddedResourceLoader.GetInt (129668) != 0);
+	}
+
+	public override void OpenFusionPanel (string a, TutorialStep b, string d)
+	{
+		DFLobbyMaster tcf = this;
+		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.LoadLobbyData), new CompilerGenerated.AssetsLoadedCallable (this.StartEquipRoutine));
+		tcf.fusionPanel.Open (a, b, d);
+	}
+
+	private void StartRefresh ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.RefreshRoutine ());
+	}
+
+	private IEnumerator RefreshRoutine ()
+	{
+		return new RefreshRoutine2 (this).GetEnumerator ();
+	}
+
+	public override void BeginConnect (string a, TutorialStep b)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ConnectCoroutine (a, b));
+	}
+
+	private IEnumerator ConnectCoroutine (string a, TutorialStep b)
+	{
+		return new ConnectGenerator (a, b, this).GetEnumerator ();
+	}
+
+	public override void RefreshFusion (string a, TutorialStep b)
+	{
+		statusPanel.SetParty (b);
+		statusPanel.ShowPartyView (SecondaryResourceLoader.GetString (110686));
+		fusionPanel.Refresh (SecondaryResourceLoader.GetString (110686));
+	}
+
+	public override void BeginCleanup (string a, TutorialStep b)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.CleanupCoroutine (a, b));
+	}
+
+	private IEnumerator CleanupCoroutine (string a, TutorialStep b)
+	{
+		return new CleanupGenerator (b, this).GetEnumerator ();
+	}
+
+	public override void ApplyConfig (TutorialStep a, bool b)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ApplyConfigCoroutine (a, b));
+	}
+
+	private IEnumerator ApplyConfigCoroutine (TutorialStep a, bool b)
+	{
+		return new ApplyConfigRoutine (a, b, this).GetEnumerator ();
+	}
+
+	public override void SelectHero (TutorialStep a)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.HeroSelectCoroutine (a));
+	}
+
+	private IEnumerator HeroSelectCoroutine (TutorialStep a)
+	{
+		return new HeroSelectRoutine (a, this).GetEnumerator ();
+	}
+
+	public override void RemoveHero (TutorialStep a)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.HeroRemoveCoroutine (a));
+	}
+
+	private IEnumerator HeroRemoveCoroutine (TutorialStep a)
+	{
+		return new HeroRemoveRoutine (a, this).GetEnumerator ();
+	}
+
+	public override void MoveHero (TutorialStep a)
+	{
+		DFLobbyMaster tcf = this;
+		tcf.StartCoroutine_Auto (tcf.HeroMoveCoroutine (a));
+	}
+
+	private IEnumerator HeroMoveCoroutine (TutorialStep a)
+	{
+		return new HeroMoveRoutine (a, this).GetEnumerator ();
+	}
+
+	public override void BeginChat (string a, string b)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ChatCoroutine (a, b));
+	}
+
+	private IEnumerator ChatCoroutine (string a, string b)
+	{
+		return new ChatRoutine2 (a, b, this).GetEnumerator ();
+	}
+
+	private void StartRefreshRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.CloseLobbyCoroutine ());
+	}
+
+	private IEnumerator CloseLobbyCoroutine ()
+	{
+		return new CloseLobbyRoutine (this).GetEnumerator ();
+	}
+
+	private void StartDungeonRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.DungeonCoroutine ());
+	}
+
+	private IEnumerator DungeonCoroutine ()
+	{
+		return new DungeonRoutine (this).GetEnumerator ();
+	}
+
+	private void CheckPendingCallbacks ()
+	{
+		DFLobbyMaster tcf = this;
+		if (callbackStack.Count == 0 && PlayerProgress.GetInstance ().HasPendingRequest ()) {
+			DFOverlay.GetInstance ().ShowBusy ();
+			Coroutine coroutine = DFNetwork.GetInstance ().RequestCountCoroutine (DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback (this.HandleLeaderboardReply));
+			return;
+		}
+		tcf.ShowQuestPanel ();
+	}
+
+	private void ShowQuestPanel ()
+	{
+		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStoreData), new CompilerGenerated.AssetsLoadedCallable (this.StartTutorial));
+		questPanel.ShowPage (SecondaryResourceLoader.GetString (110686));
+	}
+
+	private void ResetQuestPanel ()
+	{
+		questPanel.HandleCommand (SecondaryResourceLoader.GetString (18119));
+		RefreshLayout (EmbeddedResourceLoader.GetInt (129672) != 0);
+	}
+
+	public override void ConnectLobby ()
+	{
+		this.ConnectLobby ((string)null);
+	}
+
+	public override void ConnectLobby (string a)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ConnectLobbyCoroutine (a));
+	}
+
+	private IEnumerator ConnectLobbyCoroutine (string a)
+	{
+		return new ConnectLobbyRoutine (a, this).GetEnumerator ();
+	}
+
+	private void ShowChapterDungeon (ChapterData a, int b, string d)
+	{
+		string text = SecondaryResourceLoader.GetString (7116);
+
+		string text2 = a.GetId ();
+		if (PlayerProgress.GetInstance ().HasCleared (text2, SecondaryResourceLoader.GetString (7116))) {
+			if (PlayerProgress.GetInstance ().HasCleared (text2, SecondaryResourceLoader.GetString (16649))) {
+				if (PlayerProgress.GetInstance ().HasCleared (text2, SecondaryResourceLoader.GetString (16668)) && DataManager.GetInstance ().IsSpecialChapter (text2)) {
+					text = SecondaryResourceLoader.GetString (110537);
+				} else {
+					text = SecondaryResourceLoader.GetString (16668);
+				}
+			} else if (PlayerProgress.GetInstance ().GetClearCount (text2, SecondaryResourceLoader.GetString (16649)) >= EmbeddedResourceLoader.GetInt (129676)) {
+				text = SecondaryResourceLoader.GetString (16649);
+			}
+		}
+		PushPanel (new CompilerGenerated.VoidCallback (this.OpenDungeonPanel), null);
+		game.GetWorldMap ().SetInteractive (EmbeddedResourceLoader.GetInt (129680) != 0);
+		game.GetWorldMap ().HideMap ();
+		dungeonPanel.ApplySource (a, text, b, d);
+	}
+
+	private void StartHeroRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.PollLobbyCoroutine ());
+	}
+
+	private IEnumerator PollLobbyCoroutine ()
+	{
+		return new PollLobbyRoutine (this).GetEnumerator ();
+	}
+
+	private void StartSquadRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.FusionCoroutine ());
+	}
+
+	private IEnumerator FusionCoroutine ()
+	{
+		return new FusionRoutine (this).GetEnumerator ();
+	}
+
+	public override void SendChat (string a)
+	{
+		DFLobbyMaster tcf = this;
+		tcf.StartCoroutine_Auto (tcf.SendChatCoroutine (a));
+	}
+
+	private IEnumerator SendChatCoroutine (string a)
+	{
+		return new SendChatRoutine (a, this).GetEnumerator ();
+	}
+
+	private void StartHeroSelectRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		tcf.StartCoroutine_Auto (tcf.LeaveLobbyCoroutine ());
+	}
+
+	private IEnumerator LeaveLobbyCoroutine ()
+	{
+		return new LeaveLobbyRoutine (this).GetEnumerator ();
+	}
+
+	private void ShowTeamHeroes ()
+	{
+		teamHeroesPanel.ShowTab (SecondaryResourceLoader.GetString (110686));
+		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStatusData), new CompilerGenerated.AssetsLoadedCallable (this.RequestRankings));
+	}
+
+	private void HideTeamHeroes ()
+	{
+		teamHeroesPanel.ApplyTabState (SecondaryResourceLoader.GetString (18119));
+	}
+
+	private void StartEquipRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		tcf.StartCoroutine_Auto (tcf.ClearSlotsCoroutine ());
+	}
+
+	private IEnumerator ClearSlotsCoroutine ()
+	{
+		return new ClearSlotsRoutine (this).GetEnumerator ();
+	}
+
+	private void StartBoardRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.BoardCoroutine ());
+	}
+
+	public override void SetCloseBadgeVisible (bool a)
+	{
+		closeButton.FindChild (SecondaryResourceLoader.GetString (150203)).SetVisible (a);
+	}
+
+	private IEnumerator BoardCoroutine ()
+	{
+		return new BoardRoutine (this).GetEnumerator ();
+	}
+
+	public override void StartReward ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.RewardCoroutine ());
+	}
+
+	private IEnumerator RewardCoroutine ()
+	{
+		return new RewardRoutine2 (this).GetEnumerator ();
+	}
+
+	private void StartRewardRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.InviteCoroutine ());
+	}
+
+	private IEnumerator InviteCoroutine ()
+	{
+		return new InviteRoutine (this).GetEnumerator ();
+	}
+
+	private void StartReconnectRoutine ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ReconnectCoroutine ());
+	}
+
+	private IEnumerator ReconnectCoroutine ()
+	{
+		return new ReconnectRoutine (this).GetEnumerator ();
+	}
+
+	private void ShowHeroPreview (TutorialStep a)
+	{
+		previewPanel.ApplyAltPanelLayout ();
+
+		SpriteCache.GetInstance ().Preload (a.GetSpriteName ());
+
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129684)].SetVisible (EmbeddedResourceLoader.GetInt (129688) != 0);
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129692)].SetPosition (new Vector4 (EmbeddedResourceLoader.GetInt (129696), EmbeddedResourceLoader.GetInt (129700), EmbeddedResourceLoader.GetInt (129704), EmbeddedResourceLoader.GetInt (129708)));
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129712)].LoadCharacterSprite (a.GetSpriteName ());
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129716)].SetIdleAnimation ();
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129720)].SetScale (EmbeddedResourceLoader.GetInt (129724));
+
+		int depth = EmbeddedResourceLoader.GetInt (129728);
+		Vector3 localPosition = BoardCharacters [EmbeddedResourceLoader.GetInt (129732)].cachedTransform.localPosition;
+		localPosition.z = depth;
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129736)].cachedTransform.localPosition = localPosition;
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129740)].SetDepthOffset (EmbeddedResourceLoader.GetInt (129744));
+
+		List<TutorialStep> lst = new List<TutorialStep> ();
+		lst.Add (a);
+
+		var fakeIsland = new TutorialTrack (lst);
+
+		var trial = new List<int>[EmbeddedResourceLoader.GetInt (129748)];
+		trial [EmbeddedResourceLoader.GetInt (129752)] = new List<int> ();
+		trial [EmbeddedResourceLoader.GetInt (129756)].Add (a.GetIndex ());
+		trial [EmbeddedResourceLoader.GetInt (129760)] = new List<int> ();
+		trial [EmbeddedResourceLoader.GetInt (129764)] = new List<int> ();
+
+		fakeIsland.SetSlotGroups (trial);
+		fakeIsland.SetStartIndex (EmbeddedResourceLoader.GetInt (129768));
+
+		SpriteCache.GetInstance ().PreloadCostume (a.GetCostumeName (), a.GetCostumeVariant ());
+		BoardCharacters [EmbeddedResourceLoader.GetInt (129772)].SetRunningSkillSource (fakeIsland, EmbeddedResourceLoader.GetInt (129776));
+
+		previewPanel.SetVisible (EmbeddedResourceLoader.GetInt (129780) != 0);
+		previewPanel.SetMainPanelActive (EmbeddedResourceLoader.GetInt (129784) != 0);
+		previewPanel.SetSidePanelActive (EmbeddedResourceLoader.GetInt (129788) != 0);
+		previewPanel.RefreshCostumes (a);
+	}
+
+	public override void PlaceTokens (TutorialStep a)
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.PlaceTokensCoroutine (a));
+	}
+
+	private IEnumerator PlaceTokensCoroutine (TutorialStep a)
+	{
+		return new PlaceTokensRoutine (a, this).GetEnumerator ();
+	}
+
+	private void StartTutorial ()
+	{
+		DFLobbyMaster tcf = this;
+		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.CollectAnimationsCoroutine ());
+	}
+
+	private IEnumerator CollectAnimationsCoroutine ()
+	{
+		return new CollectAnimationsRoutine (this).GetEnumerator ();
+	}
+
+	public override void BeginLeave (TutorialStep a)
+	{
+		DFLobbyMaster tcf = this;
+		tcf.StartCoroutine_Auto (tcf.LeaveCoroutine (a));
+	}
+
+	private IEnumerator LeaveCoroutine (TutorialStep a)
+	{
+		return new LeaveRoutine (a, this).GetEnumerator ();
+	}
+}

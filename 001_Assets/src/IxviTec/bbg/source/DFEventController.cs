@@ -1,0 +1,490 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityScript.Lang;
+using CompilerGenerated;
+using Core;
+
+public partial class DFEventController : JObject
+{
+	private void ResolveNextEvent()
+	{
+		StepRecord step = PlayerProgress.GetInstance().GetPendingStep();
+		string script = PlayerProgress.GetInstance().GetPendingScript();
+		if (step != null)
+		if (!string.IsNullOrEmpty(script))
+		{
+			StartCoroutine_Auto(boardMaster.GetGameController().GetTutorialRunner().RunStep(step, script));
+			return;
+		}
+		PlayerProgress.GetInstance().SetTrack((TutorialTrack)null);
+		StartCoroutine_Auto(boardMaster.GetGameController().GetTutorialRunner().RunScript(SecondaryResourceLoader.ReadString(103514)));
+	}
+	public override void ApplyOptions()
+	{
+		DFAudioPlayer.GetInstance().PlayMusic(SecondaryResourceLoader.ReadString(6357), EmbeddedResourceLoader.ReadInt(74146), EmbeddedResourceLoader.ReadFloat(74150), EmbeddedResourceLoader.ReadInt(74154) != 0);
+		boardMaster.SetCanUseSkill(EmbeddedResourceLoader.ReadInt(74158) != 0);
+		boardMaster.SetCanSwap(EmbeddedResourceLoader.ReadInt(74162) != 0);
+		boardMaster.SetIsFrozen(EmbeddedResourceLoader.ReadInt(74166) != 0);
+		boardMaster.GetGameController().SetDragging(EmbeddedResourceLoader.ReadInt(74170) != 0);
+		boardMaster.GetGameController().GetTouchHandler().Clear();
+	}
+	public override System.Collections.IEnumerator IntroRoutine()
+	{
+		return new DFEventController.HighlightCharacterRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator OutroRoutine()
+	{
+		return new DFEventController.SwapMonstersRoutine(this).GetEnumerator();
+	}
+	public override void UpdateMonsterVisibility()
+	{
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		for (int index = EmbeddedResourceLoader.ReadInt(74174); index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74182))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74178) != 0);
+		}
+	}
+	public override System.Collections.IEnumerator WaitForSpawnRoutine()
+	{
+		return new DFEventController.PlaySoundRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator CharacterRoutine(int characterIndex)
+	{
+		return new DFEventController.DelayedActionRoutine(characterIndex, this).GetEnumerator();
+	}
+	public override void ShowSpriteLayout()
+	{
+		ResetSprites();
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		int index = EmbeddedResourceLoader.ReadInt(74186);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74210))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetAlpha(EmbeddedResourceLoader.ReadInt(74190));
+			monsters[index].AddEffect(new ScaleTween(EmbeddedResourceLoader.ReadInt(74194), EmbeddedResourceLoader.ReadInt(74198), EmbeddedResourceLoader.ReadFloat(74202)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74206) != 0);
+		}
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74214)].PlayClip(SecondaryResourceLoader.ReadString(116188));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74218)].PlayClip(SecondaryResourceLoader.ReadString(116217));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74222)].PlayClip(SecondaryResourceLoader.ReadString(116256));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74226)].SetVisible(EmbeddedResourceLoader.ReadInt(74230) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74234)].SetVisible(EmbeddedResourceLoader.ReadInt(74238) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74242)].SetVisible(EmbeddedResourceLoader.ReadInt(74246) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74250)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74254), EmbeddedResourceLoader.ReadFloat(74258), EmbeddedResourceLoader.ReadInt(74262), EmbeddedResourceLoader.ReadInt(74266)));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74270)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74274), EmbeddedResourceLoader.ReadFloat(74278), EmbeddedResourceLoader.ReadInt(74282), EmbeddedResourceLoader.ReadInt(74286)));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74290)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74294), EmbeddedResourceLoader.ReadFloat(74298), EmbeddedResourceLoader.ReadInt(74302), EmbeddedResourceLoader.ReadInt(74306)));
+		int firstDepth = EmbeddedResourceLoader.ReadInt(74310);
+		Vector3 firstPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74314)].cachedTransform.localPosition;
+		firstPosition.z = firstDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74318)].cachedTransform.localPosition = firstPosition;
+		float secondDepth = EmbeddedResourceLoader.ReadFloat(74322);
+		Vector3 secondPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74326)].cachedTransform.localPosition;
+		secondPosition.z = secondDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74330)].cachedTransform.localPosition = secondPosition;
+		float thirdDepth = EmbeddedResourceLoader.ReadFloat(74334);
+		Vector3 thirdPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74338)].cachedTransform.localPosition;
+		thirdPosition.z = thirdDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74342)].cachedTransform.localPosition = thirdPosition;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74346)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74350), EmbeddedResourceLoader.ReadFloat(74354), EmbeddedResourceLoader.ReadInt(74358), EmbeddedResourceLoader.ReadInt(74362)), EmbeddedResourceLoader.ReadFloat(74366)), EmbeddedResourceLoader.ReadFloat(74370));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74374)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74378), EmbeddedResourceLoader.ReadFloat(74382), EmbeddedResourceLoader.ReadInt(74386), EmbeddedResourceLoader.ReadInt(74390)), EmbeddedResourceLoader.ReadFloat(74394)), EmbeddedResourceLoader.ReadFloat(74398));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74402)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74406), EmbeddedResourceLoader.ReadFloat(74410), EmbeddedResourceLoader.ReadInt(74414), EmbeddedResourceLoader.ReadInt(74418)), EmbeddedResourceLoader.ReadFloat(74422)), EmbeddedResourceLoader.ReadFloat(74426));
+	}
+	public override System.Collections.IEnumerator PlayBattleRoutine()
+	{
+		return new DFEventController.WaitAndShakeRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator ScoreRoutine()
+	{
+		return new DFEventController.MoveMonsterRoutine2(this).GetEnumerator();
+	}
+	public override void ShowAltLayout()
+	{
+		ResetSprites();
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		int index = EmbeddedResourceLoader.ReadInt(74430);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74454))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetAlpha(EmbeddedResourceLoader.ReadInt(74434));
+			monsters[index].AddEffect(new ScaleTween(EmbeddedResourceLoader.ReadInt(74438), EmbeddedResourceLoader.ReadInt(74442), EmbeddedResourceLoader.ReadFloat(74446)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74450) != 0);
+		}
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74458)].PlayClip(SecondaryResourceLoader.ReadString(116265));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74462)].PlayClip(SecondaryResourceLoader.ReadString(116292));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74466)].PlayClip(SecondaryResourceLoader.ReadString(116256));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74470)].SetVisible(EmbeddedResourceLoader.ReadInt(74474) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74478)].SetVisible(EmbeddedResourceLoader.ReadInt(74482) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74486)].SetVisible(EmbeddedResourceLoader.ReadInt(74490) != 0);
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74494)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74498), EmbeddedResourceLoader.ReadFloat(74502), EmbeddedResourceLoader.ReadInt(74506), EmbeddedResourceLoader.ReadInt(74510)));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74514)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74518), EmbeddedResourceLoader.ReadFloat(74522), EmbeddedResourceLoader.ReadInt(74526), EmbeddedResourceLoader.ReadInt(74530)));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74534)].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74538), EmbeddedResourceLoader.ReadFloat(74542), EmbeddedResourceLoader.ReadInt(74546), EmbeddedResourceLoader.ReadInt(74550)));
+		int firstDepth = EmbeddedResourceLoader.ReadInt(74554);
+		Vector3 firstPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74558)].cachedTransform.localPosition;
+		firstPosition.z = firstDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74562)].cachedTransform.localPosition = firstPosition;
+		float secondDepth = EmbeddedResourceLoader.ReadFloat(74566);
+		Vector3 secondPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74570)].cachedTransform.localPosition;
+		secondPosition.z = secondDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74574)].cachedTransform.localPosition = secondPosition;
+		float thirdDepth = EmbeddedResourceLoader.ReadFloat(74578);
+		Vector3 thirdPosition = overlaySprites[EmbeddedResourceLoader.ReadInt(74582)].cachedTransform.localPosition;
+		thirdPosition.z = thirdDepth;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74586)].cachedTransform.localPosition = thirdPosition;
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74590)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74594), EmbeddedResourceLoader.ReadFloat(74598), EmbeddedResourceLoader.ReadInt(74602), EmbeddedResourceLoader.ReadInt(74606)), EmbeddedResourceLoader.ReadFloat(74610)), EmbeddedResourceLoader.ReadFloat(74614));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74618)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74622), EmbeddedResourceLoader.ReadFloat(74626), EmbeddedResourceLoader.ReadInt(74630), EmbeddedResourceLoader.ReadInt(74634)), EmbeddedResourceLoader.ReadFloat(74638)), EmbeddedResourceLoader.ReadFloat(74642));
+		overlaySprites[EmbeddedResourceLoader.ReadInt(74646)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74650), EmbeddedResourceLoader.ReadFloat(74654), EmbeddedResourceLoader.ReadInt(74658), EmbeddedResourceLoader.ReadInt(74662)), EmbeddedResourceLoader.ReadFloat(74666)), EmbeddedResourceLoader.ReadFloat(74670));
+	}
+	public override System.Collections.IEnumerator FlashRoutine()
+	{
+		return new DFEventController.SlowTimeRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator ExitRoutine()
+	{
+		return new DFEventController.SpinCharacterRoutine(this).GetEnumerator();
+	}
+	public override bool IsStateActive()
+	{
+		return (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(eventData, null) ? (eventData.GetName() == SecondaryResourceLoader.ReadString(101939) ? EmbeddedResourceLoader.ReadInt(74678) : EmbeddedResourceLoader.ReadInt(74682)) : EmbeddedResourceLoader.ReadInt(74674)) != 0;
+	}
+	public override System.Collections.IEnumerator TimerRoutine()
+	{
+		return new DFEventController.BuildMonsterSealRoutine(this).GetEnumerator();
+	}
+	private void MoveMonsterRoutine(float delay, DFMonster monster)
+	{
+		DFEventController.MonsterHolder holder = new DFEventController.MonsterHolder();
+		holder.monster = monster;
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(delay, new VoidCallback(new DFEventController.ColorPulse(holder, this).Pulse)));
+	}
+	private void HighlightMonster(float delay, DFMonster monster)
+	{
+		DFEventController.MonsterRef reference = new DFEventController.MonsterRef();
+		reference.monster = monster;
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(delay, new VoidCallback(new DFEventController.ColorFlash(this, reference).Flash)));
+	}
+	private void MoveCharacterRoutine(float delay, DFBoardCharacter character, int count)
+	{
+		DFEventController.CharacterCountState state = new DFEventController.CharacterCountState();
+		state.character = character;
+		state.count = count;
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(delay, new VoidCallback(new DFEventController.StatsUpdater(this, state).Update)));
+	}
+	public override void SetLocked()
+	{
+		isLocked = EmbeddedResourceLoader.ReadInt(74686) != 0;
+	}
+	public override System.Collections.IEnumerator CleanupRoutine()
+	{
+		return new DFEventController.ShowDialogueRoutine(this).GetEnumerator();
+	}
+	public override void OnCharacterSelected(int characterIndex)
+	{
+		DFBoardCharacter[] characters = boardMaster.GetAliveCharacters();
+		characters[characterIndex].HideSpeechBalloon();
+		if (eventData.GetStepType() != EmbeddedResourceLoader.ReadInt(74690))
+		if (eventData.GetStepType() != EmbeddedResourceLoader.ReadInt(74694))
+		{
+			return;
+		}
+		if (characterIndex == 0)
+		boardMaster.GetBoard().ShowHint(EmbeddedResourceLoader.ReadInt(74698));
+		else
+		boardMaster.GetBoard().ShowHint(EmbeddedResourceLoader.ReadInt(74702));
+	}
+	public override void ArrangeMonsters()
+	{
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74706), new VoidCallback(PlayChimeLow)));
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		DFMonster leader = monsters[EmbeddedResourceLoader.ReadInt(74710)];
+		leader.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74714), EmbeddedResourceLoader.ReadInt(74718), EmbeddedResourceLoader.ReadInt(74722), EmbeddedResourceLoader.ReadInt(74726)));
+		leader.SetVisible(EmbeddedResourceLoader.ReadInt(74730) != 0);
+		int count = EmbeddedResourceLoader.ReadInt(74734);
+		int index = EmbeddedResourceLoader.ReadInt(74738);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74746))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			count += EmbeddedResourceLoader.ReadInt(74742);
+		}
+		int slot = EmbeddedResourceLoader.ReadInt(74750);
+		float spacing = EmbeddedResourceLoader.ReadInt(74754);
+		index = EmbeddedResourceLoader.ReadInt(74758);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74790))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74762), EmbeddedResourceLoader.ReadInt(74766), slot * spacing - (count - EmbeddedResourceLoader.ReadInt(74770)) * spacing / EmbeddedResourceLoader.ReadFloat(74774), EmbeddedResourceLoader.ReadInt(74778)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74782) != 0);
+			slot += EmbeddedResourceLoader.ReadInt(74786);
+		}
+	}
+	public override System.Collections.IEnumerator AttackRoutine()
+	{
+		return new DFEventController.CollectItemsRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator DefendRoutine()
+	{
+		return new DFEventController.TintMonstersRoutine(this).GetEnumerator();
+	}
+	public override void ArrangeMonsterLine()
+	{
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74794), new VoidCallback(PlayDrumLow)));
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		DFMonster leader = monsters[EmbeddedResourceLoader.ReadInt(74798)];
+		leader.SetSpecial();
+		leader.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74802), EmbeddedResourceLoader.ReadInt(74806), EmbeddedResourceLoader.ReadInt(74810), EmbeddedResourceLoader.ReadInt(74814)));
+		leader.SetVisible(EmbeddedResourceLoader.ReadInt(74818) != 0);
+		int count = EmbeddedResourceLoader.ReadInt(74822);
+		int index = EmbeddedResourceLoader.ReadInt(74826);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74834))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			count += EmbeddedResourceLoader.ReadInt(74830);
+		}
+		int slot = EmbeddedResourceLoader.ReadInt(74838);
+		float spacing = EmbeddedResourceLoader.ReadInt(74842);
+		index = EmbeddedResourceLoader.ReadInt(74846);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74878))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74850), EmbeddedResourceLoader.ReadInt(74854), slot * spacing - (count - EmbeddedResourceLoader.ReadInt(74858)) * spacing / EmbeddedResourceLoader.ReadFloat(74862), EmbeddedResourceLoader.ReadInt(74866)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74870) != 0);
+			slot += EmbeddedResourceLoader.ReadInt(74874);
+		}
+	}
+	public override System.Collections.IEnumerator HealRoutine()
+	{
+		return new DFEventController.ScaleMonstersRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator ReviveRoutine()
+	{
+		return new DFEventController.FlashBoardRoutine(this).GetEnumerator();
+	}
+	public override void SetupMonsterBlock()
+	{
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74882), new VoidCallback(PlayBellLow)));
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		DFMonster leader = monsters[EmbeddedResourceLoader.ReadInt(74886)];
+		leader.SetSpecial();
+		leader.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74890), EmbeddedResourceLoader.ReadInt(74894), EmbeddedResourceLoader.ReadInt(74898), EmbeddedResourceLoader.ReadInt(74902)));
+		leader.SetVisible(EmbeddedResourceLoader.ReadInt(74906) != 0);
+		int count = EmbeddedResourceLoader.ReadInt(74910);
+		int index = EmbeddedResourceLoader.ReadInt(74914);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74922))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			count += EmbeddedResourceLoader.ReadInt(74918);
+		}
+		int slot = EmbeddedResourceLoader.ReadInt(74926);
+		float spacing = EmbeddedResourceLoader.ReadInt(74930);
+		index = EmbeddedResourceLoader.ReadInt(74934);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74966))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74938), EmbeddedResourceLoader.ReadInt(74942), slot * spacing - (count - EmbeddedResourceLoader.ReadInt(74946)) * spacing / EmbeddedResourceLoader.ReadFloat(74950), EmbeddedResourceLoader.ReadInt(74954)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74958) != 0);
+			slot += EmbeddedResourceLoader.ReadInt(74962);
+		}
+	}
+	public override System.Collections.IEnumerator ExpelRoutine()
+	{
+		return new DFEventController.PulseCharactersRoutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator StunRoutine()
+	{
+		return new DFEventController.BoardSweepCoroutine(this).GetEnumerator();
+	}
+	public override void ChargeMonsterLine()
+	{
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74970), new VoidCallback(PlayHornLow)));
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		DFMonster leader = monsters[EmbeddedResourceLoader.ReadInt(74974)];
+		leader.SetSpecial();
+		leader.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(74978), EmbeddedResourceLoader.ReadInt(74982), EmbeddedResourceLoader.ReadInt(74986), EmbeddedResourceLoader.ReadInt(74990)));
+		leader.SetVisible(EmbeddedResourceLoader.ReadInt(74994) != 0);
+		int count = EmbeddedResourceLoader.ReadInt(74998);
+		int index = EmbeddedResourceLoader.ReadInt(75002);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(75010))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			count += EmbeddedResourceLoader.ReadInt(75006);
+		}
+		int slot = EmbeddedResourceLoader.ReadInt(75014);
+		float spacing = EmbeddedResourceLoader.ReadInt(75018);
+		index = EmbeddedResourceLoader.ReadInt(75022);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(75054))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(75026), EmbeddedResourceLoader.ReadInt(75030), slot * spacing - (count - EmbeddedResourceLoader.ReadInt(75034)) * spacing / EmbeddedResourceLoader.ReadFloat(75038), EmbeddedResourceLoader.ReadInt(75042)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(75046) != 0);
+			slot += EmbeddedResourceLoader.ReadInt(75050);
+		}
+	}
+	public override System.Collections.IEnumerator CurseRoutine()
+	{
+		return new DFEventController.MonsterSweepCoroutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator ShieldRoutine()
+	{
+		return new DFEventController.CharacterSweepCoroutine(this).GetEnumerator();
+	}
+	public override void EvadeMonsterLine()
+	{
+		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(75058), new VoidCallback(PlayGongLow)));
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		DFMonster leader = monsters[EmbeddedResourceLoader.ReadInt(75062)];
+		leader.SetSpecial();
+		leader.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(75066), EmbeddedResourceLoader.ReadInt(75070), EmbeddedResourceLoader.ReadInt(75074), EmbeddedResourceLoader.ReadInt(75078)));
+		leader.SetVisible(EmbeddedResourceLoader.ReadInt(75082) != 0);
+		int count = EmbeddedResourceLoader.ReadInt(75086);
+		int index = EmbeddedResourceLoader.ReadInt(75090);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(75098))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			count += EmbeddedResourceLoader.ReadInt(75094);
+		}
+		int slot = EmbeddedResourceLoader.ReadInt(75102);
+		float spacing = EmbeddedResourceLoader.ReadInt(75106);
+		index = EmbeddedResourceLoader.ReadInt(75110);
+		for (; index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(75142))
+		{
+			if (monsters[index].IsReady())
+			{
+				continue;
+			}
+			monsters[index].SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(75114), EmbeddedResourceLoader.ReadInt(75118), slot * spacing - (count - EmbeddedResourceLoader.ReadInt(75122)) * spacing / EmbeddedResourceLoader.ReadFloat(75126), EmbeddedResourceLoader.ReadInt(75130)));
+			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(75134) != 0);
+			slot += EmbeddedResourceLoader.ReadInt(75138);
+		}
+	}
+	public override System.Collections.IEnumerator BlessRoutine()
+	{
+		return new DFEventController.MonsterTargetCoroutine(this).GetEnumerator();
+	}
+	public override System.Collections.IEnumerator LoadAssetsRoutine(string[] assetNames)
+	{
+		return new DFEventController.StringListCoroutine(assetNames, this).GetEnumerator();
+	}
+	public override void CollectAssets(string[] assetNames, List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, List<AudioClip> sounds)
+	{
+		if (assetNames[EmbeddedResourceLoader.ReadInt(75146)] == SecondaryResourceLoader.ReadString(116329))
+		{
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(114950));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(114950)));
+			SpriteCache.GetInstance().LoadEffectAnimation();
+			animations.Add(SpriteCache.GetInstance().GetEffectAnimation());
+		}
+		else if (assetNames[EmbeddedResourceLoader.ReadInt(75150)] == SecondaryResourceLoader.ReadString(116370))
+		{
+			SpriteCache.GetInstance().LoadEffectAnimation();
+			animations.Add(SpriteCache.GetInstance().GetEffectAnimation());
+			SpriteCache.GetInstance().LoadCollection(SecondaryResourceLoader.ReadString(116427));
+			collections.Add(SpriteCache.GetInstance().GetCollection(SecondaryResourceLoader.ReadString(116427)));
+			SpriteCache.GetInstance().LoadAnimation(SecondaryResourceLoader.ReadString(7020));
+			animations.Add(SpriteCache.GetInstance().GetAnimation(SecondaryResourceLoader.ReadString(7020)));
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(116450));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(116450)));
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(116485));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(116485)));
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(116518));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(116518)));
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(114923));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(114923)));
+		}
+		else if (assetNames[EmbeddedResourceLoader.ReadInt(75154)] == SecondaryResourceLoader.ReadString(116553))
+		{
+			SpriteCache.GetInstance().LoadSound(SecondaryResourceLoader.ReadString(115378));
+			sounds.Add(SpriteCache.GetInstance().GetSound(SecondaryResourceLoader.ReadString(115378)));
+		}
+	}
+	private IEnumerator WaitRoutine()
+	{
+		return new DFEventController.MonsterListCoroutine(this).GetEnumerator();
+	}
+	private IEnumerator SpawnRoutine(int index, int row, int column)
+	{
+		return new DFEventController.SealedMonsterCoroutine(index, row, column, this).GetEnumerator();
+	}
+	private IEnumerator PauseRoutine()
+	{
+		return new DFEventController.ChestOpenCoroutine(this).GetEnumerator();
+	}
+	private IEnumerator DelayRoutine(float delay)
+	{
+		return new DFEventController.MoveCoroutine(delay, this).GetEnumerator();
+	}
+	private IEnumerator OpenChestRoutine(float duration)
+	{
+		NextTickId();
+		DFChest chest = (DFChest)(object)boardMaster.FindByPath(SecondaryResourceLoader.ReadString(116594));
+		boardMaster.GetField().PlayEffect(SecondaryResourceLoader.ReadString(7020), EmbeddedResourceLoader.ReadInt(75158), EmbeddedResourceLoader.ReadInt(75162) != 0, EmbeddedResourceLoader.ReadInt(75166));
+		chest.SetVisible(EmbeddedResourceLoader.ReadInt(75170) != 0);
+		boardMaster.GetField().PlaceSprite(SecondaryResourceLoader.ReadString(116427), new Vector2(EmbeddedResourceLoader.ReadInt(75174), EmbeddedResourceLoader.ReadInt(75178)));
+		boardMaster.GetField().SetDuration(duration);
+		background.AddEffectWithRepeat(new ScaleTween(EmbeddedResourceLoader.ReadInt(75182), EmbeddedResourceLoader.ReadInt(75186), EmbeddedResourceLoader.ReadFloat(75190)), EmbeddedResourceLoader.ReadInt(75194), EmbeddedResourceLoader.ReadInt(75198) != 0);
+		background.SetVisible(EmbeddedResourceLoader.ReadInt(75202) != 0);
+		return UnityRuntimeServices.EmptyEnumerator;
+	}
+	private IEnumerator FadeRoutine(float duration)
+	{
+		return new DFEventController.TimedVectorCoroutine(duration, this).GetEnumerator();
+	}
+	private IEnumerator EmptyRoutine()
+	{
+		return UnityRuntimeServices.EmptyEnumerator;
+	}
+	private IEnumerator ScheduleEffect(float height, float delay, float duration, float offset)
+	{
+		if (delay == EmbeddedResourceLoader.ReadInt(75206))
+		{
+			isDirty = EmbeddedResourceLoader.ReadInt(75210) != 0;
+			LayoutButtonCorners(offset);
+		}
+		else
+		{
+			isDirty = EmbeddedResourceLoader.ReadInt(75214) != 0;
+			hideDelay = EmbeddedResourceLoader.ReadInt(75218);
+			startDelay = delay;
+			durationSeconds = duration;
+			offsetValue = offset;
+			hoverHeight = height;
+		}
+		return UnityRuntimeServices.EmptyEnumerator;
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Core {
+	class AssemblyInfoAttribute : System.Attribute {
+	    public AssemblyInfoAttribute(string str) {}
+	}
+}

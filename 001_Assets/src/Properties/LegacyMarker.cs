@@ -1,0 +1,7 @@
+using System;
+
+namespace Core {
+	[Serializable]
+	public sealed class LegacyMarker {
+	}
+}

@@ -1,0 +1,82 @@
+using JsonFx.Json;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class DFFriendListItem : JObject
+{
+    
+    protected JDynamicText nameText;
+    
+    protected DFButton2 firstButton;
+    
+    protected DFButton2 secondButton;
+    
+    protected DFButton2 thirdButton;
+    
+    protected DFButton2 fourthButton;
+    
+    protected DFHeroPortrait portrait;
+    
+    protected JDynamicText statusText;
+    
+    public DFFriendListItem():
+        base()
+    {
+    }
+    
+    public override void OnInitialize()
+    {
+        this.nameText = ((JDynamicText)(object)((JObject)this).FindByPath("Name"));
+        this.firstButton = ((DFButton2)(object)((JObject)this).FindByPath("FrdLstBattle"));
+        this.secondButton = ((DFButton2)(object)((JObject)this).FindByPath("FrdLstAidReq"));
+        this.thirdButton = ((DFButton2)(object)((JObject)this).FindByPath("FrdLstAidOK"));
+        this.fourthButton = ((DFButton2)(object)((JObject)this).FindByPath("MyBtlBtn"));
+        this.portrait = ((DFHeroPortrait)(object)((JObject)this).FindByPath("HeroPort"));
+        this.statusText = ((JDynamicText)(object)((JObject)this).FindByPath("Caring"));
+    }
+    
+    public override void SetPortrait(string heroID)
+    {
+        portrait.SetPortrait(heroID);
+    }
+    
+    public override void SetPortrait(int heroID)
+    {
+        portrait.SetPortrait(heroID);
+    }
+    public override void setCaring(string str)
+    {
+        statusText.SetText(str);
+    }
+    public override void SetName(string str)
+    {
+        nameText.SetText(str);
+    }
+    public override void SetFirstAction(Boo.Lang.ICallable cb)
+    {
+        firstButton.setCallback(cb);
+    }
+    public override void SetSecondAction(Boo.Lang.ICallable cb)
+    {
+        secondButton.setCallback(cb);
+    }
+    public override void SetThirdAction(Boo.Lang.ICallable cb)
+    {
+        if (!(cb is null))
+        {
+            thirdButton.setCallback(cb);
+            thirdButton.SetEnabled(true);
+        }
+        else
+        {
+            thirdButton.setCallback(null);
+            thirdButton.SetEnabled(false);
+        }
+        
+    }
+    public override void setBtnMyBattleCB(Boo.Lang.ICallable cb)
+    {
+        fourthButton.setCallback(cb);
+    }
+}
