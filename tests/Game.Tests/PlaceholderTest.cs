@@ -1,0 +1,2 @@
+using Xunit;
+public class PlaceholderTest { [Fact] public void Builds() { Assert.True(true); } }
