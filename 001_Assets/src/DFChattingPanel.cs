@@ -43,7 +43,7 @@ public partial class DFChattingPanel : JObject {
 			PlayerPrefs.SetInt(SecondaryResourceLoader.GetString(18864), firstToggleOn ? EmbeddedResourceLoader.GetInt(48429) : EmbeddedResourceLoader.GetInt(48433));
 			
 			if(!firstToggleOn && !isFiltering) {
-				actionOnSetting2();
+				actionOnSetting2.Call(new object[0]);
 			}	
 		});
 		actionOnSetting2 = new VoidCallback(() => {
@@ -51,7 +51,7 @@ public partial class DFChattingPanel : JObject {
 			closeButton.FindChild(SecondaryResourceLoader.GetString(17489)).SetVisible(isFiltering);
 			PlayerPrefs.SetInt(SecondaryResourceLoader.GetString(18923), isFiltering ? EmbeddedResourceLoader.GetInt(48445) : EmbeddedResourceLoader.GetInt(48449));
 			if(!firstToggleOn && !isFiltering) {
-				actionOnSetting1();
+				actionOnSetting1.Call(new object[0]);
 			}
 		});
 		
@@ -105,12 +105,12 @@ public partial class DFChattingPanel : JObject {
 	}
 	
 	// 로비 마스터를 설정한다.
-	public override void SetLobbyMaster(DFLobbyMaster reference) {
+	public virtual void SetLobbyMaster(DFLobbyMaster reference) {
 		lobbyMaster 		= reference;
 	}
 
 	// 채팅 개체를 바인딩 한다.
-	public override void RenderMessage(int index, JDynamicText jText) {
+	public virtual void RenderMessage(int index, JDynamicText jText) {
 		// 텍스트 값들을 복제한다.
 		jText.SetText(messageTexts[index]);
 
@@ -173,7 +173,7 @@ public partial class DFChattingPanel : JObject {
 	}
 
 	// 채팅미니 패널을 대입한다.
-	public override void SetChattingMiniPanel(DFChattingMiniPanel miniPanel) {
+	public virtual void SetChattingMiniPanel(DFChattingMiniPanel miniPanel) {
 		if(miniPanels == null)
 			miniPanels = new List<DFChattingMiniPanel>();
 
@@ -197,7 +197,7 @@ public partial class DFChattingPanel : JObject {
 	}
 
 	// 채팅에서 수신한 내용을 확인한다.
-	public override void HandlePacket(string ntype, string sender, string param1, string param2) {
+	public virtual void HandlePacket(string ntype, string sender, string param1, string param2) {
 		string resultParam = null;
 		int option = DefaultOptions.ToInt(param1);
 		
@@ -363,7 +363,7 @@ public partial class DFChattingPanel : JObject {
 		return count;
 	}
 
-	public override void SetStatusText(string text_, bool force_close) {
+	public virtual void SetStatusText(string text_, bool force_close) {
 		if(force_close == true) {
 			// 간단하게 바로 닫는다.
 			CloseBasic();
@@ -372,7 +372,7 @@ public partial class DFChattingPanel : JObject {
 		}
 	}
 
-	public override void SetStatusText(string text_) {
+	public virtual void SetStatusText(string text_) {
 		draftText = text_;
 		float left = EmbeddedResourceLoader.GetFloat(30377);
 		Vector4 basePosition = new Vector4(left, EmbeddedResourceLoader.GetInt(30381), EmbeddedResourceLoader.GetInt(30385), EmbeddedResourceLoader.GetInt(30389));
@@ -392,7 +392,7 @@ public partial class DFChattingPanel : JObject {
 	}
 	
 	// 채팅 창을 연다.
-	public override void Open(string name_, Boo.Lang.ICallable openHandler, Boo.Lang.ICallable closeHandler) {
+	public virtual void Open(string name_, Boo.Lang.ICallable openHandler, Boo.Lang.ICallable closeHandler) {
 		currentChannel = name_;
 		closeCallback = closeHandler;
 
@@ -423,7 +423,7 @@ public partial class DFChattingPanel : JObject {
 	}
 
 	// 채팅 창을 닫는다.
-	public override void Close() {
+	public virtual void Close() {
 		if(!isExpanded)
 			return;
 
@@ -442,16 +442,16 @@ public partial class DFChattingPanel : JObject {
 		SetStatusText(string.Empty);
 	}
 
-	public override void ResetState() {
+	public virtual void ResetState() {
 		SetVisible(EmbeddedResourceLoader.GetInt(30545) != 0);
 		isExpanded = EmbeddedResourceLoader.GetInt(30549) != 0;
 	}
 	
-	public override void ShowChatting(string text_) {
+	public virtual void ShowChatting(string text_) {
 		SetStatusText(text_);
 	}
 	
-	public override bool IsOpen() {
+	public virtual bool IsOpen() {
 		return isExpanded;
 	}
 

@@ -19,7 +19,7 @@ public class DFEventBoost : DFButton2
         SetClickHandler(new CompilerGenerated.VoidCallback(this.ShowEventDetails));
     }
 
-    public override void ApplyBoostState(TutorialStep step, bool enabled) {
+    public virtual void ApplyBoostState(TutorialStep step, bool enabled) {
         currentStep = step;
         int eventId = step.GetEventId();
         string eventKey = DataManager.GetInstance().GetCurrentEventKey();

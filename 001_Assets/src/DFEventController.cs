@@ -8,14 +8,14 @@ public partial class DFEventController : JObject
 {
 	#region Declarations & Initialization.
 
-	override public List<tk2dSpriteAnimation> TakePendingAnimations()
+	virtual public List<tk2dSpriteAnimation> TakePendingAnimations()
 	{
 		List<tk2dSpriteAnimation> list = pendingAnimations;
 		pendingAnimations = null;
 		return list;
 	}
 
-	override public List<AudioClip> TakePendingAudioClips()
+	virtual public List<AudioClip> TakePendingAudioClips()
 	{
 		List<AudioClip> list = audioClips;
 		audioClips = null;
@@ -25,7 +25,7 @@ public partial class DFEventController : JObject
 	#endregion
 	#region Lifecycle Events.
 
-	override public void ReleaseObjects()
+	virtual public void ReleaseObjects()
 	{
 		int i;
 
@@ -56,7 +56,7 @@ public partial class DFEventController : JObject
 		}
 	}
 
-	override public void ResetCharacters()
+	virtual public void ResetCharacters()
 	{
 		leftSprite.SetVisible(EmbeddedResourceLoader.GetInt(71678) != 0);
 		rightSprite.SetVisible(EmbeddedResourceLoader.GetInt(71682) != 0);
@@ -82,24 +82,24 @@ public partial class DFEventController : JObject
 
 	#endregion
 
-	public override float GetEventDelay()
+	public virtual float GetEventDelay()
 	{
 		StepRecord act = eventData;
 
 		return act.GetStepType() == SecondaryResourceLoader.GetString(102110) ? EmbeddedResourceLoader.GetFloat(71722) : act.GetStepType() == SecondaryResourceLoader.GetString(102197) ? EmbeddedResourceLoader.GetFloat(71726) : act.GetStepType() == SecondaryResourceLoader.GetString(102255) ? EmbeddedResourceLoader.GetFloat(71730) : act.GetStepType() == SecondaryResourceLoader.GetString(102335) ? EmbeddedResourceLoader.GetFloat(71734) : eventActions.GetDelay(eventData.GetStepIndex());
 	}
 
-	override public float GetEventDuration()
+	virtual public float GetEventDuration()
 	{
 		return eventActions.GetDuration(eventData.GetStepIndex());
 	}
 
-	public override string GetEventName()
+	public virtual string GetEventName()
 	{
 		return eventActions.GetLabel(eventData.GetStepIndex());
 	}
 
-	public override System.Collections.IEnumerator RunEvent()
+	public virtual System.Collections.IEnumerator RunEvent()
 	{
 		DFEventController self = this;
 		StepRecord act = eventData;
@@ -115,12 +115,12 @@ public partial class DFEventController : JObject
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 
-	public override System.Collections.IEnumerator RunEventAsync()
+	public virtual System.Collections.IEnumerator RunEventAsync()
 	{
 		return new ScriptedEventSequence(this).GetEnumerator();
 	}
 
-	public override bool IsEventBlocking()
+	public virtual bool IsEventBlocking()
 	{
 		DFEventController self = this;
 		StepRecord act = eventData;
@@ -139,7 +139,7 @@ public partial class DFEventController : JObject
 		return result != 0;
 	}
 
-	public override bool IsEventSkippable()
+	public virtual bool IsEventSkippable()
 	{
 		DFEventController self = this;
 		StepRecord act = eventData;
@@ -156,7 +156,7 @@ public partial class DFEventController : JObject
 		return result != 0;
 	}
 
-	override public void ProcessEventStep()
+	virtual public void ProcessEventStep()
 	{
 		DFEventController self = this;
 		StepRecord act = eventData;
@@ -221,21 +221,21 @@ public partial class DFEventController : JObject
 		}
 	}
 
-	public override System.Collections.IEnumerator RunBattleEvent()
+	public virtual System.Collections.IEnumerator RunBattleEvent()
 	{
 		return new BattleEventSequence(this).GetEnumerator();
 	}
 
-	override public void OnEventStart()
+	virtual public void OnEventStart()
 	{
 	}
 
-	override public System.Collections.IEnumerator RunReturnEvent()
+	virtual public System.Collections.IEnumerator RunReturnEvent()
 	{
 		return new RepeatCoroutine(this).GetEnumerator();
 	}
 
-	public override void ProcessReturnEvent()
+	public virtual void ProcessReturnEvent()
 	{
 		DFEventController self = this;
 		StepRecord act = eventData;
@@ -253,17 +253,17 @@ public partial class DFEventController : JObject
 		}
 	}
 
-	public override System.Collections.IEnumerator RunMonsterEvent()
+	public virtual System.Collections.IEnumerator RunMonsterEvent()
 	{
 		return new FadeCoroutine(this).GetEnumerator();
 	}
 
-	public override System.Collections.IEnumerator RunCleanupEvent()
+	public virtual System.Collections.IEnumerator RunCleanupEvent()
 	{
 		return new CleanupEventSequence(this).GetEnumerator();
 	}
 
-	public override bool HasEventTarget()
+	public virtual bool HasEventTarget()
 	{
 		int result;
 
@@ -280,7 +280,7 @@ public partial class DFEventController : JObject
 		return result != 0;
 	}
 
-	public override void PlayEventStep(int _index)
+	public virtual void PlayEventStep(int _index)
 	{
 		StepRecord a = eventData;
 
@@ -289,7 +289,7 @@ public partial class DFEventController : JObject
 		else if (a.GetStepType() == SecondaryResourceLoader.GetString(102255)) OnEventSelect(_index);
 	}
 
-	public override bool HasMonsterTarget()
+	public virtual bool HasMonsterTarget()
 	{
 		int result;
 
@@ -310,7 +310,7 @@ public partial class DFEventController : JObject
 
 	#region Event Functions.
 
-	public override void StartMonsterApproach()
+	public virtual void StartMonsterApproach()
 	{
 		DFEventController self = this;
 
@@ -340,12 +340,12 @@ public partial class DFEventController : JObject
 		return new BoardCoroutine(pirate, monster, this).GetEnumerator();
 	}
 
-	public override System.Collections.IEnumerator RunEndingEvent()
+	public virtual System.Collections.IEnumerator RunEndingEvent()
 	{
 		return new EndingEventSequence(this).GetEnumerator();
 	}
 
-	public override void StartMonsterAttack()
+	public virtual void StartMonsterAttack()
 	{
 		DFMonster[] monsters;
 		int i, x, j;
@@ -395,17 +395,17 @@ public partial class DFEventController : JObject
 		state.monster.SwapAnimations((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new MonsterAttackRunner(state).RunMonsterAttack));
 	}
 
-	public override System.Collections.IEnumerator RunMoveMonsters()
+	public virtual System.Collections.IEnumerator RunMoveMonsters()
 	{
 		return new MonsterCoroutine(this).GetEnumerator();
 	}
 
-	public override System.Collections.IEnumerator RunSpriteAnimation()
+	public virtual System.Collections.IEnumerator RunSpriteAnimation()
 	{
 		return new CharacterCoroutine(this).GetEnumerator();
 	}
 
-	public override void PlayAnimationEvent()
+	public virtual void PlayAnimationEvent()
 	{
 		LogEventTrigger();
 
@@ -459,12 +459,12 @@ public partial class DFEventController : JObject
 		((JObject)effectSprites[EmbeddedResourceLoader.GetInt(key + 36)]).SetVisible(EmbeddedResourceLoader.GetInt(key + 40) != 0);
 	}
 
-	public override System.Collections.IEnumerator RunActivateBoard()
+	public virtual System.Collections.IEnumerator RunActivateBoard()
 	{
 		return new ActivateBoardRoutine(this).GetEnumerator();
 	}
 
-	public override System.Collections.IEnumerator RunResetEvent()
+	public virtual System.Collections.IEnumerator RunResetEvent()
 	{
 		return new ClearEncounterRoutine(this).GetEnumerator();
 	}

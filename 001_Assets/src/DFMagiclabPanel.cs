@@ -85,11 +85,11 @@ public class DFMagiclabPanel : JObject
 		this.firstExchangeButton.FindByPath(SecondaryResourceLoader.GetString(166177)).SetClickCallback(new CompilerGenerated.VoidCallback(this.ExchangeFirstRow));
 		this.secondExchangeButton.FindByPath(SecondaryResourceLoader.GetString(166177)).SetClickCallback(new CompilerGenerated.VoidCallback(this.ExchangeSecondRow));
 	}
-	public override void SetCompact(bool flag)
+	public virtual void SetCompact(bool flag)
 	{
 		this.showAwakenButton = flag;
 	}
-	public override void RefreshLayout()
+	public virtual void RefreshLayout()
 	{
 		this.zoneHolder.SetVisible(EmbeddedResourceLoader.GetInt(135536) != 0);
 		if (this.showAwakenButton)
@@ -111,7 +111,7 @@ public class DFMagiclabPanel : JObject
 		this.purchaseIndex = EmbeddedResourceLoader.GetInt(135568);
 		ScreenTracker.GetInstance().PushScreen(SecondaryResourceLoader.GetString(166445));
 	}
-	public override void RefreshContent()
+	public virtual void RefreshContent()
 	{
 		string eventId = DataManager.GetInstance().GetCurrentEventId();
 		bool showImage = eventId != null;
@@ -529,7 +529,7 @@ public class DFMagiclabPanel : JObject
 		this.scrollArea.OnLayoutChanged();
 		this.scrollArea.SetScrollValue((float)EmbeddedResourceLoader.GetInt(136672));
 	}
-	public override void OnOpen()
+	public virtual void OnOpen()
 	{
 		if (this.visible_)
 		{
@@ -540,11 +540,11 @@ public class DFMagiclabPanel : JObject
 		this.DisposeTree();
 		this.SetVisible(EmbeddedResourceLoader.GetInt(136676) != 0);
 	}
-	public override void SetLobby(DFLobbyMaster lobby)
+	public virtual void SetLobby(DFLobbyMaster lobby)
 	{
 		this.lobbyMaster = lobby;
 	}
-	public override void RequestAction(string actionName, int amount)
+	public virtual void RequestAction(string actionName, int amount)
 	{
 		DFMagiclabPanel.MagiclabRequest request = new DFMagiclabPanel.MagiclabRequest();
 		request.ActionName = actionName;
@@ -659,7 +659,7 @@ public class DFMagiclabPanel : JObject
 	{
 		UnityEngine.Coroutine routine = this.StartCoroutine_Auto(this.lobbyMaster.PlayRewardSequence(items, enabled, sandboxId));
 	}
-	public override void RequestExchange(string name, int index)
+	public virtual void RequestExchange(string name, int index)
 	{
 		DFMagiclabPanel.ExchangeRequest request = new DFMagiclabPanel.ExchangeRequest();
 		request.ExchangeName = name;
@@ -736,7 +736,7 @@ public class DFMagiclabPanel : JObject
 			DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.GetString(114608), new string[EmbeddedResourceLoader.GetInt(136856)], null);
 		}
 	}
-	public override void ClearDetail()
+	public virtual void ClearDetail()
 	{
 		JSprite jSprite = (this.foodButton.FindChild(SecondaryResourceLoader.GetString(166452)) as JSprite);
 		JSimpleSprite jSimpleSprite = (((JObject)jSprite).FindChild(SecondaryResourceLoader.GetString(122685)) as JSimpleSprite);

@@ -195,22 +195,22 @@ public partial class DFMonster : DFTarget
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(138860) != 0);
 	}
 
-	public override void SetBoardMaster(DFBoardMaster boardMaster)
+	public virtual void SetBoardMaster(DFBoardMaster boardMaster)
 	{
 		board = boardMaster;
 	}
 
-	public override void SetHitManager(DFHitManager manager)
+	public virtual void SetHitManager(DFHitManager manager)
 	{
 		hitManager = manager;
 	}
 
-	public override void SetBoardItemManager(DFBoardItemManager itemManager)
+	public virtual void SetBoardItemManager(DFBoardItemManager itemManager)
 	{
 		boardItems = itemManager;
 	}
 
-	public override void OnScreenPositionChanged(Vector2 position)
+	public virtual void OnScreenPositionChanged(Vector2 position)
 	{
 		if (positionLocked)
 		{
@@ -222,12 +222,12 @@ public partial class DFMonster : DFTarget
 		cachedTransform.localPosition = localPosition;
 	}
 
-	public override void LockPosition()
+	public virtual void LockPosition()
 	{
 		positionLocked = EmbeddedResourceLoader.GetInt(138872) != 0;
 	}
 
-	public override void UnlockPosition()
+	public virtual void UnlockPosition()
 	{
 		positionLocked = EmbeddedResourceLoader.GetInt(138876) != 0;
 	}
@@ -254,7 +254,7 @@ public partial class DFMonster : DFTarget
 		iconsEnabled = EmbeddedResourceLoader.GetInt(138924) != 0;
 	}
 
-	public override tk2dSpriteAnimation GetSpriteAnimation()
+	public virtual tk2dSpriteAnimation GetSpriteAnimation()
 	{
 		return partyMemberImage.GetLibrary();
 	}
@@ -269,7 +269,7 @@ public partial class DFMonster : DFTarget
 		return partyMemberImage.GetExtents();
 	}
 
-	public override void Setup(StepTrigger trigger, bool animate)
+	public virtual void Setup(StepTrigger trigger, bool animate)
 	{
 		monsterData = trigger;
 		ClearEffects();
@@ -489,7 +489,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void SetEnabled(bool enabled)
+	public virtual void SetEnabled(bool enabled)
 	{
 		iconsEnabled = enabled;
 		for (int i = EmbeddedResourceLoader.GetInt(139444); i < actionIcons.Length; i += EmbeddedResourceLoader.GetInt(139448))
@@ -501,7 +501,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void ApplyEffects()
+	public virtual void ApplyEffects()
 	{
 		int i;
 		bool chargeShown = EmbeddedResourceLoader.GetInt(139460) != 0;
@@ -591,7 +591,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void ChangeSprite(string spriteName)
+	public virtual void ChangeSprite(string spriteName)
 	{
 		stunned = EmbeddedResourceLoader.GetInt(139504) != 0;
 		suspended = EmbeddedResourceLoader.GetInt(139508) != 0;
@@ -633,7 +633,7 @@ public partial class DFMonster : DFTarget
 		effectSprite.SetVisible(EmbeddedResourceLoader.GetInt(139608) != 0);
 	}
 
-	public override void PlayAnimation(string animationName)
+	public virtual void PlayAnimation(string animationName)
 	{
 		float fps = EmbeddedResourceLoader.GetInt(139612);
 		if (animationName == SecondaryResourceLoader.GetString(4470))
@@ -698,7 +698,7 @@ public partial class DFMonster : DFTarget
 		marker.SetVisible(EmbeddedResourceLoader.GetInt(139732) != 0);
 	}
 
-	public override void SetCompletionCallback(Boo.Lang.ICallable callback)
+	public virtual void SetCompletionCallback(Boo.Lang.ICallable callback)
 	{
 		completionCallback = callback;
 	}
@@ -739,17 +739,17 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void Suspend()
+	public virtual void Suspend()
 	{
 		suspended = EmbeddedResourceLoader.GetInt(139796) != 0;
 	}
 
-	public override void SetColor(Color color)
+	public virtual void SetColor(Color color)
 	{
 		partyMemberImage.SetColor(color);
 	}
 
-	public override float BeginFlinch()
+	public virtual float BeginFlinch()
 	{
 		flinching = EmbeddedResourceLoader.GetInt(139800) != 0;
 		dying = EmbeddedResourceLoader.GetInt(139804) != 0;
@@ -758,7 +758,7 @@ public partial class DFMonster : DFTarget
 		return FLINCH_DURATION;
 	}
 
-	public override float BeginDeath(float duration)
+	public virtual float BeginDeath(float duration)
 	{
 		dying = EmbeddedResourceLoader.GetInt(139816) != 0;
 		flinching = EmbeddedResourceLoader.GetInt(139820) != 0;
@@ -768,17 +768,17 @@ public partial class DFMonster : DFTarget
 		return duration;
 	}
 
-	public override int GetHealth()
+	public virtual int GetHealth()
 	{
 		return monsterData.GetHealth();
 	}
 
-	public override int GetMaxHealth()
+	public virtual int GetMaxHealth()
 	{
 		return monsterData != null ? monsterData.GetMaxHealth() : EmbeddedResourceLoader.GetInt(139832);
 	}
 
-	public override Dictionary<string, object> GetStateData()
+	public virtual Dictionary<string, object> GetStateData()
 	{
 		return monsterData.GetStateData();
 	}
@@ -974,7 +974,7 @@ public partial class DFMonster : DFTarget
 		return state;
 	}
 
-	public override Dictionary<string, object> GetActionState()
+	public virtual Dictionary<string, object> GetActionState()
 	{
 		if (forcedState != null)
 		{
@@ -987,12 +987,12 @@ public partial class DFMonster : DFTarget
 		return actionState;
 	}
 
-	public override void ClearActionState()
+	public virtual void ClearActionState()
 	{
 		actionState = null;
 	}
 
-	public override List<string> GetActionPattern(bool advance)
+	public virtual List<string> GetActionPattern(bool advance)
 	{
 		LevelConfig config = GetMonsterData().GetConfig();
 		if (!config.HasPatterns())
@@ -1048,7 +1048,7 @@ public partial class DFMonster : DFTarget
 		return result;
 	}
 
-	public override void SetForcedState(Dictionary<string, object> state)
+	public virtual void SetForcedState(Dictionary<string, object> state)
 	{
 		forcedState = state;
 		if (forcedState != null)
@@ -1057,17 +1057,17 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override IEnumerator IdleRoutine()
+	public virtual IEnumerator IdleRoutine()
 	{
 		return new IdleCoroutine(this).GetEnumerator();
 	}
 
-	public override IEnumerator DelayRoutine(float delay)
+	public virtual IEnumerator DelayRoutine(float delay)
 	{
 		return new DelayCoroutine(delay, this).GetEnumerator();
 	}
 
-	public override void Retreat(float duration)
+	public virtual void Retreat(float duration)
 	{
 		monsterData.Restore();
 		hpMeter.AnimateTo(monsterData.GetHp(), duration);
@@ -1178,7 +1178,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void Die()
+	public virtual void Die()
 	{
 		int[] damages = new int[EmbeddedResourceLoader.GetInt(140276)];
 		damages[EmbeddedResourceLoader.GetInt(140280)] = EmbeddedResourceLoader.GetInt(140284);
@@ -1188,7 +1188,7 @@ public partial class DFMonster : DFTarget
 		StopLeftEffect();
 	}
 
-	public override void Defeat()
+	public virtual void Defeat()
 	{
 		int[] damages = new int[EmbeddedResourceLoader.GetInt(140300)];
 		damages[EmbeddedResourceLoader.GetInt(140304)] = EmbeddedResourceLoader.GetInt(140308);
@@ -1243,12 +1243,12 @@ public partial class DFMonster : DFTarget
 		UpdateStunRing(EmbeddedResourceLoader.GetInt(140380));
 	}
 
-	public override IEnumerator FlashRoutine()
+	public virtual IEnumerator FlashRoutine()
 	{
 		return new FlashCoroutine(this).GetEnumerator();
 	}
 
-	public override void SetEffectObjects(GameObject left, GameObject right)
+	public virtual void SetEffectObjects(GameObject left, GameObject right)
 	{
 		leftEffect = left;
 		rightEffect = right;
@@ -1295,7 +1295,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void StartLeftEffect()
+	public virtual void StartLeftEffect()
 	{
 		if (leftEffect == null)
 		{
@@ -1311,7 +1311,7 @@ public partial class DFMonster : DFTarget
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(140516) != 0);
 	}
 
-	public override void StopLeftEffect()
+	public virtual void StopLeftEffect()
 	{
 		leftEffectTurns = EmbeddedResourceLoader.GetInt(140520);
 		if (leftEffect == null)
@@ -1328,7 +1328,7 @@ public partial class DFMonster : DFTarget
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(140536) != 0);
 	}
 
-	public override void StartRightEffect()
+	public virtual void StartRightEffect()
 	{
 		if (rightEffect == null)
 		{
@@ -1344,7 +1344,7 @@ public partial class DFMonster : DFTarget
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(140572) != 0);
 	}
 
-	public override void StopRightEffect()
+	public virtual void StopRightEffect()
 	{
 		rightEffectTurns = EmbeddedResourceLoader.GetInt(140576);
 		if (rightEffect == null)
@@ -1361,7 +1361,7 @@ public partial class DFMonster : DFTarget
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(140592) != 0);
 	}
 
-	public override void Release()
+	public virtual void Release()
 	{
 		if (!persistent)
 		{
@@ -1371,19 +1371,19 @@ public partial class DFMonster : DFTarget
 		monsterData = null;
 	}
 
-	public override int GetCurrentHp()
+	public virtual int GetCurrentHp()
 	{
 		return monsterData.GetHp();
 	}
 
-	public override float GetHpRatio()
+	public virtual float GetHpRatio()
 	{
 		float hp = monsterData.GetHp();
 		float maxHp = Mathf.Max(EmbeddedResourceLoader.GetInt(140604), monsterData.GetMaxHp());
 		return hp / maxHp;
 	}
 
-	public override void ResetAfterHit()
+	public virtual void ResetAfterHit()
 	{
 		hitReset = EmbeddedResourceLoader.GetInt(140608) != 0;
 		for (int i = EmbeddedResourceLoader.GetInt(140612); i < particles.Length; i += EmbeddedResourceLoader.GetInt(140620))
@@ -1414,7 +1414,7 @@ public partial class DFMonster : DFTarget
 		return result != 0;
 	}
 
-	public override bool IsActive2()
+	public virtual bool IsActive2()
 	{
 		return isSetUp;
 	}
@@ -1424,12 +1424,12 @@ public partial class DFMonster : DFTarget
 		return monsterData;
 	}
 
-	public override StepTrigger GetMonsterData()
+	public virtual StepTrigger GetMonsterData()
 	{
 		return monsterData;
 	}
 
-	public override JSprite GetEffectSprite()
+	public virtual JSprite GetEffectSprite()
 	{
 		return effectSprite;
 	}
@@ -1662,7 +1662,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void ShowEffect()
+	public virtual void ShowEffect()
 	{
 		if (effectObject != null)
 		{
@@ -1676,7 +1676,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void HideEffect()
+	public virtual void HideEffect()
 	{
 		if (effectObject != null)
 		{
@@ -1684,7 +1684,7 @@ public partial class DFMonster : DFTarget
 		}
 	}
 
-	public override void ReleaseEffect()
+	public virtual void ReleaseEffect()
 	{
 		if (effectObject != null)
 		{
@@ -1723,19 +1723,19 @@ public partial class DFMonster : DFTarget
 		return isElite;
 	}
 
-	public override void SetHp(int maxHp)
+	public virtual void SetHp(int maxHp)
 	{
 		monsterData.SetMaxHp(maxHp);
 		hpMeter.SetMaxValue(maxHp);
 		hpMeter.AnimateTo(monsterData.GetHp(), EmbeddedResourceLoader.GetInt(141256));
 	}
 
-	public override void SetSpecial()
+	public virtual void SetSpecial()
 	{
 		special = EmbeddedResourceLoader.GetInt(141260) != 0;
 	}
 
-	public override void SwapAnimations(Boo.Lang.ICallable callback)
+	public virtual void SwapAnimations(Boo.Lang.ICallable callback)
 	{
 		animationsSwapped = EmbeddedResourceLoader.GetInt(141264) != 0;
 		swapSpriteA = (JAnimatedSprite)partyMemberImage.FindChild(SecondaryResourceLoader.GetString(171339));
@@ -1764,27 +1764,27 @@ public partial class DFMonster : DFTarget
 		swapSpriteB.SetPosition(new Vector4(EmbeddedResourceLoader.GetInt(141340), EmbeddedResourceLoader.GetInt(141344), EmbeddedResourceLoader.GetInt(141348), EmbeddedResourceLoader.GetInt(141352)));
 	}
 
-	public override void SetLooping()
+	public virtual void SetLooping()
 	{
 		looping = EmbeddedResourceLoader.GetInt(141356) != 0;
 	}
 
-	public override bool IsAutoTarget()
+	public virtual bool IsAutoTarget()
 	{
 		return autoTarget;
 	}
 
-	public override void EnableAutoTarget()
+	public virtual void EnableAutoTarget()
 	{
 		autoTarget = EmbeddedResourceLoader.GetInt(141360) != 0;
 	}
 
-	public override void DisableAutoTarget()
+	public virtual void DisableAutoTarget()
 	{
 		autoTarget = EmbeddedResourceLoader.GetInt(141364) != 0;
 	}
 
-	public override bool HasSkill()
+	public virtual bool HasSkill()
 	{
 		bool hasSkill = monsterData.GetConfig().GetSkillId() != null;
 		if (hasSkill)
@@ -1794,12 +1794,12 @@ public partial class DFMonster : DFTarget
 		return hasSkill;
 	}
 
-	public override IEnumerator TargetRoutine(DFBoardCharacter[] targets, TutorialTrack track, int range)
+	public virtual IEnumerator TargetRoutine(DFBoardCharacter[] targets, TutorialTrack track, int range)
 	{
 		return new TargetCoroutine(targets, track, range, this).GetEnumerator();
 	}
 
-	public override string GetSkillName()
+	public virtual string GetSkillName()
 	{
 		return runningSkill.GetStateName();
 	}

@@ -33,17 +33,17 @@ public class DFMonsterSoulStat : JObject
 		statTextCutomOffset = ((JObject)mernsoulstatText[0]).GetPosition();
 	}
 
-	public override void ResetFlags()
+	public virtual void ResetFlags()
 	{
 		tooltipMode = true;
 	}
 
-	public override void Refresh(StepTarget characterData, int stage)
+	public virtual void Refresh(StepTarget characterData, int stage)
 	{
 		Refresh(characterData, stage, false);
 	}
 
-	public override void Refresh(StepTarget characterData, int stage, bool isSecret)
+	public virtual void Refresh(StepTarget characterData, int stage, bool isSecret)
 	{
 		var num = 0f;
 		var num2 = 0f;
@@ -137,7 +137,7 @@ public class DFMonsterSoulStat : JObject
 		totalLineCount = num5;
 	}
 
-	public override float GetSelfHeight()
+	public virtual float GetSelfHeight()
 	{
 		return this.totalLineCount * 21;
 	}

@@ -143,9 +143,9 @@ public partial class DFNewAssetMaster : JObject {
 		SetForcedUpdate(EmbeddedResourceLoader.GetInt(146768) != 0);
 	}
 
-	public override void SetGame(DFGame dfg) { df_game_ = dfg; }
+	public virtual void SetGame(DFGame dfg) { df_game_ = dfg; }
 
-	public override void SetReshowFlag(bool rsh_flag) { multiple_party = rsh_flag; }
+	public virtual void SetReshowFlag(bool rsh_flag) { multiple_party = rsh_flag; }
 
 	void ResetState() {
 		int i;
@@ -188,7 +188,7 @@ public partial class DFNewAssetMaster : JObject {
 		ResetState();
 	}
 
-	public override IEnumerator LoadRecords(int[] players, bool im_mode, string bg_name) {
+	public virtual IEnumerator LoadRecords(int[] players, bool im_mode, string bg_name) {
 		int i;
 		ResetState();
 		DFChattingPanel.GetInstance().SetVisible(EmbeddedResourceLoader.GetInt(146900) != 0);
@@ -389,7 +389,7 @@ public partial class DFNewAssetMaster : JObject {
 		return EmbeddedResourceLoader.GetInt(147604);
 	}
 
-	public override IEnumerator LoadLocalRecords() {
+	public virtual IEnumerator LoadLocalRecords() {
 		ResetState();
 		SetupServerList();
 		DFChattingPanel.GetInstance().SetVisible(EmbeddedResourceLoader.GetInt(147608) != 0);
@@ -495,7 +495,7 @@ public partial class DFNewAssetMaster : JObject {
 		description.SetText(text);
 	}
 
-	public override IEnumerator LoadRecord(SessionRecord record) {
+	public virtual IEnumerator LoadRecord(SessionRecord record) {
 		ResetState();
 		DFChattingPanel.GetInstance().SetVisible(EmbeddedResourceLoader.GetInt(147844) != 0);
 		detailbox = record;
@@ -526,7 +526,7 @@ public partial class DFNewAssetMaster : JObject {
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 
-	public override IEnumerator ShowRecordDetails() {
+	public virtual IEnumerator ShowRecordDetails() {
 		NextTickId();
 		DFChattingPanel.GetInstance().SetVisible(EmbeddedResourceLoader.GetInt(147868) != 0);
 		int used = detailbox.GetUsedCount();
@@ -564,7 +564,7 @@ public partial class DFNewAssetMaster : JObject {
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 
-	public override void OnSpinComplete() {
+	public virtual void OnSpinComplete() {
 		DFFireWorks.GetInstance().Finish();
 		if (chrs != null && party_row_cnt > EmbeddedResourceLoader.GetInt(147908)) {
 			chr_info.SetEnabled(EmbeddedResourceLoader.GetInt(147912) != 0);
@@ -583,7 +583,7 @@ public partial class DFNewAssetMaster : JObject {
 		}
 	}
 
-	public override void OnRecordConfirmed() {
+	public virtual void OnRecordConfirmed() {
 		DFFireWorks.GetInstance().Finish();
 		if (detailbox.GetTotalCount() - detailbox.GetUsedCount() <= EmbeddedResourceLoader.GetInt(147920)) {
 			DFOverlay.GetInstance().ResetMessages();
@@ -796,15 +796,15 @@ public partial class DFNewAssetMaster : JObject {
 		}
 	}
 
-	public override void OnLoginReply(string shareHash, string shareID) {
+	public virtual void OnLoginReply(string shareHash, string shareID) {
 		StartRoutine(LoginRoutine(shareHash, shareID));
 	}
 
-	public override void OnLoginSelect(string vid, string uid) {
+	public virtual void OnLoginSelect(string vid, string uid) {
 		StartRoutine(TransferRoutine(vid, uid));
 	}
 
-	public override void OnTransfer(string vid, string uid) {
+	public virtual void OnTransfer(string vid, string uid) {
 		Dictionary<string, object> entry = VidToUuidMap[vid];
 		string server_name = Language.ServerName;
 		if (entry != null)
@@ -830,7 +830,7 @@ public partial class DFNewAssetMaster : JObject {
 		}));
 	}
 
-	public override void OnHiveCancel() {
+	public virtual void OnHiveCancel() {
 		FinishLogin();
 	}
 
@@ -1013,5 +1013,214 @@ public partial class DFNewAssetMaster : JObject {
 	internal void OnRetryFailed() {
 		DFOverlay.GetInstance().HideMessage();
 		FinishLogin();
+	}
+
+	IEnumerator ScrollRoutine() {
+		return new ScrollGenerator(this).GetEnumerator();
+	}
+
+	IEnumerator PositionSpinRoutine(int rows) {
+		return new PositionSpinGenerator(rows, this).GetEnumerator();
+	}
+
+	IEnumerator LoginRoutine(string vid, string uid) {
+		return new LoginGenerator(vid, uid, this).GetEnumerator();
+	}
+
+	IEnumerator TransferRoutine(string usedVid, string currentVid) {
+		return new TransferGenerator(usedVid, currentVid, this).GetEnumerator();
+	}
+
+	void UnregisterHiveCallbacks() {
+		HiveBinder.login_cb -= new HiveBinder.HiveLoginCallBack(OnLoginReply);
+		HiveBinder.login_select_cb -= new HiveBinder.HiveLoginSelectCallBack(OnLoginSelect);
+		HiveBinder.cancel_hive_window -= new HiveBinder.HiveInitCallBack(OnHiveCancel);
+	}
+
+	[Serializable]
+	internal sealed class ScrollGenerator : Boo.Lang.GenericGenerator<Coroutine> {
+		internal DFNewAssetMaster owner;
+
+		public ScrollGenerator(DFNewAssetMaster owner) {
+			this.owner = owner;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator() {
+			return new ScrollEnumerator(owner);
+		}
+
+		[Serializable]
+		internal sealed class ScrollEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator {
+			internal string userkey;
+			internal DFNewAssetMaster owner;
+
+			public ScrollEnumerator(DFNewAssetMaster owner) {
+				this.owner = owner;
+			}
+
+			public override bool MoveNext() {
+				switch (_state) {
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.chr_info.SetEnabled(EmbeddedResourceLoader.GetInt(146884) != 0);
+				DFOverlay.GetInstance().ShowLoading();
+				if (owner.btn_selected_party_name != null && owner.btn_selected_party_name != Language.ServerName) {
+					PlayerPrefs.SetString(SecondaryResourceLoader.GetString(177329), owner.btn_selected_party_name);
+					PlayerPrefs.Save();
+					LocaleSettings.Instance().Reload();
+					DFNetwork.GetInstance().LoadSettings();
+				}
+				userkey = PlayerPrefs.GetString(SecondaryResourceLoader.GetString(177272), string.Empty);
+				return Yield(2, DFNetwork.GetInstance().RegisterDevice(userkey, HiveBinder.is_test(), new ErrorCallback(owner.OnNetworkResult)));
+			resume2:
+				owner.chr_info.SetEnabled(true);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class PositionSpinGenerator : Boo.Lang.GenericGenerator<object> {
+		internal int rows;
+		internal DFNewAssetMaster owner;
+
+		public PositionSpinGenerator(int rows, DFNewAssetMaster owner) {
+			this.rows = rows;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<object> GetEnumerator() {
+			return new PositionSpinEnumerator(rows, owner);
+		}
+
+		[Serializable]
+		internal sealed class PositionSpinEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator {
+			internal int rows;
+			internal DFNewAssetMaster owner;
+
+			public PositionSpinEnumerator(int rows, DFNewAssetMaster owner) {
+				this.rows = rows;
+				this.owner = owner;
+			}
+
+			public override bool MoveNext() {
+				switch (_state) {
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.party_row_cnt = rows - 1;
+				owner.page_btn_enabled = true;
+				owner.RotateForward();
+			resume2:
+				if (owner.animating) {
+					return YieldDefault(2);
+				}
+				owner.chr_info.SetEnabled(true);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LoginGenerator : Boo.Lang.GenericGenerator<Coroutine> {
+		internal string vid;
+		internal string uid;
+		internal DFNewAssetMaster owner;
+
+		public LoginGenerator(string vid, string uid, DFNewAssetMaster owner) {
+			this.vid = vid;
+			this.uid = uid;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator() {
+			return new LoginEnumerator(vid, uid, owner);
+		}
+
+		[Serializable]
+		internal sealed class LoginEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator {
+			internal string vid;
+			internal string uid;
+			internal DFNewAssetMaster owner;
+
+			public LoginEnumerator(string vid, string uid, DFNewAssetMaster owner) {
+				this.vid = vid;
+				this.uid = uid;
+				this.owner = owner;
+			}
+
+			public override bool MoveNext() {
+				switch (_state) {
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.UnregisterHiveCallbacks();
+				DFOverlay.GetInstance().ShowLoading();
+				return Yield(2, DFNetwork.GetInstance().HiveLogin(PlayerPrefs.GetString(SecondaryResourceLoader.GetString(177272), string.Empty), vid, new ErrorCallback(owner.OnNetworkResult)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class TransferGenerator : Boo.Lang.GenericGenerator<Coroutine> {
+		internal string usedVid;
+		internal string currentVid;
+		internal DFNewAssetMaster owner;
+
+		public TransferGenerator(string usedVid, string currentVid, DFNewAssetMaster owner) {
+			this.usedVid = usedVid;
+			this.currentVid = currentVid;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator() {
+			return new TransferEnumerator(usedVid, currentVid, owner);
+		}
+
+		[Serializable]
+		internal sealed class TransferEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator {
+			internal Dictionary<string, object> usedData;
+			internal Dictionary<string, object> currentData;
+			internal string usedVid;
+			internal string currentVid;
+			internal DFNewAssetMaster owner;
+
+			public TransferEnumerator(string usedVid, string currentVid, DFNewAssetMaster owner) {
+				this.usedVid = usedVid;
+				this.currentVid = currentVid;
+				this.owner = owner;
+			}
+
+			internal void StoreUsed(object error, int code, Dictionary<string, object> data) {
+				usedData = (!RuntimeServices.ToBool(error) && code == 200) ? data : null;
+			}
+
+			internal void StoreCurrent(object error, int code, Dictionary<string, object> data) {
+				currentData = (!RuntimeServices.ToBool(error) && code == 200) ? data : null;
+			}
+
+			public override bool MoveNext() {
+				switch (_state) {
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.UnregisterHiveCallbacks();
+				HiveBinder.transfer_cb += new HiveBinder.HiveTransferCallBack(owner.OnTransfer);
+				return Yield(2, DFNetwork.GetInstance().RequestTimedPairCoroutine(Language.ServerName, usedVid, DFNetwork.EXCEPTION_CB, new ErrorCallback(StoreUsed)));
+			resume2:
+				return Yield(3, DFNetwork.GetInstance().RequestTimedPairCoroutine(Language.ServerName, currentVid, DFNetwork.EXCEPTION_CB, new ErrorCallback(StoreCurrent)));
+			resume3:
+				DFOverlay.GetInstance().HideLoading();
+				owner.VidToUuidMap = new Dictionary<string, Dictionary<string, object>>();
+				owner.VidToUuidMap[usedVid] = DFTitleScreen.AccountSummary(usedVid, Language.ServerName, usedData);
+				owner.VidToUuidMap[currentVid] = DFTitleScreen.AccountSummary(currentVid, Language.ServerName, currentData);
+				HiveBinder.sns_login_select(owner.VidToUuidMap[usedVid], owner.VidToUuidMap[currentVid]);
+				return YieldDefault(1);
+			}
+		}
 	}
 }

@@ -185,7 +185,7 @@ public class DFPvpPanel : JObject
 		}
 	}
 
-	public override void ClearUpdating()
+	public virtual void ClearUpdating()
 	{
 		isTracking = Core.EmbeddedResourceLoader.bxn(179676) != 0;
 	}
@@ -256,12 +256,12 @@ public class DFPvpPanel : JObject
 		}
 	}
 
-	public override void SetLobby(DFLobbyMaster lobbyMaster)
+	public virtual void SetLobby(DFLobbyMaster lobbyMaster)
 	{
 		lobby = lobbyMaster;
 	}
 
-	public override void ApplyData(Dictionary<string, object> data)
+	public virtual void ApplyData(Dictionary<string, object> data)
 	{
 		DFPvpPanel self = this;
 		int rowIndex; int winCount; int lossCount; int score; Dictionary<string, object>[] opponents; int rank; float rankRatio; DateTime seasonEnd; float remainingSeconds; float totalPlayers; Core.PlayerProgress progress; int maxEntries; int entries; int daysLeft; int filledRows; int index; string opponentName; int opponentScore; int[] teamIds; int teamIndex; object[] teams; int[] lastTeam; int slot; int[] team; Dictionary<string, object>[] tiers; Dictionary<string, object> matchedTier; float tierThreshold; int tierIndex; Dictionary<string, object>[] rewards, rankingEntries; DFPvpPanel.LeaderboardRefreshCapture leaderboardCapture = new DFPvpPanel.LeaderboardRefreshCapture();
@@ -478,17 +478,17 @@ public class DFPvpPanel : JObject
 		}
 	}
 
-	public override void SetPendingData(Dictionary<string, object> data)
+	public virtual void SetPendingData(Dictionary<string, object> data)
 	{
 		pendingData = data;
 	}
 
-	public override void Refresh()
+	public virtual void Refresh()
 	{
 		ApplyData(pendingData);
 	}
 
-	public override void RefreshAndRank()
+	public virtual void RefreshAndRank()
 	{
 		DFPvpPanel self = this;
 		DFPvpPanel.LeaderboardCapture capture = new DFPvpPanel.LeaderboardCapture();
@@ -646,7 +646,7 @@ public class DFPvpPanel : JObject
 		SetForcedUpdate(Core.EmbeddedResourceLoader.bxn(180564) != 0);
 	}
 
-	public override void HidePanel()
+	public virtual void HidePanel()
 	{
 		SetVisible(Core.EmbeddedResourceLoader.bxn(180568) != 0);
 	}

@@ -140,7 +140,7 @@ public partial class DFStoryConversation : JObject
 		_cachedStoryParts = new Dictionary<string, StoryStore>();
 		SetTapHandler(new VoidCallback(OnTap));
 	}
-	public override void PlayConversation(string conversationName)
+	public virtual void PlayConversation(string conversationName)
 	{
 		DateTime now = DateTime.Now;
 		string text = LocaleSettings.GetInstance().GetLanguageKey();
@@ -192,27 +192,27 @@ public partial class DFStoryConversation : JObject
 		label.SetMaxTextWidth(255);
 		label.ClearText();
 	}
-	public override IEnumerator Sequence()
+	public virtual IEnumerator Sequence()
 	{
 		return new UpdateSequence(this).GetEnumerator();
 	}
-	public override List<tk2dSpriteCollectionData> TakeSpriteCollections()
+	public virtual List<tk2dSpriteCollectionData> TakeSpriteCollections()
 	{
 		List<tk2dSpriteCollectionData> result = _preloadedAssets;
 		_preloadedAssets = null;
 		return result;
 	}
-	public override List<AudioClip> TakeAudioClips()
+	public virtual List<AudioClip> TakeAudioClips()
 	{
 		List<AudioClip> result = _uniqueAudios;
 		_uniqueAudios = null;
 		return result;
 	}
-	public override IEnumerator ShowLine(string speakerId)
+	public virtual IEnumerator ShowLine(string speakerId)
 	{
 		return new ShowLineGenerator(speakerId, this).GetEnumerator();
 	}
-	public override IEnumerator ShowChoice(string key, int startIndex, int endIndex, Dictionary<int, ChoiceOption> choices)
+	public virtual IEnumerator ShowChoice(string key, int startIndex, int endIndex, Dictionary<int, ChoiceOption> choices)
 	{
 		return new ShowChoiceGenerator(key, startIndex, endIndex, choices, this).GetEnumerator();
 	}

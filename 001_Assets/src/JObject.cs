@@ -15,11 +15,11 @@ public class JObject : MonoBehaviour
     [NonSerialized]
     public bool is_awoken_;
     protected JApplication application;
-    protected System.Collections.Generic.List<JObject> children;
-    protected Transform cachedTransform;
+    public System.Collections.Generic.List<JObject> children;
+    public Transform cachedTransform;
     public Vector4 pos_;
     public Vector4 size_;
-    protected Vector2 offset3;
+    public Vector2 offset3;
     protected Vector2 scaledSize;
     protected Vector2 screenPosition;
     protected Vector2 lastScreenPosition;
@@ -177,7 +177,7 @@ public class JObject : MonoBehaviour
             }
             else
             {
-                application.__nffe679bb831c95b67dc17819(this);
+                application.RemoveUpdater(this);
             }
         }
     }
@@ -491,6 +491,11 @@ public class JObject : MonoBehaviour
     public virtual void SetScale(float a)
     {
         cachedTransform.localScale = new Vector3(a, a, ((float)((1))));
+    }
+
+    public virtual void SetScale(Vector3 scale)
+    {
+        cachedTransform.localScale = scale;
     }
 
     public virtual void SetScaleKeepingFlip(float a)
@@ -1034,6 +1039,42 @@ public class JObject : MonoBehaviour
     {
     }
 
+    public virtual void SetClickCallback(ICallable callback)
+    {
+        SetFrameCallback(callback);
+    }
+
+    public virtual void __n1e41fa5a397c649fafed65ef(ICallable callback) { SetClickCallback(callback); }
+    public virtual void __nddab094fcd1ca5f66239f6c3(ICallable callback) { SetClickCallback(callback); }
+    public virtual void SetOnClick(ICallable callback) { SetClickCallback(callback); }
+    public virtual void setOnClick(ICallable callback) { SetClickCallback(callback); }
+    public virtual void SetCallback(ICallable callback) { SetClickCallback(callback); }
+    public virtual void setCallback(ICallable callback) { SetClickCallback(callback); }
+    public virtual void AddCallback(ICallable callback) { SetClickCallback(callback); }
+    public virtual void AddClickHandler(ICallable callback) { SetClickCallback(callback); }
+    public virtual void AddEventHandler(ICallable callback) { SetClickCallback(callback); }
+    public virtual void AddRelease(ICallable callback) { SetClickCallback(callback); }
+    public virtual void SetTouchUpEvent(ICallable callback) { SetClickCallback(callback); }
+    public virtual void Clicked(ICallable callback) { SetClickCallback(callback); }
+    public virtual void Connect(ICallable callback) { SetClickCallback(callback); }
+    public virtual void SetOnLongPress(ICallable callback) { SetLayoutCallback(callback); }
+
+    public virtual Vector2 __n7eddc22b5fb2e3edcb7fbd4f() { return GetScaledSize(); }
+    public virtual Vector2 GetWidget() { return GetScaledSize(); }
+    public virtual Vector2 GetViewSize() { return GetScaledSize(); }
+    public virtual Vector2 getSizeForClone() { return GetScaledSize(); }
+    public virtual Vector2 GetSizeFor(Vector4 param) { return GetScaledSizeFor(param); }
+
+    public virtual Vector2 GetScreenSize()
+    {
+        return application.GetResolution();
+    }
+
+    public virtual void __n9ddee67f21f22b7d7795f6f6(float a) { SetScale(a); }
+    public virtual void SetUniformScale(float a) { SetScale(a); }
+    public virtual float __n7853e8856e95cdad7cea9b99() { return GetRotation(); }
+    public virtual void __ndbe99992560260fee220d8e5(float a) { SetRotation(a); }
+
     [Serializable]
     internal sealed class StepSequence : GenericGenerator<object>
     {
@@ -1062,6 +1103,34 @@ public class JObject : MonoBehaviour
                 index = frameSkips;
                 interval = timeSkips;
                 owner = self_;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 1: return false;
+                }
+                unusedTime = ((float)((0)));
+            resume2:
+                if (index > ((int)((0))))
+                {
+                    index -= ((int)((1)));
+                    return Yield(2, null);
+                }
+                if (unusedTime < interval)
+                {
+                    return Yield(3, null);
+                }
+                return YieldDefault(1);
+            resume3:
+                unusedTime += (Time.deltaTime * owner.time_scaler_);
+                if (unusedTime < interval)
+                {
+                    return Yield(3, null);
+                }
+                return YieldDefault(1);
             }
         }
     }
@@ -1094,6 +1163,22 @@ public class JObject : MonoBehaviour
                 this.callback = callback;
                 owner = self_;
             }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = owner.NextTickId();
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(((int)((0))), delay)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(step) && callback != null)
+                {
+                    object expr0 = callback.Call(new object[((int)((0)))]);
+                }
+                return YieldDefault(1);
+            }
         }
     }
     [Serializable]
@@ -1124,6 +1209,22 @@ public class JObject : MonoBehaviour
                 this.delay = delay;
                 this.callback = callback;
                 owner = self_;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = owner.NextTickId();
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(((int)((0))), delay)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(step) && callback != null)
+                {
+                    object expr0 = callback.Call(new object[((int)((0)))]);
+                }
+                return YieldDefault(1);
             }
         }
     }

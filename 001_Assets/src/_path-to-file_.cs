@@ -336,43 +336,43 @@ public partial class DFLobbyMaster : JObject
 			BoardCharacters[index].SetVisible(EmbeddedResourceLoader.GetInt(128399) != 0);
 	}
 
-	public override System.Collections.IEnumerator LoadSpriteAnimations()
+	public virtual System.Collections.IEnumerator LoadSpriteAnimations()
 	{
 		return new DFLobbyMaster.SpriteAnimationGenerator(this).GetEnumerator();
 	}
 
-	public override void StartGameAction(StepRecord step, string name)
+	public virtual void StartGameAction(StepRecord step, string name)
 	{
 		UnityEngine.Coroutine coroutine = StartCoroutine_Auto(game.UnloadSpriteRoutine(step, name));
 	}
 
-	public override void StartRequestRoutine(SessionRecord session)
+	public virtual void StartRequestRoutine(SessionRecord session)
 	{
 		UnityEngine.Coroutine coroutine = StartCoroutine_Auto(game.LoadItemRoutine(session));
 	}
 
-	public override void ReceiveRequestWithList(TutorialTrack track, System.Collections.Generic.List<string> items)
+	public virtual void ReceiveRequestWithList(TutorialTrack track, System.Collections.Generic.List<string> items)
 	{
 		if (ServerConnection != null)
 			awaitingResponse = EmbeddedResourceLoader.GetInt(128407) != 0;
 		UnityEngine.Coroutine coroutine = StartCoroutine_Auto(game.ReceiveListRoutine(track, items));
 	}
 
-	public override void HandleRequestFailure(TutorialTrack track, string error)
+	public virtual void HandleRequestFailure(TutorialTrack track, string error)
 	{
 		awaitingResponse = EmbeddedResourceLoader.GetInt(128411) != 0;
 		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(SecondaryResourceLoader.GetString(162565), error));
 		StartCoroutine_Auto(game.NamedAssetRoutine(track, error));
 	}
 
-	public override void RequestCurrentLobby()
+	public virtual void RequestCurrentLobby()
 	{
 		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(SecondaryResourceLoader.GetString(162590), currentLobbyName));
 		UnityEngine.Coroutine coroutine = StartCoroutine_Auto(game.NameRoutine(currentLobbyName));
 		ScreenTracker.GetInstance().PopScreen();
 	}
 
-	public override void ProcessPendingCallbacks()
+	public virtual void ProcessPendingCallbacks()
 	{
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(ServerConnection, null))
 			if (callbackStack.Count == 0)

@@ -54,12 +54,12 @@ public partial class DFBoardItemManager : JObject
 		}
 	}
 
-	public override void SetTop(DFTop dfTop)
+	public virtual void SetTop(DFTop dfTop)
 	{
 		top = dfTop;
 	}
 
-	public override void ResetItems()
+	public virtual void ResetItems()
 	{
 		for (int i = 0; i < seals.Length; i = i + 1)
 		{
@@ -86,7 +86,7 @@ public partial class DFBoardItemManager : JObject
 		SetForcedUpdate(true);
 	}
 
-	public override void SpawnFromDictionary(Vector2 posi, Dictionary<string, object> itemData)
+	public virtual void SpawnFromDictionary(Vector2 posi, Dictionary<string, object> itemData)
 	{
 		Dictionary<string, object>[] itemDataArr = StringTable2.ToDictionaryArray(itemData);
 
@@ -152,7 +152,7 @@ public partial class DFBoardItemManager : JObject
 		}
 	}
 
-	public override void SpawnWithCoroutines(Vector2 posi, Dictionary<string, object> itemData)
+	public virtual void SpawnWithCoroutines(Vector2 posi, Dictionary<string, object> itemData)
 	{
 		Dictionary<string, object>[] itemDataArr = StringTable2.ToDictionaryArray(itemData);
 
@@ -299,7 +299,7 @@ public partial class DFBoardItemManager : JObject
 		return -1;
 	}
 
-	public override DFMonsterSeal FindReadySeal()
+	public virtual DFMonsterSeal FindReadySeal()
 	{
 		int i = 0;
 
@@ -375,7 +375,7 @@ public partial class DFBoardItemManager : JObject
 			SetForcedUpdate(true);
 	}
 
-	public override int TrySpawnItem(Vector2 vector)
+	public virtual int TrySpawnItem(Vector2 vector)
 	{
 		int num = AcquireFreeSlot();
 
@@ -387,7 +387,7 @@ public partial class DFBoardItemManager : JObject
 		return num;
 	}
 
-	public override void ApplyItemEffects()
+	public virtual void ApplyItemEffects()
 	{
 		if (effectIndex < 0)
 			return;

@@ -60,12 +60,12 @@ public partial class DFPackagesPanel : JObject
         this.m_crack_egg_btn.__n1e41fa5a397c649fafed65ef(new VoidCallback(this.ReturnToLobby));
     }
 
-    public override void SetLobby(DFLobbyMaster lobby_menu)
+    public virtual void SetLobby(DFLobbyMaster lobby_menu)
     {
         this.m_lobby_menu = lobby_menu;
     }
 
-    public override void ShowPanel(Dictionary<string, object> package_data, bool show_third_update)
+    public virtual void ShowPanel(Dictionary<string, object> package_data, bool show_third_update)
     {
         try
         {
@@ -156,7 +156,7 @@ public partial class DFPackagesPanel : JObject
         this.SetVisible(EmbeddedResourceLoader.bxn(153152) != 0);
     }
 
-    public override void UpdateData(Dictionary<string, object> package_data)
+    public virtual void UpdateData(Dictionary<string, object> package_data)
     {
         this.package_str2info_dict = package_data;
         this.StartCoroutine_Auto(this.PreloadAll(package_data, EmbeddedResourceLoader.bxn(153156) != 0));
@@ -173,7 +173,7 @@ public partial class DFPackagesPanel : JObject
         this.m_no_items_txt.SetVisible(EmbeddedResourceLoader.bxn(153160) != 0);
     }
 
-    public override void ShowForPackage(string show_package_id)
+    public virtual void ShowForPackage(string show_package_id)
     {
         this.m_is_showing = EmbeddedResourceLoader.bxn(153164) != 0;
         var num1 = EmbeddedResourceLoader.bxn(153168);
@@ -1055,7 +1055,7 @@ public partial class DFPackagesPanel : JObject
         return num4;
     }
 
-    public override IEnumerator PreloadAll(
+    public virtual IEnumerator PreloadAll(
         Dictionary<string, object> convert,
         bool force_load)
     {
@@ -1106,7 +1106,7 @@ public partial class DFPackagesPanel : JObject
         return new IconLoadGenerator(resource_path, force_load, this).GetEnumerator();
     }
 
-    public override void ClearIconCache()
+    public virtual void ClearIconCache()
     {
         this.m_object_pool.__n32c8b6fae276699df71a4033(new ItemBinder(this.ClearItemSprite));
         var stringList = new List<string>((IEnumerable<string>) this.package_res_sprite_dict.Keys);
@@ -1121,7 +1121,7 @@ public partial class DFPackagesPanel : JObject
         this.package_res_sprite_dict.Clear();
     }
 
-    public override void SetPanelActive()
+    public virtual void SetPanelActive()
     {
         this.SetVisible(EmbeddedResourceLoader.bxn(154344) != 0);
     }

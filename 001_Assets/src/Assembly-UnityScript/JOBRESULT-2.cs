@@ -418,6 +418,395 @@ namespace Core
 			Mode = EmbeddedResourceLoader.bxn(198593);
 		}
 
+		// ---- one configuration behind every name the callers use ----
+		public static GameConfig rkb()
+		{
+			if (instance == null)
+			{
+				instance = new GameConfig();
+			}
+			return instance;
+		}
+
+		public static GameConfig GetInstance() { return rkb(); }
+
+		public static GameConfig Instance() { return rkb(); }
+
+		public static GameConfig gameInstance() { return rkb(); }
+
+		// heroes in a party (board lanes, party slots)
+		[NonSerialized]
+		private static int partySize = 4;
+
+		public static int reg { get { return partySize; } set { partySize = value; } }
+
+		public static int SlotCount { get { return partySize; } set { partySize = value; } }
+
+		public static int PartySize { get { return partySize; } set { partySize = value; } }
+
+		// the account-point items that the stats panel sells
+		[NonSerialized]
+		public static string[] BuyableItems = new string[0];
+
+		// ---- the tables DFGame.LoadGameData hands over (JSON text) ----
+		private Dictionary<string, object> Config
+		{
+			get
+			{
+				if (dataMap1 == null)
+				{
+					dataMap1 = new Dictionary<string, object>();
+				}
+				return dataMap1;
+			}
+		}
+
+		private void Merge(string json)
+		{
+			if (string.IsNullOrEmpty(json))
+			{
+				return;
+			}
+			Dictionary<string, object> table = JsonFx.Json.JsonReader.Deserialize(json) as Dictionary<string, object>;
+			if (table == null)
+			{
+				return;
+			}
+			foreach (KeyValuePair<string, object> pair in table)
+			{
+				Config[pair.Key] = pair.Value;
+			}
+			if (table.ContainsKey("partySize"))
+			{
+				partySize = DefaultOptions.cle(table["partySize"]);
+			}
+			if (table.ContainsKey("buyableItems"))
+			{
+				object[] items = table["buyableItems"] as object[];
+				BuyableItems = table["buyableItems"] as string[] ?? (items != null ? Array.ConvertAll(items, o => Convert.ToString(o)) : BuyableItems);
+			}
+		}
+
+		public void __nc555eab45d08845ae9f10d45(string first, string second)
+		{
+			Merge(first);
+			Merge(second);
+		}
+
+		public void __n9652595f37edd08c51dfa265(string table) { Merge(table); }
+
+		private object Raw(string key)
+		{
+			object value;
+			return Config.TryGetValue(key, out value) ? value : null;
+		}
+
+		private int CInt(string key) { return DefaultOptions.cle(Raw(key)); }
+
+		private float CFloat(string key) { return DefaultOptions.stj(Raw(key)); }
+
+		private bool CBool(string key) { return DefaultOptions.stl(Raw(key)); }
+
+		private string CStr(string key) { object v = Raw(key); return v == null ? null : v.ToString(); }
+
+		private int[] CInts(string key) { return DefaultOptions.stm(Raw(key)); }
+
+		private float[] CFloats(string key) { return DefaultOptions.stn(Raw(key)); }
+
+		private Dictionary<string, object> CMap(string key) { return Raw(key) as Dictionary<string, object>; }
+
+		private Dictionary<string, object>[] CRecords(string key)
+		{
+			object raw = Raw(key);
+			Dictionary<string, object>[] records = raw as Dictionary<string, object>[];
+			if (records == null && raw is object[])
+			{
+				records = Array.ConvertAll((object[])raw, o => o as Dictionary<string, object>);
+			}
+			return records ?? new Dictionary<string, object>[0];
+		}
+
+		// the entry of a per-level (per-type) table; past its end, its last entry
+		private static int At(int[] table, int index)
+		{
+			if (table == null || table.Length == 0) return 0;
+			if (index < 0) index = 0;
+			return table[Math.Min(index, table.Length - 1)];
+		}
+
+		private static float At(float[] table, int index)
+		{
+			if (table == null || table.Length == 0) return 0f;
+			if (index < 0) index = 0;
+			return table[Math.Min(index, table.Length - 1)];
+		}
+
+		private int Keyed(string table, object key) { Dictionary<string, object> map = CMap(table); return map != null && key != null && map.ContainsKey(key.ToString()) ? DefaultOptions.cle(map[key.ToString()]) : 0; }
+
+		private float KeyedFloat(string table, object key) { Dictionary<string, object> map = CMap(table); return map != null && key != null && map.ContainsKey(key.ToString()) ? DefaultOptions.stj(map[key.ToString()]) : 0f; }
+
+		// ---- hero levels, inventory, account points ----
+		public int __nffe679bb831c95b67dc17819() { return CInt("maxHeroLevel"); }
+
+		public int GetId() { return CInt("maxHeroLevel"); }
+
+		public int GetCapacity(int level) { return At(CInts("inventoryCapacity"), level); }
+
+		public int GetMaxCount(object item) { return Keyed("apMaxCount", item); }
+
+		public int GetValuePerPoint(object item) { return Keyed("apValuePerPoint", item); }
+
+		public int GetPointsForLevel(object level) { return At(CInts("apPerLevel"), DefaultOptions.cle(level)); }
+
+		public int GetResetCost() { return CInt("apResetCost"); }
+
+		public int GetResetCost(int count) { return CInt("apResetCost") * Math.Max(1, count); }
+
+		public bool IsInventoryLimitEnabled() { return CBool("inventoryLimit"); }
+
+		public bool IsRankBadgeEnabled() { return CBool("rankBadge"); }
+
+		public bool IsPartyActive() { return CBool("partyActive"); }
+
+		public bool IsSandbox() { return CBool("sandbox"); }
+
+		public bool UseHiveLogin() { return CBool("hiveLogin"); }
+
+		public bool isCount() { return CBool("timerCount"); }
+
+		public Dictionary<string, object> GetFeatureData() { return CMap("feature"); }
+
+		public bool IsFeatureEnabled() { return CBool("featureEnabled"); }
+
+		public Dictionary<string, object> GetSection(string key) { return CMap(key); }
+
+		public bool IsBonusSectionEnabled() { return CBool("bonusSection"); }
+
+		// ---- dungeons ----
+		public int GetSoloEnergyMultiplier() { return Math.Max(1, CInt("soloEnergyMultiplier")); }
+
+		public int __nf0d945d170deefb36bf8b325() { return GetSoloEnergyMultiplier(); }
+
+		public int GetMaxRepeat() { return CInt("maxRepeat"); }
+
+		public int GetSoloMaxRepeat() { return CInt("soloMaxRepeat"); }
+
+		public int GetDailySoloLimit() { return CInt("dailySoloLimit"); }
+
+		public int GetEntryCost(string dungeonKey) { return Keyed("entryCost", dungeonKey); }
+
+		public int GetRetryCost() { return CInt("retryCost"); }
+
+		public int GetMaxSlotID(object heroId) { return Keyed("maxSlot", heroId); }
+
+		public int GetRaidCost() { return CInt("raidCost"); }
+
+		public int GetRaidSize() { return CInt("raidSize"); }
+
+		public float GetCriticalRate() { float rate = CFloat("criticalRate"); return rate > 0f ? rate : 1f; }
+
+		// battle effects switched on for a board (kept while it plays)
+		public void __n080b7f877def42fe90731289(bool value) { flag1 = value; }
+
+		public bool IsBattleEffectOn() { return flag1; }
+
+		public bool __n1b696403d8982756c236afbc() { return CBool("soulLimitCheck"); }
+
+		public bool __n3bcd568bf4e0fbd910b39710() { return CBool("stageTutorial"); }
+
+		public bool __n8155675d252720b1ca30eca6() { return CBool("specialBattle"); }
+
+		public int __nc24025b9242182ff1ca35ba5() { return CInt("specialBattleKeys"); }
+
+		public Dictionary<string, object>[] __n57919815ac602d27936064c4() { return CRecords("pvpTiers"); }
+
+		public Dictionary<string, object>[] __ncf9727309c457cc9ea76b82f() { return CRecords("pvpItems"); }
+
+		public int __n5d9ae980408df9325fbc46da(string itemKey) { return Keyed("itemPrice", itemKey); }
+
+		public int __nc9fa0f374b0817113c811bd1() { return CInt("towerFloors"); }
+
+		public Dictionary<string, object> __nef6cbd2161eaea7943ce8693(object key) { return key == null ? CMap("skill") : CMap(key.ToString()); }
+
+		// damage after the target's resistance (percent) and the special-hit rate
+		public int[] AdjustDamage(int[] damages, bool special, object resistance)
+		{
+			if (damages == null) return null;
+			float rate = (special ? Math.Max(1f, CFloat("specialDamageRate")) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
+			int[] adjusted = new int[damages.Length];
+			for (int i = 0; i < damages.Length; i++)
+			{
+				adjusted[i] = Math.Max(0, (int)Math.Round(damages[i] * rate));
+			}
+			return adjusted;
+		}
+
+		public int[] __n4453bce9f539534b4ec33ab5(int[] damages, bool boss, int resistance) { return AdjustDamage(damages, boss, resistance); }
+
+		public Dictionary<string, int> AdjustElementDamage(Dictionary<string, int> damages, bool special, string element, object resistance)
+		{
+			if (damages == null) return null;
+			Dictionary<string, int> adjusted = new Dictionary<string, int>();
+			float weak = KeyedFloat("elementWeakness", element);
+			foreach (KeyValuePair<string, int> pair in damages)
+			{
+				float rate = (special ? Math.Max(1f, CFloat("specialDamageRate")) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
+				if (pair.Key == element && weak > 0f) rate *= weak;
+				adjusted[pair.Key] = Math.Max(0, (int)Math.Round(pair.Value * rate));
+			}
+			return adjusted;
+		}
+
+		public Dictionary<string, int> __nad9ae260ecf269e84d4fa79c(Dictionary<string, int> damages, bool special, object element, int resistance)
+		{
+			return AdjustElementDamage(damages, special, element as string ?? Convert.ToString(element), resistance);
+		}
+
+		// ---- party bonuses by stat key and by grade ----
+		public float __n12200e3db252eac7e87be072(string key) { return KeyedFloat("partyBonus", key); }
+
+		public float __n0b427acd4088d248408e38b3(int grade) { return At(CFloats("healRateByGrade"), grade); }
+
+		public int __n5809addc9f6926fc5c4e20cf() { return Math.Max(1, CInt("skillMultiplier")); }
+
+		public float __n835870d4c625c7e60f9122c4() { float v = CFloat("skillRate"); return v > 0f ? v : 1f; }
+
+		public float __n1e41fa5a397c649fafed65ef(int id) { return At(CFloats("statAttack"), id); }
+
+		public float __n25dfd29c09617dcc9852281c(int id) { return At(CFloats("statDefense"), id); }
+
+		public float __n38b8bc5c86db41a80615b2f4(int id) { return At(CFloats("statSpeed"), id); }
+
+		public float __nddab094fcd1ca5f66239f6c3(int id) { return At(CFloats("statHeal"), id); }
+
+		public float __ne9619023f7ad0507ccc2f44d(int id) { return At(CFloats("statCritical"), id); }
+
+		public int __nfb8da7eb5b1b399e7321179d(int id) { return At(CInts("statCount"), id); }
+
+		public int __n7eddc22b5fb2e3edcb7fbd4f() { return CFloats("statAttack").Length; }
+
+		// ---- grades, fusion, honor, skill tree ----
+		public int __n4bf5122f344554c53bde2ebb() { return CInt("maxGrade"); }
+
+		public bool __n17564af7f02d007fde572f14() { return CBool("gradeLocked"); }
+
+		public int __n01ba4719c80b6fe911b091a7() { return CInt("awakenGrade"); }
+
+		public int __n4a64a107f0cb32536e5bce6c() { return CInt("soulSlots"); }
+
+		public int __nab897fbdedfa502b2d839b6a() { return CInt("soulSlots"); }
+
+		public int __n1f18d650d205d71d934c3646(int grade) { return At(CInts("mergeCost"), grade); }
+
+		public int __nbd4fc42a21f1f860a1030e6e(int grade, int level) { return At(CInts("fuseCost"), grade) * Math.Max(1, level); }
+
+		public float __nca358758f6d27e6cf4527293(int grade, int otherGrade) { return At(CFloats("fuseDiscount"), otherGrade - grade); }
+
+		public int __ndc0e9c3658a1a3ed1ec94274(int grade) { return At(CInts("specialFuseCost"), grade); }
+
+		public int __necb43e37e6d9a1fe4ea61cb8() { return CInt("specialFuseCost0"); }
+
+		public int __nb9540e7f07b10cab6fdfd23c() { return CInt("dismissReward"); }
+
+		public bool __n39cc92c170c478c2de707cba() { return CBool("costumes"); }
+
+		public int __n8f11b05da785e43e713d0377(int price) { return At(CInts("honorCost"), price); }
+
+		public int __n7c755af07bf07d49e6e2361b() { return CInt("heroHonor"); }
+
+		public int __nc54843d96be93da72d880078(int baseLevel, int wins) { return Math.Min(__nffe679bb831c95b67dc17819() > 0 ? __nffe679bb831c95b67dc17819() : int.MaxValue, baseLevel + Math.Max(0, wins)); }
+
+		public int __n36a9e7f1c95b82ffb99743e0(int exp) { return GetLevelForExp(exp); }
+
+		public int __n67586e98fad27da0b9968bc0() { return CInt("maxFriends"); }
+
+		public bool __n21b307391d037faa2db9418c() { return CBool("friends"); }
+
+		// ---- souls (by soul type) ----
+		public int __ne7cf46a078fed4fafd0b5e3a() { return CInt("soulTypes"); }
+
+		public float __n02f4d0509942c6181f37f081(int type) { return At(CFloats("soulBonus"), type); }
+
+		public int __n2f0fd1e89b8de1d57292742e(int type, int level) { return At(CInts("soulUpgradeCost" + type), level); }
+
+		public int __n471c3cec4a5849072570e14a(int type) { return At(CInts("soulPrice"), type); }
+
+		public int[] __n83891d7fe85c33e52c8b4e58(int type) { return CInts("soulPrices" + type); }
+
+		public float[] __nf299791cddd3d6664f667084(int type) { return CFloats("soulBonuses" + type); }
+
+		public int __n92de4f26e58b78f2326b1093(int type) { return At(CInts("soulReleaseCost"), type); }
+
+		public int __ndbe99992560260fee220d8e5() { return CInt("soulSlotCost"); }
+
+		// ---- links and settings ----
+		public bool __n2347f5a2b07e8617c56ff8a8() { return CStr("helpUrl") != null; }
+
+		public string __neb276f7a3082b165e4ebb968() { return CStr("helpUrl"); }
+
+		public bool __n30fc442b746fbdd8910df9c3() { return CBool("accountLink"); }
+
+		// ---- magic lab ----
+		public int GetFirstPackPrice() { return CInt("labPack1"); }
+
+		public int GetSecondPackPrice() { return CInt("labPack2"); }
+
+		public int GetThirdPackPrice() { return CInt("labPack3"); }
+
+		public int GetFirstExchangePrice() { return CInt("labExchange1"); }
+
+		public int GetSecondExchangePrice() { return CInt("labExchange2"); }
+
+		public int GetClaimUnitCost() { return CInt("labClaimCost"); }
+
+		public int GetRequiredPoints() { return CInt("labRequiredPoints"); }
+
+		// ---- guild ----
+		public int GetCreateCost() { return CInt("guildCreateCost"); }
+
+		public int GetLevel(int exp) { return GetLevelForExp(exp); }
+
+		public int GetLevelForExp(int exp)
+		{
+			int[] table = CInts("guildExp");
+			int level = 0;
+			while (level < table.Length && exp >= table[level]) level++;
+			return level;
+		}
+
+		public int GetLevelUpCost(int level) { return At(CInts("guildExp"), level); }
+
+		public int GetMaxLevel() { return CInts("guildExp").Length; }
+
+		public int GetMaxMembers(int level) { return At(CInts("guildMembers"), level); }
+
+		public int GetMemberLimit(int level) { return GetMaxMembers(level); }
+
+		public int GetDisplayLevel(int level) { return level + 1; }
+
+		// ---- mastery (vip) ----
+		public string[] GetMasteryLevels()
+		{
+			object raw = Raw("masteryLevels");
+			return raw as string[] ?? (raw is object[] ? Array.ConvertAll((object[])raw, o => Convert.ToString(o)) : new string[0]);
+		}
+
+		public int GetMaxMasteryLv() { return GetMasteryLevels().Length; }
+
+		public int GetMasteryExpForLevel(int level) { return level <= 0 ? 0 : At(CInts("masteryExp"), level - 1); }
+
+		// ---- rewards ----
+		public Dictionary<string, object>[] GetRewardTable() { return CRecords("npcRewards"); }
+
+		public Dictionary<string, object>[] GetCashFilledRewards() { return CRecords("cashRewards"); }
+
+		public object GetQuestRewards(string questKey) { Dictionary<string, object> map = CMap("questRewards"); return map != null && questKey != null && map.ContainsKey(questKey) ? map[questKey] : null; }
+
+		public Dictionary<string, object> getRewardsQuestBar(string mode) { Dictionary<string, object> map = CMap("questBarRewards"); return map != null && mode != null && map.ContainsKey(mode) ? map[mode] as Dictionary<string, object> : null; }
+
+		// the most of an item that can be held, by item type
+		public int __n58f7b0780592032e4d8602a3(int itemType) { int max = At(CInts("itemMax"), itemType); return max > 0 ? max : int.MaxValue; }
+
 		[Serializable]
 		internal sealed class SaveBuffer
 		{

@@ -91,12 +91,12 @@ public class DFHalo : JObject
 		canResize = EmbeddedResourceLoader.ReadInt(117282) != 0;
 	}
 	
-	public override void EnableHalo()
+	public virtual void EnableHalo()
 	{
 		isPulsing = EmbeddedResourceLoader.ReadInt(117286) != 0;
 	}
 	
-	public override void ApplyColor()
+	public virtual void ApplyColor()
 	{
 		isAnimating = EmbeddedResourceLoader.ReadInt(117290) != 0;
 		currentColor = new Color((float)EmbeddedResourceLoader.ReadInt(117294), (float)EmbeddedResourceLoader.ReadInt(117298), (float)EmbeddedResourceLoader.ReadInt(117302));
@@ -107,7 +107,7 @@ public class DFHalo : JObject
 		lightRegion4.SetColor(currentColor);
 	}
 	
-	public override void ConfigurePulse(float a, float b)
+	public virtual void ConfigurePulse(float a, float b)
 	{
 		isPulsing = EmbeddedResourceLoader.ReadInt(117306) != 0;
 		baseIntensity = a;
@@ -115,12 +115,12 @@ public class DFHalo : JObject
 		pulseTime = EmbeddedResourceLoader.ReadInt(117310);
 	}
 	
-	public override void SetSnapToTarget(bool a)
+	public virtual void SetSnapToTarget(bool a)
 	{
 		snapToTarget = a;
 	}
 	
-	public override float AdvancePulse()
+	public virtual float AdvancePulse()
 	{
 		if (isAnimating)
 		{
@@ -149,7 +149,7 @@ public class DFHalo : JObject
 		return animEnd - animTime;
 	}
 	
-	public override void ApplyIntensity(float a)
+	public virtual void ApplyIntensity(float a)
 	{
 		if (intensity == a)
 		{

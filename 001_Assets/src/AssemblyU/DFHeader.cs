@@ -34,7 +34,7 @@ public class DFHeader : JObject
 		headerText = (JDynamicText)FindChild(SecondaryResourceLoader.ReadString(9791));
 	}
 	
-	public override void RefreshVisibility()
+	public virtual void RefreshVisibility()
 	{
 		haloSprite.SetVisible(EmbeddedResourceLoader.ReadInt(117526) != 0);
 		haloSprite.SetOnClick(null);
@@ -42,7 +42,7 @@ public class DFHeader : JObject
 		headerText.SetVisible(EmbeddedResourceLoader.ReadInt(117534) != 0);
 	}
 	
-	public override void SpawnBanners()
+	public virtual void SpawnBanners()
 	{
 		if (hoverBar != null)
 		{
@@ -124,7 +124,7 @@ public class DFHeader : JObject
 		}
 	}
 	
-	public override void ShowTitleBanner()
+	public virtual void ShowTitleBanner()
 	{
 		RefreshVisibility();
 		hoverNormalBar.SetActive(EmbeddedResourceLoader.ReadInt(117614) != 0);
@@ -156,7 +156,7 @@ public class DFHeader : JObject
 		SetVisible(EmbeddedResourceLoader.ReadInt(117662) != 0);
 	}
 	
-	public override void ShowDefaultBanner()
+	public virtual void ShowDefaultBanner()
 	{
 		RefreshVisibility();
 		hoverNormalBar.SetActive(EmbeddedResourceLoader.ReadInt(117666) != 0);
@@ -167,7 +167,7 @@ public class DFHeader : JObject
 		SetVisible(EmbeddedResourceLoader.ReadInt(117694) != 0);
 	}
 	
-	public override void ShowFrontBanner()
+	public virtual void ShowFrontBanner()
 	{
 		RefreshVisibility();
 		hoverNormalBar.SetActive(EmbeddedResourceLoader.ReadInt(117698) != 0);
@@ -177,7 +177,7 @@ public class DFHeader : JObject
 		SetVisible(EmbeddedResourceLoader.ReadInt(117714) != 0);
 	}
 	
-	public override void ShowBackBanner()
+	public virtual void ShowBackBanner()
 	{
 		RefreshVisibility();
 		hoverNormalBar.SetActive(EmbeddedResourceLoader.ReadInt(117718) != 0);
@@ -202,7 +202,7 @@ public class DFHeader : JObject
 		hoverNormalBar.SetActive(EmbeddedResourceLoader.ReadInt(117746) != 0);
 	}
 	
-	public override void ReleaseBanners()
+	public virtual void ReleaseBanners()
 	{
 		SpriteCache.GetInstance().ReleasePrefab(hoverBar, cachedTransform);
 		SpriteCache.GetInstance().ReleasePrefab(normalBar, cachedTransform);
@@ -212,12 +212,12 @@ public class DFHeader : JObject
 		hoverNormalBar = null;
 	}
 	
-	public override IEnumerator SetFlagsRoutine(bool a)
+	public virtual IEnumerator SetFlagsRoutine(bool a)
 	{
 		return new SetFlagSequence(a, this).GetEnumerator();
 	}
 	
-	public override IEnumerator ReadSettingsRoutine(Dictionary<string, object> a)
+	public virtual IEnumerator ReadSettingsRoutine(Dictionary<string, object> a)
 	{
 		return new ReadSettingsSequence(a, this).GetEnumerator();
 	}

@@ -93,6 +93,7 @@ public partial class DFNetwork : MonoBehaviour
 	static DFNetwork()
 	{
 		AUTO_RESIGN_IN = EmbeddedResourceLoader.bxn(145748) != 0;
+		EXCEPTION_FORCE_RESET = EmbeddedResourceLoader.bxn(145744);
 		EXCEPTION_YESNO_RESET = EmbeddedResourceLoader.bxn(145752);
 		EXCEPTION_CB = EmbeddedResourceLoader.bxn(145756);
 		basePort = EmbeddedResourceLoader.bxn(145760);
@@ -1884,6 +1885,158 @@ public partial class DFNetwork : MonoBehaviour
 		playerId = a;
 	}
 	
+	public virtual System.Collections.IEnumerator SendRequestRoutine(Dictionary<string, object> a, int b, ICallable d)
+	{
+		return new DFNetwork.SendRequestGenerator(a, b, d, this).GetEnumerator();
+	}
+	
+	public virtual System.Collections.IEnumerator HiveLoginRoutine(Dictionary<string, object> a, ICallable b)
+	{
+		return SendRequestRoutine(a, EXCEPTION_CB, new CompilerGenerated.ErrorCallback(new DFNetwork.SessionStore(this, "userkey", b).StoreResult));
+	}
+	
+	public virtual System.Collections.IEnumerator RegisterDeviceRoutine(Dictionary<string, object> a, ICallable b)
+	{
+		return SendRequestRoutine(a, EXCEPTION_CB, new CompilerGenerated.ErrorCallback(new DFNetwork.SessionStore(this, "userkey", b).StoreResult));
+	}
+	
+	public virtual System.Collections.IEnumerator SyncProgressRoutine(Dictionary<string, object> a, ICallable b)
+	{
+		return SendRequestRoutine(a, EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFNetwork.SessionStore(this, "postfetchmark_v5", b).StoreResult));
+	}
+	
+	public virtual System.Collections.IEnumerator DelayRoutine(float a)
+	{
+		return new DFNetwork.DelayGenerator(a, this).GetEnumerator();
+	}
+	
+	public virtual System.Collections.IEnumerator SocketWaitRoutine(int a, ICallable b)
+	{
+		return new DFNetwork.SocketWaitGenerator(a, b, this).GetEnumerator();
+	}
+	
+	public virtual System.Collections.IEnumerator RetryRoutine(int a)
+	{
+		return new DFNetwork.RetryGenerator(a, this).GetEnumerator();
+	}
+	
+	public virtual System.Collections.IEnumerator WaitRoutine(float a)
+	{
+		return new DFNetwork.WaitGenerator(a, this).GetEnumerator();
+	}
+	
+	public virtual Coroutine RequestDonateCoroutine(int a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "guild_donate");
+		dictionary.Add("amount", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine RequestAcceptMemberCoroutine(string a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "guild_accept_member");
+		dictionary.Add("targetClientUID", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine RequestRejectMemberCoroutine(string a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "guild_reject_member");
+		dictionary.Add("targetClientUID", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine RequestCreateGuildCoroutine(string a, string b, int d, ICallable g)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "guild_create");
+		dictionary.Add("name", a);
+		dictionary.Add("join_type", b);
+		return StartCoroutine(SendRequestRoutine(dictionary, d, g));
+	}
+	
+	public virtual Coroutine RequestGuildBonusCoroutine(int a, ICallable b)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "guild_bonus");
+		return StartCoroutine(SendRequestRoutine(dictionary, a, b));
+	}
+	
+	public virtual Coroutine RequestRemoveHeroesCoroutine(int[] a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "sell_characters");
+		dictionary.Add("param", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine RequestContinue(string a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "continue_battle");
+		dictionary.Add("codekey", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine RequestEventCoroutine(string a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "event_reward");
+		dictionary.Add("type", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual Coroutine CoroutineNetworkRequestHandler(string a, int b, ICallable d)
+	{
+		return RequestEventCoroutine(a, b, d);
+	}
+	
+	public virtual Coroutine __nf1260ec16554becc64eb1176(object a, object b, int d, ICallable g)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "merge_character");
+		dictionary.Add("base", a);
+		dictionary.Add("material", b);
+		return StartCoroutine(SendRequestRoutine(dictionary, d, g));
+	}
+	
+	public virtual Coroutine __n465a2bc90d4b81f7bbea3071(int a, ICallable b)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "special_dungeon_info");
+		return StartCoroutine(SendRequestRoutine(dictionary, a, b));
+	}
+	
+	public virtual Coroutine __n5df7504bc193ee4c3deadede(object a, object b, int d, ICallable g)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "soul_move");
+		dictionary.Add("character", a);
+		dictionary.Add("soul", b);
+		return StartCoroutine(SendRequestRoutine(dictionary, d, g));
+	}
+	
+	public virtual Coroutine __n452ba1ddef80246c48be7690(string a, int b, ICallable d)
+	{
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		dictionary.Add("action", "friend_invite");
+		dictionary.Add("targetClientUID", a);
+		return StartCoroutine(SendRequestRoutine(dictionary, b, d));
+	}
+	
+	public virtual void SendAnnouncement(string a)
+	{
+		EmitSocketEventE(a);
+	}
+	
+	public virtual void __n1d88e9361d2516fcec3294ae(string a)
+	{
+		SendAnnouncement(a);
+	}
+	
 	internal void OnOverlayConfirmed()
 	{
 		SpriteCache.pub().__nc555eab45d08845ae9f10d45();
@@ -2588,6 +2741,477 @@ public partial class DFNetwork : MonoBehaviour
 			catch (System.Exception ex)
 			{
 				Debug.LogError(ex);
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class SessionStore
+	{
+		internal DFNetwork Network;
+		
+		internal string Key;
+		
+		internal ICallable Callback;
+		
+		public SessionStore(DFNetwork a, string b, ICallable d)
+		{
+			Network = a;
+			Key = b;
+			Callback = d;
+		}
+		
+		public void StoreResult(object a, int b, Dictionary<string, object> d)
+		{
+			if (!Boo.Lang.Runtime.RuntimeServices.ToBool(a) && b == 200 && d != null)
+			{
+				if (Key == "userkey")
+				{
+					if (d.ContainsKey(Key) && d[Key] is string)
+					{
+						Network.SetPlayerId(d[Key] as string);
+						PlayerPrefs.SetString(Key, d[Key] as string);
+						PlayerPrefs.Save();
+					}
+				}
+				else
+				{
+					PlayerPrefs.SetString(Key, baseUrl);
+					PlayerPrefs.Save();
+				}
+			}
+			if (Callback != null)
+			{
+				object obj = Callback.Call(new object[3]
+				{
+					a,
+					b,
+					d
+				});
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class SendRequestGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> Payload;
+		
+		internal int Mode;
+		
+		internal ICallable Callback;
+		
+		internal DFNetwork Network;
+		
+		public SendRequestGenerator(Dictionary<string, object> a, int b, ICallable d, DFNetwork g)
+		{
+			Payload = a;
+			Mode = b;
+			Callback = d;
+			Network = g;
+		}
+		
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DFNetwork.SendRequestGenerator.SendRequestEnumerator(Payload, Mode, Callback, Network);
+		}
+		
+		[System.Serializable]
+		internal sealed class SendRequestEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		{
+			internal DFNetwork.OverlayArgs Args;
+			
+			internal HTTP.Request Request;
+			
+			internal object Error;
+			
+			internal int Status;
+			
+			internal Dictionary<string, object> Data;
+			
+			internal string Code;
+			
+			internal string Message;
+			
+			internal Dictionary<string, object> Payload;
+			
+			internal int Mode;
+			
+			internal ICallable Callback;
+			
+			internal DFNetwork Network;
+			
+			public SendRequestEnumerator(Dictionary<string, object> a, int b, ICallable d, DFNetwork g)
+			{
+				Payload = a;
+				Mode = b;
+				Callback = d;
+				Network = g;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Network.resetFlag)
+				{
+					return false;
+				}
+				Network.busy = true;
+				Args = new DFNetwork.OverlayArgs();
+				Args.Payload = Payload;
+				Args.Mode = Mode;
+				Args.Callback = Callback;
+				Request = Network.BuildSignedRequest(Payload);
+				Request.Send();
+			resume2:
+				if (!Request.isDone)
+				{
+					return YieldDefault(2);
+				}
+				Network.busy = false;
+				Error = null;
+				Status = -1;
+				Data = null;
+				if (Request.exception != null)
+				{
+					Error = Request.exception.Message;
+				}
+				else if (Request.response == null)
+				{
+					Error = "no-response";
+				}
+				else
+				{
+					Status = Request.response.status;
+					try
+					{
+						Data = JsonFx.Json.JsonReader.Deserialize(Request.response.Text) as Dictionary<string, object>;
+					}
+					catch (System.Exception ex)
+					{
+						Debug.LogError(ex);
+					}
+					if (Data == null)
+					{
+						Error = "invalid-response";
+					}
+				}
+				if (logRequests)
+				{
+					Debug.Log((Payload["action"] as string) + " -> " + Status + " " + ((Error != null) ? Error : JsonFx.Json.JsonWriter.Serialize(Data)));
+				}
+				Code = (Data != null && Data.ContainsKey("code")) ? (Data["code"] as string) : null;
+				Message = Network.ResolveMessage(Error, Data);
+				if (Data != null && Data.ContainsKey("msg") && Data["msg"] is string)
+				{
+					Message = Data["msg"] as string;
+				}
+				if (Mode != EXCEPTION_CB && Code == "maintenance")
+				{
+					if (DFOverlay.GetInstance() != null)
+					{
+						DFOverlay.GetInstance().HideLoading();
+						DFOverlay.GetInstance().ShowConfirmPopup(Message, new string[0], new CompilerGenerated.VoidCallback(Network.OnOverlayClosed), new CompilerGenerated.VoidCallback(Network.OnOverlayClosed));
+					}
+					else
+					{
+						Network.OpenOverlay("ko.message.notice.maintenance");
+					}
+					return YieldDefault(1);
+				}
+				if (Mode != EXCEPTION_CB && Code == "force_update")
+				{
+					Args.Url = Data.ContainsKey("url") ? (Data["url"] as string) : null;
+					Network.resetFlag = true;
+					if (DFOverlay.GetInstance() != null)
+					{
+						DFOverlay.GetInstance().HideLoading();
+						DFOverlay.GetInstance().ShowConfirmPopup(Message, new string[0], new CompilerGenerated.VoidCallback(new DFNetwork.UrlOpener(Args).OpenUrlOrQuit), new CompilerGenerated.VoidCallback(new DFNetwork.UrlOpener(Args).OpenUrlOrQuit));
+					}
+					else
+					{
+						new DFNetwork.UrlOpener(Args).OpenUrlOrQuit();
+					}
+					return YieldDefault(1);
+				}
+				if (Error != null && Mode == EXCEPTION_YESNO_RESET && DFOverlay.GetInstance() != null)
+				{
+					DFOverlay.GetInstance().HideLoading();
+					DFOverlay.GetInstance().ShowConfirmPopup(Message, new string[0], new CompilerGenerated.VoidCallback(new DFNetwork.OverlayStarter(Network, Args).StartPostRequest), new CompilerGenerated.VoidCallback(Network.OnOverlayConfirmed));
+					return YieldDefault(1);
+				}
+				if (Error != null && Mode != EXCEPTION_CB)
+				{
+					Network.resetFlag = true;
+					Network.OpenOverlay(Message);
+					return YieldDefault(1);
+				}
+				new DFNetwork.OverlayCallback(Network, Args).HandleOverlayResult(Error, Status, Data);
+				return YieldDefault(1);
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class DelayGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
+	{
+		internal float Delay;
+		
+		internal DFNetwork Network;
+		
+		public DelayGenerator(float a, DFNetwork b)
+		{
+			Delay = a;
+			Network = b;
+		}
+		
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new DFNetwork.DelayGenerator.DelayEnumerator(Delay, Network);
+		}
+		
+		[System.Serializable]
+		internal sealed class DelayEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal float Delay;
+			
+			internal DFNetwork Network;
+			
+			public DelayEnumerator(float a, DFNetwork b)
+			{
+				Delay = a;
+				Network = b;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Network.resetFlag = true;
+				return Yield(2, new WaitForSeconds(Delay));
+			resume2:
+				Network.OnOverlayConfirmed();
+				return YieldDefault(1);
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class SocketWaitGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal int Timeout;
+		
+		internal ICallable Callback;
+		
+		internal DFNetwork Network;
+		
+		public SocketWaitGenerator(int a, ICallable b, DFNetwork d)
+		{
+			Timeout = a;
+			Callback = b;
+			Network = d;
+		}
+		
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DFNetwork.SocketWaitGenerator.SocketWaitEnumerator(Timeout, Callback, Network);
+		}
+		
+		[System.Serializable]
+		internal sealed class SocketWaitEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		{
+			internal DFNetwork.ConnectionHolder Holder;
+			
+			internal DFNetwork.FlagHolder Failed;
+			
+			internal float StartTime;
+			
+			internal int Timeout;
+			
+			internal ICallable Callback;
+			
+			internal DFNetwork Network;
+			
+			public SocketWaitEnumerator(int a, ICallable b, DFNetwork d)
+			{
+				Timeout = a;
+				Callback = b;
+				Network = d;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Callback != null)
+				{
+					Network.socketCallback = Callback;
+				}
+				if ((bool)Network.socket && !Network.socketClosed)
+				{
+					if (Network.currentContext != null)
+					{
+						Network.EmitSocketEventC(Network.currentContext);
+					}
+					return false;
+				}
+				if ((bool)Network.socket)
+				{
+					UnityEngine.Object.Destroy(((Component)(Network.socket)).gameObject);
+					Network.socket = null;
+				}
+				Holder = new DFNetwork.ConnectionHolder();
+				Holder.Callback = Network.socketCallback;
+				Holder.Enabled = false;
+				Holder.Target = new GameObject("SocketIOConnection");
+				GameObject.DontDestroyOnLoad(Holder.Target);
+				Failed = new DFNetwork.FlagHolder();
+				Network.socketClosed = false;
+				Network.socketStarted = true;
+				Network.gameConnected = false;
+				Network.socketHost = serverUrl;
+				Network.socket = Holder.Target.AddComponent<SocketIOConnection>();
+				Network.socket.On("connect", new SocketIOConnection.MessageHandler(Network.OnSocketConnect));
+				Network.socket.On("disconnect", new SocketIOConnection.MessageHandler(Network.OnSocketDisconnect));
+				Network.socket.On("reconnect", new SocketIOConnection.MessageHandler(Network.OnSocketReconnect));
+				Network.socket.On("connect_failed", new SocketIOConnection.MessageHandler(new DFNetwork.ConnectedHandler(Failed).HandleConnected));
+				Network.socket.On("error", new SocketIOConnection.MessageHandler(new DFNetwork.SocketStartHandler(Holder, Network).HandleSocketStart));
+				Network.socket.On("close", new SocketIOConnection.MessageHandler(new DFNetwork.SocketRetryHandler(Network, Holder).HandleSocketRetry));
+				Network.socket.On("end", new SocketIOConnection.MessageHandler(new DFNetwork.SocketCloseHandler(Holder, Network).HandleSocketClose));
+				Network.socket.On("status", new SocketIOConnection.MessageHandler(new DFNetwork.SocketErrorHandler(Network, Holder).HandleSocketError));
+				Network.socket.On("serverCharTimeUpdated", new SocketIOConnection.MessageHandler(new DFNetwork.SocketMessageHandler(Network, Holder).HandleSocketMessage));
+				Network.socket.On("getMasterMetricScaleJson", new SocketIOConnection.MessageHandler(new DFNetwork.SocketEventHandler(Holder).HandleSocketEvent));
+				Network.socket.On("server_time", new SocketIOConnection.MessageHandler(new DFNetwork.SocketCountHandler(Holder, Network).HandleSocketCount));
+				Network.socket.On("logout", new SocketIOConnection.MessageHandler(new DFNetwork.SocketDataHandler(Holder).HandleSocketData));
+				Network.socket.On("invitation", new SocketIOConnection.MessageHandler(new DFNetwork.SocketUpdateHandler(Holder).HandleSocketUpdate));
+				Network.socket.On("conmsg", new SocketIOConnection.MessageHandler(new DFNetwork.SocketNoticeHandler(Holder).HandleSocketNotice));
+				Network.socket.On("_invitation", new SocketIOConnection.MessageHandler(new DFNetwork.SocketAlertHandler(Holder).HandleSocketAlert));
+				Network.socket.On("exception", new SocketIOConnection.MessageHandler(Network.OnSessionExpired));
+				Network.socket.On("notice", new SocketIOConnection.MessageHandler(Network.OnNoticeReceived));
+				Network.socket.On("aborted", new SocketIOConnection.MessageHandler(Network.OnServerStatus));
+				Network.socket.Connect(Network.socketHost);
+				StartTime = Time.realtimeSinceStartup;
+			resume2:
+				if (!Holder.Enabled && !Failed.Flag && !Network.socketClosed && Time.realtimeSinceStartup - StartTime < Timeout)
+				{
+					return YieldDefault(2);
+				}
+				if (Holder.Enabled)
+				{
+					Network.EmitSocketEventC(Network.currentContext);
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class RetryGenerator : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal int Channel;
+		
+		internal DFNetwork Network;
+		
+		public RetryGenerator(int a, DFNetwork b)
+		{
+			Channel = a;
+			Network = b;
+		}
+		
+		public override IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new DFNetwork.RetryGenerator.RetryEnumerator(Channel, Network);
+		}
+		
+		[System.Serializable]
+		internal sealed class RetryEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int Channel;
+			
+			internal DFNetwork Network;
+			
+			public RetryEnumerator(int a, DFNetwork b)
+			{
+				Channel = a;
+				Network = b;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (!(bool)Network.socket || Network.socketClosed)
+				{
+					return Yield(2, Network.StartCoroutine(Network.SocketWaitRoutine(10, Network.socketCallback)));
+				}
+			resume2:
+				Network.EmitSocketEventD(Channel.ToString());
+				return YieldDefault(1);
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class WaitGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal float Delay;
+		
+		internal DFNetwork Network;
+		
+		public WaitGenerator(float a, DFNetwork b)
+		{
+			Delay = a;
+			Network = b;
+		}
+		
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DFNetwork.WaitGenerator.WaitEnumerator(Delay, Network);
+		}
+		
+		[System.Serializable]
+		internal sealed class WaitEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		{
+			internal float Delay;
+			
+			internal DFNetwork Network;
+			
+			public WaitEnumerator(float a, DFNetwork b)
+			{
+				Delay = a;
+				Network = b;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, new WaitForSeconds(Delay));
+			resume2:
+				if (Network.resetFlag || Network.pauseState || ((bool)Network.socket && !Network.socketClosed))
+				{
+					return YieldDefault(1);
+				}
+				return Yield(3, Network.StartCoroutine(Network.SocketWaitRoutine(10, Network.socketCallback)));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}

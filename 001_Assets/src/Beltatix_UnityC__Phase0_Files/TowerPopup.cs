@@ -76,12 +76,12 @@ public class DFTower : JObject
 			notifier_text = (JDynamicText)notifier_template.FindChild("Label");
 	}
 
-	public override void SetLobby(DFLobbyMaster app_)
+	public virtual void SetLobby(DFLobbyMaster app_)
 	{
 		app = app_;
 	}
 
-	public override void OpenTower(string type_, string currency_)
+	public virtual void OpenTower(string type_, string currency_)
 	{
 			this.ClearEffects();
 			this.SetVisible(true);
@@ -476,7 +476,7 @@ public class DFTower : JObject
 			}
     }
 
-	public override void OnStateChanged(string state_)
+	public virtual void OnStateChanged(string state_)
 	{
 		if (visible_)
 			ScreenTracker.GetInstance().PopScreen();

@@ -11,7 +11,7 @@ namespace Core
 	public sealed partial class PlayerProgress
 	{
 
-		[NonSerialized] private static PlayerProgress instance;
+		[NonSerialized] private static PlayerProgress _instance;
 
 		private DFGame game;
 
@@ -384,7 +384,1091 @@ namespace Core
 					sourceKey = a;
 					targetKey = b;
 				}
+
+				// hands out the state's values under the two keys, one a step, caching what it read
+				public override bool MoveNext()
+				{
+					switch (_state)
+					{
+						case 2: goto resume2;
+						case 1: return false;
+					}
+					cache = new Dictionary<string, string>();
+					step = 0;
+				loop:
+					if (step >= 2)
+					{
+						return YieldDefault(1);
+					}
+					current = step == 0 ? sourceKey : targetKey;
+					if (current == null)
+					{
+						step++;
+						goto loop;
+					}
+					cache[current] = PlayerProgress.mbt().Str(current);
+					return Yield(2, cache[current]);
+				resume2:
+					step++;
+					goto loop;
+				}
 			}
+		}
+	}
+
+	// The player's state as the server sends it, and the views the screens read of it.
+	public sealed partial class PlayerProgress
+	{
+		private List<TutorialStep> roster;
+
+		private StepSchedule selectedFriend;
+
+		private string selectedName;
+
+		private Dictionary<string, object> pendingResult;
+
+		private PartySet parties;
+
+		private AccountInfo account;
+
+		private DFLobbyMaster lobbyMasterRef;
+
+		public static PlayerProgress mbt()
+		{
+			if (_instance == null)
+			{
+				_instance = new PlayerProgress();
+			}
+			return _instance;
+		}
+
+		public static PlayerProgress GetInstance() { return mbt(); }
+
+		public static PlayerProgress Instance() { return mbt(); }
+
+		public static PlayerProgress instance() { return mbt(); }
+
+		// ---- raw state ----
+		private Dictionary<string, object> State
+		{
+			get
+			{
+				if (values == null)
+				{
+					values = new Dictionary<string, object>();
+				}
+				return values;
+			}
+		}
+
+		private object Raw(string key)
+		{
+			object value;
+			return State.TryGetValue(key, out value) ? value : null;
+		}
+
+		private int Int(string key)
+		{
+			object value = Raw(key);
+			return value == null ? 0 : DefaultOptions.cle(value);
+		}
+
+		private float Float(string key)
+		{
+			object value = Raw(key);
+			return value == null ? 0f : DefaultOptions.stj(value);
+		}
+
+		private string Str(string key)
+		{
+			object value = Raw(key);
+			return value == null ? null : value.ToString();
+		}
+
+		private bool Bool(string key)
+		{
+			object value = Raw(key);
+			return value != null && DefaultOptions.stl(value);
+		}
+
+		// times come as seconds since the epoch (or a date string)
+		private DateTime Time(string key)
+		{
+			return DefaultOptions.ToTime(Raw(key));
+		}
+
+		private Dictionary<string, int> Counts(string key)
+		{
+			Dictionary<string, int> result = new Dictionary<string, int>();
+			Dictionary<string, object> raw = Raw(key) as Dictionary<string, object>;
+			if (raw != null)
+			{
+				foreach (KeyValuePair<string, object> pair in raw)
+				{
+					result[pair.Key] = DefaultOptions.cle(pair.Value);
+				}
+			}
+			return result;
+		}
+
+		private List<string> Names(string key)
+		{
+			List<string> result = new List<string>();
+			IEnumerable raw = Raw(key) as IEnumerable;
+			if (raw != null && !(raw is string))
+			{
+				foreach (object item in raw)
+				{
+					if (item != null)
+					{
+						result.Add(item.ToString());
+					}
+				}
+			}
+			return result;
+		}
+
+		private void AddName(string key, string name)
+		{
+			List<string> names = Names(key);
+			if (name != null && !names.Contains(name))
+			{
+				names.Add(name);
+			}
+			State[key] = names.ToArray();
+		}
+
+		private void RemoveName(string key, string name)
+		{
+			List<string> names = Names(key);
+			names.Remove(name);
+			State[key] = names.ToArray();
+		}
+
+		private int AddInt(string key, int delta)
+		{
+			int value = Int(key) + delta;
+			State[key] = value;
+			return value;
+		}
+
+		// ---- applying the server's answers ----
+		// merges an answer into the state; returns the heroes that it brought
+		public List<TutorialStep> ApplyResponse(Dictionary<string, object> data)
+		{
+			List<TutorialStep> added = new List<TutorialStep>();
+			if (data == null)
+			{
+				return added;
+			}
+			foreach (KeyValuePair<string, object> pair in data)
+			{
+				Dictionary<string, object> inner = pair.Value as Dictionary<string, object>;
+				if ((pair.Key == "user" || pair.Key == "player" || pair.Key == "userData") && inner != null)
+				{
+					added.AddRange(ApplyResponse(inner));
+					continue;
+				}
+				switch (pair.Key)
+				{
+					case "heroes":
+					case "characters":
+						added.AddRange(ParseHeroes(pair.Value, true));
+						break;
+					case "newHeroes":
+					case "rewards":
+						added.AddRange(ParseHeroes(pair.Value, false));
+						State[pair.Key] = pair.Value;
+						break;
+					case "friends":
+						ParseFriends(pair.Value);
+						break;
+					case "friendRequests":
+						ParseRequests(pair.Value);
+						break;
+					case "souls":
+						ParseSouls(pair.Value);
+						break;
+					default:
+						State[pair.Key] = pair.Value;
+						break;
+				}
+			}
+			return added;
+		}
+
+		public List<TutorialStep> ApplyData(Dictionary<string, object> data) { return ApplyResponse(data); }
+
+		public List<TutorialStep> ApplyRewards(Dictionary<string, object> data) { return ApplyResponse(data); }
+
+		public List<TutorialStep> ApplyUpdate(Dictionary<string, object> data) { return ApplyResponse(data); }
+
+		public List<TutorialStep> __na5b4ea356459799e7a686f0e(Dictionary<string, object> data) { return ApplyResponse(data); }
+
+		public void applyResponse(Dictionary<string, object> data) { ApplyResponse(data); }
+
+		public void ParseSteps(Dictionary<string, object> data) { ApplyResponse(data); }
+
+		public void UpdateSteps(Dictionary<string, object> data) { ApplyResponse(data); }
+
+		// the package table that the package shop keeps
+		public void __n7bbf3d30ce40a6175e078d7e(Dictionary<string, object> data)
+		{
+			State["packages"] = data;
+			State["packagesSeen"] = false;
+		}
+
+		private List<TutorialStep> ParseHeroes(object raw, bool replace)
+		{
+			List<TutorialStep> parsed = new List<TutorialStep>();
+			Dictionary<string, object>[] items = raw as Dictionary<string, object>[];
+			if (items == null)
+			{
+				object[] objects = raw as object[];
+				if (objects != null)
+				{
+					items = Array.ConvertAll(objects, o => o as Dictionary<string, object>);
+				}
+			}
+			if (items == null)
+			{
+				return parsed;
+			}
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (items[i] != null)
+				{
+					parsed.Add(new TutorialStep(items[i]));
+				}
+			}
+			if (roster == null || replace)
+			{
+				List<TutorialStep> old = roster;
+				roster = new List<TutorialStep>(parsed);
+				if (old != null)
+				{
+					parsed.RemoveAll(step => old.Exists(o => o.getId() == step.getId()));
+				}
+			}
+			else
+			{
+				for (int i = 0; i < parsed.Count; i++)
+				{
+					roster.RemoveAll(o => o.getId() == parsed[i].getId());
+					roster.Add(parsed[i]);
+				}
+			}
+			lastTrack = new TutorialTrack(roster);
+			return parsed;
+		}
+
+		private static Dictionary<string, object>[] Records(object raw)
+		{
+			Dictionary<string, object>[] items = raw as Dictionary<string, object>[];
+			if (items == null && raw is object[])
+			{
+				items = Array.ConvertAll((object[])raw, o => o as Dictionary<string, object>);
+			}
+			return items ?? new Dictionary<string, object>[0];
+		}
+
+		private void ParseFriends(object raw)
+		{
+			DataDFWorldMapList = new List<StepSchedule>();
+			Dictionary<string, object>[] items = Records(raw);
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (items[i] == null)
+				{
+					continue;
+				}
+				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
+				DataDFWorldMapList.Add(new StepSchedule(hero != null ? new TutorialStep(hero) : null,
+					DefaultOptions.ToStr(items[i], "id"), DefaultOptions.ToBool(DefaultOptions.Get(items[i], "rewarded")),
+					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "lastLogin")), DefaultOptions.ToTime(DefaultOptions.Get(items[i], "sentAt")),
+					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")), TimeSpan.Zero,
+					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "points")), 0));
+			}
+			time1 = DateTime.Now;
+		}
+
+		private void ParseRequests(object raw)
+		{
+			events = new List<StepEvent>();
+			Dictionary<string, object>[] items = Records(raw);
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (items[i] == null)
+				{
+					continue;
+				}
+				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
+				events.Add(new StepEvent(hero != null ? new TutorialStep(hero) : null, DefaultOptions.ToStr(items[i], "id"),
+					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "expires")), DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")), 0, 0));
+			}
+		}
+
+		private void ParseSouls(object raw)
+		{
+			DataDFAbyssIndex = new List<StepTarget>();
+			Dictionary<string, object>[] items = Records(raw);
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (items[i] != null)
+				{
+					DataDFAbyssIndex.Add(new StepTarget(items[i]));
+				}
+			}
+		}
+
+		// ---- friends, requests, souls ----
+		public void ApplyFriends(Dictionary<string, object> data, bool replace)
+		{
+			if (data == null)
+			{
+				return;
+			}
+			object raw = data.ContainsKey("friends") ? data["friends"] : null;
+			if (raw != null || replace)
+			{
+				ParseFriends(raw);
+			}
+			if (data.ContainsKey("friendRequests"))
+			{
+				ParseRequests(data["friendRequests"]);
+			}
+		}
+
+		public bool __n1f18d650d205d71d934c3646(Dictionary<string, object> data)
+		{
+			if (data == null || !data.ContainsKey("friends"))
+			{
+				return false;
+			}
+			ParseFriends(data["friends"]);
+			return true;
+		}
+
+		public bool __n68aa2e2ee5dff96e3355e6c7(Dictionary<string, object> data, bool replace)
+		{
+			if (data == null || !data.ContainsKey("friendRequests"))
+			{
+				if (replace)
+				{
+					events = new List<StepEvent>();
+				}
+				return false;
+			}
+			ParseRequests(data["friendRequests"]);
+			return true;
+		}
+
+		public bool AreFriendsStale()
+		{
+			return DataDFWorldMapList == null || (DateTime.Now - time1).TotalSeconds > 300;
+		}
+
+		public List<StepSchedule> GetFriends() { return DataDFWorldMapList; }
+
+		public List<StepSchedule> __nbeead77994cf573341ec17b5()
+		{
+			if (DataDFWorldMapList == null)
+			{
+				DataDFWorldMapList = new List<StepSchedule>();
+			}
+			return DataDFWorldMapList;
+		}
+
+		public List<StepEvent> __nca358758f6d27e6cf4527293()
+		{
+			if (events == null)
+			{
+				events = new List<StepEvent>();
+			}
+			return events;
+		}
+
+		public StepSchedule GetSelectedFriend() { return selectedFriend; }
+
+		public StepSchedule __n36a9e7f1c95b82ffb99743e0() { return selectedFriend; }
+
+		public void SetSelectedFriend(StepSchedule friend) { selectedFriend = friend; }
+
+		public void SetSchedule(StepSchedule friend) { selectedFriend = friend; }
+
+		public void __ne52d9c508c502347344d8c07(StepSchedule friend) { selectedFriend = friend; }
+
+		// the sns friend that a request went to: no longer offered
+		public void __n5809addc9f6926fc5c4e20cf(string snsUserId) { AddName("invitedSns", snsUserId); }
+
+		public string __nf1260ec16554becc64eb1176() { return Str("snsUserId"); }
+
+		public List<StepTarget> __nc6ec5f2115913eda9ab851d9()
+		{
+			if (DataDFAbyssIndex == null)
+			{
+				DataDFAbyssIndex = new List<StepTarget>();
+			}
+			return DataDFAbyssIndex;
+		}
+
+		public void __n3258a6de702f3dbe157c162c(StepTarget soul)
+		{
+			if (soul != null && !__nc6ec5f2115913eda9ab851d9().Contains(soul))
+			{
+				DataDFAbyssIndex.Add(soul);
+			}
+		}
+
+		public void __n7853e8856e95cdad7cea9b99(StepTarget soul) { __nc6ec5f2115913eda9ab851d9().Remove(soul); }
+
+		public void __ndbe99992560260fee220d8e5(StepTarget soul) { __nc6ec5f2115913eda9ab851d9().Remove(soul); }
+
+		// soul slots: "used/limit"
+		public string __n6f9c67eca1b461dd2b9d1d47() { return Int("soulLimit").ToString(); }
+
+		public bool __n9ddee67f21f22b7d7795f6f6() { return __nc6ec5f2115913eda9ab851d9().Count >= Int("soulLimit"); }
+
+		public int[] __n1461062d09a9bc56513c0dcc()
+		{
+			int[] counts = new int[Math.Max(1, GameConfig.SlotCount)];
+			List<StepTarget> souls = __nc6ec5f2115913eda9ab851d9();
+			for (int i = 0; i < souls.Count; i++)
+			{
+				int type = souls[i].__n2b4c342f5433ebe591a1da77();
+				if (type >= 0 && type < counts.Length)
+				{
+					counts[type]++;
+				}
+			}
+			return counts;
+		}
+
+		// ---- heroes and parties ----
+		public List<TutorialStep> GetTeam()
+		{
+			if (roster == null)
+			{
+				roster = new List<TutorialStep>();
+			}
+			return roster;
+		}
+
+		public TutorialTrack GetRoster()
+		{
+			if (lastTrack == null)
+			{
+				lastTrack = new TutorialTrack(GetTeam());
+			}
+			return lastTrack;
+		}
+
+		// the party in play: the one the player chose, else the roster
+		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap ?? GetRoster(); }
+
+		public TutorialTrack GetTrack() { return __n4bf5122f344554c53bde2ebb(); }
+
+		public TutorialTrack GetCurrentTrack() { return __n4bf5122f344554c53bde2ebb(); }
+
+		public TutorialTrack GetTutorialTrack() { return __n4bf5122f344554c53bde2ebb(); }
+
+		public TutorialTrack GetParty() { return __n4bf5122f344554c53bde2ebb(); }
+
+		public TutorialTrack GetCurrentStage() { return __n4bf5122f344554c53bde2ebb(); }
+
+		public TutorialTrack getQuestTrack() { return GetRoster(); }
+
+		public void SetTrack(TutorialTrack track) { DataDFWorldMap = track; }
+
+		public void SetTutorialTrack(object track) { DataDFWorldMap = track as TutorialTrack; }
+
+		public void __nd8d49878aeab94df9b338b1d(object track) { DataDFWorldMap = track as TutorialTrack; }
+
+		public void SortTrack(string key, TutorialTrack track)
+		{
+			selectedName = key;
+			if (track != null)
+			{
+				track.SortBy(key);
+			}
+		}
+
+		public string GetSelectedName() { return selectedName; }
+
+		public void SetSelectedName(string name) { selectedName = name; }
+
+		public string GetSortName() { return selectedName; }
+
+		// the leader / guest member of the party in play
+		public TutorialStep __n2b4c342f5433ebe591a1da77() { return currentStep; }
+
+		public TutorialStep __nf36a1756634f1e6665ec124d()
+		{
+			List<TutorialStep> team = GetTeam();
+			return team.Count > 0 ? team[0] : null;
+		}
+
+		public int __n1b696403d8982756c236afbc() { return GetTeam().Count; }
+
+		public int GetHeroLimit() { return Int("heroLimit"); }
+
+		public bool CanJoinDungeon(object heroId)
+		{
+			return !Names("busyHeroes").Contains(Convert.ToString(heroId));
+		}
+
+		public void GetStepCount(int heroId) { AddName("seen", heroId.ToString()); }
+
+		public bool HasSeen(object key) { return Names("seen").Contains(Convert.ToString(key)); }
+
+		public PartySet GetParties()
+		{
+			if (parties == null)
+			{
+				parties = new PartySet(this);
+			}
+			return parties;
+		}
+
+		public PartySet GetPartyLocks() { return GetParties(); }
+
+		public PartySet getTeams() { return GetParties(); }
+
+		public AccountInfo GetAccount()
+		{
+			if (account == null)
+			{
+				account = new AccountInfo(this);
+			}
+			return account;
+		}
+
+		public AccountInfo GetInventory() { return GetAccount(); }
+
+		public AccountInfo GetProfile() { return GetAccount(); }
+
+		public AccountInfo GetSession() { return GetAccount(); }
+
+		public List<TutorialStep> ParseHeroList(object raw) { return ParseHeroes(raw, false); }
+
+		// ---- currencies and counters ----
+		public int GetCurrency() { return Int("gems"); }
+
+		public int GetGems() { return Int("gems"); }
+
+		public int GetBalance() { return Int("actionPoints"); }
+
+		public int GetCash() { return Int("cash"); }
+
+		public int GetGold() { return Int("gold"); }
+
+		public int __n58f7b0780592032e4d8602a3() { return Int("gold"); }
+
+		public int GetPoints() { return Int("points"); }
+
+		public int GetFirstTokens() { return Int("gold"); }
+
+		public int GetSecondTokens() { return Int("gems"); }
+
+		public int GetThirdTokens() { return Int("victoryTokens"); }
+
+		public int __n2f0fd1e89b8de1d57292742e() { return Int("soulStones"); }
+
+		public int GetEnergy() { return Int("energy"); }
+
+		public int GetMaxEnergy() { return Int("maxEnergy"); }
+
+		public int __naebd54197f941f2940dc67e5() { return Int("energy"); }
+
+		public int __nb66a097e998ed718a95d7da0() { return Int("maxEnergy"); }
+
+		public int GetStamina() { return Int("stamina"); }
+
+		public int GetMaxStamina() { return Int("maxStamina"); }
+
+		public int GetTicketCount() { return Int("tickets"); }
+
+		public int GetBonusTickets() { return Int("bonusTickets"); }
+
+		public int __n7b04aa5d13ef647e8dc57637() { return Int("bonusTickets"); }
+
+		public int GetLevel() { return Int("level"); }
+
+		public int GetTeamLevel() { return Int("level"); }
+
+		public int GetMasteryExp() { return Int("masteryExp"); }
+
+		public int GetRankIndex() { return Int("rank"); }
+
+		public int GetCompletionGold() { return Int("completionGold"); }
+
+		public int GetDeclineGold() { return Int("declineGold"); }
+
+		public int GetClaimableSeconds() { return Int("claimableSeconds"); }
+
+		public int GetDailyAmount(int day) { return Int("dailyAmount" + day); }
+
+		public int GetOfflineAmount() { return Int("offlineAmount"); }
+
+		public object GetConfigValue(string key) { return Raw(key) ?? 0; }
+
+		public object LookupValue(string key) { return Raw(key) ?? 0; }
+
+		public object LookupTitle(string key) { return Raw(key + "_title") ?? key; }
+
+		public int GetRewardIndex() { return Int("npcRewardIndex"); }
+
+		public int GetRewardAllowance() { return Int("npcRewardAllowance"); }
+
+		public int GetRewardLevel() { return Int("npcRewardLevel"); }
+
+		public int GetFreeResetCount() { return Int("freeResets"); }
+
+		public int GetResetLevel() { return Int("resetLevel"); }
+
+		public int GetResetCount(int stageId) { int v; return Counts("resets").TryGetValue(stageId.ToString(), out v) ? v : 0; }
+
+		public int GetRemainingClears(int dungeonId)
+		{
+			int used;
+			return Int("dailyClears") - (Counts("clearCounts").TryGetValue(dungeonId.ToString(), out used) ? used : 0);
+		}
+
+		// the count of an item the player holds
+		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts("items").TryGetValue(key ?? string.Empty, out v) ? v : 0; }
+
+		public int __ncf9727309c457cc9ea76b82f(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
+
+		public int __n13001c8b44cc1650b12027f4(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
+
+		public int __n23262ad17bb267f2cdb7101d(int eventIndex) { return __nfe5cf5195cdb009f63dc7c78("event_" + eventIndex); }
+
+		public int __nc1d7ee327f42fac60c033cf6(int skillId) { return __nfe5cf5195cdb009f63dc7c78("honor_" + skillId); }
+
+		public bool __n2943c8f670f74549e133ab0a(int eventIndex, int nodeId) { return Names("eventClaims").Contains(eventIndex + ":" + nodeId); }
+
+		public int __n080b7f877def42fe90731289() { return Int("invasionState"); }
+
+		public int __n12200e3db252eac7e87be072() { return Int("pvpState"); }
+
+		public int __n6e61200f6320e9f257233a7b() { return Int("questResets"); }
+
+		public int __n5d9ae980408df9325fbc46da() { return Int("questCount"); }
+
+		public int __n843c31b0edd6b40adaecd13c() { return Int("questLimit"); }
+
+		public float __na21b15937d09462bef92a1f7() { return rate; }
+
+		public void __n9d1e0e2d9459d06523ad13e2(float value) { rate = value; }
+
+		public float __nab897fbdedfa502b2d839b6a() { return Float("boostRate"); }
+
+		public void __ne227583c5361db25dfb8999e(int stage, float progress)
+		{
+			State["towerFloor"] = stage;
+			State["towerProgress"] = progress;
+		}
+
+		public object __n7c755af07bf07d49e6e2361b() { return Int("towerFloor"); }
+
+		public object __nc9fa0f374b0817113c811bd1() { return Raw("towerFloor"); }
+
+		public object __nf28d714f2fcaedaf89eea0b3() { return Raw("towerProgress"); }
+
+		// ---- identity ----
+		public object GetUserUUID() { return Raw("userkey"); }
+
+		public object GetSessionUUID() { return Raw("session"); }
+
+		public string __ndbc1b4c900ffe48d575b5da5() { return Str("userkey"); }
+
+		public string GetNickname() { return Str("nickname"); }
+
+		public object GetName() { return Str("nickname"); }
+
+		public object getUserName() { return Str("nickname") ?? string.Empty; }
+
+		public string __n8f11b05da785e43e713d0377() { return Str("nickname"); }
+
+		public string __nfb8da7eb5b1b399e7321179d() { return Str("nickname"); }
+
+		public bool IsGuest() { return Bool("guest"); }
+
+		public bool IsUpdateRequired() { return Bool("updateRequired"); }
+
+		public void __n51b05cecae8a29507731d305(string session) { State["session"] = session; }
+
+		public void __nde02a9e3b3e97b411fae5869(string userkey) { State["userkey"] = userkey; }
+
+		public void __n75a11da44c802486bc6f6564(string key) { State["userkey"] = key; }
+
+		public void SetPendingKey(object key) { State["pendingKey"] = key; }
+
+		public string __n537587babf76979b6002f99f(string key) { return Str(key) ?? key; }
+
+		// forgets everything on a return to the title
+		public void __n01ba4719c80b6fe911b091a7()
+		{
+			values = null;
+			roster = null;
+			lastTrack = null;
+			DataDFWorldMap = null;
+			DataDFWorldMapList = null;
+			events = null;
+			DataDFAbyssIndex = null;
+			selectedFriend = null;
+			currentStep = null;
+			currentRecord = null;
+			pendingResult = null;
+			parties = null;
+			account = null;
+		}
+
+		// ---- guild ----
+		public string GetGuildId() { return Str("guildId"); }
+
+		public void SetGuildId(string id) { State["guildId"] = id; }
+
+		public void SetGuildRank(string rank) { State["guildRank"] = rank; }
+
+		public string GetGuildChannel() { return Str("guildId") == null ? null : "guild_" + Str("guildId"); }
+
+		public object GetGroupName() { return Raw("guildName"); }
+
+		public string __n323b730f87b4e7cc0948351a() { return Str("invasion"); }
+
+		public void SetGuildBonusAvailable(bool value) { State["guildBonus"] = value; }
+
+		public int numberActiveGuildQuestsFromGuild(object guild) { int v; return Counts("guildQuests").TryGetValue(Convert.ToString(guild), out v) ? v : 0; }
+
+		// ---- flags, unlocks, tutorials, purchases ----
+		public bool HasFlag(string key) { return Names("flags").Contains(key); }
+
+		public bool __n168ecebe5a48f35a3e7490a6(string key) { return HasFlag(key); }
+
+		public bool __n9c7ab60687139eb2964970da(string key) { return HasFlag(key); }
+
+		public void __necb43e37e6d9a1fe4ea61cb8(string key) { AddName("flags", key); }
+
+		public void __ne3e334b9572c1ffaa6f92aee(string key) { AddName("flags", key); }
+
+		public void __n38b8bc5c86db41a80615b2f4(string key) { AddName("flags", key); }
+
+		public void __n067ed4c6df693296a14bf61f(string key) { State["fusionTarget"] = key; }
+
+		public void __nddab094fcd1ca5f66239f6c3(string key, ICallable callback)
+		{
+			State["fusionTarget"] = key;
+			if (callback != null)
+			{
+				callback.Call(new object[] { key });
+			}
+		}
+
+		public void __ne16f1596201850fd4a63680b(int value) { State["fusionResult"] = value; }
+
+		public bool IsUnlocked(string key) { return Names("unlocks").Contains(key); }
+
+		public bool IsFeatureUnlocked(string key) { return IsUnlocked(key); }
+
+		public bool HasUnlocked(string key) { return IsUnlocked(key); }
+
+		public void CompleteTutorialPage(string url) { AddName("tutorials", url); }
+
+		public void CompleteTutorialRule(string key) { AddName("tutorials", key); }
+
+		public bool IsInSandboxTutorial() { return !Names("tutorials").Contains("sandbox"); }
+
+		public bool HasBoughtItem(string key) { return Names("purchases").Contains(key); }
+
+		public bool HasPurchased(string key) { return HasBoughtItem(key); }
+
+		public void MarkPurchased(string key) { AddName("purchases", key); }
+
+		public bool __n27c24fcb8474773e2af799d0(int costumeId) { return Names("costumes").Contains(costumeId.ToString()); }
+
+		public void __ne0ec44159694d9370ff9a0b5(int costumeId) { AddName("costumes", costumeId.ToString()); }
+
+		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind ?? "flags").Contains(key); }
+
+		// what changed locally and must be fetched again
+		public void Invalidate(string key) { AddName("dirty", key); }
+
+		public void MarkChanged(string key) { AddName("dirty", key); }
+
+		public void MarkDirty(string key) { AddName("dirty", key); }
+
+		public void MarkRefreshed(string key) { RemoveName("dirty", key); }
+
+		public void MarkUpdated(string key) { RemoveName("dirty", key); }
+
+		public void Refresh(string key) { RemoveName("dirty", key); }
+
+		public void LogAction(string action) { AddInt("action_" + action, 1); }
+
+		public void __nb9540e7f07b10cab6fdfd23c(string action) { LogAction(action); }
+
+		public void __nc04b5bb1a5b2eb3e9cd48054(string key) { AddName("eventsSeen", key); }
+
+		public void SetLocation(string location) { State["location"] = location; }
+
+		// ---- stages and dungeons ----
+		public bool HasCleared(string chapter, string mode) { return Names("cleared").Contains(chapter + ":" + mode); }
+
+		public bool IsModeCleared(string chapter, string mode) { return HasCleared(chapter, mode); }
+
+		public int GetClearCount(string chapter, string mode) { int v; return Counts("clearCounts").TryGetValue(chapter + ":" + mode, out v) ? v : 0; }
+
+		public int GetClearedIndex(string chapter, string mode) { int v; return Counts("clearedIndex").TryGetValue(chapter + ":" + mode, out v) ? v : -1; }
+
+		public bool IsStageCleared(int stageId) { return Names("clearedStages").Contains(stageId.ToString()); }
+
+		public bool __n9685b267886e548abf58b64a(int stageId) { return IsStageCleared(stageId); }
+
+		public void __nff86c77e8ead00caf9bc3d3d(int stageId) { AddName("clearedStages", stageId.ToString()); }
+
+		public void __n8411fbeb6f7a0d0cba9595af(int stageId) { AddName("enteredStages", stageId.ToString()); }
+
+		public object __n5ec139605eb9fcef51721f0f(bool take)
+		{
+			object tutorial = Raw("stageTutorial");
+			if (take)
+			{
+				State.Remove("stageTutorial");
+			}
+			return tutorial;
+		}
+
+		public RewardRule __n35ca2478f67de0b2fee087ba() { return Raw("stageReward") as RewardRule; }
+
+		public void __n2347f5a2b07e8617c56ff8a8(StepRecord record) { currentRecord = record; }
+
+		public StepRecord GetPendingStep() { return currentRecord; }
+
+		public string GetPendingStepKey() { return Str("pendingStepKey"); }
+
+		public string GetPendingScript() { return Str("pendingScript"); }
+
+		public bool __n67586e98fad27da0b9968bc0() { return currentRecord != null; }
+
+		public bool __n7cb7c4547cf2653590d7a9ac() { return Raw("invasion") != null; }
+
+		public bool __nc09dd51e98f807bbf4e1608c() { return Bool("boostActive"); }
+
+		// clears what one battle left behind
+		public void __ndc0e9c3658a1a3ed1ec94274()
+		{
+			currentStep = null;
+			rate = 0f;
+		}
+
+		public void __n9652595f37edd08c51dfa265(DFLobbyMaster lobby) { lobbyMasterRef = lobby; myLobbyMaster = lobby; }
+
+		public Dictionary<string, object> TakePendingResult()
+		{
+			Dictionary<string, object> result = pendingResult;
+			pendingResult = null;
+			return result;
+		}
+
+		public Dictionary<string, object> GetPendingReward() { return Raw("pendingReward") as Dictionary<string, object>; }
+
+		public bool HasPendingRequest() { return Int("pendingRequests") > 0; }
+
+		public int GetPendingCount() { return Int("pendingRequests"); }
+
+		public int GetUnreadCount() { return Int("unreadMail"); }
+
+		public bool HasNotification() { return GetPendingCount() + GetUnreadCount() > 0; }
+
+		// ---- quests ----
+		public Dictionary<string, int> GetUniqueQuestProgress() { return Counts("uniqueQuests"); }
+
+		public Dictionary<string, int> GetExtraProgress() { return Counts("questProgress"); }
+
+		public Dictionary<string, int> __nd0e0ac21f98f0adaa987fd20() { return Counts("questProgress"); }
+
+		public Dictionary<string, int> GetMasteryLevelAchivementList() { return Counts("masteryRewards"); }
+
+		public object GetQuestStatus() { return Raw("questStatus"); }
+
+		public object GetQuestName(string questId) { return Raw("questName_" + questId) ?? questId; }
+
+		public int[] GetCompletedQuestTypes() { return DefaultOptions.stm(Raw("completedQuests")); }
+
+		public int[] __n36137e914a7dc19b93434096() { return DefaultOptions.stm(Raw("claimedQuests")); }
+
+		public string getCurrentQuestId(string mode) { return Str("quest_" + mode); }
+
+		public void UpdateQuestProgress(object progress)
+		{
+			Dictionary<string, object> data = progress as Dictionary<string, object>;
+			if (data != null)
+			{
+				State["questProgress"] = data;
+			}
+		}
+
+		// ---- timers ----
+		public DateTime GetFirstNpcTime() { return Time("npcTime1"); }
+
+		public DateTime GetSecondNpcTime() { return Time("npcTime2"); }
+
+		public DateTime GetThirdNpcTime() { return Time("npcTime3"); }
+
+		public DateTime GetFourthNpcTime() { return Time("npcTime4"); }
+
+		public DateTime GetItemNpcDate() { return Time("npcItem"); }
+
+		public DateTime GetTicketNpcDate() { return Time("npcTicket"); }
+
+		public DateTime GetGiftNpcDate() { return Time("npcGift"); }
+
+		public DateTime GetFriendNpcDate() { return Time("npcFriend"); }
+
+		public DateTime GetNextEventTime() { return Time("nextEvent"); }
+
+		public DateTime GetNextRefillTime() { return Time("nextRefill"); }
+
+		public DateTime GetNextClaimTime() { return Time("nextClaim"); }
+
+		public DateTime GetBoostEndTime() { return Time("boostEnd"); }
+
+		public DateTime GetLimitTime() { return Time("vipLimit"); }
+
+		public DateTime __n87cf0485a965650b3ff1c6f5() { return Time("questReset"); }
+
+		public DateTime __ne422890f83df8359158dde7b() { return Time("towerReset"); }
+
+		public DateTime __n57919815ac602d27936064c4() { return Time("nextRefill"); }
+
+		public bool HasDailyReward() { return GetNextClaimTime() <= DateTime.Now; }
+
+		public bool HasNewEvent() { return GetNextEventTime() <= DateTime.Now && Raw("event") != null; }
+
+		public bool HasNewPackages() { return Raw("packages") != null && !Bool("packagesSeen"); }
+
+		public bool HasPackageOffer() { return Raw("packageOffer") != null; }
+
+		public bool IsInventoryFull()
+		{
+			int total = 0;
+			foreach (int count in GetAccount().GetItemCounts().Values)
+			{
+				total += count;
+			}
+			return total >= GameConfig.GetInstance().GetCapacity(GetAccount().GetLevel()) + GetAccount().GetBonusSlots();
+		}
+
+		public void UpdateResources(float gold, float gems, float energy, float tickets, float bonus)
+		{
+			State["gold"] = (int)gold;
+			State["gems"] = (int)gems;
+			State["energy"] = (int)energy;
+			State["tickets"] = (int)tickets;
+			State["npcRewardBonus"] = bonus;
+		}
+
+		public void UpdateEventProgress(float start, float end, float count, float goal, float eventRate)
+		{
+			State["eventStart"] = start;
+			State["eventEnd"] = end;
+			State["eventCount"] = count;
+			State["eventGoal"] = goal;
+			rate = eventRate;
+		}
+
+		// ---- views handed to the screens ----
+		[Serializable]
+		public sealed class PartySet
+		{
+			private PlayerProgress owner;
+
+			private int activeIndex;
+
+			public PartySet(PlayerProgress owner)
+			{
+				this.owner = owner;
+			}
+
+			public bool IsPartyBusy(int index) { return owner.Names("busyParties").Contains(index.ToString()); }
+
+			public bool IsLocked(int index) { return IsPartyBusy(index); }
+
+			public bool isInTeam(int index) { return IsPartyBusy(index); }
+
+			public void SetActiveParty(int index)
+			{
+				activeIndex = index;
+				owner.AddName("busyParties", index.ToString());
+			}
+
+			public void Lock(int index) { SetActiveParty(index); }
+
+			public void setUsingIndex(int index) { SetActiveParty(index); }
+
+			public int GetActiveParty() { return activeIndex; }
+
+			public int GetTotalLevel()
+			{
+				int total = 0;
+				List<TutorialStep> team = owner.GetTeam();
+				for (int i = 0; i < team.Count; i++)
+				{
+					total += team[i].__n83891d7fe85c33e52c8b4e58();
+				}
+				return total;
+			}
+
+			public int GetMemberCount(int minLevel)
+			{
+				int count = 0;
+				List<TutorialStep> team = owner.GetTeam();
+				for (int i = 0; i < team.Count; i++)
+				{
+					if (team[i].__n83891d7fe85c33e52c8b4e58() >= minLevel)
+					{
+						count++;
+					}
+				}
+				return count;
+			}
+		}
+
+		[Serializable]
+		public sealed class AccountInfo
+		{
+			private PlayerProgress owner;
+
+			public AccountInfo(PlayerProgress owner)
+			{
+				this.owner = owner;
+			}
+
+			public int GetLevel() { return owner.Int("level"); }
+
+			public string GetName() { return owner.Str("nickname"); }
+
+			public int GetBonusPoints() { return owner.Int("bonusActionPoints"); }
+
+			public int GetBonusSlots() { return owner.Int("bonusSlots"); }
+
+			public Dictionary<string, int> GetItemCounts() { return owner.Counts("items"); }
+
+			public Dictionary<string, int> GetAllocations()
+			{
+				Dictionary<string, int> allocations = owner.Raw("allocationsView") as Dictionary<string, int>;
+				if (allocations == null)
+				{
+					allocations = owner.Counts("ActionPoints");
+					owner.State["allocationsView"] = allocations;
+				}
+				return allocations;
+			}
+
+			public void SetAllocations(Dictionary<string, int> allocations) { owner.State["allocationsView"] = allocations; }
+
+			public void SetState(int state) { owner.State["sessionState"] = state; }
 		}
 	}
 }

@@ -27,9 +27,9 @@ public class DFQuestItem : JObject
 		btnAction = (DFButton2) FindByPath("btn_action");
 	}
 	
-	public override void SetLobbyMaster(DFLobbyMaster value) { lobby = value; }
-	public override void ClearState() {}
-	public override void Refresh(ProductEntry data){
+	public virtual void SetLobbyMaster(DFLobbyMaster value) { lobby = value; }
+	public virtual void ClearState() {}
+	public virtual void Refresh(ProductEntry data){
 		Dictionary<string, int> uniqueQuestProgress = PlayerProgress.GetInstance().GetUniqueQuestProgress();
 		
 		int timestamp = 0;
@@ -108,7 +108,7 @@ public class DFQuestItem : JObject
 		}));
 	}
 	
-	public override void RefreshProgress(ExtraRecord value){
+	public virtual void RefreshProgress(ExtraRecord value){
 		Dictionary<string, object> tmpInfo = value.GetRewardInfo();
 		Dictionary<string, int> uniqueQuestProgress = PlayerProgress.GetInstance().GetExtraProgress();
 		

@@ -19,7 +19,7 @@ public class DFChainSign : JObject
         this.secondarySprite.SetVisible(Core.EmbeddedResourceLoader.GetInt(28353) != 0);
     }
 
-    public override void RefreshSprites()
+    public virtual void RefreshSprites()
     {
         tk2dSpriteCollectionData a = Core.SpriteCache.Instance().GetCollection();
         bool r = this.primarySprite.SetSprite4(a, Core.SecondaryResourceLoader.GetString(15801));
@@ -29,7 +29,7 @@ public class DFChainSign : JObject
         this.currentLevel = Core.EmbeddedResourceLoader.GetInt(28365);
     }
 
-    public override void ApplyLevel(int a)
+    public virtual void ApplyLevel(int a)
     {
         DFChainSign.LevelHolder b = new DFChainSign.LevelHolder();
         b.Value = a;
@@ -51,14 +51,14 @@ public class DFChainSign : JObject
         }
     }
 
-    public override void ResetChain()
+    public virtual void ResetChain()
     {
         this.ClearEffects();
         this.AddEffect((Core.TweenBase)new Core.ScaleTween(this.GetAlpha(), Core.EmbeddedResourceLoader.GetInt(28441), Core.EmbeddedResourceLoader.GetValue(28445)));
         this.currentLevel = Core.EmbeddedResourceLoader.GetInt(28449);
     }
 
-    public override void HideSigns()
+    public virtual void HideSigns()
     {
         this.primarySprite.SetVisible(Core.EmbeddedResourceLoader.GetInt(28453) != 0);
         this.secondarySprite.SetVisible(Core.EmbeddedResourceLoader.GetInt(28457) != 0);

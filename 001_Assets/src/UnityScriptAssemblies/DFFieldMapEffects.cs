@@ -15,16 +15,16 @@ public class DFFieldMapEffects : JObject
     {
     }
     
-    public override void SetBoard(DFBoardMaster board)
+    public virtual void SetBoard(DFBoardMaster board)
     {
         this.board = board;
     }
-    public override void Release()
+    public virtual void Release()
     {
         DFFieldMapEffects _self_ = this;
         _self_.onDestroyInner();
     }
-    public override void Initialize()
+    public virtual void Initialize()
     {
         if (object.ReferenceEquals(boltObjs, null))
         {
@@ -39,7 +39,7 @@ public class DFFieldMapEffects : JObject
         this.boltObjNextIndex = 0;
     }
     
-    public override System.Collections.IEnumerator PlayEffects(int bot, int next)
+    public virtual System.Collections.IEnumerator PlayEffects(int bot, int next)
     {
         return new DFFieldMapEffects.EffectsRoutine(bot, next, this).GetEnumerator();
     }

@@ -39,7 +39,7 @@ public class DFFireWorks : JObject
     {
         DFFireWorks.instance = this;
     }
-    public override void Initialize()
+    public virtual void Initialize()
     {
         if (!RuntimeServices.EqualityOperator(psList, null))
         {
@@ -61,7 +61,7 @@ public class DFFireWorks : JObject
         }
         
     }
-    public override void Deactivate()
+    public virtual void Deactivate()
     {
         if (RuntimeServices.EqualityOperator(psList, null))
         {
@@ -76,17 +76,17 @@ public class DFFireWorks : JObject
         this.isPlaying = false;
         ((JObject)this).SetForcedUpdate(true);
     }
-    public override void Finish()
+    public virtual void Finish()
     {
         isPlaying = false;
         ((JObject)this).SetForcedUpdate(false);
         DFAudioPlayer.GetInstance().FadeOutLayer(3.20000005f);
     }
-    public override void Play(JObject parent, float playSec)
+    public virtual void Play(JObject parent, float playSec)
     {
         Play(parent, playSec, false);
     }
-    public override void Play(JObject parent, float playSec, bool isSilence)
+    public virtual void Play(JObject parent, float playSec, bool isSilence)
     {
         if (RuntimeServices.EqualityOperator(psList, null))
         {

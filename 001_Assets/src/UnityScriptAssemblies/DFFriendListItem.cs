@@ -36,32 +36,32 @@ public class DFFriendListItem : JObject
         this.statusText = ((JDynamicText)(object)((JObject)this).FindByPath("Caring"));
     }
     
-    public override void SetPortrait(string heroID)
+    public virtual void SetPortrait(string heroID)
     {
         portrait.SetPortrait(heroID);
     }
     
-    public override void SetPortrait(int heroID)
+    public virtual void SetPortrait(int heroID)
     {
         portrait.SetPortrait(heroID);
     }
-    public override void setCaring(string str)
+    public virtual void setCaring(string str)
     {
         statusText.SetText(str);
     }
-    public override void SetName(string str)
+    public virtual void SetName(string str)
     {
         nameText.SetText(str);
     }
-    public override void SetFirstAction(Boo.Lang.ICallable cb)
+    public virtual void SetFirstAction(Boo.Lang.ICallable cb)
     {
         firstButton.setCallback(cb);
     }
-    public override void SetSecondAction(Boo.Lang.ICallable cb)
+    public virtual void SetSecondAction(Boo.Lang.ICallable cb)
     {
         secondButton.setCallback(cb);
     }
-    public override void SetThirdAction(Boo.Lang.ICallable cb)
+    public virtual void SetThirdAction(Boo.Lang.ICallable cb)
     {
         if (!(cb is null))
         {
@@ -75,7 +75,7 @@ public class DFFriendListItem : JObject
         }
         
     }
-    public override void setBtnMyBattleCB(Boo.Lang.ICallable cb)
+    public virtual void setBtnMyBattleCB(Boo.Lang.ICallable cb)
     {
         fourthButton.setCallback(cb);
     }

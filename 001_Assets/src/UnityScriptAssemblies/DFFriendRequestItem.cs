@@ -36,28 +36,28 @@ public class DFFriendRequestItem : JObject
         this.UIMyInfo = ((JObject)this).FindByPath("InfoFriendReq");
     }
     
-    public override void SetPortrait(string heroID)
+    public virtual void SetPortrait(string heroID)
     {
         uidPort.SetPortrait(heroID);
     }
     
-    public override void SetPortrait(int heroID)
+    public virtual void SetPortrait(int heroID)
     {
         uidPort.SetPortrait(heroID);
     }
-    public override void setMyName(string str)
+    public virtual void setMyName(string str)
     {
         myName.SetText(str);
     }
-    public override void SetName(string str)
+    public virtual void SetName(string str)
     {
         uname.SetText(str);
     }
-    public override void setNameColor(UnityEngine.Vector4 color)
+    public virtual void setNameColor(UnityEngine.Vector4 color)
     {
         ((JObject)uname).SetPosition(color);
     }
-    public override void SetSelected(bool visible)
+    public virtual void SetSelected(bool visible)
     {
         if (visible)
         {
@@ -70,15 +70,15 @@ public class DFFriendRequestItem : JObject
         
         UIMyInfo.SetVisible(visible);
     }
-    public override void SetAcceptAction(Boo.Lang.ICallable cb)
+    public virtual void SetAcceptAction(Boo.Lang.ICallable cb)
     {
         btnAllow.setCallback(cb);
     }
-    public override void SetDeclineAction(Boo.Lang.ICallable cb)
+    public virtual void SetDeclineAction(Boo.Lang.ICallable cb)
     {
         btnDeny.setCallback(cb);
     }
-    public override void SetBlockAction(Boo.Lang.ICallable cb)
+    public virtual void SetBlockAction(Boo.Lang.ICallable cb)
     {
         btnRequest.setCallback(cb);
     }

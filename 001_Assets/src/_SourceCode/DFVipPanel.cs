@@ -71,10 +71,10 @@ public class DFVipPanel : JObject
 		string levelName = masteryLevels [ _i ];
 		string[] messageArgs = new string[ ( int ) 1 ];
 		messageArgs [ ( int ) 0 ] = LocaleSettings.GetInstance (  ).GetText ( SecondaryResourceLoader.GetString ( 216075 ) + levelName );
-		VoidCallback onConfirm = delegate() {
+		VoidCallback onConfirm = new VoidCallback(delegate() {
 			DFOverlay.GetInstance (  ).ClosePopup (  );
 			RequestUnlock ( levelName );
-		};
+		});
 		DateTime limitTime = PlayerProgress.GetInstance (  ).GetLimitTime (  ) ;
 		if ( limitTime <= DateTime.Now ) DFOverlay.GetInstance (  ).ShowConfirmPopup ( SecondaryResourceLoader.GetString ( 251162 ), messageArgs, onConfirm, null );
 		else DFOverlay.GetInstance (  ).ShowConfirmPopup ( SecondaryResourceLoader.GetString ( 251215 ), messageArgs, onConfirm, null );
@@ -106,12 +106,12 @@ public class DFVipPanel : JObject
 		) );
 	}
 
-	public override void  SetLobbyMaster ( DFLobbyMaster _m )
+	public virtual void  SetLobbyMaster ( DFLobbyMaster _m )
 	{
 		lobbyMaster = _m;
 	}
 
-	public override void  RefreshPanel ( string _q )
+	public virtual void  RefreshPanel ( string _q )
 	{
 		ClearEffects (  );
 		int playerLevel = PlayerProgress.GetInstance (  ).GetTeamLevel (  );
@@ -245,7 +245,7 @@ public class DFVipPanel : JObject
 		}
 	}
 
-	public override void  HandleAction ( string _q )
+	public virtual void  HandleAction ( string _q )
 	{
 		ClearEffects (  );
 		if ( _q == SecondaryResourceLoader.GetString ( 18119 ) ) AddEffectWithRepeat ( new ShakeTween ( new Vector4 ( ( float ) 0, ( float ) 0, ( float ) 1, ( float ) 1 ), ( float ) 0.35 ), ( float ) 0, ( bool ) true );

@@ -49,7 +49,7 @@ public class CutInEffect:
 			kira[i] = (JSprite)(object)FindChild((Boo.Lang.Runtime.RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(95770), ((object)i))));
 			}
 		}
-	public override void ApplyCollection()
+	public virtual void ApplyCollection()
 		 {
 		bool value = chi.SetSprite4(SpriteCache.pub().__ne7cf46a078fed4fafd0b5e3a(), SecondaryResourceLoader.bxs(95783));
 		tk2dSpriteCollectionData bd = SpriteCache.pub().__ne7cf46a078fed4fafd0b5e3a();
@@ -61,7 +61,7 @@ public class CutInEffect:
 			j += EmbeddedResourceLoader.bxn(50065);
 			}
 		}
-	public override void ResetVisuals()
+	public virtual void ResetVisuals()
 		 {
 		if (!(is_awoken_))
 			{
@@ -92,7 +92,7 @@ public class CutInEffect:
 		show_out = EmbeddedResourceLoader.bxn(50125) != 0;
 		((JObject)(this)).SetForcedUpdate(EmbeddedResourceLoader.bxn(50129) != 0);
 		}
-	public override void Show(TutorialStep[] tects, 
+	public virtual void Show(TutorialStep[] tects, 
 		float speed, 
 		bool do_snd, 
 		bool reverbs)
@@ -198,7 +198,7 @@ public class CutInEffect:
 		this.duration = speed * EmbeddedResourceLoader.bxn(50445);
 		((JObject)(this)).SetForcedUpdate(EmbeddedResourceLoader.bxn(50449) != 0);
 		}
-	public override void Show(string[] tects, 
+	public virtual void Show(string[] tects, 
 		float speed, 
 		bool do_snd, 
 		bool reverbs)
@@ -304,7 +304,7 @@ public class CutInEffect:
 		this.duration = speed * EmbeddedResourceLoader.bxn(50765);
 		((JObject)(this)).SetForcedUpdate(EmbeddedResourceLoader.bxn(50769) != 0);
 		}
-	public override void FadeOut(float dt)
+	public virtual void FadeOut(float dt)
 		 {
 		int i = EmbeddedResourceLoader.bxn(50773);
 		for (; i < ((System.Array)(kira)).Length; i += EmbeddedResourceLoader.bxn(50809))

@@ -51,12 +51,12 @@ public class DFGuildBattleMemberItem : JObject
 		_imgStars = stars;
 	}
 	
-	public override void SetPanel(DFGuildBattlePanel parent)
+	public virtual void SetPanel(DFGuildBattlePanel parent)
 	{
 		_parent = parent;
 	}
 	
-	public override void ApplyMemberData(Dictionary<string, object> data)
+	public virtual void ApplyMemberData(Dictionary<string, object> data)
 	{
 		_btn1.SetVisible(true);
 		_btn2.SetVisible(true);
@@ -159,7 +159,7 @@ public class DFGuildBattleMemberItem : JObject
 		_txtLadderPoints.SetStringCode("lbl_cur_trancscend", new string[] { attack.ToString(), hp.ToString() });
 	}
 	
-	public override void ApplyMemberDataWithRefresh(Dictionary<string, object> data, bool use_reserve_member)
+	public virtual void ApplyMemberDataWithRefresh(Dictionary<string, object> data, bool use_reserve_member)
 	{
 		MemberState state = new MemberState();
 		state.data = data;

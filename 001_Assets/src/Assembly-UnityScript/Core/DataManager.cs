@@ -69,9 +69,625 @@ namespace Core
             }
             return _instance;
         }
+
+        public static DataManager GetInstance ( ) { return fej ( ); }
+
+        public static DataManager Instance ( ) { return fej ( ); }
+
+        public static DataManager instance ( ) { return fej ( ); }
+
+        // ---- the game's tables, handed over as JSON text by DFGame.LoadGameData ----
+        private Dictionary<string , object> Tables
+        {
+            get
+            {
+                if ( nce_arr == null ) nce_arr = new Dictionary<string , object> ( );
+                return nce_arr;
+            }
+        }
+
+        private object Parse ( string role , string json )
+        {
+            object table = string.IsNullOrEmpty ( json ) ? null : JsonFx.Json.JsonReader.Deserialize ( json );
+            Tables [ role ] = table;
+            return table;
+        }
+
+        private object Table ( string role )
+        {
+            object table;
+            return Tables.TryGetValue ( role , out table ) ? table : null;
+        }
+
+        private Dictionary<string , object> Map ( string role ) { return Table ( role ) as Dictionary<string , object>; }
+
+        private static string KeyOf ( Dictionary<string , object> row )
+        {
+            object key = DefaultOptions.Get ( row , "key" ) ?? DefaultOptions.Get ( row , "code" ) ?? DefaultOptions.Get ( row , "id" );
+            return key == null ? null : System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture );
+        }
+
+        private static string IdOf ( Dictionary<string , object> row )
+        {
+            object id = DefaultOptions.Get ( row , "id" ) ?? DefaultOptions.Get ( row , "cid" );
+            return id == null ? null : System.Convert.ToString ( id , System.Globalization.CultureInfo.InvariantCulture );
+        }
+
+        // every table of records is indexed by its rows' key and id
+        private Dictionary<string , object> index = new Dictionary<string , object> ( );
+
+        private void Index ( string role , Dictionary<string , object> row , object record )
+        {
+            string key = KeyOf ( row );
+            string id = IdOf ( row );
+            if ( key != null ) index [ role + "/" + key.ToLower ( ) ] = record;
+            if ( id != null ) index [ role + "/" + id.ToLower ( ) ] = record;
+        }
+
+        private T Find<T> ( string role , object key ) where T : class
+        {
+            if ( key == null ) return null;
+            object record;
+            return index.TryGetValue ( role + "/" + System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture ).ToLower ( ) , out record ) ? record as T : null;
+        }
+
+        private static Dictionary<string , object> [ ] Rows ( object table ) { return DefaultOptions.ToRecords ( table ); }
+
+        // chapters, heroes, levels, items, quests, quest messages, event scripts
+        public void __n9652595f37edd08c51dfa265 ( string chapters , string heroes , string levels , string items , string quests , string messages , string scripts )
+        {
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( "chapters" , chapters ) );
+            List<ChapterData> chapterList = new List<ChapterData> ( );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                ChapterData chapter = new ChapterData ( KeyOf ( rows [ i ] ) , i , rows [ i ] , null );
+                chapterList.Add ( chapter );
+                Index ( "chapter" , rows [ i ] , chapter );
+            }
+            _c_data = chapterList.ToArray ( );
+            _characters = new List<PlayerProfile> ( );
+            _profile_characters = new Dictionary<string , PlayerProfile> ( );
+            rows = Rows ( Parse ( "heroes" , heroes ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                PlayerProfile profile = new PlayerProfile ( rows [ i ] );
+                _characters.Add ( profile );
+                if ( KeyOf ( rows [ i ] ) != null ) _profile_characters [ KeyOf ( rows [ i ] ) ] = profile;
+                Index ( "hero" , rows [ i ] , profile );
+            }
+            _location = new List<LevelConfig> ( );
+            _profile_locations = new Dictionary<string , LevelConfig> ( );
+            rows = Rows ( Parse ( "levels" , levels ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                LevelConfig level = new LevelConfig ( rows [ i ] );
+                _location.Add ( level );
+                if ( KeyOf ( rows [ i ] ) != null ) _profile_locations [ KeyOf ( rows [ i ] ) ] = level;
+                Index ( "level" , rows [ i ] , level );
+            }
+            _shops = new List<ItemStats> ( );
+            rows = Rows ( Parse ( "items" , items ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                ItemStats item = new ItemStats ( rows [ i ] );
+                _shops.Add ( item );
+                Index ( "item" , rows [ i ] , item );
+            }
+            _collides = new List<ProductEntry> ( );
+            rows = Rows ( Parse ( "quests" , quests ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _collides.Add ( new ProductEntry ( rows [ i ] ) );
+            _triggers = new List<ExtraRecord> ( );
+            rows = Rows ( Parse ( "messages" , messages ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _triggers.Add ( new ExtraRecord ( rows [ i ] ) );
+            _scripts = new List<RewardRule> ( );
+            rows = Rows ( Parse ( "scripts" , scripts ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _scripts.Add ( new RewardRule ( rows [ i ] ) );
+        }
+
+        // monster sets (by key), skills, stage groups
+        public void __n4bf5122f344554c53bde2ebb ( string monsters , string skills , string stageGroups )
+        {
+            moveDataArr = new Dictionary<string , ChapterData [ ] > ( );
+            Dictionary<string , object> sets = Parse ( "monsters" , monsters ) as Dictionary<string , object>;
+            if ( sets != null )
+            {
+                foreach ( KeyValuePair<string , object> pair in sets )
+                {
+                    Dictionary<string , object> [ ] rows = Rows ( pair.Value );
+                    ChapterData [ ] set = new ChapterData [ rows.Length ];
+                    for ( int i = 0 ; i < rows.Length ; i++ ) set [ i ] = new ChapterData ( pair.Key , i , rows [ i ] ?? new Dictionary<string , object> ( ) , null );
+                    moveDataArr [ pair.Key ] = set;
+                }
+            }
+            Dictionary<string , object> [ ] skillRows = Rows ( Parse ( "skills" , skills ) );
+            _s_data = new ChapterData [ skillRows.Length ];
+            for ( int i = 0 ; i < skillRows.Length ; i++ )
+            {
+                _s_data [ i ] = new ChapterData ( KeyOf ( skillRows [ i ] ) , i , skillRows [ i ] ?? new Dictionary<string , object> ( ) , null );
+                if ( skillRows [ i ] != null ) Index ( "skill" , skillRows [ i ] , _s_data [ i ] );
+            }
+            mapArrList = new List<StageGroup> ( );
+            Dictionary<string , object> [ ] groupRows = Rows ( Parse ( "stageGroups" , stageGroups ) );
+            for ( int i = 0 ; i < groupRows.Length ; i++ )
+            {
+                if ( groupRows [ i ] == null ) continue;
+                Dictionary<string , object> [ ] maps = Rows ( DefaultOptions.Get ( groupRows [ i ] , "maps" ) );
+                List<string> names = new List<string> ( );
+                List<int> xs = new List<int> ( );
+                List<int> zs = new List<int> ( );
+                List<ItemCell [ ] > cells = new List<ItemCell [ ] > ( );
+                for ( int m = 0 ; m < maps.Length ; m++ )
+                {
+                    if ( maps [ m ] == null ) continue;
+                    names.Add ( DefaultOptions.ToStr ( maps [ m ] , "name" ) );
+                    xs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , "x" ) ) );
+                    zs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , "z" ) ) );
+                    Dictionary<string , object> [ ] layers = Rows ( DefaultOptions.Get ( maps [ m ] , "layers" ) );
+                    ItemCell [ ] layerCells = new ItemCell [ layers.Length ];
+                    for ( int l = 0 ; l < layers.Length ; l++ ) layerCells [ l ] = new ItemCell ( layers [ l ] , l );
+                    cells.Add ( layerCells );
+                }
+                StageGroup group = new StageGroup ( KeyOf ( groupRows [ i ] ) , names , xs , zs , cells , DefaultOptions.ToFloat ( DefaultOptions.Get ( groupRows [ i ] , "startX" ) ) );
+                mapArrList.Add ( group );
+                Index ( "stageGroup" , groupRows [ i ] , group );
+            }
+        }
+
+        // the shop's items
+        public void __nffe679bb831c95b67dc17819 ( string shop )
+        {
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( "shop" , shop ) );
+            List<MissionData> list = new List<MissionData> ( );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) list.Add ( MissionData.FromData ( rows [ i ] ) );
+            _o_objects = list.ToArray ( );
+        }
+
+        // the event calendar and the event rewards
+        public void __ndbc1b4c900ffe48d575b5da5 ( string events , string eventRewards )
+        {
+            zzz_times_list = new List<Dictionary<string , object>> ( );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( "events" , events ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) zzz_times_list.Add ( rows [ i ] );
+            _t_data = new List<Dictionary<string , object>> ( Rows ( Parse ( "eventRewards" , eventRewards ) ) );
+        }
+
+        public void __n4d7b3ef7300acf70c892d832 ( string guild ) { charm_list = Parse ( "guild" , guild ) as Dictionary<string , object>; }
+
+        // costumes (hero templates by id)
+        public void __n36a9e7f1c95b82ffb99743e0 ( string costumes )
+        {
+            character_list_arr = new List<PlayerProfile> ( );
+            character_id_list = new Dictionary<string , PlayerProfile> ( );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( "costumes" , costumes ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                PlayerProfile costume = new PlayerProfile ( rows [ i ] );
+                character_list_arr.Add ( costume );
+                if ( IdOf ( rows [ i ] ) != null ) character_id_list [ IdOf ( rows [ i ] ) ] = costume;
+                Index ( "costume" , rows [ i ] , costume );
+            }
+        }
+
+        // skill trees
+        public void __n68aa2e2ee5dff96e3355e6c7 ( string skillTrees )
+        {
+            stageEffectInfo = new Dictionary<string , ItemGroup> ( );
+            Dictionary<string , object> trees = Parse ( "skillTrees" , skillTrees ) as Dictionary<string , object>;
+            if ( trees == null ) return;
+            foreach ( KeyValuePair<string , object> pair in trees )
+            {
+                List<Dictionary<string , object> [ ] > areas = new List<Dictionary<string , object> [ ] > ( );
+                object [ ] raw = pair.Value as object [ ];
+                if ( raw != null ) for ( int i = 0 ; i < raw.Length ; i++ ) areas.Add ( Rows ( raw [ i ] ) );
+                else areas.Add ( Rows ( pair.Value ) );
+                stageEffectInfo [ pair.Key ] = new ItemGroup ( pair.Key , areas );
+            }
+        }
+
+        // stage timers
+        public void __ne77b9a9ae9e30b0dbdb6f510 ( string timers )
+        {
+            timerTimeInfos = new Dictionary<string , WaveData> ( );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( "timers" , timers ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                string key = KeyOf ( rows [ i ] );
+                timerTimeInfos [ key ?? i.ToString ( ) ] = new WaveData ( key , DefaultOptions.ToInt ( DefaultOptions.Get ( rows [ i ] , "limit" ) ) ,
+                    new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "packets" ) ) ) , new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "survival" ) ) ) );
+            }
+        }
+
+        public void __nbeead77994cf573341ec17b5 ( string sounds ) { Parse ( "sounds" , sounds ); }
+
+        public void __n7cb7c4547cf2653590d7a9ac ( string attendance ) { Parse ( "attendance" , attendance ); }
+
+        public void __nca358758f6d27e6cf4527293 ( string championRoad ) { Parse ( "championRoad" , championRoad ); }
+
+        public void __nbd4fc42a21f1f860a1030e6e ( string unlocks ) { Parse ( "unlocks" , unlocks ); }
+
+        public void __n084fed08b978af4d7d196a74 ( string banners )
+        {
+            costume_background_data = Parse ( "banners" , banners ) as Dictionary<string , object>;
+            costume_background_list = new List<DFCostumeBannerData> ( );
+            Dictionary<string , object> [ ] rows = Rows ( costume_background_data );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) ?? KeyOf ( rows [ i ] ) ) , rows [ i ] ) );
+        }
+
+        public void __n1f18d650d205d71d934c3646 ( string specialBattle ) { Parse ( "specialBattle" , specialBattle ); }
+
+        public void __n2b4c342f5433ebe591a1da77 ( string towers ) { Parse ( "towers" , towers ); }
+
+        public void __ne52d9c508c502347344d8c07 ( string eventMaps ) { Parse ( "eventMaps" , eventMaps ); }
+
+        // forgets every table (back to the title)
+        public void __nc555eab45d08845ae9f10d45 ( )
+        {
+            Tables.Clear ( );
+            index.Clear ( );
+            _characters = null;
+            _location = null;
+            _shops = null;
+            _collides = null;
+            _triggers = null;
+            _scripts = null;
+            _o_objects = null;
+            _c_data = null;
+            _s_data = null;
+            mapArrList = null;
+            moveDataArr = null;
+            zzz_times_list = null;
+            character_list_arr = null;
+            costume_background_list = null;
+        }
+
+        // ---- heroes and costumes ----
+        public List<PlayerProfile> GetProfiles ( ) { return _characters ?? new List<PlayerProfile> ( ); }
+
+        public PlayerProfile GetProfile ( long id ) { return Find<PlayerProfile> ( "hero" , id ) ?? Find<PlayerProfile> ( "costume" , id ); }
+
+        public PlayerProfile __nab897fbdedfa502b2d839b6a ( string key ) { return Find<PlayerProfile> ( "hero" , key ) ?? Find<PlayerProfile> ( "costume" , key ); }
+
+        public PlayerProfile GetHero ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
+
+        public PlayerProfile getIconData ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
+
+        public PlayerProfile __n58f7b0780592032e4d8602a3 ( int id ) { return Find<PlayerProfile> ( "costume" , id ) ?? Find<PlayerProfile> ( "hero" , id ); }
+
+        public DFCostumeBannerData [ ] __nf299791cddd3d6664f667084 ( ) { return costume_background_list == null ? new DFCostumeBannerData [ 0 ] : costume_background_list.ToArray ( ); }
+
+        // ---- levels, items, chapters, skills ----
+        public LevelConfig GetLevel ( object id ) { return Find<LevelConfig> ( "level" , id ); }
+
+        public LevelConfig GetEntry ( string key ) { return Find<LevelConfig> ( "level" , key ); }
+
+        public LevelConfig __n67586e98fad27da0b9968bc0 ( int id ) { return Find<LevelConfig> ( "level" , id ); }
+
+        public LevelConfig __ndc0e9c3658a1a3ed1ec94274 ( string key ) { return Find<LevelConfig> ( "level" , key ); }
+
+        public ItemStats __n9d1e0e2d9459d06523ad13e2 ( int id ) { return Find<ItemStats> ( "item" , id ); }
+
+        public ChapterData GetChapter ( string code ) { return Find<ChapterData> ( "chapter" , code ); }
+
+        public ChapterData __n83891d7fe85c33e52c8b4e58 ( string code ) { return Find<ChapterData> ( "chapter" , code ); }
+
+        public ChapterData [ ] __n92de4f26e58b78f2326b1093 ( string key )
+        {
+            ChapterData [ ] set;
+            return moveDataArr != null && key != null && moveDataArr.TryGetValue ( key , out set ) ? set : new ChapterData [ 0 ];
+        }
+
+        public ChapterData __nb9540e7f07b10cab6fdfd23c ( int skillId ) { return Find<ChapterData> ( "skill" , skillId ); }
+
+        // the skills that follow one in its tree
+        public List<int> __nb35830652a472b4390cfd2ad ( string skillKey )
+        {
+            List<int> ids = new List<int> ( );
+            Dictionary<string , object> [ ] rows = Rows ( Table ( "skills" ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] != null && DefaultOptions.ToStr ( rows [ i ] , "parent" ) == skillKey ) ids.Add ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) ) );
+            }
+            return ids;
+        }
+
+        public ItemGroup __n5809addc9f6926fc5c4e20cf ( object key )
+        {
+            ItemGroup tree;
+            return stageEffectInfo != null && key != null && stageEffectInfo.TryGetValue ( key.ToString ( ) , out tree ) ? tree : null;
+        }
+
+        public StageGroup __n471c3cec4a5849072570e14a ( int id ) { return Find<StageGroup> ( "stageGroup" , id ); }
+
+        public StageGroup getCurrentStageGroup ( )
+        {
+            if ( mapArrList == null || mapArrList.Count == 0 ) return null;
+            return mapArrList [ DefaultOptions.ToInt ( DefaultOptions.Get ( CurrentEvent ( ) , "stageGroup" ) ) % mapArrList.Count ];
+        }
+
+        public MissionData [ ] GetShopItems ( ) { return _o_objects ?? new MissionData [ 0 ]; }
+
+        public List<ProductEntry> __ne1f45a611e007e297bc0ed3e ( ) { return _collides ?? new List<ProductEntry> ( ); }
+
+        public List<ExtraRecord> __n79c2a5503350b435a0038d95 ( ) { return _triggers ?? new List<ExtraRecord> ( ); }
+
+        public WaveData GetTimer ( string stageKey )
+        {
+            WaveData timer;
+            return timerTimeInfos != null && stageKey != null && timerTimeInfos.TryGetValue ( stageKey , out timer ) ? timer : null;
+        }
+
+        // ---- dungeons ----
+        public bool IsSoloUnlocked ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "solo" ) ); }
+
+        public bool IsSpecialChapter ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "special" ) ); }
+
+        public string [ ] GetSoloHeroes ( int stageId )
+        {
+            Dictionary<string , object> solo = DefaultOptions.Get ( Map ( "specialBattle" ) , "soloHeroes" ) as Dictionary<string , object>;
+            object heroes = DefaultOptions.Get ( solo , stageId.ToString ( ) );
+            string [ ] names = heroes as string [ ];
+            if ( names == null && heroes is object [ ] ) names = System.Array.ConvertAll ( ( object [ ] ) heroes , o => System.Convert.ToString ( o ) );
+            return names ?? new string [ 0 ];
+        }
+
+        public Restriction GetRestriction ( string key ) { return new Restriction ( key , DefaultOptions.Get ( Map ( "specialBattle" ) , "restrictions" ) as Dictionary<string , object> ); }
+
+        private Dictionary<string , object> ChapterRow ( string code )
+        {
+            Dictionary<string , object> [ ] rows = Rows ( Table ( "chapters" ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null && code != null && string.Equals ( KeyOf ( rows [ i ] ) , code , System.StringComparison.OrdinalIgnoreCase ) ) return rows [ i ];
+            return null;
+        }
+
+        // ---- sections of the tables the screens read whole ----
+        public Dictionary<string , object> GetGuildData ( ) { return charm_list; }
+
+        public Dictionary<string , object> getSection ( ) { return Map ( "specialBattle" ); }
+
+        public Dictionary<string , object> __ne6fd3b06d787225ef75293ac ( ) { return Map ( "specialBattle" ); }
+
+        public Dictionary<string , object> __n517d82deaf1818ee8e1dc437 ( ) { return Map ( "towers" ); }
+
+        public Dictionary<string , object> __nd0e0ac21f98f0adaa987fd20 ( ) { return Map ( "championRoad" ); }
+
+        public List<Dictionary<string , object>> __n1bcee686893caf3ffcff659a ( ) { return new List<Dictionary<string , object>> ( Rows ( Table ( "attendance" ) ) ); }
+
+        public Dictionary<string , object> GetUnlockItem ( int level ) { return DefaultOptions.Get ( Map ( "unlocks" ) , level.ToString ( ) ) as Dictionary<string , object>; }
+
+        public SoundEntry GetSoundData ( string key ) { return new SoundEntry ( key , DefaultOptions.Get ( Map ( "sounds" ) , key ) ); }
+
+        public Monster getMonster ( string key ) { return new Monster ( key , Find<LevelConfig> ( "level" , key ) ); }
+
+        // ---- events ----
+        private Dictionary<string , object> EventRow ( int i ) { return zzz_times_list != null && i >= 0 && i < zzz_times_list.Count ? zzz_times_list [ i ] : null; }
+
+        private Dictionary<string , object> EventRow ( string key )
+        {
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) if ( KeyOf ( zzz_times_list [ i ] ) == key ) return zzz_times_list [ i ];
+            return null;
+        }
+
+        // the event running now: the first whose start has passed and whose end has not
+        public int GetCurrentEventIndex ( )
+        {
+            System.DateTime now = System.DateTime.Now;
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ )
+            {
+                if ( GetEventStartTime ( i ) <= now && now < GetEventEndTime ( i ) ) return i;
+            }
+            return -1;
+        }
+
+        private Dictionary<string , object> CurrentEvent ( ) { return EventRow ( GetCurrentEventIndex ( ) ); }
+
+        public string GetCurrentEventKey ( ) { Dictionary<string , object> row = CurrentEvent ( ); return row == null ? null : KeyOf ( row ); }
+
+        public string GetCurrentEventId ( ) { return GetCurrentEventKey ( ); }
+
+        public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "type" ); }
+
+        public string GetEventData ( ) { return GetCurrentEventKey ( ); }
+
+        public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "imageUrl" ); }
+
+        public System.DateTime GetEventStartTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , "start" ) ); }
+
+        public System.DateTime GetEventEndTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , "end" ) ); }
+
+        public System.DateTime GetEventStart ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , "start" ) ); }
+
+        public System.DateTime GetEventEnd ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , "end" ) ); }
+
+        public string GetEventImageKey ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , "image" ); }
+
+        public string GetEventType ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , "type" ); }
+
+        public List<int> GetEventMemberIds ( string key ) { return new List<int> ( DefaultOptions.stm ( DefaultOptions.Get ( EventRow ( key ) , "members" ) ) ); }
+
+        public List<int> GetEventProfileIds ( string key ) { return GetEventMemberIds ( key ); }
+
+        public float GetBoostValue ( int eventId ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( eventId ) , "boost" ) ); }
+
+        public List<string> __nd841846d6188b78e06fc16db ( )
+        {
+            List<string> keys = new List<string> ( );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) keys.Add ( KeyOf ( zzz_times_list [ i ] ) );
+            return keys;
+        }
+
+        public List<System.DateTime> __n4d0ee73ed74e8041e76e8998 ( )
+        {
+            List<System.DateTime> times = new List<System.DateTime> ( );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) times.Add ( GetEventStartTime ( i ) );
+            return times;
+        }
+
+        public List<System.DateTime> __n0b427acd4088d248408e38b3 ( )
+        {
+            List<System.DateTime> times = new List<System.DateTime> ( );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) times.Add ( GetEventEndTime ( i ) );
+            return times;
+        }
+
+        public List<float> __n835870d4c625c7e60f9122c4 ( )
+        {
+            List<float> rates = new List<float> ( );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) rates.Add ( DefaultOptions.ToFloat ( DefaultOptions.Get ( zzz_times_list [ i ] , "rate" ) ) );
+            return rates;
+        }
+
+        public List<int> __n356b8eaab7a7e25e347266a8 ( )
+        {
+            List<int> counts = new List<int> ( );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) counts.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( zzz_times_list [ i ] , "count" ) ) );
+            return counts;
+        }
+
+        // ---- event maps ----
+        private Dictionary<string , object> EventMap ( int i ) { return DefaultOptions.Get ( Map ( "eventMaps" ) , i.ToString ( ) ) as Dictionary<string , object>; }
+
+        public int __necb43e37e6d9a1fe4ea61cb8 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( "eventMaps" ) , "first" ) ); }
+
+        public Dictionary<string , object> [ ] __n465a2bc90d4b81f7bbea3071 ( int i ) { return Rows ( DefaultOptions.Get ( EventMap ( i ) , "nodes" ) ); }
+
+        public string __n2e79bce0ab075da3ea0aaa8a ( int i ) { return DefaultOptions.ToStr ( EventMap ( i ) , "prefab" ); }
+
+        public System.DateTime __na5b4ea356459799e7a686f0e ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , "start" ) ); }
+
+        public System.DateTime __nf0d945d170deefb36bf8b325 ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , "end" ) ); }
+
+        public int __n12200e3db252eac7e87be072 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( "eventMaps" ) , "available" ) ); }
+
+        public string __n080b7f877def42fe90731289 ( ) { return DefaultOptions.ToStr ( Map ( "eventMaps" ) , "badge" ); }
+
+        // ---- parties sent by the server (ranking, guild, chat) ----
+        public TutorialTrack __n8f11b05da785e43e713d0377 ( Dictionary<string , object> data )
+        {
+            List<TutorialStep> steps = new List<TutorialStep> ( );
+            Dictionary<string , object> [ ] rows = Rows ( DefaultOptions.Get ( data , "heroes" ) ?? DefaultOptions.Get ( data , "party" ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) steps.Add ( new TutorialStep ( rows [ i ] ) );
+            return new TutorialTrack ( steps );
+        }
+
+        public TutorialTrack ParseGuild ( Dictionary<string , object> data ) { return __n8f11b05da785e43e713d0377 ( data ); }
+
+        public TutorialTrack ParseResult ( Dictionary<string , object> data ) { return __n8f11b05da785e43e713d0377 ( data ); }
+
+        public TutorialTrack parseRankData ( Dictionary<string , object> data ) { return __n8f11b05da785e43e713d0377 ( data ); }
+
+        // ---- small views ----
+        [System.Serializable()]
+        public sealed class SoundEntry
+        {
+            private string key;
+            private object data;
+            public SoundEntry ( string key , object data ) { this.key = key; this.data = data; }
+            public string GetFileName ( )
+            {
+                Dictionary<string , object> map = data as Dictionary<string , object>;
+                if ( map != null ) return DefaultOptions.ToStr ( map , "file" ) ?? key;
+                return data as string ?? key;
+            }
+        }
+
+        [System.Serializable()]
+        public sealed class Restriction
+        {
+            private string key;
+            private Dictionary<string , object> data;
+            public Restriction ( string key , Dictionary<string , object> all ) { this.key = key; data = DefaultOptions.Get ( all , key ) as Dictionary<string , object>; }
+            public string GetIcon ( ) { return DefaultOptions.ToStr ( data , "icon" ) ?? key; }
+        }
+
+        [System.Serializable()]
+        public sealed class Monster
+        {
+            private string key;
+            private LevelConfig level;
+            public Monster ( string key , LevelConfig level ) { this.key = key; this.level = level; }
+            public string getGearID ( ) { return key; }
+            public LevelConfig GetLevel ( ) { return level; }
+        }
     }
     [System.Serializable()]
 	public sealed class EmptyRecord
 	{
+        // the stage records that are made on the client (tutorials, the first tower, a champion road run, a released hero)
+        private static StepRecord Make ( string chapterCode , string kind , int schemeId , string oid , Dictionary<string , object> data )
+        {
+            ChapterData chapter = DataManager.fej ( ).GetChapter ( chapterCode );
+            return new StepRecord ( chapter , kind , schemeId , oid , data ?? new Dictionary<string , object> ( ) );
+        }
+
+        public static StepRecord CreateFirstTutorial ( ) { return Make ( "dg1" , "tutorial" , 1 , "tutorial_1" , null ); }
+
+        public static StepRecord CreateSecondTutorial ( ) { return Make ( "dg2" , "tutorial" , 2 , "tutorial_2" , null ); }
+
+        public static StepRecord feq ( ) { return Make ( "tower" , "tower" , 0 , "tower_0" , null ); }
+
+        public static StepRecord Create ( TutorialStep hero )
+        {
+            Dictionary<string , object> data = new Dictionary<string , object> ( );
+            data [ "hero" ] = hero == null ? 0 : hero.getId ( );
+            return new StepRecord ( null , "release" , hero == null ? 0 : hero.getId ( ) , hero == null ? null : hero.getId ( ).ToString ( ) , data );
+        }
+
+        // a champion road run: the road's chapter, the stage, the party's effect and the rewards shown
+        public static StepRecord fem ( string type , int index , int partyIndex , Dictionary<string , object> [ ] rewards )
+        {
+            ChapterData chapter = DataManager.fej ( ).GetChapter ( type );
+            if ( chapter == null ) return null;
+            Dictionary<string , object> data = new Dictionary<string , object> ( );
+            data [ "party" ] = partyIndex;
+            if ( rewards != null ) data [ "rewards" ] = rewards;
+            return new StepRecord ( chapter , "champion" , index , type + "_" + index , data );
+        }
+
+        // fills a stage record from its data: one array of monsters (steps) per wave, none cleared yet, the rest as context
+        public static void fem ( ChapterData chapter , int schemeId , string kind , List<StepTrigger [ ] > steps , List<bool> cleared , List<int> clearedNow , Dictionary<string , object> context , object data )
+        {
+            Dictionary<string , object> map = data as Dictionary<string , object>;
+            if ( map == null ) return;
+            Dictionary<string , object> [ ] waves = DefaultOptions.ToRecords ( DefaultOptions.Get ( map , "waves" ) );
+            for ( int w = 0 ; w < waves.Length ; w++ )
+            {
+                if ( waves [ w ] == null ) continue;
+                Dictionary<string , object> [ ] monsters = DefaultOptions.ToRecords ( DefaultOptions.Get ( waves [ w ] , "monsters" ) );
+                List<StepTrigger> wave = new List<StepTrigger> ( );
+                for ( int m = 0 ; m < monsters.Length ; m++ )
+                {
+                    if ( monsters [ m ] == null ) continue;
+                    LevelConfig level = DataManager.fej ( ).GetLevel ( DefaultOptions.Get ( monsters [ m ] , "level" ) );
+                    if ( level == null ) continue;
+                    wave.Add ( new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w ) );
+                }
+                steps.Add ( wave.ToArray ( ) );
+                cleared.Add ( false );
+            }
+            foreach ( KeyValuePair<string , object> pair in map )
+            {
+                if ( pair.Key != "waves" ) context [ pair.Key ] = pair.Value;
+            }
+        }
+
+        // lays units onto their slots from an origin (mirrored when flipped), noting where each went
+        public static void fem ( object units , Vector2 origin , bool flip , Vector2 [ ] slots , Vector2 [ ] placed )
+        {
+            StepBase [ ] list = units as StepBase [ ];
+            if ( list == null || slots == null || slots.Length == 0 ) return;
+            for ( int k = 0 ; k < list.Length ; k++ )
+            {
+                Vector2 slot = slots [ k % slots.Length ];
+                Vector2 position = origin + ( flip ? new Vector2 ( -slot.x , slot.y ) : slot );
+                if ( placed != null && k < placed.Length ) placed [ k ] = position;
+                if ( list [ k ] != null ) list [ k ].SetBoardPosition ( position );
+            }
+        }
 	}
 }

@@ -34,7 +34,7 @@ public class DFHeroPortrait : DFButton2
         anim_frame_sprite_ = (JAnimatedSprite) FindChild(SecondaryResourceLoader.bxs(150203));
     }
 
-    public override void RefreshVisuals()
+    public virtual void RefreshVisuals()
     {
         SetPortraitScale(portrait_scale_);
 
@@ -63,7 +63,7 @@ public class DFHeroPortrait : DFButton2
         if (anim_frame_sprite_ != null) anim_frame_sprite_.SetVisible(EmbeddedResourceLoader.bxn(119834) != 0);
     }
 
-    public override void SetFrameEnabled(bool visible)
+    public virtual void SetFrameEnabled(bool visible)
     {
         if (star_lock_frame_ != null)
         {
@@ -72,7 +72,7 @@ public class DFHeroPortrait : DFButton2
         }
     }
 
-    public override void SetPanelEnabled(bool visible)
+    public virtual void SetPanelEnabled(bool visible)
     {
         if (frame_bg_ != null)
         {
@@ -80,7 +80,7 @@ public class DFHeroPortrait : DFButton2
         }
     }
 
-    public override void SetStarLevelValue(float x, float y)
+    public virtual void SetStarLevelValue(float x, float y)
     {
         if (gorgeous_frame_ == null) return;
 
@@ -128,12 +128,12 @@ public class DFHeroPortrait : DFButton2
         }
     }
 
-    public override void SetBackgroundEnabled(bool visible)
+    public virtual void SetBackgroundEnabled(bool visible)
     {
         if (disable_cover_frame_ != null) disable_cover_frame_.SetVisible(visible);
     }
 
-    public override void SetFaceIndex(int role_level)
+    public virtual void SetFaceIndex(int role_level)
     {
         SetPortraitScale(portrait_scale_);
 
@@ -141,7 +141,7 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(119926), EmbeddedResourceLoader.bxn(119930));
     }
 
-    public override void SetHighlighted(bool isMaleAndViewPlayer)
+    public virtual void SetHighlighted(bool isMaleAndViewPlayer)
     {
         RefreshVisuals();
 
@@ -249,23 +249,23 @@ public class DFHeroPortrait : DFButton2
         if (anim_frame_sprite_ != null) anim_frame_sprite_.SetVisible(EmbeddedResourceLoader.bxn(120018) != 0);
     }
 
-    public override void SetAlternate(bool fd)
+    public virtual void SetAlternate(bool fd)
     {
         frame_disable_ = fd;
         SetPortraitScale(portrait_scale_);
     }
 
-    public override void SetLocked2(bool merge)
+    public virtual void SetLocked2(bool merge)
     {
         merged_ = merge;
     }
 
-    public override void SetBarHidden(bool no_cover)
+    public virtual void SetBarHidden(bool no_cover)
     {
         no_cover_ = no_cover;
     }
 
-    public override void SetPortrait(int npc_template_class_id)
+    public virtual void SetPortrait(int npc_template_class_id)
     {
         var npc_template_data = DataManager.fej().__n58f7b0780592032e4d8602a3(npc_template_class_id);
         if (npc_template_data == null)
@@ -280,7 +280,7 @@ public class DFHeroPortrait : DFButton2
         }
     }
 
-    public override void SetPortrait(string outline)
+    public virtual void SetPortrait(string outline)
     {
         if (outline == null)
         {
@@ -303,7 +303,7 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(120046), EmbeddedResourceLoader.bxn(120050), EmbeddedResourceLoader.bxn(120054));
     }
 
-    public override void SetPortrait(string outline, int star, int level)
+    public virtual void SetPortrait(string outline, int star, int level)
     {
         if (outline == null)
         {
@@ -345,7 +345,7 @@ public class DFHeroPortrait : DFButton2
         return icon;
     }
 
-    public override void SetPortrait(TutorialStep npcTemp)
+    public virtual void SetPortrait(TutorialStep npcTemp)
     {
         SetPortraitScale(portrait_scale_);
 
@@ -361,7 +361,7 @@ public class DFHeroPortrait : DFButton2
         }
     }
 
-    public override void SetPortrait(TutorialStep npcTemp, int level)
+    public virtual void SetPortrait(TutorialStep npcTemp, int level)
     {
         SetPortraitScale(portrait_scale_);
 
@@ -376,7 +376,7 @@ public class DFHeroPortrait : DFButton2
             npcTemp.__n36137e914a7dc19b93434096());
     }
 
-    public override void SetPortrait(TutorialStep npcTemp, int star, int level)
+    public virtual void SetPortrait(TutorialStep npcTemp, int star, int level)
     {
         SetPortraitScale(portrait_scale_);
 
@@ -393,7 +393,7 @@ public class DFHeroPortrait : DFButton2
     }
 
 
-    public override void SetPortraitScale(float scale)
+    public virtual void SetPortraitScale(float scale)
     {
         portrait_scale_ = scale;
         frame_.SetScale(new Vector3(EmbeddedResourceLoader.bxn(120094), EmbeddedResourceLoader.bxn(120098),
@@ -461,7 +461,7 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(120326), EmbeddedResourceLoader.bxn(120330)) * scale);
     }
 
-    public override void SetAnimationEnabled(bool visibled)
+    public virtual void SetAnimationEnabled(bool visibled)
     {
         if (anim_frame_sprite_ != null) anim_frame_sprite_.SetVisible(visibled);
     }

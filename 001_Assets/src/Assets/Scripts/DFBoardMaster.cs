@@ -12,7 +12,7 @@ public partial class DFBoardMaster : JObject
 {
 	private int StageIndex;
 	
-	public override void PrepareBoard()
+	public virtual void PrepareBoard()
 	{
 		ClearTiles(TileIds);
 		ClearTiles(BoostItemGrid);
@@ -142,7 +142,7 @@ public partial class DFBoardMaster : JObject
 		ProjectileController.UpdateProjectiles();
 	}
 	
-	public override int CountLocked()
+	public virtual int CountLocked()
 	{
 		int num = 1;
 		for (int i = 0; i < PlayerVisible.Length; i++)
@@ -155,7 +155,7 @@ public partial class DFBoardMaster : JObject
 		return num;
 	}
 	
-	public override int CountRevealed()
+	public virtual int CountRevealed()
 	{
 		int num = 1;
 		for (int i = 0; i < NpcVisible.Length; i++)
@@ -168,7 +168,7 @@ public partial class DFBoardMaster : JObject
 		return num;
 	}
 	
-	public override int CountVisited()
+	public virtual int CountVisited()
 	{
 		int num = 1;
 		for (int i = 0; i < EnemyVisible.Length; i++)
@@ -181,7 +181,7 @@ public partial class DFBoardMaster : JObject
 		return num;
 	}
 	
-	public override bool IsReadyToMove()
+	public virtual bool IsReadyToMove()
 	{
 		bool flag = CountVisited() == 1;
 		if (flag)
@@ -203,7 +203,7 @@ public partial class DFBoardMaster : JObject
 		return flag;
 	}
 	
-	public override bool IsPlayerReady()
+	public virtual bool IsPlayerReady()
 	{
 		bool flag = CountVisited() == 1;
 		if (flag)
@@ -229,7 +229,7 @@ public partial class DFBoardMaster : JObject
 		return flag;
 	}
 	
-	public override bool CanUseSpecial()
+	public virtual bool CanUseSpecial()
 	{
 		bool flag = CountVisited() == 1;
 		if (flag)
@@ -251,7 +251,7 @@ public partial class DFBoardMaster : JObject
 		return flag;
 	}
 	
-	public override void ResetFlags()
+	public virtual void ResetFlags()
 	{
 		IsBoardReady = false;
 		IsWaiting = false;
@@ -267,12 +267,12 @@ public partial class DFBoardMaster : JObject
 		}
 	}
 	
-	public override void ResetBoard()
+	public virtual void ResetBoard()
 	{
 		ResetBoard(EmbeddedResourceLoader.bxn(16097) != 0);
 	}
 	
-	public override void ResetBoard(bool idle)
+	public virtual void ResetBoard(bool idle)
 	{
 		IsFinished = false;
 		TurnLimit = 0;
@@ -291,12 +291,12 @@ public partial class DFBoardMaster : JObject
 		}
 	}
 	
-	public override void SetRunning(bool running)
+	public virtual void SetRunning(bool running)
 	{
 		IsFinished = running;
 	}
 	
-	public override bool TryMoveCharacter(int idx)
+	public virtual bool TryMoveCharacter(int idx)
 	{
 		if (IsWaiting || CanMove)
 		{
@@ -332,12 +332,12 @@ public partial class DFBoardMaster : JObject
 		return new MoveCharacterRoutine2(direction, this).GetEnumerator();
 	}
 	
-	public override IEnumerator TurnRoutine()
+	public virtual IEnumerator TurnRoutine()
 	{
 		return new TargetSelectRoutine(this).GetEnumerator();
 	}
 	
-	public override void SetDragging(bool flow)
+	public virtual void SetDragging(bool flow)
 	{
 		IsCleared = false;
 		bool flag = __nc3c2c3dcff3b4badbcd94162(false);
@@ -404,7 +404,7 @@ public partial class DFBoardMaster : JObject
 		}
 	}
 	
-	public override IEnumerator FadeRoutine(float triggerTime)
+	public virtual IEnumerator FadeRoutine(float triggerTime)
 	{
 		return new TimedMoveRoutine(triggerTime, this).GetEnumerator();
 	}
@@ -513,12 +513,12 @@ public partial class DFBoardMaster : JObject
 		return new SlideRoutine(delay, target, towardsUser, this).GetEnumerator();
 	}
 	
-	public override void DragTo(Vector2 fingerPos, float moveTime, float timeScale)
+	public virtual void DragTo(Vector2 fingerPos, float moveTime, float timeScale)
 	{
 		DragToZoomed(fingerPos, DefaultSpeed, moveTime, timeScale);
 	}
 	
-	public override void DragToZoomed(Vector2 fingerPos, float zoom, float moveTime, float timeScale)
+	public virtual void DragToZoomed(Vector2 fingerPos, float zoom, float moveTime, float timeScale)
 	{
 		if (Finished)
 		{
@@ -560,7 +560,7 @@ public partial class DFBoardMaster : JObject
 		Finished = true;
 	}
 	
-	public override void DragMove(Vector2 fingerPos, float delayInterval)
+	public virtual void DragMove(Vector2 fingerPos, float delayInterval)
 	{
 		Vector2 vector = __n7eddc22b5fb2e3edcb7fbd4f() * (TimeScale - 0.1f) / 0.1f;
 		Vector2 vector2 = GetScreenPositionFor(new Vector4(EmbeddedResourceLoader.bxn(16397), EmbeddedResourceLoader.bxn(16401), EmbeddedResourceLoader.bxn(16405), EmbeddedResourceLoader.bxn(16409)));
@@ -591,12 +591,12 @@ public partial class DFBoardMaster : JObject
 		AddEffect(new ShakeTween(BoardBounds + new Vector4(0f, 1f, vector3.x, vector3.y), delayInterval));
 	}
 	
-	public override void ZoomTo(float height)
+	public virtual void ZoomTo(float height)
 	{
 		ZoomToSmooth(height, 0f);
 	}
 	
-	public override void ZoomToSmooth(float height, float moveTime)
+	public virtual void ZoomToSmooth(float height, float moveTime)
 	{
 		ClearEffects();
 		if (!(height <= 0f))
@@ -621,12 +621,12 @@ public partial class DFBoardMaster : JObject
 		return new DelayRoutine(theDelay, this).GetEnumerator();
 	}
 	
-	public override IEnumerator ShowDialogRoutine(int startOffset, string[] newPlayers, Vector2[] sequence, Vector2 newIndex, Dictionary<string, object> bInfo)
+	public virtual IEnumerator ShowDialogRoutine(int startOffset, string[] newPlayers, Vector2[] sequence, Vector2 newIndex, Dictionary<string, object> bInfo)
 	{
 		return new CharacterPlacementRoutine(startOffset, newPlayers, sequence, newIndex, bInfo, this).GetEnumerator();
 	}
 	
-	public override IEnumerator ResetAllCharactersRoutine(int trgTileNum)
+	public virtual IEnumerator ResetAllCharactersRoutine(int trgTileNum)
 	{
 		NextTickId();
 		DFAudioPlayer.GetInstance().PlaySfx("silence");
@@ -642,7 +642,7 @@ public partial class DFBoardMaster : JObject
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 	
-	public override IEnumerator ScaleCharacterRoutine(float factor, int playerNum)
+	public virtual IEnumerator ScaleCharacterRoutine(float factor, int playerNum)
 	{
 		NextTickId();
 		DFAudioPlayer.GetInstance().PlaySfx("silence");
@@ -653,7 +653,7 @@ public partial class DFBoardMaster : JObject
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 	
-	public override IEnumerator MoveCharacterRoutine(int trgTileNum, int playerNum)
+	public virtual IEnumerator MoveCharacterRoutine(int trgTileNum, int playerNum)
 	{
 		NextTickId();
 		DFAudioPlayer.GetInstance().PlaySfx("silence");
@@ -663,7 +663,7 @@ public partial class DFBoardMaster : JObject
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 	
-	public override IEnumerator RefreshCharactersRoutine()
+	public virtual IEnumerator RefreshCharactersRoutine()
 	{
 		NextTickId();
 		DFAudioPlayer.GetInstance().PlaySfx("silence");
@@ -679,7 +679,7 @@ public partial class DFBoardMaster : JObject
 		return UnityRuntimeServices.EmptyEnumerator;
 	}
 	
-	public override void ApplyStoredPositions()
+	public virtual void ApplyStoredPositions()
 	{
 		NextTickId();
 		int[] array = GetTileMap().__necf588d27e7d26b5a05e4eef();
@@ -697,7 +697,7 @@ public partial class DFBoardMaster : JObject
 		}
 	}
 	
-	public override void AnimateCharacters(float speedMod)
+	public virtual void AnimateCharacters(float speedMod)
 	{
 		DFAudioPlayer.GetInstance().PlaySfx("silence", 0.3f);
 		for (int i = 0; i < characters.Length; i++)
@@ -715,7 +715,7 @@ public partial class DFBoardMaster : JObject
 		dungeonMaster.__nf038decc242e73ab95e6a7bc().__nd10c8375d0a88efd1bb0fa1a(EmbeddedResourceLoader.bxn(16497) != 0);
 	}
 	
-	public override void SelectCharacter(int idx)
+	public virtual void SelectCharacter(int idx)
 	{
 		bool flag = GetTileMap().__n79c2a5503350b435a0038d95(idx);
 		GetTileMap().__n1fe99f1f78a1d73ef3e7a6f9(idx, EmbeddedResourceLoader.bxn(16501));
@@ -742,7 +742,7 @@ public partial class DFBoardMaster : JObject
 		}
 	}
 	
-	public override void DeselectCharacter(int orbedPlayerNum)
+	public virtual void DeselectCharacter(int orbedPlayerNum)
 	{
 		bool flag = GetTileMap().__n79c2a5503350b435a0038d95(orbedPlayerNum);
 		GetTileMap().__n1fe99f1f78a1d73ef3e7a6f9(orbedPlayerNum, EmbeddedResourceLoader.bxn(16509));

@@ -18,12 +18,12 @@ public class DFGuildHuntResultPanel : JObject
 		this.Image_Win = (JSprite)this.FindByPath("Image_Win");
 	}
 	
-	public override void SetDelegate(Boo.Lang.ICallable value)
+	public virtual void SetDelegate(Boo.Lang.ICallable value)
 	{
 		this.plate.SetCallback(value);
 	}
 	
-	public override void ApplyResultData(Dictionary<string, object> data)
+	public virtual void ApplyResultData(Dictionary<string, object> data)
 	{
 		int win = 0;
 		if (data != null)

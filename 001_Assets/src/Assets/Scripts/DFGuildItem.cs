@@ -22,12 +22,12 @@ public class DFGuildItem : JObject
 		this.plate = (DFButton2)this.FindByPath("Plate");
 	}
 	
-	public override void SetOwnerPanel(DFGuildPanel value)
+	public virtual void SetOwnerPanel(DFGuildPanel value)
 	{
 		this.root = value;
 	}
 	
-	public override void ApplyItemData(Dictionary<string, object> data, bool is_select)
+	public virtual void ApplyItemData(Dictionary<string, object> data, bool is_select)
 	{
 		var item = new DFGuildItem.ItemData();
 		item.Title = string.Empty;
@@ -98,7 +98,7 @@ public class DFGuildItem : JObject
 		this.Image_Icon.SetPosition(new Vector4(0.5f, 0.5f, 0, 0));
 	}
 	
-	public override void ApplyAttackData(Dictionary<string, object> data)
+	public virtual void ApplyAttackData(Dictionary<string, object> data)
 	{
 		string uid = string.Empty;
 		if (data != null)

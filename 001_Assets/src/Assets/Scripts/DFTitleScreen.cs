@@ -539,6 +539,65 @@ public partial class DFTitleScreen : JObject
 		HiveBinder.sns_logout (  );
 	}
 
+	internal void StartGame (  )
+	{
+		if ( loadingLevel || ! menuReady ) {
+			return ;
+		}
+		menuReady = false;
+		startButton.SetClickCallback ( null );
+		hitAreaButton.SetClickCallback ( null );
+		startButton.SetVisible ( false );
+		hitAreaButton.SetVisible ( false );
+		progressMeter.SetVisible ( true );
+		ScreenTracker.GetInstance ( ) .SendEvent ( SecondaryResourceLoader.bxs ( 240631 ), "start", GameVersion.Name, (long) 0 );
+		loadTime = 0;
+		loadTick = -1;
+		loadOperation = Application.LoadLevelAsync ( "SceneGame" );
+		loadingLevel = true;
+	}
+
+	internal static Dictionary < string , object > AccountSummary ( string vid , string serverName , Dictionary < string , object > data )
+	{
+		Dictionary < string , object > summary = new Dictionary < string , object > ( );
+		if ( data != null ) {
+			foreach ( KeyValuePair < string , object > pair in data ) {
+				summary [ pair.Key ] = pair.Value;
+			}
+		}
+		summary [ "vid" ] = vid;
+		summary [ "server" ] = serverName;
+		summary [ SecondaryResourceLoader.bxs ( 188585 ) ] = serverName;
+		if ( ! summary.ContainsKey ( "name" ) ) {
+			summary [ "name" ] = string.Empty;
+		}
+		if ( ! summary.ContainsKey ( "gems" ) ) {
+			summary [ "gems" ] = 0;
+		}
+		if ( ! summary.ContainsKey ( "gold" ) ) {
+			summary [ "gold" ] = 0;
+		}
+		return summary;
+	}
+
+	[System.Serializable]
+	internal sealed class StoreCallable : Boo.Lang.ICallable
+	{
+		internal System.Action < string , Dictionary < string , object > > store;
+
+		public StoreCallable ( System.Action < string , Dictionary < string , object > > store )
+		{
+			this.store = store;
+		}
+
+		public object Call ( object[] args )
+		{
+			store ( args [ 0 ] as string , args [ 1 ] as Dictionary < string , object > );
+			return null;
+		}
+
+	}
+
 	[System.Serializable]
 	internal sealed class UrlHolder
 	{
@@ -873,6 +932,64 @@ public partial class DFTitleScreen : JObject
 				this.screen = screen;
 			}
 
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				screen.bgmSource = screen.GetComponent<AudioSource>();
+				if ( screen.bgmSource == null ) {
+					screen.bgmSource = screen.gameObject.AddComponent<AudioSource>();
+				}
+				screen.bgmSource.loop = true;
+				screen.soundSource = screen.gameObject.AddComponent<AudioSource>();
+				if ( screen.avoidPowerSave ) {
+					Screen.sleepTimeout = SleepTimeout.NeverSleep;
+				}
+				screen.patchingText.SetVisible ( true );
+				screen.progressMeter.SetVisible ( true );
+				step = 0;
+				return Yield(2, screen.StartCoroutine_Auto ( screen.patcher.Download ( ) ));
+			resume2:
+				if ( screen.patcher.error != null ) {
+					args = new string [ 0 ];
+					screen.ShowMessage ( screen.patcher.error, args, new CompilerGenerated.VoidCallback ( screen.ExitApp ) );
+					return YieldDefault(1);
+				}
+				screen.patchingText.SetVisible ( false );
+				step = 1;
+				return Yield(3, screen.StartCoroutine_Auto ( screen.DownloadDataRoutine ( ) ));
+			resume3:
+				screen.progressMeter.SetVisible ( false );
+				if ( screen.errorDescription != null ) {
+					args = new string [ 0 ];
+					screen.ShowMessage ( screen.errorDescription, args, new CompilerGenerated.VoidCallback ( screen.OpenUpdateOrQuit ) );
+					return YieldDefault(1);
+				}
+				screen.initialized = true;
+				step = 2;
+				HiveBinder.login_cb += new HiveBinder.HiveLoginCallBack ( screen.OnLoginCallback );
+				HiveBinder.initialize_fail_cb += new HiveBinder.HiveInitCallBack ( screen.OnInitializeFailed );
+				HiveBinder.hive_login_fail_cb += new HiveBinder.HiveInitCallBack ( screen.OnHiveLoginFailed );
+				HiveBinder.cancel_hive_window += new HiveBinder.HiveInitCallBack ( screen.RetryLoginIfReady );
+				HiveBinder.login_select_cb += new HiveBinder.HiveLoginSelectCallBack ( screen.StartConnect );
+				if ( HiveBinder.is_initialized_ ) {
+					if ( HiveBinder.instance ( ) .is_authenticated ( ) ) {
+						screen.OnLoginCallback ( HiveBinder.instance ( ) .hive_vid, HiveBinder.instance ( ) .hive_uid );
+					}
+					else {
+						screen.LoginSns ( );
+					}
+				}
+				else {
+					HiveBinder.instance ( );
+				}
+				return YieldDefault(1);
+			}
+
 		}
 
 	}
@@ -932,6 +1049,29 @@ public partial class DFTitleScreen : JObject
 				this.screen = screen;
 			}
 
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				version = GameVersion.Name;
+				screen.errorDescription = null;
+				screen.errorUrl = null;
+				screen.serverInfoRoutine = DFNetwork.GetInstance ( ) .RequestDefaultCoroutine ( DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback ( screen.HandleServerInfo ) );
+				return Yield(2, screen.serverInfoRoutine);
+			resume2:
+				if ( DFTitleScreen.json_data_downloaded_ ) {
+					return YieldDefault(1);
+				}
+				screen.dataDownloadRoutine = DFNetwork.GetInstance ( ) .RequestLabelCoroutine ( version, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback ( screen.HandleDataDownloaded ) );
+				return Yield(3, screen.dataDownloadRoutine);
+			resume3:
+				return YieldDefault(1);
+			}
+
 		}
 
 	}
@@ -971,6 +1111,32 @@ public partial class DFTitleScreen : JObject
 				this.screen = screen;
 			}
 
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				startTime = System.DateTime.Now;
+				frame = 0;
+				screen.fadeTime = 0;
+				screen.fading = true;
+				deadline = startTime.AddSeconds ( EmbeddedResourceLoader.ste ( 202177 ) + EmbeddedResourceLoader.ste ( 202181 ) );
+				expiryTime = deadline.AddSeconds ( EmbeddedResourceLoader.ste ( 202181 ) );
+			resume2:
+				now = System.DateTime.Now;
+				if ( ( screen.fading || now < deadline ) && now < expiryTime ) {
+					frame += 1;
+					return YieldDefault(2);
+				}
+				screen.fading = false;
+				return Yield(3, screen.StartCoroutine_Auto ( screen.WaitAndShowMenu ( ) ));
+			resume3:
+				return YieldDefault(1);
+			}
+
 		}
 
 	}
@@ -1000,6 +1166,28 @@ public partial class DFTitleScreen : JObject
 			public MenuDelayEnumerator ( DFTitleScreen screen )
 			{
 				this.screen = screen;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, new WaitForSeconds ( EmbeddedResourceLoader.ste ( 202181 ) ));
+			resume2:
+				text = GameVersion.Name;
+				screen.infoText.SetText ( text );
+				screen.infoButton.SetVisible ( true );
+				screen.startButton.SetPosition ( screen.startButtonPosition );
+				screen.startButton.SetVisible ( true );
+				screen.hitAreaButton.SetPosition ( screen.hitAreaPosition );
+				screen.hitAreaButton.SetVisible ( true );
+				screen.startButton.SetClickCallback ( new CompilerGenerated.VoidCallback ( screen.StartGame ) );
+				screen.hitAreaButton.SetClickCallback ( new CompilerGenerated.VoidCallback ( screen.StartGame ) );
+				screen.menuReady = true;
+				return YieldDefault(1);
 			}
 
 		}
@@ -1043,6 +1231,34 @@ public partial class DFTitleScreen : JObject
 				this.name = name;
 				this.key = key;
 				this.screen = screen;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				loginResult = new DFTitleScreen.LoginResultHolder ( );
+				loginResult.serverName = Language.ServerName;
+				return Yield(2, screen.StartCoroutine_Auto ( screen.SendRequestRoutine ( name, new DFTitleScreen.StoreCallable ( new DFTitleScreen.LoginResultSetter ( loginResult ) .StoreLoginResult ) ) ));
+			resume2:
+				string userkey = PlayerPrefs.GetString ( "userkey", string.Empty );
+				if ( loginResult.serverInfo != null ) {
+					if ( loginResult.serverInfo.ContainsKey ( "userkey" ) && loginResult.serverInfo [ "userkey" ] is string ) {
+						userkey = loginResult.serverInfo [ "userkey" ] as string;
+					}
+					if ( loginResult.serverName != Language.ServerName ) {
+						PlayerPrefs.SetString ( SecondaryResourceLoader.bxs ( 177329 ) , loginResult.serverName ) ;
+						Language.ServerNameFromServer = loginResult.serverName;
+						DFNetwork.GetInstance ( ) .LoadSettings ( );
+					}
+				}
+				return Yield(3, DFNetwork.GetInstance ( ) .HiveLogin ( userkey, name, new CompilerGenerated.ErrorCallback ( new DFTitleScreen.LoginCallbackHandler ( loginResult, screen ) .HandleLogin ) ));
+			resume3:
+				return YieldDefault(1);
 			}
 
 		}
@@ -1090,6 +1306,40 @@ public partial class DFTitleScreen : JObject
 				this.callback = callback;
 			}
 
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				downloadState = new DFTitleScreen.DownloadState ( );
+				downloadState.network = DFNetwork.GetInstance ( );
+				downloadState.serverNames = new List < string > ( Language.AllServers );
+				downloadState.serverResults = new List < Dictionary < string , object > > ( );
+				downloadState.requestKey = url;
+				downloadState.pendingCount = downloadState.serverNames.Count;
+				for ( attempt = 0 ; attempt < downloadState.serverNames.Count ; attempt += 1 ) {
+					downloadState.serverResults.Add ( null );
+				}
+				for ( attempt = 0 ; attempt < downloadState.serverNames.Count ; attempt += 1 ) {
+					new DFTitleScreen.DownloadStarter ( downloadState ) .StartDownload ( attempt );
+				}
+			resume2:
+				if ( downloadState.pendingCount > 0 ) {
+					return YieldDefault(2);
+				}
+				for ( attempt = 0 ; attempt < downloadState.serverNames.Count ; attempt += 1 ) {
+					response = downloadState.serverResults [ attempt ];
+					if ( response != null ) {
+						callback.Call ( new object [ ] { downloadState.serverNames [ attempt ] , response } );
+						return YieldDefault(1);
+					}
+				}
+				callback.Call ( new object [ ] { Language.ServerName , null } );
+				return YieldDefault(1);
+			}
+
 		}
 
 	}
@@ -1135,6 +1385,29 @@ public partial class DFTitleScreen : JObject
 				this.id = id;
 				this.secret = secret;
 				this.screen = screen;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				responseState = new DFTitleScreen.ServerResponseState ( );
+				return Yield(2, screen.StartCoroutine_Auto ( screen.SendRequestRoutine ( id, new DFTitleScreen.StoreCallable ( new DFTitleScreen.ResponseSetter ( responseState ) .StoreResponse ) ) ));
+			resume2:
+				return Yield(3, screen.StartCoroutine_Auto ( screen.SendRequestRoutine ( secret, new DFTitleScreen.StoreCallable ( new DFTitleScreen.ExtraResponseSetter ( responseState ) .StoreExtraResponse ) ) ));
+			resume3:
+				info = DFTitleScreen.AccountSummary ( id, responseState.firstName, responseState.firstData );
+				details = DFTitleScreen.AccountSummary ( secret, responseState.secondName, responseState.secondData );
+				screen.vidToUuidMap = new Dictionary < string , Dictionary < string , object > > ( );
+				screen.vidToUuidMap [ id ] = info;
+				screen.vidToUuidMap [ secret ] = details;
+				HiveBinder.transfer_cb += new HiveBinder.HiveTransferCallBack ( screen.ConnectToServer );
+				HiveBinder.sns_login_select ( info, details );
+				return YieldDefault(1);
 			}
 
 		}

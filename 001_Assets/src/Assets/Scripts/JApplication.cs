@@ -101,13 +101,13 @@ public class JApplication : MonoBehaviour
             
         // 表示位置を調整。
         jmap.SetPosition(new Vector4(0, 0, 0, 0));
-        jmap.SetSize(new Vector4(0, 0, 0, 0));
+        jmap.SetSize(new Vector4(1, 1, 0, 0));
             
         // フェードインコンポーネントと、フェードさせるブロックを取得する
         p_fade = (JRectangle) jmap.FindChild("BlackPanel");
         low_block = p_fade != null ? p_fade.FindChild("low") : null;
         if (p_fade != null) {
-            p_fade.SetSize(new Vector4(0, 0, 0, 0));
+            p_fade.SetSize(new Vector4(1, 1, 0, 0));
             p_fade.SetPosition(new Vector4(0, 0, 0, 0));
             p_fade.SetAlpha(fade_val);
             p_fade.SetVisible(fade_val > 0);
@@ -270,7 +270,7 @@ public class JApplication : MonoBehaviour
                 continue;
             }
                 
-            if (!temp.IsHit(pos)) {
+            if (!temp.HitTest(pos)) {
                 continue;
             }
                 
@@ -485,12 +485,12 @@ public class JApplication : MonoBehaviour
             
         if (Input.GetMouseButton(0)) {
             if (SELECTED != null) {
-                if (diff.sqrMagnitude > 0) SELECTED.OnDrag(diff);
+                if (diff.sqrMagnitude > 0) SELECTED.InvokeMoveCallback(diff);
                     
                 // 一定時間動かさずに押し続けた場合は長押しと判定
                 if ((Time.time - start_drag_time) > LONG_PRESS_TIME) {
                     if (!((cpos - drag_start_pos).sqrMagnitude > DRAG_THLESH_SQ)) {
-                        if (SELECTED.OnLongPress()) {
+                        if (SELECTED.InvokeLayoutCallback()) {
                             SELECTED = null;
                             drag_start_pos = new Vector3(0, 0, 0);
                             start_drag_time = -10;
@@ -514,14 +514,14 @@ public class JApplication : MonoBehaviour
             if (SELECTED != null) {
                 JObject temp = tar.get_hitobj(cpos);
                 if (SELECTED == temp) {
-                    temp.OnRelease();
+                    temp.InvokeExitCallback();
                         
                     // 移動しない場合のみクリック
                     if (!((cpos - drag_start_pos).sqrMagnitude > DRAG_THLESH_SQ)) {
                         temp.InvokeFrameCallback();
                     }
                 } else {
-                    SELECTED.OnRelease();
+                    SELECTED.InvokeExitCallback();
                 }
             }
                 

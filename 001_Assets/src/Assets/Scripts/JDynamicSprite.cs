@@ -17,7 +17,7 @@ public class JDynamicSprite : JObject
             renderer.enabled = visible;
     }
 
-    public override void BuildQuad(Texture next_texture, Vector2 cameraArea)
+    public virtual void BuildQuad(Texture next_texture, Vector2 cameraArea)
     {
         if (mesh == null) {
             Mesh new_mesh = new Mesh();

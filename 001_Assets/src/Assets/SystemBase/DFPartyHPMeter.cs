@@ -34,7 +34,7 @@ public class DFPartyHPMeter : JMeter
         }
     }
 
-    public override void SetColor(UnityEngine.Color argColor)
+    public virtual void SetColor(UnityEngine.Color argColor)
     {
         if(this.gradationLabel)this.gradationLabel.SetColor(argColor);
 
@@ -51,7 +51,7 @@ public class DFPartyHPMeter : JMeter
         }
     }
 
-    public override void Dispose()
+    public virtual void Dispose()
     {
         if (this.fading_state != null)
         {
@@ -60,14 +60,14 @@ public class DFPartyHPMeter : JMeter
         }
     }
 
-	public override void ShowBars()
+	public virtual void ShowBars()
 	{
 		this.mIsMeterEnable = true;
 
         this.sockets.SetVisible(true);
         this.percent.SetVisible(true);
     }
-    public override void ApplyAltLayout()
+    public virtual void ApplyAltLayout()
     {
         this.mIsMeterEnable = false;
 
@@ -75,7 +75,7 @@ public class DFPartyHPMeter : JMeter
         this.sockets.SetVisible(false);
     }
 
-    public override void SetFlag(bool argFlag)
+    public virtual void SetFlag(bool argFlag)
     {
         this.mFlag = argFlag;
     }
@@ -109,6 +109,48 @@ namespace Core
         {
             this.isEnd = true;
             this.meterColor = argColor;
+        }
+
+        // The meter's contents flash between its colour and a lighter tint (one flash a second) until the
+        // effect ends; then (isEnd) the contents go back to the meter's colour.
+        protected override void OnAttach()
+        {
+            this.contentsContainer = this.target.FindChild("contentsContainer") as JSlicedSprite;
+            this.effectColor = Color.Lerp(this.meterColor, Color.white, 0.5f);
+            this.effectColor.a = this.meterColor.a;
+            this.effectComplete = false;
+            this.wait = 0;
+        }
+
+        public override void OnUpdate(float time, float dt)
+        {
+            this.wait += dt;
+            float k = 0.5f - 0.5f * Mathf.Cos(this.wait * Mathf.PI * 2);
+            this.ApplyTint(Color.Lerp(this.meterColor, this.effectColor, k));
+        }
+
+        protected override void OnFinish()
+        {
+            this.ApplyTint(this.isEnd ? this.meterColor : this.effectColor);
+            this.effectComplete = true;
+        }
+
+        // Ends the tint and takes it off the meter (DFPartyHPMeter.Dispose).
+        public void Release()
+        {
+            JObject owner = this.target;
+            if (owner == null)
+                return;
+            this.__ne52d9c508c502347344d8c07();
+            owner.RemoveEffect(this);
+        }
+
+        private void ApplyTint(Color color)
+        {
+            if (this.contentsContainer != null)
+                this.contentsContainer.SetColor(color);
+            else if (this.target is DFPartyHPMeter)
+                ((DFPartyHPMeter)this.target).SetColor(color);
         }
     }
 }

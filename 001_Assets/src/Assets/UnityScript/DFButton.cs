@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class DFButton2 : JObject {
+public partial class DFButton2 : JObject {
 public DFButton2() {
 button_enabled_ = false;
 was_enabled_ = false;
@@ -68,7 +68,7 @@ if (!button_enabled_) {
 return false;
 }
 Vector2 position = GetScreenPosition();
-Vector2 size = GetSize();
+Vector2 size = GetScaledSize();
 Vector2 local = (Vector2)(point - (Vector3)(position - size / 2f));
 if (bounding_box_origin_ != Vector4.zero) {
 local.x = local.x + (size.x * bounding_box_origin_.x + bounding_box_origin_.z);
@@ -90,13 +90,13 @@ base.SetClickCallback((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new
 public override float GetDepth(){
 return cachedTransform.position.z + z_modifier_;
 }
-public override void SetEnabledCallback(Boo.Lang.ICallable callback){
+public virtual void SetEnabledCallback(Boo.Lang.ICallable callback){
 on_enabled_callback_ = callback;
 }
-public override void SetDisabledCallback(Boo.Lang.ICallable callback){
+public virtual void SetDisabledCallback(Boo.Lang.ICallable callback){
 on_disabled_callback_ = callback;
 }
-public override void ResetPressedState(){
+public virtual void ResetPressedState(){
 int i;
 i = 0;
 if (on_clicked_sprite_name_ != string.Empty) {
@@ -141,7 +141,7 @@ i++;
 }
 }
 }
-public override void SetDisabledTint(bool disabled){
+public virtual void SetDisabledTint(bool disabled){
 Color tint;
 int i;
 if (on_disabled_darken_ > 0f) {
@@ -405,7 +405,7 @@ i++;
 }
 }
 }
-public override void RefreshState(){
+public virtual void RefreshState(){
 if (button_enabled_) {
 ApplyEnabledLook();
 }
@@ -413,7 +413,7 @@ else {
 ApplyDisabledLook();
 }
 }
-public override void SetEnabled(bool enabled){
+public virtual void SetEnabled(bool enabled){
 if (button_enabled_ != enabled) {
 button_enabled_ = enabled;
 if (enabled) {
@@ -431,16 +431,16 @@ ApplyDisabledLook();
 }
 }
 }
-public override void SetEnabled(bool enabled,bool force){
+public virtual void SetEnabled(bool enabled,bool force){
 if (force) {
 button_enabled_ = !enabled;
 }
 SetEnabled(enabled);
 }
-public override void SetLocked(bool locked){
+public virtual void SetLocked(bool locked){
 locked_ = locked;
 }
-public override void SetHighlightAlpha(float alpha){
+public virtual void SetHighlightAlpha(float alpha){
 use_press_alpha_ = true;
 press_alpha_ = alpha;
 SetAlpha(0f);
@@ -464,4 +464,10 @@ holder.Callback.Call(new object[0]);
 }
 internal DFButton2.CallbackHolder holder;
 }
+public virtual void __n51b05cecae8a29507731d305(bool enabled){ SetEnabled(enabled); }
+public virtual void __n1347c120e654db31caff99d4(){ RefreshState(); }
+public virtual void __nb510c64b17df277c0c58beaf(){ ResetPressedState(); }
+public virtual void ResetState(){ ResetPressedState(); }
+public virtual void SetGrayed(bool disabled){ SetDisabledTint(disabled); }
+public virtual void __nea7fdfd6d2012ffacd12ee8d(float alpha){ SetHighlightAlpha(alpha); }
 }

@@ -65,7 +65,7 @@ return;
 UpdateContentSize();
 UpdateVisibleItems();
 }
-public override Vector2 GetContentSize(){
+public virtual Vector2 GetContentSize(){
 return y_scroll_
 ? (content_size_ + new Vector2(0f, end_margin_))
 : (content_size_ + new Vector2(end_margin_, 0f));
@@ -115,7 +115,7 @@ min.x = Mathf.Min(0f, min.x);
 }
 content_size_ = max - min;
 }
-public override void SetItems(List<Vector4> positions,List<Vector4> sizes,List<Vector2> offsets,Boo.Lang.ICallable onItemShown){
+public virtual void SetItems(List<Vector4> positions,List<Vector4> sizes,List<Vector2> offsets,Boo.Lang.ICallable onItemShown){
 layout_frozen_ = false;
 item_count_ = positions.Count;
 on_item_shown_ = onItemShown;
@@ -139,7 +139,7 @@ scroll_area_.SetContentLength(content_size_.x + end_margin_);
 }
 scroll_area_.OnLayoutChanged();
 }
-public override void InvokeForItem(int itemIndex,Boo.Lang.ICallable callback){
+public virtual void InvokeForItem(int itemIndex,Boo.Lang.ICallable callback){
 int slot;
 if (callback == null) {
 return;
@@ -150,7 +150,7 @@ return;
 }
 callback.Call(new object[] {items_[slot]});
 }
-public override void InvokeForAllItems(Boo.Lang.ICallable callback){
+public virtual void InvokeForAllItems(Boo.Lang.ICallable callback){
 int slot;
 if (callback == null) {
 return;
@@ -163,7 +163,7 @@ callback.Call(new object[] {items_[slot]});
 slot++;
 }
 }
-public override void ResetSlots(){
+public virtual void ResetSlots(){
 int slot;
 slot = 0;
 while (slot < slot_items_.Length) {
@@ -172,17 +172,17 @@ slot++;
 }
 UpdateVisibleItems();
 }
-public override void SetScrollPosition(float position){
+public virtual void SetScrollPosition(float position){
 scroll_area_.SetScrollValue(position);
 UpdateVisibleItems();
 }
-public override void OnBeginScroll(){
+public virtual void OnBeginScroll(){
 scroll_area_.DisableSwipe();
 }
-public override void OnEndScroll(){
+public virtual void OnEndScroll(){
 scroll_area_.EnableSwipe();
 }
-public override bool SetLayoutFrozen(bool frozen){
+public virtual bool SetLayoutFrozen(bool frozen){
 layout_frozen_ = frozen;
 return true;
 }
@@ -313,4 +313,5 @@ return result;
 internal void OnScrollChanged(){
 UpdateVisibleItems();
 }
+public virtual void __neacf92248fb326c695e12781(List<Vector4> positions,List<Vector4> sizes,List<Vector2> offsets,Boo.Lang.ICallable onItemShown){ SetItems(positions, sizes, offsets, onItemShown); }
 }

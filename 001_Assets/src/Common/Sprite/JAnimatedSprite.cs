@@ -14,12 +14,12 @@ public class JAnimatedSprite : JObject {
 			animatedSprite.GetComponent<Renderer>().enabled = true;
 	}
 
-	public override void SetColor(Color c) {
+	public virtual void SetColor(Color c) {
 		c.a = animatedSprite.color.a;
 		animatedSprite.color = c;
 	}
 	
-	public override Color GetColor() {
+	public virtual Color GetColor() {
 		return animatedSprite.color;
 	}
 
@@ -38,7 +38,7 @@ public class JAnimatedSprite : JObject {
         animatedSprite.GetComponent<Renderer>().enabled = b;
 	}
 
-	public override Vector2 GetExtents() {
+	public virtual Vector2 GetExtents() {
 		Bounds bound = animatedSprite.GetBounds();
 		return new Vector2(bound.extents.x * 2, bound.extents.y * 2);
 	}
@@ -47,15 +47,20 @@ public class JAnimatedSprite : JObject {
 		animatedSprite.scale = _scale;
 	}
 
-	public override Vector3 GetScale() {
+	public virtual Vector3 GetScale() {
 		return animatedSprite.scale;
 	}
 
-	public override void PlayClip(string _animationName) {
+	// SetScale(Vector3) under its hashed name.
+	public virtual void __n4d7b3ef7300acf70c892d832(Vector3 _scale) {
+		SetScale(_scale);
+	}
+
+	public virtual void PlayClip(string _animationName) {
 		PlayClip(_animationName, false);
 	}
 
-	public override void PlayClip(string _animationName, bool bForce) {
+	public virtual void PlayClip(string _animationName, bool bForce) {
 		int nAniIndex = animatedSprite.GetClipIdByName(_animationName);
 		if (nAniIndex < 0) return;
 
@@ -65,7 +70,7 @@ public class JAnimatedSprite : JObject {
 			animatedSprite.Play(_animationName);
 	}
 
-	public override void PlayClip(string _animationName, tk2dSpriteAnimation _sa, bool bForce) {
+	public virtual void PlayClip(string _animationName, tk2dSpriteAnimation _sa, bool bForce) {
 		if (animatedSprite.Library != _sa) {
 			animatedSprite.Library = _sa;
 			bForce = true;
@@ -80,7 +85,7 @@ public class JAnimatedSprite : JObject {
 			animatedSprite.Play(_animationName);
 	}
 
-	public override void PlayClipFromFrame(string _animationName, tk2dSpriteAnimation _sa, bool bForce, int _nStartFrame) {
+	public virtual void PlayClipFromFrame(string _animationName, tk2dSpriteAnimation _sa, bool bForce, int _nStartFrame) {
 		if (animatedSprite.Library != _sa) {
 			animatedSprite.Library = _sa;
 			bForce = true;
@@ -95,39 +100,39 @@ public class JAnimatedSprite : JObject {
 			animatedSprite.PlayFromFrame(_animationName, _nStartFrame);
 	}
 
-	public override void Play() {
+	public virtual void Play() {
 		animatedSprite.Play();
 	}
 
-	public override void Play(int _nStartFrame) {
+	public virtual void Play(int _nStartFrame) {
 		animatedSprite.PlayFromFrame(_nStartFrame);
 	}
 
-	public override void Stop() {
+	public virtual void Stop() {
 		animatedSprite.Stop();
 	}
 
-	public override void SetClipFps(float _fFPS) {
+	public virtual void SetClipFps(float _fFPS) {
 		animatedSprite.ClipFps = _fFPS;
 	}
 
-	public override float GetClipFps() {
+	public virtual float GetClipFps() {
 		return animatedSprite.ClipFps;
 	}
 
-	public override tk2dSpriteAnimation GetLibrary() {
+	public virtual tk2dSpriteAnimation GetLibrary() {
 		return animatedSprite.Library;
 	}
 
-	public override void SetAnimationCompletedHandler(System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> _completeCallback) {
+	public virtual void SetAnimationCompletedHandler(System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> _completeCallback) {
 		animatedSprite.Animator.AnimationCompleted = _completeCallback;
 	}
 
-	public override int GetCurrentFrame() {
+	public virtual int GetCurrentFrame() {
 		return animatedSprite.Animator.CurrentFrame;
 	}
 
-	public override int GetFrameNumberFromSpriteName() {
+	public virtual int GetFrameNumberFromSpriteName() {
 		string str = animatedSprite.Animator.Sprite.GetCurrentSpriteDef().name;
 		int number;
 		

@@ -32,5 +32,42 @@ namespace Core {
 			sText_ = _sText;
 			is_number_ = _useWeek;
 		}
+
+		protected override void OnAttach() {
+			sprText_ = target as JDynamicText;
+			fTimeScale_ = 0;
+			nTo_ = nFrom_;
+		}
+
+		// The shown number counts from nFrom_ to nDurationFrame_ over fTimeScaler_ seconds (nTo_: the one shown).
+		public override void OnUpdate(float _ftime, float _dt) {
+			fTimeScale_ = _ftime;
+			float fProgress = Progress(fTimeScale_, fTimeScaler_);
+			nTo_ = Mathf.RoundToInt(Mathf.Lerp(nFrom_, nDurationFrame_, fProgress));
+			ShowValue(nTo_);
+			if (!(fProgress < 1))
+				Complete();
+		}
+
+		protected override void OnFinish() {
+			nTo_ = nDurationFrame_;
+			ShowValue(nTo_);
+		}
+
+		// The text: sText_ with the number in place of {0} (or after it); is_number_ groups the digits.
+		void ShowValue(int _nValue) {
+			string sNumber = is_number_ ? _nValue.ToString("N0") : _nValue.ToString();
+			string sShown;
+			if (string.IsNullOrEmpty(sText_))
+				sShown = sNumber;
+			else if (sText_.Contains("{0}"))
+				sShown = string.Format(sText_, sNumber);
+			else
+				sShown = sText_ + sNumber;
+			if (sprText_ != null)
+				sprText_.SetText(sShown);
+			else if (target is JText)
+				((JText)target).SetText(sShown);
+		}
 	}
 }

@@ -31,5 +31,30 @@ namespace Core {
 			is_reverse_ = _bReverse;
 			is_loop_ = _bLoop;
 		}
+
+		public override void OnUpdate(float _ftime, float _dt) {
+			if (is_first_) {
+				is_first_ = false;
+				target.SetAlpha(fFrom_);
+			}
+			// With reverse, one cycle runs from -> to -> from (twice the duration).
+			float fCycle = is_reverse_ ? fDuration_ * 2 : fDuration_;
+			float fTime = _ftime;
+			if (is_loop_ && fCycle > 0)
+				fTime = _ftime % fCycle;
+			target.SetAlpha(GetAlphaAt(fTime));
+			if (!is_loop_ && !(_ftime < fCycle))
+				Complete();
+		}
+
+		protected override void OnFinish() {
+			target.SetAlpha(is_reverse_ ? fFrom_ : fTo_);
+		}
+
+		float GetAlphaAt(float _fTime) {
+			if (is_reverse_ && _fTime > fDuration_)
+				return UnityEngine.Mathf.Lerp(fTo_, fFrom_, Progress(_fTime - fDuration_, fDuration_));
+			return UnityEngine.Mathf.Lerp(fFrom_, fTo_, Progress(_fTime, fDuration_));
+		}
 	}
 }

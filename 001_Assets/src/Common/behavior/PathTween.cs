@@ -19,5 +19,28 @@ namespace Core {
 		public PathTween(float _fDurationTime, float _fDelayTime) {
 			btInterpolator_ = new TrajectoryCalculator(_fDurationTime, _fDelayTime);
 		}
+
+		// Reverse: the path is run backwards (from its end back to its start).
+		public void Reverse() {
+			btInterpolator_.SetReverse(1);
+		}
+
+		// The target's vertical offset follows the trajectory's height.
+		public override void OnUpdate(float _ftime, float _dt) {
+			btInterpolator_.Advance(_dt);
+			Vector2 vOffset = target.offset3;
+			vOffset.y = btInterpolator_.GetHeight();
+			target.SetOffset(vOffset);
+			if (btInterpolator_.IsFinished())
+				Complete();
+		}
+
+		protected override void OnFinish() {
+			if (!btInterpolator_.IsFinished())
+				btInterpolator_.Advance(btInterpolator_.GetDuration());
+			Vector2 vOffset = target.offset3;
+			vOffset.y = btInterpolator_.GetHeight();
+			target.SetOffset(vOffset);
+		}
 	}
 }

@@ -17,5 +17,22 @@ namespace Core {
 			fDelay_ = _fDelay;
 			fRate_ = _fRate;
 		}
+
+		// After the delay, the rotation runs from -> to over the duration, eased by the rate (progress ^ rate).
+		public override void OnUpdate(float _ftime, float _dt) {
+			if (_ftime < fDelay_) {
+				target.SetRotation(fFrom_);
+				return;
+			}
+			float fProgress = Progress(_ftime - fDelay_, fDuration_);
+			float fEased = fRate_ > 0 ? Mathf.Pow(fProgress, fRate_) : fProgress;
+			target.SetRotation(Mathf.Lerp(fFrom_, fTo_, fEased));
+			if (!(fProgress < 1))
+				Complete();
+		}
+
+		protected override void OnFinish() {
+			target.SetRotation(fTo_);
+		}
 	}
 }

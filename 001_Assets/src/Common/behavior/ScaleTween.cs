@@ -21,5 +21,24 @@ namespace Core {
 			fIntercept_ = _fH;
 			first_time = _bFirstTime;
 		}
+
+		// scale = intercept + A * sin(2 pi t / period); first_time: one period only, ending at the intercept.
+		public override void OnUpdate(float _ftime, float _dt) {
+			if (!(fPeriod_ > 0)) {
+				target.SetScale(fIntercept_);
+				Complete();
+				return;
+			}
+			if (first_time && !(_ftime < fPeriod_)) {
+				target.SetScale(fIntercept_);
+				Complete();
+				return;
+			}
+			target.SetScale(fIntercept_ + fA_ * Mathf.Sin(_ftime / fPeriod_ * Mathf.PI * 2));
+		}
+
+		protected override void OnFinish() {
+			target.SetScale(fIntercept_);
+		}
 	}
 }

@@ -35,5 +35,36 @@ namespace Core {
 			fInterval_ = _fInterval;
 			fDuration_ = _fDuration;
 		}
+
+		protected override void OnAttach() {
+			is_started_ = false;
+		}
+
+		// The target's dock moves from where it stands to the given dock (or by it, when relative) over
+		// the duration, easing out, refreshed in steps of the interval.
+		public override void OnUpdate(float _ftime, float _dt) {
+			if (!is_started_) {
+				is_started_ = true;
+				vOrigin_ = target.GetPosition();
+				vOffset_ = is_relative_ ? vAmplitude_ : vAmplitude_ - vOrigin_;
+			}
+			fElapsed_ = _ftime;
+			if (!(fElapsed_ < fDuration_)) {
+				target.SetPosition(vOrigin_ + vOffset_);
+				Complete();
+				return;
+			}
+			float fStepTime = fInterval_ > 0 ? Mathf.Floor(fElapsed_ / fInterval_) * fInterval_ : fElapsed_;
+			float fProgress = Progress(fStepTime, fDuration_);
+			float fEased = 1 - (1 - fProgress) * (1 - fProgress);
+			target.SetPosition(vOrigin_ + vOffset_ * fEased);
+		}
+
+		protected override void OnFinish() {
+			if (is_started_)
+				target.SetPosition(vOrigin_ + vOffset_);
+			else
+				target.SetPosition(is_relative_ ? target.GetPosition() + vAmplitude_ : vAmplitude_);
+		}
 	}
 }

@@ -14,5 +14,19 @@ namespace Core {
 			fTo_ = _fTo;
 			fDuration_ = _fDuration;
 		}
+
+		protected override void OnAttach() {
+			sprite_ = target as JSprite;
+		}
+
+		public override void OnUpdate(float _ftime, float _dt) {
+			float fAlpha = UnityEngine.Mathf.Lerp(fFrom_, fTo_, Progress(_ftime, fDuration_));
+			if (sprite_ != null)
+				sprite_.SetAlpha(fAlpha);
+			else
+				target.SetAlpha(fAlpha);
+			if (!(_ftime < fDuration_))
+				Complete();
+		}
 	}
 }

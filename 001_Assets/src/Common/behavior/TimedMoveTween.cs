@@ -58,5 +58,42 @@ namespace Core {
 			is_loop_ = _bLoop;
 			fRate_ = _fRate;
 		}
+
+		protected override void OnAttach() {
+			is_moving_ = false;
+			is_done_ = false;
+		}
+
+		// After the delay, the target's alpha moves from fFrom_ to fTo_ (by default 0 to 1: a fade-in) over
+		// the duration, eased by the rate (progress ^ rate); loops when asked.
+		public override void OnUpdate(float _ftime, float _dt) {
+			fElapsed_ = _ftime;
+			float fCycle = fDelay_ + fDuration_;
+			if (is_loop_ && fCycle > 0)
+				fElapsed_ = _ftime % fCycle;
+			if (fElapsed_ < fDelay_) {
+				is_moving_ = false;
+				ApplyValue(0);
+				return;
+			}
+			is_moving_ = true;
+			float fProgress = Progress(fElapsed_ - fDelay_, fDuration_);
+			ApplyValue(fRate_ > 0 ? Mathf.Pow(fProgress, fRate_) : fProgress);
+			if (!is_loop_ && !(fProgress < 1)) {
+				is_moving_ = false;
+				Complete();
+				is_done_ = __n36a9e7f1c95b82ffb99743e0();
+			}
+		}
+
+		protected override void OnFinish() {
+			ApplyValue(1);
+			is_moving_ = false;
+			is_done_ = true;
+		}
+
+		void ApplyValue(float _fProgress) {
+			target.SetAlpha(Mathf.Lerp(fFrom_, fTo_, _fProgress));
+		}
 	}
 }

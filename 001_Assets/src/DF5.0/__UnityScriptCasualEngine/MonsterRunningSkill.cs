@@ -30,12 +30,12 @@ public class DFMonsterRunningSkill : JObject
 		skillLevel = EmbeddedResourceLoader.bxn(141580);
 	}
 
-	public override void SetBoard(DFBoardMaster _df)
+	public virtual void SetBoard(DFBoardMaster _df)
 	{
 		boardMaster = _df;
 	}
 
-	public override void Begin(DFMonster _df)
+	public virtual void Begin(DFMonster _df)
 	{
 		DFMonsterRunningSkill element = this;
 		monster = _df;
@@ -168,7 +168,7 @@ public class DFMonsterRunningSkill : JObject
 	{
 	}
 
-	public override void Release()
+	public virtual void Release()
 	{
 		DFMonsterRunningSkill element = this;
 		element.ReleaseParticles();
@@ -177,12 +177,12 @@ public class DFMonsterRunningSkill : JObject
 		runRoutine = null;
 	}
 
-	public override IEnumerator Run(DFBoardCharacter[] targets_list, TutorialTrack attackType, int attackModifier)
+	public virtual IEnumerator Run(DFBoardCharacter[] targets_list, TutorialTrack attackType, int attackModifier)
 	{
 		return new DFMonsterRunningSkill.RunRoutine(targets_list, attackType, attackModifier, this).GetEnumerator();
 	}
 
-	public override string GetStateName()
+	public virtual string GetStateName()
 	{
 		LevelConfig config = monster.GetMonsterData().__n50d169ca173b4bf8b8660e31();
 		string text = config.__n77adfc95029e73b173f60e55();

@@ -25,7 +25,7 @@ public class DFMonsterSeal : JObject
 		}
 	}
 
-	public override void Refresh()
+	public virtual void Refresh()
 	{
 		tk2dSpriteCollectionData tk2dSpriteCollectionData2 = SpriteCache.pub().__ne7cf46a078fed4fafd0b5e3a();
 		for (int i = EmbeddedResourceLoader.bxn(141944); i < sprites.Length; i += EmbeddedResourceLoader.bxn(141952))
@@ -42,22 +42,22 @@ public class DFMonsterSeal : JObject
 		active = EmbeddedResourceLoader.bxn(141960) != 0;
 	}
 
-	public override bool IsActive()
+	public virtual bool IsActive()
 	{
 		return active;
 	}
 
-	public override void Deactivate()
+	public virtual void Deactivate()
 	{
 		active = EmbeddedResourceLoader.bxn(141964) != 0;
 	}
 
-	public override void Reset()
+	public virtual void Reset()
 	{
 		active = EmbeddedResourceLoader.bxn(141968) != 0;
 	}
 
-	public override void ShuffleSprites()
+	public virtual void ShuffleSprites()
 	{
 		int[] array = new int[sprites.Length];
 		for (int i = EmbeddedResourceLoader.bxn(141972); i < sprites.Length; i += EmbeddedResourceLoader.bxn(141976))
@@ -82,7 +82,7 @@ public class DFMonsterSeal : JObject
 		}
 	}
 
-	public override void AnimateSprites()
+	public virtual void AnimateSprites()
 	{
 		for (int i = EmbeddedResourceLoader.bxn(142076); i < sprites.Length; i += EmbeddedResourceLoader.bxn(142096))
 		{

@@ -14,16 +14,16 @@ public class DFMonsterSkill : JObject
 	{
 	}
 
-	public override void SetBoard(DFBoardMaster _df)
+	public virtual void SetBoard(DFBoardMaster _df)
 	{
 		boardMaster = _df;
 	}
 
-	public override void OnReset2()
+	public virtual void OnReset2()
 	{
 	}
 
-	public override void Release()
+	public virtual void Release()
 	{
 	}
 }

@@ -34,7 +34,7 @@ public class DFMonsterSoul : DFButton2
 		base.OnInitialize();
 	}
 
-	public override void ShowMonster(StepTarget monster)
+	public virtual void ShowMonster(StepTarget monster)
 	{
 		DFMonsterSoul element = this;
 		StepTarget step = monster;
@@ -50,7 +50,7 @@ public class DFMonsterSoul : DFButton2
 		element.ShowMonsterDetails(step, modifier);
 	}
 
-	public override void ShowMonsterDetails(StepTarget monster, int modifier)
+	public virtual void ShowMonsterDetails(StepTarget monster, int modifier)
 	{
 		if (monster != null)
 		{
@@ -85,18 +85,18 @@ public class DFMonsterSoul : DFButton2
 		}
 	}
 
-	public override void ShowMonsterById(int monster_id)
+	public virtual void ShowMonsterById(int monster_id)
 	{
 		ItemStats monster = DataManager.fej().__n9d1e0e2d9459d06523ad13e2(monster_id);
 		ShowMonsterData(monster, EmbeddedResourceLoader.bxn(142180));
 	}
 
-	public override void ShowMonsterEntry(ItemStats monster)
+	public virtual void ShowMonsterEntry(ItemStats monster)
 	{
 		ShowMonsterData(monster, EmbeddedResourceLoader.bxn(142184));
 	}
 
-	public override void ShowMonsterData(ItemStats monster, int modifier)
+	public virtual void ShowMonsterData(ItemStats monster, int modifier)
 	{
 		DFMonsterSoul element = this;
 		if (modifier < EmbeddedResourceLoader.bxn(142188))
@@ -134,7 +134,7 @@ public class DFMonsterSoul : DFButton2
 		gradeSprite.SetVisible(EmbeddedResourceLoader.bxn(142248) != 0);
 	}
 
-	public override void ShowMonsterStats(int level, int count)
+	public virtual void ShowMonsterStats(int level, int count)
 	{
 		portraitSprite.SetSprite5(SecondaryResourceLoader.bxs(171978));
 		portraitSprite.SetOffset(new Vector2((float)EmbeddedResourceLoader.bxn(142252), (float)EmbeddedResourceLoader.bxn(142256)));
@@ -156,23 +156,23 @@ public class DFMonsterSoul : DFButton2
 		gradeSprite.SetVisible(EmbeddedResourceLoader.bxn(142300) != 0);
 	}
 
-	public override void SetColor(Color _color)
+	public virtual void SetColor(Color _color)
 	{
 		badgeSprite.SetColor(_color);
 	}
 
-	public override void SetHighlight(bool lock_state)
+	public virtual void SetHighlight(bool lock_state)
 	{
 		lockSprite.SetVisible(lock_state);
 	}
 
-	public override void Refresh()
+	public virtual void Refresh()
 	{
 		__nb510c64b17df277c0c58beaf();
 		lockSprite.SetVisible(EmbeddedResourceLoader.bxn(142304) != 0);
 	}
 
-	public override void set_tier_count(int count, int piece)
+	public virtual void set_tier_count(int count, int piece)
 	{
 		JDynamicText jDynamicText = (JDynamicText)FindChild(SecondaryResourceLoader.bxs(9791));
 		if ((bool)jDynamicText)

@@ -15,7 +15,7 @@ public class DFEventControllerActions : JObject
     private Dictionary<int, string> _conditions = null;
     private List<int> _randomAction = null;
 
-    public override bool HasAction(int index, string sActionName)
+    public virtual bool HasAction(int index, string sActionName)
     {
         if(_actions != null && _actions.ContainsKey(index) && _actions[index].ContainsKey (sActionName)){
             return true;
@@ -24,7 +24,7 @@ public class DFEventControllerActions : JObject
         return false;
     }
 
-    public override  bool HasAction(int index, string sActionName, string sTrigger)
+    public virtual  bool HasAction(int index, string sActionName, string sTrigger)
     {
         if(_actions != null && _actions.ContainsKey(index) && _actions[index].ContainsKey (sActionName) && _actions[index][sActionName].ContainsKey(sTrigger)){
             return true;
@@ -33,7 +33,7 @@ public class DFEventControllerActions : JObject
         return false;
     }
 
-    public override  float GetDelay(int index)
+    public virtual  float GetDelay(int index)
     {
         if(_delayTime != null && _delayTime.ContainsKey(index)){
             return _delayTime[index];
@@ -42,7 +42,7 @@ public class DFEventControllerActions : JObject
         return 0;
     }
 
-    public override  float GetNextDelayTime(int index)
+    public virtual  float GetNextDelayTime(int index)
     {
         if(_nextDelayTime != null && _nextDelayTime.ContainsKey(index)){
             return _nextDelayTime[index];
@@ -51,7 +51,7 @@ public class DFEventControllerActions : JObject
         return 0;
     }
 
-    public override string GetLabel(int index)
+    public virtual string GetLabel(int index)
     {
         if(_conditions != null && _conditions.ContainsKey(index)){
             return _conditions[index];
@@ -60,7 +60,7 @@ public class DFEventControllerActions : JObject
         return "";
     }
 
-    public override bool HasFlag(int index)
+    public virtual bool HasFlag(int index)
     {
         if(_randomAction != null && _randomAction.Contains(index)){
             return true;
@@ -69,7 +69,7 @@ public class DFEventControllerActions : JObject
         return false;
     }
 
-    public override  void SetController(DFEventController controller)
+    public virtual  void SetController(DFEventController controller)
     {
         _eventController = controller;
     }
@@ -290,7 +290,7 @@ public class DFEventControllerActions : JObject
     }
 
     //执行某行为
-    public override  void ExecuteActions(int index, List<tk2dSpriteCollectionData> collectionResource, List<tk2dSpriteAnimation> animResource, List<AudioClip> soundResources)
+    public virtual  void ExecuteActions(int index, List<tk2dSpriteCollectionData> collectionResource, List<tk2dSpriteAnimation> animResource, List<AudioClip> soundResources)
     {
         bool forceReload = EmbeddedResourceLoader.GetInt(94641) != 0;
         if(_actions == null || forceReload){
@@ -313,7 +313,7 @@ public class DFEventControllerActions : JObject
         }
     }
 
-    public override void ExecuteActions(List<string> acts, List<tk2dSpriteCollectionData> collectionResource, List<tk2dSpriteAnimation> animResource, List<AudioClip> soundResources)
+    public virtual void ExecuteActions(List<string> acts, List<tk2dSpriteCollectionData> collectionResource, List<tk2dSpriteAnimation> animResource, List<AudioClip> soundResources)
     {
         if(acts == null){
             return;

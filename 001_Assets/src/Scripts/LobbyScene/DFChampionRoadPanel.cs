@@ -101,11 +101,11 @@ public partial class DFChampionRoadPanel : JObject {
 		jRankUI.FindByPath("LoginButton").__n1e41fa5a397c649fafed65ef((Boo.Lang.ICallable)new VoidCallback(OnPartyPanelRequested));
 		jRankUIOriginalPos = jRankUI.GetPosition();
 	}
-	public override void __n9c7ab60687139eb2964970da(DFLobbyMaster _master){
+	public virtual void __n9c7ab60687139eb2964970da(DFLobbyMaster _master){
 		master = _master;
 	}
 
-	public override void __na81af496817fc09139a62d0a(Dictionary<string,object> _info){
+	public virtual void __na81af496817fc09139a62d0a(Dictionary<string,object> _info){
 		if(_info != null) championRoadData = _info;
 		__nf54b6bd467e5893e66a69e5e();
 		ShowRewardUI();
@@ -183,7 +183,7 @@ public partial class DFChampionRoadPanel : JObject {
 		}
 	}
 
-	public override void __n85bd07c841bd814f6ea4177e( Dictionary<string,object> _needle ){
+	public virtual void __n85bd07c841bd814f6ea4177e( Dictionary<string,object> _needle ){
 		championRoadData = _needle;
 	}
 
@@ -700,17 +700,17 @@ public partial class DFChampionRoadPanel : JObject {
 		}));
 	}
 
-	public override void __n429656d3ef216beed8389f42(){
+	public virtual void __n429656d3ef216beed8389f42(){
 		wRoadUI.SetVisible(true);
 		pool.OnBeginScroll();
 	}
 
-	public override void __nf54b6bd467e5893e66a69e5e(){
+	public virtual void __nf54b6bd467e5893e66a69e5e(){
 		wRoadUI.SetVisible(false);
 		pool.OnEndScroll();
 	}
 
-	public override void __naebd54197f941f2940dc67e5(){
+	public virtual void __naebd54197f941f2940dc67e5(){
 		SetVisible(false);
 	}
 

@@ -33,6 +33,163 @@ namespace Core
             _mWeights = weights;
         }
 
+        public static ProgressTracker jpv()
+        {
+            if (_mInstance == null)
+            {
+                _mInstance = new ProgressTracker();
+            }
+            return _mInstance;
+        }
+
+        public static ProgressTracker GetInstance() { return jpv(); }
+
+        // ---- products and prices (the store's price list comes from Hive) ----
+        public string __n9652595f37edd08c51dfa265(string productId)
+        {
+            string price = HiveBinder.instance().get_product_price(productId);
+            if (price != null)
+            {
+                return price;
+            }
+            return "$" + __n8f11b05da785e43e713d0377(productId).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public float __n8f11b05da785e43e713d0377(string productId)
+        {
+            return string.IsNullOrEmpty(productId) ? 0f : (float)HiveBinder.instance().get_usd_price(productId);
+        }
+
+        // the dollar price of a price tier (the tiers are the store's products in order)
+        public float __n4bf5122f344554c53bde2ebb(int tier)
+        {
+            if (tier < 0 || tier >= HiveBinder.android_products.Count)
+            {
+                return 0f;
+            }
+            return __n8f11b05da785e43e713d0377(HiveBinder.android_products[tier]);
+        }
+
+        public MissionData GetMission(int id)
+        {
+            MissionData[] items = DataManager.fej().GetShopItems();
+            for (int i = 0; i < items.Length; i++)
+            {
+                if (items[i] != null && items[i].GetId() == id)
+                {
+                    return items[i];
+                }
+            }
+            return null;
+        }
+
+        public string GetMissionName(int id)
+        {
+            MissionData mission = GetMission(id);
+            return mission == null ? string.Empty : LocaleSettings.ens().GetString(mission.GetName());
+        }
+
+        // ---- buying ----
+        // shop items: real-money ones through the store, the others for gems through the server
+        public void PurchaseMission(int id, Boo.Lang.ICallable callback)
+        {
+            MissionData mission = GetMission(id);
+            if (mission == null)
+            {
+                Answer(callback, "invalid_item", 0, null);
+                return;
+            }
+            _mMission = mission;
+            _mIndex = id;
+            if (mission.__n36a9e7f1c95b82ffb99743e0())
+            {
+                BuyProduct(mission.__n67586e98fad27da0b9968bc0(), id.ToString(), callback);
+                return;
+            }
+            DFNetwork.GetInstance().RequestItemAltCoroutine(id.ToString(), 1, DFNetwork.EXCEPTION_CB, callback);
+        }
+
+        public void RequestPurchase(object id, Boo.Lang.ICallable callback)
+        {
+            PurchaseMission(DefaultOptions.cle(id), callback);
+        }
+
+        // a package: always real money
+        public void __n01ba4719c80b6fe911b091a7(string packageId, string productId, Boo.Lang.ICallable callback)
+        {
+            BuyProduct(productId, packageId, callback);
+        }
+
+        // a costume: real money when it has a product, else through the server
+        public void __ndbc1b4c900ffe48d575b5da5(int costumeId, string productId, Boo.Lang.ICallable callback)
+        {
+            if (string.IsNullOrEmpty(productId))
+            {
+                DFNetwork.GetInstance().RequestItemCoroutine(costumeId.ToString(), 1, DFNetwork.EXCEPTION_CB, callback);
+                return;
+            }
+            BuyProduct(productId, costumeId.ToString(), callback);
+        }
+
+        private HiveBinder.HivePurchaseCallBack _mPaid;
+
+        private HiveBinder.HiveLogoutCallBack _mUnpaid;
+
+        // asks the store; only a paid answer (a receipt) goes on to the server, which checks it and grants the goods
+        private void BuyProduct(string productId, string itemKey, Boo.Lang.ICallable callback)
+        {
+            if (string.IsNullOrEmpty(productId))
+            {
+                Answer(callback, "invalid_product", 0, null);
+                return;
+            }
+            ClearStoreHandlers();
+            _mName = productId;
+            _mLabel = itemKey;
+            _mCallback = callback;
+            _mPaid = (pid, receipt, signature) =>
+            {
+                ClearStoreHandlers();
+                if (pid != _mName || string.IsNullOrEmpty(receipt))
+                {
+                    Answer(_mCallback, "purchase_failed", 0, null);
+                    return;
+                }
+                DFNetwork.GetInstance().RequestItemCoroutine(_mLabel, 1, DFNetwork.EXCEPTION_CB, _mCallback);
+                HiveBinder.inapp_finish();
+            };
+            _mUnpaid = () =>
+            {
+                ClearStoreHandlers();
+                Answer(_mCallback, "purchase_failed", 0, null);
+            };
+            HiveBinder.purchase_cb += _mPaid;
+            HiveBinder.purchase_fail_cb += _mUnpaid;
+            HiveBinder.purchase(productId);
+        }
+
+        private void ClearStoreHandlers()
+        {
+            if (_mPaid != null)
+            {
+                HiveBinder.purchase_cb -= _mPaid;
+            }
+            if (_mUnpaid != null)
+            {
+                HiveBinder.purchase_fail_cb -= _mUnpaid;
+            }
+            _mPaid = null;
+            _mUnpaid = null;
+        }
+
+        private static void Answer(Boo.Lang.ICallable callback, object error, int status, System.Collections.Generic.Dictionary<string, object> data)
+        {
+            if (callback != null)
+            {
+                callback.Call(new object[] { error, status, data });
+            }
+        }
+
         [Serializable]
         internal sealed class ActionEntry
         {

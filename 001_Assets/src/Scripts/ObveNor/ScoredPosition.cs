@@ -19,5 +19,26 @@ namespace Core
                 EmbeddedResourceLoader.bxn(121826));
             _mPosition = position;
         }
+
+        private Vector2 _mStartOffset;
+
+        protected override void OnAttach()
+        {
+            _mStartOffset = target.offset3;
+        }
+
+        // A score popping up: over the effect's lifetime it rises by _mOffset; its scale starts at
+        // _mScore times _mPosition (the rest scale) and settles to _mPosition in the first quarter;
+        // it fades out over the second half.
+        public override void OnUpdate(float time, float dt)
+        {
+            float lifetime = GetLifetime();
+            float progress = Progress(time, lifetime > 0 ? lifetime : 1);
+            target.SetOffset(_mStartOffset + _mOffset * progress);
+            float settle = Mathf.Clamp01(progress * 4);
+            target.cachedTransform.localScale = _mPosition * Mathf.Lerp(_mScore, 1, settle);
+            target.SetAlpha(progress < 0.5f ? 1 : Mathf.Clamp01((1 - progress) * 2));
+            if (!(progress < 1)) Complete();
+        }
     }
 }

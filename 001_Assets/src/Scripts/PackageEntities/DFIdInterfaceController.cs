@@ -29,23 +29,23 @@ public class DFIdInterfaceController : DFButton2
         mText = __n60734cbaf376719209137b4a();
     }
 
-    public override void __na81af496817fc09139a62d0a()
+    public virtual void __na81af496817fc09139a62d0a()
     {
         mText = string.Empty;
         RefreshView();
     }
 
-    public override string __n5e24b50a31417174455a31c1()
+    public virtual string __n5e24b50a31417174455a31c1()
     {
         return mText;
     }
 
-    public override void __nf918ca3d6b45b2043d35560a()
+    public virtual void __nf918ca3d6b45b2043d35560a()
     {
         mText = string.Empty;
     }
 
-    public override string __n60734cbaf376719209137b4a()
+    public virtual string __n60734cbaf376719209137b4a()
     {
         return string.Empty;
     }
@@ -80,7 +80,7 @@ public class DFIdInterfaceController : DFButton2
         }
     }
 
-    public override void __n8a7581186cce91bfcb258c81(Boo.Lang.ICallable a)
+    public virtual void __n8a7581186cce91bfcb258c81(Boo.Lang.ICallable a)
     {
         mOnPressed2 = a;
     }

@@ -12,7 +12,7 @@ public class DFItemPackage : JObject
     {
     }
 
-    public override void __n8e15300c2135fcc9ce567a25(Dictionary<string, object> data)
+    public virtual void __n8e15300c2135fcc9ce567a25(Dictionary<string, object> data)
     {
     }
 }

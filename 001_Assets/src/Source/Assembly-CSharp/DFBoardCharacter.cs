@@ -199,7 +199,7 @@ public partial class DFBoardCharacter : DFTarget
 		base.SetForcedUpdate( true );
 	}
 
-	public override void AttachBoardMaster( DFBoardMaster p_master )
+	public virtual void AttachBoardMaster( DFBoardMaster p_master )
 	{
 		if ( (bool) (Object) running_skill_ ) running_skill_.SetBoard( p_master );
 	}
@@ -209,22 +209,22 @@ public partial class DFBoardCharacter : DFTarget
 		return this.cachedTransform.position.z + extra_z_;
 	}
 
-	public override void SetDepthOffset( float p_new_extra_z )
+	public virtual void SetDepthOffset( float p_new_extra_z )
 	{
 		extra_z_ = p_new_extra_z;
 	}
 
-	public override void __na8b1b4fe0930de4baff9b552( DFCharacterDust[] p_dust_effects )
+	public virtual void __na8b1b4fe0930de4baff9b552( DFCharacterDust[] p_dust_effects )
 	{
 		dust_effects_ = p_dust_effects;
 	}
 
-	public override void SetHitManager( DFHitManager p_hit_manager )
+	public virtual void SetHitManager( DFHitManager p_hit_manager )
 	{
 		hit_manager_ = p_hit_manager;
 	}
 
-	public override void SetHeightOffset( float p_jump_height )
+	public virtual void SetHeightOffset( float p_jump_height )
 	{
 		jump_height_ = p_jump_height;
 	}
@@ -240,37 +240,37 @@ public partial class DFBoardCharacter : DFTarget
 		else PlayAnimation( "stand_down", true );
 	}
 
-	public override float GetScaleX2()
+	public virtual float GetScaleX2()
 	{
 		return character_anim_.GetScale().x;
 	}
 
-	public override JAnimatedSprite GetBodySprite()
+	public virtual JAnimatedSprite GetBodySprite()
 	{
 		return character_anim_;
 	}
 
-	public override void ShowDamage( int p_damage, string p_weapon_school )
+	public virtual void ShowDamage( int p_damage, string p_weapon_school )
 	{
 		if ( (bool) (Object) damage_number_ ) damage_number_.CountTo( p_damage, EmbeddedResourceLoader.ste( 11301 ), p_weapon_school );
 	}
 
-	public override void PlayDamageAnimation()
+	public virtual void PlayDamageAnimation()
 	{
 		if ( (bool) (Object) damage_number_ && ( (JObject) damage_number_ ).IsActiveAndVisible() ) damage_number_.Play( false, new Vector3( 0f, 0f, 0f ), false, null );
 	}
 
-	public override void ResetDamageNumber()
+	public virtual void ResetDamageNumber()
 	{
 		if ( (bool) (Object) damage_number_ ) damage_number_.Clear();
 	}
 
-	public override void ShowSpeechBalloon( string p_new_text, float p_duration )
+	public virtual void ShowSpeechBalloon( string p_new_text, float p_duration )
 	{
 		ShowSpeechBalloon( p_new_text, p_duration, 0f );
 	}
 
-	public override void ShowSpeechBalloon( string p_new_text, float p_duration, float baloon_height )
+	public virtual void ShowSpeechBalloon( string p_new_text, float p_duration, float baloon_height )
 	{
 		if ( (bool) (Object) text_baloon_ )
 		{
@@ -290,25 +290,25 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 	
-	public override IEnumerator ShowSpeechSequence( string p_first_text, float p_max_duration_per_text_panel )
+	public virtual IEnumerator ShowSpeechSequence( string p_first_text, float p_max_duration_per_text_panel )
 	{
 		SpeechGenerator speech = new SpeechGenerator( p_first_text, p_max_duration_per_text_panel, this );
 		return speech.GetEnumerator();
 	}
 
-	public override IEnumerator SpeakLines( string[] p_new_text, float p_max_duration_panel )
+	public virtual IEnumerator SpeakLines( string[] p_new_text, float p_max_duration_panel )
 	{
 		LinesGenerator lines = new LinesGenerator( p_new_text, p_max_duration_panel, this );
 		return lines.GetEnumerator();
 	}
 
-	public override IEnumerator SpeakLinesTimed( string[] p_new_text, float p_max_duration_panel, float p_min_duration_panel )
+	public virtual IEnumerator SpeakLinesTimed( string[] p_new_text, float p_max_duration_panel, float p_min_duration_panel )
 	{
 		TimedLinesGenerator timed_lines = new TimedLinesGenerator( p_new_text, p_max_duration_panel, p_min_duration_panel, this );
 		return timed_lines.GetEnumerator();
 	}
 
-	public override void ShowSpeechWithCallbacks( string[] p_new_text, float p_next_caption_delay, Boo.Lang.ICallable[] p_transition_functions_array )
+	public virtual void ShowSpeechWithCallbacks( string[] p_new_text, float p_next_caption_delay, Boo.Lang.ICallable[] p_transition_functions_array )
 	{
 		if ( (bool) (Object) text_baloon_ )
 		{
@@ -328,7 +328,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 	
-	public override void ShowBalloonWithCallback( float p_duration, float p_max_display_time )
+	public virtual void ShowBalloonWithCallback( float p_duration, float p_max_display_time )
 	{
 		if ( (bool) (Object) text_baloon_ )
 		{
@@ -336,12 +336,12 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void DismissSpeechBalloon()
+	public virtual void DismissSpeechBalloon()
 	{
 		if ( (bool) (Object) text_baloon_ ) text_baloon_.ComputeDuration();
 	}
 
-	public override void HideSpeechBalloon()
+	public virtual void HideSpeechBalloon()
 	{
 		if ( (bool) (Object) text_baloon_ )
 		{
@@ -350,7 +350,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void ShowBalloonIfVisible()
+	public virtual void ShowBalloonIfVisible()
 	{
 		if ( (bool) (Object) text_baloon_ )
 		{
@@ -362,7 +362,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void PlayActionEffect( string p_effect )
+	public virtual void PlayActionEffect( string p_effect )
 	{
 		if ( (Object) effect_2_anim_ == (Object) null ) return;
 
@@ -393,23 +393,23 @@ public partial class DFBoardCharacter : DFTarget
 		( (JObject) effect_2_anim_ ).SetVisible( true );
 	}
 
-	public override void StopActionEffect()
+	public virtual void StopActionEffect()
 	{
 		if ( (Object) effect_2_anim_ == (Object) null ) return;
 		( (JObject) effect_2_anim_ ).SetVisible( false );
 	}
 
-	public override void ShowAuxEffect()
+	public virtual void ShowAuxEffect()
 	{
 		if ( (Object) status_effect_ == (Object) null ) return;
 	}
 
-	public override void HideAuxEffect()
+	public virtual void HideAuxEffect()
 	{
 		if ( (Object) status_effect_ == (Object) null ) return;
 	}
 
-	public override void PlayHitEffect( string p_effect )
+	public virtual void PlayHitEffect( string p_effect )
 	{
 		if ( (bool) (Object) effect_anim_ )
 		{
@@ -424,7 +424,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void ContinueHitEffect()
+	public virtual void ContinueHitEffect()
 	{
 		if ( (bool) (Object) effect_anim_ )
 		{
@@ -436,7 +436,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void StopHitEffect()
+	public virtual void StopHitEffect()
 	{
 		if ( (bool) (Object) effect_anim_ )
 		{
@@ -445,7 +445,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void PlayShadowAnimation()
+	public virtual void PlayShadowAnimation()
 	{ 
 		PlayAnimation( "AttackWand", false );
 		( (JObject) astral_effect_ ).SetVisible( false );
@@ -455,7 +455,7 @@ public partial class DFBoardCharacter : DFTarget
 		astral_effect_.PlayClip( "effect_anim", false );
 	}
 
-	public override void UpdateMoveAndDust()
+	public virtual void UpdateMoveAndDust()
 	{
 		DFBoardCharacter tbt = this;
 		float t = 0.0f;
@@ -513,17 +513,17 @@ public partial class DFBoardCharacter : DFTarget
 		doing_dust_ = false;
 	}
 
-	public override void __n6456cfef01e1298d66c83f01()
+	public virtual void __n6456cfef01e1298d66c83f01()
 	{
 		doing_dust_ = false;
 	}
 
-	public override void PauseCharacter()
+	public virtual void PauseCharacter()
 	{
 		ignore_target_loc_ = false;
 	}
 
-	public override void ResumeCharacter()
+	public virtual void ResumeCharacter()
 	{
 		ignore_target_loc_ = true;
 	}
@@ -533,7 +533,7 @@ public partial class DFBoardCharacter : DFTarget
 		if ( !p_refresh ) if ( (Object) pack_ != (Object) null ) pack_.SetActive( false );
 	}
 
-	public override void CreateMarker()
+	public virtual void CreateMarker()
 	{
 		if ( (Object) pack_ == null )
 		{
@@ -543,7 +543,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void DestroyMarker()
+	public virtual void DestroyMarker()
 	{
 		if ( (Object) pack_ != (Object) null )
 		{
@@ -554,48 +554,48 @@ public partial class DFBoardCharacter : DFTarget
 		if ( (bool) (Object) running_skill_ ) running_skill_.Reset();		
 	}
 
-	public override void SetRunningSkillSource( TutorialTrack p_master, int p_party_index ) 
+	public virtual void SetRunningSkillSource( TutorialTrack p_master, int p_party_index ) 
 	{
 		if ( (bool) (Object) running_skill_ ) running_skill_.Activate( p_master, p_party_index );		
 	}
 
-	public override void NotifyRunningSkill()
+	public virtual void NotifyRunningSkill()
 	{
 		if ( (bool) (Object) running_skill_ ) running_skill_.__nbabbe814463230d8abf59ea5( this );
 	}
 
-	public override void StopRunningSkill()
+	public virtual void StopRunningSkill()
 	{
 		if ( (bool) (Object) running_skill_ ) running_skill_.RunUpdate();
 	}
 
-	public override void __n6f7ede00fead96f7cefe77e6()
+	public virtual void __n6f7ede00fead96f7cefe77e6()
 	{
 		if ( (bool) (Object) running_skill_ ) running_skill_.RunLate();
 	}
 
-	public override float GetRunningSkillValueA()
+	public virtual float GetRunningSkillValueA()
 	{
 		return !(bool) (Object) running_skill_ ? 0f : running_skill_.GetCooldown();
 	}
 
-	public override float GetRunningSkillValueB()
+	public virtual float GetRunningSkillValueB()
 	{
 		return !(bool) (Object) running_skill_ ? EmbeddedResourceLoader.bxn( 11717 ) : running_skill_.GetRange();
 	}
 
-	public override string GetRunningSkillName()
+	public virtual string GetRunningSkillName()
 	{
 		return !(bool) (Object) running_skill_ ? null : running_skill_.GetLabel();
 	}
 
-	public override IEnumerator MoveAlongPath( Vector2[] p_move_points, string[] p_moves, float p_move_speed, float p_wait )
+	public virtual IEnumerator MoveAlongPath( Vector2[] p_move_points, string[] p_moves, float p_move_speed, float p_wait )
 	{
 		PathGenerator path = new PathGenerator( p_move_points, p_moves, p_move_speed, p_wait, this );
 		return path.GetEnumerator();
 	}
 
-	public override void RefreshHpMeter( )
+	public virtual void RefreshHpMeter( )
 	{
 		if ( (Object) pack_ == null ) return;
 		if ( !( (JObject) this ).IsActiveAndVisible() ) return;
@@ -612,12 +612,12 @@ public partial class DFBoardCharacter : DFTarget
 		DFAudioPlayer.GetInstance().PlaySfx( "eff_poof", 0.6f );
 	}
 
-	public override void LoadCharacterSprite( string p_key )
+	public virtual void LoadCharacterSprite( string p_key )
 	{
 		LoadCharacterSprite( p_key, false, false );
 	}
 
-	public override void LoadCharacterSprite( string p_key, bool p_handle_astral, bool p_use_custom_atlas )
+	public virtual void LoadCharacterSprite( string p_key, bool p_handle_astral, bool p_use_custom_atlas )
 	{
 		ResetAllState();
 
@@ -679,7 +679,7 @@ public partial class DFBoardCharacter : DFTarget
 		ResetAllState();
 	}
 
-	public override void ResetAllState()
+	public virtual void ResetAllState()
 	{
 		last_character_key_ = null;
 		is_text_flashing_ = false;
@@ -742,7 +742,7 @@ public partial class DFBoardCharacter : DFTarget
 		ResetDamageNumber();
 	}
 
-	public override void PlayAnimation( string p_animation_name, bool p_loop)
+	public virtual void PlayAnimation( string p_animation_name, bool p_loop)
 	{
 		if ( p_animation_name == "StandDown" )
 		{
@@ -829,7 +829,7 @@ public partial class DFBoardCharacter : DFTarget
 		PlayAnimation( p_animation_name, false );
 	}
 
-	public override float MoveToPoint( Vector4 p_dest )
+	public virtual float MoveToPoint( Vector4 p_dest )
 	{
 		Vector2 vector = ( (JObject) this ).GetScreenPosition();
 		Vector2 vector2 = ( (JObject) this ).GetScreenPositionFor( p_dest );
@@ -855,7 +855,7 @@ public partial class DFBoardCharacter : DFTarget
 		return this.move_duration_;
 	}
 
-	public override void __n1bcee686893caf3ffcff659a(Vector2 p_new_loc)
+	public virtual void __n1bcee686893caf3ffcff659a(Vector2 p_new_loc)
 	{
 		// deal with the z
 		float z_ = (p_new_loc.y / 512) + this.jump_height_;
@@ -864,19 +864,19 @@ public partial class DFBoardCharacter : DFTarget
 		this.cachedTransform.localPosition = v3;
 	}
 	
-	public override void StartFadeOut()
+	public virtual void StartFadeOut()
 	{
 		is_fade_timing_ = true;
 		fade_timer_ = 0f;
 		( (JObject) this ).SetForcedUpdate( false );
 	}
 
-	public override void SetClampPathSpeed()
+	public virtual void SetClampPathSpeed()
 	{
 		is_faster_movement_ = true;
 	}
 
-	public override float MoveToPointWithSpeed( Vector4 p_dest, float p_movement_speed )
+	public virtual float MoveToPointWithSpeed( Vector4 p_dest, float p_movement_speed )
 	{
 		Vector2 vector = ( (JObject) this ).GetScreenPosition();
 		Vector2 vector2 = ( (JObject) this ).GetScreenPositionFor( p_dest );
@@ -920,24 +920,24 @@ public partial class DFBoardCharacter : DFTarget
 		return p_movement_speed;
 	}
 
-	public override float MoveToPointAnimated( Vector4 p_dest, string p_magic_word )
+	public virtual float MoveToPointAnimated( Vector4 p_dest, string p_magic_word )
 	{
 		last_magic_word_sound_ = p_magic_word;
 		return MoveToPoint( p_dest );
 	}
 
-	public override float MoveToPointAnimatedSpeed( Vector4 p_dest, float p_movement_speed, string p_magic_word )
+	public virtual float MoveToPointAnimatedSpeed( Vector4 p_dest, float p_movement_speed, string p_magic_word )
 	{
 		last_magic_word_sound_ = p_magic_word;
 		return MoveToPointWithSpeed( p_dest, p_movement_speed );
 	}
 
-	public override void FollowPath( Vector4[] p_team_dest, float p_movement_speed )
+	public virtual void FollowPath( Vector4[] p_team_dest, float p_movement_speed )
 	{
 		FollowPath( p_team_dest, p_movement_speed, null );
 	}
 
-	public override void FollowPath( Vector4[] p_team_dest, float p_movement_speed, string p_magic_word )
+	public virtual void FollowPath( Vector4[] p_team_dest, float p_movement_speed, string p_magic_word )
 	{
 		DFBoardCharacter tbt = this;
 		Vector2 vector = ( (JObject) this ).GetScreenPosition();
@@ -956,7 +956,7 @@ public partial class DFBoardCharacter : DFTarget
 		tbt.AdvancePath((float) 0);
 	}
 
-	public override void PursueTarget( DFTarget p_target, int[] p_monster_info_array, Dictionary<string, int> p_palette_chart, float p_movement_speed, Boo.Lang.ICallable p_functions_after_movement_finishes )
+	public virtual void PursueTarget( DFTarget p_target, int[] p_monster_info_array, Dictionary<string, int> p_palette_chart, float p_movement_speed, Boo.Lang.ICallable p_functions_after_movement_finishes )
 	{
 		is_monster_timing_ = true;
 		monster_info_array_ = p_monster_info_array;
@@ -980,7 +980,7 @@ public partial class DFBoardCharacter : DFTarget
 		( (JObject) this ).SetForcedUpdate( false );
 	}
 
-	public override void ClearPath()
+	public virtual void ClearPath()
 	{
 		path_array_ = null;
 		stop_walking_ = false;
@@ -1281,12 +1281,12 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void SetIdleAnimation()
+	public virtual void SetIdleAnimation()
 	{
 		SetIdleAnimation( "down" );
 	}
 
-	public override void SetIdleAnimation( string p_direction )
+	public virtual void SetIdleAnimation( string p_direction )
 	{
 		if ( p_direction == "down" ) PlayAnimation( "stand_down", false );
 		else PlayAnimation( RuntimeServices.op_Addition( "attack_", p_direction ), false );
@@ -1296,12 +1296,12 @@ public partial class DFBoardCharacter : DFTarget
 		stop_walking_ = false;
 	}
 
-	public override void SetTint( Color p_new_color )
+	public virtual void SetTint( Color p_new_color )
 	{
 		character_anim_.SetColor( p_new_color * this.draw_color_ );
 	}
 
-	public override void SetOpacity( float p_new_v )
+	public virtual void SetOpacity( float p_new_v )
 	{
 		float old_v = this.draw_color_;
 		this.draw_color_ = p_new_v;
@@ -1309,7 +1309,7 @@ public partial class DFBoardCharacter : DFTarget
 		character_anim_.SetColor( character_anim_.GetColor() * p_new_v / old_v );
 	}
 
-	public override void StartHopping()
+	public virtual void StartHopping()
 	{
 		bounce_repeat_ = EmbeddedResourceLoader.bxn( 12653 ) != 0;
 		bounce_stopped_ = EmbeddedResourceLoader.bxn( 12657 ) != 0;
@@ -1329,7 +1329,7 @@ public partial class DFBoardCharacter : DFTarget
 		time_bounce_ = 0f;
 	}
 
-	public override void ResetFrontAnimation()
+	public virtual void ResetFrontAnimation()
 	{
 		if ((bool) (Object) effect_astral_anim_ )
 		{
@@ -1338,7 +1338,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void StartRunHop()
+	public virtual void StartRunHop()
 	{
 		bounce_repeat_ = EmbeddedResourceLoader.bxn( 12685 ) != 0;
 		bounce_stopped_ = EmbeddedResourceLoader.bxn( 12689 ) != 0;
@@ -1359,7 +1359,7 @@ public partial class DFBoardCharacter : DFTarget
 		time_bounce_ = 0f;
 	}
 
-	public override void StartHop()
+	public virtual void StartHop()
 	{
 		bounce_repeat_ = EmbeddedResourceLoader.bxn( 12713 ) != 0;
 		bounce_stopped_ = EmbeddedResourceLoader.bxn( 12717 ) != 0;
@@ -1379,12 +1379,12 @@ public partial class DFBoardCharacter : DFTarget
 		time_bounce_ = 0f;
 	}
 
-	public override void SetHopStopped()
+	public virtual void SetHopStopped()
 	{
 		bounce_stopped_ = true;
 	}
 
-	public override void ResetHop()
+	public virtual void ResetHop()
 	{
 		bounce_repeat_ = false;
 		bounce_stopped_ = false;
@@ -1392,7 +1392,7 @@ public partial class DFBoardCharacter : DFTarget
 		( (JObject) character_anim_ ).SetOffset( new Vector2( 0f, 0f ) );
 	}
 
-	public override void StartTimedEffect( TrajectoryCalculator p_drain_struct, float p_drain_timer, bool p_refresh )
+	public virtual void StartTimedEffect( TrajectoryCalculator p_drain_struct, float p_drain_timer, bool p_refresh )
 	{
 		drain_struct_ = p_drain_struct;
 		drain_timer_ = p_drain_timer;
@@ -1406,19 +1406,19 @@ public partial class DFBoardCharacter : DFTarget
 		( (JObject) this ).SetForcedUpdate( false );
 	}
 
-	public override void CancelTimedEffect()
+	public virtual void CancelTimedEffect()
 	{
 		drain_struct_ = null;
 
 		( (JObject) character_anim_ ).SetOffset( new Vector2( 0f, 0f ) );
 	}
 
-	public override void SetBodyOffsetY( float p_y_offset )
+	public virtual void SetBodyOffsetY( float p_y_offset )
 	{
 		( (JObject) character_anim_ ).SetOffset( new Vector2( 0f, p_y_offset ) );
 	}
 
-	public override string GetDirectionName( Vector2 p_vec )
+	public virtual string GetDirectionName( Vector2 p_vec )
 	{
 		string result = null;
 
@@ -1430,7 +1430,7 @@ public partial class DFBoardCharacter : DFTarget
 		return result;
 	}
 
-	public override void StartCycling( float p_timer )
+	public virtual void StartCycling( float p_timer )
 	{
 		is_crit_timing_ = true;
 		crit_timer_ = 0f;
@@ -1439,29 +1439,29 @@ public partial class DFBoardCharacter : DFTarget
 		( (JObject) this ).SetForcedUpdate( false );
 	}
 
-	public override void StopCycling()
+	public virtual void StopCycling()
 	{
 		is_crit_timing_ = false;
 		SetIdleAnimation();
 	}
 
-	public override void __n201e4fc60ceeab19ca9bf589( float p_angle )
+	public virtual void __n201e4fc60ceeab19ca9bf589( float p_angle )
 	{
 		character_anim_.cachedTransform.localRotation = Quaternion.AngleAxis( p_angle, new Vector3( 0f, 0f, 1f ) );
 	}
   
-	public override void PlayDirectionalAnimation( Vector2 p_direction, float p_speed )
+	public virtual void PlayDirectionalAnimation( Vector2 p_direction, float p_speed )
 	{
 		string p_animation = GetDirectionName( p_direction );
 		PlayDirectionalAnimation( p_animation, p_speed );
 	}
 
-	public override void PlayDirectionalAnimation( string p_animation )
+	public virtual void PlayDirectionalAnimation( string p_animation )
 	{
 		PlayDirectionalAnimation( p_animation, sSPEED_MOVEMENT_WALKING );
 	}
 
-	public override void PlayDirectionalAnimation( string p_animation, float p_speed )
+	public virtual void PlayDirectionalAnimation( string p_animation, float p_speed )
 	{
 		DFBoardCharacter tbt = this;
 		string p_animation_name = RuntimeServices.op_Addition( "walk_", p_animation );
@@ -1471,7 +1471,7 @@ public partial class DFBoardCharacter : DFTarget
 		character_anim_.SetClipFps( p_speed / sSPEED_MOVEMENT_WALKING * EmbeddedResourceLoader.bxn( 12853 ) );
 	}
 
-	public override void CheckAnimationClip()
+	public virtual void CheckAnimationClip()
 	{
 		tk2dSpriteAnimation tk2dSpriteAnimation = character_anim_.GetLibrary();
 		string p_clip = RuntimeServices.op_Addition( last_character_key_, "_stand_right" );
@@ -1485,12 +1485,12 @@ public partial class DFBoardCharacter : DFTarget
 		PlayAnimation( sANIM_STAND_IDLE, false );
 	}
 	
-	public override tk2dSpriteAnimation GetSpriteAnimation()
+	public virtual tk2dSpriteAnimation GetSpriteAnimation()
 	{
 		return character_anim_.GetLibrary();
 	}
 
-	public override void StartAttack( int[] p_win_data_array, bool p_is_boss, string p_message, Dictionary<string, int> p_extra_index_dictionary, bool p_is_masterclass )
+	public virtual void StartAttack( int[] p_win_data_array, bool p_is_boss, string p_message, Dictionary<string, int> p_extra_index_dictionary, bool p_is_masterclass )
 	{
 		text_flash_time_ = 0.0f;
 		is_text_flashing_ = true;
@@ -1512,12 +1512,12 @@ public partial class DFBoardCharacter : DFTarget
 		if ( (bool) (Object) party_hp_meter_ && ( is_hp_showing_) && ( p_win_data_ != null ) ) ( (JMeter) party_hp_meter_ ).AnimateTo( p_win_data_.__n77adfc95029e73b173f60e55( current_party_index_ ), 0.2f );
 	}
 
-	public override void ShowMeter()
+	public virtual void ShowMeter()
 	{
 		ShowMeter( "left" );
 	}
 
-	public override void ShowMeter( string p_mood )
+	public virtual void ShowMeter( string p_mood )
 	{
 		if ( is_hp_showing_ ) return;
 		if ( RuntimeServices.EqualityOperator( p_win_data_, null ) ) return;
@@ -1547,7 +1547,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void ShowSecondMeter()
+	public virtual void ShowSecondMeter()
 	{
 		if ( is_exp_showing_ ) return;
 		if ( RuntimeServices.EqualityOperator( p_win_data_, null ) ) return;
@@ -1567,7 +1567,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override void UpdateSecondMeter()
+	public virtual void UpdateSecondMeter()
 	{
 		if ( !is_exp_showing_ ) return;
 		
@@ -1575,7 +1575,7 @@ public partial class DFBoardCharacter : DFTarget
 		if ( (bool) (Object) exp_meter_ ) ( (JMeter) exp_meter_ ).AnimateTo( p_win_data_.__nb9540e7f07b10cab6fdfd23c( current_party_index_ ), 0.2f );
 	}
 	
-	public override void HideMeter()
+	public virtual void HideMeter()
 	{
 		if ( !is_hp_showing_ ) return;
 		
@@ -1588,7 +1588,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 	
-	public override void HideSecondMeter()
+	public virtual void HideSecondMeter()
 	{
 		if ( !is_exp_showing_ ) return;
 		
@@ -1601,7 +1601,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 	
-	public override void StartHitReaction( int p_index )
+	public virtual void StartHitReaction( int p_index )
 	{
 		is_text_flashing_ = false;
 
@@ -1619,24 +1619,24 @@ public partial class DFBoardCharacter : DFTarget
 		if ( (bool) (Object) party_hp_meter_ && ( is_hp_showing_ ) && ( p_win_data_ != null ) ) ( (JMeter) party_hp_meter_ ).AnimateTo( p_win_data_.__n77adfc95029e73b173f60e55( current_party_index_ ), 0.2f );
 	}
 
-	public override void StartHitReactionAt( float p_tribute )
+	public virtual void StartHitReactionAt( float p_tribute )
 	{
 		PlayActionEffect( "EmbassyEffect2" );
 		float tribute = hit_manager_.ShowMiss( ( (JObject) this ).GetScreenPosition() + new Vector2( 0f, 16f ) );
 	}
 
-	public override void SetSkipFinish()
+	public virtual void SetSkipFinish()
 	{
 		is_no_stored_magic_caption_ = true;
 	}
 
-	public override void SetSkillSource(TutorialTrack p_master, int p_party_index)
+	public virtual void SetSkillSource(TutorialTrack p_master, int p_party_index)
 	{
 		p_win_data_ = p_master;
 		current_party_index_ = p_party_index;
 	}
 
-	public override void SetSkillCallback(Boo.Lang.ICallable p_del)
+	public virtual void SetSkillCallback(Boo.Lang.ICallable p_del)
 	{
 		ko_proc_before_gui_show_ = p_del;
 	}
@@ -1706,7 +1706,7 @@ public partial class DFBoardCharacter : DFTarget
 		PlayAnimation( sANIM_RESET, false );
 	}
 
-	public override void SetSkipReset()
+	public virtual void SetSkipReset()
 	{
 		is_draw_health_bar_ = true;
 	}
@@ -1819,7 +1819,7 @@ public partial class DFBoardCharacter : DFTarget
 		}
 	}
 
-	public override IEnumerator PlayWaveEffect()
+	public virtual IEnumerator PlayWaveEffect()
 	{
 		WaveGenerator wave = new WaveGenerator( this );
 		return wave.GetEnumerator();

@@ -151,7 +151,7 @@ public class DFDungeonPanel : JObject {
 		}
 	}
 
-	public override void SetOwnerName(string a) {
+	public virtual void SetOwnerName(string a) {
 		ownerName = a;
 	}
 
@@ -361,11 +361,11 @@ public class DFDungeonPanel : JObject {
 			new Callback(delegate(int count) { StartRepeat(stage, count, EmbeddedResourceLoader.GetInt(69254) != 0); }));
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster a) {
+	public virtual void SetLobbyMaster(DFLobbyMaster a) {
 		lobbyMaster = a;
 	}
 
-	public override void ResetLayout() {
+	public virtual void ResetLayout() {
 		topPanel.ClearEffects();
 		topPanel.SetPosition(ColorPalette.HighlightTint);
 		topPanel.AddEffect(new ColorPalette(SecondaryResourceLoader.GetString(5254)));
@@ -373,7 +373,7 @@ public class DFDungeonPanel : JObject {
 	}
 
 	//! Overriden
-	public override void ApplySource(ChapterData vo, string module, int resourceId, string portrait) {
+	public virtual void ApplySource(ChapterData vo, string module, int resourceId, string portrait) {
 		if (!string.IsNullOrEmpty(portrait)) {
 			emptyText.SetVisible(false);
 			emptyText.SetStringCode("MSG_NO_FEATURED_EVENT", new string[] { LocaleSettings.GetInstance().Translate("$(" + portrait) });
@@ -506,7 +506,7 @@ public class DFDungeonPanel : JObject {
 		}), null);
 	}
 
-	public override void ShowStatus(string a) {
+	public virtual void ShowStatus(string a) {
 		ClearEffectsTree();
 		CommitTicksRecursive();
 		DisposeTree();
@@ -859,7 +859,7 @@ public class DFDungeonPanel : JObject {
 		StartStage(selectedStage);
 	}
 
-	public override void SetLoading(bool a) {
+	public virtual void SetLoading(bool a) {
 		useDemoFriends = a;
 		friends = null;
 	}

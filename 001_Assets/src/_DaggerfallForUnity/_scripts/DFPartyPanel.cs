@@ -233,9 +233,9 @@ public class DFPartyPanel : JObject
         UpdateStats();
     }
 
-    public override void SetTrack(TutorialTrack i) => mDFAvatarParty = i;
+    public virtual void SetTrack(TutorialTrack i) => mDFAvatarParty = i;
 
-    public override void OnOpen()
+    public virtual void OnOpen()
     {
         TutorialTrack avatar = _AvatarParty();
         mPortraitIndex = EmbeddedResourceLoader.ReadInt(155552);
@@ -271,7 +271,7 @@ public class DFPartyPanel : JObject
         Refresh();
     }
 
-    public override void OpenWithOrder(int[] pararm)
+    public virtual void OpenWithOrder(int[] pararm)
     {
         TutorialTrack avatar = _AvatarParty();
 
@@ -315,9 +315,9 @@ public class DFPartyPanel : JObject
         mPartyPool.ForEach(new CompilerGenerated.PoolFillCallback(ResetPortrait));
     }
 
-    public override void OnStatsChanged() => UpdateStats();
+    public virtual void OnStatsChanged() => UpdateStats();
 
-    public override void OnStateChanged(string state)
+    public virtual void OnStateChanged(string state)
     {
         if (state != SecondaryResourceLoader.ReadString(110686)) if (visible_) ScreenTracker.GetInstance().PopScreen();
         ClearEffectsTree();
@@ -328,7 +328,7 @@ public class DFPartyPanel : JObject
         else SetVisible(EmbeddedResourceLoader.ReadInt(155812) != 0);
     }
 
-    public override void OnHide()
+    public virtual void OnHide()
     {
         if (visible_) ScreenTracker.GetInstance().PopScreen();
         ClearEffectsTree();
@@ -337,7 +337,7 @@ public class DFPartyPanel : JObject
         SetVisible(EmbeddedResourceLoader.ReadInt(155816) != 0);
     }
 
-    public override void OnResume()
+    public virtual void OnResume()
     {
         string str1 = PlayerProgress.GetInstance().GetSelectedName();
         mHeroPageClassIndex = System.Array.IndexOf(StringTable.Names, str1);
@@ -358,7 +358,7 @@ public class DFPartyPanel : JObject
         SetVisible(EmbeddedResourceLoader.ReadInt(155840) != 0);
     }
 
-    public override void OnSuspend()
+    public virtual void OnSuspend()
     {
         _AvatarParty().RestoreSlotOrders(mBackup);
         _AvatarParty().RestoreEditOrder(mBackupPartyOrder);
@@ -366,9 +366,9 @@ public class DFPartyPanel : JObject
         mBackupPartyOrder = null;
     }
 
-    public override void SetLobby(DFLobbyMaster i) => mMaster = i;
+    public virtual void SetLobby(DFLobbyMaster i) => mMaster = i;
 
-    public override void RefreshView()
+    public virtual void RefreshView()
     {
         TutorialTrack avatar = _AvatarParty();
 
@@ -415,7 +415,7 @@ public class DFPartyPanel : JObject
             }
     }
 
-    public override bool IsEditing() => mHeroPageVisible;
+    public virtual bool IsEditing() => mHeroPageVisible;
 
     void ToEditPartyPage()
     {
@@ -527,7 +527,7 @@ public class DFPartyPanel : JObject
         ClearSelection();
     }
 
-    public override void ExitEditMode()
+    public virtual void ExitEditMode()
     {
         mHeroPageVisible = EmbeddedResourceLoader.ReadInt(155992) != 0;
         ClearSelection();
@@ -546,7 +546,7 @@ public class DFPartyPanel : JObject
         Refresh();
     }
 
-    public override void UpdateStats()
+    public virtual void UpdateStats()
     {
         TutorialTrack avatar = _AvatarParty();
         Dictionary<string, object> wizardsCloset = new Dictionary<string, object>();
@@ -564,7 +564,7 @@ public class DFPartyPanel : JObject
         mStartStat.ShowStats(wizardsCloset, (Dictionary<string, float>)null, creationStats, (StepWeights)null, EmbeddedResourceLoader.ReadInt(156056) != 0, EmbeddedResourceLoader.ReadInt(156060) != 0);
     }
 
-    public override void SetBusy(bool i) => mBusy = i;
+    public virtual void SetBusy(bool i) => mBusy = i;
 
     TutorialTrack _AvatarParty()
     {

@@ -30,12 +30,12 @@ public class DFRoulette : JObject
 		skipButton.__n1e41fa5a397c649fafed65ef((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnSkipClicked));
 	}
 
-	public override void SetLobby(DFLobbyMaster value)
+	public virtual void SetLobby(DFLobbyMaster value)
 	{
 		lobby = value;
 	}
 
-	public override void RefreshButton()
+	public virtual void RefreshButton()
 	{
 		if (ObjectUtil.__n7cb7c4547cf2653590d7a9ac((JObject)skipButton))
 		{
@@ -43,7 +43,7 @@ public class DFRoulette : JObject
 		}
 	}
 
-	public override void StartSpin(System.Collections.Generic.Dictionary<string, object>[] rewards, int winnerIndex, System.Collections.Generic.Dictionary<string, object> previous)
+	public virtual void StartSpin(System.Collections.Generic.Dictionary<string, object>[] rewards, int winnerIndex, System.Collections.Generic.Dictionary<string, object> previous)
 	{
 		if (rewards.Length < EmbeddedResourceLoader.bxn(186121))
 		{

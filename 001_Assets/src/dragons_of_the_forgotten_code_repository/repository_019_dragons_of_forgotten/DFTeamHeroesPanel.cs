@@ -38,7 +38,7 @@ public class DFTeamHeroesPanel : global::JObject
 		this.initialized = global::Core.EmbeddedResourceLoader.bxn(199637) != 0;
 	}
 
-	public override void SetLobby(global::DFLobbyMaster lobby)
+	public virtual void SetLobby(global::DFLobbyMaster lobby)
 	{
 		this.lobbyMaster = lobby;
 		if (this.initialized)
@@ -48,17 +48,17 @@ public class DFTeamHeroesPanel : global::JObject
 		}
 	}
 
-	public override void __nae1a37cd03b1a14adcd21616(global::Core.TutorialTrack track)
+	public virtual void __nae1a37cd03b1a14adcd21616(global::Core.TutorialTrack track)
 	{
 		this.partyPanel.__nae1a37cd03b1a14adcd21616(track);
 		this.heroPanel.__nae1a37cd03b1a14adcd21616(track);
 	}
 
-	public override void SetActiveState(bool active) => this.partyPanel.SetBusy(active);
+	public virtual void SetActiveState(bool active) => this.partyPanel.SetBusy(active);
 
-	public override void ResetPanel() => this.partyPanel.OnSuspend();
+	public virtual void ResetPanel() => this.partyPanel.OnSuspend();
 
-	public override void ShowTab(string tab)
+	public virtual void ShowTab(string tab)
 	{
 		if (tab == global::Core.SecondaryResourceLoader.bxs(110686))
 		{
@@ -88,7 +88,7 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199753) != 0);
 	}
 
-	public override void ShowSecondaryTab(string tab)
+	public virtual void ShowSecondaryTab(string tab)
 	{
 		if (tab == global::Core.SecondaryResourceLoader.bxs(110686))
 		{
@@ -120,7 +120,7 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199869) != 0);
 	}
 
-	public override void ShowDefaultTab()
+	public virtual void ShowDefaultTab()
 	{
 		this.container.ClearEffects();
 		this.container.SetPosition(new global::UnityEngine.Vector4((float)global::Core.EmbeddedResourceLoader.bxn(199873), (float)global::Core.EmbeddedResourceLoader.bxn(199877), (float)global::Core.EmbeddedResourceLoader.bxn(199881), (float)global::Core.EmbeddedResourceLoader.bxn(199885)));
@@ -138,9 +138,9 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199933) != 0);
 	}
 
-	public override void HideContent() => this.partyPanel.OnStatsChanged();
+	public virtual void HideContent() => this.partyPanel.OnStatsChanged();
 
-	public override void ApplyTabState(string tab)
+	public virtual void ApplyTabState(string tab)
 	{
 		if (tab == global::Core.SecondaryResourceLoader.bxs(18119))
 		{
@@ -159,7 +159,7 @@ public class DFTeamHeroesPanel : global::JObject
 		}
 	}
 
-	public override void CollapsePanels()
+	public virtual void CollapsePanels()
 	{
 		((global::JObject)this.partyPanel).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199997) != 0);
 		((global::JObject)this.heroPanel).SetVisible(global::Core.EmbeddedResourceLoader.bxn(200001) != 0);
@@ -171,7 +171,7 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this.secondaryButton).SetVisible(global::Core.EmbeddedResourceLoader.bxn(200029) != 0);
 	}
 
-	public override void __n7b8cedd02dc269dabcb39249()
+	public virtual void __n7b8cedd02dc269dabcb39249()
 	{
 		((global::JObject)this.partyPanel).SetVisible(global::Core.EmbeddedResourceLoader.bxn(200033) != 0);
 		((global::JObject)this.heroPanel).SetVisible(global::Core.EmbeddedResourceLoader.bxn(200037) != 0);
@@ -183,7 +183,7 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this.secondaryButton).SetVisible(global::Core.EmbeddedResourceLoader.bxn(200065) != 0);
 	}
 
-	public override void SelectTab(string tab)
+	public virtual void SelectTab(string tab)
 	{
 		this.container.ClearEffects();
 		this.container.SetPosition(new global::UnityEngine.Vector4((float)global::Core.EmbeddedResourceLoader.bxn(200069), (float)global::Core.EmbeddedResourceLoader.bxn(200073), (float)global::Core.EmbeddedResourceLoader.bxn(200077), (float)global::Core.EmbeddedResourceLoader.bxn(200081)));

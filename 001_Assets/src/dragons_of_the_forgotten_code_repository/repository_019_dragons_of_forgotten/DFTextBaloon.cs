@@ -41,7 +41,7 @@ public partial class DFTextBaloon : global::JObject
 
 	public override void OnInitialize() => this.textLabel = (global::JDynamicText)((global::JObject)this).FindChild(global::Core.SecondaryResourceLoader.bxs(13296));
 
-	public override void SetPadding(float horizontal, float vertical, float minimumWidth, float minimumHeight, float extra)
+	public virtual void SetPadding(float horizontal, float vertical, float minimumWidth, float minimumHeight, float extra)
 	{
 		this.horizontalPadding = horizontal;
 		this.verticalPadding = vertical;
@@ -67,7 +67,7 @@ public partial class DFTextBaloon : global::JObject
 
 	public override void OnDispose() => this.ClearText();
 
-	public override void ClearText()
+	public virtual void ClearText()
 	{
 		this.lines = null;
 		this.currentText = null;
@@ -75,11 +75,11 @@ public partial class DFTextBaloon : global::JObject
 		this.textLabel.SetText(string.Empty);
 	}
 
-	public override string WrapText(string text, float width) => this.textLabel.WrapText(text, width, global::Core.EmbeddedResourceLoader.bxn(200409) != 0);
+	public virtual string WrapText(string text, float width) => this.textLabel.WrapText(text, width, global::Core.EmbeddedResourceLoader.bxn(200409) != 0);
 
-	public override void StartLines(string[] newLines, float delay, global::Boo.Lang.ICallable[] callbacks) => this.StartLines(newLines, (global::System.Collections.Generic.List<string[]>)null, delay, callbacks);
+	public virtual void StartLines(string[] newLines, float delay, global::Boo.Lang.ICallable[] callbacks) => this.StartLines(newLines, (global::System.Collections.Generic.List<string[]>)null, delay, callbacks);
 
-	public override void StartLines(string[] newLines, global::System.Collections.Generic.List<string[]> arguments, float delay, global::Boo.Lang.ICallable[] callbacks)
+	public virtual void StartLines(string[] newLines, global::System.Collections.Generic.List<string[]> arguments, float delay, global::Boo.Lang.ICallable[] callbacks)
 	{
 		this.lines = newLines;
 		this.lineArguments = arguments;
@@ -94,7 +94,7 @@ public partial class DFTextBaloon : global::JObject
 		this.__na5b4ea356459799e7a686f0e(newLines[global::Core.EmbeddedResourceLoader.bxn(200433)], firstArguments, delay);
 	}
 
-	public override void ComputeDuration()
+	public virtual void ComputeDuration()
 	{
 		if (!global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.lines, null))
 		{
@@ -109,7 +109,7 @@ public partial class DFTextBaloon : global::JObject
 		}
 	}
 
-	public override void __necece95b25f5d21eb1aba047(float value) => this.speed = value;
+	public virtual void __necece95b25f5d21eb1aba047(float value) => this.speed = value;
 
 	public override void OnTick(float delta)
 	{

@@ -4,16 +4,16 @@ using Boo.Lang.Runtime;
 
 public partial class DFLobbyMaster : JObject
 {
-    public override System.Collections.IEnumerator Join(string target, bool flag, Core.TutorialStep step, Core.SessionRecord session, bool immediate) { return new DFLobbyMaster.JoinRoutine(target, flag, step, session, immediate, this).GetEnumerator(); }
-    public override System.Collections.IEnumerator JoinChannel(Core.TutorialTrack track, string channel) { return new DFLobbyMaster.ChannelJoinGenerator(track, channel, this).GetEnumerator(); }
-    public override System.Collections.IEnumerator BuildLobby() { return new DFLobbyMaster.BuildRoutine(this).GetEnumerator(); }
-    public override System.Collections.IEnumerator StartBackgroundMusic()
+    public virtual System.Collections.IEnumerator Join(string target, bool flag, Core.TutorialStep step, Core.SessionRecord session, bool immediate) { return new DFLobbyMaster.JoinRoutine(target, flag, step, session, immediate, this).GetEnumerator(); }
+    public virtual System.Collections.IEnumerator JoinChannel(Core.TutorialTrack track, string channel) { return new DFLobbyMaster.ChannelJoinGenerator(track, channel, this).GetEnumerator(); }
+    public virtual System.Collections.IEnumerator BuildLobby() { return new DFLobbyMaster.BuildRoutine(this).GetEnumerator(); }
+    public virtual System.Collections.IEnumerator StartBackgroundMusic()
     {
         DFAudioPlayer.GetInstance().PlayMusic(Core.SecondaryResourceLoader.GetString(103514), Core.EmbeddedResourceLoader.GetInt(126919), Core.EmbeddedResourceLoader.GetFloat(126923), Core.EmbeddedResourceLoader.GetInt(126927) != 0);
         return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
     }
-    public override System.Collections.IEnumerator StartLoading(string name) { return new DFLobbyMaster.LoadStartRoutine(name, this).GetEnumerator(); }
-    public override System.Collections.IEnumerator StartLoading(string name, System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations) { return new DFLobbyMaster.AnimationLoadGenerator(name, collections, animations, this).GetEnumerator(); }
+    public virtual System.Collections.IEnumerator StartLoading(string name) { return new DFLobbyMaster.LoadStartRoutine(name, this).GetEnumerator(); }
+    public virtual System.Collections.IEnumerator StartLoading(string name, System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations) { return new DFLobbyMaster.AnimationLoadGenerator(name, collections, animations, this).GetEnumerator(); }
     private void ApplyPanelVisibility()
     {
         dungeonPanel.SetVisible(Core.EmbeddedResourceLoader.GetInt(126707) != 0);
@@ -114,7 +114,7 @@ public partial class DFLobbyMaster : JObject
     }
     private System.Collections.IEnumerator ProcessResponse(System.Collections.Generic.Dictionary<string, object> response) { return new DFLobbyMaster.DictionaryGenerator(response, this).GetEnumerator(); }
     private System.Collections.IEnumerator ShowEmptyState() { return new DFLobbyMaster.ShowEmptyRoutine(this).GetEnumerator(); }
-    public override void RefreshLobby()
+    public virtual void RefreshLobby()
     {
         Core.PlayerProgress progress;
         int maxEnergy, energy;

@@ -50,7 +50,7 @@ public class DFProgressBar : JObject
 		this.SetForcedUpdate((EmbeddedResourceLoader.bxn(178816) != 0));
 	}
 
-	public override void SetProgress(int number)
+	public virtual void SetProgress(int number)
 	{
 		this.progress = number;
 		this.iconSprite.SetSprite4(SpriteCache.pub().__ne7cf46a078fed4fafd0b5e3a(), SecondaryResourceLoader.bxs(95962));
@@ -94,7 +94,7 @@ public class DFProgressBar : JObject
 		}
 	}
 
-	public override IEnumerator AnimateProgress(int number, float duration)
+	public virtual IEnumerator AnimateProgress(int number, float duration)
 	{
 		return new DFProgressBar.ProgressAnimation(number, duration, this).GetEnumerator();
 	}

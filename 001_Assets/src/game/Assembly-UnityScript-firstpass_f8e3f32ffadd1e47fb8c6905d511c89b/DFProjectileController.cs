@@ -42,7 +42,7 @@ public class DFProjectileController : JObject
 		}
 	}
 
-	public override void UpdateProjectiles()
+	public virtual void UpdateProjectiles()
 	{
 		int num = EmbeddedResourceLoader.bxn(179164);
 		while (num < this.projectiles.Length)
@@ -65,12 +65,12 @@ public class DFProjectileController : JObject
 		}
 	}
 
-	public override void SetBoardMaster(DFBoardMaster master_)
+	public virtual void SetBoardMaster(DFBoardMaster master_)
 	{
 		this.boardMaster = master_;
 	}
 
-	public override void ResetProjectiles()
+	public virtual void ResetProjectiles()
 	{
 		for (int i = EmbeddedResourceLoader.bxn(179212); i < this.projectiles.Length; i += EmbeddedResourceLoader.bxn(179220))
 		{
@@ -78,7 +78,7 @@ public class DFProjectileController : JObject
 		}
 	}
 
-	public override void LaunchAtTarget(DFTarget target, float delay, float duration)
+	public virtual void LaunchAtTarget(DFTarget target, float delay, float duration)
 	{
 		float depth = 0f;
 		Vector3 position = new Vector3();
@@ -88,7 +88,7 @@ public class DFProjectileController : JObject
 		Coroutine coroutine = base.StartCoroutine_Auto(this.CreateTimedCallbackRoutine(delay, (ICallable)new CompilerGenerated.VoidCallback(new DFProjectileController.TargetedShotRunner(position, this, state, depth).RunTargetedShot)));
 	}
 
-	public override float LaunchProjectile(Vector2 origin, DFTarget target, float delay, string kind, float travelTime)
+	public virtual float LaunchProjectile(Vector2 origin, DFTarget target, float delay, string kind, float travelTime)
 	{
 		int height = 0;
 		Vector3 position = new Vector3();

@@ -255,7 +255,7 @@ public partial class DFBoardMaster : JObject {
         return dkd(pos, path, limit, EmbeddedResourceLoader.bxn(18405) != 0);
     }
 
-    public override void ApplyBoostAt(string item_name, int item_id, UnityEngine.Vector2 position) {
+    public virtual void ApplyBoostAt(string item_name, int item_id, UnityEngine.Vector2 position) {
         DFBoostItem trap = null;
         int id = EmbeddedResourceLoader.bxn(18509);
         for (int i = EmbeddedResourceLoader.bxn(18513); i < boostItems.Length; i += EmbeddedResourceLoader.bxn(18517)) {
@@ -271,7 +271,7 @@ public partial class DFBoardMaster : JObject {
         BoostItemGrid[(int)position.x, (int)position.y] = id;
     }
 
-    public override UnityEngine.Vector2 PickRandomFreeTile() {
+    public virtual UnityEngine.Vector2 PickRandomFreeTile() {
         System.Collections.Generic.List<UnityEngine.Vector2> places = new System.Collections.Generic.List<UnityEngine.Vector2>();
         for (int i = EmbeddedResourceLoader.bxn(18525); i < TileIds.GetLength(EmbeddedResourceLoader.bxn(18565)); i += EmbeddedResourceLoader.bxn(18561)) {
             for (int j = EmbeddedResourceLoader.bxn(18529); j < TileIds.GetLength(EmbeddedResourceLoader.bxn(18557)); j += EmbeddedResourceLoader.bxn(18553)) {
@@ -317,7 +317,7 @@ public partial class DFBoardMaster : JObject {
         return position;
     }
 
-    public override float ComputeAttackCost(UnityEngine.Vector2[] path) {
+    public virtual float ComputeAttackCost(UnityEngine.Vector2[] path) {
         float cost = EmbeddedResourceLoader.bxn(18617);
         float bonus = EmbeddedResourceLoader.bxn(18621);
         if (OriginEvent != null && !string.IsNullOrEmpty(OriginEvent.__nc1ac839fb7714c91881047d6())) {
@@ -345,7 +345,7 @@ public partial class DFBoardMaster : JObject {
         return cost;
     }
 
-    public override float ComputeRecoveryCost(UnityEngine.Vector2[] path) {
+    public virtual float ComputeRecoveryCost(UnityEngine.Vector2[] path) {
         float cost = EmbeddedResourceLoader.bxn(18653);
         float bonus = EmbeddedResourceLoader.bxn(18657);
         if (OriginEvent != null && !string.IsNullOrEmpty(OriginEvent.__nc1ac839fb7714c91881047d6())) {
@@ -373,7 +373,7 @@ public partial class DFBoardMaster : JObject {
         return cost;
     }
 
-    public override void AddDamageInstance(string item_name, int[] path_ary, System.Collections.Generic.Dictionary<string, int> dic_param, bool critical, float predelayT, int target_index, float postdelayT) {
+    public virtual void AddDamageInstance(string item_name, int[] path_ary, System.Collections.Generic.Dictionary<string, int> dic_param, bool critical, float predelayT, int target_index, float postdelayT) {
         if (DamageInstances == null) DamageInstances = new System.Collections.Generic.List<DFBoardMaster.DFDamageInstance>();
         DFBoardMaster.DFDamageInstance obj = new DFBoardMaster.DFDamageInstance(item_name, path_ary, dic_param, critical, target_index, postdelayT, EmbeddedResourceLoader.bxn(18689) != 0, predelayT);
         for (int i = EmbeddedResourceLoader.bxn(18697); i < DamageInstances.Count; i += EmbeddedResourceLoader.bxn(18701)) if (DamageInstances[i] == null) {
@@ -384,7 +384,7 @@ public partial class DFBoardMaster : JObject {
         DamageInstances.Add(obj);
     }
 
-    public override void AddSupportInstance(string item_name, float predelayT, int target_index, float postdelayT) {
+    public virtual void AddSupportInstance(string item_name, float predelayT, int target_index, float postdelayT) {
         if (SupportInstances == null) SupportInstances = new System.Collections.Generic.List<DFBoardMaster.DFSupportInstance>();
         DFBoardMaster.DFSupportInstance obj = new DFBoardMaster.DFSupportInstance(item_name, predelayT, target_index, postdelayT);
         for (int i = EmbeddedResourceLoader.bxn(18709); i < SupportInstances.Count; i += EmbeddedResourceLoader.bxn(18713)) if (SupportInstances[i] == null) {
@@ -395,7 +395,7 @@ public partial class DFBoardMaster : JObject {
         SupportInstances.Add(obj);
     }
 
-    public override void AddTrapInstance(int target_index, int trap_index, float postdelayT) {
+    public virtual void AddTrapInstance(int target_index, int trap_index, float postdelayT) {
         if (TrapInstances == null) TrapInstances = new System.Collections.Generic.List<DFBoardMaster.DFTrapInstance>();
         DFBoardMaster.DFTrapInstance obj = new DFBoardMaster.DFTrapInstance(target_index, trap_index, postdelayT);
         for (int i = EmbeddedResourceLoader.bxn(18721); i < TrapInstances.Count; i += EmbeddedResourceLoader.bxn(18725)) if (TrapInstances[i] == null) {
@@ -406,7 +406,7 @@ public partial class DFBoardMaster : JObject {
         TrapInstances.Add(obj);
     }
 
-    public override void AddLinkGroup(System.Collections.Generic.List<int> ref_indexes, int tickup_party_index) {
+    public virtual void AddLinkGroup(System.Collections.Generic.List<int> ref_indexes, int tickup_party_index) {
         if (PathGroups == null) PathGroups = new System.Collections.Generic.List<System.Collections.Generic.List<int>>();
         if (ref_indexes == null) return;
         System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
@@ -415,7 +415,7 @@ public partial class DFBoardMaster : JObject {
         PathGroups.Add(list);
     }
 
-    public override System.Collections.Generic.List<int> TakeLinkGroup(int target_index) {
+    public virtual System.Collections.Generic.List<int> TakeLinkGroup(int target_index) {
         System.Collections.Generic.List<int> result;
         if (PathGroups == null) result = null;
         else {

@@ -220,12 +220,12 @@ public class DFEventMap : JObject
 		scratch_highlight = event_pool.FindByPath(SecondaryResourceLoader.bxs(122065));
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster lobby_master)
+	public virtual void SetLobbyMaster(DFLobbyMaster lobby_master)
 	{
 		this.lobby_master = lobby_master;
 	}
 
-	public override void RebuildMap()
+	public virtual void RebuildMap()
 	{
 		int first_index = DataManager.fej().__necb43e37e6d9a1fe4ea61cb8();
 		event_index = first_index;
@@ -366,7 +366,7 @@ public class DFEventMap : JObject
 		}
 	}
 
-	public override void ShowMap()
+	public virtual void ShowMap()
 	{
 		SetVisible(EmbeddedResourceLoader.bxn(96449) != 0);
 	}
@@ -543,7 +543,7 @@ public class DFEventMap : JObject
 		scratch_pool.FindChild(SecondaryResourceLoader.bxs(14414)).__n1e41fa5a397c649fafed65ef(new VoidCallback(new RefreshHandler(this, status).ConfirmRefresh));
 	}
 
-	public override void ClearPortrait()
+	public virtual void ClearPortrait()
 	{
 		scratch_fore.GetSpriteRenderer().sprite = null;
 	}

@@ -84,12 +84,12 @@ public class DFSoulDetailPanel : JObject
 		maxLevelText = (JDynamicText)content.FindChild(Core.SecondaryResourceLoader.bxs(146753));
 	}
 
-	public override void __nd391d4d24cb02ba2870bcead(bool value)
+	public virtual void __nd391d4d24cb02ba2870bcead(bool value)
 	{
 		locked = value;
 	}
 
-	public override void Show(Core.StepTarget target)
+	public virtual void Show(Core.StepTarget target)
 	{
 		sideActive = Core.EmbeddedResourceLoader.bxn(192109) != 0;
 		mainPanel.SetVisible(Core.EmbeddedResourceLoader.bxn(192113) != 0);
@@ -122,7 +122,7 @@ public class DFSoulDetailPanel : JObject
 		priceText.SetText(target.__ndbc1b4c900ffe48d575b5da5().ToString());
 	}
 
-	public override void Hide()
+	public virtual void Hide()
 	{
 		((JObject)this).SetVisible(Core.EmbeddedResourceLoader.bxn(192173) != 0);
 	}
@@ -135,7 +135,7 @@ public class DFSoulDetailPanel : JObject
 		mainStat.__n341d5a280d9c5b4ee1ddfed4(target, target.__n4d7b3ef7300acf70c892d832());
 	}
 
-	public override void HideWithTransition(string transition)
+	public virtual void HideWithTransition(string transition)
 	{
 		if (visible_) ScreenTracker.GetInstance().PopScreen();
 		mainPanel.ClearEffects();
@@ -153,14 +153,14 @@ public class DFSoulDetailPanel : JObject
 		}
 	}
 
-	public override void __neda563dc67296b3286dea99a(System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations)
+	public virtual void __neda563dc67296b3286dea99a(System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations)
 	{
 		if (visible_) ScreenTracker.GetInstance().PopScreen();
 		sideActive = Core.EmbeddedResourceLoader.bxn(192193) != 0;
 		((JObject)this).SetVisible(Core.EmbeddedResourceLoader.bxn(192197) != 0);
 	}
 
-	public override void Refresh(string screen)
+	public virtual void Refresh(string screen)
 	{
 		mainPanel.ClearEffects();
 		mainPanel.SetPosition(Core.ColorPalette.DefaultTint);
@@ -275,7 +275,7 @@ public class DFSoulDetailPanel : JObject
 		sideNameText.SetText(soul.__n8f11b05da785e43e713d0377());
 	}
 
-	public override void SetLobby(DFLobbyMaster master)
+	public virtual void SetLobby(DFLobbyMaster master)
 	{
 		lobby = master;
 	}
@@ -456,7 +456,7 @@ public class DFSoulDetailPanel : JObject
 		return new DFSoulDetailPanel.ResultCoroutineGenerator(success, argument, this).GetEnumerator();
 	}
 
-	public override void CreateEffects()
+	public virtual void CreateEffects()
 	{
 		primaryEffect = Core.SpriteCache.pub().__ne422890f83df8359158dde7b(Core.SecondaryResourceLoader.bxs(164076), cachedTransform);
 		secondaryEffect = Core.SpriteCache.pub().__ne422890f83df8359158dde7b(Core.SecondaryResourceLoader.bxs(164031), cachedTransform);
@@ -464,7 +464,7 @@ public class DFSoulDetailPanel : JObject
 		secondaryEffect.SetActive(Core.EmbeddedResourceLoader.bxn(192509) != 0);
 	}
 
-	public override void DestroyEffects()
+	public virtual void DestroyEffects()
 	{
 		if ((bool)((UnityEngine.Object)primaryEffect))
 		{

@@ -30,12 +30,12 @@ public class JRectangle : JObject {
 		ResizeToFit();
 	}
 	
-	public override void SetColor(UnityEngine.Color color) {
+	public virtual void SetColor(UnityEngine.Color color) {
 		color.a = sprite_.color.a;
 		sprite_.color = color;
 	}
 	
-	public override void ResizeToFit() {
+	public virtual void ResizeToFit() {
 		UnityEngine.Vector2 dimensions = __n7eddc22b5fb2e3edcb7fbd4f();
 		if (dimensions.x * dimensions.y <= 0)
 			return;
@@ -59,7 +59,7 @@ public class JRectangle : JObject {
 		sprite_.scale = scale;
 	}
 	
-	public override void __nffe679bb831c95b67dc17819(float alpha) {
+	public override void OnAlphaChanged(float alpha) {
 		if (sprite_ == null)
 			return;
 		UnityEngine.Color color = sprite_.color;

@@ -7,7 +7,7 @@ public class JSimpleSprite : JObject {
 		sprite_ = ((UnityEngine.Component)this).GetComponent<UnityEngine.SpriteRenderer>();
 	}
 	
-	public override UnityEngine.SpriteRenderer GetSpriteRenderer() {
+	public virtual UnityEngine.SpriteRenderer GetSpriteRenderer() {
 		return sprite_;
 	}
 	

@@ -17,7 +17,7 @@ public class JSlicedSprite : JObject {
 	public override void OnStarted() {
 	}
 	
-	public override void __nffe679bb831c95b67dc17819(float alpha) {
+	public override void OnAlphaChanged(float alpha) {
 		if (sprite_ == null)
 			return;
 		UnityEngine.Color color = sprite_.color;
@@ -38,20 +38,20 @@ public class JSlicedSprite : JObject {
 		sprite_.dimensions = dimensions;
 	}
 	
-	public override void SetColor(UnityEngine.Color color) {
+	public virtual void SetColor(UnityEngine.Color color) {
 		color.a = sprite_.color.a;
 		sprite_.color = color;
 	}
 	
-	public override UnityEngine.Color GetColor() {
+	public virtual UnityEngine.Color GetColor() {
 		return sprite_.color;
 	}
 	
-	public override tk2dSpriteDefinition GetCurrentSprite() {
+	public virtual tk2dSpriteDefinition GetCurrentSprite() {
 		return sprite_.CurrentSprite;
 	}
 	
-	public override bool SetSprite3(string sprite_name) {
+	public virtual bool SetSprite3(string sprite_name) {
 		if (((tk2dBaseSprite)sprite_).Collection.GetSpriteDefinition(sprite_name) == null)
 			return false;
 		int sprite_index = ((tk2dBaseSprite)sprite_).Collection.GetSpriteIdByName(sprite_name);
@@ -59,7 +59,7 @@ public class JSlicedSprite : JObject {
 		return true;
 	}
 	
-	public override bool SetSprite2(tk2dSpriteCollectionData collection, string sprite_name) {
+	public virtual bool SetSprite2(tk2dSpriteCollectionData collection, string sprite_name) {
 		if (collection == null)
 			return false;
 		if (collection.GetSpriteDefinition(sprite_name) == null)
@@ -75,7 +75,7 @@ public class JSlicedSprite : JObject {
 		((tk2dBaseSprite)sprite_).scale = scale;
 	}
 	
-	public override UnityEngine.Vector3 GetScale() {
+	public virtual UnityEngine.Vector3 GetScale() {
 		if (sprite_ == null)
 			return new UnityEngine.Vector3(1, 1, 1);
 		return ((tk2dBaseSprite)sprite_).scale;

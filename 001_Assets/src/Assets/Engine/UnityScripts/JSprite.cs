@@ -19,13 +19,13 @@ public class JSprite : JObject {
 	public override void OnStarted() {
 	}
 	
-	public override tk2dSpriteDefinition GetCurrentSprite() {
+	public virtual tk2dSpriteDefinition GetCurrentSprite() {
 		if (sprite_ == null)
 			return null;
 		return ((tk2dBaseSprite)sprite_).CurrentSprite;
 	}
 	
-	public override bool SetSprite5(string sprite_name) {
+	public virtual bool SetSprite5(string sprite_name) {
 		if (((tk2dBaseSprite)sprite_).Collection.GetSpriteDefinition(sprite_name) == null)
 			return false;
 		int sprite_index = ((tk2dBaseSprite)sprite_).Collection.GetSpriteIdByName(sprite_name);
@@ -35,7 +35,7 @@ public class JSprite : JObject {
 		return true;
 	}
 	
-	public override bool SetSprite4(tk2dSpriteCollectionData collection, string sprite_name) {
+	public virtual bool SetSprite4(tk2dSpriteCollectionData collection, string sprite_name) {
 		if (collection == null)
 			return false;
 		if (collection.GetSpriteDefinition(sprite_name) == null)
@@ -47,7 +47,7 @@ public class JSprite : JObject {
 		return true;
 	}
 	
-	public override void __nffe679bb831c95b67dc17819(float alpha) {
+	public override void OnAlphaChanged(float alpha) {
 		if (sprite_ == null)
 			return;
 		UnityEngine.Color color = sprite_.color;
@@ -67,52 +67,52 @@ public class JSprite : JObject {
 		((tk2dBaseSprite)sprite_).scale = scale;
 	}
 	
-	public override UnityEngine.Vector3 GetScale() {
+	public virtual UnityEngine.Vector3 GetScale() {
 		if (sprite_ == null)
 			return new UnityEngine.Vector3(1, 1, 1);
 		return ((tk2dBaseSprite)sprite_).scale;
 	}
 	
-	public override void SaveScale() {
+	public virtual void SaveScale() {
 		if (sprite_ == null)
 			return;
 		original_scale_ = ((tk2dBaseSprite)sprite_).scale;
 	}
 	
-	public override void RestoreScale() {
+	public virtual void RestoreScale() {
 		if (sprite_ == null)
 			return;
 		((tk2dBaseSprite)sprite_).scale = original_scale_;
 	}
 	
-	public override UnityEngine.Vector2 GetDimensions() {
+	public virtual UnityEngine.Vector2 GetDimensions() {
 		if (sprite_ == null)
 			return new UnityEngine.Vector2(0.0f, 0.0f);
 		UnityEngine.Bounds bounds = sprite_.GetBounds();
 		return new UnityEngine.Vector2(bounds.extents.x * 2, bounds.extents.y * 2);
 	}
 	
-	public override UnityEngine.Vector2 GetUntrimmedDimensions() {
+	public virtual UnityEngine.Vector2 GetUntrimmedDimensions() {
 		if (sprite_ == null)
 			return new UnityEngine.Vector2(0.0f, 0.0f);
 		UnityEngine.Bounds untrimmed_bounds = sprite_.GetUntrimmedBounds();
 		return new UnityEngine.Vector2(untrimmed_bounds.extents.x * 2, untrimmed_bounds.extents.y * 2);
 	}
 	
-	public override void SetColor(UnityEngine.Color color) {
+	public virtual void SetColor(UnityEngine.Color color) {
 		if (sprite_ == null)
 			return;
 		color.a = sprite_.color.a;
 		sprite_.color = color;
 	}
 	
-	public override UnityEngine.Color GetColor() {
+	public virtual UnityEngine.Color GetColor() {
 		if (sprite_ == null)
 			return new UnityEngine.Color(0.0f, 0.0f, 0.0f);
 		return sprite_.color;
 	}
 	
-	public override bool HasSpriteNamed(string name) {
+	public virtual bool HasSpriteNamed(string name) {
 		if (sprite_ == null)
 			return false;
 		foreach (tk2dSpriteDefinition current in ((tk2dBaseSprite)sprite_).Collection.spriteDefinitions) {
@@ -122,11 +122,18 @@ public class JSprite : JObject {
 		return false;
 	}
 	
-	public override tk2dSpriteCollectionData GetCollection() {
+	public virtual tk2dSpriteCollectionData GetCollection() {
 		return ((tk2dBaseSprite)sprite_).Collection;
 	}
 	
-	public override string GetCollectionName() {
+	public virtual string GetCollectionName() {
 		return ((tk2dBaseSprite)sprite_).Collection.spriteCollectionName;
+	}
+
+	// Sets the horizontal scale of the object (the counterpart of JObject.GetScaleX).
+	public virtual void SetScaleX(float scale_x) {
+		UnityEngine.Vector3 scale = cachedTransform.localScale;
+		scale.x = scale_x;
+		cachedTransform.localScale = scale;
 	}
 }

@@ -51,7 +51,7 @@ public partial class JText : JObject {
 		}
 	}
 
-	public override void SetWordWrap(bool enabled) {
+	public virtual void SetWordWrap(bool enabled) {
 		word_wrap_ = enabled;
 		if (enabled)
 			scale_ = false;
@@ -59,7 +59,7 @@ public partial class JText : JObject {
 			SetText(full_text_);
 	}
 
-	public override void SetScaleToFit(bool enabled) {
+	public virtual void SetScaleToFit(bool enabled) {
 		scale_ = enabled;
 		if (scale_)
 			word_wrap_ = false;
@@ -67,12 +67,12 @@ public partial class JText : JObject {
 			SetText(full_text_);
 	}
 	
-	public override UnityEngine.Vector2 GetTextDimensions() {
+	public virtual UnityEngine.Vector2 GetTextDimensions() {
 		return GetTextDimensions(text_.text);
 	}
 	
 	// Returns the textmesh bounds
-	public override UnityEngine.Vector2 GetTextDimensions(string text) {
+	public virtual UnityEngine.Vector2 GetTextDimensions(string text) {
 		UnityEngine.Vector2 box = __n7eddc22b5fb2e3edcb7fbd4f();
 		UnityEngine.Vector2 bounds = new UnityEngine.Vector2();
 		if (scale_) {
@@ -106,7 +106,7 @@ public partial class JText : JObject {
 		}
 	}
 	
-	public override void SetText(string text) {
+	public virtual void SetText(string text) {
 		full_text_ = text;
 		
 		UnityEngine.Vector2 box = __n7eddc22b5fb2e3edcb7fbd4f();
@@ -143,7 +143,7 @@ public partial class JText : JObject {
 		text_.Commit();
 	}
 	
-	public override void SetText(string text, float duration) {
+	public virtual void SetText(string text, float duration) {
 		if (duration == 0.0f) {
 			SetText(text);
 		} else {
@@ -155,7 +155,7 @@ public partial class JText : JObject {
 		}
 	}
 	
-	public override void SetText(string text, float duration, Boo.Lang.ICallable finish_callback) {
+	public virtual void SetText(string text, float duration, Boo.Lang.ICallable finish_callback) {
 		if (duration == 0.0f) {
 			SetText(text);
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)finish_callback, (object)null))
@@ -169,49 +169,49 @@ public partial class JText : JObject {
 		}
 	}
 	
-	public override System.Collections.IEnumerator AnimateTextRoutine(string text, float duration, int index, Boo.Lang.ICallable finish_callback) {
+	public virtual System.Collections.IEnumerator AnimateTextRoutine(string text, float duration, int index, Boo.Lang.ICallable finish_callback) {
 		return new JText.AnimateTextGenerator(text, duration, index, finish_callback, this).GetEnumerator();
 	}
 	
-	public override void StartTypeText(string text, int starting_index, int number_of_characters, float duration, Boo.Lang.ICallable finish_callback) {
+	public virtual void StartTypeText(string text, int starting_index, int number_of_characters, float duration, Boo.Lang.ICallable finish_callback) {
 		index_ = index_ + 1;
 		int task_id = index_;
 		UnityEngine.Coroutine task = StartCoroutine(TypeTextRoutine(text, starting_index, number_of_characters, duration, task_id, finish_callback));
 	}
 	
-	public override System.Collections.IEnumerator TypeTextRoutine(string text, int starting_index, int number_of_characters, float duration, int task_id, Boo.Lang.ICallable finish_callback) {
+	public virtual System.Collections.IEnumerator TypeTextRoutine(string text, int starting_index, int number_of_characters, float duration, int task_id, Boo.Lang.ICallable finish_callback) {
 		return new JText.TypeTextGenerator(text, starting_index, number_of_characters, duration, task_id, finish_callback, this).GetEnumerator();
 	}
 	
-	public override UnityEngine.Vector3 GetTextScale() {
+	public virtual UnityEngine.Vector3 GetTextScale() {
 		return text_.scale;
 	}
 	
-	public override void SetTextScale(UnityEngine.Vector3 scale) {
+	public virtual void SetTextScale(UnityEngine.Vector3 scale) {
 		text_.scale = scale;
 		text_.Commit();
 	}
 
-	public override void SaveScale() {
+	public virtual void SaveScale() {
 		original_scale_ = text_.scale;
 	}
 	
-	public override void RestoreScale() {
+	public virtual void RestoreScale() {
 		text_.scale = original_scale_;
 	}
 	
-	public override void SetColor(UnityEngine.Color color) {
+	public virtual void SetColor(UnityEngine.Color color) {
 		color.a = text_.color.a;
 		base_color_ = color;
 		text_.color = base_color_ * task_color_;
 		text_.Commit();
 	}
 	
-	public override UnityEngine.Color GetColor() {
+	public virtual UnityEngine.Color GetColor() {
 		return base_color_;
 	}
 	
-	public override void SetTextTint(UnityEngine.Color color) {
+	public virtual void SetTextTint(UnityEngine.Color color) {
 		float alpha = text_.color.a; // Save alpha
 		task_color_ = color;
 		text_.color = base_color_ * task_color_;
@@ -221,7 +221,7 @@ public partial class JText : JObject {
 		text_.Commit();
 	}
 	
-	public override void __nffe679bb831c95b67dc17819(float alpha) {
+	public override void OnAlphaChanged(float alpha) {
 		UnityEngine.Color color = text_.color;
 		color.a = alpha;
 		text_.color = color;
@@ -280,6 +280,43 @@ public partial class JText : JObject {
 				finish_callback_ = finish_callback;
 				owner_ = owner;
 			}
+
+			// Typewriter: the text appears character by character over the duration, then the callback is
+			// called. A newer SetText animation on the same JText (another index) stops this one.
+			public override bool MoveNext() {
+				switch (_state) {
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				character_count_ = text_ == null ? 0 : text_.Length;
+				character_index_ = 0;
+				visible_count_ = 0;
+				last_visible_count_ = -1;
+				elapsed_ = 0.0f;
+				progress_ = 0.0f;
+				owner_.SetText(string.Empty);
+				return Yield(2, null);
+			resume2:
+				if (owner_.index_ != index_)
+					return false;
+				elapsed_ += UnityEngine.Time.deltaTime;
+				progress_ = duration_ > 0.0f ? UnityEngine.Mathf.Clamp01(elapsed_ / duration_) : 1.0f;
+				visible_count_ = (int)(character_count_ * progress_);
+				if (visible_count_ > character_count_)
+					visible_count_ = character_count_;
+				if (visible_count_ != last_visible_count_) {
+					character_index_ = visible_count_;
+					owner_.SetText(text_.Substring(0, character_index_));
+					last_visible_count_ = visible_count_;
+				}
+				if (progress_ < 1.0f)
+					return Yield(2, null);
+				if (last_visible_count_ != character_count_)
+					owner_.SetText(text_);
+				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)finish_callback_, (object)null))
+					finish_callback_.Call(new object[0]);
+				return YieldDefault(1);
+			}
 		}
 	}
 	
@@ -329,6 +366,41 @@ public partial class JText : JObject {
 				task_id_ = task_id;
 				finish_callback_ = finish_callback;
 				owner_ = owner;
+			}
+
+			// Types number_of_characters_ more characters of the text after starting_index_ (which are shown
+			// already) over the duration, then calls the callback. A newer task on the same JText stops it.
+			public override bool MoveNext() {
+				switch (_state) {
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (text_ == null)
+					text_ = string.Empty;
+				starting_index_ = UnityEngine.Mathf.Clamp(starting_index_, 0, text_.Length);
+				number_of_characters_ = UnityEngine.Mathf.Clamp(number_of_characters_, 0, text_.Length - starting_index_);
+				elapsed_ = 0.0f;
+				progress_ = 0.0f;
+				visible_count_ = 0;
+				character_index_ = starting_index_;
+				owner_.SetText(text_.Substring(0, character_index_));
+				return Yield(2, null);
+			resume2:
+				if (owner_.index_ != task_id_)
+					return false;
+				elapsed_ += UnityEngine.Time.deltaTime;
+				progress_ = duration_ > 0.0f ? UnityEngine.Mathf.Clamp01(elapsed_ / duration_) : 1.0f;
+				int count = (int)(number_of_characters_ * progress_);
+				if (count != visible_count_) {
+					visible_count_ = count;
+					character_index_ = starting_index_ + visible_count_;
+					owner_.SetText(text_.Substring(0, character_index_));
+				}
+				if (progress_ < 1.0f)
+					return Yield(2, null);
+				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)finish_callback_, (object)null))
+					finish_callback_.Call(new object[0]);
+				return YieldDefault(1);
 			}
 		}
 	}

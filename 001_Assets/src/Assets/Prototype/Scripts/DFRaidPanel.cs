@@ -70,7 +70,7 @@ public class DFRaidPanel : JObject
 		bonusButton.AddCallback(new VoidCallback(this.OpenRewardTiers));
 	}
 
-	public override SessionRecord BuildModel()
+	public virtual SessionRecord BuildModel()
 	{
 		StageGroup stageGroup = DataManager.GetInstance().getCurrentStageGroup();
 		Dictionary<string, object>[] entries = new Dictionary<string, object>[4];
@@ -99,17 +99,17 @@ public class DFRaidPanel : JObject
 		return new SessionRecord(stageGroup, 1, entries, 3);
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster master)
+	public virtual void SetLobbyMaster(DFLobbyMaster master)
 	{
 		this.lobbyMaster = master;
 	}
 
-	public override SessionRecord GetRaidData()
+	public virtual SessionRecord GetRaidData()
 	{
 		return this.raid;
 	}
 
-	public override void Open(string message, SessionRecord record)
+	public virtual void Open(string message, SessionRecord record)
 	{
 		this.raid = record;
 		this.RefreshView();
@@ -128,7 +128,7 @@ public class DFRaidPanel : JObject
 		DFGA.GetInstance().PushScreen("Raid");
 	}
 
-	public override void HandleAction(string action)
+	public virtual void HandleAction(string action)
 	{
 		if (visible_)
 		{

@@ -83,12 +83,12 @@ public class DFSpecialDungeonPanel : JObject
 		timeUntilChange = (JTimer)(object)mainClipper.FindByPath(SecondaryResourceLoader.GetString(227307));
 	}
 
-	public override bool IsOpened()
+	public virtual bool IsOpened()
 	{
 		return networkEnabled;
 	}
 
-	public override void Open(int value, float duration)
+	public virtual void Open(int value, float duration)
 	{
 		refIndex = value;
 		durationPerIndex = duration;
@@ -154,12 +154,12 @@ public class DFSpecialDungeonPanel : JObject
 		return result;
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster master)
+	public virtual void SetLobbyMaster(DFLobbyMaster master)
 	{
 		lobbyMaster = master;
 	}
 
-	public override void ApplySelection(string s)
+	public virtual void ApplySelection(string s)
 	{
 		DFSpecialDungeonPanel dFSpecialDungeonPanel = this;
 		mainClipper.ClearEffects();
@@ -196,7 +196,7 @@ public class DFSpecialDungeonPanel : JObject
 		ScreenTracker.GetInstance().PushScreen(SecondaryResourceLoader.GetString(227498));
 	}
 
-	public override void SelectMode(string key)
+	public virtual void SelectMode(string key)
 	{
 		DFButton2 dFButton = (DFButton2)(object)mainClipper.FindChild(SecondaryResourceLoader.GetString(109731));
 		JSlicedSprite jSlicedSprite = (JSlicedSprite)(object)((JObject)dFButton).FindChild(SecondaryResourceLoader.GetString(14414));
@@ -334,7 +334,7 @@ public class DFSpecialDungeonPanel : JObject
 		}
 	}
 
-	public override void OnButtonPressed(string s)
+	public virtual void OnButtonPressed(string s)
 	{
 		if (visible_)
 		{

@@ -43,7 +43,7 @@ public class DFGuildHuntPanel : JObject
     {
     }
 
-    public override void SetLobbyMaster(DFLobbyMaster master)
+    public virtual void SetLobbyMaster(DFLobbyMaster master)
     {
         this._lobbyMaster = master;
     }
@@ -68,7 +68,7 @@ public class DFGuildHuntPanel : JObject
         this._timerTimer = (JTimer)this._huntSlotPool.FindByPath(SecondaryResourceLoader.bxs(144182));
     }
 
-    public override void Show(string mode, Dictionary<string, object> data)
+    public virtual void Show(string mode, Dictionary<string, object> data)
     {
         this._huntProgressPanel.SetVisible(EmbeddedResourceLoader.bxn(113334) != 0);
         this._huntSelectionPanel.ClearEffects();
@@ -96,12 +96,12 @@ public class DFGuildHuntPanel : JObject
         }
     }
 
-    public override void SetData(Dictionary<string, object> data)
+    public virtual void SetData(Dictionary<string, object> data)
     {
         this._stashedData = data;
     }
 
-    public override void ReceiveData(Dictionary<string, object> response)
+    public virtual void ReceiveData(Dictionary<string, object> response)
     {
         float nextContractorTimer = EmbeddedResourceLoader.bxn(113406);
         if (response != null) { if (response.ContainsKey(SecondaryResourceLoader.bxs(144229))) { nextContractorTimer = DefaultOptions.stj(response[SecondaryResourceLoader.bxs(144229)]); } }
@@ -185,7 +185,7 @@ public class DFGuildHuntPanel : JObject
         this._guildPool.__neacf92248fb326c695e12781(this._filteredGuilds.Count, new IndexedCallback(this.PopulateMember));
     }
 
-    public override void JoinHunt()
+    public virtual void JoinHunt()
     {
         Dictionary<string, object> properties;
         Dictionary<string, object>[] defenders;
@@ -323,7 +323,7 @@ public class DFGuildHuntPanel : JObject
         this._lobbyMaster.ReceiveRequestWithList(track, new List<string>());
     }
 
-    public override void ShowPanelState(string action)
+    public virtual void ShowPanelState(string action)
     {
         if (action == SecondaryResourceLoader.bxs(18119))
         {
@@ -369,7 +369,7 @@ public class DFGuildHuntPanel : JObject
         item.ShowHuntData(_filteredGuilds[index]);
     }
 
-    public override void RequestHunt(string id)
+    public virtual void RequestHunt(string id)
     {
         DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
         DFNetwork.GetInstance().RequestTargetCoroutine(DefaultOptions.cle(id), DFNetwork.EXCEPTION_CB, new ErrorCallback(this.OnJoinResult));
@@ -410,7 +410,7 @@ public class DFGuildHuntPanel : JObject
         DFNetwork.GetInstance().RequestLocaleResetCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(this.OnRefreshResult));
     }
 
-    public override void ClearPortrait()
+    public virtual void ClearPortrait()
     {
         this._contractorGuild.GetSpriteRenderer().sprite = null;
     }

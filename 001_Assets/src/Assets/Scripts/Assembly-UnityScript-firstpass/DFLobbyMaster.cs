@@ -295,13 +295,13 @@ public partial class DFLobbyMaster : JObject
 		return new LobbyRefreshRoutine(this).GetEnumerator();
 	}
 
-	public override void __n6bd92ceb13f2f8646af0b964()
+	public virtual void __n6bd92ceb13f2f8646af0b964()
 	{
 		vipPanel.RefreshPanel(SecondaryResourceLoader.bxs(110686));
 		__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(ShowVipPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshVipPanel));
 	}
 
-	public override void __nbea0b72e71bfe7f15a88c253()
+	public virtual void __nbea0b72e71bfe7f15a88c253()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnPvpBattleRequested));
@@ -323,7 +323,7 @@ public partial class DFLobbyMaster : JObject
 		return new StopGenerator(this).GetEnumerator();
 	}
 
-	public override void __nd8f7d74ec3a8f99d48818dd8()
+	public virtual void __nd8f7d74ec3a8f99d48818dd8()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnItemUseRequested));
@@ -345,7 +345,7 @@ public partial class DFLobbyMaster : JObject
 		return new FriendsRefreshRoutine(this).GetEnumerator();
 	}
 
-	public override void __n31bf9e1978b6a90511a0b7c3()
+	public virtual void __n31bf9e1978b6a90511a0b7c3()
 	{
 		if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(19038)))
 		{
@@ -372,7 +372,7 @@ public partial class DFLobbyMaster : JObject
 		return new ChampionRefreshRoutine(this).GetEnumerator();
 	}
 
-	public override void __n0d95dedc99951bc847fe9999()
+	public virtual void __n0d95dedc99951bc847fe9999()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnLobbyLoadResponse));
@@ -383,7 +383,7 @@ public partial class DFLobbyMaster : JObject
 		return new DictionaryBatchGenerator(data, this).GetEnumerator();
 	}
 
-	public override void __n6e708a45221ae89ebdacccf4()
+	public virtual void __n6e708a45221ae89ebdacccf4()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnEventDataResponse));
@@ -438,7 +438,7 @@ public partial class DFLobbyMaster : JObject
 		return new LobbyStepFourGenerator(this).GetEnumerator();
 	}
 
-	public override void __n8553b42f632bfb7fa1f436ce()
+	public virtual void __n8553b42f632bfb7fa1f436ce()
 	{
 		DFLobbyMaster lobby = this;
 		Coroutine routine = StartCoroutine_Auto(lobby.LobbyStepFiveRoutine());
@@ -466,7 +466,7 @@ public partial class DFLobbyMaster : JObject
 		Coroutine request = DFNetwork.GetInstance().RequestTimedStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnRewardClaimed));
 	}
 
-	public override void __n69987d9dbeb0371cd9e95af4()
+	public virtual void __n69987d9dbeb0371cd9e95af4()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestSessionStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnBattleRequested));
@@ -499,7 +499,7 @@ public partial class DFLobbyMaster : JObject
 		return new LobbyStepNineGenerator(this).GetEnumerator();
 	}
 
-	public override void __n119ff5c74427f49a44cb3fac()
+	public virtual void __n119ff5c74427f49a44cb3fac()
 	{
 		DFLobbyMaster lobby = this;
 		Coroutine routine = StartCoroutine_Auto(lobby.LobbyStepTenRoutine());
@@ -521,7 +521,7 @@ public partial class DFLobbyMaster : JObject
 		return new LobbyStepElevenGenerator(this).GetEnumerator();
 	}
 
-	public override void __n2bc88c94aea0ca2beb655111()
+	public virtual void __n2bc88c94aea0ca2beb655111()
 	{
 		DFLobbyMaster lobby = this;
 		Coroutine routine = StartCoroutine_Auto(lobby.LobbyStepTwelveRoutine());
@@ -543,7 +543,7 @@ public partial class DFLobbyMaster : JObject
 		return new LobbyStepThirteenGenerator(this).GetEnumerator();
 	}
 
-	public override void __n1fb3b094d8104b358a60785f()
+	public virtual void __n1fb3b094d8104b358a60785f()
 	{
 		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 		Coroutine request = DFNetwork.GetInstance().RequestSessionStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnRewardRequested));

@@ -80,7 +80,7 @@ public class DFAlignPortrait : JObject {
       return ;
     }
   }
-  public override void OnGUI() {
+  public virtual void OnGUI() {
     float buttonWidth = Screen.width * EmbeddedResourceLoader.ste(5845);
     float buttonHeight = buttonWidth * EmbeddedResourceLoader.ste(5849);
     float buttonX = (Screen.width - buttonWidth) * EmbeddedResourceLoader.ste(5853);

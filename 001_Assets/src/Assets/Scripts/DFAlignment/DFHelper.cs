@@ -7,6 +7,18 @@ namespace Core {
     private Vector3 origin;
     private float distance;
     public TextOffsetData(float distance) => this.distance = distance;
+
+    protected override void OnAttach() {
+      text = target as JText;
+      origin = target.offset3;
+    }
+
+    // The text rises by the distance over the effect's lifetime.
+    public override void OnUpdate(float time, float dt) {
+      float progress = Progress(time, GetLifetime());
+      target.SetOffset(new Vector2(origin.x, origin.y + distance * progress));
+      if (!(GetLifetime() > 0)) Complete();
+    }
   }
 
   [System.Serializable]
@@ -22,6 +34,29 @@ namespace Core {
       this.from = from;
       this.to = to;
       this.duration = duration;
+    }
+
+    protected override void OnAttach() {
+      sprite = target as JSprite;
+      started = false;
+    }
+
+    // The offset moves from (start + from) to (start + to) over the duration.
+    public override void OnUpdate(float time, float dt) {
+      if (!started) {
+        started = true;
+        startPosition = target.offset3;
+      }
+      float progress = Progress(time, duration);
+      currentPosition = startPosition + Vector3.Lerp(from, to, progress);
+      target.SetOffset(currentPosition);
+      if (!(progress < 1)) Complete();
+    }
+
+    protected override void OnFinish() {
+      if (!started) startPosition = target.offset3;
+      currentPosition = startPosition + to;
+      target.SetOffset(currentPosition);
     }
   }
 
@@ -46,12 +81,94 @@ namespace Core {
       this.offset = offset;
       this.delay = delay;
     }
+
+    // Jumps to a point of the drop (0: its start, 1: its end).
+    public void SetProgress(float progress) {
+      elapsed = delay + Mathf.Clamp01(progress) * duration;
+      running = progress > 0;
+    }
+
+    protected override void OnAttach() {
+      if (!running) elapsed = 0;
+    }
+
+    // After the delay, the vertical offset drops from `offset` to 0 over the duration (easing in).
+    public override void OnUpdate(float time, float dt) {
+      if (!initialized) {
+        initialized = true;
+        elapsed = 0;
+      }
+      elapsed += dt;
+      if (elapsed < delay) {
+        ApplyOffset(offset);
+        return;
+      }
+      running = true;
+      float progress = Progress(elapsed - delay, duration);
+      ApplyOffset(offset * (1 - progress * progress));
+      if (!(progress < 1)) {
+        running = false;
+        Complete();
+      }
+    }
+
+    protected override void OnFinish() {
+      running = false;
+      ApplyOffset(0);
+    }
+
+    private void ApplyOffset(float y) {
+      Vector2 current = target.offset3;
+      current.y = y;
+      target.SetOffset(current);
+    }
   }
 
   [System.Serializable]
   public sealed class ColorPalette : TweenBase {
     private string paletteName;
     public ColorPalette(string name) => paletteName = name;
+
+    // A named panel transition run over the effect's lifetime: "s_r", "s_l", "s_t", "s_b" slide the target in
+    // from the right/left/top/bottom edge of the screen; "o_r", "o_l", "o_t", "o_b" slide it out to that edge;
+    // "f_i" fades it in, "f_o" fades it out. Any other name (or none) only waits out the lifetime.
+    private Vector2 restOffset;
+    // The length of a transition added without a lifetime (AddEffect).
+    private const float DefaultTransitionTime = 0.3f;
+
+    protected override void OnAttach() {
+      restOffset = target.offset3;
+    }
+
+    public override void OnUpdate(float time, float dt) {
+      float lifetime = GetLifetime();
+      float progress = lifetime > 0 ? Progress(time, lifetime) : Progress(time, DefaultTransitionTime);
+      Apply(progress);
+      if (!(progress < 1)) Complete();
+    }
+
+    protected override void OnFinish() {
+      Apply(1);
+    }
+
+    private void Apply(float progress) {
+      if (paletteName == null || paletteName.Length != 3 || paletteName[1] != '_') return;
+      char kind = paletteName[0];
+      char side = paletteName[2];
+      if (kind == 'f') {
+        target.SetAlpha(side == 'i' ? progress : 1 - progress);
+        return;
+      }
+      if (kind != 's' && kind != 'o') return;
+      Vector2 edge = Vector2.zero;
+      if (side == 'r') edge.x = Screen.width;
+      else if (side == 'l') edge.x = -Screen.width;
+      else if (side == 't') edge.y = Screen.height;
+      else if (side == 'b') edge.y = -Screen.height;
+      float eased = 1 - (1 - progress) * (1 - progress);
+      float away = kind == 's' ? 1 - eased : eased;
+      target.SetOffset(restOffset + edge * away);
+    }
     [System.NonSerialized]
     private static Vector4 defaultTintValue = new Vector4((float) EmbeddedResourceLoader.bxn(6473), (float) EmbeddedResourceLoader.bxn(6477), (float) EmbeddedResourceLoader.bxn(6481), (float) EmbeddedResourceLoader.bxn(6485));
     [System.NonSerialized]
@@ -75,6 +192,29 @@ namespace Core {
     public OffsetLabelData(Vector3 offset, float duration) {
       this.offset = offset;
       this.duration = duration;
+    }
+
+    protected override void OnAttach() {
+      label = target as JText;
+      started = false;
+    }
+
+    // The label moves by the offset over the duration.
+    public override void OnUpdate(float time, float dt) {
+      if (!started) {
+        started = true;
+        startPosition = target.offset3;
+      }
+      float progress = Progress(time, duration);
+      currentPosition = startPosition + offset * progress;
+      target.SetOffset(currentPosition);
+      if (!(progress < 1)) Complete();
+    }
+
+    protected override void OnFinish() {
+      if (!started) startPosition = target.offset3;
+      currentPosition = startPosition + offset;
+      target.SetOffset(currentPosition);
     }
   }
 }

@@ -115,11 +115,11 @@ public partial class DFField : JObject
 		specialRoot.SetVisible(Int(97553) != 0);
 	}
 
-	public override void SetBoard(DFBoardMaster board) => boardMaster = board;
+	public virtual void SetBoard(DFBoardMaster board) => boardMaster = board;
 
-	public override tk2dSpriteCollectionData GetSpriteCollection() => frameSprite.GetCollection();
+	public virtual tk2dSpriteCollectionData GetSpriteCollection() => frameSprite.GetCollection();
 
-	public override void Display(string field, Vector2 menuSize)
+	public virtual void Display(string field, Vector2 menuSize)
 	{
 		SetPosition(basePosition);
 		fieldType = field;
@@ -275,7 +275,7 @@ public partial class DFField : JObject
 		layoutReady = Int(97977) != 0;
 	}
 
-	public override void SetLabel(string key, float scale, bool isStatic, float offsetY)
+	public virtual void SetLabel(string key, float scale, bool isStatic, float offsetY)
 	{
 		((JObject)labelSprite).ClearEffects();
 		labelSprite.PlayClip(key + Text(5067), SpriteCache.pub().__nf299791cddd3d6664f667084(key), Int(97981) != 0);
@@ -289,13 +289,13 @@ public partial class DFField : JObject
 		labelStatic = isStatic;
 	}
 
-	public override JAnimatedSprite GetLabelSprite() => labelSprite;
+	public virtual JAnimatedSprite GetLabelSprite() => labelSprite;
 
-	public override IEnumerator PlayIntroSequence() => new IntroRoutine(this).GetEnumerator();
+	public virtual IEnumerator PlayIntroSequence() => new IntroRoutine(this).GetEnumerator();
 
-	public override IEnumerator PlayOutroSequence() => new OutroRoutine(this).GetEnumerator();
+	public virtual IEnumerator PlayOutroSequence() => new OutroRoutine(this).GetEnumerator();
 
-	public override void UpdateBoardHighlight()
+	public virtual void UpdateBoardHighlight()
 	{
 		JObject mapRoot = boardMaster.GetMapRoot();
 		float height = frameSize.y;
@@ -307,23 +307,23 @@ public partial class DFField : JObject
 			mapRoot.SetPosition(new Vector4(Int(98029), Int(98033), Int(98037), height));
 	}
 
-	public override IEnumerator AnimateVisibility(bool visible) => new VisibilityRoutine(visible, this).GetEnumerator();
+	public virtual IEnumerator AnimateVisibility(bool visible) => new VisibilityRoutine(visible, this).GetEnumerator();
 
-	public override IEnumerator AnimateVisibilityWithCallback(bool visible, float delay, ICallable callback) => new CallbackRoutine(visible, delay, callback, this).GetEnumerator();
+	public virtual IEnumerator AnimateVisibilityWithCallback(bool visible, float delay, ICallable callback) => new CallbackRoutine(visible, delay, callback, this).GetEnumerator();
 
-	public override IEnumerator RunCharacterRoutine(DFBoardCharacter[] characters) => new CharacterRoutine(characters, this).GetEnumerator();
+	public virtual IEnumerator RunCharacterRoutine(DFBoardCharacter[] characters) => new CharacterRoutine(characters, this).GetEnumerator();
 
-	public override IEnumerator RunPulseRoutine() => new PulseRoutine(this).GetEnumerator();
+	public virtual IEnumerator RunPulseRoutine() => new PulseRoutine(this).GetEnumerator();
 
-	public override void AdjustBaseHeight(float factor)
+	public virtual void AdjustBaseHeight(float factor)
 	{
 		Vector2 baseSize = specialBase.GetUntrimmedDimensions();
 		specialRoot.SetPosition(new Vector4(Int(98041), Int(98045), Int(98049), (__n7eddc22b5fb2e3edcb7fbd4f().y - baseSize.y) * factor));
 	}
 
-	public override IEnumerator RunTimedPulseRoutine(float delay) => new TimedPulseRoutine(delay, this).GetEnumerator();
+	public virtual IEnumerator RunTimedPulseRoutine(float delay) => new TimedPulseRoutine(delay, this).GetEnumerator();
 
-	public override float GetHeightAboveBase()
+	public virtual float GetHeightAboveBase()
 	{
 		Vector2 size = specialBase.GetUntrimmedDimensions();
 		if (fieldType == Text(SpecialFieldAltKey))
@@ -331,17 +331,17 @@ public partial class DFField : JObject
 		return size.y - __n7eddc22b5fb2e3edcb7fbd4f().y;
 	}
 
-	public override IEnumerator RunFlashRoutine() => new FlashRoutine(this).GetEnumerator();
+	public virtual IEnumerator RunFlashRoutine() => new FlashRoutine(this).GetEnumerator();
 
-	public override IEnumerator RunTimedFlashRoutine(float delay) => new TimedFlashRoutine(delay, this).GetEnumerator();
+	public virtual IEnumerator RunTimedFlashRoutine(float delay) => new TimedFlashRoutine(delay, this).GetEnumerator();
 
-	public override IEnumerator RunBounceRoutine() => new BounceRoutine(this).GetEnumerator();
+	public virtual IEnumerator RunBounceRoutine() => new BounceRoutine(this).GetEnumerator();
 
-	public override JAnimatedSprite GetActiveSprite() => labelSprite;
+	public virtual JAnimatedSprite GetActiveSprite() => labelSprite;
 
-	public override IEnumerator RunGlowRoutine() => new GlowRoutine(this).GetEnumerator();
+	public virtual IEnumerator RunGlowRoutine() => new GlowRoutine(this).GetEnumerator();
 
-	public override void BeginFade()
+	public virtual void BeginFade()
 	{
 		if (!(brightness > Int(98061) - fadeDepth))
 			isRecovering = Int(98065) != 0;
@@ -354,7 +354,7 @@ public partial class DFField : JObject
 		}
 	}
 
-	public override void ResetFade()
+	public virtual void ResetFade()
 	{
 		recoverElapsed = Int(98085);
 		recoverFrom = brightness;
@@ -363,7 +363,7 @@ public partial class DFField : JObject
 		SetForcedUpdate(Int(98097) != 0);
 	}
 
-	public override void ApplyFadedColors()
+	public virtual void ApplyFadedColors()
 	{
 		isDimming = Int(98101) != 0;
 		isRecovering = Int(98105) != 0;
@@ -377,7 +377,7 @@ public partial class DFField : JObject
 		specialMark.SetColor(new Color(Int(98161) - fadeDepth, Int(98165) - fadeDepth, Int(98169) - fadeDepth));
 	}
 
-	public override void FadeToGray()
+	public virtual void FadeToGray()
 	{
 		isDimming = Int(98173) != 0;
 		isRecovering = Int(98177) != 0;
@@ -391,7 +391,7 @@ public partial class DFField : JObject
 		specialMark.SetColor(new Color(brightness, brightness, brightness));
 	}
 
-	public override void ResetColors()
+	public virtual void ResetColors()
 	{
 		isDimming = Int(98197) != 0;
 		isRecovering = Int(98201) != 0;

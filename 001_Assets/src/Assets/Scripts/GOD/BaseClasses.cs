@@ -26,7 +26,7 @@ public class JLine : JObject
     
     public override void OnStarted() { }
 
-    public override void ClearMesh()
+    public virtual void ClearMesh()
     {
         _lineMesh.Clear();
     }
@@ -36,7 +36,7 @@ public class JLine : JObject
         _meshRenderer.enabled = isVisible;
     }
 
-    public override void setOpacity(float opacity)
+    public virtual void setOpacity(float opacity)
     {
         if (!_lineMesh) return;
         Color[] colors = _lineMesh.colors; 
@@ -46,7 +46,7 @@ public class JLine : JObject
         _lineMesh.colors = colors;
     }
 
-    public override void BuildLine(Vector3[] locs, float thickness, Color color)
+    public virtual void BuildLine(Vector3[] locs, float thickness, Color color)
     {
         if (locs.Length < 2)
             return;
@@ -155,16 +155,17 @@ public class JMeter : JObject {
         SetForcedUpdate(false);
     }
 
-    public override float GetMaxValue() => maxValue;
-    public override float GetCurrentValue() => currentValue;
-    public override void SetValue(float value)
+    public virtual float GetMaxValue() => maxValue;
+    public virtual float GetCurrentValue() => currentValue;
+    public virtual void __n843c31b0edd6b40adaecd13c(float value) => SetValue(value);
+    public virtual void SetValue(float value)
     {
         maxValue = value;
         if (_stepMode) ApplyValue(_stepOld);
         else ApplyValue(currentValue);
     }
 
-    public override void ShiftTarget(float value, float time)
+    public virtual void ShiftTarget(float value, float time)
     {
         if (_stepMode)
             AnimateTo(_stepNew + value, time);
@@ -172,7 +173,7 @@ public class JMeter : JObject {
             AnimateTo(currentValue + value, time);
     }
 
-    public override void AnimateTo(float value, float time)
+    public virtual void AnimateTo(float value, float time)
     {
         
         if (time == 0)
@@ -205,7 +206,7 @@ public class JMeter : JObject {
 
     public override void OnTick(float deltaTime)
     {
-        if (GetAnimatorVector().y == 2)
+        if (GetScaledSize().y == 2)
             return;
 
         var stepVal = currentValue;
@@ -235,7 +236,7 @@ public class JMeter : JObject {
         ApplyValue(stepVal);
     }
 
-    protected override void ApplyValue(float value)
+    protected virtual void ApplyValue(float value)
     {
         
     }

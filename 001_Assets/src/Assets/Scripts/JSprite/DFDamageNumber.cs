@@ -64,7 +64,7 @@ public class DFDamageNumber : JObject {
         alphaKeys[EmbeddedResourceLoader.bxn(56429)] = new Keyframe(EmbeddedResourceLoader.bxn(56433), EmbeddedResourceLoader.bxn(56437), EmbeddedResourceLoader.bxn(56441), EmbeddedResourceLoader.bxn(56445));
         alphaCurve = new AnimationCurve(alphaKeys);
     }
-    public override void ApplyValue(int value, string style, string suffixName) {
+    public virtual void ApplyValue(int value, string style, string suffixName) {
         if (currentValue == value && currentStyle == style) { return; }
         currentValue = value;
         currentStyle = style;
@@ -203,23 +203,23 @@ public class DFDamageNumber : JObject {
         currentValue = value - EmbeddedResourceLoader.bxn(56745);
         ApplyValue(value, currentStyle, currentSuffix);
     }
-    public override void SetColor(Color color) {
+    public virtual void SetColor(Color color) {
         digitColor = color;
     }
-    public override void ResetPosition() {
+    public virtual void ResetPosition() {
         isPlaying = EmbeddedResourceLoader.bxn(56749) != 0;
         SetOffset(new Vector2(EmbeddedResourceLoader.bxn(56753), EmbeddedResourceLoader.bxn(56757)));
     }
-    public override void Play() {
+    public virtual void Play() {
         Play(EmbeddedResourceLoader.bxn(56761) != 0, baseScale, EmbeddedResourceLoader.bxn(56765) != 0, null);
     }
-    public override void Play(bool shortPlay) {
+    public virtual void Play(bool shortPlay) {
         Play(shortPlay, baseScale, EmbeddedResourceLoader.bxn(56769) != 0, null);
     }
-    public override void Play(ICallable onFinished) {
+    public virtual void Play(ICallable onFinished) {
         Play(EmbeddedResourceLoader.bxn(56773) != 0, baseScale, EmbeddedResourceLoader.bxn(56777) != 0, onFinished);
     }
-    public override void Play(bool shortPlay, Vector3 scale, bool keepAlpha, ICallable onFinished) {
+    public virtual void Play(bool shortPlay, Vector3 scale, bool keepAlpha, ICallable onFinished) {
         finishedCallback = onFinished;
         isShortPlay = shortPlay;
         isAlphaLocked = keepAlpha;
@@ -229,13 +229,13 @@ public class DFDamageNumber : JObject {
         if (!(isAlphaLocked)) { SetAlpha(EmbeddedResourceLoader.bxn(56789)); }
         SetForcedUpdate(EmbeddedResourceLoader.bxn(56793) != 0);
     }
-    public override void Clear() {
+    public virtual void Clear() {
         currentValue = EmbeddedResourceLoader.bxn(56797);
         isCounting = EmbeddedResourceLoader.bxn(56801) != 0;
         isPlaying = EmbeddedResourceLoader.bxn(56805) != 0;
         SetVisible(EmbeddedResourceLoader.bxn(56809) != 0);
     }
-    public override void CountTo(int target, float duration, string style) {
+    public virtual void CountTo(int target, float duration, string style) {
         style = SecondaryResourceLoader.bxs(96453);
         if (isCounting) { if (countTarget == target) { if (style == currentStyle) { return; } } }
         if (!(isCounting) && currentValue == target && style == currentStyle) { return; }

@@ -12,7 +12,7 @@ using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
 public partial class DFLobbyMaster : JObject
 {
-	public override void RefreshLayout (bool a)
+	public virtual void RefreshLayout (bool a)
 	{
 		DFLobbyMaster tcf = this;
 		int[] columns = new int[EmbeddedResourceLoader.GetInt (129087)];
@@ -199,19 +199,19 @@ public partial class DFLobbyMaster : JObject
 		BoardCharacters [tcg.Index].SetClickHandler (new CompilerGenerated.VoidCallback (new ItemClickHandler (tcg, this).OnItemClicked));
 	}
 
-	public override void SetLeadCharacterVisible (bool a)
+	public virtual void SetLeadCharacterVisible (bool a)
 	{
 		BoardCharacters [EmbeddedResourceLoader.GetInt (129640)].SetVisible (a);
 	}
 
-	public override void CheckRunningSkill ()
+	public virtual void CheckRunningSkill ()
 	{
 		if (BoardCharacters [EmbeddedResourceLoader.GetInt (129644)].HasRunningSkill ()) {
 			BoardCharacters [EmbeddedResourceLoader.GetInt (129648)].NotifyRunningSkill ();
 		}
 	}
 
-	public override void SetLeadCharacter (string a)
+	public virtual void SetLeadCharacter (string a)
 	{
 		SpriteCache.GetInstance ().Preload (a);
 		BoardCharacters [EmbeddedResourceLoader.GetInt (129652)].LoadCharacterSprite (a);
@@ -219,24 +219,24 @@ public partial class DFLobbyMaster : JObject
 		BoardCharacters [EmbeddedResourceLoader.GetInt (129660)].SetScale (EmbeddedResourceLoader.GetInt (129664));
 	}
 
-	public override void OpenStatusPanel (TutorialStep a)
+	public virtual void OpenStatusPanel (TutorialStep a)
 	{
 		OpenStatusPanel (a, SecondaryResourceLoader.GetString (110686));
 	}
 
-	public override void OpenStatusPanel (TutorialStep a, string b)
+	public virtual void OpenStatusPanel (TutorialStep a, string b)
 	{
 		statusPanel.SetParty (a);
 		PushPanel (new CompilerGenerated.VoidCallback (this.CloseStatusPanel), new CompilerGenerated.AssetsLoadedCallable (this.ShowTeamHeroes));
 		statusPanel.ShowPartyView (b);
 	}
 
-	public override void OpenSoulPanel (TutorialStep a)
+	public virtual void OpenSoulPanel (TutorialStep a)
 	{
 		OpenSoulPanel (a, SecondaryResourceLoader.GetString (110686));
 	}
 
-	public override void OpenSoulPanel (TutorialStep a, string b)
+	public virtual void OpenSoulPanel (TutorialStep a, string b)
 	{
 		statusPanel.SetParty (a);
 		DFLobbyMaster tcf = this;
@@ -250,7 +250,7 @@ public partial class DFLobbyMaster : JObject
 		RefreshLayout (EmbeddedResourceLoader.GetInt (129668) != 0);
 	}
 
-	public override void OpenFusionPanel (string a, TutorialStep b, string d)
+	public virtual void OpenFusionPanel (string a, TutorialStep b, string d)
 	{
 		DFLobbyMaster tcf = this;
 		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.LoadLobbyData), new CompilerGenerated.AssetsLoadedCallable (this.StartEquipRoutine));
@@ -268,7 +268,7 @@ public partial class DFLobbyMaster : JObject
 		return new RefreshRoutine2 (this).GetEnumerator ();
 	}
 
-	public override void BeginConnect (string a, TutorialStep b)
+	public virtual void BeginConnect (string a, TutorialStep b)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ConnectCoroutine (a, b));
@@ -279,14 +279,14 @@ public partial class DFLobbyMaster : JObject
 		return new ConnectGenerator (a, b, this).GetEnumerator ();
 	}
 
-	public override void RefreshFusion (string a, TutorialStep b)
+	public virtual void RefreshFusion (string a, TutorialStep b)
 	{
 		statusPanel.SetParty (b);
 		statusPanel.ShowPartyView (SecondaryResourceLoader.GetString (110686));
 		fusionPanel.Refresh (SecondaryResourceLoader.GetString (110686));
 	}
 
-	public override void BeginCleanup (string a, TutorialStep b)
+	public virtual void BeginCleanup (string a, TutorialStep b)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.CleanupCoroutine (a, b));
@@ -297,7 +297,7 @@ public partial class DFLobbyMaster : JObject
 		return new CleanupGenerator (b, this).GetEnumerator ();
 	}
 
-	public override void ApplyConfig (TutorialStep a, bool b)
+	public virtual void ApplyConfig (TutorialStep a, bool b)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ApplyConfigCoroutine (a, b));
@@ -308,7 +308,7 @@ public partial class DFLobbyMaster : JObject
 		return new ApplyConfigRoutine (a, b, this).GetEnumerator ();
 	}
 
-	public override void SelectHero (TutorialStep a)
+	public virtual void SelectHero (TutorialStep a)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.HeroSelectCoroutine (a));
@@ -319,7 +319,7 @@ public partial class DFLobbyMaster : JObject
 		return new HeroSelectRoutine (a, this).GetEnumerator ();
 	}
 
-	public override void RemoveHero (TutorialStep a)
+	public virtual void RemoveHero (TutorialStep a)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.HeroRemoveCoroutine (a));
@@ -330,7 +330,7 @@ public partial class DFLobbyMaster : JObject
 		return new HeroRemoveRoutine (a, this).GetEnumerator ();
 	}
 
-	public override void MoveHero (TutorialStep a)
+	public virtual void MoveHero (TutorialStep a)
 	{
 		DFLobbyMaster tcf = this;
 		tcf.StartCoroutine_Auto (tcf.HeroMoveCoroutine (a));
@@ -341,7 +341,7 @@ public partial class DFLobbyMaster : JObject
 		return new HeroMoveRoutine (a, this).GetEnumerator ();
 	}
 
-	public override void BeginChat (string a, string b)
+	public virtual void BeginChat (string a, string b)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ChatCoroutine (a, b));
@@ -397,12 +397,12 @@ public partial class DFLobbyMaster : JObject
 		RefreshLayout (EmbeddedResourceLoader.GetInt (129672) != 0);
 	}
 
-	public override void ConnectLobby ()
+	public virtual void ConnectLobby ()
 	{
 		this.ConnectLobby ((string)null);
 	}
 
-	public override void ConnectLobby (string a)
+	public virtual void ConnectLobby (string a)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.ConnectLobbyCoroutine (a));
@@ -457,7 +457,7 @@ public partial class DFLobbyMaster : JObject
 		return new FusionRoutine (this).GetEnumerator ();
 	}
 
-	public override void SendChat (string a)
+	public virtual void SendChat (string a)
 	{
 		DFLobbyMaster tcf = this;
 		tcf.StartCoroutine_Auto (tcf.SendChatCoroutine (a));
@@ -507,7 +507,7 @@ public partial class DFLobbyMaster : JObject
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.BoardCoroutine ());
 	}
 
-	public override void SetCloseBadgeVisible (bool a)
+	public virtual void SetCloseBadgeVisible (bool a)
 	{
 		closeButton.FindChild (SecondaryResourceLoader.GetString (150203)).SetVisible (a);
 	}
@@ -517,7 +517,7 @@ public partial class DFLobbyMaster : JObject
 		return new BoardRoutine (this).GetEnumerator ();
 	}
 
-	public override void StartReward ()
+	public virtual void StartReward ()
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.RewardCoroutine ());
@@ -591,7 +591,7 @@ public partial class DFLobbyMaster : JObject
 		previewPanel.RefreshCostumes (a);
 	}
 
-	public override void PlaceTokens (TutorialStep a)
+	public virtual void PlaceTokens (TutorialStep a)
 	{
 		DFLobbyMaster tcf = this;
 		Coroutine coroutine = tcf.StartCoroutine_Auto (tcf.PlaceTokensCoroutine (a));
@@ -613,7 +613,7 @@ public partial class DFLobbyMaster : JObject
 		return new CollectAnimationsRoutine (this).GetEnumerator ();
 	}
 
-	public override void BeginLeave (TutorialStep a)
+	public virtual void BeginLeave (TutorialStep a)
 	{
 		DFLobbyMaster tcf = this;
 		tcf.StartCoroutine_Auto (tcf.LeaveCoroutine (a));

@@ -116,7 +116,7 @@ public partial class DFEventController : JObject
 
     private IEnumerator ResultRoutine() => new ResultRoutineBody(this).GetEnumerator();
 
-    public override void OnEventEnter()
+    public virtual void OnEventEnter()
     {
         this.StartCoroutine_Auto(this.CreateTimedCallbackRoutine(Core.EmbeddedResourceLoader.ReadFloat(73706), new CompilerGenerated.VoidCallback(this.PlayTrackFour)));
         DFMonster[] array = this.boardMaster.GetMonsters();
@@ -148,17 +148,17 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator EnterRoutine() => new EnterRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator EnterRoutine() => new EnterRoutineBody(this).GetEnumerator();
 
-    public override void OnEventPlay()
+    public virtual void OnEventPlay()
     {
         DFAudioPlayer.GetInstance().PlayMusic(Core.SecondaryResourceLoader.ReadString(6357), Core.EmbeddedResourceLoader.ReadInt(73794), Core.EmbeddedResourceLoader.ReadFloat(73798), Core.EmbeddedResourceLoader.ReadInt(73802) != 0);
         this.boardMaster.SetCanSwap(Core.EmbeddedResourceLoader.ReadInt(73806) != 0);
     }
 
-    public override IEnumerator PlayRoutine() => new ApplyBoardEffectRoutine(this).GetEnumerator();
+    public virtual IEnumerator PlayRoutine() => new ApplyBoardEffectRoutine(this).GetEnumerator();
 
-    public override void OnEventHighlight()
+    public virtual void OnEventHighlight()
     {
         DFMonster[] monsters = this.boardMaster.GetMonsters();
         monsters[Core.EmbeddedResourceLoader.ReadInt(73810)].SetLooping();
@@ -172,9 +172,9 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator HighlightRoutine() => new HighlightRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator HighlightRoutine() => new HighlightRoutineBody(this).GetEnumerator();
 
-    public override void OnEventBegin()
+    public virtual void OnEventBegin()
     {
         DFAudioPlayer.GetInstance().PlayMusic(Core.SecondaryResourceLoader.ReadString(6357), Core.EmbeddedResourceLoader.ReadInt(73826), Core.EmbeddedResourceLoader.ReadFloat(73830), Core.EmbeddedResourceLoader.ReadInt(73834) != 0);
         this.boardMaster.SetCanUseSkill(Core.EmbeddedResourceLoader.ReadInt(73838) != 0);
@@ -188,9 +188,9 @@ public partial class DFEventController : JObject
         DFNetwork.GetInstance().RequestUrlCoroutine(Core.SecondaryResourceLoader.ReadString(15790), Core.EmbeddedResourceLoader.ReadInt(73858), null, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(this.SetPendingTarget));
     }
 
-    public override IEnumerator BeginRoutine() => new BeginRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator BeginRoutine() => new BeginRoutineBody(this).GetEnumerator();
 
-    public override void OnEventRefresh()
+    public virtual void OnEventRefresh()
     {
         DFMonster[] monsters = this.boardMaster.GetMonsters();
         for (int j = Core.EmbeddedResourceLoader.ReadInt(73862); j < monsters.Length; j += Core.EmbeddedResourceLoader.ReadInt(73870))
@@ -203,7 +203,7 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator RefreshRoutine() => new RefreshRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator RefreshRoutine() => new RefreshRoutineBody(this).GetEnumerator();
 
     private void StartPendingAction()
     {
@@ -220,9 +220,9 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator ConfirmRoutine() => new ConfirmRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator ConfirmRoutine() => new ConfirmRoutineBody(this).GetEnumerator();
 
-    public override void OnEventConfirm()
+    public virtual void OnEventConfirm()
     {
         DFAudioPlayer.GetInstance().PlayMusic(Core.SecondaryResourceLoader.ReadString(6357), Core.EmbeddedResourceLoader.ReadInt(73874), Core.EmbeddedResourceLoader.ReadFloat(73878), Core.EmbeddedResourceLoader.ReadInt(73882) != 0);
         this.boardMaster.SetCanUseSkill(Core.EmbeddedResourceLoader.ReadInt(73886) != 0);
@@ -232,9 +232,9 @@ public partial class DFEventController : JObject
         this.boardMaster.GetController().GetInputHandler().Reset();
     }
 
-    public override IEnumerator CancelRoutine() => new CancelRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator CancelRoutine() => new CancelRoutineBody(this).GetEnumerator();
 
-    public override void OnEventFade()
+    public virtual void OnEventFade()
     {
         DFMonster[] monsters = this.boardMaster.GetMonsters();
         for (int k = Core.EmbeddedResourceLoader.ReadInt(73902); k < monsters.Length; k += Core.EmbeddedResourceLoader.ReadInt(73910))
@@ -247,9 +247,9 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator FadeOutRoutine() => new FadeCharactersRoutine(this).GetEnumerator();
+    public virtual IEnumerator FadeOutRoutine() => new FadeCharactersRoutine(this).GetEnumerator();
 
-    public override IEnumerator OnEventResolve()
+    public virtual IEnumerator OnEventResolve()
     {
         int tickId = this.NextTickId();
         int step = this.eventData.GetStepIndex();
@@ -308,7 +308,7 @@ public partial class DFEventController : JObject
         return result;
     }
 
-    public override void OnEventChoice(int a)
+    public virtual void OnEventChoice(int a)
     {
         if (this.eventData.GetStepIndex() == Core.EmbeddedResourceLoader.ReadInt(74038))
         {
@@ -329,7 +329,7 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override void OnEventDismiss()
+    public virtual void OnEventDismiss()
     {
         DFAudioPlayer.GetInstance().PlayMusic(Core.SecondaryResourceLoader.ReadString(6357), Core.EmbeddedResourceLoader.ReadInt(74054), Core.EmbeddedResourceLoader.ReadFloat(74058), Core.EmbeddedResourceLoader.ReadInt(74062) != 0);
         this.boardMaster.SetCanUseSkill(Core.EmbeddedResourceLoader.ReadInt(74066) != 0);
@@ -344,9 +344,9 @@ public partial class DFEventController : JObject
         DFNetwork.GetInstance().RequestUrlCoroutine(Core.SecondaryResourceLoader.ReadString(11008), Core.EmbeddedResourceLoader.ReadInt(74090), null, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(this.SetSecondaryTarget));
     }
 
-    public override IEnumerator DismissRoutine() => new DimBoardRoutine(this).GetEnumerator();
+    public virtual IEnumerator DismissRoutine() => new DimBoardRoutine(this).GetEnumerator();
 
-    public override void OnEventClose()
+    public virtual void OnEventClose()
     {
         DFMonster[] monsters = this.boardMaster.GetMonsters();
         for (int l = Core.EmbeddedResourceLoader.ReadInt(74094); l < monsters.Length; l += Core.EmbeddedResourceLoader.ReadInt(74102))
@@ -359,13 +359,13 @@ public partial class DFEventController : JObject
         }
     }
 
-    public override IEnumerator CloseRoutine() => new CloseRoutineBody(this).GetEnumerator();
+    public virtual IEnumerator CloseRoutine() => new CloseRoutineBody(this).GetEnumerator();
 
-    public override IEnumerator ReleaseRoutine() => new AnimateSealRoutine(this).GetEnumerator();
+    public virtual IEnumerator ReleaseRoutine() => new AnimateSealRoutine(this).GetEnumerator();
 
     private IEnumerator SpriteResetRoutine() => new RestoreBoardRoutine(this).GetEnumerator();
 
-    public override void OnEventSelect(int a)
+    public virtual void OnEventSelect(int a)
     {
         if (this.eventData.GetStepIndex() != Core.EmbeddedResourceLoader.ReadInt(74106))
         {

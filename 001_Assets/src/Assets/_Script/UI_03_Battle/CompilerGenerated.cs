@@ -2,7 +2,7 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 
-public class CompilerGenerated
+namespace CompilerGenerated
 {
 	internal sealed class Callback : ICallable
 	{

@@ -61,17 +61,17 @@ public partial class DFPerfectController : JObject
 	{
 	}
 
-	public override void SetBoard(DFBoardMaster board)
+	public virtual void SetBoard(DFBoardMaster board)
 	{
 		boardMaster = board;
 	}
 
-	public override void SetReady(bool ready)
+	public virtual void SetReady(bool ready)
 	{
 		isReady = ready;
 	}
 
-	public override void Setup()
+	public virtual void Setup()
 	{
 		if (markers == null)
 		{
@@ -105,7 +105,7 @@ public partial class DFPerfectController : JObject
 		isReady = false;
 	}
 
-	public override IEnumerator RunPerfectRound(DFTarget target)
+	public virtual IEnumerator RunPerfectRound(DFTarget target)
 	{
 		return new PerfectRoundRoutine(target, this).GetEnumerator();
 	}
@@ -115,7 +115,7 @@ public partial class DFPerfectController : JObject
 		return new MoveCharacterRoutine(character, target, duration, destination, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunDefaultRound(DFTarget target)
+	public virtual IEnumerator RunDefaultRound(DFTarget target)
 	{
 		return new DefaultRoundRoutine(target, this).GetEnumerator();
 	}
@@ -135,12 +135,12 @@ public partial class DFPerfectController : JObject
 		return new RotateRoutine2(speed, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunTargets(DFTarget[] targets)
+	public virtual IEnumerator RunTargets(DFTarget[] targets)
 	{
 		return new TargetsRoutine(targets, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunSingleTarget(DFTarget target)
+	public virtual IEnumerator RunSingleTarget(DFTarget target)
 	{
 		return new SingleTargetRoutine(target, this).GetEnumerator();
 	}
@@ -150,7 +150,7 @@ public partial class DFPerfectController : JObject
 		return new SkillRoundRoutine(target, power, isPerfect, amount, isFinal, counters, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunAllTargets(DFTarget[] targets)
+	public virtual IEnumerator RunAllTargets(DFTarget[] targets)
 	{
 		return new AllTargetsRoutine(targets, this).GetEnumerator();
 	}
@@ -160,7 +160,7 @@ public partial class DFPerfectController : JObject
 		return new IndexedRoundRoutine(slot, isPerfect, targets, amount, flags, counters, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunHit(DFTarget target)
+	public virtual IEnumerator RunHit(DFTarget target)
 	{
 		return new HitRoutine(target, this).GetEnumerator();
 	}
@@ -170,7 +170,7 @@ public partial class DFPerfectController : JObject
 		return new HighlightRoutine(slot, target, this).GetEnumerator();
 	}
 
-	public override IEnumerator RunCleanup(DFTarget[] targets)
+	public virtual IEnumerator RunCleanup(DFTarget[] targets)
 	{
 		return new CleanupRoutine(targets, this).GetEnumerator();
 	}
@@ -211,7 +211,7 @@ public partial class DFPerfectController : JObject
 		}
 	}
 
-	public override void ReleaseMarkers()
+	public virtual void ReleaseMarkers()
 	{
 		if (markers != null)
 		{

@@ -158,9 +158,19 @@ public class DFGame : JObject
 		return new DFGame.RefreshCoroutine(this).GetEnumerator();
 	}
 
+	public virtual IEnumerator __n17fe3a39eabb7d60ae4c9e76()
+	{
+		return RefreshRoutine();
+	}
+
 	public virtual IEnumerator ConnectRoutine(string param_)
 	{
 		return new DFGame.ConnectCoroutine(param_, this).GetEnumerator();
+	}
+
+	public virtual IEnumerator __nf4078feff3099697b696ac32(string param_)
+	{
+		return ConnectRoutine(param_);
 	}
 
 	public virtual IEnumerator DownloadRoutine(TutorialStep step_, string name_)
@@ -191,6 +201,11 @@ public class DFGame : JObject
 	public virtual IEnumerator ListRoutine(TutorialTrack track_, List<string> names_)
 	{
 		return new DFGame.ListCoroutine(track_, names_, this).GetEnumerator();
+	}
+
+	public virtual IEnumerator ReceiveListRoutine(TutorialTrack track_, List<string> names_)
+	{
+		return ListRoutine(track_, names_);
 	}
 
 	public virtual IEnumerator LoadFlaggedRoutine(StepRecord record_, string name_, bool flag_)
@@ -305,7 +320,7 @@ public class DFGame : JObject
 
 	private void LoadGameData()
 	{
-		Boo.Lang.ICallable clearCaches = new CompilerGenerated.ScriptHandler(ClearSpriteCaches);
+		Boo.Lang.ICallable clearCaches = new CompilerGenerated.ScriptHandler(ResolvePath);
 		string firstValue = CallForString(clearCaches, 106225, 131785);
 		string secondValue = CallForString(clearCaches, 106233, 131800);
 		GameConfig.rkb().__nc555eab45d08845ae9f10d45(firstValue, secondValue);
@@ -505,6 +520,35 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 4: goto resume4;
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().ShowLoading();
+				if (string.IsNullOrEmpty(DFNetwork.GetInstance().GetPlayerId()))
+				{
+					Owner.LoadGameData();
+					DFOverlay.GetInstance().HideLoading();
+					Owner.lobby_master_.SetVisible(false);
+					Owner.monster_master_.SetVisible(false);
+					Owner.new_asset_master_.SetVisible(true);
+					return Yield(4, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadLocalRecords()));
+				}
+				return Yield(2, DFNetwork.GetInstance().SyncProgress(new CompilerGenerated.ErrorCallback(Owner.HandleLoadError)));
+			resume2:
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.MenuRoutine()));
+			resume3:
+				DFOverlay.GetInstance().HideLoading();
+				return Yield(4, Owner.StartCoroutine_Auto(Owner.StartupRoutine()));
+			resume4:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -535,6 +579,23 @@ public class DFGame : JObject
 			public StartupIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.BuildLobby()));
+			resume2:
+				Owner.lobby_master_.RefreshLobby();
+				ScreenTracker.GetInstance().PushScreen("Lobby");
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -571,6 +632,37 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().ShowLoading();
+				Owner.ClearSpriteCaches();
+				Keys = DFGame.JSON_KEYS;
+				Flag = true;
+				for (Index = 0; Index < Keys.Length; Index++)
+				{
+					if (Keys[Index] != null && string.IsNullOrEmpty(Owner.ResolvePath(Keys[Index])))
+					{
+						Debug.LogWarning("missing game data: " + Keys[Index]);
+						Flag = false;
+					}
+				}
+				Owner.LoadGameData();
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.MenuRoutine()));
+			resume2:
+				DFOverlay.GetInstance().HideLoading();
+				if (!Flag)
+				{
+					DFTitleScreen.json_data_downloaded_ = false;
+				}
+				Owner.lobby_master_.RefreshLobby();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -604,6 +696,24 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Result = new DFGame.CallbackResult();
+				DFNetwork.GetInstance().RequestSlotStatusCoroutine(DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFGame.PackagesCallback(Owner, Result).HandlePackages));
+			resume2:
+				if (!Result.HasResult)
+				{
+					return YieldDefault(2);
+				}
+				Flag = RuntimeServices.EqualityOperator(Result.Result, null);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -632,6 +742,22 @@ public class DFGame : JObject
 			public RefreshIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.MenuRoutine()));
+			resume2:
+				if (Owner.lobby_master_.IsActiveAndVisible())
+				{
+					Owner.lobby_master_.RefreshLobby();
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -667,6 +793,24 @@ public class DFGame : JObject
 			{
 				this.Path = path;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunExitSequence()));
+			resume2:
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Path, Path != null, null, null, false)));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -709,6 +853,22 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(false);
+				Owner.new_asset_master_.SetReshowFlag(false);
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(new int[] { Asset.GetId() }, false, Name)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -743,6 +903,22 @@ public class DFGame : JObject
 			{
 				this.Indices = indices;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(false);
+				Owner.new_asset_master_.SetReshowFlag(Indices.Length > 1);
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(Indices, false, null)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -785,6 +961,18 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadFlaggedRoutine(Asset, Name, false)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -826,6 +1014,21 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.lobby_master_.HideSecondaryPanels();
+				Owner.ClearSpriteCaches();
+				Owner.lobby_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadSpriteRoutine(Asset, Name)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -860,6 +1063,21 @@ public class DFGame : JObject
 			{
 				this.Asset = asset;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.lobby_master_.HideSecondaryPanels();
+				Owner.lobby_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterFromSession(Asset)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -901,6 +1119,21 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Names = names;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.lobby_master_.HideSecondaryPanels();
+				Owner.lobby_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterFromGuildHunt(Asset, Names)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -949,6 +1182,24 @@ public class DFGame : JObject
 				this.Flag = flag;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (DFLoadingScreen.GetInstance() != null)
+				{
+					DFLoadingScreen.GetInstance().ShowNext();
+				}
+				Owner.monster_master_.SetVisible(true);
+				Owner.monster_master_.SetStoryActive(Flag);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterDungeon(Asset, Name)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -990,6 +1241,18 @@ public class DFGame : JObject
 				this.SecondFlag = secondFlag;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunBoardUpdateRoutine(FirstFlag, SecondFlag)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1024,6 +1287,21 @@ public class DFGame : JObject
 			{
 				this.Asset = asset;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(false);
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecord(Asset)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1066,6 +1344,22 @@ public class DFGame : JObject
 				this.Names = names;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				for (State = 0; State < Names.Count; State++)
+				{
+					SpriteCache.pub().__n452ba1ddef80246c48be7690(Names[State]);
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.ListRoutine(Asset, Names)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1094,6 +1388,18 @@ public class DFGame : JObject
 			public PrecacheIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.LoadSpriteAnimations()));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1148,6 +1454,25 @@ public class DFGame : JObject
 				this.FlagC = flagC;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.DualFlagRoutine(FlagA, FlagB)));
+			resume2:
+				if (!FlagC)
+				{
+					return YieldDefault(1);
+				}
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(Name)));
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1188,6 +1513,19 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Name = name;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.JoinChannel(Asset, Name)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1230,6 +1568,22 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Name, false, Asset, null, true)));
+			resume2:
+				Owner.lobby_master_.OpenStatusPanel(Asset, Name);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1264,6 +1618,21 @@ public class DFGame : JObject
 			{
 				this.Asset = asset;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadModelRoutine(Asset)));
+			resume2:
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.ValueRoutine(Asset)));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1305,6 +1674,21 @@ public class DFGame : JObject
 				this.FlagA = flagA;
 				this.FlagB = flagB;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunSlideRoutine(FlagA)));
+			resume2:
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.monster_master_.RunFadeRoutine(FlagB)));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1365,6 +1749,25 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.DualFlagRoutine(FlagA, FlagB)));
+			resume2:
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(false);
+				Owner.new_asset_master_.SetReshowFlag(Count > 1);
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(Indices, Count > 1, Name)));
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1399,6 +1802,20 @@ public class DFGame : JObject
 			{
 				this.Asset = asset;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(null)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1457,6 +1874,27 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Indices = new int[Assets.Length];
+				for (Index = 0; Index < Assets.Length; Index++)
+				{
+					Indices[Index] = Assets[Index].GetId();
+				}
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(false);
+				Owner.new_asset_master_.SetReshowFlag(Count > 1);
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(Indices, Flag, Name)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1498,6 +1936,23 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				if (!string.IsNullOrEmpty(Name))
+				{
+					DFOverlay.GetInstance().ShowMessage(Name, new string[0], null);
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(null)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1532,6 +1987,19 @@ public class DFGame : JObject
 			{
 				this.Name = name;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.StartLoading(Name)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1568,6 +2036,20 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadItemRoutine(Asset)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1602,6 +2084,30 @@ public class DFGame : JObject
 			{
 				this.Value = value;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Value is StepRecord)
+				{
+					return Yield(2, Owner.StartCoroutine_Auto(Owner.UnloadSpriteRoutine((StepRecord)Value, null)));
+				}
+				if (Value is SessionRecord)
+				{
+					return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadItemRoutine((SessionRecord)Value)));
+				}
+				if (Value is TutorialTrack)
+				{
+					return Yield(2, Owner.StartCoroutine_Auto(Owner.ListRoutine((TutorialTrack)Value, new List<string>())));
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(Value as string)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1638,6 +2144,20 @@ public class DFGame : JObject
 				this.Name = name;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(Name)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1673,6 +2193,20 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				Owner.new_asset_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.ShowRecordDetails()));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1701,6 +2235,22 @@ public class DFGame : JObject
 			public ShutdownIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(false);
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.RefreshRoutine()));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1737,6 +2287,21 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.UnloadSpriteRoutine(Asset, null)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1765,6 +2330,21 @@ public class DFGame : JObject
 			public ClearIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				Owner.new_asset_master_.OnDispose();
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadRoutine()));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1795,6 +2375,19 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				PlayerPrefs.Save();
+				return Yield(2, DFNetwork.GetInstance().SyncProgress(null));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1823,6 +2416,21 @@ public class DFGame : JObject
 			public ResetStateIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.ClearSpriteCaches();
+				DFTitleScreen.json_data_downloaded_ = false;
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.SaveRoutine()));
+			resume2:
+				Application.LoadLevel("SceneTitle");
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1859,6 +2467,23 @@ public class DFGame : JObject
 				this.Count = count;
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = 0;
+			resume2:
+				if (State >= Count)
+				{
+					return YieldDefault(1);
+				}
+				State++;
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunRetryRoutine(false, State)));
+			}
 		}
 	}
 
@@ -1888,6 +2513,19 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Owner.monster_master_.SetLocked(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.PlayHideSequence()));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1916,6 +2554,19 @@ public class DFGame : JObject
 			public ResumeIterator(DFGame owner)
 			{
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.PlayRevealSequence()));
+			resume2:
+				Owner.monster_master_.SetLocked(false);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1955,6 +2606,27 @@ public class DFGame : JObject
 			{
 				this.Name = name;
 				this.Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Flag = false;
+				StartTime = Time.realtimeSinceStartup;
+				Delay = DFGame.WEB_WAIT_MAX_DURATION;
+				Application.OpenURL(Name);
+				return Yield(2, new WaitForSeconds(DFGame.LOAD_BUFFER_DURATION));
+			resume2:
+				if (Time.realtimeSinceStartup - StartTime < Delay)
+				{
+					return YieldDefault(2);
+				}
+				Flag = true;
+				return YieldDefault(1);
 			}
 		}
 	}

@@ -9,19 +9,19 @@ public class JTimer : JDynamicText
 	ICallable timeup_callback_ ;
 	DateTime date_time_ ;
 
-	public override void SetEndTime(DateTime time)
+	public virtual void SetEndTime(DateTime time)
 	{
 		date_time_ = time ;
 		if (IsActiveAndVisible()) OnTick(0f) ;
 		SetForcedUpdate(false) ;
 	}
 
-	public override void Reset()
+	public virtual void Reset()
 	{
 		SetForcedUpdate(false) ;
 	}
 
-	public override void SetTimeoutCallback(ICallable callback)
+	public virtual void SetTimeoutCallback(ICallable callback)
 	{
 		timeup_callback_ = callback ;
 	}
@@ -40,7 +40,13 @@ public class JTimer : JDynamicText
 		else if (timeup_callback_ != null) timeup_callback_.Call(new object[] { time_span.Seconds, false }) ;
 		if (use_hours_) text = string.Format("{0:00}:{1:00}:{2:00}", time_span.Hours+time_span.Days*24, time_span.Minutes, time_span.Seconds) ;
 		else text = string.Format("{0:00}:{1:00}", time_span.Minutes, time_span.Seconds) ;
-		if (GetSuffix() != null && GetSuffix().Length > 0) SetStringCode(GetSuffix(), new string[] { text }) ;
+		if (GetStringCode() != null && GetStringCode().Length > 0) SetStringCode(GetStringCode(), new string[] { text }) ;
 		else SetText(text) ;
 	}
+
+	public override void SetCallback(ICallable callback) { SetTimeoutCallback(callback) ; }
+	public virtual void SetOnFinished(ICallable callback) { SetTimeoutCallback(callback) ; }
+	public virtual void SetTickCallback(ICallable callback) { SetTimeoutCallback(callback) ; }
+	public virtual void setOnTimerFinish(ICallable callback) { SetTimeoutCallback(callback) ; }
+	public virtual void __n1d88e9361d2516fcec3294ae(ICallable callback) { SetTimeoutCallback(callback) ; }
 }

@@ -28,17 +28,17 @@ public class JUIScrollableArea : JObject
 		if (node_scroll_ != null) SetOnScroll(node_scroll_) ;
         }
 
-	public override void EnableSwipe()
+	public virtual void EnableSwipe()
 	{
 		ui_scrollable_area_.allowSwipeScrolling = true ;
 	}
 	
-	public override void DisableSwipe()
+	public virtual void DisableSwipe()
 	{
 		ui_scrollable_area_.DisableSwipe() ;
 	}
 
-	public override void SetContentMinLength(float len)
+	public virtual void SetContentMinLength(float len)
 	{
 		min_content_length_ = len ;
 	}
@@ -110,17 +110,17 @@ public class JUIScrollableArea : JObject
 		else box_collider_.size = Vector3.zero ;
 	}
 
-	public override void SetScrollValue(float value)
+	public virtual void SetScrollValue(float value)
 	{
 		ui_scrollable_area_.Value = value ;
 	}
 
-	public override float GetScrollValue()
+	public virtual float GetScrollValue()
 	{
 		return ui_scrollable_area_.Value ;
 	}
 
-	public override void SetOnScroll(Action<tk2dUIScrollableArea> callback)
+	public virtual void SetOnScroll(Action<tk2dUIScrollableArea> callback)
 	{
 		if (ui_scrollable_area_ == null) node_scroll_ = callback ;
 		else
@@ -143,4 +143,9 @@ public class JUIScrollableArea : JObject
 		box_collider_.size = new Vector3(wg.x, wg.y, box_collider_.size.z) ;
 	}
 
+
+	public virtual void SetContentHeight(float len) { SetContentMinLength(len) ; }
+	public virtual void SetContentLength(float len) { SetContentMinLength(len) ; }
+	public virtual void RefreshScrollViewSize(float len) { SetContentMinLength(len) ; }
+	public virtual void __nbfce63de1d968e6fe96eeff1(float len) { SetContentMinLength(len) ; }
 } ;

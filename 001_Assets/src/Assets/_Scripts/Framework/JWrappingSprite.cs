@@ -29,7 +29,7 @@ public class JWrappingSprite : JObject
 		SetUVRange(current_min_, current_max_) ;
     }
 
-	public override void StartAnimation(Vector2 uv_min, Vector2 uv_max, Vector2 target_min, Vector2 target_max, float time)
+	public virtual void StartAnimation(Vector2 uv_min, Vector2 uv_max, Vector2 target_min, Vector2 target_max, float time)
 	{
 		anim_running_ = true ;
 		uv_min_ = uv_min ;
@@ -41,7 +41,7 @@ public class JWrappingSprite : JObject
 		SetForcedUpdate(true) ;
 	}
 
-	public override void StartAnimationFromCurrent(Vector2 target_min, Vector2 target_max, float time)
+	public virtual void StartAnimationFromCurrent(Vector2 target_min, Vector2 target_max, float time)
 	{
 		anim_running_ = true ;
 		uv_min_ = current_min_ ;
@@ -53,7 +53,7 @@ public class JWrappingSprite : JObject
 		SetForcedUpdate(true) ;
 	}
 
-	public override void StartOffsetAnimation(Vector2 offset, float time)
+	public virtual void StartOffsetAnimation(Vector2 offset, float time)
 	{
 		anim_running_ = true ;
 		uv_min_ = current_min_ ;
@@ -65,14 +65,14 @@ public class JWrappingSprite : JObject
 		SetForcedUpdate(true) ;
 	}
 
-	public override void SetUVRange(Vector2 uv_min, Vector2 uv_max)
+	public virtual void SetUVRange(Vector2 uv_min, Vector2 uv_max)
 	{
 		current_min_ = uv_min ;
 		current_max_ = uv_max ;
 		ui_wrapping_quad_.SetUVRange(uv_min, uv_max) ;
 	}
 
-	public override void StopAnimation()
+	public virtual void StopAnimation()
 	{
 		anim_running_ = false ;
 		SetForcedUpdate(false) ;
@@ -97,13 +97,13 @@ public class JWrappingSprite : JObject
 		ui_wrapping_quad_.SetUVRange(current_min_, current_max_) ;
 	}
 
-	public override void SetColor(Color color)
+	public virtual void SetColor(Color color)
 	{
 		color.a = ui_wrapping_quad_.color.a ;
 		ui_wrapping_quad_.color = color ;
 	}
 
-	public override void SetAlphaColor(float alpha)
+	public virtual void SetAlphaColor(float alpha)
 	{
 		float tmp = alpha ;
 		Color color = ui_wrapping_quad_.color ;
@@ -116,14 +116,14 @@ public class JWrappingSprite : JObject
 		ui_wrapping_quad_.GetComponent<Renderer>().enabled = enable ;
     }
 
-	public override void SetSpriteByName(string name)
+	public virtual void SetSpriteByName(string name)
 	{
 		int id = ui_wrapping_quad_.Collection.GetSpriteIdByName(name) ;
 		ui_wrapping_quad_.SetSprite(ui_wrapping_quad_.Collection, id) ;
 		ui_wrapping_quad_.ClearCache() ;
 	}
 
-	public override void SetSpriteFromCollection(tk2dSpriteCollectionData collection, string name) 
+	public virtual void SetSpriteFromCollection(tk2dSpriteCollectionData collection, string name) 
 	{
 		int id = collection.GetSpriteIdByName(name) ;
 		ui_wrapping_quad_.SetSprite(collection, id) ;
@@ -134,18 +134,18 @@ public class JWrappingSprite : JObject
 	{
 		ui_wrapping_quad_.scale = scale ;
 	}
-	public override Vector3 GetScale()
+	public virtual Vector3 GetScale()
 	{
 		return ui_wrapping_quad_.scale ;
 	}
 
-	public override Vector2 GetHalfExtents()
+	public virtual Vector2 GetHalfExtents()
 	{
 		var bounds = ui_wrapping_quad_.GetBounds() ;
 		return new Vector2(bounds.extents.x * 2f, bounds.extents.y * 2f) ;
 	}
 
-	public override tk2dSpriteCollectionData GetCollection()
+	public virtual tk2dSpriteCollectionData GetCollection()
 	{
 		return ui_wrapping_quad_.Collection ;
 	}

@@ -7,7 +7,7 @@ using UnityEngine;
 public partial class DFBoardMaster : JObject
 {
 
-    public override void __n4ba2dda5de045ea17115565f(StepRecord a)
+    public virtual void __n4ba2dda5de045ea17115565f(StepRecord a)
     {
         string name = a.__n68aa2e2ee5dff96e3355e6c7();
         targets = new DFTarget[Monsters.Length];
@@ -41,27 +41,27 @@ public partial class DFBoardMaster : JObject
         LastEventName = a.__n4d7b3ef7300acf70c892d832();
     }
 
-    public override IEnumerator __n552efab66e4520373fa17a64()
+    public virtual IEnumerator __n552efab66e4520373fa17a64()
     {
         return new TimerWaitRoutine(this).GetEnumerator();
     }
 
-    public override IEnumerator __nd176c9e6bcd8a4c5e26a776b()
+    public virtual IEnumerator __nd176c9e6bcd8a4c5e26a776b()
     {
         return new HighlightRoutine(this).GetEnumerator();
     }
 
-    public override IEnumerator __n929f712bdbcee4ef549745c0(float a, float b, string d)
+    public virtual IEnumerator __n929f712bdbcee4ef549745c0(float a, float b, string d)
     {
         return new SpawnRoutine2(a, b, d, this).GetEnumerator();
     }
 
-    public override IEnumerator __n0a5cd39da4c3e8308e7cdd9b()
+    public virtual IEnumerator __n0a5cd39da4c3e8308e7cdd9b()
     {
         return new ResetRoutine(this).GetEnumerator();
     }
 
-    public override void __nae3da26252ff31478ab64ae9(SessionRecord a)
+    public virtual void __nae3da26252ff31478ab64ae9(SessionRecord a)
     {
         FloorLayout = a;
         OriginParty = null;
@@ -99,7 +99,7 @@ public partial class DFBoardMaster : JObject
         targets[EmbeddedResourceLoader.bxn(18913)].SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(18917), (float)EmbeddedResourceLoader.bxn(18921), (float)EmbeddedResourceLoader.bxn(18925), (float)EmbeddedResourceLoader.bxn(18929)));
     }
 
-    public override IEnumerator __n08169d5ef6f0c5d1b63cceca()
+    public virtual IEnumerator __n08169d5ef6f0c5d1b63cceca()
     {
         return new MoveAllRoutine(this).GetEnumerator();
     }
@@ -122,7 +122,7 @@ public partial class DFBoardMaster : JObject
             StartCoroutine_Auto(EnumerateCharacters());
     }
 
-    public override void __nb3aeb77def2454027eb0d277(TutorialTrack a)
+    public virtual void __nb3aeb77def2454027eb0d277(TutorialTrack a)
     {
         FloorLayout = null;
         OriginParty = null;
@@ -206,7 +206,7 @@ public partial class DFBoardMaster : JObject
         OriginEvent.__nb66a097e998ed718a95d7da0(EmbeddedResourceLoader.bxn(19069));
     }
 
-    public override IEnumerator __nfd0ed955d4d10d2c1e892376()
+    public virtual IEnumerator __nfd0ed955d4d10d2c1e892376()
     {
         return new ShakeRoutine(this).GetEnumerator();
     }
@@ -253,12 +253,12 @@ public partial class DFBoardMaster : JObject
         return new AnimateRoutine(this).GetEnumerator();
     }
 
-    public override DFMonster[] __nec8931dc826cc87938782e84()
+    public virtual DFMonster[] __nec8931dc826cc87938782e84()
     {
         return Monsters;
     }
 
-    public override int __nab07045648700f5cd9c8e094()
+    public virtual int __nab07045648700f5cd9c8e094()
     {
         int num = EmbeddedResourceLoader.bxn(19109);
         for (var i = EmbeddedResourceLoader.bxn(19113); i < Monsters.Length; i += EmbeddedResourceLoader.bxn(19117))
@@ -310,12 +310,12 @@ public partial class DFBoardMaster : JObject
         }
     }
 
-    public override void __neb55bbe158f7e0930600c8bc(bool a)
+    public virtual void __neb55bbe158f7e0930600c8bc(bool a)
     {
         __neb55bbe158f7e0930600c8bc(a, EmbeddedResourceLoader.bxn(19181) != 0);
     }
 
-    public override void __neb55bbe158f7e0930600c8bc(bool a, bool b)
+    public virtual void __neb55bbe158f7e0930600c8bc(bool a, bool b)
     {
         StepTrigger[] array;
         if (OriginParty != null)
@@ -378,7 +378,7 @@ public partial class DFBoardMaster : JObject
             PlaceMonsters(ipv, (float)EmbeddedResourceLoader.bxn(19241), EmbeddedResourceLoader.bxn(19245) != 0, BoardState.__n4bf5122f344554c53bde2ebb(z), BoardState.__nffe679bb831c95b67dc17819(z));
     }
 
-    public override void __n08846d377defe26a6188e03e(string a, int b, int d, int g)
+    public virtual void __n08846d377defe26a6188e03e(string a, int b, int d, int g)
     {
         EffectContext context = new EffectContext();
         context.EffectIndex = g;
@@ -445,12 +445,12 @@ public partial class DFBoardMaster : JObject
         BlockedGrid[(int)list[num4].x, (int)list[num4].y] = num;
     }
 
-    public override IEnumerator __n445e0909b6677030f4ba1cdb(bool a)
+    public virtual IEnumerator __n445e0909b6677030f4ba1cdb(bool a)
     {
         return new FinishRoutine(this).GetEnumerator();
     }
 
-    public override IEnumerator __n89878109b6afc3b0948dea24()
+    public virtual IEnumerator __n89878109b6afc3b0948dea24()
     {
         return new SetupBoardGenerator(this).GetEnumerator();
     }
@@ -460,7 +460,7 @@ public partial class DFBoardMaster : JObject
         return new BoardStepGenerator(a, this).GetEnumerator();
     }
 
-    public override float __n9efced3a20ffc46303cf4c82(int a, int b, int d, string g, bool i, bool r)
+    public virtual float __n9efced3a20ffc46303cf4c82(int a, int b, int d, string g, bool i, bool r)
     {
         int num = NextTickId();
         if (b > EmbeddedResourceLoader.bxn(19409))
@@ -503,12 +503,12 @@ public partial class DFBoardMaster : JObject
         return num4;
     }
 
-    public override IEnumerator __nd81524a9a9ca609f9a40b4e5()
+    public virtual IEnumerator __nd81524a9a9ca609f9a40b4e5()
     {
         return new ClearBoardGenerator(this).GetEnumerator();
     }
 
-    public override IEnumerator __nbe6554d953b60391e44550af()
+    public virtual IEnumerator __nbe6554d953b60391e44550af()
     {
         return new ShuffleBoardGenerator(this).GetEnumerator();
     }
@@ -518,12 +518,12 @@ public partial class DFBoardMaster : JObject
         return new RevealBoardGenerator(this).GetEnumerator();
     }
 
-    public override bool __nfd43c46a32827174ded67c66()
+    public virtual bool __nfd43c46a32827174ded67c66()
     {
         return (ReferenceEquals(OriginEvent, null) ? 1 : 0) == EmbeddedResourceLoader.bxn(19461);
     }
 
-    public override bool __n39d286a801db89a2f9790778()
+    public virtual bool __n39d286a801db89a2f9790778()
     {
         return (HasPendingAction ? 1 : 0) == EmbeddedResourceLoader.bxn(19465);
     }

@@ -53,7 +53,7 @@ public partial class DFSpecialBattlePanel : JObject
 			SetLobbyMaster(_master);
 	}
 
-	public override void	SetLobbyMaster(DFLobbyMaster master)
+	public virtual void	SetLobbyMaster(DFLobbyMaster master)
 	{
 		_master = master;
 		if (_dungeon != null)
@@ -65,7 +65,7 @@ public partial class DFSpecialBattlePanel : JObject
 		}
 	}
 
-	public override void	RefreshView()
+	public virtual void	RefreshView()
 	{
 		_list.SetVisible(false);
 		_scroll.ClearEffects();
@@ -289,7 +289,7 @@ public partial class DFSpecialBattlePanel : JObject
 			return (0);
 	}
 
-	public override void	ShowPage(string hash)
+	public virtual void	ShowPage(string hash)
 	{
 		_spotInfo.SetScrollValue(0);
 
@@ -303,12 +303,12 @@ public partial class DFSpecialBattlePanel : JObject
 		_show_back = false;
 	}
 
-	public override void	ShowMode(string hash)
+	public virtual void	ShowMode(string hash)
 	{
 		ShowMode(hash, false);
 	}
 
-	public override void	ShowMode(string hash, bool start_dungeon)
+	public virtual void	ShowMode(string hash, bool start_dungeon)
 	{
 		_scroll.SetVisible(false);
 		if (start_dungeon)
@@ -320,7 +320,7 @@ public partial class DFSpecialBattlePanel : JObject
 		_show_back = false;
 	}
 
-	public override void	ShowRaid(SessionRecord info)
+	public virtual void	ShowRaid(SessionRecord info)
 	{
 		_scroll.SetVisible(false);
 		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnRaidReady),
@@ -331,12 +331,12 @@ public partial class DFSpecialBattlePanel : JObject
 		_show_back = false;
 	}
 
-	public override bool	IsDungeonOpen()
+	public virtual bool	IsDungeonOpen()
 	{
 		return _dungeon.IsOpened();
 	}
 
-	public override void	ShowDungeon()
+	public virtual void	ShowDungeon()
 	{
 		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnDungeonReady),
 				       new CompilerGenerated.AssetsLoadedCallable(OnDungeonDataLoaded));
@@ -345,7 +345,7 @@ public partial class DFSpecialBattlePanel : JObject
 		_dungeon.ApplySelection(null);
 	}
 
-	public override void	ShowGuildHunt()
+	public virtual void	ShowGuildHunt()
 	{
 		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnGuildHuntReady),
 				       new CompilerGenerated.AssetsLoadedCallable(OnGuildHuntDataLoaded));
@@ -439,18 +439,18 @@ public partial class DFSpecialBattlePanel : JObject
 			_master.__n69987d9dbeb0371cd9e95af4();
 	}
 
-	public override void	Hide()
+	public virtual void	Hide()
 	{
 		this.SetVisible(false);
 		_show_back = false;
 	}
 
-	public override bool	IsOpen()
+	public virtual bool	IsOpen()
 	{
 		return _show_back == true;
 	}
 
-	public override SessionRecord	GetCurrentSlot()
+	public virtual SessionRecord	GetCurrentSlot()
 	{
 		return _raid.GetRaidData();
 	}

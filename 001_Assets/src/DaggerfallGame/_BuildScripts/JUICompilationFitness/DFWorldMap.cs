@@ -154,15 +154,15 @@ public partial class DFWorldMap : JObject
 		backButtonLocalization = (JDynamicText)backButton.FindChild(SecondaryResourceLoader.bxs(1927));
 		backButtonDefaultPosition = backButton.GetPosition();
 	}
-	public override void __n4ff41ff56dd37f40c7b22378( DFGame game )
+	public virtual void __n4ff41ff56dd37f40c7b22378( DFGame game )
 	{
 		dfGame = game;
 	}
-	public override void __n4f184b9692fbf136a0f555dc( bool enableOverlay )
+	public virtual void __n4f184b9692fbf136a0f555dc( bool enableOverlay )
 	{
 		uiOverlay.SetVisible(enableOverlay);
 	}
-	public override void __n4a688f31609f2caf72659bf1( )
+	public virtual void __n4a688f31609f2caf72659bf1( )
 	{
 		if (!toggleBackButton) return;
 		backButton.ClearEffects();
@@ -170,17 +170,17 @@ public partial class DFWorldMap : JObject
 		backButton.AddEffect(new ShakeTween(backButtonDefaultPosition, EmbeddedResourceLoader.ste(208827)));
 		backButton.SetVisible(EmbeddedResourceLoader.bxn(208831) != 0);
 	}
-	public override void __n57ba9c314efaadb037afa522()
+	public virtual void __n57ba9c314efaadb037afa522()
 	{
 		if (!toggleBackButton) return;
 		backButton.ClearEffects();
 		backButton.AddEffectWithRepeat(new ShakeTween(backButtonDefaultPosition + new Vector4(EmbeddedResourceLoader.bxn(208835), EmbeddedResourceLoader.bxn(208839), EmbeddedResourceLoader.bxn(208843), EmbeddedResourceLoader.bxn(208847)), EmbeddedResourceLoader.ste(208851)), (float)EmbeddedResourceLoader.bxn(208855), EmbeddedResourceLoader.bxn(208859) != 0);
 	}
-	public override int __n3deb0e33e8e4040a4da06320()
+	public virtual int __n3deb0e33e8e4040a4da06320()
 	{
 		return whatTab;
 	}
-	public override void __nc04b5bb1a5b2eb3e9cd48054(Boo.Lang.ICallable callback, int activeTab)
+	public virtual void __nc04b5bb1a5b2eb3e9cd48054(Boo.Lang.ICallable callback, int activeTab)
 	{
 		WorldMapContext context = new WorldMapContext();
 		context.Callback = callback;
@@ -561,7 +561,7 @@ public partial class DFWorldMap : JObject
 		}
 	}
 
-	public override void __n9c739f83d7c73f0f7e83536e(string imageName)
+	public virtual void __n9c739f83d7c73f0f7e83536e(string imageName)
 	{
 		string[] names = npcLocalization;
 		if (whatTab == EmbeddedResourceLoader.bxn(209719))
@@ -575,7 +575,7 @@ public partial class DFWorldMap : JObject
 		if (imageName == SecondaryResourceLoader.bxs(7020))
 			playerButton.InvokeFrameCallback();
 	}
-	public override void __nb361844266914cef4f7d9b79()
+	public virtual void __nb361844266914cef4f7d9b79()
 	{
 		backButton.ClearEffects();
 		backButton.SetVisible(EmbeddedResourceLoader.bxn(209731) != 0);
@@ -651,11 +651,11 @@ public partial class DFWorldMap : JObject
 			ict += EmbeddedResourceLoader.bxn(209899);
 		}
 	}
-	public override IEnumerator __n9263a6b32f4ed008e6c036f3()
+	public virtual IEnumerator __n9263a6b32f4ed008e6c036f3()
 	{
 		return new HighlightSpritesGenerator(this).GetEnumerator();
 	}
-	public override void __nefffab377db6c84b59f2fcbb()
+	public virtual void __nefffab377db6c84b59f2fcbb()
 	{
 		backButton.ClearEffects();
 		backButton.SetVisible(EmbeddedResourceLoader.bxn(209903) != 0);
@@ -737,11 +737,11 @@ public partial class DFWorldMap : JObject
 			ict += EmbeddedResourceLoader.bxn(210095);
 		}
 	}
-	public override IEnumerator __n9f535c720adc4e1cbf8915db()
+	public virtual IEnumerator __n9f535c720adc4e1cbf8915db()
 	{
 		return new PartyHighlightGenerator(this).GetEnumerator();
 	}
-	public override void __neb397ddb7865b88c2d8432c2( int unlockedRegions, string name )
+	public virtual void __neb397ddb7865b88c2d8432c2( int unlockedRegions, string name )
 	{
 		SetOffset(new Vector2(EmbeddedResourceLoader.bxn(210099), EmbeddedResourceLoader.bxn(210103)));
 		uiOverlay.SetVisible(EmbeddedResourceLoader.bxn(210107) != 0);
@@ -863,19 +863,19 @@ public partial class DFWorldMap : JObject
 		uiScrollArea.SetScrollValue((float)EmbeddedResourceLoader.bxn(210399));
 		uiScrollArea.DisableSwipe();
 	}
-	public override IEnumerator __ne3079fe90b6c2a5d36e9c6ff(int tension)
+	public virtual IEnumerator __ne3079fe90b6c2a5d36e9c6ff(int tension)
 	{
 		return new FlashSpriteGenerator(tension, this).GetEnumerator();
 	}
-	public override IEnumerator __n71e5c85cfaf538dc6312d11b()
+	public virtual IEnumerator __n71e5c85cfaf538dc6312d11b()
 	{
 		return new MeterRefreshGenerator(this).GetEnumerator();
 	}
-	public override IEnumerator __nf959dfa53d31c6aef1e70ee1()
+	public virtual IEnumerator __nf959dfa53d31c6aef1e70ee1()
 	{
 		return new PositionUpdateGenerator(this).GetEnumerator();
 	}
-	public override void __n206e436c934adb8ddf89c228(int index, float duration)
+	public virtual void __n206e436c934adb8ddf89c228(int index, float duration)
 	{
 		ZoomTo(npcButtons[index].GetPosition(), EmbeddedResourceLoader.ste(210403), duration);
 	}
@@ -902,14 +902,14 @@ public partial class DFWorldMap : JObject
 		Vector4 nsize = -size;
 		mapSprite.AddEffect(new ShakeTween(nsize, duration));
 	}
-	public override void __n5573f05f7a352caf5f00771e(float duration)
+	public virtual void __n5573f05f7a352caf5f00771e(float duration)
 	{
 		ClearEffects();
 		mapSprite.ClearEffects();
 		AddEffect(new FadeTween(cachedTransform.localScale.x, (float)EmbeddedResourceLoader.bxn(210447), duration, EmbeddedResourceLoader.bxn(210451) != 0, EmbeddedResourceLoader.bxn(210455) != 0));
 		mapSprite.AddEffect(new ShakeTween(textureCroppingCoordinates, duration));
 	}
-	public override void __neda563dc67296b3286dea99a(List<tk2dSpriteCollectionData> spriteCollections, List<tk2dSpriteAnimation> animations)
+	public virtual void __neda563dc67296b3286dea99a(List<tk2dSpriteCollectionData> spriteCollections, List<tk2dSpriteAnimation> animations)
 	{
 		if (!string.IsNullOrEmpty(currentWhoAmI))
 			animations.Add(SpriteCache.pub().__n4d7b3ef7300acf70c892d832(currentWhoAmI));
@@ -931,11 +931,11 @@ public partial class DFWorldMap : JObject
 		}
 		spriteCollections.Add(mapSprite.GetCollection());
 	}
-	public override IEnumerator __n9f8ed13e7e9d063354055504()
+	public virtual IEnumerator __n9f8ed13e7e9d063354055504()
 	{
 		return new ResourceReleaseGenerator(this).GetEnumerator();
 	}
-	public override IEnumerator __n0257e7b94836114c24258764(Boo.Lang.ICallable callback, int index)
+	public virtual IEnumerator __n0257e7b94836114c24258764(Boo.Lang.ICallable callback, int index)
 	{
 		return new CallbackGenerator(callback, index, this).GetEnumerator();
 	}

@@ -65,7 +65,7 @@ public class DFPartySelectionPanel : JObject {
 	}
 
 
-	public override System.Collections.Generic.List<int> getPartyMembers (){
+	public virtual System.Collections.Generic.List<int> getPartyMembers (){
 		return availableIds;
 	}
 
@@ -224,7 +224,7 @@ public class DFPartySelectionPanel : JObject {
 		if(isShop) UpdatePartySelectionPanel();
 	}
 	
-	public override void SetPartyData ( System.Collections.Generic.List<int> myHeroes ,  System.Collections.Generic.Dictionary<int,object> stats , int maxHeroes ){ 
+	public virtual void SetPartyData ( System.Collections.Generic.List<int> myHeroes ,  System.Collections.Generic.Dictionary<int,object> stats , int maxHeroes ){ 
 		if(myHeroes == null) availableIds = new System.Collections.Generic.List<int>(); 
 		else { 		
 			availableIds = new System.Collections.Generic.List<int>();
@@ -279,7 +279,7 @@ public class DFPartySelectionPanel : JObject {
 		SetVisible(true);
 	}
 	
-	public override void OnPanelCommand ( string panelState ){ 
+	public virtual void OnPanelCommand ( string panelState ){ 
 		ClearEffectsTree();
 		CommitTicksRecursive();
 		DisposeTree();
@@ -287,12 +287,12 @@ public class DFPartySelectionPanel : JObject {
 		else this.SetVisible(true);
 	}
 
-	public override void SetLobby(DFLobbyMaster dFLobbyMaster)
+	public virtual void SetLobby(DFLobbyMaster dFLobbyMaster)
 	{
 		m_Lobby = dFLobbyMaster;
 	}
 
-	public override void RefreshPortraits(){ 
+	public virtual void RefreshPortraits(){ 
 		Core.TutorialTrack ag = this.DataSource;
 		System.Collections.Generic.List<int> ids = this.getPartyMembers();
 		

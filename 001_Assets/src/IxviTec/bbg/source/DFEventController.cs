@@ -20,7 +20,7 @@ public partial class DFEventController : JObject
 		PlayerProgress.GetInstance().SetTrack((TutorialTrack)null);
 		StartCoroutine_Auto(boardMaster.GetGameController().GetTutorialRunner().RunScript(SecondaryResourceLoader.ReadString(103514)));
 	}
-	public override void ApplyOptions()
+	public virtual void ApplyOptions()
 	{
 		DFAudioPlayer.GetInstance().PlayMusic(SecondaryResourceLoader.ReadString(6357), EmbeddedResourceLoader.ReadInt(74146), EmbeddedResourceLoader.ReadFloat(74150), EmbeddedResourceLoader.ReadInt(74154) != 0);
 		boardMaster.SetCanUseSkill(EmbeddedResourceLoader.ReadInt(74158) != 0);
@@ -29,15 +29,15 @@ public partial class DFEventController : JObject
 		boardMaster.GetGameController().SetDragging(EmbeddedResourceLoader.ReadInt(74170) != 0);
 		boardMaster.GetGameController().GetTouchHandler().Clear();
 	}
-	public override System.Collections.IEnumerator IntroRoutine()
+	public virtual System.Collections.IEnumerator IntroRoutine()
 	{
 		return new DFEventController.HighlightCharacterRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator OutroRoutine()
+	public virtual System.Collections.IEnumerator OutroRoutine()
 	{
 		return new DFEventController.SwapMonstersRoutine(this).GetEnumerator();
 	}
-	public override void UpdateMonsterVisibility()
+	public virtual void UpdateMonsterVisibility()
 	{
 		DFMonster[] monsters = boardMaster.GetMonsters();
 		for (int index = EmbeddedResourceLoader.ReadInt(74174); index < monsters.Length; index += EmbeddedResourceLoader.ReadInt(74182))
@@ -49,15 +49,15 @@ public partial class DFEventController : JObject
 			monsters[index].SetVisible(EmbeddedResourceLoader.ReadInt(74178) != 0);
 		}
 	}
-	public override System.Collections.IEnumerator WaitForSpawnRoutine()
+	public virtual System.Collections.IEnumerator WaitForSpawnRoutine()
 	{
 		return new DFEventController.PlaySoundRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator CharacterRoutine(int characterIndex)
+	public virtual System.Collections.IEnumerator CharacterRoutine(int characterIndex)
 	{
 		return new DFEventController.DelayedActionRoutine(characterIndex, this).GetEnumerator();
 	}
-	public override void ShowSpriteLayout()
+	public virtual void ShowSpriteLayout()
 	{
 		ResetSprites();
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -97,15 +97,15 @@ public partial class DFEventController : JObject
 		overlaySprites[EmbeddedResourceLoader.ReadInt(74374)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74378), EmbeddedResourceLoader.ReadFloat(74382), EmbeddedResourceLoader.ReadInt(74386), EmbeddedResourceLoader.ReadInt(74390)), EmbeddedResourceLoader.ReadFloat(74394)), EmbeddedResourceLoader.ReadFloat(74398));
 		overlaySprites[EmbeddedResourceLoader.ReadInt(74402)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74406), EmbeddedResourceLoader.ReadFloat(74410), EmbeddedResourceLoader.ReadInt(74414), EmbeddedResourceLoader.ReadInt(74418)), EmbeddedResourceLoader.ReadFloat(74422)), EmbeddedResourceLoader.ReadFloat(74426));
 	}
-	public override System.Collections.IEnumerator PlayBattleRoutine()
+	public virtual System.Collections.IEnumerator PlayBattleRoutine()
 	{
 		return new DFEventController.WaitAndShakeRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator ScoreRoutine()
+	public virtual System.Collections.IEnumerator ScoreRoutine()
 	{
 		return new DFEventController.MoveMonsterRoutine2(this).GetEnumerator();
 	}
-	public override void ShowAltLayout()
+	public virtual void ShowAltLayout()
 	{
 		ResetSprites();
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -145,19 +145,19 @@ public partial class DFEventController : JObject
 		overlaySprites[EmbeddedResourceLoader.ReadInt(74618)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74622), EmbeddedResourceLoader.ReadFloat(74626), EmbeddedResourceLoader.ReadInt(74630), EmbeddedResourceLoader.ReadInt(74634)), EmbeddedResourceLoader.ReadFloat(74638)), EmbeddedResourceLoader.ReadFloat(74642));
 		overlaySprites[EmbeddedResourceLoader.ReadInt(74646)].AddEffectWithDuration(new ShakeTween(new Vector4(EmbeddedResourceLoader.ReadInt(74650), EmbeddedResourceLoader.ReadFloat(74654), EmbeddedResourceLoader.ReadInt(74658), EmbeddedResourceLoader.ReadInt(74662)), EmbeddedResourceLoader.ReadFloat(74666)), EmbeddedResourceLoader.ReadFloat(74670));
 	}
-	public override System.Collections.IEnumerator FlashRoutine()
+	public virtual System.Collections.IEnumerator FlashRoutine()
 	{
 		return new DFEventController.SlowTimeRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator ExitRoutine()
+	public virtual System.Collections.IEnumerator ExitRoutine()
 	{
 		return new DFEventController.SpinCharacterRoutine(this).GetEnumerator();
 	}
-	public override bool IsStateActive()
+	public virtual bool IsStateActive()
 	{
 		return (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(eventData, null) ? (eventData.GetName() == SecondaryResourceLoader.ReadString(101939) ? EmbeddedResourceLoader.ReadInt(74678) : EmbeddedResourceLoader.ReadInt(74682)) : EmbeddedResourceLoader.ReadInt(74674)) != 0;
 	}
-	public override System.Collections.IEnumerator TimerRoutine()
+	public virtual System.Collections.IEnumerator TimerRoutine()
 	{
 		return new DFEventController.BuildMonsterSealRoutine(this).GetEnumerator();
 	}
@@ -180,15 +180,15 @@ public partial class DFEventController : JObject
 		state.count = count;
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(delay, new VoidCallback(new DFEventController.StatsUpdater(this, state).Update)));
 	}
-	public override void SetLocked()
+	public virtual void SetLocked()
 	{
 		isLocked = EmbeddedResourceLoader.ReadInt(74686) != 0;
 	}
-	public override System.Collections.IEnumerator CleanupRoutine()
+	public virtual System.Collections.IEnumerator CleanupRoutine()
 	{
 		return new DFEventController.ShowDialogueRoutine(this).GetEnumerator();
 	}
-	public override void OnCharacterSelected(int characterIndex)
+	public virtual void OnCharacterSelected(int characterIndex)
 	{
 		DFBoardCharacter[] characters = boardMaster.GetAliveCharacters();
 		characters[characterIndex].HideSpeechBalloon();
@@ -202,7 +202,7 @@ public partial class DFEventController : JObject
 		else
 		boardMaster.GetBoard().ShowHint(EmbeddedResourceLoader.ReadInt(74702));
 	}
-	public override void ArrangeMonsters()
+	public virtual void ArrangeMonsters()
 	{
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74706), new VoidCallback(PlayChimeLow)));
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -233,15 +233,15 @@ public partial class DFEventController : JObject
 			slot += EmbeddedResourceLoader.ReadInt(74786);
 		}
 	}
-	public override System.Collections.IEnumerator AttackRoutine()
+	public virtual System.Collections.IEnumerator AttackRoutine()
 	{
 		return new DFEventController.CollectItemsRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator DefendRoutine()
+	public virtual System.Collections.IEnumerator DefendRoutine()
 	{
 		return new DFEventController.TintMonstersRoutine(this).GetEnumerator();
 	}
-	public override void ArrangeMonsterLine()
+	public virtual void ArrangeMonsterLine()
 	{
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74794), new VoidCallback(PlayDrumLow)));
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -273,15 +273,15 @@ public partial class DFEventController : JObject
 			slot += EmbeddedResourceLoader.ReadInt(74874);
 		}
 	}
-	public override System.Collections.IEnumerator HealRoutine()
+	public virtual System.Collections.IEnumerator HealRoutine()
 	{
 		return new DFEventController.ScaleMonstersRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator ReviveRoutine()
+	public virtual System.Collections.IEnumerator ReviveRoutine()
 	{
 		return new DFEventController.FlashBoardRoutine(this).GetEnumerator();
 	}
-	public override void SetupMonsterBlock()
+	public virtual void SetupMonsterBlock()
 	{
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74882), new VoidCallback(PlayBellLow)));
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -313,15 +313,15 @@ public partial class DFEventController : JObject
 			slot += EmbeddedResourceLoader.ReadInt(74962);
 		}
 	}
-	public override System.Collections.IEnumerator ExpelRoutine()
+	public virtual System.Collections.IEnumerator ExpelRoutine()
 	{
 		return new DFEventController.PulseCharactersRoutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator StunRoutine()
+	public virtual System.Collections.IEnumerator StunRoutine()
 	{
 		return new DFEventController.BoardSweepCoroutine(this).GetEnumerator();
 	}
-	public override void ChargeMonsterLine()
+	public virtual void ChargeMonsterLine()
 	{
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(74970), new VoidCallback(PlayHornLow)));
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -353,15 +353,15 @@ public partial class DFEventController : JObject
 			slot += EmbeddedResourceLoader.ReadInt(75050);
 		}
 	}
-	public override System.Collections.IEnumerator CurseRoutine()
+	public virtual System.Collections.IEnumerator CurseRoutine()
 	{
 		return new DFEventController.MonsterSweepCoroutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator ShieldRoutine()
+	public virtual System.Collections.IEnumerator ShieldRoutine()
 	{
 		return new DFEventController.CharacterSweepCoroutine(this).GetEnumerator();
 	}
-	public override void EvadeMonsterLine()
+	public virtual void EvadeMonsterLine()
 	{
 		StartCoroutine_Auto(CreateTimedCallbackRoutine(EmbeddedResourceLoader.ReadFloat(75058), new VoidCallback(PlayGongLow)));
 		DFMonster[] monsters = boardMaster.GetMonsters();
@@ -393,15 +393,15 @@ public partial class DFEventController : JObject
 			slot += EmbeddedResourceLoader.ReadInt(75138);
 		}
 	}
-	public override System.Collections.IEnumerator BlessRoutine()
+	public virtual System.Collections.IEnumerator BlessRoutine()
 	{
 		return new DFEventController.MonsterTargetCoroutine(this).GetEnumerator();
 	}
-	public override System.Collections.IEnumerator LoadAssetsRoutine(string[] assetNames)
+	public virtual System.Collections.IEnumerator LoadAssetsRoutine(string[] assetNames)
 	{
 		return new DFEventController.StringListCoroutine(assetNames, this).GetEnumerator();
 	}
-	public override void CollectAssets(string[] assetNames, List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, List<AudioClip> sounds)
+	public virtual void CollectAssets(string[] assetNames, List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, List<AudioClip> sounds)
 	{
 		if (assetNames[EmbeddedResourceLoader.ReadInt(75146)] == SecondaryResourceLoader.ReadString(116329))
 		{

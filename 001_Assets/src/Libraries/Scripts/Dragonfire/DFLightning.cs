@@ -41,12 +41,12 @@ public class DFLightning : JObject
 		connectorTop = (JSprite)FindChild(SecondaryResourceLoader.bxs(159305));
 	}
 
-	public override void SetBoard(DFBoardMaster boardMaster)
+	public virtual void SetBoard(DFBoardMaster boardMaster)
 	{
 		board = boardMaster;
 	}
 
-	public override void ConfigureSprites()
+	public virtual void ConfigureSprites()
 	{
 		boltTop.PlayClip(SecondaryResourceLoader.bxs(8313), SpriteCache.pub().__n2f0fd1e89b8de1d57292742e(), EmbeddedResourceLoader.bxn(125791) != 0);
 		boltBottom.PlayClip(SecondaryResourceLoader.bxs(8313), SpriteCache.pub().__n2f0fd1e89b8de1d57292742e(), EmbeddedResourceLoader.bxn(125795) != 0);
@@ -58,7 +58,7 @@ public class DFLightning : JObject
 		((JObject)connectorTop).SetVisible(EmbeddedResourceLoader.bxn(125807) != 0);
 	}
 
-	public override void __nace2f803026668b66bf08686()
+	public virtual void __nace2f803026668b66bf08686()
 	{
 		((JObject)this).SetVisible(EmbeddedResourceLoader.bxn(125811) != 0);
 		((JObject)board).AddEffect(new OffsetTween(EmbeddedResourceLoader.bxn(125815), EmbeddedResourceLoader.ste(125819)));

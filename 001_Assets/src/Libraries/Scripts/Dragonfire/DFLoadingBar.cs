@@ -51,17 +51,17 @@ public partial class DFLoadingBar : JObject
 		}
 	}
 
-	public override void StartRunning()
+	public virtual void StartRunning()
 	{
 		is_running_ = (EmbeddedResourceLoader.bxn(126171) != 0);
 	}
 
-	public override void StopRunning()
+	public virtual void StopRunning()
 	{
 		is_running_ = (EmbeddedResourceLoader.bxn(126175) != 0);
 	}
 
-	public override void UpdateBar()
+	public virtual void UpdateBar()
 	{
 		double totalSeconds = (endDate_ - startDate_).TotalSeconds;
 		double elapsedSeconds = (DateTime.Now - startDate_).TotalSeconds;
@@ -84,7 +84,7 @@ public partial class DFLoadingBar : JObject
 		((Component)frontBar).transform.localScale = scale;
 	}
 
-	public override void UpdateLabel()
+	public virtual void UpdateLabel()
 	{
 		TimeSpan timeSpan = endDate_ - startDate_;
 		TimeSpan timeSpan2 = DateTime.Now - startDate_;
@@ -112,13 +112,13 @@ public partial class DFLoadingBar : JObject
 		timeText.SetText(text);
 	}
 
-	public override void SetRange(DateTime start, DateTime end)
+	public virtual void SetRange(DateTime start, DateTime end)
 	{
 		startDate_ = start;
 		endDate_ = end;
 	}
 
-	public override void SetRange(DateTime start, int seconds)
+	public virtual void SetRange(DateTime start, int seconds)
 	{
 		if (RuntimeServices.EqualityOperator(start, null))
 		{
@@ -128,7 +128,7 @@ public partial class DFLoadingBar : JObject
 		endDate_ = start.AddSeconds((double)seconds);
 	}
 
-	public override void SetRange(int startYear, int startMonth, int startDay, int startHour, int startMinute, int startSecond, int endYear, int endMonth, int endDay, int endHour, int endMinute, int endSecond)
+	public virtual void SetRange(int startYear, int startMonth, int startDay, int startHour, int startMinute, int startSecond, int endYear, int endMonth, int endDay, int endHour, int endMinute, int endSecond)
 	{
 		SetRange(new DateTime(startYear, startMonth, startDay, startHour, startMinute, startSecond), new DateTime(endYear, endMonth, endDay, endHour, endMinute, endSecond));
 	}

@@ -50,12 +50,12 @@ public class DFLoadingScreen : JObject
 		instance = this;
 	}
 
-	public override void ShowNext()
+	public virtual void ShowNext()
 	{
 		ShowNext(EmbeddedResourceLoader.bxn(126247) != 0);
 	}
 
-	public override void ShowNext(bool includeChapters)
+	public virtual void ShowNext(bool includeChapters)
 	{
 		if (pendingCollection != null)
 		{
@@ -96,7 +96,7 @@ public class DFLoadingScreen : JObject
 		}
 	}
 
-	public override List<tk2dSpriteCollectionData> TakePendingSprites()
+	public virtual List<tk2dSpriteCollectionData> TakePendingSprites()
 	{
 		pendingCollection = null;
 		List<tk2dSpriteCollectionData> list = pendingSprites;
@@ -104,7 +104,7 @@ public class DFLoadingScreen : JObject
 		return list;
 	}
 
-	public override void __nbabbe814463230d8abf59ea5()
+	public virtual void __nbabbe814463230d8abf59ea5()
 	{
 		for (int i = EmbeddedResourceLoader.bxn(126255); i < bolts.Length; i += EmbeddedResourceLoader.bxn(126263))
 		{
@@ -139,7 +139,7 @@ public class DFLoadingScreen : JObject
 		((JObject)this).SetVisible(EmbeddedResourceLoader.bxn(126355) != 0);
 	}
 
-	public override void ShowOverlay()
+	public virtual void ShowOverlay()
 	{
 		((JObject)this).ClearEffects();
 		((JObject)this).AddEffectWithRepeat(new ScaleTween(((JObject)this).GetAlpha(), EmbeddedResourceLoader.bxn(126359), EmbeddedResourceLoader.ste(126363)), (float)EmbeddedResourceLoader.bxn(126367), EmbeddedResourceLoader.bxn(126371) != 0);

@@ -76,11 +76,11 @@ public class DFQuestPanel : JObject {
 		__categoryButton.__n1e41fa5a397c649fafed65ef(new CompilerGenerated.VoidCallback(CycleCategory));
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster _) {
+	public virtual void SetLobbyMaster(DFLobbyMaster _) {
 		__masterRef = _;
 	}
 
-	public override void ShowPage(string _) {
+	public virtual void ShowPage(string _) {
 		__objRef.ClearEffects();
 
 		if (_ == SecondaryResourceLoader.bxs(110686)) {
@@ -130,7 +130,7 @@ public class DFQuestPanel : JObject {
 		ScreenTracker.GetInstance().PushScreen(SecondaryResourceLoader.bxs(202217));
 	}
 
-	public override void RefreshActiveQuests() {
+	public virtual void RefreshActiveQuests() {
 		List<ExtraRecord> messageDisplayAnswerList = DataManager.fej().__n79c2a5503350b435a0038d95();
 		Dictionary<string, int> a = PlayerProgress.mbt().__nd0e0ac21f98f0adaa987fd20();
 
@@ -179,7 +179,7 @@ public class DFQuestPanel : JObject {
 				_.__nffe679bb831c95b67dc17819() > __.__nffe679bb831c95b67dc17819() ? EmbeddedResourceLoader.bxn(181004) : EmbeddedResourceLoader.bxn(181008);
 	}
 
-	public override void RefreshFilteredQuests() {
+	public virtual void RefreshFilteredQuests() {
 		List<ProductEntry> activeQuestInfo = DataManager.fej().__ne1f45a611e007e297bc0ed3e();
 
 		__dfQuestOverviewInfoList = new List<ProductEntry>();
@@ -206,7 +206,7 @@ public class DFQuestPanel : JObject {
 				_.__nc555eab45d08845ae9f10d45() > __.__nc555eab45d08845ae9f10d45() ? EmbeddedResourceLoader.bxn(181048) : EmbeddedResourceLoader.bxn(181052);
 	}
 
-	public override void HandleCommand(string _) {
+	public virtual void HandleCommand(string _) {
 		if (_ != SecondaryResourceLoader.bxs(110686) && visible_) ScreenTracker.GetInstance().PopScreen();
 
 		__objRef.ClearEffects();

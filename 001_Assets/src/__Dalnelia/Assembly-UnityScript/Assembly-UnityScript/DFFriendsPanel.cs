@@ -123,7 +123,7 @@ public class DFFriendsPanel : JObject
         rewardPool = (DFObjectPool)FindByPath("_RewardPool");
     }
 
-    public override void OnPanelOpen()
+    public virtual void OnPanelOpen()
     {
         if (ReferenceEquals(snsUsers, null))
         {
@@ -152,7 +152,7 @@ public class DFFriendsPanel : JObject
         ScreenTracker.GetInstance().PushScreen("view_friends");
     }
 
-    public override void SelectTabByName(string a)
+    public virtual void SelectTabByName(string a)
     {
         friendButton.SetEnabled(false);
         familyButton.SetEnabled(false);
@@ -206,14 +206,14 @@ public class DFFriendsPanel : JObject
             searchButton.SetVisible(true);
     }
 
-    public override void OnPanelShowing()
+    public virtual void OnPanelShowing()
     {
         if (visible_)
             ScreenTracker.GetInstance().PopScreen();
         scrollRect.AddEffectWithDurationAndCallback(new ShakeTween(new Vector4(242, -3, 0, 0), 0.75f), 0, true, new CompilerGenerated.VoidCallback(this.ReloadPanel));
     }
 
-    public override void __neda563dc67296b3286dea99a()
+    public virtual void __neda563dc67296b3286dea99a()
     {
         if (visible_)
             ScreenTracker.GetInstance().PopScreen();
@@ -252,7 +252,7 @@ public class DFFriendsPanel : JObject
         requestPool.__neacf92248fb326c695e12781(requests.Count, new CompilerGenerated.bvc(this.SetupRequestItem));
     }
 
-    public override void SetLobbyMaster(DFLobbyMaster a)
+    public virtual void SetLobbyMaster(DFLobbyMaster a)
     {
         lobbyMaster = a;
     }
@@ -284,7 +284,7 @@ public class DFFriendsPanel : JObject
         a.SetPosition(a.GetPosition() + g);
     }
 
-    public override void SetActiveTab(int a)
+    public virtual void SetActiveTab(int a)
     {
         if (currentTab == a)
             return;

@@ -38,7 +38,7 @@ public class DFBuffIcon : JObject
 		text_ = (JDynamicText)this.FindChild(SecondaryResourceLoader.GetString(9791));
 	}
 	
-	public override void ResetState()
+	public virtual void ResetState()
 	{
 		type_ = null;
 		number_ = EmbeddedResourceLoader.GetInt(26813);
@@ -55,14 +55,14 @@ public class DFBuffIcon : JObject
 		if (text_) text_.SetVisible(EmbeddedResourceLoader.GetInt(26865) != 0);
 	}
 	
-	public override string GetBuffId() { return type_; }
-	public override float GetDuration() { return duration_; }
-	public override bool IsFadingOut() { return reverting_level_; }
+	public virtual string GetBuffId() { return type_; }
+	public virtual float GetDuration() { return duration_; }
+	public virtual bool IsFadingOut() { return reverting_level_; }
 
-	public override void SetSortOrder(int p) { priority_ = p; }
-	public override int GetSortOrder() { return priority_; }
+	public virtual void SetSortOrder(int p) { priority_ = p; }
+	public virtual int GetSortOrder() { return priority_; }
 	
-	public override bool SetBuff(string t, int number, float duration)
+	public virtual bool SetBuff(string t, int number, float duration)
 	{
 		if (t == null)
 		{

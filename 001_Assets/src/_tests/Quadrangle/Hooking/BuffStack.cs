@@ -50,7 +50,7 @@ public class DFBuffStack : JObject
 		}));
 	}
 	
-	public override void ResetState()
+	public virtual void ResetState()
 	{
 		for (int i = EmbeddedResourceLoader.GetInt(27297); i < icons_.Length; i += EmbeddedResourceLoader.GetInt(27309)) {
 			icons_[i].ResetState();
@@ -62,7 +62,7 @@ public class DFBuffStack : JObject
 		overlap_component_.SetVisible(EmbeddedResourceLoader.GetInt(27313) != 0);
 	}
 	
-	public override void RefreshFromStats()
+	public virtual void RefreshFromStats()
 	{
 		TutorialTrack stats = PlayerProgress.GetInstance().GetTrack();
 		

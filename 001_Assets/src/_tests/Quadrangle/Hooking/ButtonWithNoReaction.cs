@@ -1,19 +1,13 @@
 using UnityEngine;
 using Core;
 
-[System.Serializable]
-public class DFButton : JObject
+public partial class DFButton2 : JObject
 {
-	public bool hide_on_click_;
+	public bool hide_on_click_ = EmbeddedResourceLoader.GetInt(27521) != 0;
 	
 	private bool processing_;
 	
-	public DFButton()
-	{
-		hide_on_click_ = EmbeddedResourceLoader.GetInt(27521) != 0;
-	}
-	
-	public override void SetClickHandler(Boo.Lang.ICallable a)
+	public virtual void SetClickHandler(Boo.Lang.ICallable a)
 	{
 		this.SetClickCallback(new CompilerGenerated.VoidCallback(() =>
 		             {
@@ -30,30 +24,14 @@ public class DFButton : JObject
 		}));
 	}
 	
-	public override void BlockInput()
+	public virtual void BlockInput()
 	{
 		processing_ = EmbeddedResourceLoader.GetInt(27481) != 0;
 	}
 	
-	public override void UnblockInput()
+	public virtual void UnblockInput()
 	{
 		processing_ = EmbeddedResourceLoader.GetInt(27485) != 0;
-	}
-	
-	public override bool HitTest(Vector3 area)
-	{
-		Vector2 pos = this.GetScreenPosition();
-		Vector2 bb_size = this.GetScaledSize();
-		Vector2 area_pos = area - (Vector3)(pos - bb_size / EmbeddedResourceLoader.GetInt(27489));
-		
-		if (bounding_box_origin_ != Vector4.zero)
-		{
-			area_pos.x += bb_size.x * bounding_box_origin_.x + bounding_box_origin_.z;
-			area_pos.y += bb_size.y * bounding_box_origin_.y + bounding_box_origin_.w;
-		}
-		
-		bool b = !(area_pos.x < EmbeddedResourceLoader.GetInt(27493) || area_pos.x >= bb_size.x || area_pos.y < EmbeddedResourceLoader.GetInt(27497) || area_pos.y >= bb_size.y);
-		return (b ? EmbeddedResourceLoader.GetInt(27501) : EmbeddedResourceLoader.GetInt(27505)) != 0;
 	}
 	
 	public override void OnDispose()

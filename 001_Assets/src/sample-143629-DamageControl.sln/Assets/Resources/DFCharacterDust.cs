@@ -8,21 +8,21 @@ public class DFCharacterDust : JAnimatedSprite
 	private bool isPlaying;
 	private float remainingTime;
 	public DFCharacterDust() => this.remainingTime = EmbeddedResourceLoader.bxn(30077);
-	public override void __n1bcee686893caf3ffcff659a(Vector2 position)
+	public virtual void __n1bcee686893caf3ffcff659a(Vector2 position)
 	{
 		float depth = (position.y + EmbeddedResourceLoader.bxn(30005)) / EmbeddedResourceLoader.bxn(30009);
 		Vector3 localPosition = cachedTransform.localPosition;
 		localPosition.z = depth;
 		cachedTransform.localPosition = localPosition;
 	}
-	public override bool IsPlaying() => this.isPlaying;
-	public override void Launch(float scale, Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> completed)
+	public virtual bool IsPlaying() => this.isPlaying;
+	public virtual void Launch(float scale, Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> completed)
 	{
 		this.SetScale(new Vector3(EmbeddedResourceLoader.bxn(30013), EmbeddedResourceLoader.bxn(30017), EmbeddedResourceLoader.bxn(30021)) * scale);
 		this.onCompleted = completed;
 		this.SetAnimationCompletedHandler(completed);
 	}
-	public override void __nace2f803026668b66bf08686()
+	public virtual void __nace2f803026668b66bf08686()
 	{
 		if (!this.isPlaying)
 		{
@@ -30,7 +30,7 @@ public class DFCharacterDust : JAnimatedSprite
 			this.PlayClip(SecondaryResourceLoader.bxs(8848), (EmbeddedResourceLoader.bxn(30029) != 0));
 		}
 	}
-	public override void __nace2f803026668b66bf08686(float duration)
+	public virtual void __nace2f803026668b66bf08686(float duration)
 	{
 		if (!this.isPlaying)
 		{
@@ -57,7 +57,7 @@ public class DFCharacterDust : JAnimatedSprite
 			this.onCompleted(null, null);
 		}
 	}
-	public override void ResetState()
+	public virtual void ResetState()
 	{
 		this.onCompleted = null;
 		this.SetAnimationCompletedHandler(null);

@@ -25,19 +25,19 @@ public class DFChattingMiniPanel : JObject
 		this.openButton = (DFButton2)this.container.FindChild(SecondaryResourceLoader.bxs(18207));
 		this.openButton.__n1e41fa5a397c649fafed65ef((ICallable)new CompilerGenerated.VoidCallback(this.OpenChattingPanel));
 	}
-	public override void SetMessage(string message, ICallable confirm, ICallable cancel)
+	public virtual void SetMessage(string message, ICallable confirm, ICallable cancel)
 	{
 		this.dialogMessage = message;
 		this.confirmCallback = confirm;
 		this.cancelCallback = cancel;
 	}
-	public override void SetSendEnabled(bool enabled) => this.messageButton.SetVisible(((enabled ? 1 : 0) == EmbeddedResourceLoader.bxn(30081)));
+	public virtual void SetSendEnabled(bool enabled) => this.messageButton.SetVisible(((enabled ? 1 : 0) == EmbeddedResourceLoader.bxn(30081)));
 	private void OpenChattingPanel()
 	{
 		if (DFChattingPanel.GetInstance())
 			DFChattingPanel.GetInstance().Open(this.dialogMessage, this.confirmCallback, this.cancelCallback);
 	}
-	public override void Show(string text, string sender, int channel)
+	public virtual void Show(string text, string sender, int channel)
 	{
 		DFChattingMiniPanel panel = this;
 		panel.chatText = text;
@@ -75,7 +75,7 @@ public class DFChattingMiniPanel : JObject
 			Debug.LogWarning(SecondaryResourceLoader.bxs(18240));
 		}
 	}
-	public override void UpdateLayout(float width)
+	public virtual void UpdateLayout(float width)
 	{
 		DFChattingMiniPanel panel = this;
 		this.messageButton.SetSize(new Vector4(EmbeddedResourceLoader.bxn(30125), EmbeddedResourceLoader.bxn(30129), width, EmbeddedResourceLoader.bxn(30133)));

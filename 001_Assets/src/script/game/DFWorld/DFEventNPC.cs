@@ -61,12 +61,12 @@ public class DFEventNPC : JObject
 		SetForcedUpdate(false);
 	}
 
-	public override void SetLobbyMaster(DFLobbyMaster lm)
+	public virtual void SetLobbyMaster(DFLobbyMaster lm)
 	{
 		lobbyMaster = lm;
 	}
 
-	public override void UpdateDepth(Vector2 touchLocation)
+	public virtual void UpdateDepth(Vector2 touchLocation)
 	{
 		float num = 0f + touchLocation.y / 2f;
 		Vector3 localPosition = cachedTransform.localPosition;
@@ -115,7 +115,7 @@ public class DFEventNPC : JObject
 		}
 	}
 
-	public override void LoadEvent(string _type, string _key)
+	public virtual void LoadEvent(string _type, string _key)
 	{
 		type = _type;
 		key = _key;
@@ -178,7 +178,7 @@ public class DFEventNPC : JObject
 		imgNoParticipationResult.SetOffset(new Vector2(1f, num * Mathf.Sin(spriteTimer)));
 	}
 
-	public override void ClearPortrait()
+	public virtual void ClearPortrait()
 	{
 		imgThumb.GetSpriteRenderer().sprite = null;
 	}

@@ -27,7 +27,7 @@ public class DFEventPanel : DFButton2
 		imgRedDot = FindChild("IMG_RED_DOT");
 	}
 
-	public override void RefreshPanel()
+	public virtual void RefreshPanel()
 	{
 		int num = DataManager.GetInstance().GetCurrentEventIndex();
 		DateTime val = DataManager.GetInstance().GetEventStartTime(num);
@@ -64,7 +64,7 @@ public class DFEventPanel : DFButton2
 		}
 	}
 
-	public override void ClearPortrait()
+	public virtual void ClearPortrait()
 	{
 		imgThumb.GetSpriteRenderer().sprite = null;
 	}

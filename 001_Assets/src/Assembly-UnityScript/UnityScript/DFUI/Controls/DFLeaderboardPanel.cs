@@ -52,12 +52,12 @@ public class DFLeaderboardPanel : JObject
         _playerList = (DFObjectPool)FindByPath(SecondaryResourceLoader.bxs(158282));
     }
    
-   public override void SetLobbyMaster(DFLobbyMaster x)
+   public virtual void SetLobbyMaster(DFLobbyMaster x)
     {
         _parentScript = x;
     }
    
-   public override void __n4194a5dedabc2c8d12aefadf(Dictionary<string,object> returnParams)
+   public virtual void __n4194a5dedabc2c8d12aefadf(Dictionary<string,object> returnParams)
     {
 		_expectedLeaderboard = SecondaryResourceLoader.bxs(158359);
 		ShowHeader(SecondaryResourceLoader.bxs(158384), EmbeddedResourceLoader.bxn(124755) != 0);
@@ -73,7 +73,7 @@ public class DFLeaderboardPanel : JObject
 		_guildNameLabel.SetStringCode(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(158442), _activeLeaderboard));
     }
    
-   public override void __n465b106fe3affe824d091f5f(Dictionary<string,object> returnParams)
+   public virtual void __n465b106fe3affe824d091f5f(Dictionary<string,object> returnParams)
     {
 		_expectedLeaderboard = SecondaryResourceLoader.bxs(158493);
 		ShowHeader(SecondaryResourceLoader.bxs(158508), EmbeddedResourceLoader.bxn(124823) != 0);
@@ -88,7 +88,7 @@ public class DFLeaderboardPanel : JObject
 		_activeLeaderboard = SecondaryResourceLoader.bxs(158429);
 		_guildNameLabel.SetStringCode(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(158442), _activeLeaderboard));
     }
-   public override void OnOpen()
+   public virtual void OnOpen()
     {
 		_expectedLeaderboard = SecondaryResourceLoader.bxs(158493);
 		ShowHeader(SecondaryResourceLoader.bxs(158508), EmbeddedResourceLoader.bxn(124891) != 0);
@@ -112,7 +112,7 @@ public class DFLeaderboardPanel : JObject
 		((JObject)_playerList).SetVisible(EmbeddedResourceLoader.bxn(124939) != 0);
 		((JObject)this).SetVisible(EmbeddedResourceLoader.bxn(124943) != 0);
     }
-   public override void ApplyLeaderboardData(Dictionary<string,object> returnParams)
+   public virtual void ApplyLeaderboardData(Dictionary<string,object> returnParams)
     {
 		_expectedLeaderboard = null;
 		ShowGuildWarHeader();
@@ -405,7 +405,7 @@ public class DFLeaderboardPanel : JObject
     }
     
    
-   public override void ApplyGuildData(Dictionary<string,object> returnParams)
+   public virtual void ApplyGuildData(Dictionary<string,object> returnParams)
     {
 		Dictionary<string,object>[] guilds = null;
 		if (returnParams.ContainsKey(SecondaryResourceLoader.bxs(151806)))
@@ -457,7 +457,7 @@ public class DFLeaderboardPanel : JObject
     }
     
    
-   public override void OnButtonPressed(string m)
+   public virtual void OnButtonPressed(string m)
     {
 		if (m == SecondaryResourceLoader.bxs(18119)) _panelRich.AddEffectWithDurationAndCallback((TweenBase)new ShakeTween(new Vector4((float)EmbeddedResourceLoader.bxn(125703), (float)EmbeddedResourceLoader.bxn(125707), (float)EmbeddedResourceLoader.bxn(125711), (float)EmbeddedResourceLoader.bxn(125715)), EmbeddedResourceLoader.ste(125719)), (float)EmbeddedResourceLoader.bxn(125723), EmbeddedResourceLoader.bxn(125727) != 0, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(ClosePanel)); else
 		{
@@ -468,7 +468,7 @@ public class DFLeaderboardPanel : JObject
 		}
     }
    
-   public override void __neda563dc67296b3286dea99a()
+   public virtual void __neda563dc67296b3286dea99a()
     {
         ((JObject)this).ClearEffectsTree();
 		((JObject)this).CommitTicksRecursive();

@@ -96,7 +96,7 @@ public partial class DFEventController : JObject
 		ResetState();
 	}
 	
-	public override void ResetState()
+	public virtual void ResetState()
 	{
 		for (int i = 0; i < animatedSprites.Length; ++i)
 		{
@@ -133,17 +133,17 @@ public partial class DFEventController : JObject
 		isDirty 			= false;
 	}
 	
-	public override void SetBoardMaster(DFBoardMaster kScript)
+	public virtual void SetBoardMaster(DFBoardMaster kScript)
 	{
 		boardMaster				= kScript;
 	}
 	
-	public override DFBoardMaster GetBoardMaster() 
+	public virtual DFBoardMaster GetBoardMaster() 
 	{
 		return boardMaster;
 	}
 	
-	public override GameObject GetActiveObject(int iIndex)
+	public virtual GameObject GetActiveObject(int iIndex)
 	{
 		if (activeObjects == null || iIndex >= activeObjects.Count)
 			return null;
@@ -151,7 +151,7 @@ public partial class DFEventController : JObject
 		return activeObjects[iIndex] as GameObject;
 	}
 	
-	public override void LoadActiveObject(string strMaterialPath, int iIndex)
+	public virtual void LoadActiveObject(string strMaterialPath, int iIndex)
 	{
 		if (activeObjects == null)
 			activeObjects = new List<GameObject>() ;
@@ -186,7 +186,7 @@ public partial class DFEventController : JObject
 		return false;
 	}
 	
-	public override void BeginEvent(StepRecord kScriptBase)
+	public virtual void BeginEvent(StepRecord kScriptBase)
 	{
 		ResetState();
 
@@ -489,7 +489,7 @@ public partial class DFEventController : JObject
 		DFFireWorks.GetInstance().Initialize();
 	}
 	
-	public override List<tk2dSpriteCollectionData> TakeSpriteCollections()
+	public virtual List<tk2dSpriteCollectionData> TakeSpriteCollections()
 	{
 		List<tk2dSpriteCollectionData> kList = spriteCollections;
 		spriteCollections = null;

@@ -53,7 +53,7 @@ public class DFRewardTierPanel : JObject
 		claim_btn_txt_ = (JDynamicText)claim_btn_.FindChild("cost");
 	}
 
-	public override void SetLobby(DFLobbyMaster lobby_master)
+	public virtual void SetLobby(DFLobbyMaster lobby_master)
 	{
 		lobby_master_ = lobby_master;
 	}
@@ -67,7 +67,7 @@ public class DFRewardTierPanel : JObject
 		claim_btn_txt_.SetStringCode(text);
 	}
 
-	public override void ShowDefaultTiers()
+	public virtual void ShowDefaultTiers()
 	{
 		cur_ref_id_ = "cash_filled_rewards";
 
@@ -120,7 +120,7 @@ public class DFRewardTierPanel : JObject
 		SetVisible(true);
 	}
 
-	public override void ShowTierRewards(Dictionary<string, System.Object>[] rewards)
+	public virtual void ShowTierRewards(Dictionary<string, System.Object>[] rewards)
 	{
 		cur_ref_id_ = "curated_rewards";
 
@@ -171,7 +171,7 @@ public class DFRewardTierPanel : JObject
 		SetVisible(true);
 	}
 
-	public override void ShowChainRewards(StageGroup artifacts)
+	public virtual void ShowChainRewards(StageGroup artifacts)
 	{
 		cur_ref_id_ = "artifacts";
 		buy_btn_.SetEnabled(false);
@@ -242,7 +242,7 @@ public class DFRewardTierPanel : JObject
 		SetVisible(true);
 	}
 
-	public override void ShowDetail(Dictionary<string, System.Object> tier, int tier_index, float duration, string claim_text)
+	public virtual void ShowDetail(Dictionary<string, System.Object> tier, int tier_index, float duration, string claim_text)
 	{
 		cur_ref_id_ = "tier_detail";
 		buy_btn_.SetEnabled(false);
@@ -303,7 +303,7 @@ public class DFRewardTierPanel : JObject
 		SetVisible(true);
 	}
 
-	public override void HandleMessage(string key)
+	public virtual void HandleMessage(string key)
 	{
 		ClearEffects();
 

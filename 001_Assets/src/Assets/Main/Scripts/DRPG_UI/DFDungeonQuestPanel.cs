@@ -60,18 +60,18 @@ public class DFDungeonQuestPanel : JObject
 	scroller = (JUIScrollableArea)FindByPath("Scroller");
   }
 
-  public override void SetGame(DFGame g)
+  public virtual void SetGame(DFGame g)
   {
      game = g;
   }
 
   
-  public override void Show(ChapterData l, string closeMode)
+  public virtual void Show(ChapterData l, string closeMode)
   {
 	Show (l, closeMode, -1);
   }
 
-  public override void Show(ChapterData l, string closeMode, float partyHPBottom)
+  public virtual void Show(ChapterData l, string closeMode, float partyHPBottom)
   {
     DFDungeonQuestPanel self = this;
     
@@ -94,7 +94,7 @@ public class DFDungeonQuestPanel : JObject
     SetVisible(1 == 1);
   }
   
-  public override void ShowQuestComplete(ChapterData l, float partyHPBottom)
+  public virtual void ShowQuestComplete(ChapterData l, float partyHPBottom)
   {
 	DFDungeonQuestPanel self = this;
     
@@ -108,7 +108,7 @@ public class DFDungeonQuestPanel : JObject
     SetVisible(1 == 1);
   }
 
-  public override void PrepareGauges(ChapterData l)
+  public virtual void PrepareGauges(ChapterData l)
   {
     DFDungeonQuestPanel self = this;
     hps = self.GetPartyHPMeters(l, (1 == 0));
@@ -178,7 +178,7 @@ public class DFDungeonQuestPanel : JObject
     return meters;
   }
 
-  public override void SetPartyNames(List<string> passed_party_names)
+  public virtual void SetPartyNames(List<string> passed_party_names)
   {
      this.partyNames = passed_party_names;
   }
@@ -337,7 +337,7 @@ public class DFDungeonQuestPanel : JObject
     scroller.OnLayoutChanged();
   }
 
-  public override void HandleAction(string option)
+  public virtual void HandleAction(string option)
   {
     resultsContainer.ClearEffects();
     if (option == "SHOW_CHANGELOG")

@@ -82,13 +82,13 @@ string	fusionMode;
 		BusyCancelLabel	=	(JDynamicText)BusyCancelButton.FindByPath(	SecondaryResourceLoader.bxs(	2380	)	);
 		BusyCancelButton.__n1e41fa5a397c649fafed65ef(	new	CompilerGenerated.VoidCallback(	BusyCancelReleased	)	);
 										} 
-	public	override	void	SetLobby	(	DFLobbyMaster	lobby	)	{
+	public	virtual	void	SetLobby	(	DFLobbyMaster	lobby	)	{
 		lobbyMaster	=	lobby;
 										} 
-	public	override	void	Refresh	()	{
+	public	virtual	void	Refresh	()	{
 		Refresh(	null	);
 										} 
-	public	override	void	Refresh	(	string	direction	)	{
+	public	virtual	void	Refresh	(	string	direction	)	{
 		if	(	direction	!=	SecondaryResourceLoader.bxs(	110686	)	&&	visible_	)	{
 			ScreenTracker.GetInstance(	).PopScreen(	);
 		}
@@ -102,7 +102,7 @@ string	fusionMode;
 			SetVisible(	EmbeddedResourceLoader.bxn(	104973	)	!=	0	);
 		}
 										} 
-	public	override	void	Open	(	string	openMode,	TutorialStep	unit,	string	direction	)	{
+	public	virtual	void	Open	(	string	openMode,	TutorialStep	unit,	string	direction	)	{
 		selectedGuid	=	EmbeddedResourceLoader.bxn(	104977	);
 		selectedUnit	=	null;
 		PlayerProgress	progress	=	PlayerProgress.mbt(	);
@@ -559,7 +559,7 @@ string	fusionMode;
 		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
 		DFNetwork.GetInstance(	).RequestMoveFourthCoroutine(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnDismissResponse	)	);
 										} 
-	public	override	void	SetMode	(	string	m	)	{
+	public	virtual	void	SetMode	(	string	m	)	{
 		fusionMode	=	m;
 										} 
 	internal	void	ShowInfoOverlay	()	{

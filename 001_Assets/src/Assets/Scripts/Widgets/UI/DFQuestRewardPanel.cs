@@ -150,7 +150,7 @@ public class DFQuestRewardPanel : JObject
 		btnAccept = (DFButton2)FindByPath(SecondaryResourceLoader.GetString(191590));
 	}
 
-	public override void ResetCloseButton()
+	public virtual void ResetCloseButton()
 	{
 		if (ObjectUtil.IsValid(btnAccept))
 		{
@@ -158,7 +158,7 @@ public class DFQuestRewardPanel : JObject
 		}
 	}
 
-	public override void ShowQuestRewards(string questKeyId, Boo.Lang.ICallable callback)
+	public virtual void ShowQuestRewards(string questKeyId, Boo.Lang.ICallable callback)
 	{
 		RewardPanelState state = new RewardPanelState();
 		state.OnComplete = callback;
@@ -274,7 +274,7 @@ public class DFQuestRewardPanel : JObject
 		btnAccept.SetClickHandler(new CompilerGenerated.VoidCallback(new RewardOverlayHandler(state).OpenRewardOverlay));
 	}
 
-	public override void ShowItemRewards(RewardRule args, System.Collections.Generic.Dictionary<string, object> data, Boo.Lang.ICallable callback)
+	public virtual void ShowItemRewards(RewardRule args, System.Collections.Generic.Dictionary<string, object> data, Boo.Lang.ICallable callback)
 	{
 		ItemRewardState state = new ItemRewardState();
 		state.Item = args;

@@ -24,14 +24,14 @@ public class DFCostumeBannerPanel : JObject {
         this.SetVisible((((int)(0)) != 0));
     }
 
-    public override void Attach(DFLobbyMaster lobbyMaster) {
+    public virtual void Attach(DFLobbyMaster lobbyMaster) {
         this.lobby = lobbyMaster;
         this.cancelButton = ((DFButton2)(this.FindChild("Cancel Btn")));
         this.cancelButton.__n1e41fa5a397c649fafed65ef(((Boo.Lang.ICallable)(new CompilerGenerated.VoidCallback(this.NotifyLobby))));
         this.ready = (((int)(0)) != 0);
     }
 
-    public override void LoadBanners() {
+    public virtual void LoadBanners() {
         DFCostumeBannerPanel.IndexHolder state = new DFCostumeBannerPanel.IndexHolder();
         this.banners = Core.DataManager.fej().__nf299791cddd3d6664f667084();
         System.Array.Sort<DFCostumeBannerData>(this.banners, new System.Comparison<DFCostumeBannerData>(this.CompareByRank));
@@ -284,11 +284,11 @@ public class DFCostumeBannerPanel : JObject {
         return fontName;
     }
 
-    public override void ApplyVisibility() {
+    public virtual void ApplyVisibility() {
         this.SetVisible((((int)(0)) != 0));
     }
 
-    public override bool IsReady() {
+    public virtual bool IsReady() {
         return this.ready;
     }
 

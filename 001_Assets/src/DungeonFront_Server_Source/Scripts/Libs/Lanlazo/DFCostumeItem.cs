@@ -23,27 +23,27 @@ public class DFCostumeItem : DFButton2 {
         ((JObject)(this.contentText)).GetParentObject().SetVisible((((int)(0)) != 0));
     }
 
-    public override void SetLevel(int level) {
+    public virtual void SetLevel(int level) {
         this.portrait.SetPortrait(level);
     }
 
-    public override void SetFrameVisible(bool visible) {
+    public virtual void SetFrameVisible(bool visible) {
         this.focus.SetVisible(visible);
     }
 
-    public override void SetBadgeVisible(bool visible) {
+    public virtual void SetBadgeVisible(bool visible) {
         this.badge.SetVisible(visible);
     }
 
-    public override void SetPortraitActive(bool active) {
+    public virtual void SetPortraitActive(bool active) {
         this.portrait.SetLocked2(active);
     }
 
-    public override void SetPortraitLocked(bool locked) {
+    public virtual void SetPortraitLocked(bool locked) {
         this.portrait.SetBarHidden(locked);
     }
 
-    public override void SetPortraitDimmed(bool dimmed) {
+    public virtual void SetPortraitDimmed(bool dimmed) {
         this.portrait.SetAnimationEnabled(dimmed);
     }
 }

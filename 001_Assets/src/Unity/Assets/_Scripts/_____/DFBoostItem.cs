@@ -253,7 +253,7 @@ public class DFBoostItem : JObject {
         spinTime = EmbeddedResourceLoader.GetInt(25273);
     }
 
-    public override void OnOffsetChanged(UnityEngine.Vector2 offset) {
+    public virtual void OnOffsetChanged(UnityEngine.Vector2 offset) {
         float depth = offset.y / EmbeddedResourceLoader.GetInt(25277);
         UnityEngine.Vector3 position = cachedTransform.localPosition;
         position.z = depth;

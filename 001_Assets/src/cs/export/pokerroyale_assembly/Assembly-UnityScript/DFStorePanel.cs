@@ -133,11 +133,11 @@ public partial class DFStorePanel : JObject
             promoKeys.Add("__PROMO_OFFERWALL");
         }
     }
-    public override void Show()
+    public virtual void Show()
     {
         Show(null);
     }
-    public override void Show(string a)
+    public virtual void Show(string a)
     {
         DFStorePanel panel = this;
         panel.BuildCategories();
@@ -188,7 +188,7 @@ public partial class DFStorePanel : JObject
         mainPanel.AddEffect(new ColorPalette("MALL_MENU_SHOP_HOME"));
         ScreenTracker.GetInstance().PushScreen("SHOP_MAIN_VIEW");
     }
-    public override void UpdateVisuals()
+    public virtual void UpdateVisuals()
     {
         if (visible_)
         {
@@ -199,7 +199,7 @@ public partial class DFStorePanel : JObject
         ((JObject)this).DisposeTree();
         ((JObject)this).SetVisible(false);
     }
-    public override void SetLobbyMaster(DFLobbyMaster a)
+    public virtual void SetLobbyMaster(DFLobbyMaster a)
     {
         lobbyMaster = a;
     }

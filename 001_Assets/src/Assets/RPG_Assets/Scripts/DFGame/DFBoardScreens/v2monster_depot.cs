@@ -38,5 +38,190 @@ namespace Core
 		static LocaleSettings()
 		{
 		}
+
+		public static LocaleSettings ens()
+		{
+			if (instance == null)
+			{
+				instance = new LocaleSettings();
+			}
+			return instance;
+		}
+
+		public static LocaleSettings GetInstance() { return ens(); }
+
+		public static LocaleSettings Instance() { return ens(); }
+
+		public static LocaleSettings getInstance() { return ens(); }
+
+		// the languages offered and the one in use (saved in the player's prefs)
+		public List<string> ene { get { return languages; } set { languages = value; } }
+
+		public string eng { get { return currentLanguage; } set { currentLanguage = value; } }
+
+		public string language_ { get { return currentLanguage; } set { currentLanguage = value; } }
+
+		public string getCurrentLanguage() { return currentLanguage; }
+
+		public string GetLanguage() { return currentLanguage; }
+
+		public string __nbeead77994cf573341ec17b5() { return currentLanguage; }
+
+		public string __n7cb7c4547cf2653590d7a9ac() { return currentLanguage; }
+
+		public string GetLanguageKey() { return currentLanguage; }
+
+		public string GetLanguageSuffix() { return "_" + currentLanguage; }
+
+		// languages written without spaces break lines anywhere
+		public bool IsCharacterBreak()
+		{
+			return currentLanguage == "ja" || currentLanguage == "ko" || currentLanguage == "zh" || currentLanguage == "zh-TW" || currentLanguage == "zh-CN";
+		}
+
+		// the regional group of the player's language
+		public string GetGroup()
+		{
+			object group;
+			return strings != null && strings.TryGetValue("__group", out group) ? group as string : null;
+		}
+
+		// reads the language from the prefs and the string tables from the resources ("strings_<lang>")
+		public void LoadSettings()
+		{
+			if (languages == null)
+			{
+				languages = new List<string>();
+				TextAsset list = Resources.Load("languages", typeof(TextAsset)) as TextAsset;
+				if (list != null)
+				{
+					string[] lines = list.text.Split('\n');
+					for (int i = 0; i < lines.Length; i++)
+					{
+						if (lines[i].Trim().Length > 0) languages.Add(lines[i].Trim());
+					}
+				}
+				if (!languages.Contains(fallbackLanguage)) languages.Insert(0, fallbackLanguage);
+			}
+			currentLanguage = PlayerPrefs.GetString("language", currentLanguage);
+			strings = LoadTable(currentLanguage);
+			fallbackStrings = currentLanguage == fallbackLanguage ? strings : LoadTable(fallbackLanguage);
+			useFallback = fallbackStrings != strings;
+			ApplyFonts();
+			isLoaded = true;
+			isDirty = false;
+		}
+
+		private static Dictionary<string, object> LoadTable(string language)
+		{
+			TextAsset asset = Resources.Load("strings_" + language, typeof(TextAsset)) as TextAsset;
+			Dictionary<string, object> table = asset == null ? null : JsonFx.Json.JsonReader.Deserialize(asset.text) as Dictionary<string, object>;
+			return table ?? new Dictionary<string, object>();
+		}
+
+		// the fonts of the language, from the Fonts object of the scene (fields named like enUS_M_)
+		private void ApplyFonts()
+		{
+			if (fonts == null || !useCustomFont) return;
+			string prefix = FontPrefix(currentLanguage);
+			System.Type type = fonts.GetType();
+			System.Reflection.FieldInfo regular = type.GetField(prefix + "_M_");
+			System.Reflection.FieldInfo regularMat = type.GetField(prefix + "_M_mat_");
+			System.Reflection.FieldInfo bold = type.GetField(prefix + "_B_");
+			System.Reflection.FieldInfo boldMat = type.GetField(prefix + "_B_mat_");
+			if (regular != null) primaryFont = regular.GetValue(fonts) as Font;
+			if (regularMat != null) primaryFontMaterial = regularMat.GetValue(fonts) as Material;
+			if (bold != null) secondaryFont = bold.GetValue(fonts) as Font;
+			if (boldMat != null) secondaryFontMaterial = boldMat.GetValue(fonts) as Material;
+		}
+
+		private static string FontPrefix(string language)
+		{
+			switch (language)
+			{
+				case "ko": return "koKR";
+				case "zh": case "zh-CN": return "zhCN";
+				case "zh-TW": return "zhTW";
+				case "ja": return "jaJP";
+				case "es": return "esES";
+				case "pt": return "ptPT";
+				case "de": return "deDE";
+				default: return "enUS";
+			}
+		}
+
+		public Font font { get { return primaryFont; } set { primaryFont = value; } }
+
+		public Material fontMaterial { get { return primaryFontMaterial; } set { primaryFontMaterial = value; } }
+
+		public Font boldFont { get { return secondaryFont ?? primaryFont; } set { secondaryFont = value; } }
+
+		public Material boldFontMaterial { get { return secondaryFontMaterial ?? primaryFontMaterial; } set { secondaryFontMaterial = value; } }
+
+		// reloads the tables (after a server or language change)
+		public void __n4d7b3ef7300acf70c892d832() { LoadSettings(); }
+
+		public void __ne52d9c508c502347344d8c07(string language)
+		{
+			if (string.IsNullOrEmpty(language)) return;
+			PlayerPrefs.SetString("language", language);
+			PlayerPrefs.Save();
+			LoadSettings();
+		}
+
+		// keeps the current choice
+		public void __n9652595f37edd08c51dfa265()
+		{
+			PlayerPrefs.SetString("language", currentLanguage);
+			PlayerPrefs.Save();
+			isDirty = false;
+		}
+
+		// ---- the one text lookup behind every name ----
+		public string GetString(string key)
+		{
+			if (key == null) return string.Empty;
+			if (!isLoaded) LoadSettings();
+			object text;
+			if (strings != null && strings.TryGetValue(key, out text) && text != null) return text.ToString();
+			if (useFallback && fallbackStrings != null && fallbackStrings.TryGetValue(key, out text) && text != null) return text.ToString();
+			return key;
+		}
+
+		public string __n2b4c342f5433ebe591a1da77(string key) { return GetString(key); }
+
+		public string GetText(string key) { return GetString(key); }
+
+		public string Localize(string key) { return GetString(key); }
+
+		public string GetSentence(string key) { return GetString(key); }
+
+		// "$(key)" stands for the key's text; other values are looked up as they are
+		public string Translate(object key)
+		{
+			string text = key as string ?? System.Convert.ToString(key);
+			if (text != null && text.StartsWith("$(")) text = text.Substring(2).TrimEnd(')');
+			return GetString(text);
+		}
+
+		// replaces every "$(key)" inside a text with the key's text
+		public string Interpret(string text)
+		{
+			if (string.IsNullOrEmpty(text)) return text;
+			System.Text.StringBuilder result = new System.Text.StringBuilder();
+			int i = 0;
+			while (i < text.Length)
+			{
+				int start = text.IndexOf("$(", i);
+				if (start < 0) break;
+				int end = text.IndexOf(')', start + 2);
+				if (end < 0) break;
+				result.Append(text, i, start - i);
+				result.Append(GetString(text.Substring(start + 2, end - start - 2)));
+				i = end + 1;
+			}
+			result.Append(text.Substring(i));
+			return result.ToString();
+		}
 	}
 }

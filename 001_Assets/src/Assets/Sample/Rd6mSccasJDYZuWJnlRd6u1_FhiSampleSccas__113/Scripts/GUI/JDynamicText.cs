@@ -150,31 +150,31 @@ public class JDynamicText : JObject
         }
     }
 
-    public override void SetWordWrap(bool enabled)
+    public virtual void SetWordWrap(bool enabled)
     {
         word_wrap_ = enabled;
         if (textMesh != null)
             SetText(sourceText);
     }
     
-    public override Vector2 MeasureText()
+    public virtual Vector2 MeasureText()
     {
         return MeasureText(textMesh.text);
     }
     
-    public override Vector2 MeasureText(string text)
+    public virtual Vector2 MeasureText(string text)
     {
         return measureStyle.CalcSize(new GUIContent(text));
     }
     
-    public override Vector2 GetBoundsSize()
+    public virtual Vector2 GetBoundsSize()
     {
         Bounds bounds;
         bounds = textMesh.GetComponent<Renderer>().bounds;
         return new Vector2(bounds.size.x, bounds.size.y);
     }
     
-    public override string WrapText(string text, float maxWidth, bool breakWords)
+    public virtual string WrapText(string text, float maxWidth, bool breakWords)
     {
         if (LocaleSettings.GetInstance() != null)
             if (LocaleSettings.GetInstance().GetLanguage() == "en" && text.Contains("[c]"))
@@ -302,12 +302,12 @@ public class JDynamicText : JObject
         return text;
     }
 
-    public override string GetText()
+    public virtual string GetText()
     {
         return textMesh != null ? textMesh.text : null;
     }
     
-    public override void SetText(string text)
+    public virtual void SetText(string text)
     {
         if (text == null)
             text = string.Empty;
@@ -381,7 +381,7 @@ public class JDynamicText : JObject
         }
     }
 
-    public override Vector3 GetScale()
+    public virtual Vector3 GetScale()
     {
         return cachedTransform.localScale;
     }
@@ -391,25 +391,25 @@ public class JDynamicText : JObject
         cachedTransform.localScale = scale;
     }
     
-    public override void SetAnchor(TextAnchor anchor)
+    public virtual void SetAnchor(TextAnchor anchor)
     {
         if (textMesh != null)
             textMesh.anchor = anchor;
     }
     
-    public override void SetBaseColor(Color color)
+    public virtual void SetBaseColor(Color color)
     {
         baseColor = color;
         color.a = textMesh.color.a;
         textMesh.color = color * colorTint;
     }
     
-    public override Color GetBaseColor()
+    public virtual Color GetBaseColor()
     {
         return baseColor;
     }
     
-    public override void SetColorTint(Color tint)
+    public virtual void SetColorTint(Color tint)
     {
         colorTint = tint;
         colorTint.a = textMesh.color.a;
@@ -423,7 +423,7 @@ public class JDynamicText : JObject
         }
     }
     
-    public override void SetBorderColor(Color color)
+    public virtual void SetBorderColor(Color color)
     {
         color.a = textMesh.color.a;
         border_color_ = color;
@@ -431,12 +431,12 @@ public class JDynamicText : JObject
             borderMeshes[i].color = color * colorTint;
     }
 
-    public override int GetFontSize()
+    public virtual int GetFontSize()
     {
         return textMesh.fontSize;
     }
     
-    public override void SetFontSize(int size)
+    public virtual void SetFontSize(int size)
     {
         if (textMesh.fontSize != size)
         {
@@ -450,7 +450,7 @@ public class JDynamicText : JObject
         }
     }
     
-    public override void SetLineSpacing(float spacing)
+    public virtual void SetLineSpacing(float spacing)
     {
         if (textMesh.lineSpacing != spacing)
         {
@@ -462,17 +462,17 @@ public class JDynamicText : JObject
         }
     }
     
-    public override float GetLineSpacing()
+    public virtual float GetLineSpacing()
     {
         return textMesh.lineSpacing;
     }
     
-    public override int GetBorderWidth()
+    public virtual int GetBorderWidth()
     {
         return border_width_;
     }
     
-    public override void SetBorderWidth(int width)
+    public virtual void SetBorderWidth(int width)
     {
         if (borderMeshes.Count == 0)
             return;
@@ -572,7 +572,7 @@ public class JDynamicText : JObject
             shadowMesh.gameObject.SetActive(false);
     }
     
-    public override void SetShadow(bool enabled, Vector2 distance)
+    public virtual void SetShadow(bool enabled, Vector2 distance)
     {
         if (shadowMesh == null)
             return;
@@ -612,7 +612,7 @@ public class JDynamicText : JObject
         }
     }
     
-    public override void SetAlpha(float alpha)
+    public override void OnAlphaChanged(float alpha)
     {
         Color color;
         color = textMesh.color;
@@ -646,7 +646,7 @@ public class JDynamicText : JObject
             shadowMesh.GetComponent<Renderer>().enabled = visible;
     }
     
-    public override void UpdateDecorationPositions()
+    public virtual void UpdateDecorationPositions()
     {
         float unit;
         unit = 0.01f;
@@ -666,7 +666,7 @@ public class JDynamicText : JObject
                 SetText(sourceText);
     }
     
-    public override void ApplyFont(string fontName)
+    public virtual void ApplyFont(string fontName)
     {
         Font font;
         font = LocaleSettings.GetInstance().font;
@@ -736,12 +736,12 @@ public class JDynamicText : JObject
         }
     }
     
-    public override string GetStringCode()
+    public virtual string GetStringCode()
     {
         return string_code_;
     }
     
-    public override string FormatWrapped(string code, string[] args, float maxWidth)
+    public virtual string FormatWrapped(string code, string[] args, float maxWidth)
     {
         string text;
         text = string.Format(LocaleSettings.GetInstance().GetString(code), (object[]) args);
@@ -750,7 +750,7 @@ public class JDynamicText : JObject
         return text;
     }
     
-    public override void SetStringCode(string code)
+    public virtual void SetStringCode(string code)
     {
         string_code_ = code;
         string text;
@@ -767,7 +767,7 @@ public class JDynamicText : JObject
         SetText(text);
     }
     
-    public override void SetStringCode(string code, string[] args)
+    public virtual void SetStringCode(string code, string[] args)
     {
         string_code_ = code;
         string_args_ = args;
@@ -785,31 +785,40 @@ public class JDynamicText : JObject
         SetText(text);
     }
     
-    public override void SetStringArgs(string[] args)
+    public virtual void SetStringArgs(string[] args)
     {
         SetStringCode(string_code_, args);
     }
     
-    public override string StripTags(string text)
+    public virtual string StripTags(string text)
     {
         text = System.Text.RegularExpressions.Regex.Replace(text, "<.+?>", string.Empty);
         return text;
     }
     
-    public override string StripFormatting(string text)
+    public virtual string StripFormatting(string text)
     {
         text = System.Text.RegularExpressions.Regex.Replace(text, "<.+?>", string.Empty);
         text = text.Replace("\n", string.Empty);
         return text;
     }
 
-    public override void SetAlignmentLeft()
+    public virtual void SetAlignmentLeft()
     {
         textMesh.alignment = TextAlignment.Left;
     }
     
-    public override void SetAlignmentRight()
+    public virtual void SetAlignmentRight()
     {
         textMesh.alignment = TextAlignment.Right;
     }
+
+    public virtual string __n452ba1ddef80246c48be7690() { return GetText(); }
+    public virtual string getWrappedText() { return GetText(); }
+    public virtual string __n465a2bc90d4b81f7bbea3071() { return GetStringCode(); }
+    public virtual void __ne7cf46a078fed4fafd0b5e3a(TextAnchor anchor) { SetAnchor(anchor); }
+    public virtual void __nf0d945d170deefb36bf8b325(string[] args) { SetStringArgs(args); }
+    public virtual void SetTextArgs(string[] args) { SetStringArgs(args); }
+    public virtual void SetParams(string[] args) { SetStringArgs(args); }
+    public virtual Vector2 GetMaxSize() { return GetScaledSize(); }
 }

@@ -332,12 +332,12 @@ public partial class DFGuildPanel : JObject
         button.SetPosition(button.GetPosition() + offset);
     }
 
-    public override void SetLobby(DFLobbyMaster value)
+    public virtual void SetLobby(DFLobbyMaster value)
     {
         lobby = value;
     }
 
-    public override void RefreshHeader()
+    public virtual void RefreshHeader()
     {
         PlayerProgress progress = PlayerProgress.Instance();
         goldText.SetText(progress.GetGold().ToString());
@@ -347,7 +347,7 @@ public partial class DFGuildPanel : JObject
         staminaText.SetText(stamina + SecondaryResourceLoader.GetString(930) + maxStamina);
     }
 
-    public override void ApplyGuildData(Dictionary<string, object> data)
+    public virtual void ApplyGuildData(Dictionary<string, object> data)
     {
         RefreshHeader();
         SetVisible(EmbeddedResourceLoader.GetInt(115066) != 0);
@@ -477,7 +477,7 @@ public partial class DFGuildPanel : JObject
         }
     }
 
-    public override void Reload()
+    public virtual void Reload()
     {
         UpdateMemberList(guildData);
         SetVisible(EmbeddedResourceLoader.GetInt(115282) != 0);
@@ -485,7 +485,7 @@ public partial class DFGuildPanel : JObject
         OnHide();
     }
 
-    public override void Close()
+    public virtual void Close()
     {
         SetVisible(EmbeddedResourceLoader.GetInt(115286) != 0);
     }
@@ -930,7 +930,7 @@ public partial class DFGuildPanel : JObject
         }
     }
 
-    public override void ShowNotice(string guildName, string displayName)
+    public virtual void ShowNotice(string guildName, string displayName)
     {
         if (guildData != null)
         {
@@ -987,7 +987,7 @@ public partial class DFGuildPanel : JObject
         DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.GetString(150838), leaveArgs, new VoidCallback(RequestGuildRefresh), null);
     }
 
-    public override void RequestGuildJoin(string guildId)
+    public virtual void RequestGuildJoin(string guildId)
     {
         DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestTargetCoroutine(DefaultOptions.ToInt(guildId), DFNetwork.EXCEPTION_CB, new ErrorCallback(HandleLobbyResponse));
@@ -1102,7 +1102,7 @@ public partial class DFGuildPanel : JObject
         }
     }
 
-    public override void SendMemberMessage(Dictionary<string, object> member, string text)
+    public virtual void SendMemberMessage(Dictionary<string, object> member, string text)
     {
         string memberId = null;
         if (member != null && member.ContainsKey(SecondaryResourceLoader.GetString(100558)))
@@ -1178,7 +1178,7 @@ public partial class DFGuildPanel : JObject
         DFOverlay.GetInstance().ShowTextInput(SecondaryResourceLoader.GetString(151069), new TextInputCallback(RequestRename));
     }
 
-    public override void OnInviteRequest(Dictionary<string, object> request)
+    public virtual void OnInviteRequest(Dictionary<string, object> request)
     {
         string memberName = null;
         string memberId = null;
@@ -1225,7 +1225,7 @@ public partial class DFGuildPanel : JObject
         }
     }
 
-    public override void OnKickRequest(Dictionary<string, object> request)
+    public virtual void OnKickRequest(Dictionary<string, object> request)
     {
         string memberName = null;
         string memberId = null;
@@ -1361,7 +1361,7 @@ public partial class DFGuildPanel : JObject
         lobby.LoadSprites(new VoidCallback(OnLobbyReady), new AssetsLoadedCallable(OnSpritesReady));
     }
 
-    public override void ShowMemberDetail(Dictionary<string, object> member)
+    public virtual void ShowMemberDetail(Dictionary<string, object> member)
     {
         memberDetailPanel.SetVisible(EmbeddedResourceLoader.GetInt(116018) != 0);
         mainRoot.SetVisible(EmbeddedResourceLoader.GetInt(116022) != 0);
@@ -1968,7 +1968,7 @@ public partial class DFGuildPanel : JObject
         }
     }
 
-    public override void CheckCloseRequest()
+    public virtual void CheckCloseRequest()
     {
         if (ObjectUtil.IsVisible(closeButton))
             lobby.ProcessPendingCallbacks();
@@ -1979,7 +1979,7 @@ public partial class DFGuildPanel : JObject
         mainRoot.SetVisible(EmbeddedResourceLoader.GetInt(116538) != 0);
     }
 
-    public override void OnHide()
+    public virtual void OnHide()
     {
         mainRoot.SetVisible(EmbeddedResourceLoader.GetInt(116542) != 0);
     }

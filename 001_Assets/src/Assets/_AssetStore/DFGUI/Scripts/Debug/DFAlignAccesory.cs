@@ -342,7 +342,7 @@ public class DFAlignAccesory : JObject
 
 	#region OnGUI
 
-	public override void OnGUI()
+	public virtual void OnGUI()
 	{
 		float bWidth = Screen.width * 0.0625f;
 		float bHeight = bWidth * 0.25f;

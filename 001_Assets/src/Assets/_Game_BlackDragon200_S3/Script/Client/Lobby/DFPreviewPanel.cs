@@ -24,12 +24,12 @@ public partial class DFPreviewPanel : JObject
         this._data = null;
     }
 
-    public override void SetLobby(DFLobbyMaster self)
+    public virtual void SetLobby(DFLobbyMaster self)
     {
         this._dfLobbyMaster = self;
     }
 
-    public override void ApplyPanelLayout()
+    public virtual void ApplyPanelLayout()
     {
         this._frame.FindChild(SecondaryResourceLoader.bxs(199376)).SetVisible(EmbeddedResourceLoader.bxn(177868) != 0);
         this._frame.FindChild(SecondaryResourceLoader.bxs(146753)).SetVisible(EmbeddedResourceLoader.bxn(177872) != 0);
@@ -54,7 +54,7 @@ public partial class DFPreviewPanel : JObject
         this._equipFrame.FindByPath(SecondaryResourceLoader.bxs(199526)).SetVisible(EmbeddedResourceLoader.bxn(178008) != 0);
     }
 
-    public override void ApplyAltPanelLayout()
+    public virtual void ApplyAltPanelLayout()
     {
         this._frame.FindChild(SecondaryResourceLoader.bxs(199376)).SetVisible(EmbeddedResourceLoader.bxn(178012) != 0);
         this._frame.FindChild(SecondaryResourceLoader.bxs(146753)).SetVisible(EmbeddedResourceLoader.bxn(178016) != 0);
@@ -80,17 +80,17 @@ public partial class DFPreviewPanel : JObject
         this._equipFrame.FindByPath(SecondaryResourceLoader.bxs(199526)).SetVisible(EmbeddedResourceLoader.bxn(178156) != 0);
     }
 
-    public override void SetMainPanelActive(bool state)
+    public virtual void SetMainPanelActive(bool state)
     {
         this._frame.SetVisible(state);
     }
 
-    public override void SetSidePanelActive(bool state)
+    public virtual void SetSidePanelActive(bool state)
     {
         this._equipFrame.SetVisible(state);
     }
 
-    public override void ShowPreview(TutorialStep data)
+    public virtual void ShowPreview(TutorialStep data)
     {
         ItemContext context = new ItemContext();
         context.Item = data;
@@ -131,7 +131,7 @@ public partial class DFPreviewPanel : JObject
         }
     }
 
-    public override void RefreshCostumes(TutorialStep data)
+    public virtual void RefreshCostumes(TutorialStep data)
     {
         this._pid = data.__ndbc1b4c900ffe48d575b5da5();
         this._data = data;

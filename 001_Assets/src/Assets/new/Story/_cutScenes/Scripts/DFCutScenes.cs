@@ -36,7 +36,7 @@ public class DFCutScenes : JObject
 		this.ResetSprites();
 	}
 
-	public override void Play()
+	public virtual void Play()
 	{
 		this.ResetSprites();
 		bool flag = this.flashTanSprite.SetSprite4(SpriteCache.pub().GetDefaultCollection(), "DF_Tan");
@@ -47,7 +47,7 @@ public class DFCutScenes : JObject
 		}
 	}
 
-	public override void ResetSprites()
+	public virtual void ResetSprites()
 	{
 		for (int i = 0; i < this.flashSprites.Length; i++)
 		{
@@ -102,7 +102,7 @@ public class DFCutScenes : JObject
 		this.flashSprites[4].SetScale(new Vector3(EmbeddedResourceLoader.bxn(51457), EmbeddedResourceLoader.bxn(51461), EmbeddedResourceLoader.bxn(51465)) * EmbeddedResourceLoader.ste(51469));
 	}
 
-	public override void FadeIn(float duration)
+	public virtual void FadeIn(float duration)
 	{
 		this.ResetSprites();
 		this.dimRectangle.SetAlpha(EmbeddedResourceLoader.bxn(51473));
@@ -110,7 +110,7 @@ public class DFCutScenes : JObject
 		this.dimRectangle.AddEffect(new ScaleTween(EmbeddedResourceLoader.bxn(51481), EmbeddedResourceLoader.bxn(51485), duration));
 	}
 
-	public override void FadeOut(float duration)
+	public virtual void FadeOut(float duration)
 	{
 		this.dimRectangle.ClearEffects();
 		this.dimRectangle.AddEffectWithRepeat(new ScaleTween(this.GetAlpha(), 0f, duration), EmbeddedResourceLoader.bxn(51493), true);
@@ -128,72 +128,72 @@ public class DFCutScenes : JObject
 		bool flag = sprite.SetSprite4(collection, text2);
 	}
 
-	public override IEnumerator Wait(int frames)
+	public virtual IEnumerator Wait(int frames)
 	{
 		return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
 	}
 
-	public override IEnumerator PlayIntro()
+	public virtual IEnumerator PlayIntro()
 	{
 		return new DFCutScenes.IntroGenerator(this).GetEnumerator();
 	}
 
-	public override IEnumerator PauseBetween(int first, int second)
+	public virtual IEnumerator PauseBetween(int first, int second)
 	{
 		return new DFCutScenes.PauseGenerator(this).GetEnumerator();
 	}
 
-	public override IEnumerator ShowTitle(string title)
+	public virtual IEnumerator ShowTitle(string title)
 	{
 		return new DFCutScenes.TitleGenerator(title, this).GetEnumerator();
 	}
 
-	public override IEnumerator ShowTitleWithSubtitle(string title, string subtitle)
+	public virtual IEnumerator ShowTitleWithSubtitle(string title, string subtitle)
 	{
 		return new DFCutScenes.TitleSubtitleGenerator(title, subtitle, this).GetEnumerator();
 	}
 
-	public override IEnumerator SlideCutIns(TutorialStep[] steps, float moveTime, float waitTime, bool down)
+	public virtual IEnumerator SlideCutIns(TutorialStep[] steps, float moveTime, float waitTime, bool down)
 	{
 		return new DFCutScenes.SlideCutInsGenerator(steps, moveTime, waitTime, down, this).GetEnumerator();
 	}
 
-	public override IEnumerator SlideFade(float fadeTime, float waitTime, bool down)
+	public virtual IEnumerator SlideFade(float fadeTime, float waitTime, bool down)
 	{
 		return new DFCutScenes.SlideFadeGenerator(fadeTime, waitTime, down, this).GetEnumerator();
 	}
 
-	public override IEnumerator ShowCutIn(TutorialStep step, bool down)
+	public virtual IEnumerator ShowCutIn(TutorialStep step, bool down)
 	{
 		return new DFCutScenes.CutInGenerator(step, down, this).GetEnumerator();
 	}
 
-	public override IEnumerator DelayFade(float waitTime)
+	public virtual IEnumerator DelayFade(float waitTime)
 	{
 		return new DFCutScenes.DelayFadeGenerator(waitTime, this).GetEnumerator();
 	}
 
-	public override IEnumerator FlashCutIns(float fadeTime, float waitTime, TutorialStep[] steps, bool down)
+	public virtual IEnumerator FlashCutIns(float fadeTime, float waitTime, TutorialStep[] steps, bool down)
 	{
 		return new DFCutScenes.FlashGenerator(fadeTime, waitTime, steps, down, this).GetEnumerator();
 	}
 
-	public override IEnumerator ShakeCamera(float fadeTime, float waitTime, int count, bool down)
+	public virtual IEnumerator ShakeCamera(float fadeTime, float waitTime, int count, bool down)
 	{
 		return new DFCutScenes.ShakeGenerator(fadeTime, waitTime, count, down, this).GetEnumerator();
 	}
 
-	public override IEnumerator FadeCutIns(float duration, TutorialStep[] steps)
+	public virtual IEnumerator FadeCutIns(float duration, TutorialStep[] steps)
 	{
 		return new DFCutScenes.FadeCutInsGenerator(duration, steps, this).GetEnumerator();
 	}
 
-	public override IEnumerator ScaleCutIns(float duration, TutorialStep[] steps)
+	public virtual IEnumerator ScaleCutIns(float duration, TutorialStep[] steps)
 	{
 		return new DFCutScenes.ScaleCutInsGenerator(duration, steps, this).GetEnumerator();
 	}
 
-	public override IEnumerator PlayCutInsWithSound(float duration, TutorialStep[] steps, string sound)
+	public virtual IEnumerator PlayCutInsWithSound(float duration, TutorialStep[] steps, string sound)
 	{
 		return new DFCutScenes.CutInSoundGenerator(duration, steps, sound, this).GetEnumerator();
 	}

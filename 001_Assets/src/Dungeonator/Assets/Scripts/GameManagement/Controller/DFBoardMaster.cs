@@ -323,59 +323,59 @@ public partial class DFBoardMaster : JObject
 		this.SetScale((float)EmbeddedResourceLoader.GetInt(15465));
 		this.SetLocalTimeScale((float)EmbeddedResourceLoader.GetInt(15469));
 	}
-	public override int GetCurrentLevel()
+	public virtual int GetCurrentLevel()
 	{
 		return this.CurrentLevel;
 	}
-	public override int GetMaxLevel()
+	public virtual int GetMaxLevel()
 	{
 		return this.MaxLevel;
 	}
-	public override void SetCanMove(bool value)
+	public virtual void SetCanMove(bool value)
 	{
 		this.CanMove = value;
 	}
-	public override void SetCanAttack(bool value)
+	public virtual void SetCanAttack(bool value)
 	{
 		this.CanAttack = value;
 	}
-	public override void SetCanUseSkill(bool value)
+	public virtual void SetCanUseSkill(bool value)
 	{
 		this.CanUseSkill = value;
 	}
-	public override void SetCanSwap(bool value)
+	public virtual void SetCanSwap(bool value)
 	{
 		this.CanSwap = value;
 	}
-	public override void SetOrderedIndices(int[] indices)
+	public virtual void SetOrderedIndices(int[] indices)
 	{
 		this.OrderedIndices = indices;
 	}
-	public override void SetIsFrozen(bool value)
+	public virtual void SetIsFrozen(bool value)
 	{
 		this.IsFrozen = value;
 	}
-	public override void SetMoveSpeed(int value)
+	public virtual void SetMoveSpeed(int value)
 	{
 		this.MoveSpeed = value;
 	}
-	public override void SetCooldown(int value)
+	public virtual void SetCooldown(int value)
 	{
 		this.Cooldown = value;
 	}
-	public override void SetDuration(int value)
+	public virtual void SetDuration(int value)
 	{
 		this.Duration = value;
 	}
-	public override void SetTurnCallback(Boo.Lang.ICallable action)
+	public virtual void SetTurnCallback(Boo.Lang.ICallable action)
 	{
 		this.TurnCallback = action;
 	}
-	public override void SetShowHud(bool value)
+	public virtual void SetShowHud(bool value)
 	{
 		this.ShowHud = value;
 	}
-	public override void UpdateBoard()
+	public virtual void UpdateBoard()
 	{
 		this.board.DestroyAll();
 		this.HitManager.ReleasePools();
@@ -426,40 +426,40 @@ public partial class DFBoardMaster : JObject
 		this.eventController.ReleaseObjects();
 		this.MapEffects.Release();
 	}
-	public override void AttachDungeon(DFDungeonMaster master)
+	public virtual void AttachDungeon(DFDungeonMaster master)
 	{
 		this.dungeonMaster = master;
 		this.ItemManager.SetSource(master.GetTop());
 	}
-	public override DFDungeonMaster GetDungeonMaster()
+	public virtual DFDungeonMaster GetDungeonMaster()
 	{
 		return this.dungeonMaster;
 	}
-	public override DFHitManager GetHitManager()
+	public virtual DFHitManager GetHitManager()
 	{
 		return this.HitManager;
 	}
-	public override DFBoardItemManager GetItemManager()
+	public virtual DFBoardItemManager GetItemManager()
 	{
 		return this.ItemManager;
 	}
-	public override DFProjectileController GetProjectileController()
+	public virtual DFProjectileController GetProjectileController()
 	{
 		return this.ProjectileController;
 	}
-	public override DFBoard GetBoard()
+	public virtual DFBoard GetBoard()
 	{
 		return this.board;
 	}
-	public override DFEventController GetEventController()
+	public virtual DFEventController GetEventController()
 	{
 		return this.eventController;
 	}
-	public override DFPerfectController GetPerfectController()
+	public virtual DFPerfectController GetPerfectController()
 	{
 		return this.PerfectController;
 	}
-	public override Vector2 GetCharacterPosition(int unit_index)
+	public virtual Vector2 GetCharacterPosition(int unit_index)
 	{
 		Vector2 result;
 		if (this.characters == null || this.characters.Length <= unit_index)
@@ -474,7 +474,7 @@ public partial class DFBoardMaster : JObject
 		}
 		return result;
 	}
-	public override DFBoardCharacter[] GetAliveCharacters()
+	public virtual DFBoardCharacter[] GetAliveCharacters()
 	{
 		List<DFBoardCharacter> list = new List<DFBoardCharacter>();
 		for (int i = EmbeddedResourceLoader.GetInt(15537); i < this.GetTileMap().GetEntries().Length; i += EmbeddedResourceLoader.GetInt(15541))
@@ -486,19 +486,19 @@ public partial class DFBoardMaster : JObject
 		}
 		return list.ToArray();
 	}
-	public override DFBoardCharacter GetEnemyCharacter(int map_char_index)
+	public virtual DFBoardCharacter GetEnemyCharacter(int map_char_index)
 	{
 		return this.characters[map_char_index];
 	}
-	public override DFBoardCharacter[] GetEnemyCharacters()
+	public virtual DFBoardCharacter[] GetEnemyCharacters()
 	{
 		return this.characters;
 	}
-	public override int[,] GetTileOwners()
+	public virtual int[,] GetTileOwners()
 	{
 		return this.OccupancyGrid;
 	}
-	public override int GetTileIndex(Vector2 position)
+	public virtual int GetTileIndex(Vector2 position)
 	{
 		int result;
 		if (position.x < EmbeddedResourceLoader.GetInt(15545) || position.y < EmbeddedResourceLoader.GetInt(15549) || position.x >= DFBoardMaster.MAX_NUM_TILES || !(position.y < DFBoardMaster.MAX_NUM_TILES))
@@ -528,54 +528,54 @@ public partial class DFBoardMaster : JObject
 		}
 		return result;
 	}
-	public override JObject GetDustRoot()
+	public virtual JObject GetDustRoot()
 	{
 		return this.DustRoot;
 	}
-	public override DFTarget[] GetTargets()
+	public virtual DFTarget[] GetTargets()
 	{
 		return this.targets;
 	}
-	public override DFBoardCharacter GetNpcCharacter(int index)
+	public virtual DFBoardCharacter GetNpcCharacter(int index)
 	{
 		return this.NpcCharacters[index];
 	}
-	public override DFMonster GetBossMonster(int index)
+	public virtual DFMonster GetBossMonster(int index)
 	{
 		return this.BossMonsters[index];
 	}
-	public override JObject GetMapRoot()
+	public virtual JObject GetMapRoot()
 	{
 		return this.MapRoot;
 	}
-	public override JObject GetCharacterRoot()
+	public virtual JObject GetCharacterRoot()
 	{
 		return this.CharacterRoot;
 	}
-	public override DFPartySkill GetPartySkill()
+	public virtual DFPartySkill GetPartySkill()
 	{
 		return this.PartySkill;
 	}
-	public override DFField GetField()
+	public virtual DFField GetField()
 	{
 		return this.BoardField;
 	}
-	public override DFCutScenes GetCutScenes()
+	public virtual DFCutScenes GetCutScenes()
 	{
 		return this.dungeonMaster.GetCutScenes();
 	}
-	public override TutorialTrack GetTileMap()
+	public virtual TutorialTrack GetTileMap()
 	{
 		return (this.OriginEvent != null && this.HasPendingAction) ? this.OriginEvent : PlayerProgress.GetInstance().GetTutorialTrack();
 	}
-	public override DFTextBaloon NextTextBaloon()
+	public virtual DFTextBaloon NextTextBaloon()
 	{
 		int result = this.BaloonCursor;
 		this.BaloonCursor += EmbeddedResourceLoader.GetInt(15585);
 		this.BaloonCursor %= this.TextBaloons.Length;
 		return this.TextBaloons[result];
 	}
-	public override DFTarget FindNearestTarget()
+	public virtual DFTarget FindNearestTarget()
 	{
 		DFTarget result;
 		if (this.targets == null)

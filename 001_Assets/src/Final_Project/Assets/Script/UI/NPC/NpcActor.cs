@@ -49,12 +49,12 @@ public class NpcActor : JObject
         setOnTouch(new VoidCallback(OnClickEvent));
     }
 
-    public override void SetLobby(DFLobbyMaster lobby_)
+    public virtual void SetLobby(DFLobbyMaster lobby_)
     {
         lobby = lobby_;
     }
 
-    public override void onScreenSizeChanged(Vector2 screenSize)
+    public virtual void onScreenSizeChanged(Vector2 screenSize)
     {
         float depth = EmbeddedResourceLoader.GetInt(144448) + screenSize.y / EmbeddedResourceLoader.GetInt(144452);
         Vector3 position = cachedTransform.localPosition;
@@ -247,7 +247,7 @@ public class NpcActor : JObject
             SetAction(type, activatedate, lobbyscale, lobbyratio);
     }
 
-    public override void SetAction(String type_, System.DateTime activatetime_, float containerscale_, float spritescale_)
+    public virtual void SetAction(String type_, System.DateTime activatetime_, float containerscale_, float spritescale_)
     {
         type = type_;
         lobbyscale = containerscale_;

@@ -64,17 +64,17 @@ public class DFGuildMemberItem : JObject
     _types = new string[_rewardItems.Length];
   }
 
-  public override void SetGuildPanel(DFGuildPanel rootPanel)
+  public virtual void SetGuildPanel(DFGuildPanel rootPanel)
   {
     _rootPanel = rootPanel;
   }
 
-  public override void SetHuntPanel(DFGuildHuntPanel rootPanel)
+  public virtual void SetHuntPanel(DFGuildHuntPanel rootPanel)
   {
     _rootPanelHunt = rootPanel;
   }
 
-  public override void __n56cb17420d5207f0ff6eedf3(Dictionary<string, object> item, bool isLeader, bool isGuildHuntPanel)
+  public virtual void __n56cb17420d5207f0ff6eedf3(Dictionary<string, object> item, bool isLeader, bool isGuildHuntPanel)
   {
     _item = item;
 
@@ -480,7 +480,7 @@ public class DFGuildMemberItem : JObject
     }
   }
 
-  public override void ShowHuntData(Dictionary<string, object> item)
+  public virtual void ShowHuntData(Dictionary<string, object> item)
   {
     _item = item;
 

@@ -114,14 +114,14 @@ public class DFAccountStatsPanel : JObject 	{
 	}
 	
 	//-------------------------------------------------------------------------
-	public override void SetLobby(DFLobbyMaster tempMaster) { om_master = tempMaster; }
+	public virtual void SetLobby(DFLobbyMaster tempMaster) { om_master = tempMaster; }
 	//-------------------------------------------------------------------------
-	public override void Show() {
+	public virtual void Show() {
 		SetVisible(true);
 	}
 	
 	//-------------------------------------------------------------------------
-	public override void Refresh() {
+	public virtual void Refresh() {
 		ol_topPanel.SetOffset(
 			new Vector2(
 				-51,

@@ -72,7 +72,7 @@ public class DFShopItem : DFButton2 {
     __n1e41fa5a397c649fafed65ef(call_directly);
   }
 
-  public override void RefreshItem(MissionData sid) {
+  public virtual void RefreshItem(MissionData sid) {
     Vector2 timer_size = default(Vector2);
     bool is_m = sid.__n01ba4719c80b6fe911b091a7();
     qty_shield.SetVisible(is_m);

@@ -21,24 +21,24 @@ public class DFSnsFriendListItem : JObject
 		this.Background = (JSlicedSprite)this.FindByPath(Core.SecondaryResourceLoader.bxs(224516));
 	}
 
-	public override void SetLabelText(string a)
+	public virtual void SetLabelText(string a)
 	{
 		this.Label.SetText(a);
 	}
 
-	public override void SetClickHandler(Boo.Lang.ICallable a)
+	public virtual void SetClickHandler(Boo.Lang.ICallable a)
 	{
 		this.ClickButton.__n1e41fa5a397c649fafed65ef(a);
 	}
 
-	public override void SetIcon(UnityEngine.Sprite a)
+	public virtual void SetIcon(UnityEngine.Sprite a)
 	{
 		this.Background.SetSprite3(Core.SecondaryResourceLoader.bxs(224543));
 		this.Icon.GetSpriteRenderer().sprite = a;
 		this.Icon.SetVisible(Core.EmbeddedResourceLoader.bxn(191489) != 0);
 	}
 
-	public override void ResetIcon()
+	public virtual void ResetIcon()
 	{
 		this.Icon.SetVisible(Core.EmbeddedResourceLoader.bxn(191493) != 0);
 	}

@@ -46,7 +46,7 @@ public class DFNoticePanel : JObject
 	}
 
 
-	public override void ShowNotice(string message)
+	public virtual void ShowNotice(string message)
 	{
 		Vector2 textSize = lineText_.MeasureText();
 		Vector4 lineSize = line_.GetSize();
@@ -72,7 +72,7 @@ public class DFNoticePanel : JObject
 	}
 
 
-	public override void Dismiss()
+	public virtual void Dismiss()
 	{
 		SetVisible(EmbeddedResourceLoader.GetInt(149940) != 0);
 	}

@@ -81,13 +81,13 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void SetItems(int count, Boo.Lang.ICallable callback)
+	public virtual void SetItems(int count, Boo.Lang.ICallable callback)
 	{
 		this.SetItems(count, callback, (System.Collections.Generic.List<int>)null, (float)EmbeddedResourceLoader.GetInt(150060));
 	}
 
 
-	public override void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> expandedRows, float expandedHeight)
+	public virtual void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> expandedRows, float expandedHeight)
 	{
 		DFObjectPool self = this;
 		this.locked_ = EmbeddedResourceLoader.GetInt(150064) != 0;
@@ -116,13 +116,13 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights)
+	public virtual void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights)
 	{
 		this.SetItems(count, callback, rowHeights, (System.Collections.Generic.List<int>)null);
 	}
 
 
-	public override void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights, System.Collections.Generic.List<int> rowOverlaps)
+	public virtual void SetItems(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights, System.Collections.Generic.List<int> rowOverlaps)
 	{
 		DFObjectPool self = this;
 		this.locked_ = EmbeddedResourceLoader.GetInt(150108) != 0;
@@ -156,7 +156,7 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void UpdateItem(int itemIndex, Boo.Lang.ICallable callback)
+	public virtual void UpdateItem(int itemIndex, Boo.Lang.ICallable callback)
 	{
 		DFObjectPool self = this;
 		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(callback, null))
@@ -174,7 +174,7 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void ForEachItem(Boo.Lang.ICallable callback)
+	public virtual void ForEachItem(Boo.Lang.ICallable callback)
 	{
 		DFObjectPool self = this;
 		int index = EmbeddedResourceLoader.GetInt(150176);
@@ -188,7 +188,7 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void Refresh()
+	public virtual void Refresh()
 	{
 		DFObjectPool self = this;
 		this.firstRow_ = EmbeddedResourceLoader.GetInt(150192);
@@ -196,7 +196,7 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void SetScrollPosition(float value)
+	public virtual void SetScrollPosition(float value)
 	{
 		DFObjectPool self = this;
 		this.scrollArea_.SetScrollValue(value);
@@ -204,25 +204,25 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override float GetScrollPosition()
+	public virtual float GetScrollPosition()
 	{
 		return this.scrollArea_.GetScrollValue();
 	}
 
 
-	public override void DisableSwipe()
+	public virtual void DisableSwipe()
 	{
 		this.scrollArea_.DisableSwipe();
 	}
 
 
-	public override void EnableSwipe()
+	public virtual void EnableSwipe()
 	{
 		this.scrollArea_.EnableSwipe();
 	}
 
 
-	public override bool SetLocked(bool locked)
+	public virtual bool SetLocked(bool locked)
 	{
 		this.locked_ = locked;
 		return EmbeddedResourceLoader.GetInt(150196) != 0;
@@ -349,19 +349,19 @@ public class DFObjectPool : JObject
 	}
 
 
-	public override void SetRowSpacing(int spacing)
+	public virtual void SetRowSpacing(int spacing)
 	{
 		this.rowSpacing_ = spacing;
 	}
 
 
-	public override void SetVariableHeight(bool enabled)
+	public virtual void SetVariableHeight(bool enabled)
 	{
 		this.variableHeight_ = enabled;
 	}
 
 
-	public override Vector2 GetItemSize()
+	public virtual Vector2 GetItemSize()
 	{
 		return this.item_size_;
 	}
@@ -372,4 +372,26 @@ public class DFObjectPool : JObject
 		DFObjectPool self = this;
 		self.LayoutItems();
 	}
+
+	public virtual void Populate(int count, Boo.Lang.ICallable callback) { this.SetItems(count, callback); }
+	public virtual void Populate(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> expandedRows, float expandedHeight) { this.SetItems(count, callback, expandedRows, expandedHeight); }
+	public virtual void SetItemCount(int count, Boo.Lang.ICallable callback) { this.SetItems(count, callback); }
+	public virtual void SetItemCount(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> expandedRows, float expandedHeight) { this.SetItems(count, callback, expandedRows, expandedHeight); }
+	public virtual void SetItemList(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights) { this.SetItems(count, callback, rowHeights); }
+	public virtual void __neacf92248fb326c695e12781(int count, Boo.Lang.ICallable callback) { this.SetItems(count, callback); }
+	public virtual void __neacf92248fb326c695e12781(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights, System.Collections.Generic.List<int> rowOverlaps) { this.SetItems(count, callback, rowHeights, rowOverlaps); }
+	public virtual void ForEach(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
+	public virtual void LoadListData(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
+	public virtual void __n32c8b6fae276699df71a4033(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
+	public virtual void __nd29dfe7bb7eb1aaa31a2df1f(int itemIndex, Boo.Lang.ICallable callback) { this.UpdateItem(itemIndex, callback); }
+	public virtual void SetScroll(float value) { this.SetScrollPosition(value); }
+	public virtual void SetScrollOffset(float value) { this.SetScrollPosition(value); }
+	public virtual void __n6ab26e5d14ad455b0508f428(float value) { this.SetScrollPosition(value); }
+	public virtual void EnableScroll() { this.EnableSwipe(); }
+	public virtual void __n23262ad17bb267f2cdb7101d() { this.EnableSwipe(); }
+	public virtual void DisableScroll() { this.DisableSwipe(); }
+	public virtual void __n2943c8f670f74549e133ab0a() { this.DisableSwipe(); }
+	public virtual void __nd7e4b365b17d3f35afa2c88a(bool enabled) { this.SetVariableHeight(enabled); }
+	public virtual void __nf904fc98684571dae80b719e() { this.Refresh(); }
+	public virtual void SetDistanceBetweenObjects(int spacing) { this.SetRowSpacing(spacing); }
 }

@@ -48,12 +48,12 @@ public class DFRunningSkill : JObject
 	/// <summary>
 	/// 演出時に使用するボードの参照を受け取る
 	/// </summary>
-	public override void SetBoard(DFBoardMaster boardMaster)
+	public virtual void SetBoard(DFBoardMaster boardMaster)
 	{
 		dfboardMaster = boardMaster;
 	}
 
-	public override void Activate(TutorialTrack track, int index)
+	public virtual void Activate(TutorialTrack track, int index)
 	{
 		DFRunningSkill msg = this;
 		TutorialStep boardCharacterStructure = track.getBoardCharacterArray()[index];
@@ -112,7 +112,7 @@ public class DFRunningSkill : JObject
 		onStart = new CompilerGenerated.VoidCallback(onStartOfCommonCharacter);
 	}
 
-	public override void Reset()
+	public virtual void Reset()
 	{
 		DFRunningSkill self = this;
 		self.destroySkillTrueFormEffect_01();
@@ -131,23 +131,23 @@ public class DFRunningSkill : JObject
 		onDoDamageToTarget = null;
 	}
 
-	public override void RunUpdate()
+	public virtual void RunUpdate()
 	{
 		if (onStart != null)
 		{
-			onStart();
+			onStart.Call(new object[0]);
 		}
 	}
 
-	public override void RunLate()
+	public virtual void RunLate()
 	{
 		if (onEffectEnd != null)
 		{
-			onEffectEnd();
+			onEffectEnd.Call(new object[0]);
 		}
 	}
 
-	public override void OnDoDamageToTarget(DFBoardCharacter character)
+	public virtual void OnDoDamageToTarget(DFBoardCharacter character)
 	{
 		if (onDoDamageToTarget != null)
 		{
@@ -155,12 +155,12 @@ public class DFRunningSkill : JObject
 		}
 	}
 
-	public override bool IsSkillEffectHiding()
+	public virtual bool IsSkillEffectHiding()
 	{
 		return bEffectShown;
 	}
 
-	public override IEnumerator PlaySequence(Vector2[] points, string[] keys, float delay, float duration)
+	public virtual IEnumerator PlaySequence(Vector2[] points, string[] keys, float delay, float duration)
 	{
 		return new RunSequence(points, keys, delay, duration, this).GetEnumerator();
 	}
@@ -173,17 +173,17 @@ public class DFRunningSkill : JObject
 		}
 	}
 
-	public override float GetCooldown()
+	public virtual float GetCooldown()
 	{
 		return ySpacing;
 	}
 
-	public override float GetRange()
+	public virtual float GetRange()
 	{
 		return xSpacing;
 	}
 
-	public override string GetLabel()
+	public virtual string GetLabel()
 	{
 		return type;
 	}

@@ -214,7 +214,7 @@ public class DFPartyStat : JObject
 		}
 	}
 
-	public override void __n341d5a280d9c5b4ee1ddfed4(TutorialStep step)
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(TutorialStep step)
 	{
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		dictionary[SecondaryResourceLoader.bxs(130107)] = step.__nb9540e7f07b10cab6fdfd23c() + EmbeddedResourceLoader.bxn(168708);
@@ -241,7 +241,7 @@ public class DFPartyStat : JObject
 		__n341d5a280d9c5b4ee1ddfed4(dictionary, null, buffs_, null, EmbeddedResourceLoader.bxn(168732) != 0, EmbeddedResourceLoader.bxn(168736) != 0);
 	}
 
-	public override void __nbf0eb5eff84903cf0c13a520(TutorialStep step, int howMany)
+	public virtual void __nbf0eb5eff84903cf0c13a520(TutorialStep step, int howMany)
 	{
 		int num = step.__n83891d7fe85c33e52c8b4e58();
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
@@ -269,17 +269,17 @@ public class DFPartyStat : JObject
 		__n341d5a280d9c5b4ee1ddfed4(dictionary, dictionary2, null, null, EmbeddedResourceLoader.bxn(168756) != 0, EmbeddedResourceLoader.bxn(168760) != 0);
 	}
 
-	public override void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, bool forRepair)
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, bool forRepair)
 	{
 		__n341d5a280d9c5b4ee1ddfed4(dict, null, null, null, EmbeddedResourceLoader.bxn(168764) != 0, forRepair);
 	}
 
-	public override void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, Dictionary<string, float> dict2, bool forRepair)
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, Dictionary<string, float> dict2, bool forRepair)
 	{
 		__n341d5a280d9c5b4ee1ddfed4(dict, dict2, null, null, EmbeddedResourceLoader.bxn(168768) != 0, forRepair);
 	}
 
-	public override void __n9d63c9ae08ae7ee3ddee375d(TutorialStep step, string[] typesAndValues)
+	public virtual void __n9d63c9ae08ae7ee3ddee375d(TutorialStep step, string[] typesAndValues)
 	{
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		Dictionary<string, float> dictionary2 = new Dictionary<string, float>();
@@ -382,7 +382,7 @@ public class DFPartyStat : JObject
 		__n341d5a280d9c5b4ee1ddfed4(dictionary, dictionary2, buffs_, null, EmbeddedResourceLoader.bxn(168864) != 0, EmbeddedResourceLoader.bxn(168868) != 0);
 	}
 
-	public override void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, Dictionary<string, float> dict2, StepWeights buffs, StepWeights spellBuffs, bool symmetricalParameter, bool forRepair)
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(Dictionary<string, object> dict, Dictionary<string, float> dict2, StepWeights buffs, StepWeights spellBuffs, bool symmetricalParameter, bool forRepair)
 	{
 		topY = ((JObject)this).__n7eddc22b5fb2e3edcb7fbd4f().y - rowHeight;
 		float currHeight = EmbeddedResourceLoader.bxn(168872);

@@ -53,7 +53,7 @@ public partial class DFChest : JObject
 			}
 		}
 	}
-	public override void ResetChest(bool visible)
+	public virtual void ResetChest(bool visible)
 	{
 		tk2dSpriteCollectionData collection = Core.SpriteCache.GetInstance().GetCollection();
 		chestSprite.SetSprite4(collection, Core.SecondaryResourceLoader.GetString(94084));
@@ -106,29 +106,29 @@ public partial class DFChest : JObject
 		local.z = depth;
 		cachedTransform.localPosition = local;
 	}
-	public override IEnumerator OpenSequence(DFBoardMaster master)
+	public virtual IEnumerator OpenSequence(DFBoardMaster master)
 	{
 		return new DFChest.OpenChestSequence(master, this).GetEnumerator();
 	}
-	public override IEnumerator CloseSequence()
+	public virtual IEnumerator CloseSequence()
 	{
 		return new DFChest.CloseChestSequence(this).GetEnumerator();
 	}
-	public override void HideSprite()
+	public virtual void HideSprite()
 	{
 		((JObject)chestSprite).ClearEffects();
 	}
-	public override void BeginFade()
+	public virtual void BeginFade()
 	{
 		isFading = (Core.EmbeddedResourceLoader.GetInt(48673) != 0) ? true : false;
 		fadeTime = Core.EmbeddedResourceLoader.GetInt(48677);
 		((JObject)this).SetForcedUpdate((((Core.EmbeddedResourceLoader.GetInt(48681) != 0) ? true : false) ? 1 : 0) != 0);
 	}
-	public override IEnumerator RestoreSequence(Dictionary<string, object> data)
+	public virtual IEnumerator RestoreSequence(Dictionary<string, object> data)
 	{
 		return new DFChest.ChestDataSequence(data, this).GetEnumerator();
 	}
-	public override IEnumerator WaitSequence()
+	public virtual IEnumerator WaitSequence()
 	{
 		return new DFChest.ChestWaitSequence(this).GetEnumerator();
 	}

@@ -27,7 +27,7 @@ public class DFUITutorial : JObject
         DFUITutorial.instance = this;
     }
 
-    public override void AttachGame(DFGame game)
+    public virtual void AttachGame(DFGame game)
     {
         this.game = game;
     }
@@ -48,12 +48,12 @@ public class DFUITutorial : JObject
         state.target.SetFrameCallback((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new DFUITutorial.StepCallbackBinder(state).RunCallback));
     }
 
-    public override string GetTitle()
+    public virtual string GetTitle()
     {
         return this.title;
     }
 
-    public override bool IsComplete()
+    public virtual bool IsComplete()
     {
         return this.complete;
     }
@@ -68,7 +68,7 @@ public class DFUITutorial : JObject
         return new DFUITutorial.LayoutSequence(texts, rows, position, flag, this).GetEnumerator();
     }
 
-    public override IEnumerator PlayLayoutSequence(string[] texts, List<string[]> rows, Vector2 position, bool flag)
+    public virtual IEnumerator PlayLayoutSequence(string[] texts, List<string[]> rows, Vector2 position, bool flag)
     {
         return new DFUITutorial.PlayLayoutSequence2(texts, rows, position, flag, this).GetEnumerator();
     }
@@ -93,22 +93,22 @@ public class DFUITutorial : JObject
         return new DFUITutorial.ActorDataSequence(actor, data, this).GetEnumerator();
     }
 
-    public override IEnumerator RunIntroSequence()
+    public virtual IEnumerator RunIntroSequence()
     {
         return new DFUITutorial.LobbySequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunLobbySequence()
+    public virtual IEnumerator RunLobbySequence()
     {
         return new DFUITutorial.PartySequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunBoardSequence()
+    public virtual IEnumerator RunBoardSequence()
     {
         return new DFUITutorial.MagiclabSequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunPartySequence()
+    public virtual IEnumerator RunPartySequence()
     {
         return new DFUITutorial.FusionSequence(this).GetEnumerator();
     }
@@ -118,42 +118,42 @@ public class DFUITutorial : JObject
         return new DFUITutorial.DungeonSequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunFusionBoardSequence()
+    public virtual IEnumerator RunFusionBoardSequence()
     {
         return new DFUITutorial.BoardSequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunMagiclabSequence()
+    public virtual IEnumerator RunMagiclabSequence()
     {
         return new DFUITutorial.PvpSequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunBattleSequence()
+    public virtual IEnumerator RunBattleSequence()
     {
         return new DFUITutorial.BattleSequence(this).GetEnumerator();
     }
 
-    public override IEnumerator RunActorPartySequence(RewardRule actor)
+    public virtual IEnumerator RunActorPartySequence(RewardRule actor)
     {
         return new DFUITutorial.ActorPartySequence(actor, this).GetEnumerator();
     }
 
-    public override IEnumerator RunActorPvpSequence(RewardRule actor)
+    public virtual IEnumerator RunActorPvpSequence(RewardRule actor)
     {
         return new DFUITutorial.ActorPvpSequence(actor, this).GetEnumerator();
     }
 
-    public override IEnumerator RunActorArenaSequence(RewardRule actor)
+    public virtual IEnumerator RunActorArenaSequence(RewardRule actor)
     {
         return new DFUITutorial.ActorArenaSequence(actor, this).GetEnumerator();
     }
 
-    public override IEnumerator RunActorFusionSequence(RewardRule actor)
+    public virtual IEnumerator RunActorFusionSequence(RewardRule actor)
     {
         return new DFUITutorial.ActorFusionSequence(actor, this).GetEnumerator();
     }
 
-    public override IEnumerator RunActorBattleSequence(RewardRule actor)
+    public virtual IEnumerator RunActorBattleSequence(RewardRule actor)
     {
         return new DFUITutorial.ActorBattleSequence(actor, this).GetEnumerator();
     }

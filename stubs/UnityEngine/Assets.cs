@@ -1,0 +1,307 @@
+// Stand-in for the Unity engine (UnityEngine): renderers, meshes, materials, shaders, textures, sprites,
+// fonts, TextMesh, audio, Camera, colliders, ParticleEmitter and Animator as plain value holders (nothing is
+// drawn or heard); the attributes that project classes carry.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        private Color32[] pixels;
+
+        internal Texture2D() : this(2, 2) { }   // a blank placeholder (Resources.Load)
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            pixels = new Color32[width * height];
+        }
+
+        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
+
+        public void SetPixels32(Color32[] colors)
+        {
+            if (colors == null || colors.Length != pixels.Length) throw new UnityException("SetPixels32: array size does not match the texture");
+            pixels = (Color32[])colors.Clone();
+        }
+
+        public bool Resize(int w, int h)
+        {
+            width = w;
+            height = h;
+            pixels = new Color32[w * h];
+            return true;
+        }
+
+        public void Apply() { }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+
+        internal Material() { }   // a blank placeholder (Resources.Load)
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            color = source.color;
+            textures = new Dictionary<string, Texture>(source.textures);
+        }
+
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+
+        public Texture mainTexture
+        {
+            get { return GetTexture("_MainTex"); }
+            set { SetTexture("_MainTex", value); }
+        }
+
+        public void SetTexture(string property, Texture texture) { textures[property] = texture; }
+
+        public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public int[] triangles { get; set; } = new int[0];
+        public Bounds bounds { get; set; }
+
+        public void Clear()
+        {
+            vertices = new Vector3[0];
+            uv = new Vector2[0];
+            colors = new Color[0];
+            triangles = new int[0];
+        }
+
+        public void MarkDynamic() { }
+        public void Optimize() { }
+
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0)
+            {
+                bounds = new Bounds();
+                return;
+            }
+            Bounds b = new Bounds(vertices[0], Vector3.zero);
+            foreach (Vector3 v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+    }
+
+    public class Renderer : Component
+    {
+        private Material shared;
+
+        public bool enabled { get; set; } = true;
+
+        public Material sharedMaterial
+        {
+            get { return shared; }
+            set { shared = value; }
+        }
+
+        public Material material
+        {
+            get { return shared; }
+            set { shared = value; }
+        }
+
+        // Taken from the MeshFilter's mesh when there is one, placed at the object's position and scale.
+        public Bounds bounds
+        {
+            get
+            {
+                MeshFilter f = GetComponent<MeshFilter>();
+                Bounds local = f != null && f.mesh != null ? f.mesh.bounds : new Bounds();
+                Transform t = transform;
+                return t == null ? local : new Bounds(t.TransformPoint(local.center), Vector3.Scale(local.size, t.lossyScale));
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Sprite : Object
+    {
+        public Rect rect { get; set; }
+        public Texture2D texture { get; set; }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class Font : Object
+    {
+        public Material material { get; set; }
+    }
+
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum TextAlignment { Left, Center, Right }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public class TextMesh : Component
+    {
+        public string text { get; set; } = string.Empty;
+        public Font font { get; set; }
+        public int fontSize { get; set; }
+        public FontStyle fontStyle { get; set; }
+        public Color color { get; set; } = Color.white;
+        public TextAlignment alignment { get; set; }
+        public TextAnchor anchor { get; set; }
+        public bool richText { get; set; } = true;
+        public float characterSize { get; set; } = 1f;
+        public float lineSpacing { get; set; } = 1f;
+        public float offsetZ { get; set; }
+        public float tabSize { get; set; } = 4f;
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    // Play sets isPlaying (and rewinds); nothing is heard and time does not advance.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool isPlaying { get; private set; }
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public float time { get; set; }
+        public float spatialBlend { get; set; }
+        public float reverbZoneMix { get; set; } = 1f;
+        public AudioClip LastOneShot { get; private set; }
+
+        public void Play()
+        {
+            time = 0f;
+            isPlaying = clip != null;
+        }
+
+        public void Play(ulong delay) { Play(); }
+        public void PlayDelayed(float delay) { Play(); }
+        public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
+        public void PlayOneShot(AudioClip c, float volumeScale) { LastOneShot = c; }
+
+        public void Stop()
+        {
+            isPlaying = false;
+            time = 0f;
+        }
+    }
+
+    // Camera.main: the first live, enabled camera on an active object tagged "MainCamera" or named "Main Camera".
+    public class Camera : Behaviour
+    {
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public Color backgroundColor { get; set; } = Color.black;
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
+        public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject g in PlayerLoop.Objects)
+                {
+                    if (!g.activeInHierarchy || (g.tag != "MainCamera" && g.name != "Main Camera")) continue;
+                    Camera c = g.GetComponent<Camera>();
+                    if (c != null && c.enabled) return c;
+                }
+                return null;
+            }
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool emit { get; set; } = true;
+        public float minEnergy { get; set; } = 3f;
+        public float maxEnergy { get; set; } = 3f;
+        public float minSize { get; set; } = 0.1f;
+        public float maxSize { get; set; } = 0.1f;
+    }
+
+    public class Animator : Behaviour
+    {
+        public float speed { get; set; } = 1f;
+    }
+
+    // Nothing is packed in bundles here; the type is only held in a list.
+    public class AssetBundle : Object
+    {
+        public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+
+    // AddComponent adds the required components first when they are missing, as Unity does.
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        internal readonly Type[] types;
+
+        public RequireComponent(Type type) { types = new[] { type }; }
+        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
+        public RequireComponent(Type type, Type type2, Type type3) { types = new[] { type, type2, type3 }; }
+    }
+}

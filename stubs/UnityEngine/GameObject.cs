@@ -1,0 +1,235 @@
+// Stand-in for the Unity engine (UnityEngine): GameObject, Component, Behaviour and MonoBehaviour.
+// A GameObject holds its Transform and components; AddComponent runs Awake/OnEnable through the PlayerLoop
+// (deferred while a scene is being built), and the PlayerLoop drives Start/Update/LateUpdate/OnDestroy.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true;
+        internal bool isAsset;       // loaded through Resources: not in the scene, no life cycle
+        internal bool keepOnLoad;    // DontDestroyOnLoad
+        private readonly Transform tr;
+        private string tagName = "Untagged";
+
+        public int layer;
+
+        public GameObject() : this("New Game Object", false) { }
+
+        public GameObject(string name) : this(name, false) { }
+
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (Type t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            tr = new Transform();
+            tr.go = this;
+            components.Add(tr);
+            if (!asset) PlayerLoop.Register(this);
+        }
+
+        public Transform transform { get { return tr; } }
+        public GameObject gameObject { get { return this; } }
+
+        public string tag
+        {
+            get { return tagName; }
+            set { tagName = string.IsNullOrEmpty(value) ? "Untagged" : value; }
+        }
+
+        public bool CompareTag(string t) { return tagName == t; }
+
+        public bool activeSelf { get { return activeSelfFlag; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (destroyed || isAsset || !activeSelfFlag) return false;
+                Transform p = tr.parentT;
+                return p == null || p.gameObject.activeInHierarchy;
+            }
+        }
+
+        // Unity 4's `active`: reads activeInHierarchy, writes like SetActive.
+        public bool active
+        {
+            get { return activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value || destroyed) return;
+            PlayerLoop.ChangeHierarchy(this, () => activeSelfFlag = value);
+        }
+
+        public Component AddComponent(Type type)
+        {
+            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
+            {
+                Debug.LogError("AddComponent: cannot add component of type " + type);
+                return null;
+            }
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in req.types)
+                {
+                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                }
+            }
+            Component c;
+            try
+            {
+                c = (Component)Activator.CreateInstance(type, true);
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+            c.go = this;
+            components.Add(c);
+            if (c is MonoBehaviour mb) PlayerLoop.ComponentAdded(mb);
+            return c;
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            }
+            return null;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> found = new List<Component>();
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
+            }
+            return found.ToArray();
+        }
+
+        public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
+
+        // Depth first from this object; inactive objects are skipped unless asked for, as in Unity.
+        public Component GetComponentInChildren(Type type)
+        {
+            Component[] all = GetComponentsInChildren(type, false);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> found = new List<Component>();
+            Collect(this, type, includeInactive, found);
+            return found.ToArray();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
+        }
+
+        private static void Collect(GameObject g, Type type, bool includeInactive, List<Component> found)
+        {
+            if (!includeInactive && !g.activeInHierarchy) return;
+            found.AddRange(g.GetComponents(type));
+            foreach (Transform child in g.tr.children) Collect(child.gameObject, type, includeInactive, found);
+        }
+
+        // Searches the live, active scene objects; a name with '/' is a path ("/Root/Child" from a root).
+        public static GameObject Find(string name) { return PlayerLoop.FindObject(name); }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go != null ? go.transform : null; } }
+
+        public override string name
+        {
+            get { return go != null ? go.name : base.name; }
+            set { if (go != null) go.name = value; else base.name = value; }
+        }
+
+        public string tag
+        {
+            get { return go != null ? go.tag : "Untagged"; }
+            set { if (go != null) go.tag = value; }
+        }
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        public Component GetComponent(Type type) { return go != null ? go.GetComponent(type) : null; }
+        public T GetComponent<T>() { return go != null ? go.GetComponent<T>() : default(T); }
+        public Component[] GetComponents(Type type) { return go != null ? go.GetComponents(type) : new Component[0]; }
+        public T[] GetComponents<T>() { return go != null ? go.GetComponents<T>() : new T[0]; }
+        public Component GetComponentInChildren(Type type) { return go != null ? go.GetComponentInChildren(type) : null; }
+        public T GetComponentInChildren<T>() { return go != null ? go.GetComponentInChildren<T>() : default(T); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return go != null ? go.GetComponentsInChildren<T>(includeInactive) : new T[0];
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool isEnabled = true;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (this is MonoBehaviour mb) PlayerLoop.EnabledChanged(mb);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken;        // Awake called
+        internal bool started;       // Start called
+        internal bool enableCalled;  // OnEnable called and OnDisable not yet
+        internal bool queued;        // added while a scene is being built: Awake waits for EndScene
+
+        internal void ResetLifeCycle() { awoken = started = enableCalled = queued = false; }
+
+        // The first step runs at once; the rest in the PlayerLoop. Null when the object is inactive, as in Unity.
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
+
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
+
+        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => c == routine); }
+
+        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => c.routine == routine); }
+
+        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+}
