@@ -368,7 +368,7 @@ namespace Core
 
 		public AudioClip LoadMusicResource(string name) { return LoadSoundResource(name); }
 
-		public object GetClip(object name) { return LoadSoundResource(name as string ?? Convert.ToString(name)); }
+		public AudioClip GetClip(object name) { return LoadSoundResource(name as string ?? Convert.ToString(name)); }
 
 		public AudioClip __n12200e3db252eac7e87be072(string name) { return LoadSoundResource(name); }
 
@@ -425,7 +425,10 @@ namespace Core
 			}
 			if (obj == null)
 			{
-				obj = new GameObject(name);
+				GameObject template;
+				prefabs.TryGetValue(name, out template);
+				obj = template != null ? (GameObject)UnityEngine.Object.Instantiate(template) : new GameObject(name);
+				obj.name = name;
 			}
 			obj.transform.parent = parent;
 			obj.transform.localPosition = Vector3.zero;

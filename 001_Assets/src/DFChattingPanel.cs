@@ -372,6 +372,19 @@ public partial class DFChattingPanel : JObject {
 		}
 	}
 
+	// 입력을 끝낸다: 입력한 글을 채팅 서버로 보내고 입력창을 닫는다.
+	private void CloseBasic() {
+		string text = draftText;
+		DFOverlay.GetInstance().CloseKeyboard();
+		SetStatusText(string.Empty);
+		if(string.IsNullOrEmpty(text) || text.Trim().Length == 0)
+			return;
+		if(history == null)
+			history = new List<string>();
+		history.Add(text);
+		DFNetwork.GetInstance().EmitSocketEventE(text);
+	}
+
 	public virtual void SetStatusText(string text_) {
 		draftText = text_;
 		float left = EmbeddedResourceLoader.GetFloat(30377);

@@ -470,4 +470,179 @@ public partial class DFEventController : JObject
 	}
 
 	#endregion
+	#region Members the partials call.
+
+	public virtual void __n4ba2dda5de045ea17115565f(StepRecord step)
+	{
+		BeginEvent(step);
+	}
+
+	public virtual bool IsEventActive()
+	{
+		return eventRunning;
+	}
+
+	public virtual bool __n7ee0b50516caede857d357cd()
+	{
+		return IsEventActive();
+	}
+
+	public virtual bool IsAnimationStep()
+	{
+		return eventData != null && !string.IsNullOrEmpty(eventData.GetAnimationName());
+	}
+
+	// The event carries a common asset set of its own (sprites, animation and sound named after it).
+	private bool fyf()
+	{
+		return eventData != null && !string.IsNullOrEmpty(eventData.__n084fed08b978af4d7d196a74());
+	}
+
+	public virtual GameObject __nd888cef627ee1175f77b7e07(int index)
+	{
+		return GetActiveObject(index);
+	}
+
+	public virtual void CreateMapWithName(string name, int index)
+	{
+		LoadActiveObject(name, index);
+	}
+
+	// The scene the scripted actions address (players, monsters, worlds, HUD): the board.
+	public virtual DFBoardMaster getScene()
+	{
+		return boardMaster;
+	}
+
+	private void ResetSprites()
+	{
+		for (int i = 0; i < overlaySprites.Length; ++i)
+		{
+			overlaySprites[i].ClearEffects();
+			overlaySprites[i].SetVisible(false);
+		}
+	}
+
+	private void LogEventTrigger()
+	{
+		if (eventData != null)
+		{
+			Debug.Log("event trigger: " + eventData.GetName() + " step " + eventData.GetStepIndex());
+			PlayerProgress.mbt().__nc04b5bb1a5b2eb3e9cd48054(eventData.GetName());
+		}
+	}
+
+	public virtual void OnEventAccept()
+	{
+		ResetCharacters();
+		DFMonster[] monsters = boardMaster.GetMonsters();
+		for (int i = 0; i < monsters.Length; i++)
+		{
+			if (monsters[i].IsReady()) continue;
+			monsters[i].SetVisible(true);
+		}
+	}
+
+	public virtual void OnEventOptions()
+	{
+		UpdateMonsterVisibility();
+		boardMaster.GetBoard().SetMode(0);
+	}
+
+	#endregion
+	[System.Serializable]
+	internal sealed class ActivateBoardRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public ActivateBoardRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ActivateBoardRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class ActivateBoardRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal StepRecord cursor;
+			internal DFEventController C;
+
+			public ActivateBoardRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				cursor = C.eventData;
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+			resume2:
+				C.boardMaster.GetBoard().SetVisible(true);
+				C.boardMaster.GetBoard().EnableCursor();
+				C.boardMaster.SetIsFrozen(false);
+				C.boardMaster.SetCanSwap(true);
+				C.eventRunning = false;
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class ClearEncounterRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public ClearEncounterRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ClearEncounterRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class ClearEncounterRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal DFEventController C;
+
+			public ClearEncounterRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				for (int i = 0; i < monsters.Length; i++)
+				{
+					if (monsters[i].IsReady()) continue;
+					monsters[i].ClearEffects();
+					monsters[i].AddEffect(new ScaleTween(monsters[i].GetAlpha(), 0f, 0.3f));
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				C.ResetState();
+				C.ResetCharacters();
+				C.eventRunning = false;
+				return YieldDefault(1);
+			}
+		}
+	}
 }

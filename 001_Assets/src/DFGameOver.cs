@@ -496,6 +496,38 @@ public class DFGameOver : JObject
 			{
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (this._state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				this.state = this.owner.NextTickId();
+				this.owner.trajectory = null;
+				this.owner.retryButton.ClearEffects();
+				this.owner.exitButton.ClearEffects();
+				this.owner.retryButton.SetVisible(false);
+				this.owner.exitButton.SetVisible(false);
+				this.owner.messageText.SetVisible(false);
+				this.startPosition = new Vector2(this.owner.bannerOrigin.z, this.owner.bannerOrigin.w);
+				this.owner.bannerSprite.ClearEffects();
+				this.owner.bannerSprite.AddEffect(new Core.ShakeTween(new Vector4(this.owner.bannerOrigin.x, this.owner.bannerOrigin.y, this.startPosition.x, this.startPosition.y + this.owner.GetScreenSize().y), 0.3f));
+				this.owner.bannerSprite.AddEffect(new Core.ScaleTween(this.owner.bannerSprite.GetAlpha(), 0f, 0.3f));
+				return this.Yield(2, new WaitForSeconds(0.3f));
+			resume2:
+				if (this.owner.IsBeforeTickLimit(this.state))
+				{
+					return this.YieldDefault(1);
+				}
+				this.owner.bannerSprite.ClearEffects();
+				this.owner.bannerSprite.SetVisible(false);
+				this.owner.bannerSprite.SetPosition(this.owner.bannerOrigin);
+				this.owner.SetForcedUpdate(false);
+				this.owner.SetVisible(false);
+				return this.YieldDefault(1);
+			}
 		}
 
 		internal DFGameOver owner;

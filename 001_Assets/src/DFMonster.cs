@@ -222,6 +222,14 @@ public partial class DFMonster : DFTarget
 		cachedTransform.localPosition = localPosition;
 	}
 
+	public virtual void __n9fe900fadc2bebdacab00b12() => LockPosition();
+
+	public virtual void PlayAlert()
+	{
+		PlaySoundCue();
+		StartCoroutine_Auto(FlashRoutine());
+	}
+
 	public virtual void LockPosition()
 	{
 		positionLocked = EmbeddedResourceLoader.GetInt(138872) != 0;
@@ -1842,6 +1850,46 @@ public partial class DFMonster : DFTarget
 			{
 				monster = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				state = monster.NextTickId();
+				monster.PlayIdleAnimation();
+				monster.hitFlashing = false;
+				monster.pulsing = false;
+				monster.partyMemberImage.SetColor(Color.white);
+				index = 0;
+			loop:
+				if (index < monster.actionIcons.Length)
+				{
+					if (monster.actionIcons[index] != null)
+					{
+						monster.actionIcons[index].ClearEffects();
+						monster.actionIcons[index].SetAlpha(0f);
+						monster.actionIcons[index].SetVisible(monster.iconsEnabled);
+						monster.actionIcons[index].AddEffect(new ScaleTween(0f, 1f, EFFECT_DURATION));
+					}
+					index += 1;
+					return Yield(2, monster.StartCoroutine(monster.CreateStepSequence(0, EFFECT_DURATION / 2f)));
+				}
+				monster.iconsReady = true;
+				if (monster.isShown)
+				{
+					monster.marker.SetVisible(true);
+				}
+				return YieldDefault(1);
+			resume2:
+				if (monster.IsBeforeTickLimit(state))
+				{
+					return YieldDefault(1);
+				}
+				goto loop;
+			}
 		}
 	}
 
@@ -1879,6 +1927,34 @@ public partial class DFMonster : DFTarget
 				this.delay = delay;
 				this.monster = monster;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				state = monster.NextTickId();
+				index = monster.turnCounter;
+				return Yield(2, monster.StartCoroutine(monster.CreateStepSequence(0, delay)));
+			resume2:
+				if (monster.IsBeforeTickLimit(state) || monster.IsReady() || index != monster.turnCounter)
+				{
+					return YieldDefault(1);
+				}
+				monster.wobbling = true;
+				monster.wobbleTimer = 0f;
+				monster.SetForcedUpdate(true);
+				return Yield(3, monster.StartCoroutine(monster.CreateStepSequence(0, ATTACK_DURATION)));
+			resume3:
+				if (!monster.IsBeforeTickLimit(state) && !monster.IsReady())
+				{
+					monster.PlayIdleAnimation();
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1907,6 +1983,37 @@ public partial class DFMonster : DFTarget
 			public FlashCoroutineEnumerator(DFMonster owner)
 			{
 				monster = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				state = monster.NextTickId();
+				monster.effectSprite.ClearEffects();
+				monster.effectSprite.SetAlpha(0f);
+				monster.effectSprite.SetVisible(true);
+				monster.effectSprite.AddEffect(new ScaleTween(0f, 1f, EFFECT_DURATION));
+				monster.partyMemberImage.SetColor(new Color(1f, 1f, 0.5f));
+				return Yield(2, monster.StartCoroutine(monster.CreateStepSequence(0, EFFECT_DURATION)));
+			resume2:
+				if (monster.IsBeforeTickLimit(state))
+				{
+					return YieldDefault(1);
+				}
+				monster.partyMemberImage.SetColor(Color.white);
+				monster.effectSprite.AddEffect(new ScaleTween(1f, 0f, EFFECT_DURATION));
+				return Yield(3, monster.StartCoroutine(monster.CreateStepSequence(0, EFFECT_DURATION)));
+			resume3:
+				if (!monster.IsBeforeTickLimit(state))
+				{
+					monster.effectSprite.SetVisible(false);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1952,6 +2059,45 @@ public partial class DFMonster : DFTarget
 				this.callback = callback;
 				this.range = range;
 				this.monster = monster;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (monster.IsReady() || monster.stunned)
+				{
+					return YieldDefault(1);
+				}
+				monster.turnCounter += 1;
+				if (monster.HasSkill())
+				{
+					return Yield(2, monster.StartCoroutine(monster.runningSkill.Run(targets, callback, range)));
+				}
+				monster.wobbling = true;
+				monster.wobbleTimer = 0f;
+				monster.SetForcedUpdate(true);
+				return Yield(3, monster.StartCoroutine(monster.CreateStepSequence(0, ATTACK_DURATION)));
+			resume2:
+				monster.PlayIdleAnimation();
+				return YieldDefault(1);
+			resume3:
+				if (targets != null)
+				{
+					for (int i = 0; i < targets.Length && i < Mathf.Max(1, range); i += 1)
+					{
+						if (targets[i] != null)
+						{
+							targets[i].PlayDamageAnimation();
+						}
+					}
+				}
+				monster.PlayIdleAnimation();
+				return YieldDefault(1);
 			}
 		}
 	}

@@ -38,6 +38,10 @@ public class DFMonsterSoulStat : JObject
 		tooltipMode = true;
 	}
 
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(StepTarget characterData, int stage) => Refresh(characterData, stage);
+
+	public virtual void __n341d5a280d9c5b4ee1ddfed4(StepTarget characterData, int stage, bool isSecret) => Refresh(characterData, stage, isSecret);
+
 	public virtual void Refresh(StepTarget characterData, int stage)
 	{
 		Refresh(characterData, stage, false);

@@ -140,6 +140,53 @@ public partial class DFMovieTextureAndroid : MonoBehaviour
                 this.target = target;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                renderer = owner.media_player_.GetComponent<Renderer>();
+                savedPosition = owner.transform.localPosition;
+                targetPosition = new Vector3(origin.x, origin.y, savedPosition.z);
+                owner.transform.localPosition = targetPosition;
+                if (renderer != null)
+                {
+                    renderer.enabled = true;
+                    renderer.material.color = tint;
+                }
+                if (target != null)
+                {
+                    target.SetVisible(false);
+                }
+                owner.isMoved = true;
+                owner.media_player_.m_bLoop = loop;
+                owner.media_player_.Load(path);
+                owner.media_player_.Play();
+                elapsed = 0;
+                frame = 0;
+            resume2:
+                elapsed += Time.deltaTime;
+                frame += 1;
+                if (owner.isMoved && (loop || elapsed < duration))
+                {
+                    return YieldDefault(2);
+                }
+                owner.media_player_.Stop();
+                owner.media_player_.UnLoad();
+                if (renderer != null)
+                {
+                    renderer.enabled = false;
+                }
+                owner.transform.localPosition = savedPosition;
+                if (target != null)
+                {
+                    target.SetVisible(true);
+                }
+                return YieldDefault(1);
+            }
         }
     }
 }

@@ -1063,7 +1063,7 @@ public partial class DFNewAssetMaster : JObject {
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				owner.chr_info.SetEnabled(EmbeddedResourceLoader.GetInt(146884) != 0);
+				owner.chr_info.SetEnabled(false);
 				DFOverlay.GetInstance().ShowLoading();
 				if (owner.btn_selected_party_name != null && owner.btn_selected_party_name != Language.ServerName) {
 					PlayerPrefs.SetString(SecondaryResourceLoader.GetString(177329), owner.btn_selected_party_name);

@@ -78,6 +78,22 @@ public partial class DFRedirectAll : JObject
 			{
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.sprite.SetVisible(true);
+				owner.hpMeter.SetVisible(true);
+				return Yield(2, new WaitForSeconds(0.5f));
+			resume2:
+				generatorText = "SceneTitle";
+				owner.loadOperation = Application.LoadLevelAsync(generatorText);
+				return YieldDefault(1);
+			}
 		}
 	}
 }

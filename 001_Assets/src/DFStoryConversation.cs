@@ -465,6 +465,24 @@ public partial class DFStoryConversation : JObject
 		}
 		return command.IndexOf("SHAKETALKHARD") < 0 ? null : "SHAKETALKHARD";
 	}
+	private void SetTapHandler(VoidCallback callback)
+	{
+		SetClickCallback(callback);
+	}
+	// the current part's line in the speaker's colours, revealed in the balloon
+	internal void ShowSpeakerLine(string speakerId)
+	{
+		Dictionary<string, string> part = _initialStoryParts[_storyPartIndex];
+		Vector4 color = _inColor;
+		if (speakerId != null && _allCharacterColor.ContainsKey(speakerId))
+			color = _allCharacterColor[speakerId];
+		if (color.x >= 0f)
+			label.SetSpeakerStyle(new Color(color.x / 255f, color.y / 255f, color.z / 255f, color.w / 255f), (int)_allCharacterLabelBorderSize[speakerId]);
+		string command = part.ContainsKey("DFEConversationLabelCommand") ? part["DFEConversationLabelCommand"] : null;
+		labelAlert.SetVisible(command == "SHAKETALKHARD");
+		label.SetVisible(true);
+		label.StartLines(new string[] { part["DFEConversationLabelText"] }, 0.03f, null);
+	}
 	internal void ApplyAudioSettings()
 	{
 		DFAudioPlayer.GetInstance().SetLayerVolume(0, 1f);
@@ -498,6 +516,36 @@ public partial class DFStoryConversation : JObject
 			{
 				this.conversation = conversation;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = conversation.NextTickId();
+				conversation.ApplyAudioSettings();
+				conversation._storyPartIndex = 0;
+			next:
+				if (conversation._initialStoryParts != null && conversation._storyPartIndex < conversation._initialStoryParts.Length && !conversation._skipConversation)
+					return Yield(2, conversation.StartCoroutine(conversation.ShowLine(conversation._initialStoryParts[conversation._storyPartIndex]["DFEConversationLabelCharacterName"])));
+				conversation.label.ClearText();
+				conversation.labelAlert.SetVisible(false);
+				conversation.skipHintArrow.SetVisible(false);
+				return Yield(3, conversation.StartCoroutine(conversation.Delay(0.2f, 1)));
+			resume2:
+				if (conversation.IsBeforeTickLimit(step))
+					return YieldDefault(1);
+				conversation._storyPartIndex = conversation._storyPartIndex + 1;
+				goto next;
+			resume3:
+				conversation.label.SetVisible(false);
+				conversation.background.SetVisible(false);
+				conversation.SetVisible(false);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -530,6 +578,27 @@ public partial class DFStoryConversation : JObject
 			{
 				this.speakerId = speakerId;
 				this.conversation = conversation;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				conversation.ShowSpeakerLine(speakerId);
+			resume2:
+				if (conversation.label.IsPlaying() && !conversation._skipConversation)
+					return YieldDefault(2);
+				conversation._isHandlingUserInput = true;
+				conversation.skipHintArrow.SetVisible(true);
+			resume3:
+				if (conversation._isHandlingUserInput && !conversation._skipConversation)
+					return YieldDefault(3);
+				conversation.skipHintArrow.SetVisible(false);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -610,6 +679,45 @@ public partial class DFStoryConversation : JObject
 				this.choices = choices;
 				this.conversation = conversation;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				state = conversation.NextTickId();
+				conversation.ApplyAudioSettings();
+				count = conversation._initialStoryParts == null ? 0 : conversation._initialStoryParts.Length;
+				index = startIndex < 0 ? 0 : startIndex;
+			next:
+				if (index > endIndex || index >= count || conversation._skipConversation)
+				{
+					conversation.label.ClearText();
+					conversation.labelAlert.SetVisible(false);
+					conversation.skipHintArrow.SetVisible(false);
+					return Yield(4, conversation.StartCoroutine(conversation.Delay(0.2f, 1)));
+				}
+				conversation._storyPartIndex = index;
+				speaker = conversation._initialStoryParts[index]["DFEConversationLabelCharacterName"];
+				return Yield(2, conversation.StartCoroutine(conversation.ShowLine(speaker)));
+			resume2:
+				if (conversation.IsBeforeTickLimit(state))
+					return YieldDefault(1);
+				if (choices != null && choices.ContainsKey(index) && choices[index] != null)
+					return Yield(3, conversation.StartCoroutine(choices[index].Invoke()));
+			resume3:
+				index = index + 1;
+				goto next;
+			resume4:
+				conversation.label.SetVisible(false);
+				conversation.background.SetVisible(false);
+				conversation.SetVisible(false);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -650,6 +758,19 @@ public partial class DFStoryConversation : JObject
 				this.seconds = seconds;
 				this.frames = frames;
 				this.conversation = conversation;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				state = conversation.NextTickId();
+				return Yield(2, conversation.StartCoroutine(conversation.CreateStepSequence(frames, seconds)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}

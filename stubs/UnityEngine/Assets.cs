@@ -47,6 +47,13 @@ namespace UnityEngine
         }
 
         public void Apply() { }
+
+        // No image decoder here: a PNG's size is read from its header and the pixels stay blank.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != (byte)'P' || data[2] != (byte)'N' || data[3] != (byte)'G') return false;
+            return Resize((data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19], (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23]);
+        }
     }
 
     public class Material : Object
@@ -153,6 +160,12 @@ namespace UnityEngine
     {
         public Rect rect { get; set; }
         public Texture2D texture { get; set; }
+        public Vector2 pivot { get; set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = pivot };
+        }
     }
 
     public class SpriteRenderer : Renderer

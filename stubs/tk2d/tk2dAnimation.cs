@@ -205,6 +205,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
 }
 
+[RequireComponent(typeof(tk2dSpriteAnimator))]
 public class tk2dAnimatedSprite : tk2dSprite
 {
     public tk2dSpriteAnimator Animator

@@ -403,4 +403,179 @@ public partial class DFBoardItemManager : JObject
 		rewardSprites[effectIndex].AddEffectWithRepeat(new ScaleTween(1, 0, 0.5f), 1f, true);
 		slotInUse[effectIndex] = false;
 	}
+	public virtual void SetSource(DFTop dfTop)
+	{
+		SetTop(dfTop);
+	}
+
+	public virtual void __n6d7b54f0ec7443b5090dc85a(Vector2 posi, Dictionary<string, object> itemData)
+	{
+		SpawnFromDictionary(posi, itemData);
+	}
+
+	private System.Collections.IEnumerator SpawnItemRoutine(Vector2 posi, int u, int l, Dictionary<string, object> itemData, int rewardIndex, float intervalSec, Vector2 target_offset, float moveTime, float rot)
+	{
+		return new SpawnItemGenerator(posi, u, l, itemData, rewardIndex, intervalSec, target_offset, moveTime, rot, this).GetEnumerator();
+	}
+
+	private System.Collections.IEnumerator MoveItemRoutine(Vector2 posi, Vector2 direction, int rewardIndex)
+	{
+		return new MoveItemGenerator(posi, direction, rewardIndex, this).GetEnumerator();
+	}
+
+	// Starts the flight of a shown reward from its slot to the top bar (OnTick moves it and credits it on arrival).
+	private void LaunchItem(int index, Vector2 from, float duration)
+	{
+		startPositions[index] = from;
+		targetPositions[index] = top != null ? ((JObject)top).GetScreenPosition() - GetScreenPosition() : from + new Vector2(0f, 200f);
+		trajectories[index] = new TrajectoryCalculator(duration, Vector2.Distance(startPositions[index], targetPositions[index]));
+		isMoving[index] = true;
+		SetForcedUpdate(false);
+	}
+
+	[Serializable]
+	internal sealed class SpawnItemGenerator : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal Vector2 posi;
+		internal int u;
+		internal int l;
+		internal Dictionary<string, object> itemData;
+		internal int rewardIndex;
+		internal float intervalSec;
+		internal Vector2 targetOffset;
+		internal float moveTime;
+		internal float rot;
+		internal DFBoardItemManager owner;
+
+		public SpawnItemGenerator(Vector2 posi, int u, int l, Dictionary<string, object> itemData, int rewardIndex, float intervalSec, Vector2 targetOffset, float moveTime, float rot, DFBoardItemManager owner)
+		{
+			this.posi = posi;
+			this.u = u;
+			this.l = l;
+			this.itemData = itemData;
+			this.rewardIndex = rewardIndex;
+			this.intervalSec = intervalSec;
+			this.targetOffset = targetOffset;
+			this.moveTime = moveTime;
+			this.rot = rot;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SpawnItemEnumerator(this);
+		}
+
+		[Serializable]
+		internal sealed class SpawnItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal SpawnItemGenerator args;
+			internal DFRewardItem item;
+			internal int count;
+
+			public SpawnItemEnumerator(SpawnItemGenerator args)
+			{
+				this.args = args;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				return Yield(2, args.owner.StartCoroutine_Auto(args.owner.CreateStepSequence(0, args.intervalSec)));
+			resume2:
+				item = args.owner.rewardItems[args.rewardIndex];
+				count = 0;
+				if (args.itemData != null)
+				{
+					foreach (KeyValuePair<string, object> pair in args.itemData)
+					{
+						count = DefaultOptions.ToInt(pair.Value);
+						item.SetItem(pair.Key, count, false);
+						break;
+					}
+				}
+				else if (args.l > 0)
+				{
+					item.SetItem("l", args.l, false);
+				}
+				else
+				{
+					item.SetItem("u", args.u, false);
+				}
+				args.owner.rewardValues[args.rewardIndex] = new Vector3(args.u, args.l, args.itemData != null ? count : 0);
+				args.owner.quickFade[args.rewardIndex] = args.itemData == null;
+				item.ClearEffects();
+				item.cachedTransform.localRotation = Quaternion.AngleAxis(args.rot, Vector3.forward);
+				item.SetPosition(new Vector4(0f, 0f, args.posi.x, args.posi.y));
+				item.SetAlpha(1f);
+				item.SetDepth(-10f);
+				item.SetVisible(true);
+				item.AddEffect(new ShakeTween(new Vector4(0f, 0f, args.targetOffset.x, args.targetOffset.y), args.moveTime));
+				return Yield(3, args.owner.StartCoroutine_Auto(args.owner.CreateStepSequence(0, args.moveTime)));
+			resume3:
+				item.ClearEffects();
+				args.owner.LaunchItem(args.rewardIndex, args.targetOffset, 0.6f);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class MoveItemGenerator : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal Vector2 posi;
+		internal Vector2 direction;
+		internal int rewardIndex;
+		internal DFBoardItemManager owner;
+
+		public MoveItemGenerator(Vector2 posi, Vector2 direction, int rewardIndex, DFBoardItemManager owner)
+		{
+			this.posi = posi;
+			this.direction = direction;
+			this.rewardIndex = rewardIndex;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MoveItemEnumerator(this);
+		}
+
+		[Serializable]
+		internal sealed class MoveItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal MoveItemGenerator args;
+			internal Vector2 target;
+
+			public MoveItemEnumerator(MoveItemGenerator args)
+			{
+				this.args = args;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				target = args.posi + args.direction * 20f;
+				args.owner.rewardSprites[args.rewardIndex].ClearEffects();
+				args.owner.rewardSprites[args.rewardIndex].SetPosition(new Vector4(0f, 0f, args.posi.x, args.posi.y));
+				args.owner.rewardSprites[args.rewardIndex].SetAlpha(1f);
+				args.owner.rewardSprites[args.rewardIndex].SetVisible(true);
+				args.owner.rewardSprites[args.rewardIndex].AddEffect(new ShakeTween(new Vector4(0f, 0f, target.x, target.y), 0.3f));
+				args.owner.effectIndex = args.rewardIndex;
+				return Yield(2, args.owner.StartCoroutine_Auto(args.owner.CreateStepSequence(0, 0.3f)));
+			resume2:
+				args.owner.rewardSprites[args.rewardIndex].ClearEffects();
+				return YieldDefault(1);
+			}
+		}
+	}
 }

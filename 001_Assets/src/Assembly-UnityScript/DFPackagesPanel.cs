@@ -668,8 +668,8 @@ public partial class DFPackagesPanel : JObject
                                 reward_items[pos].SetVisible(EmbeddedResourceLoader.bxn(153932) != 0);
                                 reward_items[pos].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(153936), EmbeddedResourceLoader.bxn(153940),
                                     offset_x, EmbeddedResourceLoader.bxn(153944)));
-                                reward_items[pos].__nd41ab920863795a707bd1797(rewards[pos]);
-                                reward_items[pos].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(153948));
+                                reward_items[pos].SetReward(rewards[pos]);
+                                reward_items[pos].SetSizeScale(EmbeddedResourceLoader.ste(153948));
                                 if (pos < rewards.Length - EmbeddedResourceLoader.bxn(153952))
                                 {
                                     separators[pos].SetVisible(EmbeddedResourceLoader.bxn(153956) != 0);
@@ -742,7 +742,7 @@ public partial class DFPackagesPanel : JObject
             {
                 state.rewardItem.SetVisible(EmbeddedResourceLoader.bxn(154048) != 0);
                 state.rewardItem.size_scale_ = EmbeddedResourceLoader.ste(154052);
-                state.rewardItem.__nd41ab920863795a707bd1797(state.rewardData);
+                state.rewardItem.SetReward(state.rewardData);
             }
             else
                 state.rewardItem.SetVisible(EmbeddedResourceLoader.bxn(154056) != 0);
@@ -1416,7 +1416,7 @@ public partial class DFPackagesPanel : JObject
             {
                 this.state.rewardItem.SetVisible(EmbeddedResourceLoader.bxn(154440) != 0);
                 this.state.rewardItem.size_scale_ = EmbeddedResourceLoader.ste(154444);
-                this.state.rewardItem.__nd41ab920863795a707bd1797(this.state.rewardData);
+                this.state.rewardItem.SetReward(this.state.rewardData);
             }
             else
                 this.state.rewardItem.SetVisible(EmbeddedResourceLoader.bxn(154448) != 0);
@@ -1889,6 +1889,47 @@ public partial class DFPackagesPanel : JObject
                 this.key = key;
                 this.panel = panel;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 1: return false;
+                }
+                this.packageKey = this.key;
+                this.packageName = null;
+                this.entryData = null;
+                if (this.panel.package_res_dict != null && this.panel.package_res_dict.ContainsKey(this.packageKey))
+                    this.entryData = to_dictionary(this.panel.package_res_dict[this.packageKey]);
+                if (this.entryData != null)
+                    this.packageName = this.panel.get_right_language_text(this.entryData);
+                if (string.IsNullOrEmpty(this.packageName) || this.panel.package_res_sprite_dict.ContainsKey(this.packageName))
+                    goto loaded;
+                this.hasLocalFile = File.Exists(CacheCleaner.cka(this.packageName, EmbeddedResourceLoader.bxn(154324) != 0));
+                if (!this.hasLocalFile)
+                    goto download;
+                return Yield(2, this.panel.StartRoutine(this.panel.LoadPackageResources(this.packageName,
+                    CacheCleaner.cka(this.packageName, EmbeddedResourceLoader.bxn(154324) != 0), false)));
+            resume2:
+                if (this.panel.package_res_sprite_dict.ContainsKey(this.packageName))
+                    goto loaded;
+            download:
+                return Yield(3, this.panel.StartRoutine(this.panel.LoadPackageResource(this.packageName, true)));
+            resume3:
+                if (this.panel.resource_loading_list.Contains(this.packageName))
+                    return YieldDefault(3);
+                if (!File.Exists(CacheCleaner.cka(this.packageName, EmbeddedResourceLoader.bxn(154324) != 0)))
+                    goto loaded;
+                return Yield(4, this.panel.StartRoutine(this.panel.LoadPackageResources(this.packageName,
+                    CacheCleaner.cka(this.packageName, EmbeddedResourceLoader.bxn(154324) != 0), false)));
+            resume4:
+            loaded:
+                this.panel.update_item_list(this.packageKey);
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1929,6 +1970,30 @@ public partial class DFPackagesPanel : JObject
                 this.maxAttempts = maxAttempts;
                 this.responseData = responseData;
                 this.panel = panel;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                this.vipPanel = this.panel.m_lobby_menu.GetVipPanel();
+                this.vipPanelRef = this.attempt;
+                if (this.maxAttempts > this.attempt && this.vipPanel != null)
+                {
+                    this.vipPanelRef = this.maxAttempts;
+                    this.panel.m_lobby_menu.OpenVipPanel();
+                }
+            resume2:
+                if (this.vipPanelRef > this.attempt && this.vipPanel != null && this.vipPanel.visible_)
+                    return YieldDefault(2);
+                if (RuntimeServices.EqualityOperator((object) this.responseData, (object) null))
+                    this.panel.m_lobby_menu.ProcessPendingCallbacks();
+                else
+                    this.panel.ShowPanel(this.responseData, this.panel.m_show_third_update);
+                return YieldDefault(1);
             }
         }
     }
@@ -2005,6 +2070,36 @@ public partial class DFPackagesPanel : JObject
                 this.responseData = responseData;
                 this.panel = panel;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                this.vipPanel = this.panel.m_lobby_menu.GetVipPanel();
+                this.attempt = this.maxAttemptsArg;
+                if (this.attemptsArg > this.maxAttemptsArg && this.vipPanel != null)
+                {
+                    this.attempt = this.attemptsArg;
+                    this.panel.m_lobby_menu.OpenVipPanel();
+                }
+            resume2:
+                if (this.attempt > this.maxAttemptsArg && this.vipPanel != null && this.vipPanel.visible_)
+                    return YieldDefault(2);
+                if (!RuntimeServices.EqualityOperator((object) this.responseData, (object) null))
+                    this.panel.ShowPanel(this.responseData, this.panel.m_show_third_update);
+                this.tierState = new TierHolder();
+                this.tierState.tierPanel = this.panel.m_lobby_menu.GetRewardTierPanel();
+                this.tierState.tierPanel.ShowDetail(this.purchaseData, this.level, this.amount, this.name);
+                this.panel.m_lobby_menu.__ncba92ea7a343d28b3b27c89c(
+                    new VoidCallback(new TierResetHandler(this.panel, this.tierState).ResetTier),
+                    new AssetsLoadedCallable(new TierCollectionHandler(this.tierState).OnTierCollected));
+                if (RuntimeServices.EqualityOperator((object) this.responseData, (object) null))
+                    this.panel.m_lobby_menu.PopCallback();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2047,6 +2142,40 @@ public partial class DFPackagesPanel : JObject
                 this.forceRefresh = forceRefresh;
                 this.panel = panel;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                if (!this.forceRefresh && this.panel.package_res_sprite_dict.ContainsKey(this.packageKey))
+                    return false;
+                this.request = new WWW(new Uri(Path.GetFullPath(this.url)).AbsoluteUri);
+                return Yield(2, this.request);
+            resume2:
+                if (string.IsNullOrEmpty(this.request.error))
+                {
+                    this.texture = this.request.texture;
+                    this.iconHolder = new IconHolder();
+                    if (this.panel.package_res_sprite_dict.ContainsKey(this.packageKey))
+                    {
+                        this.iconHolder.icon = this.panel.package_res_sprite_dict[this.packageKey];
+                        this.panel.m_object_pool.__n32c8b6fae276699df71a4033(new ItemBinder(new ClearSpriteHandler(this.iconHolder).ClearIconIfSame));
+                        Object.Destroy(this.iconHolder.icon.texture);
+                        Object.Destroy(this.iconHolder.icon);
+                    }
+                    this.panel.package_res_sprite_dict[this.packageKey] = Sprite.Create(this.texture,
+                        new Rect(0f, 0f, this.texture.width, this.texture.height), new Vector2(0.5f, 0.5f));
+                    if (this.panel.visible_ && !this.panel.m_is_showing)
+                        this.panel.update_item_list(null);
+                }
+                else
+                    Debug.LogWarning((object) RuntimeServices.op_Addition(this.url, this.request.error));
+                this.request.Dispose();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2082,6 +2211,26 @@ public partial class DFPackagesPanel : JObject
                 this.packageKey = packageKey;
                 this.forceRefresh = forceRefresh;
                 this.panel = panel;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                if (string.IsNullOrEmpty(this.packageKey) || this.panel.resource_loading_list.Contains(this.packageKey))
+                    return false;
+                this.downloadState = new DownloadState();
+                this.downloadState.packageKey = this.packageKey;
+                this.downloadState.isRetry = this.forceRefresh;
+                this.panel.resource_loading_list.Add(this.packageKey);
+                return Yield(2, this.panel.StartCoroutine(CacheCleaner.DownloadTexture(this.packageKey,
+                    EmbeddedResourceLoader.bxn(154324) != 0, 60f,
+                    new ResultThunk(new DownloadCompleteHandler(this.downloadState, this.panel).OnDownloadComplete))));
+            resume2:
+                return YieldDefault(1);
             }
         }
     }

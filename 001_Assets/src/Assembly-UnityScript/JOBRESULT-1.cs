@@ -26,5 +26,29 @@ namespace Core
 			fourthList = new List<string>();
 			this.balloon = balloon;
 		}
+
+		public void AddPart(string speaker, string text, string balloonKind, string command)
+		{
+			firstList.Add(speaker);
+			secondList.Add(text);
+			thirdList.Add(balloonKind);
+			fourthList.Add(command);
+		}
+
+		public Dictionary<string, string>[] ToLines()
+		{
+			Dictionary<string, string>[] lines = new Dictionary<string, string>[firstList.Count];
+			for (int i = 0; i < lines.Length; i++)
+			{
+				lines[i] = new Dictionary<string, string>();
+				lines[i]["DFEConversationLabelCharacterName"] = firstList[i];
+				lines[i]["DFEConversationLabelText"] = secondList[i];
+				lines[i]["DFEConversationLabelBalloon"] = thirdList[i];
+				lines[i]["DFEConversationLabelCommand"] = fourthList[i];
+			}
+			return lines;
+		}
+
+		public DFTextBaloon GetBalloon() { return balloon; }
 	}
 }

@@ -467,7 +467,15 @@ namespace Core
 			{
 				return;
 			}
-			Dictionary<string, object> table = JsonFx.Json.JsonReader.Deserialize(json) as Dictionary<string, object>;
+			Dictionary<string, object> table = null;
+			try
+			{
+				table = JsonFx.Json.JsonReader.Deserialize(json) as Dictionary<string, object>;
+			}
+			catch (Exception e)
+			{
+				UnityEngine.Debug.LogError("config unreadable: " + e.Message);
+			}
 			if (table == null)
 			{
 				return;

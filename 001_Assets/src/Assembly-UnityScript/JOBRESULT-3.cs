@@ -74,5 +74,147 @@ namespace Core
 			keys[EmbeddedResourceLoader.bxn(199605)] = SecondaryResourceLoader.bxs(109473);
 			textKeys = keys;
 		}
+
+		// ---- reward helpers: rewards come as {key: amount} maps or lists of entries ----
+		// a reward map as entries ({"type": key, "amount": n}); lists are taken as they are
+		public static System.Collections.Generic.Dictionary<string, object>[] rkj(object rewards)
+		{
+			System.Collections.Generic.Dictionary<string, object> map = rewards as System.Collections.Generic.Dictionary<string, object>;
+			if (map == null) return DefaultOptions.ToRecords(rewards);
+			System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>> entries = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>();
+			foreach (System.Collections.Generic.KeyValuePair<string, object> pair in map)
+			{
+				System.Collections.Generic.Dictionary<string, object> entry = pair.Value as System.Collections.Generic.Dictionary<string, object>;
+				if (entry == null)
+				{
+					entry = new System.Collections.Generic.Dictionary<string, object>();
+					entry["type"] = pair.Key;
+					entry["amount"] = pair.Value;
+				}
+				entries.Add(entry);
+			}
+			return entries.ToArray();
+		}
+
+		public static System.Collections.Generic.Dictionary<string, object>[] ToDictArray(object rewards) { return rkj(rewards); }
+
+		public static System.Collections.Generic.Dictionary<string, object>[] ToDictionaryArray(object rewards) { return rkj(rewards); }
+
+		public static System.Collections.Generic.Dictionary<string, object>[] GetRewardEntries(object rewards) { return rkj(rewards); }
+
+		public static System.Collections.Generic.Dictionary<string, object>[] GetCustomRewardsArray(object rewards) { return rkj(rewards); }
+
+		// a reward result line "key:amount,key:amount" (or a map) as entries
+		public static System.Collections.Generic.Dictionary<string, object>[] parseRewards(object rewards)
+		{
+			string text = rewards as string;
+			if (text == null) return rkj(rewards);
+			System.Collections.Generic.Dictionary<string, object> map = new System.Collections.Generic.Dictionary<string, object>();
+			foreach (string part in text.Split(','))
+			{
+				string[] kv = part.Split(':');
+				if (kv[0].Trim().Length > 0) map[kv[0].Trim()] = kv.Length > 1 ? DefaultOptions.ToInt(kv[1].Trim()) : 1;
+			}
+			return rkj(map);
+		}
+
+		// the text of a reward key
+		public static string rkj(string key) { return LocaleSettings.ens().GetString(key); }
+
+		// a reward as text: "<name> x<amount>, ..."
+		public static string rki(System.Collections.Generic.Dictionary<string, object> rewards)
+		{
+			if (rewards == null) return string.Empty;
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			System.Collections.Generic.Dictionary<string, object>[] entries = rkj(rewards);
+			for (int i = 0; i < entries.Length; i++)
+			{
+				if (entries[i] == null) continue;
+				if (text.Length > 0) text.Append(", ");
+				text.Append(LocaleSettings.ens().GetString(DefaultOptions.ToStr(entries[i], "type") ?? string.Empty));
+				object amount = DefaultOptions.Get(entries[i], "amount");
+				if (amount != null) text.Append(" x").Append(DefaultOptions.ToInt(amount).ToString("#,0"));
+			}
+			return text.ToString();
+		}
+
+		public static string BuildRewardText(System.Collections.Generic.Dictionary<string, object> rewards) { return rki(rewards); }
+
+		public static string DisplayOption(System.Collections.Generic.Dictionary<string, object> option) { return rki(option); }
+
+		public static string rki(int value) { return value.ToString("#,0"); }
+
+		// a reward with what the server's answer says was given on top: the two maps in one
+		public static System.Collections.Generic.Dictionary<string, object> rki(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response)
+		{
+			System.Collections.Generic.Dictionary<string, object> merged = new System.Collections.Generic.Dictionary<string, object>();
+			if (reward != null) foreach (System.Collections.Generic.KeyValuePair<string, object> pair in reward) merged[pair.Key] = pair.Value;
+			System.Collections.Generic.Dictionary<string, object> given = response == null ? null : DefaultOptions.Get(response, "rewards") as System.Collections.Generic.Dictionary<string, object>;
+			if (given != null && given != reward) foreach (System.Collections.Generic.KeyValuePair<string, object> pair in given) merged[pair.Key] = pair.Value;
+			return merged;
+		}
+
+		public static System.Collections.Generic.Dictionary<string, object> Merge(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response) { return rki(reward, response); }
+
+		public static System.Collections.Generic.Dictionary<string, object> MergeResponse(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response) { return rki(reward, response); }
+
+		public static System.Collections.Generic.Dictionary<string, object> MergeRewards(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response) { return rki(reward, response); }
+
+		// a text with "{key}" places filled from values
+		public static string Format(object template)
+		{
+			return LocaleSettings.ens().GetString(Convert.ToString(template));
+		}
+
+		// a result to show: the values, with the template's text filled from them under "message"
+		// (shown as a text where a text is wanted)
+		[Serializable]
+		public sealed class FormattedResult : System.Collections.Generic.Dictionary<string, object>
+		{
+			public static implicit operator string(FormattedResult result)
+			{
+				return result == null ? null : result["message"] as string;
+			}
+		}
+
+		public static FormattedResult Format(object template, System.Collections.Generic.Dictionary<string, object> values)
+		{
+			FormattedResult result = new FormattedResult();
+			string text = Format(template);
+			if (values != null)
+			{
+				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in values)
+				{
+					result[pair.Key] = pair.Value;
+					text = text.Replace("{" + pair.Key + "}", Convert.ToString(pair.Value));
+				}
+			}
+			result["message"] = text;
+			return result;
+		}
+
+		public static string Serialize(System.Collections.Generic.Dictionary<string, object> values) { return JsonFx.Json.JsonWriter.Serialize(values); }
+
+		// a value between two, by a factor 0..1
+		public static float Interpolate(object factor, int from, int to) { return from + (to - from) * UnityEngine.Mathf.Clamp01(DefaultOptions.ToFloat(factor)); }
+
+		// a value between two by the screen: narrow screens (4:3) take the first, wide ones (16:9) the second
+		public static float rki(UnityEngine.Vector2 size, float narrow, float wide)
+		{
+			float aspect = size.y == 0f ? 1f : size.x / size.y;
+			return Interpolate((aspect - 4f / 3f) / (16f / 9f - 4f / 3f), 0, 1) * (wide - narrow) + narrow;
+		}
+
+		// portrait codes: a costume's code is its id (codes past 100000 carry the hero too)
+		public static int rkl(int code) { return code >= 100000 ? code % 100000 : code; }
+
+		public static int rkm(object code) { return rkl(DefaultOptions.ToInt(code)); }
+
+		// the frame of a hero template's portrait: its rarity
+		public static int rkk(int templateId)
+		{
+			PlayerProfile profile = DataManager.fej().__n58f7b0780592032e4d8602a3(templateId);
+			return profile == null ? 0 : profile.GetRarity();
+		}
 	}
 }

@@ -16,5 +16,16 @@ namespace Core
 			this.logs = logs;
 			entries = new Dictionary<string, Dictionary<string, string>[]>();
 		}
+
+		// the lines of a conversation: speaker, text, balloon and command of each
+		public Dictionary<string, string>[] LoadStoryPart(string name)
+		{
+			Dictionary<string, string>[] lines;
+			if (name != null && entries.TryGetValue(name, out lines)) return lines;
+			DialogueLog log;
+			lines = logs != null && name != null && logs.TryGetValue(name, out log) && log != null ? log.ToLines() : new Dictionary<string, string>[0];
+			if (name != null) entries[name] = lines;
+			return lines;
+		}
 	}
 }

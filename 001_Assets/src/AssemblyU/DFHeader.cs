@@ -335,6 +335,38 @@ public class DFHeader : JObject
 				enable = a;
 				owner = b;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				flag = new HeaderFlag();
+				step = 0;
+				owner.RefreshVisibility();
+				if (enable)
+				{
+					owner.SpawnBanners();
+					owner.ShowTitleBanner();
+					owner.AddEffectWithDurationAndCallback(new ScaleTween(0f, 1f, 0.3f), 0f, false, new CompilerGenerated.CallableWrapper(new HeaderFlagSetter(flag).SetFlag));
+					owner.PlayHeaderSound();
+				}
+				else
+				{
+					owner.ShowDefaultBanner();
+					owner.AddEffectWithDurationAndCallback(new ScaleTween(1f, 0f, 0.3f), 0f, false, new CompilerGenerated.CallableWrapper(new HeaderFlagToggler(flag).ToggleFlag));
+				}
+			resume2:
+				if (!flag.isEnabled)
+				{
+					step += 1;
+					return Yield(2, null);
+				}
+				if (!enable) owner.SetHeaderVisible();
+				return YieldDefault(1);
+			}
 		}
 
 		internal  bool enable;
@@ -383,6 +415,54 @@ public class DFHeader : JObject
 			{
 				settings = a;
 				owner = b;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				count = settings == null ? 0 : settings.Count;
+				keys = new string[count];
+				if (settings != null) settings.Keys.CopyTo(keys, 0);
+				index = 0;
+				owner.RefreshVisibility();
+			resume2:
+				if (index < count)
+				{
+					key = keys[index];
+					index += 1;
+					if (settings[key] is string)
+					{
+						stringValue = (string)settings[key];
+						owner.headerText.SetVisible(true);
+						owner.headerText.SetStringCode(stringValue);
+						return Yield(2, null);
+					}
+					floatValue = settings[key] == null ? 0f : Convert.ToSingle(settings[key]);
+					elapsed = 0f;
+					goto resume3;
+				}
+				option = new HeaderOption();
+				owner.haloSprite.SetVisible(true);
+				owner.haloSprite.SetOnClick(new CompilerGenerated.CallableWrapper(new HeaderOptionSetter(option).SetOption));
+				goto resume4;
+			resume3:
+				if (elapsed < floatValue)
+				{
+					elapsed += Time.deltaTime;
+					return Yield(3, null);
+				}
+				goto resume2;
+			resume4:
+				if (!option.isSelected) return Yield(4, null);
+				owner.haloSprite.SetOnClick(null);
+				owner.PlayHeaderSoundAlt();
+				return YieldDefault(1);
 			}
 		}
 

@@ -2893,16 +2893,17 @@ public partial class DFNetwork : MonoBehaviour
 					}
 					catch (System.Exception ex)
 					{
-						Debug.LogError(ex);
+						Debug.LogWarning("DFNetwork: the answer is not JSON: " + ex.Message);
 					}
 					if (Data == null)
 					{
 						Error = "invalid-response";
 					}
 				}
-				if (logRequests)
+				Debug.Log("DFNetwork: " + (Payload["action"] as string) + " -> " + Status + ((Error != null) ? (" " + Error) : string.Empty));
+				if (logRequests && Data != null)
 				{
-					Debug.Log((Payload["action"] as string) + " -> " + Status + " " + ((Error != null) ? Error : JsonFx.Json.JsonWriter.Serialize(Data)));
+					Debug.Log(JsonFx.Json.JsonWriter.Serialize(Data));
 				}
 				Code = (Data != null && Data.ContainsKey("code")) ? (Data["code"] as string) : null;
 				Message = Network.ResolveMessage(Error, Data);
@@ -3081,32 +3082,33 @@ public partial class DFNetwork : MonoBehaviour
 				Network.gameConnected = false;
 				Network.socketHost = serverUrl;
 				Network.socket = Holder.Target.AddComponent<SocketIOConnection>();
-				Network.socket.On("connect", new SocketIOConnection.MessageHandler(Network.OnSocketConnect));
-				Network.socket.On("disconnect", new SocketIOConnection.MessageHandler(Network.OnSocketDisconnect));
-				Network.socket.On("reconnect", new SocketIOConnection.MessageHandler(Network.OnSocketReconnect));
-				Network.socket.On("connect_failed", new SocketIOConnection.MessageHandler(new DFNetwork.ConnectedHandler(Failed).HandleConnected));
-				Network.socket.On("error", new SocketIOConnection.MessageHandler(new DFNetwork.SocketStartHandler(Holder, Network).HandleSocketStart));
-				Network.socket.On("close", new SocketIOConnection.MessageHandler(new DFNetwork.SocketRetryHandler(Network, Holder).HandleSocketRetry));
-				Network.socket.On("end", new SocketIOConnection.MessageHandler(new DFNetwork.SocketCloseHandler(Holder, Network).HandleSocketClose));
-				Network.socket.On("status", new SocketIOConnection.MessageHandler(new DFNetwork.SocketErrorHandler(Network, Holder).HandleSocketError));
-				Network.socket.On("serverCharTimeUpdated", new SocketIOConnection.MessageHandler(new DFNetwork.SocketMessageHandler(Network, Holder).HandleSocketMessage));
-				Network.socket.On("getMasterMetricScaleJson", new SocketIOConnection.MessageHandler(new DFNetwork.SocketEventHandler(Holder).HandleSocketEvent));
-				Network.socket.On("server_time", new SocketIOConnection.MessageHandler(new DFNetwork.SocketCountHandler(Holder, Network).HandleSocketCount));
-				Network.socket.On("logout", new SocketIOConnection.MessageHandler(new DFNetwork.SocketDataHandler(Holder).HandleSocketData));
-				Network.socket.On("invitation", new SocketIOConnection.MessageHandler(new DFNetwork.SocketUpdateHandler(Holder).HandleSocketUpdate));
-				Network.socket.On("conmsg", new SocketIOConnection.MessageHandler(new DFNetwork.SocketNoticeHandler(Holder).HandleSocketNotice));
-				Network.socket.On("_invitation", new SocketIOConnection.MessageHandler(new DFNetwork.SocketAlertHandler(Holder).HandleSocketAlert));
-				Network.socket.On("exception", new SocketIOConnection.MessageHandler(Network.OnSessionExpired));
-				Network.socket.On("notice", new SocketIOConnection.MessageHandler(Network.OnNoticeReceived));
-				Network.socket.On("aborted", new SocketIOConnection.MessageHandler(Network.OnServerStatus));
-				Network.socket.Connect(Network.socketHost);
+				Network.socket.On("connect", Network.OnSocketConnect);
+				Network.socket.On("disconnect", Network.OnSocketDisconnect);
+				Network.socket.On("reconnect", Network.OnSocketReconnect);
+				Network.socket.On("connect_failed", new DFNetwork.ConnectedHandler(Failed).HandleConnected);
+				Network.socket.On("error", new DFNetwork.SocketStartHandler(Holder, Network).HandleSocketStart);
+				Network.socket.On("close", new DFNetwork.SocketRetryHandler(Network, Holder).HandleSocketRetry);
+				Network.socket.On("end", new DFNetwork.SocketCloseHandler(Holder, Network).HandleSocketClose);
+				Network.socket.On("status", new DFNetwork.SocketErrorHandler(Network, Holder).HandleSocketError);
+				Network.socket.On("serverCharTimeUpdated", new DFNetwork.SocketMessageHandler(Network, Holder).HandleSocketMessage);
+				Network.socket.On("getMasterMetricScaleJson", new DFNetwork.SocketEventHandler(Holder).HandleSocketEvent);
+				Network.socket.On("server_time", new DFNetwork.SocketCountHandler(Holder, Network).HandleSocketCount);
+				Network.socket.On("logout", new DFNetwork.SocketDataHandler(Holder).HandleSocketData);
+				Network.socket.On("invitation", new DFNetwork.SocketUpdateHandler(Holder).HandleSocketUpdate);
+				Network.socket.On("conmsg", new DFNetwork.SocketNoticeHandler(Holder).HandleSocketNotice);
+				Network.socket.On("_invitation", new DFNetwork.SocketAlertHandler(Holder).HandleSocketAlert);
+				Network.socket.On("exception", Network.OnSessionExpired);
+				Network.socket.On("notice", Network.OnNoticeReceived);
+				Network.socket.On("aborted", Network.OnServerStatus);
+				Network.socket.url = Network.socketHost;
+				Network.socket.Connect();
 				StartTime = Time.realtimeSinceStartup;
 			resume2:
-				if (!Holder.Enabled && !Failed.Flag && !Network.socketClosed && Time.realtimeSinceStartup - StartTime < Timeout)
+				if ((bool)Network.socket && !Network.socket.Ready && !Holder.Enabled && !Failed.Flag && !Network.socketClosed && Time.realtimeSinceStartup - StartTime < Timeout)
 				{
 					return YieldDefault(2);
 				}
-				if (Holder.Enabled)
+				if ((bool)Network.socket && Network.socket.Ready && Network.currentContext != null)
 				{
 					Network.EmitSocketEventC(Network.currentContext);
 				}

@@ -67,6 +67,10 @@ public class ScreenTracker:MonoBehaviour
         screenStack.Add (s);
         SendScreenView (s);
     }
+    public void __nffe679bb831c95b67dc17819(string s)
+    {
+        PushScreen (s);
+    }
     public void ForcePushScreen(string s)
     {
         if( screenStack.Count==0 || CurrentScreen()!=s )
@@ -106,7 +110,7 @@ public class ScreenTracker:MonoBehaviour
         {
             appViewBuilder.SetCustomDimension (1, PlayerProgress.GetInstance().GetUserUUID().ToString() );
             appViewBuilder.SetCustomDimension(2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
-            appViewBuilder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID());
+            appViewBuilder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID().ToString());
             appViewBuilder.SetCustomMetric (2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
         }
         googleAnalytics.LogScreen(appViewBuilder);
@@ -121,7 +125,7 @@ public class ScreenTracker:MonoBehaviour
         {
             eventBuilder.SetCustomDimension (1, PlayerProgress.GetInstance().GetUserUUID().ToString() );
             eventBuilder.SetCustomDimension(2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
-            eventBuilder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID());
+            eventBuilder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID().ToString());
             eventBuilder.SetCustomMetric (2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
         }
         googleAnalytics.LogEvent(eventBuilder);
@@ -134,7 +138,7 @@ public class ScreenTracker:MonoBehaviour
         var builder = new ExceptionHitBuilder ().SetExceptionDescription (message).SetFatal (fatal);
         if(PlayerProgress.GetInstance().GetUserUUID() != null)
         {
-            builder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID());
+            builder.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID().ToString());
             builder.SetCustomMetric (2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
         }
         googleAnalytics.LogException (builder);
@@ -148,7 +152,7 @@ public class ScreenTracker:MonoBehaviour
         {
             timing.SetCustomDimension (1, PlayerProgress.GetInstance().GetUserUUID().ToString() );
             timing.SetCustomDimension(2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
-            timing.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID());
+            timing.SetCustomMetric (1, PlayerProgress.GetInstance().GetUserUUID().ToString());
             timing.SetCustomMetric (2, PlayerProgress.GetInstance().GetSessionUUID().ToString() );
         }
         googleAnalytics.LogTiming(timing);

@@ -564,7 +564,7 @@ namespace Core
 			foreach (KeyValuePair<string, object> pair in data)
 			{
 				Dictionary<string, object> inner = pair.Value as Dictionary<string, object>;
-				if ((pair.Key == "user" || pair.Key == "player" || pair.Key == "userData") && inner != null)
+				if ((pair.Key == "user" || pair.Key == "player" || pair.Key == "userData" || pair.Key == "data") && inner != null)
 				{
 					added.AddRange(ApplyResponse(inner));
 					continue;
@@ -588,6 +588,10 @@ namespace Core
 						break;
 					case "souls":
 						ParseSouls(pair.Value);
+						break;
+					case "ActionPoints":
+						State[pair.Key] = pair.Value;
+						State.Remove("allocationsView");
 						break;
 					default:
 						State[pair.Key] = pair.Value;
@@ -636,9 +640,17 @@ namespace Core
 			}
 			for (int i = 0; i < items.Length; i++)
 			{
-				if (items[i] != null)
+				if (items[i] == null)
+				{
+					continue;
+				}
+				try
 				{
 					parsed.Add(new TutorialStep(items[i]));
+				}
+				catch (Exception e)
+				{
+					Debug.LogError("hero record skipped: " + e.Message);
 				}
 			}
 			if (roster == null || replace)
@@ -1071,9 +1083,10 @@ namespace Core
 
 		public object __n7c755af07bf07d49e6e2361b() { return Int("towerFloor"); }
 
-		public object __nc9fa0f374b0817113c811bd1() { return Raw("towerFloor"); }
+		// the tower: the floor reached and the floors there are
+		public int __nc9fa0f374b0817113c811bd1() { return Int("towerFloor"); }
 
-		public object __nf28d714f2fcaedaf89eea0b3() { return Raw("towerProgress"); }
+		public int __nf28d714f2fcaedaf89eea0b3() { return Int("towerFloors"); }
 
 		// ---- identity ----
 		public object GetUserUUID() { return Raw("userkey"); }
@@ -1376,6 +1389,53 @@ namespace Core
 			State["eventCount"] = count;
 			State["eventGoal"] = goal;
 			rate = eventRate;
+		}
+
+		// ---- rescues, queued stages, cooldowns, save slots ----
+		public void ApplyRescueData(Dictionary<string, object> rescue) { State["rescue"] = rescue; }
+
+		// the rescue is over: the parties that were out are free again
+		public void ClearRescue(string key)
+		{
+			State.Remove("rescue");
+			State.Remove("busyParties");
+			AddName("rescued", key);
+		}
+
+		// a stage to run once the tutorial that goes first is over
+		public void QueueStep(StepRecord record, string key)
+		{
+			currentRecord = record;
+			State["pendingStepKey"] = key;
+		}
+
+		public void __nb80d00ff2021d295c1d7ac48(StepRecord record, string key) { QueueStep(record, key); }
+
+		public void SetHasRequests(bool value) { State["pendingRequests"] = value ? Math.Max(1, Int("pendingRequests")) : 0; }
+
+		public void SetRewardCooldown(int count, DateTime until)
+		{
+			State["npcRewardIndex"] = count;
+			State["npcRewardCooldown"] = until;
+		}
+
+		public DateTime GetRewardCooldown() { return Time("npcRewardCooldown"); }
+
+		// the hero class picked in the party selection, and the heroes of each class
+		public void setCurrentSaveGame(string className) { State["saveGame"] = className; }
+
+		public string getCurrentSaveGame() { return Str("saveGame"); }
+
+		public TutorialTrack getDataSource() { return GetRoster(); }
+
+		public bool hasHP(string className)
+		{
+			List<TutorialStep> team = GetTeam();
+			for (int i = 0; i < team.Count; i++)
+			{
+				if (team[i].getClassName() == className && team[i].__n5df7504bc193ee4c3deadede() > 0f) return true;
+			}
+			return false;
 		}
 
 		// ---- views handed to the screens ----

@@ -13,5 +13,19 @@ namespace Core
 
 		[NonSerialized] private static Dictionary<string, object> formatCache;
 
+		// the guild data last shown (and its level), kept for the dialogs that format it
+		public static void Store(Dictionary<string, object> data)
+		{
+			formatCache = data == null ? null : new Dictionary<string, object>(data);
+		}
+
+		public static void Store(int level)
+		{
+			if (formatCache == null) formatCache = new Dictionary<string, object>();
+			formatCache["level"] = level;
+		}
+
+		public static Dictionary<string, object> Load() { return formatCache; }
+
 	}
 }

@@ -110,6 +110,52 @@ public class DFFieldMapEffects : JObject
                 this.end = end;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 1: return false;
+                }
+                if (owner.boltObjs == null)
+                {
+                    owner.Initialize();
+                }
+                current = owner.board.GetTileMap();
+                DFBoardCharacter[] characters = owner.board.GetEnemyCharacters();
+                limit = characters == null ? 0 : UnityEngine.Mathf.Min(end, characters.Length);
+                index = start;
+                state = 0;
+                finished = false;
+            resume2:
+                if (index < limit)
+                {
+                    character = owner.board.GetEnemyCharacter(index);
+                    index += 1;
+                    if (current.__n02f4d0509942c6181f37f081(index - 1))
+                    {
+                        return YieldDefault(2);
+                    }
+                    UnityEngine.GameObject bolt = owner.boltObjs[owner.boltObjNextIndex % owner.boltObjs.Length];
+                    owner.boltObjNextIndex += 1;
+                    UnityEngine.Vector2 p = ((JObject)character).GetScreenPosition() - owner.GetScreenPosition();
+                    bolt.transform.localPosition = new UnityEngine.Vector3(p.x, p.y, 0f);
+                    bolt.SetActive(true);
+                    state += 1;
+                    step = owner.NextTickId();
+                    return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+                }
+                return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume3:
+                for (int i = 0; i < state; i += 1)
+                {
+                    owner.boltObjs[(owner.boltObjNextIndex - 1 - i + owner.boltObjs.Length * 2) % owner.boltObjs.Length].SetActive(false);
+                }
+                finished = true;
+                return YieldDefault(1);
+            }
         }
     }
 }

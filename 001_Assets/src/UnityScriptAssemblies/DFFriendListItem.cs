@@ -49,6 +49,7 @@ public class DFFriendListItem : JObject
     {
         statusText.SetText(str);
     }
+    public virtual void __n55d89d08086a1c63eedb7894(string str) { setCaring(str); }
     public virtual void SetName(string str)
     {
         nameText.SetText(str);
@@ -79,4 +80,5 @@ public class DFFriendListItem : JObject
     {
         fourthButton.setCallback(cb);
     }
+    public virtual void __nc12e4186f7d657a96bedc0d0(Boo.Lang.ICallable cb) { setBtnMyBattleCB(cb); }
 }

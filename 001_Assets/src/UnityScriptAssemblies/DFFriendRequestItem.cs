@@ -49,6 +49,7 @@ public class DFFriendRequestItem : JObject
     {
         myName.SetText(str);
     }
+    public virtual void __n55d89d08086a1c63eedb7894(string str) { setMyName(str); }
     public virtual void SetName(string str)
     {
         uname.SetText(str);

@@ -1338,4 +1338,56 @@ public class DFBoard : JObject {
 	public static Vector2 GetCellSpacing() {
 		return cellSize;
 	}
+
+	// Tutorial focus: mode 0 hides the highlight, any other mode shows it on the cell and dims the rest of the board.
+	public virtual void FocusCell(int mode, Vector2 cell) {
+		if (mode == 0) {
+			highlightObject.SetActive(false);
+			ClearMarks();
+			return;
+		}
+		Vector2 cellPosition = CellToLocal(cell);
+		highlightTransform.localPosition = new Vector3(cellPosition.x, cellPosition.y, markerDepth);
+		highlightObject.SetActive(true);
+		List<Vector2> others = new List<Vector2>();
+		for (int x = 0; x < boardSize.x; x++) {
+			for (int y = 0; y < boardSize.y; y++) {
+				if (x != (int)cell.x || y != (int)cell.y) others.Add(new Vector2(x, y));
+			}
+		}
+		MarkCells(others);
+	}
+
+	// Hint mode: 0 ends the hint (cursor, highlight and marks cleared), otherwise the low cells are marked for the player.
+	public virtual void SetMode(int mode) {
+		if (mode == 0) {
+			HideCursor();
+			ClearMarks();
+		} else {
+			MarkLowCells();
+		}
+	}
+
+	public virtual void ShowHint(int mode) { SetMode(mode); }
+	public virtual void __nd2b626dae0c97499d0cc2bdc(int mode) { SetMode(mode); }
+	public virtual void __n951a5261ad98036aba4de65a(int mode, Vector2 cell) { FocusCell(mode, cell); }
+	public virtual void __ne3e334b9572c1ffaa6f92aee(Vector2 size, string theme, JObject[] targets) { SetupBoard(size, theme, targets); }
+	public virtual void __n51b05cecae8a29507731d305(List<Vector2> marked) { MarkCells(marked); }
+	public virtual void __n7a53cc5deb60512f3dacacc7() { ClearMarks(); }
+
+	public virtual Vector2 GetTilePosition(Vector2 cell) {
+		return ToLocalPoint(cell);
+	}
+
+	// Input handler of the board: drops the drag in progress (cursor, hot cells, marks).
+	public virtual void Reset() {
+		HideCursor();
+		MarkAllCold();
+		ClearMarks();
+	}
+
+	public virtual void Clear() {
+		Reset();
+		ResetGroups(false);
+	}
 }

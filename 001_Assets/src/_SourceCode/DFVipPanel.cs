@@ -42,7 +42,7 @@ public class DFVipPanel : JObject
 			rewardSlots [ i ].SetPosition ( new Vector4 ( ( float ) 230 / ( float ) rewardSlots.Length * ( float ) ( i + 2 ) - ( float ) 195, ( float ) 80, ( float ) 245.0 * zoomRatio * ( float ) ( i + 1 ) / ( float ) rewardSlots.Length + zoomRatio, ( float ) -1 ) );
 			rewardSlots [ i ].size_scale_ = ( float ) 0.9;
 			rewardSlots [ i ].SetDepth ( ( float ) -2 );
-			rewardSlots [ i ].SetActive ( ( bool ) false );
+			rewardSlots [ i ].SetVisible ( ( bool ) false );
 		}
 		anytimeText = ( JDynamicText ) FindByPath ( "NEXTLEVEL_ANYTIME" ) ;
 		limitTimer = ( JTimer ) FindByPath ( "TIMER" ) ;
@@ -127,8 +127,8 @@ public class DFVipPanel : JObject
 		RefreshLevel ( selectedLevel );
 		Dictionary<string, object> listTempReward = new Dictionary<string, object>(  );
 		listTempReward [ SecondaryResourceLoader.GetString ( 100539 ) ] = playerLevel;
-		levelRewardItem.SetItem ( listTempReward );
-		expMeter.SetMaxValue ( ( float ) CondMaxMasteryPoint );
+		levelRewardItem.SetReward ( listTempReward );
+		expMeter.SetValue ( ( float ) CondMaxMasteryPoint );
 		expMeter.AnimateTo ( ( float ) maxMasteryPoint, ( float ) 1 );
 		RefreshRewardSlot (  );
 		if ( _q == SecondaryResourceLoader.GetString ( 110686 ) ) 
@@ -147,7 +147,7 @@ public class DFVipPanel : JObject
 		{
 			ActiveListReward ( rewardSlots [ i ], i );
 			rewardSlots [ i ].SetDepth ( ( float ) -2 );
-			rewardSlots [ i ].SetActive ( ( bool ) false );
+			rewardSlots [ i ].SetVisible ( ( bool ) false );
 		}
 	}
 
@@ -240,8 +240,8 @@ public class DFVipPanel : JObject
 			Dictionary<string, object> item = new Dictionary<string, object>(  );
 			string tempKey = SecondaryResourceLoader.GetString ( 174309 ) + masteryLevels [ i ];
 			item [ tempKey ] = achieveLevel;
-			rewardSlots [ i ].SetItem ( item );
-			rewardSlots [ i ].SetMaskingColor ( achieveLevel <= ( int ) 0 ? new Color( ( float ) 1,  ( float ) 1,  ( float ) 1 ) : new Color( ( float ) 0,  ( float ) 0,  ( float ) 0 ) );
+			rewardSlots [ i ].SetReward ( item );
+			rewardSlots [ i ].SetSpriteColor ( achieveLevel <= ( int ) 0 ? new Color( ( float ) 1,  ( float ) 1,  ( float ) 1 ) : new Color( ( float ) 0,  ( float ) 0,  ( float ) 0 ) );
 		}
 	}
 

@@ -112,6 +112,8 @@ public partial class DFPartySkill : JObject
         this.boardMaster = boardMaster;
     }
 
+    public virtual void SetBoardMaster(DFBoardMaster boardMaster) => AttachBoardMaster(boardMaster);
+
     public virtual void SetupBreakObject()
     {
         breakObject = boardMaster.__ncde0a477c1bd5d1169068fae().FindChild(SecondaryResourceLoader.bxs(194523));
@@ -119,6 +121,8 @@ public partial class DFPartySkill : JObject
         breakObject.ClearEffects();
         breakObject.SetVisible(EmbeddedResourceLoader.bxn(157000) != 0);
     }
+
+    public virtual void Reset() => ResetState();
 
     public virtual void ResetState()
     {
@@ -1452,6 +1456,34 @@ public partial class DFPartySkill : JObject
         }
         attackerAnimationsRunning = EmbeddedResourceLoader.bxn(158236) != 0;
         SetForcedUpdate(EmbeddedResourceLoader.bxn(158240) != 0);
+    }
+
+    private bool TickAttackerAnimations(float deltaTime)
+    {
+        effectTimer += deltaTime;
+        for (int i = 0; i < attackerAnimations.Length; i += 1)
+        {
+            if (attackerAnimationInUse[i])
+            {
+                attackerAnimations[i].SetOffset(new Vector2(0f, Mathf.Sin(effectTimer * Mathf.PI * 2f) * 4f));
+            }
+        }
+        if (effectTimer < 1f)
+        {
+            return true;
+        }
+        effectTimer = 0f;
+        for (int i = 0; i < attackerAnimations.Length; i += 1)
+        {
+            if (attackerAnimationInUse[i])
+            {
+                attackerAnimations[i].ClearEffects();
+                attackerAnimations[i].SetVisible(false);
+                attackerAnimationInUse[i] = false;
+            }
+        }
+        FadeInCharacters();
+        return false;
     }
 
     private void FadeInCharacters()

@@ -412,6 +412,10 @@ public class DFMiniPartyPanel : JObject
 		}
 	}
 
+	public virtual void __n2751ace98fdfea0715fcedab(string mode, ICallable onSelect) { ShowSelectableEntry(mode, onSelect); }
+
+	public virtual void RefreshParty() { RefreshProgressText(); }
+
 	public virtual void RefreshProgressText()
 	{
 		this.progressText.SetText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayerProgress.mbt().__n7c755af07bf07d49e6e2361b(), SecondaryResourceLoader.bxs(930)), GameConfig.rkb().__nc9fa0f374b0817113c811bd1()));

@@ -5,6 +5,7 @@ using UnityEngine;
 
 public partial class DFBoardMaster : JObject {
     private void AdvanceTurn(Vector2 position) {
+        IsHolding = false;
         if (!__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(17349) != 0)) {
         } else {
             dungeonMaster.__nf038decc242e73ab95e6a7bc().__n43882baa21a7479ae6990c2a();

@@ -33,6 +33,7 @@ namespace Core
 		public ChapterData ( string mon , int dirc , Dictionary<string , object> sdata , Dictionary<string , SpriteSlot [ ] > animations ) : base ( )
 		{
 			this._animations = animations;
+			this._source = sdata;
 			if ( sdata.ContainsKey ( SecondaryResourceLoader.bxs ( 95564 ) ) )
 			{
 				this._key = sdata [ SecondaryResourceLoader.bxs ( 95564 ) ] as string;
@@ -103,6 +104,128 @@ namespace Core
 				}
 			}
 		}
+
+        // ---- a chapter (or a tower, a faction, a skill): the row it was read from, its stages by mode ----
+        private Dictionary<string , object> _source;
+
+        private object Get ( string key ) { return DefaultOptions.Get ( _source , key ); }
+
+        private string Text ( string key ) { return DefaultOptions.ToStr ( _source , key ); }
+
+        private int Int ( string key ) { return DefaultOptions.ToInt ( Get ( key ) ); }
+
+        private float Float ( string key ) { return DefaultOptions.ToFloat ( Get ( key ) ); }
+
+        public string GetCode ( ) { return _key ?? _monster; }
+
+        public string GetId ( ) { return _key ?? _monster; }
+
+        public int GetIndex ( ) { return Get ( "index" ) == null ? _direction : Int ( "index" ); }
+
+        public int GetQuality ( ) { return Int ( "quality" ); }
+
+        public string GetBossName ( ) { return Text ( "boss" ) ?? _resourceName; }
+
+        public float GetBossHp ( ) { return Float ( "bossHp" ); }
+
+        public int GetFirstProgress ( ) { return Int ( "progress1" ); }
+
+        public int GetSecondProgress ( ) { return Int ( "progress2" ); }
+
+        public int GetThirdProgress ( ) { return Int ( "progress3" ); }
+
+        public int __n83891d7fe85c33e52c8b4e58 ( ) { return GetFirstProgress ( ); }
+
+        public int __ne7cf46a078fed4fafd0b5e3a ( ) { return GetSecondProgress ( ); }
+
+        public int __n92de4f26e58b78f2326b1093 ( ) { return GetThirdProgress ( ); }
+
+        // the whole progress of a faction, 0..1
+        public float __n465a2bc90d4b81f7bbea3071 ( ) { return Mathf.Clamp01 ( ( GetFirstProgress ( ) + GetSecondProgress ( ) + GetThirdProgress ( ) ) / 60f ); }
+
+        public int __nc555eab45d08845ae9f10d45 ( ) { return _param; }
+
+        public string __n9652595f37edd08c51dfa265 ( ) { return Text ( "reward" ) ?? _key; }
+
+        // the stages of a mode ("bs", "dg1", ... or "" for the only list)
+        private Dictionary<string , object> [ ] Stages ( string mode )
+        {
+            object stages = Get ( "stages" );
+            Dictionary<string , object> byMode = stages as Dictionary<string , object>;
+            if ( byMode != null ) return DefaultOptions.ToRecords ( DefaultOptions.Get ( byMode , string.IsNullOrEmpty ( mode ) ? "bs" : mode ) ?? DefaultOptions.Get ( byMode , "bs" ) );
+            return DefaultOptions.ToRecords ( stages );
+        }
+
+        private Dictionary<string , object> Stage ( int index , string mode )
+        {
+            Dictionary<string , object> [ ] stages = Stages ( mode );
+            return index >= 0 && index < stages.Length ? stages [ index ] : null;
+        }
+
+        public int GetStageCount ( string mode ) { return Stages ( mode ).Length; }
+
+        public int GetStageId ( int index , string mode ) { Dictionary<string , object> stage = Stage ( index , mode ); return stage == null ? -1 : DefaultOptions.ToInt ( DefaultOptions.Get ( stage , "id" ) ); }
+
+        public int __n67586e98fad27da0b9968bc0 ( int index , string mode ) { return GetStageId ( index , mode ); }
+
+        public int GetStageEnergy ( int index , string mode ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Stage ( index , mode ) , "energy" ) ); }
+
+        public int __n4bf5122f344554c53bde2ebb ( int index , string mode ) { return GetStageEnergy ( index , mode ); }
+
+        public int __n084fed08b978af4d7d196a74 ( int index , string mode ) { return GetStageEnergy ( index , mode ); }
+
+        public string [ ] GetStageRestrictions ( int index , string mode )
+        {
+            object raw = DefaultOptions.Get ( Stage ( index , mode ) , "restrictions" );
+            string [ ] names = raw as string [ ];
+            if ( names == null && raw is object [ ] ) names = System.Array.ConvertAll ( ( object [ ] ) raw , o => System.Convert.ToString ( o ) );
+            return names ?? new string [ 0 ];
+        }
+
+        public string [ ] __n68aa2e2ee5dff96e3355e6c7 ( int index , string mode ) { return GetStageRestrictions ( index , mode ); }
+
+        public Dictionary<string , object> [ ] GetRewards ( int index , string mode ) { return DefaultOptions.ToRecords ( DefaultOptions.Get ( Stage ( index , mode ) , "rewards" ) ); }
+
+        public Dictionary<string , object> [ ] __ndc0e9c3658a1a3ed1ec94274 ( int index , string mode ) { return GetRewards ( index , mode ); }
+
+        // ---- a dungeon quest's record: what the enemies had left and what each fight gave ----
+        private Dictionary<string , object> Quest { get { return Get ( "quest" ) as Dictionary<string , object> ?? _source; } }
+
+        private float QuestFloat ( string key ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( Quest , key ) ); }
+
+        private Dictionary<string , object> QuestMap ( string key ) { return DefaultOptions.Get ( Quest , key ) as Dictionary<string , object>; }
+
+        public float hp_after_combat_for_first ( ) { return QuestFloat ( "hp1" ); }
+
+        public float hp_after_combat_for_second ( ) { return QuestFloat ( "hp2" ); }
+
+        public float hp_after_combat_for_third ( ) { return QuestFloat ( "hp3" ); }
+
+        public float hp_after_combat_for_fourth ( ) { return QuestFloat ( "hp4" ); }
+
+        public float boss_hp_after_combat ( ) { return QuestFloat ( "bossHp" ); }
+
+        public float enemy_party_hp_at_conclusion_of_battle ( string enemy ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( QuestMap ( "enemyHp" ) , enemy ) ); }
+
+        public Dictionary<string , object> reward_for_first ( ) { return QuestMap ( "reward1" ); }
+
+        public Dictionary<string , object> reward_for_second ( ) { return QuestMap ( "reward2" ); }
+
+        public Dictionary<string , object> reward_for_third ( ) { return QuestMap ( "reward3" ); }
+
+        public Dictionary<string , object> reward_for_fourth ( ) { return QuestMap ( "reward4" ); }
+
+        public Dictionary<string , object> boss_reward ( ) { return QuestMap ( "bossReward" ); }
+
+        public Dictionary<string , object> enemy_reward ( string enemy ) { return DefaultOptions.Get ( QuestMap ( "enemyRewards" ) , enemy ) as Dictionary<string , object>; }
+
+        public object level_id_for_fourth ( ) { return DefaultOptions.Get ( Quest , "level4" ); }
+
+        public object enemy_level_id ( ) { return DefaultOptions.Get ( Quest , "enemyLevel" ); }
+
+        public int floor_number ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Quest , "floor" ) ); }
+
+        public int [ ] item_type_per_battle ( ) { object raw = DefaultOptions.Get ( Quest , "itemTypes" ); return raw == null ? null : DefaultOptions.stm ( raw ); }
     }
     [System.Serializable()]
 	public sealed class ProductEntry
@@ -129,6 +252,36 @@ namespace Core
 			_action = dic [ SecondaryResourceLoader.bxs ( 98801 ) ] as string;
 			_tag = dic [ SecondaryResourceLoader.bxs ( 19272 ) ] as string;
 		}
+
+        // ---- a quest: id, kind, goal and reward (which grows with the time it took) ----
+        public int GetId ( ) { return _cid; }
+
+        public string GetRewardType ( ) { return _action; }
+
+        public string __n9652595f37edd08c51dfa265 ( ) { return _tag; }
+
+        public int __nc555eab45d08845ae9f10d45 ( ) { return _posX; }
+
+        public int __n01ba4719c80b6fe911b091a7 ( ) { return _posY; }
+
+        public float GetProgress ( ) { return _length <= 0 ? 0f : Mathf.Clamp01 ( ( float ) _width / _length ); }
+
+        // seconds left of the quest's time, from when it started
+        public int GetDuration ( int startedAt )
+        {
+            if ( startedAt <= 0 ) return _height;
+            int now = ( int ) ( System.DateTime.UtcNow - new System.DateTime ( 1970 , 1 , 1 ) ).TotalSeconds;
+            return Mathf.Max ( 0 , startedAt + _height - now );
+        }
+
+        public Dictionary<string , object> GetRewardInfo ( int startedAt )
+        {
+            Dictionary<string , object> reward = new Dictionary<string , object> ( );
+            reward [ "type" ] = _action;
+            reward [ "amount" ] = startedAt > 0 ? _width : _length;
+            reward [ "name" ] = _name;
+            return reward;
+        }
     }
     [System.Serializable()]
 	public sealed class ExtraRecord
@@ -144,6 +297,29 @@ namespace Core
 			_tag = dic [ SecondaryResourceLoader.bxs ( 19272 ) ] as string;
 			_order = DefaultOptions.cle ( dic [ SecondaryResourceLoader.bxs ( 98861 ) ] );
 		}
+
+        // ---- a quest message (a goal of the quest log): its id, kind, order, goal and reward ----
+        public int __nffe679bb831c95b67dc17819 ( ) { return _cid; }
+
+        public int GetQuestType ( ) { return _cid; }
+
+        public string GetCategory ( ) { return _tag; }
+
+        public string __n4bf5122f344554c53bde2ebb ( ) { return _tag; }
+
+        public int __nc555eab45d08845ae9f10d45 ( ) { return _order; }
+
+        public Dictionary<string , object> __n8f11b05da785e43e713d0377 ( ) { return _data; }
+
+        public Dictionary<string , object> GetRewardInfo ( ) { return DefaultOptions.Get ( _data , "reward" ) as Dictionary<string , object> ?? _data; }
+
+        public int GetTarget ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _data , "target" ) ); }
+
+        public float GetProgress ( )
+        {
+            int target = GetTarget ( );
+            return target <= 0 ? 0f : Mathf.Clamp01 ( DefaultOptions.ToFloat ( DefaultOptions.Get ( _data , "count" ) ) / target );
+        }
     }
     [System.Serializable()]
 	public sealed class RewardRule
@@ -225,6 +401,41 @@ namespace Core
 				UnityEngine.Debug.LogError ( Boo.Lang.Runtime.RuntimeServices.op_Addition ( SecondaryResourceLoader.bxs ( 99651 ) , _command ) );
 			}
 		}
+
+        // ---- a script line of an event (also a quest of the quick bar): its command, kind and data ----
+        private object Get ( string key ) { return DefaultOptions.Get ( _data , key ); }
+
+        public string GetId ( ) { return _command; }
+
+        public string getCode ( ) { return _motionType; }
+
+        public string __nc555eab45d08845ae9f10d45 ( ) { return _motionType; }
+
+        public string GetTitle ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , "title" ) ?? _command ); }
+
+        public string getDesc ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , "desc" ) ?? _command ); }
+
+        public Dictionary<string , object> GetRewardData ( ) { return Get ( "reward" ) as Dictionary<string , object> ?? _data; }
+
+        public Dictionary<string , object> getRewards ( ) { return GetRewardData ( ); }
+
+        public string getGuild ( ) { return DefaultOptions.ToStr ( _data , "guild" ); }
+
+        public bool getNeedGather ( ) { return DefaultOptions.ToBool ( Get ( "gather" ) ); }
+
+        public string getTargetQuestId ( ) { return DefaultOptions.ToStr ( _data , "target" ); }
+
+        public string GetDestination ( ) { return _destination; }
+
+        public string GetMoveMode ( ) { return _moveMode; }
+
+        public int GetDistance ( ) { return _distance; }
+
+        public int GetSpeed ( ) { return _speed; }
+
+        public int GetCutsceneId ( ) { return _cutsceneId; }
+
+        public int GetAnimationId ( ) { return _animationId; }
     }
     [System.Serializable()]
 	public sealed class StageGroup
@@ -260,6 +471,14 @@ namespace Core
 				}
 			}
 		}
+
+        public string GetId ( ) { return _id; }
+
+        public int GetNumber ( ) { return _mapDataNames == null ? 0 : _mapDataNames.Count; }
+
+        public List<ItemCell [ ] > GetRewards ( ) { return _metaDataList ?? new List<ItemCell [ ] > ( ); }
+
+        public List<string> GetMapNames ( ) { return _mapDataNames; }
     }
     [System.Serializable()]
 	public sealed class ItemCell
@@ -271,6 +490,16 @@ namespace Core
 			this.map_data = map_data;
 			this._layer_depth = layer_depth;
 		}
+
+        public int getLvNum ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , "lv" ) ); }
+
+        public Dictionary<string , object> getResult ( ) { return DefaultOptions.Get ( map_data , "result" ) as Dictionary<string , object>; }
+
+        public int GetPrice ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , "price" ) ); }
+
+        public object GetRewards ( ) { return DefaultOptions.Get ( map_data , "rewards" ); }
+
+        public int GetDepth ( ) { return _layer_depth; }
     }
     [System.Serializable()]
 	public sealed class SpriteSlot
@@ -340,6 +569,26 @@ namespace Core
 				}
 			}
 		}
+
+        // a skill's table: its id, its value, and its figures by level (column 0 and 1)
+        public string __nc555eab45d08845ae9f10d45 ( ) { return _stage_cid; }
+
+        public int __n8f11b05da785e43e713d0377 ( ) { return _timer_limit; }
+
+        public float __n9652595f37edd08c51dfa265 ( int level , int column )
+        {
+            List<CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat> row = column == 0 ? _packet_times : _survival_times;
+            if ( row == null || row.Count == 0 ) return 0f;
+            return row [ Mathf.Clamp ( level , 0 , row.Count - 1 ) ];
+        }
+
+        // the first step of the table reached at a time
+        public int GetLayerIndex ( int time , string mode )
+        {
+            if ( _packet_times == null ) return 0;
+            for ( int i = 0 ; i < _packet_times.Count ; i++ ) if ( _packet_times [ i ] >= time ) return i;
+            return _packet_times.Count - 1;
+        }
     }
     [System.Serializable()]
 	public sealed class MissionData
@@ -409,6 +658,101 @@ namespace Core
 				_attack = EmbeddedResourceLoader.bxn ( 58365 );
 			}
 		}
+
+        // ---- a shop item, read from the shop table's row ----
+        private Dictionary<string , object> _source;
+
+        public static MissionData FromData ( Dictionary<string , object> data )
+        {
+            string product = DefaultOptions.ToStr ( data , "productId" );
+            MissionData item = new MissionData ( DefaultOptions.ToInt ( DefaultOptions.Get ( data , "id" ) ) , DefaultOptions.ToStr ( data , "key" ) ,
+                DefaultOptions.ToInt ( DefaultOptions.Get ( data , "amount" ) ) , DefaultOptions.ToFloat ( DefaultOptions.Get ( data , "price" ) ) , product , 0 ,
+                ! string.IsNullOrEmpty ( product ) , DefaultOptions.ToStr ( data , "icon" ) , DefaultOptions.ToStr ( data , "category" ) , DefaultOptions.ToStr ( data , "currency" ) ,
+                DefaultOptions.ToBool ( DefaultOptions.Get ( data , "limited" ) ) , null , DefaultOptions.Get ( data , "reward" ) as Dictionary<string , object> );
+            item._source = data;
+            return item;
+        }
+
+        private string Text ( string key ) { return DefaultOptions.ToStr ( _source , key ); }
+
+        private bool Flag ( string key ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( _source , key ) ); }
+
+        public int GetId ( ) { return CID; }
+
+        public string GetKey ( ) { return mon; }
+
+        public string GetName ( ) { return Text ( "name" ) ?? mon; }
+
+        public long GetAmount ( ) { return _attack; }
+
+        public int __n68aa2e2ee5dff96e3355e6c7 ( ) { return _attack; }
+
+        public float GetPrice ( ) { return accTime; }
+
+        public float __nca358758f6d27e6cf4527293 ( ) { return accTime; }
+
+        public string __nbd4fc42a21f1f860a1030e6e ( ) { return SubName; }
+
+        public string GetCategory ( ) { return _subtype; }
+
+        public string __n4bf5122f344554c53bde2ebb ( ) { return Text ( "type" ) ?? _subtype; }
+
+        public string GetIcon ( ) { return _disappear; }
+
+        public string __ne52d9c508c502347344d8c07 ( ) { return _disappear; }
+
+        public string GetDescription ( ) { return Text ( "description" ); }
+
+        public string GetMessageTemplate ( ) { return Text ( "message" ); }
+
+        public string GetResultTemplate ( ) { return Text ( "result" ); }
+
+        public string GetOfferText ( ) { return Text ( "offer" ); }
+
+        public string GetPromoKey ( ) { return Text ( "promo" ); }
+
+        public string __nbeead77994cf573341ec17b5 ( ) { return Text ( "label" ); }
+
+        public string __nab897fbdedfa502b2d839b6a ( ) { return Text ( "timerLabel" ); }
+
+        public Dictionary<string , object> __ne77b9a9ae9e30b0dbdb6f510 ( ) { return obj_skill; }
+
+        // bought with money through the store: its product
+        public bool __n36a9e7f1c95b82ffb99743e0 ( ) { return isSkill; }
+
+        public string __n67586e98fad27da0b9968bc0 ( ) { return _bullet; }
+
+        public bool IsExternal ( ) { return Flag ( "external" ); }
+
+        public bool IsServiceItem ( ) { return Flag ( "service" ); }
+
+        public bool IsNew ( ) { return Flag ( "new" ); }
+
+        public bool IsHiddenForCountry ( string country )
+        {
+            object hidden = DefaultOptions.Get ( _source , "hiddenIn" );
+            string [ ] countries = hidden as string [ ];
+            if ( countries == null && hidden is object [ ] ) countries = System.Array.ConvertAll ( ( object [ ] ) hidden , o => System.Convert.ToString ( o ) );
+            return countries != null && System.Array.IndexOf ( countries , country ) >= 0;
+        }
+
+        // limited items: how many are left, and when the offer ends
+        public bool __n01ba4719c80b6fe911b091a7 ( ) { return isDeceit; }
+
+        public int __n2b4c342f5433ebe591a1da77 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "remaining" ) ); }
+
+        public bool __nffe679bb831c95b67dc17819 ( ) { return isDeceit && __n2b4c342f5433ebe591a1da77 ( ) <= 0; }
+
+        public System.DateTime __n452ba1ddef80246c48be7690 ( ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( _source , "end" ) ); }
+
+        public bool __n9652595f37edd08c51dfa265 ( ) { return DefaultOptions.Get ( _source , "end" ) != null; }
+
+        public bool __n084fed08b978af4d7d196a74 ( ) { return __n9652595f37edd08c51dfa265 ( ) && __n452ba1ddef80246c48be7690 ( ) > System.DateTime.Now; }
+
+        // the offer's length: days and hours
+        public int __nef6cbd2161eaea7943ce8693 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "days" ) ); }
+
+        public int __n9d1e0e2d9459d06523ad13e2 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "hours" ) ); }
     }
     [System.Serializable()]
 	public sealed class ItemGroup
@@ -420,5 +764,12 @@ namespace Core
 			_id = id;
 			this.anims = anims;
 		}
+
+        // a skill tree: its areas and the nodes of each
+        public int __nc555eab45d08845ae9f10d45 ( ) { return anims == null ? 0 : anims.Count; }
+
+        public Dictionary<string , object> [ ] __n9652595f37edd08c51dfa265 ( int area ) { return anims != null && area >= 0 && area < anims.Count ? anims [ area ] : new Dictionary<string , object> [ 0 ]; }
+
+        public string GetId ( ) { return _id; }
 	}
 }

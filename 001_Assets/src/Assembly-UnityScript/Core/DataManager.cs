@@ -88,9 +88,32 @@ namespace Core
 
         private object Parse ( string role , string json )
         {
-            object table = string.IsNullOrEmpty ( json ) ? null : JsonFx.Json.JsonReader.Deserialize ( json );
+            object table = null;
+            try
+            {
+                table = string.IsNullOrEmpty ( json ) ? null : JsonFx.Json.JsonReader.Deserialize ( json );
+            }
+            catch ( System.Exception e )
+            {
+                Debug.LogError ( "table " + role + " unreadable: " + e.Message );
+            }
             Tables [ role ] = table;
             return table;
+        }
+
+        // a record built from a row; a row the record cannot read is reported and left out
+        private static T Make<T> ( string role , Dictionary<string , object> row , System.Func<Dictionary<string , object> , T> make ) where T : class
+        {
+            if ( row == null ) return null;
+            try
+            {
+                return make ( row );
+            }
+            catch ( System.Exception e )
+            {
+                Debug.LogError ( role + " row skipped: " + e.Message );
+                return null;
+            }
         }
 
         private object Table ( string role )
@@ -140,8 +163,8 @@ namespace Core
             List<ChapterData> chapterList = new List<ChapterData> ( );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] == null ) continue;
-                ChapterData chapter = new ChapterData ( KeyOf ( rows [ i ] ) , i , rows [ i ] , null );
+                ChapterData chapter = Make ( "chapters" , rows [ i ] , r => new ChapterData ( KeyOf ( r ) , i , r , null ) );
+                if ( chapter == null ) continue;
                 chapterList.Add ( chapter );
                 Index ( "chapter" , rows [ i ] , chapter );
             }
@@ -151,8 +174,8 @@ namespace Core
             rows = Rows ( Parse ( "heroes" , heroes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] == null ) continue;
-                PlayerProfile profile = new PlayerProfile ( rows [ i ] );
+                PlayerProfile profile = Make ( "heroes" , rows [ i ] , r => new PlayerProfile ( r ) );
+                if ( profile == null ) continue;
                 _characters.Add ( profile );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_characters [ KeyOf ( rows [ i ] ) ] = profile;
                 Index ( "hero" , rows [ i ] , profile );
@@ -162,8 +185,8 @@ namespace Core
             rows = Rows ( Parse ( "levels" , levels ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] == null ) continue;
-                LevelConfig level = new LevelConfig ( rows [ i ] );
+                LevelConfig level = Make ( "levels" , rows [ i ] , r => new LevelConfig ( r ) );
+                if ( level == null ) continue;
                 _location.Add ( level );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_locations [ KeyOf ( rows [ i ] ) ] = level;
                 Index ( "level" , rows [ i ] , level );
@@ -172,20 +195,20 @@ namespace Core
             rows = Rows ( Parse ( "items" , items ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] == null ) continue;
-                ItemStats item = new ItemStats ( rows [ i ] );
+                ItemStats item = Make ( "items" , rows [ i ] , r => new ItemStats ( r ) );
+                if ( item == null ) continue;
                 _shops.Add ( item );
                 Index ( "item" , rows [ i ] , item );
             }
             _collides = new List<ProductEntry> ( );
             rows = Rows ( Parse ( "quests" , quests ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _collides.Add ( new ProductEntry ( rows [ i ] ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ProductEntry quest = Make ( "quests" , rows [ i ] , r => new ProductEntry ( r ) ); if ( quest != null ) _collides.Add ( quest ); }
             _triggers = new List<ExtraRecord> ( );
             rows = Rows ( Parse ( "messages" , messages ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _triggers.Add ( new ExtraRecord ( rows [ i ] ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ExtraRecord message = Make ( "messages" , rows [ i ] , r => new ExtraRecord ( r ) ); if ( message != null ) _triggers.Add ( message ); }
             _scripts = new List<RewardRule> ( );
             rows = Rows ( Parse ( "scripts" , scripts ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) _scripts.Add ( new RewardRule ( rows [ i ] ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { RewardRule script = Make ( "scripts" , rows [ i ] , r => new RewardRule ( r ) ); if ( script != null ) _scripts.Add ( script ); }
         }
 
         // monster sets (by key), skills, stage groups
@@ -265,8 +288,8 @@ namespace Core
             Dictionary<string , object> [ ] rows = Rows ( Parse ( "costumes" , costumes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] == null ) continue;
-                PlayerProfile costume = new PlayerProfile ( rows [ i ] );
+                PlayerProfile costume = Make ( "costumes" , rows [ i ] , r => new PlayerProfile ( r ) );
+                if ( costume == null ) continue;
                 character_list_arr.Add ( costume );
                 if ( IdOf ( rows [ i ] ) != null ) character_id_list [ IdOf ( rows [ i ] ) ] = costume;
                 Index ( "costume" , rows [ i ] , costume );
@@ -415,6 +438,10 @@ namespace Core
         public List<ProductEntry> __ne1f45a611e007e297bc0ed3e ( ) { return _collides ?? new List<ProductEntry> ( ); }
 
         public List<ExtraRecord> __n79c2a5503350b435a0038d95 ( ) { return _triggers ?? new List<ExtraRecord> ( ); }
+
+        public List<ExtraRecord> GetExtraRecords ( ) { return __n79c2a5503350b435a0038d95 ( ); }
+
+        public WaveData GetEvent ( string key ) { return GetTimer ( key ); }
 
         public WaveData GetTimer ( string stageKey )
         {
@@ -611,7 +638,7 @@ namespace Core
             private string key;
             private LevelConfig level;
             public Monster ( string key , LevelConfig level ) { this.key = key; this.level = level; }
-            public string getGearID ( ) { return key; }
+            public int getGearID ( ) { return level == null ? DefaultOptions.ToInt ( key ) : DefaultOptions.ToInt ( level.__ndbc1b4c900ffe48d575b5da5 ( ) ) ; }
             public LevelConfig GetLevel ( ) { return level; }
         }
     }

@@ -461,6 +461,12 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(120326), EmbeddedResourceLoader.bxn(120330)) * scale);
     }
 
+    // the forms the party and hero panels call these members by
+    public virtual void Reset() { RefreshVisuals(); }
+    public virtual void ResetButton() { ResetPressedState(); }
+    public virtual void SetHoverCallback(Boo.Lang.ICallable callback) { SetEnabledCallback(callback); }
+    public virtual void setHeroHealthData(float health, float mana) { SetStarLevelValue(health, mana); }
+
     public virtual void SetAnimationEnabled(bool visibled)
     {
         if (anim_frame_sprite_ != null) anim_frame_sprite_.SetVisible(visibled);

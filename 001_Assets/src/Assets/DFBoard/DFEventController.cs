@@ -716,6 +716,30 @@ public partial class DFEventController : JObject
 			{
 				Controller = controller;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				Cursor = Controller.eventData;
+				if (Cursor == null)
+				{
+					return YieldDefault(1);
+				}
+				return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, Controller.GetEventDelay())));
+			resume2:
+				if (Cursor != Controller.eventData)
+				{
+					return YieldDefault(1);
+				}
+				return Yield(3, Controller.StartCoroutine_Auto(Controller.RunEvent()));
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -744,6 +768,27 @@ public partial class DFEventController : JObject
 			public DelayEnumerator(DFEventController controller)
 			{
 				Controller = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Cursor = Controller.eventData;
+				if (Cursor == null)
+				{
+					return YieldDefault(1);
+				}
+				return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, Controller.GetEventDelay())));
+			resume2:
+				if (Cursor == Controller.eventData)
+				{
+					Controller.ProcessEventStep();
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -776,6 +821,29 @@ public partial class DFEventController : JObject
 			{
 				Controller = controller;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Cursor = Controller.eventData;
+				if (Cursor == null)
+				{
+					return YieldDefault(1);
+				}
+				Controller.ProcessReturnEvent();
+				Index = 0;
+			resume2:
+				if (Controller.eventRunning && Cursor == Controller.eventData)
+				{
+					Index++;
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -805,6 +873,23 @@ public partial class DFEventController : JObject
 			{
 				Controller = controller;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Cursor = Controller.eventData;
+				((JObject)Controller.leftSprite).ClearEffects();
+				((JObject)Controller.leftSprite).SetVisible(true);
+				((JObject)Controller.leftSprite).AddEffect(new ScaleTween(((JObject)Controller.leftSprite).GetAlpha(), 1f, 0.3f));
+				return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, 0.3f)));
+			resume2:
+				((JObject)Controller.leftSprite).SetAlpha(1f);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -833,6 +918,24 @@ public partial class DFEventController : JObject
 			public MoveEnumerator(DFEventController controller)
 			{
 				Controller = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Cursor = Controller.eventData;
+			resume2:
+				if (Controller.eventRunning)
+				{
+					return YieldDefault(2);
+				}
+				Controller.ResetState();
+				Controller.ResetCharacters();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -874,6 +977,29 @@ public partial class DFEventController : JObject
 				Character = character;
 				Monster = monster;
 				Controller = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				Index = 0;
+				float time = Character.MoveToPointWithSpeed(((JObject)Monster).GetPosition(), 60f);
+				return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, time)));
+			resume2:
+				Character.PlayAnimation(SecondaryResourceLoader.bxs(4470), false);
+				Controller.StartCoroutine_Auto(Monster.FlashRoutine());
+				return Yield(3, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, Monster.BeginFlinch())));
+			resume3:
+				((JObject)Monster).SetVisible(false);
+				Character.SetIdleAnimation();
+				((JObject)Character).SetVisible(false);
+				Controller.eventRunning = false;
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -926,6 +1052,41 @@ public partial class DFEventController : JObject
 			{
 				Controller = controller;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Characters = Controller.boardMaster.GetAliveCharacters();
+				Monster = Controller.boardMaster.GetMonsters()[0];
+				Duration = 0.5f;
+				Speed = 1f / Duration;
+				Progress = 0f;
+				Step = 0;
+				for (Index = 0; Index < Characters.Length; Index++)
+				{
+					Character = Characters[Index];
+					Start = ((JObject)Character).GetPosition();
+					Target = Start + new UnityEngine.Vector4(0f, 0f, (Index - (Characters.Length - 1) * 0.5f) * 24f, 0f);
+					Character.MoveToPointWithSpeed(Target, (Target - Start).magnitude * Speed + 1f);
+				}
+			resume2:
+				Progress += Time.deltaTime * Speed;
+				Step++;
+				if (Progress < 1f)
+				{
+					return YieldDefault(2);
+				}
+				for (Index = 0; Index < Characters.Length; Index++)
+				{
+					Characters[Index].StartHopping();
+				}
+				Controller.eventRunning = false;
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -962,6 +1123,34 @@ public partial class DFEventController : JObject
 			public MonsterEnumerator(DFEventController controller)
 			{
 				Controller = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Monsters = Controller.boardMaster.GetMonsters();
+				Characters = Controller.boardMaster.GetAliveCharacters();
+				Index = 0;
+				Step = 0;
+			resume2:
+				while (Index < Monsters.Length)
+				{
+					Monster = Monsters[Index];
+					Index++;
+					if (Monster.IsReady() || !((JObject)Monster).IsVisible())
+					{
+						continue;
+					}
+					Monster.Retreat(0.3f);
+					Step++;
+					return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, 0.15f)));
+				}
+				Controller.eventRunning = false;
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1001,6 +1190,34 @@ public partial class DFEventController : JObject
 			public CharacterEnumerator(DFEventController controller)
 			{
 				Controller = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Characters = Controller.boardMaster.GetAliveCharacters();
+				Offset = new UnityEngine.Vector4(0f, 0f, 0f, 16f);
+				Index = 0;
+				Step = 0;
+			resume2:
+				if (Index < Characters.Length)
+				{
+					Character = Characters[Index];
+					Character.PlayActionEffect("In");
+					Character.StartHop();
+					Index++;
+					Step++;
+					return Yield(2, Controller.StartCoroutine_Auto(Controller.CreateStepSequence(0, 0.1f)));
+				}
+				for (Index = 0; Index < Characters.Length; Index++)
+				{
+					Characters[Index].StopActionEffect();
+				}
+				return YieldDefault(1);
 			}
 		}
 	}

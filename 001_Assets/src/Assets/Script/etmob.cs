@@ -55,6 +55,8 @@ public partial class DFDungeonMaster : JObject
     {
         return instance;
     }
+
+    public static DFDungeonMaster fgf() => GetInstance();
     
     public override void OnInitialize()
     {
@@ -76,7 +78,7 @@ public partial class DFDungeonMaster : JObject
         resultPanel = (DFDungeonResultPanel)(object)this.FindChild(SecondaryResourceLoader.bxs(102610));
         resultPanel.SetRetryCallback(new VoidCallback(OnNextLevel));
         resultPanel.SetQuitCallback(new VoidCallback(RetryFromTitle));
-        resultPanel.__ncf8435d55f37385edef46d09(new VoidCallback(OnReplayLevel));
+        resultPanel.SetNextCallback(new VoidCallback(OnReplayLevel));
         ((JObject)resultPanel).SetVisible(EmbeddedResourceLoader.bxn(66030) != 0);
         guildHuntResultPanel = (DFGuildHuntResultPanel)(object)this.FindChild(SecondaryResourceLoader.bxs(102651));
         ((JObject)guildHuntResultPanel).SetVisible(EmbeddedResourceLoader.bxn(66034) != 0);
@@ -85,7 +87,7 @@ public partial class DFDungeonMaster : JObject
         resultPanel.SetDungeonMaster(this);
         boardMaster.AttachDungeon(this);
         top.SetDungeonMaster(this);
-        gameOver.__na7f9045547466ec8dd4ae6db(this);
+        gameOver.SetDungeonMaster(this);
         timer = (DFTimer)(object)this.FindChild(SecondaryResourceLoader.bxs(102698));
         ((JObject)timer).ClearEffects();
         ((JObject)timer).SetVisible(EmbeddedResourceLoader.bxn(66042) != 0);
@@ -189,7 +191,7 @@ public partial class DFDungeonMaster : JObject
             }
             this.resultPanel.RefreshCharacters();
             this.resultPanel.ApplyButtonStates();
-            this.resultPanel.__nff195b3d9f51c9bacaeff317();
+            this.resultPanel.RevealPendingRewards();
         }
         else
         {
@@ -288,7 +290,7 @@ public partial class DFDungeonMaster : JObject
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103527));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103564));
-                this.boardMaster.GetPartySkill().__nbf1098b564aa1eb89c99d699();
+                this.boardMaster.GetPartySkill().PreparePulseEffects();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(103609));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(103609)));
                 continue;
@@ -298,7 +300,7 @@ public partial class DFDungeonMaster : JObject
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103663));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103718));
-                this.boardMaster.GetPartySkill().__n00bd082ff52ce8ccc6a52d41();
+                this.boardMaster.GetPartySkill().PrepareSlideEffects();
                 continue;
             }
 
@@ -307,7 +309,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(6139));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(6139)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103778));
-                this.boardMaster.GetPartySkill().__nedd2c312436423144d14400e();
+                this.boardMaster.GetPartySkill().PrepareVolleyEffect();
                 continue;
             }
 
@@ -315,7 +317,7 @@ public partial class DFDungeonMaster : JObject
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103841));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103874));
-                this.boardMaster.GetPartySkill().__n954f8a5828d2e8da73996209();
+                this.boardMaster.GetPartySkill().PrepareGroupPulseEffects();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(103915));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(103915)));
                 continue;
@@ -324,7 +326,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(103954))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(103969));
-                this.boardMaster.GetPartySkill().__n49faf384075f00dc7f056fe7();
+                this.boardMaster.GetPartySkill().PrepareShakeEffects();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104008));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104008)));
                 continue;
@@ -334,7 +336,7 @@ public partial class DFDungeonMaster : JObject
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104062));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104099));
-                this.boardMaster.GetPartySkill().__n171dd4caea0a5a8a63e61f15();
+                this.boardMaster.GetPartySkill().PrepareFlareEffects();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104154));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104154)));
                 continue;
@@ -342,7 +344,7 @@ public partial class DFDungeonMaster : JObject
 
             if (skillId == SecondaryResourceLoader.bxs(104193))
             {
-                this.boardMaster.GetPartySkill().__naefd6e2a9121a3aca70a7f65();
+                this.boardMaster.GetPartySkill().PrepareTrajectoryEffects();
                 continue;
             }
 
@@ -350,7 +352,7 @@ public partial class DFDungeonMaster : JObject
             {
                 SpriteCache.pub().__n77adfc95029e73b173f60e55(SecondaryResourceLoader.bxs(104217));
                 this.animations.Add(SpriteCache.pub().__n92de4f26e58b78f2326b1093(SecondaryResourceLoader.bxs(104217)));
-                this.boardMaster.GetPartySkill().__n852e889b66517807c4fad989();
+                this.boardMaster.GetPartySkill().PrepareSpriteEffects();
                 continue;
             }
 
@@ -359,7 +361,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(6162));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(6162)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104249));
-                this.boardMaster.GetPartySkill().__nfeb1bd64f53461c9e3f3393d();
+                this.boardMaster.GetPartySkill().PrepareWaveEffect();
                 continue;
             }
 
@@ -369,14 +371,14 @@ public partial class DFDungeonMaster : JObject
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104286)));
                 SpriteCache.pub().__n77adfc95029e73b173f60e55(SecondaryResourceLoader.bxs(104323));
                 this.animations.Add(SpriteCache.pub().__n92de4f26e58b78f2326b1093(SecondaryResourceLoader.bxs(104323)));
-                this.boardMaster.GetPartySkill().__nb5556ca8889d0c03f9025a16();
+                this.boardMaster.GetPartySkill().PrepareExtraEffects();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(104342))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104357));
-                this.boardMaster.GetPartySkill().__n4217a64e29181e34070ea299();
+                this.boardMaster.GetPartySkill().PrepareEffect01();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104396));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104396)));
                 continue;
@@ -387,7 +389,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n77adfc95029e73b173f60e55(SecondaryResourceLoader.bxs(104431));
                 this.animations.Add(SpriteCache.pub().__n92de4f26e58b78f2326b1093(SecondaryResourceLoader.bxs(104431)));
                 this.spriteCollections.Add(SpriteCache.pub().__n02f4d0509942c6181f37f081(SecondaryResourceLoader.bxs(104431)));
-                this.boardMaster.GetPartySkill().__necbf3777ba08b1532187bea1();
+                this.boardMaster.GetPartySkill().PrepareBeamEffects();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104442));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104442)));
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104485));
@@ -398,14 +400,14 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(104536))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104555));
-                this.boardMaster.GetPartySkill().__n45e36fb7dc5602e3a2dd9353();
+                this.boardMaster.GetPartySkill().PrepareEffect09();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(97211))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104574));
-                this.boardMaster.GetPartySkill().__ndad34119add9b4cf8852fd26();
+                this.boardMaster.GetPartySkill().PrepareEffect10();
                 continue;
             }
 
@@ -414,7 +416,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104595));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104595)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104632));
-                this.boardMaster.GetPartySkill().__n770d8130c3835b713c9d3083();
+                this.boardMaster.GetPartySkill().PrepareEffect11();
                 continue;
             }
 
@@ -423,7 +425,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104725));
-                this.boardMaster.GetPartySkill().__ndce4345c21dba1f11e299368();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup02();
                 continue;
             }
 
@@ -432,7 +434,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104787));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104787)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104826));
-                this.boardMaster.GetPartySkill().__n3fc7090ce0806bd65013a13f();
+                this.boardMaster.GetPartySkill().PrepareEffect12();
                 continue;
             }
 
@@ -441,7 +443,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104890));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104890)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104925));
-                this.boardMaster.GetPartySkill().__nd342279944db27e6e75a4dc0();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup03();
                 continue;
             }
 
@@ -450,7 +452,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104987));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104987)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105024));
-                this.boardMaster.GetPartySkill().__n1391540679d2e3bf32f87327();
+                this.boardMaster.GetPartySkill().PrepareEffect13();
                 continue;
             }
 
@@ -459,14 +461,14 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105086));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105086)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105119));
-                this.boardMaster.GetPartySkill().__nc2886b3177000650243a3cf0();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup04();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(105164))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105185));
-                this.boardMaster.GetPartySkill().__n67ef8a80ea1faab54d73b114();
+                this.boardMaster.GetPartySkill().PrepareEffect14();
                 continue;
             }
 
@@ -475,28 +477,28 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105233));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105233)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105260));
-                this.boardMaster.GetPartySkill().__n492ed7a079795113303863c9();
+                this.boardMaster.GetPartySkill().PrepareEffect15();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(105283))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105300));
-                this.boardMaster.GetPartySkill().__n830703536a2c5837bb2dd279();
+                this.boardMaster.GetPartySkill().PrepareEffect16();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(97186))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105319));
-                this.boardMaster.GetPartySkill().__n003799dd316e32dec2871520();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup05();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(105360))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105383));
-                this.boardMaster.GetPartySkill().__nb92bf8ec8f61a990bce5c9dd();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup06();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104595));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104595)));
                 continue;
@@ -505,7 +507,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105412))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105437));
-                this.boardMaster.GetPartySkill().__n2530a3863c57ec9970520861();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup08();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104787));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104787)));
                 continue;
@@ -514,7 +516,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105468))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105491));
-                this.boardMaster.GetPartySkill().__n13dc28dc371ede6c4a943172();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup07();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104987));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104987)));
                 continue;
@@ -523,7 +525,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105520))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105551));
-                this.boardMaster.GetPartySkill().__na4bbadeb79b17ee33f37527d();
+                this.boardMaster.GetPartySkill().PrepareEffect17();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105086));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105086)));
                 continue;
@@ -532,7 +534,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105582))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105611));
-                this.boardMaster.GetPartySkill().__ncc0c4b9ab47e1849b93c78fe();
+                this.boardMaster.GetPartySkill().PrepareEffect18();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 continue;
@@ -541,7 +543,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105674))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105703));
-                this.boardMaster.GetPartySkill().__nf6d6201e02b21fdea0a3029d();
+                this.boardMaster.GetPartySkill().PrepareEffect20();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105086));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105086)));
                 continue;
@@ -550,7 +552,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105766))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105797));
-                this.boardMaster.GetPartySkill().__n820b7d09e139113283b31b64();
+                this.boardMaster.GetPartySkill().PrepareEffect19();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104890));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104890)));
                 continue;
@@ -559,14 +561,14 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(8810))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105862));
-                this.boardMaster.GetPartySkill().__n7aa93f34f56f4fa665695753();
+                this.boardMaster.GetPartySkill().PrepareEffect21();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(8833))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105879));
-                this.boardMaster.GetPartySkill().__na48178eb8b5b3e14e50b5bbc();
+                this.boardMaster.GetPartySkill().PrepareEffect22();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 continue;
@@ -575,7 +577,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(105938))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105955));
-                this.boardMaster.GetPartySkill().__n3663b452836f1a4e6b94a80a();
+                this.boardMaster.GetPartySkill().PrepareEffect23();
                 continue;
             }
 
@@ -584,7 +586,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(105982));
-                this.boardMaster.GetPartySkill().__n4cf9ab8e29bbfab61c4a7a82();
+                this.boardMaster.GetPartySkill().PrepareEffect04();
                 continue;
             }
 
@@ -593,14 +595,14 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106026));
-                this.boardMaster.GetPartySkill().__nba85a63f944fd2e07940dd89();
+                this.boardMaster.GetPartySkill().PrepareEffect06();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(106065))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106084));
-                this.boardMaster.GetPartySkill().__ndbe1bae1da3d187a7f77d1ac();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup01();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104008));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104008)));
                 continue;
@@ -611,7 +613,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105086));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105086)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106144));
-                this.boardMaster.GetPartySkill().__n234799a8821bddc3409ddd43();
+                this.boardMaster.GetPartySkill().PrepareEffect05();
                 continue;
             }
 
@@ -620,7 +622,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104890));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104890)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106165));
-                this.boardMaster.GetPartySkill().__n6a12d72e60dae1bdffb7ecda();
+                this.boardMaster.GetPartySkill().PrepareEffect02();
                 continue;
             }
 
@@ -629,14 +631,14 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106204));
-                this.boardMaster.GetPartySkill().__nce81f3e1a77176314df5870c();
+                this.boardMaster.GetPartySkill().PrepareEffect03();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(106245))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106266));
-                this.boardMaster.GetPartySkill().__n82b6632b51f2cc581133b9a1();
+                this.boardMaster.GetPartySkill().PrepareEffect08();
                 continue;
             }
 
@@ -645,7 +647,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(106342));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(106342)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106367));
-                this.boardMaster.GetPartySkill().__n51143f854818c879d956f558();
+                this.boardMaster.GetPartySkill().PrepareEffect26();
                 continue;
             }
 
@@ -654,7 +656,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104396));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104396)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106425));
-                this.boardMaster.GetPartySkill().__n0de621c49a204ce8ad783bf6();
+                this.boardMaster.GetPartySkill().PrepareEffect25();
                 continue;
             }
 
@@ -663,7 +665,7 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(105086));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(105086)));
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106477));
-                this.boardMaster.GetPartySkill().__n562a8630add9d94c2fa6392e();
+                this.boardMaster.GetPartySkill().PrepareEffect24();
                 continue;
             }
 
@@ -673,14 +675,14 @@ public partial class DFDungeonMaster : JObject
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(104099));
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104154));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104154)));
-                this.boardMaster.GetPartySkill().__n21bf49f884685bdc922fb876();
+                this.boardMaster.GetPartySkill().PrepareRingEffects();
                 continue;
             }
 
             if (skillId == SecondaryResourceLoader.bxs(106574))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106587));
-                this.boardMaster.GetPartySkill().__ne25ee6f1b6d4319115b43da1();
+                this.boardMaster.GetPartySkill().PrepareEffectGroup09();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104787));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104787)));
                 continue;
@@ -689,7 +691,7 @@ public partial class DFDungeonMaster : JObject
             if (skillId == SecondaryResourceLoader.bxs(106610))
             {
                 SpriteCache.pub().__nc9fa0f374b0817113c811bd1(SecondaryResourceLoader.bxs(106623));
-                this.boardMaster.GetPartySkill().__neef3315f9eee954d896dc40f();
+                this.boardMaster.GetPartySkill().PrepareEffect07();
                 SpriteCache.pub().__n080b7f877def42fe90731289(SecondaryResourceLoader.bxs(104692));
                 this.audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db(SecondaryResourceLoader.bxs(104692)));
                 continue;
@@ -848,7 +850,7 @@ public partial class DFDungeonMaster : JObject
         ((JObject)top).SetVisible(EmbeddedResourceLoader.bxn(66318) != 0);
         ((JObject)boardMaster).SetVisible(EmbeddedResourceLoader.bxn(66322) != 0);
         ((JObject)gameOver).SetVisible(EmbeddedResourceLoader.bxn(66326) != 0);
-        gameOver.__nc04b5bb1a5b2eb3e9cd48054();
+        gameOver.ResetState();
         ((JObject)resultPanel).SetVisible(EmbeddedResourceLoader.bxn(66330) != 0);
         ((JObject)guildHuntResultPanel).SetVisible(EmbeddedResourceLoader.bxn(66334) != 0);
         overlay.SetVisible(EmbeddedResourceLoader.bxn(66338) != 0);
@@ -856,7 +858,7 @@ public partial class DFDungeonMaster : JObject
         ((JObject)progressBar).SetVisible(EmbeddedResourceLoader.bxn(66346) != 0);
         ((JObject)storyConversation).SetVisible(EmbeddedResourceLoader.bxn(66350) != 0);
         ((JObject)effectSprite).SetVisible(EmbeddedResourceLoader.bxn(66354) != 0);
-        boardMaster.GetPartySkill().__nc04b5bb1a5b2eb3e9cd48054();
+        boardMaster.GetPartySkill().ResetState();
         if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(12194)))
         {
             this.isLocked = EmbeddedResourceLoader.bxn(66358) != 0;
@@ -917,7 +919,7 @@ public partial class DFDungeonMaster : JObject
         SpriteCache.pub().__n1f18d650d205d71d934c3646(step.__nbd4fc42a21f1f860a1030e6e());
         this.animations.Add(SpriteCache.pub().__ndc0e9c3658a1a3ed1ec94274(step.__nbd4fc42a21f1f860a1030e6e()));
         this.PrepareCommonResources();
-        if (step != null && step.__n4bf5122f344554c53bde2ebb()) this.gameOver.__n078518fe2a4de331183b7ea3();
+        if (step != null && step.__n4bf5122f344554c53bde2ebb()) this.gameOver.EnableFreeRetry();
         
         if (SecondaryResourceLoader.bxs(11724) == step.__nffe679bb831c95b67dc17819())
         {
@@ -1671,8 +1673,8 @@ public partial class DFDungeonMaster : JObject
         }
         else
         {
-            this.resultPanel.__n4cdcec9c5514b73321b8ae5f(context.isVictory, null);
-            this.resultPanel.__n16fdec6a5a7d083d56c1b1c8(new VoidCallback(ReloadAfterFailure));
+            this.resultPanel.ShowFinalResult(context.isVictory, null);
+            this.resultPanel.SetContinueCallback(new VoidCallback(ReloadAfterFailure));
             this.StartCoroutine_Auto(this.PlayIntro(EmbeddedResourceLoader.bxn(66770) != 0));
         }
         return UnityRuntimeServices.EmptyEnumerator;
@@ -1749,6 +1751,9 @@ public partial class DFDungeonMaster : JObject
     {
         return bottom;
     }
+
+    public virtual DFBottom __nf038decc242e73ab95e6a7bc() => GetBottom();
+    public virtual PlayerProgress __n873003201bf934ec46e1bb3e() => PlayerProgress.mbt(); // the player's progress, whose event log the event scripts write to
     
     public virtual DFHeader GetHeader()
     {
@@ -1797,6 +1802,8 @@ public partial class DFDungeonMaster : JObject
         ((JObject)timer).AddEffect(new ShakeTween(new Vector4(EmbeddedResourceLoader.ste(66886), EmbeddedResourceLoader.bxn(66890), EmbeddedResourceLoader.bxn(66894), EmbeddedResourceLoader.bxn(66898)), EmbeddedResourceLoader.ste(66902), EmbeddedResourceLoader.bxn(66906) != 0));
     }
     
+    public virtual void __naf2c6f1512d1cabedeaf129e() => ToggleLock();
+
     public virtual void ToggleLock()
     {
         this.SetLocked((isLocked ? 1 : 0) == EmbeddedResourceLoader.bxn(66910));
@@ -1809,6 +1816,8 @@ public partial class DFDungeonMaster : JObject
         this.bottom.PlayFooterAnimation(locked);
     }
     
+    public virtual void __ne5ac1aa9730d7514b541895e() => AnimateBottom();
+
     public virtual void AnimateBottom()
     {
         this.bottom.UpdateBars(EmbeddedResourceLoader.bxn(66914));
@@ -2884,9 +2893,9 @@ public partial class DFDungeonMaster : JObject
             if (!RuntimeServices.ToBool(error) && code == EmbeddedResourceLoader.bxn(67354))
             {
                 PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(response.data);
-                owner.resultPanel.__n4cdcec9c5514b73321b8ae5f(result.isVictory, response.data);
+                owner.resultPanel.ShowFinalResult(result.isVictory, response.data);
                 ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(107303), SecondaryResourceLoader.bxs(109227), !result.isVictory ? SecondaryResourceLoader.bxs(109241) : SecondaryResourceLoader.bxs(109234), EmbeddedResourceLoader.bxn(67362));
-                owner.resultPanel.__n16fdec6a5a7d083d56c1b1c8(new VoidCallback(new ResultPanelHandler(response, owner, result).Invoke));
+                owner.resultPanel.SetContinueCallback(new VoidCallback(new ResultPanelHandler(response, owner, result).Invoke));
                 if (result.isVictory)
                 {
                     DFFireWorks.GetInstance().Play((JObject)DFOverlay.GetInstance(), EmbeddedResourceLoader.ste(67366), EmbeddedResourceLoader.bxn(67370) != 0);
@@ -3002,7 +3011,7 @@ public partial class DFDungeonMaster : JObject
                         counter.count = DefaultOptions.cle(data[SecondaryResourceLoader.bxs(109353)]);
                     }
                 }
-                owner.guildHuntResultPanel.__n16fdec6a5a7d083d56c1b1c8(new VoidCallback(new FallbackFinishHandler(owner, counter).Invoke));
+                owner.guildHuntResultPanel.SetDelegate(new VoidCallback(new FallbackFinishHandler(owner, counter).Invoke));
                 if (counter.count > EmbeddedResourceLoader.bxn(67410))
                 {
                     DFFireWorks.GetInstance().Play((JObject)DFOverlay.GetInstance(), EmbeddedResourceLoader.ste(67414), EmbeddedResourceLoader.bxn(67418) != 0);
@@ -3079,6 +3088,30 @@ public partial class DFDungeonMaster : JObject
                 this.flag = flag;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.HideTimer();
+                owner.SetLocked(true);
+                owner.overlay.ClearEffects();
+                owner.overlay.SetAlpha(0f);
+                owner.overlay.SetVisible(true);
+                ((JObject)owner.resultPanel).SetVisible(true);
+                owner.ShowPanels();
+                if (flag)
+                {
+                    owner.NudgePanels();
+                }
+                return Yield(2, owner.StartCoroutine(owner.resultPanel.RunCoroutine()));
+            resume2:
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3110,6 +3143,34 @@ public partial class DFDungeonMaster : JObject
             {
                 this.data = data;
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.HideTimer();
+                owner.SetLocked(true);
+                owner.guildHuntResultPanel.ApplyResultData(data);
+                owner.overlay.ClearEffects();
+                owner.overlay.SetAlpha(0f);
+                owner.overlay.SetVisible(true);
+                owner.overlay.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                ((JObject)owner.guildHuntResultPanel).ClearEffects();
+                ((JObject)owner.guildHuntResultPanel).SetAlpha(0f);
+                ((JObject)owner.guildHuntResultPanel).SetVisible(true);
+                ((JObject)owner.guildHuntResultPanel).AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state))
+                {
+                    ((JObject)owner.guildHuntResultPanel).SetAlpha(1f);
+                }
+                return YieldDefault(1);
             }
         }
     }
@@ -3149,6 +3210,85 @@ public partial class DFDungeonMaster : JObject
             {
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 5: goto resume5;
+                    case 4: goto resume4;
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                collections = owner.spriteCollections ?? new List<tk2dSpriteCollectionData>();
+                animations = new List<tk2dSpriteAnimation>();
+                if (owner.animations != null)
+                {
+                    animations.AddRange(owner.animations);
+                }
+                if (owner.characterAnimations != null)
+                {
+                    animations.AddRange(owner.characterAnimations);
+                }
+                clips = owner.audioClips ?? new List<AudioClip>();
+                pendingCollections = new List<tk2dSpriteCollectionData>();
+                loadedCollections = new List<tk2dSpriteCollectionData>();
+                for (loadIndex = 0; loadIndex < collections.Count; loadIndex += 1)
+                {
+                    if (collections[loadIndex] != null && !pendingCollections.Contains(collections[loadIndex]))
+                    {
+                        pendingCollections.Add(collections[loadIndex]);
+                    }
+                }
+                pendingClips = new List<AudioClip>();
+                loadedClips = new List<AudioClip>();
+                for (loadIndex = 0; loadIndex < clips.Count; loadIndex += 1)
+                {
+                    if (clips[loadIndex] != null && !pendingClips.Contains(clips[loadIndex]))
+                    {
+                        pendingClips.Add(clips[loadIndex]);
+                    }
+                }
+                SpriteCache.pub().__ne227583c5361db25dfb8999e(true);
+                return Yield(2, owner.StartCoroutine(SpriteCache.pub().LoadSprites(pendingCollections, animations)));
+            resume2:
+                loadedCollections.AddRange(pendingCollections);
+                extraCollections = new List<tk2dSpriteCollectionData>();
+                extraCollections.Add(SpriteCache.pub().GetExtraCollection());
+                extraAnimations = new List<tk2dSpriteAnimation>();
+                extraAnimations.Add(SpriteCache.pub().GetEffectAnimation());
+                return Yield(3, owner.StartCoroutine(SpriteCache.pub().LoadSprites(extraCollections, extraAnimations)));
+            resume3:
+                loadedCollections.AddRange(extraCollections);
+                loadIndex = 0;
+            clipLoop:
+                if (loadIndex < pendingClips.Count)
+                {
+                    loadedClips.Add(pendingClips[loadIndex]);
+                    loadIndex += 1;
+                    return Yield(4, null);
+                }
+                SpriteCache.pub().__ne227583c5361db25dfb8999e(false);
+                if (owner.IsBeforeTickLimit(state))
+                {
+                    return YieldDefault(1);
+                }
+                ((JObject)owner.boardMaster).SetVisible(true);
+                ((JObject)owner.top).SetVisible(true);
+                ((JObject)owner.bottom).SetVisible(true);
+                ((JObject)owner.top).ClearEffects();
+                ((JObject)owner.bottom).ClearEffects();
+                ((JObject)owner.top).AddEffect(new ScaleTween(((JObject)owner.top).GetAlpha(), 1f, 0.3f));
+                ((JObject)owner.bottom).AddEffect(new ScaleTween(((JObject)owner.bottom).GetAlpha(), 1f, 0.3f));
+                owner.ResetPanelPositions();
+                return Yield(5, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume4:
+                goto clipLoop;
+            resume5:
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3179,6 +3319,35 @@ public partial class DFDungeonMaster : JObject
             {
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                collections = owner.spriteCollections;
+                animations = owner.animations;
+                owner.HideTimer();
+                ((JObject)owner.top).ClearEffects();
+                ((JObject)owner.bottom).ClearEffects();
+                ((JObject)owner.top).AddEffect(new ScaleTween(((JObject)owner.top).GetAlpha(), 0f, 0.3f));
+                ((JObject)owner.bottom).AddEffect(new ScaleTween(((JObject)owner.bottom).GetAlpha(), 0f, 0.3f));
+                owner.NudgePanels();
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state))
+                {
+                    ((JObject)owner.top).SetVisible(false);
+                    ((JObject)owner.bottom).SetVisible(false);
+                    owner.SnapPanelPositions();
+                    owner.spriteCollections = collections;
+                    owner.animations = animations;
+                }
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3206,6 +3375,44 @@ public partial class DFDungeonMaster : JObject
             public ResultEnumerator(DFDungeonMaster owner)
             {
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.HideTimer();
+                owner.SetLocked(true);
+                owner.overlay.ClearEffects();
+                owner.overlay.SetAlpha(0f);
+                owner.overlay.SetVisible(true);
+                owner.overlay.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                if (owner.boardMaster.GetAliveCharacters().Length == 0)
+                {
+                    ((JObject)owner.gameOver).SetVisible(true);
+                    owner.gameOver.ResetDisplay();
+                    return Yield(3, owner.StartCoroutine(owner.gameOver.ShowResult(owner.currentStep != null ? owner.currentStep.__n2f0fd1e89b8de1d57292742e() : null, owner.currentStep == null, owner.currentStep != null && owner.currentStep.__n4bf5122f344554c53bde2ebb())));
+                }
+                if (owner.currentStep != null)
+                {
+                    owner.resultPanel.ApplyResult(owner.currentStep);
+                }
+                ((JObject)owner.resultPanel).SetVisible(true);
+                owner.ShowPanels();
+                return Yield(2, owner.StartCoroutine(owner.resultPanel.RunCoroutine()));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state) && owner.pendingCount > 0)
+                {
+                    owner.RefreshBoardState();
+                }
+                return YieldDefault(1);
+            resume3:
+                return YieldDefault(1);
             }
         }
     }
@@ -3238,6 +3445,27 @@ public partial class DFDungeonMaster : JObject
             {
                 this.key = key;
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.ResetPanelPositions();
+                owner.overlay.ClearEffects();
+                owner.overlay.SetAlpha(0f);
+                owner.overlay.SetVisible(true);
+                owner.overlay.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                ((JObject)owner.storyConversation).SetVisible(true);
+                owner.storyConversation.PlayConversation(key);
+                return Yield(2, owner.StartCoroutine(owner.storyConversation.Sequence()));
+            resume2:
+                owner.SetStoryActive(false);
+                return YieldDefault(1);
             }
         }
     }
@@ -3283,6 +3511,27 @@ public partial class DFDungeonMaster : JObject
                 this.options = options;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.ResetPanelPositions();
+                owner.overlay.ClearEffects();
+                owner.overlay.SetAlpha(0f);
+                owner.overlay.SetVisible(true);
+                owner.overlay.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                ((JObject)owner.storyConversation).SetVisible(true);
+                owner.storyConversation.PlayConversation(key);
+                return Yield(2, owner.StartCoroutine(owner.storyConversation.ShowChoice(key, turn, step, options)));
+            resume2:
+                owner.SetStoryActive(false);
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3311,6 +3560,49 @@ public partial class DFDungeonMaster : JObject
             {
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                ((JObject)owner.boardMaster).CommitTicksRecursive();
+                state = owner.NextTickId();
+                owner.HideTimer();
+                DFAudioPlayer.GetInstance().FadeOutMusic(0.3f);
+                ((JObject)owner.top).ClearEffects();
+                ((JObject)owner.bottom).ClearEffects();
+                ((JObject)owner.boardMaster).ClearEffects();
+                ((JObject)owner.top).AddEffect(new ScaleTween(((JObject)owner.top).GetAlpha(), 0f, 0.3f));
+                ((JObject)owner.bottom).AddEffect(new ScaleTween(((JObject)owner.bottom).GetAlpha(), 0f, 0.3f));
+                ((JObject)owner.boardMaster).AddEffect(new ScaleTween(((JObject)owner.boardMaster).GetAlpha(), 0f, 0.3f));
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume2:
+                ((JObject)owner.top).ClearEffects();
+                ((JObject)owner.bottom).ClearEffects();
+                ((JObject)owner.boardMaster).ClearEffects();
+                ((JObject)owner.top).SetVisible(false);
+                ((JObject)owner.bottom).SetVisible(false);
+                ((JObject)owner.boardMaster).SetVisible(false);
+                ((JObject)owner.top).SetAlpha(1f);
+                ((JObject)owner.bottom).SetAlpha(1f);
+                ((JObject)owner.boardMaster).SetAlpha(1f);
+                ((JObject)owner.resultPanel).SetVisible(false);
+                ((JObject)owner.guildHuntResultPanel).SetVisible(false);
+                ((JObject)owner.gameOver).SetVisible(false);
+                ((JObject)owner.timer).SetVisible(false);
+                ((JObject)owner.progressBar).SetVisible(false);
+                ((JObject)owner.storyConversation).SetVisible(false);
+                ((JObject)owner.effectSprite).SetVisible(false);
+                ((JObject)owner.header).SetVisible(false);
+                ((JObject)owner.battleTooltip).SetVisible(false);
+                owner.overlay.SetVisible(false);
+                owner.SnapPanelPositions();
+                owner.hasEntered = false;
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3338,6 +3630,31 @@ public partial class DFDungeonMaster : JObject
             public ResetEnumerator(DFDungeonMaster owner)
             {
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.HideTimer();
+                ((JObject)owner.gameOver).SetVisible(false);
+                owner.gameOver.ResetState();
+                owner.bottom.UpdateAllSlots();
+                owner.bottom.UpdateSlotMeters();
+                owner.bottom.UpdateBuffs(false);
+                owner.ResetPanelPositions();
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state))
+                {
+                    owner.SnapPanelPositions();
+                    owner.AnimateBottom();
+                }
+                return YieldDefault(1);
             }
         }
     }
@@ -3378,6 +3695,54 @@ public partial class DFDungeonMaster : JObject
                 this.key = key;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                if (step == null)
+                {
+                    step = owner.currentStep;
+                }
+                if (step == null)
+                {
+                    return YieldDefault(1);
+                }
+                questPanel = owner.game.GetDungeonQuestPanel();
+                ((JObject)owner.resultPanel).ClearEffects();
+                ((JObject)owner.resultPanel).AddEffect(new ScaleTween(((JObject)owner.resultPanel).GetAlpha(), 0f, 0.3f));
+                owner.overlay.ClearEffects();
+                owner.overlay.AddEffect(new ScaleTween(owner.overlay.GetAlpha(), 0f, 0.3f));
+                startTime = Time.time;
+                duration = 0.3f;
+            fade:
+                if (Time.time - startTime < duration)
+                {
+                    return Yield(2, null);
+                }
+                ((JObject)owner.resultPanel).ClearEffects();
+                ((JObject)owner.resultPanel).SetVisible(false);
+                ((JObject)owner.resultPanel).SetAlpha(1f);
+                owner.overlay.ClearEffects();
+                owner.overlay.SetVisible(false);
+                owner.overlay.SetAlpha(1f);
+                ((JObject)questPanel).SetVisible(false);
+                return Yield(3, owner.StartCoroutine(owner.EnterDungeon(step, key)));
+            resume2:
+                if (owner.IsBeforeTickLimit(state))
+                {
+                    return YieldDefault(1);
+                }
+                goto fade;
+            resume3:
+                owner.RequestStart(key);
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3414,6 +3779,40 @@ public partial class DFDungeonMaster : JObject
                 this.key = key;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                questPanel = owner.game.GetDungeonQuestPanel();
+                message = key;
+                duration = 0f;
+                if (owner.currentStep != null && !owner.currentStep.__n4bf5122f344554c53bde2ebb())
+                {
+                    questPanel.Show(owner.currentStep.__n36a9e7f1c95b82ffb99743e0(), message);
+                    duration = 1.5f;
+                }
+                startTime = Time.time;
+            show:
+                if (Time.time - startTime < duration)
+                {
+                    return Yield(2, null);
+                }
+                ((JObject)questPanel).SetVisible(false);
+                owner.StartCoroutine_Auto(owner.boardMaster.TurnRoutine());
+                return YieldDefault(1);
+            resume2:
+                if (owner.IsBeforeTickLimit(state))
+                {
+                    return YieldDefault(1);
+                }
+                goto show;
+            }
         }
     }
     
@@ -3444,6 +3843,36 @@ public partial class DFDungeonMaster : JObject
             public SummaryEnumerator(DFDungeonMaster owner)
             {
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                session = owner.currentSession;
+                DFMonster[] monsters = owner.boardMaster.__nec8931dc826cc87938782e84();
+                count = 0;
+                for (index = 0; index < monsters.Length; index += 1)
+                {
+                    if (monsters[index] != null && monsters[index].IsActive2())
+                    {
+                        count += monsters[index].GetMaxHealth() - monsters[index].GetHealth();
+                    }
+                }
+                owner.SetLocked(true);
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.5f)));
+            resume2:
+                if (owner.IsBeforeTickLimit(state) || session == null)
+                {
+                    return YieldDefault(1);
+                }
+                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(owner.OnErrorFallback));
+                return YieldDefault(1);
             }
         }
     }
@@ -3477,6 +3906,31 @@ public partial class DFDungeonMaster : JObject
                 this.flag = flag;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                if (flag)
+                {
+                    owner.NudgePanels();
+                }
+                else
+                {
+                    owner.ResetPanelPositions();
+                }
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.25f)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state) && !flag)
+                {
+                    owner.SnapPanelPositions();
+                }
+                return YieldDefault(1);
+            }
         }
     }
     
@@ -3508,6 +3962,28 @@ public partial class DFDungeonMaster : JObject
             {
                 this.flag = flag;
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                owner.overlay.ClearEffects();
+                owner.overlay.SetVisible(true);
+                owner.overlay.AddEffect(new ScaleTween(owner.overlay.GetAlpha(), flag ? 1f : 0f, 0.3f));
+                return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (!owner.IsBeforeTickLimit(state))
+                {
+                    owner.overlay.ClearEffects();
+                    owner.overlay.SetAlpha(flag ? 1f : 0f);
+                    owner.overlay.SetVisible(flag);
+                }
+                return YieldDefault(1);
             }
         }
     }
@@ -3548,6 +4024,46 @@ public partial class DFDungeonMaster : JObject
                 this.second = second;
                 this.owner = owner;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                characters = owner.boardMaster.GetAliveCharacters();
+                values = new int[characters.Length];
+                index = 0;
+            next:
+                if (index < characters.Length)
+                {
+                    values[index] = (int)PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n843c31b0edd6b40adaecd13c(index);
+                    characters[index].RefreshHpMeter();
+                    ((JObject)characters[index]).SetVisible(values[index] > 0);
+                    index += 1;
+                    return Yield(2, null);
+                }
+                if (first)
+                {
+                    owner.bottom.UpdateAllSlots();
+                    owner.bottom.UpdateSlotMeters();
+                }
+                if (second)
+                {
+                    owner.bottom.UpdateBuffs(true);
+                    owner.ResetPanelPositions();
+                }
+                owner.AnimateBottom();
+                return YieldDefault(1);
+            resume2:
+                if (owner.IsBeforeTickLimit(state))
+                {
+                    return YieldDefault(1);
+                }
+                goto next;
+            }
         }
     }
     
@@ -3576,6 +4092,38 @@ public partial class DFDungeonMaster : JObject
             public CleanupEnumerator(DFDungeonMaster owner)
             {
                 this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                key = owner.dungeonType;
+                done = false;
+                owner.boardMaster.GetPartySkill().ResetState();
+                ((JObject)owner.effectSprite).ClearEffects();
+                ((JObject)owner.effectSprite).SetVisible(false);
+                done = !SpriteCache.pub().IsBusy();
+                if (!done)
+                {
+                    return Yield(2, null);
+                }
+            release:
+                if (owner.dungeonType == key)
+                {
+                    owner.dungeonType = null;
+                }
+                owner.spriteCollections = null;
+                owner.animations = null;
+                owner.characterAnimations = null;
+                owner.audioClips = null;
+                return YieldDefault(1);
+            resume2:
+                done = true;
+                goto release;
             }
         }
     }

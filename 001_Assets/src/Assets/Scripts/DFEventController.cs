@@ -596,6 +596,25 @@ public partial class DFEventController : JObject {
 			[Serializable] internal sealed partial class PositionTweenIterator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator {
 				internal PositionTweenRoutine owner;
 				public PositionTweenIterator(PositionTweenRoutine a) { this.owner = a; }
+
+				public override bool MoveNext() {
+					switch (_state) {
+						case 2: goto resume2;
+						case 3: goto resume3;
+						case 1: return false;
+					}
+					return Yield(2, owner.owner.StartCoroutine_Auto(owner.owner.CreateStepSequence(0, owner.delay)));
+				resume2:
+					if (owner.state.monsters != null && owner.state.monsters.Length > 0) {
+						JObject monster = (JObject)owner.state.monsters[0];
+						monster.SetPosition(new Vector4(0f, 0f, owner.startPosition.x, owner.startPosition.y));
+						monster.SetVisible(true);
+						monster.AddEffect(new ShakeTween(new Vector4(0f, 0f, owner.endPosition.x, owner.endPosition.y), owner.duration));
+					}
+					return Yield(3, owner.owner.StartCoroutine_Auto(owner.owner.CreateStepSequence(0, owner.duration)));
+				resume3:
+					return YieldDefault(1);
+				}
 			}
 		}
 	}
@@ -619,6 +638,21 @@ public partial class DFEventController : JObject {
 			[Serializable] internal sealed partial class SequenceIterator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator {
 				internal SequenceRoutine owner;
 				public SequenceIterator(SequenceRoutine a) { this.owner = a; }
+
+				public override bool MoveNext() {
+					switch (_state) {
+						case 2: goto resume2;
+						case 1: return false;
+					}
+					owner.state.currentTime = 0f;
+				resume2:
+					if (owner.state.messageList != null && owner.state.messageIndex <= owner.state.messageList.Count) {
+						owner.state.currentTime += Time.deltaTime;
+						new ReinforcementSequenceStepper(owner.state, owner.owner).StepReinforcement();
+						return YieldDefault(2);
+					}
+					return YieldDefault(1);
+				}
 			}
 		}
 	}
@@ -646,5 +680,151 @@ public partial class DFEventController : JObject {
 	[Serializable] internal sealed partial class NamedFlagHolder {
 		internal CharacterFade State;
 		public NamedFlagHolder(CharacterFade a) => this.State = a;
+	}
+
+	[System.Serializable]
+	internal sealed class CounterCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public CounterCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new CounterCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class CounterCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFEventController C;
+
+			public CounterCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				C.hideDelay = 0f;
+				C.isDirty = true;
+				C.SetForcedUpdate(true);
+				C.PlayCueOpen();
+			resume2:
+				if (C.isDirty) return YieldDefault(2);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class IndexCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public IndexCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new IndexCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class IndexCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float swap;
+			internal DFEventController C;
+
+			public IndexCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				swap = C.durationSeconds;
+				C.durationSeconds = C.offsetValue;
+				C.offsetValue = swap;
+				C.hideDelay = 0f;
+				C.isDirty = true;
+				C.SetForcedUpdate(true);
+				C.PlayCueClose();
+			resume2:
+				if (C.isDirty) return YieldDefault(2);
+				swap = C.durationSeconds;
+				C.durationSeconds = C.offsetValue;
+				C.offsetValue = swap;
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class SpriteAnimationCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal float duration;
+		internal int index;
+		internal DFEventController C;
+
+		public SpriteAnimationCoroutine(float duration, int index, DFEventController controller)
+		{
+			this.duration = duration;
+			this.index = index;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SpriteAnimationCoroutineEnumerator(duration, index, C);
+		}
+
+		[System.Serializable]
+		internal sealed class SpriteAnimationCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float duration;
+			internal int index;
+			internal DFEventController C;
+
+			public SpriteAnimationCoroutineEnumerator(float duration, int index, DFEventController controller)
+			{
+				this.duration = duration;
+				this.index = index;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				C.scaleDuration = duration;
+				C.repeatCount = index;
+				C.elapsedTime = 0f;
+				C.isFinished = true;
+				C.SetForcedUpdate(true);
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, duration)));
+			resume2:
+				C.isFinished = false;
+				return YieldDefault(1);
+			}
+		}
 	}
 }

@@ -26,6 +26,8 @@ public class DFGuildItem : JObject
 	{
 		this.root = value;
 	}
+
+	public virtual void __n6498f16afeed27de162e5591(Dictionary<string, object> data) { ApplyAttackData(data); }
 	
 	public virtual void ApplyItemData(Dictionary<string, object> data, bool is_select)
 	{

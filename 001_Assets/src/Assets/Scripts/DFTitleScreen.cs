@@ -550,7 +550,6 @@ public partial class DFTitleScreen : JObject
 		startButton.SetVisible ( false );
 		hitAreaButton.SetVisible ( false );
 		progressMeter.SetVisible ( true );
-		ScreenTracker.GetInstance ( ) .SendEvent ( SecondaryResourceLoader.bxs ( 240631 ), "start", GameVersion.Name, (long) 0 );
 		loadTime = 0;
 		loadTick = -1;
 		loadOperation = Application.LoadLevelAsync ( "SceneGame" );
@@ -940,6 +939,9 @@ public partial class DFTitleScreen : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
+				if ( DFNetwork.GetInstance ( ) != null ) {
+					DFNetwork.GetInstance ( ) .SetReady ( );
+				}
 				screen.bgmSource = screen.GetComponent<AudioSource>();
 				if ( screen.bgmSource == null ) {
 					screen.bgmSource = screen.gameObject.AddComponent<AudioSource>();
@@ -983,6 +985,9 @@ public partial class DFTitleScreen : JObject
 					else {
 						screen.LoginSns ( );
 					}
+				}
+				else if ( HiveBinder.init_arg != null ) {
+					HiveBinder.instance ( ) .retry_initialize ( );
 				}
 				else {
 					HiveBinder.instance ( );
@@ -1121,6 +1126,7 @@ public partial class DFTitleScreen : JObject
 				}
 				startTime = System.DateTime.Now;
 				frame = 0;
+				screen.SetForcedUpdate ( true );
 				screen.fadeTime = 0;
 				screen.fading = true;
 				deadline = startTime.AddSeconds ( EmbeddedResourceLoader.ste ( 202177 ) + EmbeddedResourceLoader.ste ( 202181 ) );

@@ -13,7 +13,7 @@ public class DFPartyHPMeter : JMeter
 
     JSlicedSprite sockets;
 
-    JDynamicText percent;
+    JDynamicText percentText;
     public override void OnInitialize()
     {
         base.OnInitialize();
@@ -22,7 +22,7 @@ public class DFPartyHPMeter : JMeter
         if(this.gradationLabel == null) this.gradationLabel = (JSlicedSprite)this.FindChild("gradation_label");
 
         this.sockets = (JSlicedSprite)this.FindChild("sockets");
-        this.percent = (JDynamicText)this.FindChild("percent");
+        this.percentText = (JDynamicText)this.FindChild("percent");
 
         if (this.FindChild("contentsContainer") != null)
         {
@@ -34,13 +34,40 @@ public class DFPartyHPMeter : JMeter
         }
     }
 
+    public virtual void SetMaxValue(float value) => SetValue(value);
+
+    public virtual Vector2 GetPivot() => GetScaledSize();
+
+    public virtual void percent(float value) => AnimateTo(value, 0f);
+
+    protected override void ApplyValue(float value)
+    {
+        this.currentHp = (int)value;
+        this.maxHp = (int)this.GetMaxValue();
+        float ratio = this.maxHp > 0 ? Mathf.Clamp01(value / this.maxHp) : 0f;
+        if (this.gradationLabel) this.gradationLabel.cachedTransform.localScale = new Vector3(ratio, 1f, 1f);
+        if (this.percentText && this.mIsMeterEnable)
+        {
+            if (this.use_percentage_) this.percentText.SetText((int)(ratio * 100f) + "%");
+            else if (this.no_denominator_) this.percentText.SetText(this.currentHp.ToString());
+            else this.percentText.SetText(this.currentHp + "/" + this.maxHp);
+        }
+        if (this.segments != null)
+        {
+            for (int i = 0; i < this.segments.Length; i += 1)
+            {
+                this.segments[i].SetVisible(ratio > (float)i / this.segments.Length);
+            }
+        }
+    }
+
     public virtual void SetColor(UnityEngine.Color argColor)
     {
         if(this.gradationLabel)this.gradationLabel.SetColor(argColor);
 
         this.sockets.SetColor(argColor);
 
-        if(this.percent)this.percent.SetBaseColor(argColor);
+        if(this.percentText)this.percentText.SetBaseColor(argColor);
 
         if (this.segments != null)
         {
@@ -65,13 +92,13 @@ public class DFPartyHPMeter : JMeter
 		this.mIsMeterEnable = true;
 
         this.sockets.SetVisible(true);
-        this.percent.SetVisible(true);
+        this.percentText.SetVisible(true);
     }
     public virtual void ApplyAltLayout()
     {
         this.mIsMeterEnable = false;
 
-        this.percent.SetVisible(false);
+        this.percentText.SetVisible(false);
         this.sockets.SetVisible(false);
     }
 

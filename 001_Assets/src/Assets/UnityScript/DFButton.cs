@@ -8,6 +8,11 @@ button_enabled_ = false;
 was_enabled_ = false;
 on_clicked_sprite_name_ = string.Empty;
 on_disabled_sprite_name_ = string.Empty;
+sprite_ = new JSlicedSprite[0];
+sprite2_ = new JSprite[0];
+asprite_ = new JAnimatedSprite[0];
+texts_ = new JDynamicText[0];
+bm_texts_ = new JText[0];
 }
 public JSlicedSprite[] sprite_;
 

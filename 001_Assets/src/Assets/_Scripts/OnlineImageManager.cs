@@ -77,6 +77,30 @@ public partial class OnlineImageManager : MonoBehaviour
 		)) ;
 	}
 
+	IEnumerator LoadTexture(string url, string path, Boo.Lang.ICallable callback)
+	{
+		yield return null ;
+		if (!string.IsNullOrEmpty(path) && File.Exists(path))
+		{
+			byte[] bytes = File.ReadAllBytes(path) ;
+			Texture2D texture = new Texture2D(2, 2) ;
+			if (texture.LoadImage(bytes))
+			{
+				if (image_list_.ContainsKey(url))
+				{
+					UnityEngine.Object.Destroy(image_list_[url].texture) ;
+					UnityEngine.Object.Destroy(image_list_[url]) ;
+				}
+				image_list_[url] = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f)) ;
+			}
+			else
+			{
+				Debug.LogWarning("Cannot decode image - " + url + " " + path) ;
+			}
+		}
+		if (callback != null) callback.Call(new object[0]) ;
+	}
+
 	public virtual Sprite GetSprite(string url)
 	{
 		if (!image_list_.ContainsKey(url)) return null ;

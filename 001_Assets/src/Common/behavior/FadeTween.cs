@@ -32,29 +32,30 @@ namespace Core {
 			is_loop_ = _bLoop;
 		}
 
+		// The callers hand it scales (e.g. GetScaleX() to a zoom): the target's uniform scale runs from -> to
+		// over the duration; with reverse it comes back (from -> to -> from), with loop it starts over.
 		public override void OnUpdate(float _ftime, float _dt) {
 			if (is_first_) {
 				is_first_ = false;
-				target.SetAlpha(fFrom_);
+				target.SetScale(fFrom_);
 			}
-			// With reverse, one cycle runs from -> to -> from (twice the duration).
 			float fCycle = is_reverse_ ? fDuration_ * 2 : fDuration_;
 			float fTime = _ftime;
 			if (is_loop_ && fCycle > 0)
 				fTime = _ftime % fCycle;
-			target.SetAlpha(GetAlphaAt(fTime));
+			target.SetScale(GetScaleAt(fTime));
 			if (!is_loop_ && !(_ftime < fCycle))
 				Complete();
 		}
 
 		protected override void OnFinish() {
-			target.SetAlpha(is_reverse_ ? fFrom_ : fTo_);
+			target.SetScale(is_reverse_ ? fFrom_ : fTo_);
 		}
 
-		float GetAlphaAt(float _fTime) {
+		float GetScaleAt(float _fTime) {
 			if (is_reverse_ && _fTime > fDuration_)
-				return UnityEngine.Mathf.Lerp(fTo_, fFrom_, Progress(_fTime - fDuration_, fDuration_));
-			return UnityEngine.Mathf.Lerp(fFrom_, fTo_, Progress(_fTime, fDuration_));
+				return Mathf.Lerp(fTo_, fFrom_, Progress(_fTime - fDuration_, fDuration_));
+			return Mathf.Lerp(fFrom_, fTo_, Progress(_fTime, fDuration_));
 		}
 	}
 }

@@ -12,26 +12,25 @@ namespace Core {
 			fDuration_ = _fDuration;
 		}
 
-		JAnimatedSprite sprite_;
+		int nTicks_;
+		float fStartRotation_;
 
-		// The target's animation plays from frame nFrame_ for the duration, then stops there.
 		protected override void OnAttach() {
-			sprite_ = target as JAnimatedSprite;
-			if (sprite_ != null)
-				sprite_.Play(nFrame_);
+			nTicks_ = 0;
+			fStartRotation_ = target.GetRotation();
 		}
 
+		// A stepped spin (the callers set it where no fixed z rotation is wanted): every nFrame_ frames the
+		// target turns by fDuration_ degrees, until the effect ends; finishing puts its rotation back.
 		public override void OnUpdate(float _ftime, float _dt) {
-			if (_ftime < fDuration_)
+			nTicks_ += 1;
+			if (nFrame_ > 1 && nTicks_ % nFrame_ != 0)
 				return;
-			if (sprite_ != null)
-				sprite_.Stop();
-			Complete();
+			target.SetRotation(target.GetRotation() + fDuration_);
 		}
 
 		protected override void OnFinish() {
-			if (sprite_ != null)
-				sprite_.Stop();
+			target.SetRotation(fStartRotation_);
 		}
 	}
 }

@@ -18,12 +18,18 @@ namespace Core {
 			vStart_ = target.offset3;
 		}
 
-		// A bump: the offset rises by the distance and comes back over the duration.
+		// A shake of the target's offset around where it stood, fDistance_ pixels at first and dying out
+		// over the duration (the callers shake harder for bigger hits); it ends where it started.
 		public override void OnUpdate(float _ftime, float _dt) {
 			float fProgress = Progress(_ftime, fDuration_);
-			target.SetOffset(new Vector2(vStart_.x, vStart_.y + fDistance_ * Mathf.Sin(fProgress * Mathf.PI)));
-			if (!(fProgress < 1))
+			if (!(fProgress < 1)) {
+				target.SetOffset(vStart_);
 				Complete();
+				return;
+			}
+			float fAmplitude = fDistance_ * (1 - fProgress);
+			float fPhase = _ftime * Mathf.PI * 2;
+			target.SetOffset(new Vector2(vStart_.x + fAmplitude * Mathf.Sin(fPhase * 23), vStart_.y + fAmplitude * Mathf.Cos(fPhase * 17)));
 		}
 
 		protected override void OnFinish() {

@@ -18,21 +18,20 @@ namespace Core {
 			fRate_ = _fRate;
 		}
 
-		// After the delay, the rotation runs from -> to over the duration, eased by the rate (progress ^ rate).
+		// The callers hand it alphas (GetAlpha() to 0 to hide a button): after the delay, the target's alpha
+		// runs from -> to over the duration, eased by the rate (progress ^ rate).
 		public override void OnUpdate(float _ftime, float _dt) {
-			if (_ftime < fDelay_) {
-				target.SetRotation(fFrom_);
+			if (_ftime < fDelay_)
 				return;
-			}
 			float fProgress = Progress(_ftime - fDelay_, fDuration_);
 			float fEased = fRate_ > 0 ? Mathf.Pow(fProgress, fRate_) : fProgress;
-			target.SetRotation(Mathf.Lerp(fFrom_, fTo_, fEased));
+			target.SetAlpha(Mathf.Lerp(fFrom_, fTo_, fEased));
 			if (!(fProgress < 1))
 				Complete();
 		}
 
 		protected override void OnFinish() {
-			target.SetRotation(fTo_);
+			target.SetAlpha(fTo_);
 		}
 	}
 }

@@ -22,23 +22,21 @@ namespace Core {
 			first_time = _bFirstTime;
 		}
 
-		// scale = intercept + A * sin(2 pi t / period); first_time: one period only, ending at the intercept.
+		// The callers hand it (alpha from, alpha to, duration), e.g. (GetAlpha(), 0, FADE_OUT_DURATION): the
+		// target's alpha runs from fA_ to fPeriod_ over fIntercept_ seconds; first_time sets fA_ at once.
 		public override void OnUpdate(float _ftime, float _dt) {
-			if (!(fPeriod_ > 0)) {
-				target.SetScale(fIntercept_);
-				Complete();
-				return;
+			if (first_time) {
+				first_time = false;
+				target.SetAlpha(fA_);
 			}
-			if (first_time && !(_ftime < fPeriod_)) {
-				target.SetScale(fIntercept_);
+			float fProgress = Progress(_ftime, fIntercept_);
+			target.SetAlpha(Mathf.Lerp(fA_, fPeriod_, fProgress));
+			if (!(fProgress < 1))
 				Complete();
-				return;
-			}
-			target.SetScale(fIntercept_ + fA_ * Mathf.Sin(_ftime / fPeriod_ * Mathf.PI * 2));
 		}
 
 		protected override void OnFinish() {
-			target.SetScale(fIntercept_);
+			target.SetAlpha(fPeriod_);
 		}
 	}
 }

@@ -63,9 +63,9 @@ namespace Core {
 		public virtual void __ne52d9c508c502347344d8c07() {
 			if (is_done_)
 				return;
+			is_done_ = true;
 			if (activate_ && target != null)
 				OnFinish();
-			is_done_ = true;
 		}
 
 		// Detach: the effect leaves its target (JObject.RemoveEffect / ClearEffects).

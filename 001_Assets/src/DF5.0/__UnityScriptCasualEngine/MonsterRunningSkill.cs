@@ -123,6 +123,22 @@ public class DFMonsterRunningSkill : JObject
 		return new DFMonsterRunningSkill.TimedRoutine(level, castTime, this).GetEnumerator();
 	}
 
+	private void SetEmitting(bool on)
+	{
+		if (coreEmitter != null)
+		{
+			coreEmitter.emit = on;
+		}
+		if (trailEmitter != null)
+		{
+			trailEmitter.emit = on;
+		}
+		if (elementEmitter != null)
+		{
+			elementEmitter.emit = on;
+		}
+	}
+
 	private void ReleaseParticles()
 	{
 		coreEmitter = null;
@@ -249,6 +265,69 @@ public class DFMonsterRunningSkill : JObject
 				Level = level;
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Step = Owner.NextTickId();
+				Info = Owner.monster.GetMonsterData().GetConfig();
+				Name = Info.__ne52d9c508c502347344d8c07();
+				Origin = ((JObject)Owner.monster).GetScreenPosition();
+				Points = new List<Vector2>();
+				Indices = new List<int>();
+				for (int i = 0; Targets != null && i < Targets.Length; i += 1)
+				{
+					if (Targets[i] == null || !((JObject)Targets[i]).IsActiveAndVisible())
+					{
+						continue;
+					}
+					Points.Add(((JObject)Targets[i]).GetScreenPosition());
+					Indices.Add(i);
+				}
+				Count = Points.Count;
+				if (Count == 0 || Owner.effectObject == null)
+				{
+					return YieldDefault(1);
+				}
+				Owner.effectObject.SetActive(true);
+				Owner.SetEmitting(true);
+				Speed = 600f;
+				Index = 0;
+			nextTarget:
+				if (Index < Count)
+				{
+					Duration = Mathf.Max(0.1f, (Points[Index] - Origin).magnitude / Speed);
+					Elapsed = 0f;
+					goto move;
+				}
+				Owner.SetEmitting(false);
+				return Yield(3, Owner.StartCoroutine(Owner.TimedEffect(Level, 0.5f)));
+			move:
+				Position = Vector2.Lerp(Origin, Points[Index], Mathf.Min(1f, Elapsed / Duration));
+				Owner.effectObject.transform.position = new Vector3(Position.x, Position.y, Owner.effectObject.transform.position.z);
+				if (Elapsed < Duration)
+				{
+					return Yield(2, null);
+				}
+				Owner.StartCoroutine(Owner.TargetEffect(Level, 0f, Targets[Indices[Index]]));
+				Origin = Points[Index];
+				Index += 1;
+				goto nextTarget;
+			resume2:
+				if (Owner.IsBeforeTickLimit(Step))
+				{
+					return YieldDefault(1);
+				}
+				Elapsed += Time.deltaTime;
+				goto move;
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -287,6 +366,27 @@ public class DFMonsterRunningSkill : JObject
 				Id = id;
 				Delay = delay;
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Id = Owner.NextTickId();
+				return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, Delay)));
+			resume2:
+				if (!Owner.IsBeforeTickLimit(Id))
+				{
+					Owner.SetEmitting(false);
+					if (Owner.effectObject != null)
+					{
+						Owner.effectObject.SetActive(false);
+					}
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -332,6 +432,46 @@ public class DFMonsterRunningSkill : JObject
 			{
 				Level = level;
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Step = Owner.NextTickId();
+				Info = Owner.monster.GetMonsterData().GetConfig();
+				Name = Info.__ne52d9c508c502347344d8c07();
+				Speed = 0.15f;
+				Duration = 0.5f;
+				Owner.StartCoroutine(Owner.monster.FlashRoutine());
+				Index = 0;
+			next:
+				if (Index < Owner.boardMaster.GetAliveCharacters().Length)
+				{
+					DFBoardCharacter character = Owner.boardMaster.GetAliveCharacters()[Index];
+					character.PlayHitEffect(Name);
+					character.StopRunningSkill();
+					Index += 1;
+					return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, Speed)));
+				}
+				return Yield(3, Owner.StartCoroutine(Owner.CreateStepSequence(0, Duration)));
+			resume2:
+				if (Owner.IsBeforeTickLimit(Step))
+				{
+					return YieldDefault(1);
+				}
+				goto next;
+			resume3:
+				DFBoardCharacter[] characters = Owner.boardMaster.GetAliveCharacters();
+				for (int i = 0; i < characters.Length; i += 1)
+				{
+					characters[i].StopHitEffect();
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -396,6 +536,57 @@ public class DFMonsterRunningSkill : JObject
 				Level = level;
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Step = Owner.NextTickId();
+				Info = Owner.monster.GetMonsterData().GetConfig();
+				Name = Info.__ne52d9c508c502347344d8c07();
+				Projectile = Owner.boardMaster.GetProjectileController();
+				Start = ((JObject)Owner.monster).GetScreenPosition();
+				Speed = 400f;
+				Radius = 8f;
+				Duration = 0f;
+				for (Index = 0; Targets != null && Index < Targets.Length; Index += 1)
+				{
+					if (Targets[Index] == null)
+					{
+						continue;
+					}
+					End = ((JObject)Targets[Index]).GetScreenPosition();
+					float travel = Mathf.Max(0.1f, (End - Start).magnitude / Speed);
+					float delay = Index * 0.1f;
+					Projectile.LaunchProjectile(Start, Targets[Index], delay, Name, travel);
+					Owner.StartCoroutine(Owner.TargetEffect(Level, delay + travel, Targets[Index]));
+					Duration = Mathf.Max(Duration, delay + travel);
+				}
+				Elapsed = 0f;
+			shake:
+				if (Elapsed < Duration)
+				{
+					Angle = Elapsed * 40f;
+					((JObject)Owner.monster).SetOffset(new Vector2(Mathf.Sin(Angle) * Radius * (1f - Elapsed / Duration), 0f));
+					return Yield(2, null);
+				}
+				((JObject)Owner.monster).SetOffset(Vector2.zero);
+				return Yield(3, Owner.StartCoroutine(Owner.CreateStepSequence(0, 0.1f)));
+			resume2:
+				if (Owner.IsBeforeTickLimit(Step))
+				{
+					((JObject)Owner.monster).SetOffset(Vector2.zero);
+					return YieldDefault(1);
+				}
+				Elapsed += Time.deltaTime;
+				goto shake;
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -449,6 +640,36 @@ public class DFMonsterRunningSkill : JObject
 				Target = target;
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Delay > 0f)
+				{
+					return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, Delay)));
+				}
+			resume2:
+				if (Target == null || Target.IsReady())
+				{
+					return YieldDefault(1);
+				}
+				Info = Owner.monster.GetMonsterData().GetConfig();
+				Name = Info.__ne52d9c508c502347344d8c07();
+				Order = new int[1];
+				Order[0] = Mathf.Max(1, (int)(Info.GetFirstValue() * Mathf.Max(1, Id)));
+				Counts = null;
+				if (Name != null)
+				{
+					Counts = new Dictionary<string, int>();
+					Counts[Name] = Order[0];
+				}
+				Target.Apply(Order, false, Name, Counts);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -493,6 +714,22 @@ public class DFMonsterRunningSkill : JObject
 				Context = context;
 				Level = level;
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Owner.runRoutine == null)
+				{
+					return YieldDefault(1);
+				}
+				return Yield(2, Owner.StartCoroutine(Owner.runRoutine(Targets, Context, Level)));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}

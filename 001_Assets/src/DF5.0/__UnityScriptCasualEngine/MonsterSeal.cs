@@ -25,6 +25,8 @@ public class DFMonsterSeal : JObject
 		}
 	}
 
+	public virtual void __n0a1e590be279f21d8acc2300() => Refresh();
+
 	public virtual void Refresh()
 	{
 		tk2dSpriteCollectionData tk2dSpriteCollectionData2 = SpriteCache.pub().__ne7cf46a078fed4fafd0b5e3a();

@@ -172,6 +172,8 @@ public class DFMonsterSoul : DFButton2
 		lockSprite.SetVisible(EmbeddedResourceLoader.bxn(142304) != 0);
 	}
 
+	public virtual void __n2547229950bffa02f70e91b2(int count, int piece) => set_tier_count(count, piece);
+
 	public virtual void set_tier_count(int count, int piece)
 	{
 		JDynamicText jDynamicText = (JDynamicText)FindChild(SecondaryResourceLoader.bxs(9791));

@@ -604,4 +604,125 @@ public class DFEventControllerActions : JObject
             }
         }
     }
+    public virtual float GetDuration(int index)
+    {
+        return GetDelay(index) + GetNextDelayTime(index);
+    }
+
+    // Plays the script lines of one object's action at a step ("command|arg|..." per line), waiting where a line says so.
+    public virtual System.Collections.IEnumerator PlayActions(int index, string objectName, string actionName, bool waitDelay)
+    {
+        if (_actions == null)
+        {
+            initActions();
+        }
+        List<string> lines = null;
+        if (HasAction(index, objectName, actionName))
+        {
+            lines = _actions[index][objectName][actionName];
+        }
+        return new PlayActionsGenerator(index, objectName, lines, waitDelay, this).GetEnumerator();
+    }
+
+    // Runs one line; returns the seconds to wait before the next one.
+    private float RunActionLine(string objectName, string line)
+    {
+        string[] behaviors = line.Trim().Split(new char[] { '|' });
+        string command = behaviors[0];
+        float wait = 0f;
+        if (command == "wait") wait = DefaultOptions.ParseFloat(behaviors[1]);
+        else if (command == "fadeInCharacter") fadeInCharacter(getVec4(behaviors[1]), DefaultOptions.ParseFloat(behaviors[2]), behaviors.Length > 3 && behaviors[3] == "true");
+        else if (command == "setCharacterVisible") setCharacterVisible(behaviors[1] == "true");
+        else if (command == "playCharacterAnimation") playCharacterAnimation(behaviors[1]);
+        else if (command == "playCharacterHitEffect") playCharacterHitEffect(behaviors[1]);
+        else if (command == "continueCharacterHitEffect") continueCharacterHitEffect();
+        else if (command == "startCharacterHopping") startCharacterHopping();
+        else if (command == "fadeOutMusicLater") fadeOutMusicLater(DefaultOptions.ParseFloat(behaviors[1]), DefaultOptions.ParseFloat(behaviors[2]));
+        else if (command == "fadeOutLayerLater") fadeOutLayerLater(DefaultOptions.ParseFloat(behaviors[1]), DefaultOptions.ParseFloat(behaviors[2]));
+        else if (command == "showEnemy") showEnemy();
+        else if (command == "restoreCharacters") restoreCharacters();
+        else if (command == "enemyMoveTo") enemyMoveTo(DefaultOptions.ParseInt(behaviors[1]), behaviors[2], behaviors.Length > 3 && behaviors[3] == "true");
+        else if (command == "centerCharacter") _centerCharacter(getVec4(behaviors[1]), DefaultOptions.ParseFloat(behaviors[2]), DefaultOptions.ParseFloat(behaviors[3]), behaviors.Length > 4 && behaviors[4] == "true");
+        else if (command == "camera")
+        {
+            JObject owner = getOwner(objectName);
+            if (owner != null) cameraAction(owner, behaviors);
+        }
+        else if (command == "SOUND") DFAudioPlayer.GetInstance().PlaySfx(behaviors[1]);
+        return wait;
+    }
+
+    [Serializable]
+    internal sealed class PlayActionsGenerator : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal int index;
+        internal string objectName;
+        internal List<string> lines;
+        internal bool waitDelay;
+        internal DFEventControllerActions owner;
+
+        public PlayActionsGenerator(int index, string objectName, List<string> lines, bool waitDelay, DFEventControllerActions owner)
+        {
+            this.index = index;
+            this.objectName = objectName;
+            this.lines = lines;
+            this.waitDelay = waitDelay;
+            this.owner = owner;
+        }
+
+        public override IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new PlayActionsEnumerator(this);
+        }
+
+        [Serializable]
+        internal sealed class PlayActionsEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal PlayActionsGenerator args;
+            internal int line;
+            internal float wait;
+
+            public PlayActionsEnumerator(PlayActionsGenerator args)
+            {
+                this.args = args;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 1: return false;
+                }
+                if (args.lines == null)
+                {
+                    return YieldDefault(1);
+                }
+                if (args.waitDelay && args.owner.GetDelay(args.index) > 0f)
+                {
+                    return Yield(2, args.owner.StartCoroutine(args.owner.CreateStepSequence(0, args.owner.GetDelay(args.index))));
+                }
+            resume2:
+                line = 0;
+            resume3:
+                while (line < args.lines.Count)
+                {
+                    wait = args.owner.RunActionLine(args.objectName, args.lines[line]);
+                    line++;
+                    if (wait > 0f)
+                    {
+                        return Yield(3, args.owner.StartCoroutine(args.owner.CreateStepSequence(0, wait)));
+                    }
+                }
+                if (args.waitDelay && args.owner.GetNextDelayTime(args.index) > 0f)
+                {
+                    return Yield(4, args.owner.StartCoroutine(args.owner.CreateStepSequence(0, args.owner.GetNextDelayTime(args.index))));
+                }
+            resume4:
+                return YieldDefault(1);
+            }
+        }
+    }
 }

@@ -766,6 +766,19 @@ public partial class DFChampionRoadPanel : JObject {
 		}
 	}
 
+	// the road after a mode was chosen: the answer becomes the road's data, then the road fades in
+	System.Collections.IEnumerator PlayRoadResult(Dictionary<string,object> _needle){
+		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		__na81af496817fc09139a62d0a(_needle);
+		wRoadUI.ClearEffects();
+		wRoadUI.SetAlpha(0f);
+		wRoadUI.AddEffect((TweenBase)new ScaleTween(0f, 1f, 0.3f));
+		yield return new WaitForSeconds(0.3f);
+		if(playerListList != null && toLoadIndex < playerListList.Count)
+			ShowStageInfo(toLoadIndex);
+		RefreshButtons();
+	}
+
 	void OnErrorDismissed(){
 		DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
 		ShowRoadMenu(firstLoading);

@@ -74,6 +74,157 @@ namespace Core
             _mIsPreparedForDisplay = false;
             _mCurrentStepCleared = (ObscuredBool) false;
         }
+
+        // ---- a stage run (or a story event): its chapter, mode, waves of monsters and what the server sent ----
+        private string Ctx(string key) { object v; return _mGameContext != null && _mGameContext.TryGetValue(key, out v) && v != null ? Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture) : null; }
+
+        private int CtxInt(string key) { object v; return _mGameContext != null && _mGameContext.TryGetValue(key, out v) ? DefaultOptions.ToInt(v) : 0; }
+
+        private bool CtxBool(string key) { object v; return _mGameContext != null && _mGameContext.TryGetValue(key, out v) && DefaultOptions.ToBool(v); }
+
+        public ChapterData __n36a9e7f1c95b82ffb99743e0() { return _mGame; }
+
+        public string GetStepType() { return _mKind; }
+
+        public string __nffe679bb831c95b67dc17819() { return _mKind; }
+
+        public string __nef6cbd2161eaea7943ce8693() { return _mKind; }
+
+        public string __n01ba4719c80b6fe911b091a7() { return Ctx("subKind"); }
+
+        public bool __n4bf5122f344554c53bde2ebb() { return _mKind == "tutorial"; }
+
+        public void SetSolo(bool solo) { _mGameContext["solo"] = solo; }
+
+        public bool IsSolo() { return CtxBool("solo"); }
+
+        // ids: the run's code, its stage index and the stage's id
+        public string __n2f0fd1e89b8de1d57292742e() { return _mOidString; }
+
+        public int __n58f7b0780592032e4d8602a3() { return _mQuestSchemeID; }
+
+        public int GetStepIndex() { return _mQuestSchemeID; }
+
+        public int __ne77b9a9ae9e30b0dbdb6f510() { return _mQuestSchemeID; }
+
+        public int __n7cb7c4547cf2653590d7a9ac()
+        {
+            if (_mGameContext != null && _mGameContext.ContainsKey("stageId")) return CtxInt("stageId");
+            return _mGame == null ? _mQuestSchemeID : _mGame.GetStageId(_mQuestSchemeID, _mKind);
+        }
+
+        // the story event's script line: its target, phase, action and names
+        public string GetStepTarget() { return Ctx("target"); }
+
+        public int GetStepPhase() { return CtxInt("phase"); }
+
+        public int __nab897fbdedfa502b2d839b6a() { return CtxInt("state"); }
+
+        public string GetActionName() { return Ctx("action"); }
+
+        public string GetAnimationName() { return Ctx("animation"); }
+
+        public string __n084fed08b978af4d7d196a74() { return Ctx("common"); }
+
+        public string __n68aa2e2ee5dff96e3355e6c7() { return Ctx("name") ?? _mOidString; }
+
+        public string GetName() { return __n68aa2e2ee5dff96e3355e6c7(); }
+
+        public string __n4d7b3ef7300acf70c892d832() { return Ctx("event"); }
+
+        // the board: its field, label and markers
+        public string __nbd4fc42a21f1f860a1030e6e() { return Ctx("field") ?? (_mGame == null ? null : _mGame.GetCode()); }
+
+        public string __ndc0e9c3658a1a3ed1ec94274() { return Ctx("layout") ?? __nbd4fc42a21f1f860a1030e6e(); }
+
+        public string __n57919815ac602d27936064c4() { return Ctx("label"); }
+
+        public float __ncf9727309c457cc9ea76b82f() { object v; return _mGameContext.TryGetValue("labelScale", out v) ? DefaultOptions.ToFloat(v) : 1f; }
+
+        public int __nf0d945d170deefb36bf8b325() { return CtxInt("markers1"); }
+
+        public int __n7bbf3d30ce40a6175e078d7e() { return CtxInt("markers2"); }
+
+        // the waves: the one being fought, how many there are, their monsters
+        public int __n9d1e0e2d9459d06523ad13e2() { return _mStepOn; }
+
+        public int __n2e79bce0ab075da3ea0aaa8a() { return _mStepOn; }
+
+        public int __n67586e98fad27da0b9968bc0() { return _mQuestSteps.Count; }
+
+        public int __n452ba1ddef80246c48be7690() { return _mQuestSteps.Count; }
+
+        // the wave being fought, counted from one
+        public int __n4a64a107f0cb32536e5bce6c() { return _mStepOn + 1; }
+
+        public StepTrigger[] __n1fe99f1f78a1d73ef3e7a6f9() { return _mStepOn >= 0 && _mStepOn < _mQuestSteps.Count ? _mQuestSteps[_mStepOn] : new StepTrigger[0]; }
+
+        public StepTrigger[] NextWave()
+        {
+            if (_mStepOn + 1 >= _mQuestSteps.Count) return null;
+            _mStepOn++;
+            return _mQuestSteps[_mStepOn];
+        }
+
+        public void ClearWave(bool success)
+        {
+            if (_mStepOn >= 0 && _mStepOn < _mStepClearedWithSuccess.Count) _mStepClearedWithSuccess[_mStepOn] = success;
+            _mStepsClearedInThisUpdateIndices.Add(_mStepOn);
+            _mCurrentStepCleared = (ObscuredBool)success;
+        }
+
+        public int __nc24025b9242182ff1ca35ba5() { int count = 0; for (int i = 0; i < _mQuestSteps.Count; i++) count += _mQuestSteps[i].Length; return count; }
+
+        public string[] __necb43e37e6d9a1fe4ea61cb8()
+        {
+            List<string> ids = new List<string>();
+            for (int w = 0; w < _mQuestSteps.Count; w++)
+                for (int m = 0; m < _mQuestSteps[w].Length; m++)
+                {
+                    LevelConfig config = _mQuestSteps[w][m].GetConfig();
+                    if (config != null && !ids.Contains(config.GetName())) ids.Add(config.GetName());
+                }
+            return ids.ToArray();
+        }
+
+        public int __n681952bf0a0f7ca811b5e07c() { return CtxInt("results"); }
+
+        // flags of the run
+        public bool __ne52d9c508c502347344d8c07() { return CtxBool("hard"); }
+
+        public bool __nf299791cddd3d6664f667084() { return CtxBool("seasonal"); }
+
+        public bool __nbeead77994cf573341ec17b5() { return CtxBool("retry"); }
+
+        public bool __ne422890f83df8359158dde7b() { return CtxBool("loot"); }
+
+        public bool __n5df7504bc193ee4c3deadede() { return CtxBool("boss"); }
+
+        public bool __n77adfc95029e73b173f60e55() { return !PlayerProgress.mbt().IsStageCleared(__n7cb7c4547cf2653590d7a9ac()); }
+
+        public void __n2b4c342f5433ebe591a1da77(bool prepared) { _mIsPreparedForDisplay = prepared; }
+
+        // what the server sent with the run: everything, the party, the rewards
+        public Dictionary<string, object> __n7c755af07bf07d49e6e2361b() { return _mGameContext; }
+
+        public object __n080b7f877def42fe90731289() { object v; return _mGameContext.TryGetValue("party", out v) ? v : null; }
+
+        public Dictionary<string, object> __na5b4ea356459799e7a686f0e() { object v; return _mGameContext.TryGetValue("rewards", out v) ? v as Dictionary<string, object> : null; }
+
+        public TutorialTrack __n8f11b05da785e43e713d0377()
+        {
+            if (_mImplicitFetcher == null)
+            {
+                Dictionary<string, object> party = __n080b7f877def42fe90731289() as Dictionary<string, object>;
+                if (party != null) _mImplicitFetcher = DataManager.fej().__n8f11b05da785e43e713d0377(party);
+            }
+            return _mImplicitFetcher;
+        }
+
+        // the champion road's points and time
+        public void __n07589b8f4ca8f3637634d614(int points) { _mGameContext["points"] = points; }
+
+        public void __n83891d7fe85c33e52c8b4e58(string time) { _mGameContext["time"] = time; }
     }
 
     [Serializable]
@@ -109,6 +260,135 @@ namespace Core
             __nc555eab45d08845ae9f10d45(entries);
             _mRandomQuestPoolCreationTime = DateTime.Now.AddSeconds(lifetimeSeconds);
         }
+
+        // ---- a raid (or an invasion, a record box): its entries, its group of stages and its clock ----
+        private Dictionary<string, object>[] _mEntries;
+
+        private Dictionary<string, object> _mData = new Dictionary<string, object>();
+
+        // the raid's entries: one participant each (unit key, battle ids, level, damage, lost)
+        private void __nc555eab45d08845ae9f10d45(Dictionary<string, object>[] entries)
+        {
+            _mEntries = entries ?? new Dictionary<string, object>[0];
+            _mPrototypeEntries = new List<ChoiceRecord>();
+            int total = 0;
+            for (int i = 0; i < _mEntries.Length; i++)
+            {
+                Dictionary<string, object> entry = _mEntries[i];
+                if (entry == null) continue;
+                int[] battles = DefaultOptions.stm(DefaultOptions.Get(entry, "btl"));
+                string[] ids = Array.ConvertAll(battles, b => b.ToString());
+                int damage = DefaultOptions.ToInt(DefaultOptions.Get(entry, "btl_mpl"));
+                _mPrototypeEntries.Add(new ChoiceRecord(DefaultOptions.ToStr(entry, "endless"), ids, damage, DefaultOptions.ToInt(DefaultOptions.Get(entry, "upgrade")),
+                    DefaultOptions.ToInt(DefaultOptions.Get(entry, "btl_lpl")), DefaultOptions.ToBool(DefaultOptions.Get(entry, "lost"))));
+                total += damage;
+            }
+            _mTotalPrototypes = _mPrototypeEntries.Count;
+            _mTotalActivationProbability = (ObscuredInt)total;
+            _mCurrentPoolSize = (ObscuredInt)_mPrototypeEntries.Count;
+        }
+
+        private int DataInt(string key) { return DefaultOptions.ToInt(DefaultOptions.Get(_mData, key)); }
+
+        public List<ChoiceRecord> getDatas() { return _mPrototypeEntries; }
+
+        public StageGroup getStageGroup() { return _mParentGame; }
+
+        public string __nffe679bb831c95b67dc17819() { return _mParentGame == null ? null : _mParentGame.GetId(); }
+
+        public string getLobby() { return __nffe679bb831c95b67dc17819(); }
+
+        public string getIconKey() { return __nffe679bb831c95b67dc17819(); }
+
+        public string __ndbc1b4c900ffe48d575b5da5() { return _mID ?? __nffe679bb831c95b67dc17819(); }
+
+        public string __n01ba4719c80b6fe911b091a7() { return DefaultOptions.ToStr(_mData, "animation") ?? __nffe679bb831c95b67dc17819(); }
+
+        public int __n9652595f37edd08c51dfa265() { return _mQuestPoolSize; }
+
+        // the monsters of the first board of the raid
+        public StepTrigger[] __n4d7b3ef7300acf70c892d832()
+        {
+            List<StepTrigger> monsters = new List<StepTrigger>();
+            for (int i = 0; i < _mPrototypeEntries.Count; i++)
+            {
+                LevelConfig level = DataManager.fej().GetLevel(_mPrototypeEntries[i].getLeaderName());
+                if (level != null) monsters.Add(new StepTrigger(level, i, _mPrototypeEntries[i].getLv(), 0));
+            }
+            return monsters.ToArray();
+        }
+
+        // the raid boss: its hit points over the boards
+        public int getMaxHP() { return (int)_mTotalActivationProbability + DataInt("damageDealt"); }
+
+        public int getHP() { return Math.Max(0, getMaxHP() - DataInt("damageDealt")); }
+
+        public int getTiers() { return Math.Max(1, _mQuestPoolSize); }
+
+        public int getCurrentBoard() { return DataInt("board") + 1; }
+
+        public int getBoardHP() { return Math.Max(1, _mQuestPoolSize - DataInt("board")); }
+
+        public int getBoardByLobby(int level) { return _mPrototypeEntries.FindAll(e => e.getLv() <= level).Count; }
+
+        public int getRaidRequiredLv() { int lv = int.MaxValue; for (int i = 0; i < _mPrototypeEntries.Count; i++) lv = Math.Min(lv, _mPrototypeEntries[i].getLv()); return lv == int.MaxValue ? 0 : lv; }
+
+        public DateTime getRaidOpenTime() { return _mRandomQuestPoolCreationTime; }
+
+        public DateTime GetEndTime() { return _mRandomQuestPoolCreationTime; }
+
+        public bool IsExpired() { return DateTime.Now >= _mRandomQuestPoolCreationTime; }
+
+        public bool canRaid() { return !IsExpired() && getRemainingRaidsToday() > 0; }
+
+        public int getRemainingRaidsToday() { return Math.Max(0, _mQuestPoolSize - _mActiveQuestsOfThisPoolCount); }
+
+        public bool isCurrentHeroDarkTeamAffiliated() { return DefaultOptions.ToBool(DefaultOptions.Get(_mData, "dark")); }
+
+        public int getRewardTierDeckId(int slot) { return slot < _mPrototypeEntries.Count ? DefaultOptions.ToInt(_mPrototypeEntries[slot].getSupportCellList().Length > 0 ? _mPrototypeEntries[slot].getSupportCellList()[0] : "0") : 0; }
+
+        public ItemCell[] getDiaryDatas()
+        {
+            List<ItemCell[]> rewards = _mParentGame == null ? null : _mParentGame.GetRewards();
+            return rewards != null && rewards.Count > 0 ? rewards[0] : new ItemCell[0];
+        }
+
+        public void setTearNum(string value) { _mData["tear"] = value; }
+
+        // an invasion: whether it still stands
+        public bool __nef6cbd2161eaea7943ce8693() { return !IsExpired(); }
+
+        // a record box: uses, values by level, the code and slot it is sent back with
+        public string GetCode() { return _mID ?? __nffe679bb831c95b67dc17819(); }
+
+        public string GetImageId() { return __nffe679bb831c95b67dc17819(); }
+
+        public int GetSlot() { return _mQuestPoolSize; }
+
+        public int GetOption() { return DataInt("option"); }
+
+        public int GetUsedCount() { return _mActiveQuestsOfThisPoolCount; }
+
+        public int GetTotalCount() { return Math.Max(_mTotalPrototypes, _mQuestPoolSize); }
+
+        public int GetMaxCount() { return GetTotalCount(); }
+
+        public int GetBaseLevel() { return DataInt("baseLevel"); }
+
+        public int GetValueAt(int level) { return level >= 0 && level < _mPrototypeEntries.Count ? _mPrototypeEntries[level].getLv() : 0; }
+
+        public int GetCurrentValue() { return GetValueAt(GetBaseLevel() + GetUsedCount()); }
+
+        public void ApplyResults(Dictionary<string, object>[] results)
+        {
+            if (results == null) return;
+            _mActiveQuestsOfThisPoolCount += results.Length;
+            for (int i = 0; i < results.Length; i++)
+            {
+                if (results[i] == null) continue;
+                foreach (KeyValuePair<string, object> pair in results[i]) _mData[pair.Key] = pair.Value;
+            }
+        }
     }
 
     [Serializable]
@@ -136,6 +416,17 @@ namespace Core
             _mPlayerLevelRequirement = levelRequirement;
             _mCanCloneAtRuntime = canClone;
         }
+
+        // a raid participant: its unit, battles, level, best damage and whether it fell
+        public string getLeaderName() { return _mKind; }
+
+        public int getLv() { return _mPlayerLevelRequirement; }
+
+        public string getMaxDamage() { return ((int)_mActivationProbability).ToString(); }
+
+        public string[] getSupportCellList() { return _mIDs ?? new string[0]; }
+
+        public bool isLost() { return _mCanCloneAtRuntime; }
     }
 
     [Serializable]
@@ -238,6 +529,509 @@ namespace Core
             _mStepIndexOfSubQuestTargets = new Dictionary<string, int>();
             _mStepsCleared = new List<int>();
         }
+
+        // ---- a party (or a hero list): its members, its slot presets and its state in battle ----
+        private List<float> Hp { get { if (_mStepProgress == null) _mStepProgress = new List<float>(); return _mStepProgress; } }
+
+        private List<float> Sp { get { if (_mStepMaximumProgress == null) _mStepMaximumProgress = new List<float>(); return _mStepMaximumProgress; } }
+
+        private Dictionary<string, float> _mBuffTimes = new Dictionary<string, float>();
+
+        private Dictionary<string, float> _mBonuses = new Dictionary<string, float>();
+
+        private Dictionary<string, object> _mContext = new Dictionary<string, object>();
+
+        private bool[] _mSkillUsed;
+
+        private float _mSpeed = 1f;
+
+        private List<TutorialStep> Members { get { if (_mQuestSteps == null) _mQuestSteps = new List<TutorialStep>(); return _mQuestSteps; } }
+
+        public StepList GetSteps() { return new StepList(Members); }
+
+        public List<TutorialStep> getHeroes() { return Members; }
+
+        public List<TutorialStep> getAllQuests() { return Members; }
+
+        public List<TutorialStep> GetDefaultSteps() { return Members; }
+
+        public List<TutorialStep> __ne52d9c508c502347344d8c07() { return Members; }
+
+        public TutorialStep[] __n3dae53a9e8006ebb10e79532() { return Members.ToArray(); }
+
+        public TutorialStep[] getBoardCharacterArray() { return Members.ToArray(); }
+
+        public TutorialStep[] GetEntries() { return Members.ToArray(); }
+
+        public bool Contains(TutorialStep step) { return Members.Contains(step); }
+
+        public int __nf9b5224f2092c2aa2529e675(TutorialStep step) { return Members.IndexOf(step); }
+
+        public TutorialStep GetStepById(int id) { return Members.Find(m => m != null && m.getId() == id); }
+
+        public TutorialStep GetStep(int id) { return GetStepById(id); }
+
+        public TutorialStep findHero(int id) { return GetStepById(id); }
+
+        public TutorialStep getQuest(int id) { return GetStepById(id); }
+
+        public TutorialStep __n9d1e0e2d9459d06523ad13e2(int id) { return GetStepById(id); }
+
+        public List<int> ToIdList(List<TutorialStep> steps)
+        {
+            List<int> ids = new List<int>();
+            if (steps != null) for (int i = 0; i < steps.Count; i++) if (steps[i] != null) ids.Add(steps[i].getId());
+            return ids;
+        }
+
+        public List<int> GetStepIds(int count)
+        {
+            List<int> ids = ToIdList(Members);
+            return count > 0 && ids.Count > count ? ids.GetRange(0, count) : ids;
+        }
+
+        public List<int> getAllQuestIds(int guild) { return ToIdList(Members.FindAll(m => m != null && m.GetState() == guild)); }
+
+        // a member used up (fused away)
+        public void __nef6cbd2161eaea7943ce8693(TutorialStep step)
+        {
+            int index = Members.IndexOf(step);
+            if (index < 0) return;
+            Members.RemoveAt(index);
+            if (index < Hp.Count) Hp.RemoveAt(index);
+            if (index < Sp.Count) Sp.RemoveAt(index);
+            for (int s = 0; s < SlotOrders.Length; s++) SlotOrders[s].Remove(step.getId());
+        }
+
+        // a member placed in a preset
+        public bool __n8411fbeb6f7a0d0cba9595af(TutorialStep step)
+        {
+            if (step == null) return false;
+            for (int s = 0; s < SlotOrders.Length; s++) if (SlotOrders[s].Contains(step.getId())) return true;
+            return false;
+        }
+
+        // ---- the presets: a list of member ids per slot, one of them in use, and an order being edited ----
+        private List<int>[] SlotOrders
+        {
+            get
+            {
+                for (int s = 0; s < _mSubQuestFetcherStepOns.Length; s++) if (_mSubQuestFetcherStepOns[s] == null) _mSubQuestFetcherStepOns[s] = new List<int>();
+                return _mSubQuestFetcherStepOns;
+            }
+        }
+
+        private List<int> Slot(int slot) { return slot >= 0 && slot < SlotOrders.Length ? SlotOrders[slot] : new List<int>(); }
+
+        public List<int> GetSlotOrder(int slot) { return Slot(slot); }
+
+        public List<int> GetSavedOrder(int slot) { return new List<int>(Slot(slot)); }
+
+        public List<int> __nf299791cddd3d6664f667084(int slot) { return Slot(slot); }
+
+        public List<int> __n426e75c2b5c719ae46005abc(int slot) { return Slot(slot); }
+
+        public int __nab897fbdedfa502b2d839b6a(int slot) { return Slot(slot).Count; }
+
+        public bool __n25dfd29c09617dcc9852281c(int slot) { return Slot(slot).Count == 0; }
+
+        public void SetSlotOrder(int slot, int[] ids)
+        {
+            if (slot < 0 || slot >= SlotOrders.Length) return;
+            SlotOrders[slot] = new List<int>(ids ?? new int[0]);
+        }
+
+        public void SetSlotGroups(List<int>[] groups)
+        {
+            for (int s = 0; s < SlotOrders.Length && groups != null && s < groups.Length; s++) SlotOrders[s] = groups[s] == null ? new List<int>() : new List<int>(groups[s]);
+        }
+
+        public void __neb276f7a3082b165e4ebb968(object[] slots)
+        {
+            for (int s = 0; s < SlotOrders.Length && slots != null && s < slots.Length; s++) SlotOrders[s] = new List<int>(DefaultOptions.stm(slots[s]));
+        }
+
+        public List<int>[] GetSlotOrders()
+        {
+            List<int>[] copy = new List<int>[SlotOrders.Length];
+            for (int s = 0; s < copy.Length; s++) copy[s] = new List<int>(SlotOrders[s]);
+            return copy;
+        }
+
+        public void RestoreSlotOrders(List<int>[] backup) { SetSlotGroups(backup); }
+
+        public void SetCurrentSlot(int slot) { _mStepOn = slot; }
+
+        public void SetStartIndex(int slot) { _mStepOn = slot; }
+
+        public void __n9dcf97a184f32623d11a7312(int slot) { _mStepOn = slot; }
+
+        public void __n27c24fcb8474773e2af799d0(int slot) { _mStepOn = slot; }
+
+        public int __n21b307391d037faa2db9418c() { return _mStepOn; }
+
+        public TutorialStep GetSlotStep(int i, int slot)
+        {
+            List<int> order = Slot(slot);
+            return i >= 0 && i < order.Count ? GetStepById(order[i]) : null;
+        }
+
+        // the members of the slot in use (all of them when the slot is empty)
+        public TutorialStep[] GetActiveSteps()
+        {
+            List<int> order = Slot(_mStepOn);
+            if (order.Count == 0) return Members.ToArray();
+            List<TutorialStep> active = new List<TutorialStep>();
+            for (int i = 0; i < order.Count; i++) { TutorialStep m = GetStepById(order[i]); if (m != null) active.Add(m); }
+            return active.ToArray();
+        }
+
+        public List<int> GetEditOrder() { return new List<int>(_mStepsCleared); }
+
+        public void SetEditOrder(int[] ids) { _mStepsCleared = new List<int>(ids ?? new int[0]); }
+
+        public void RestoreEditOrder(List<int> ids) { _mStepsCleared = ids == null ? new List<int>() : new List<int>(ids); }
+
+        public void ApplyEditOrder()
+        {
+            List<TutorialStep> ordered = new List<TutorialStep>();
+            for (int i = 0; i < _mStepsCleared.Count; i++) { TutorialStep m = GetStepById(_mStepsCleared[i]); if (m != null) ordered.Add(m); }
+            for (int i = 0; i < Members.Count; i++) if (!ordered.Contains(Members[i])) ordered.Add(Members[i]);
+            _mQuestSteps = ordered;
+        }
+
+        public TutorialStep GetEditStep(int i) { return i >= 0 && i < _mStepsCleared.Count ? GetStepById(_mStepsCleared[i]) : null; }
+
+        public void SortBy(string key)
+        {
+            if (key == "level") Members.Sort((a, b) => b.GetLevel().CompareTo(a.GetLevel()));
+            else if (key == "grade") Members.Sort((a, b) => b.__n4d7b3ef7300acf70c892d832().CompareTo(a.__n4d7b3ef7300acf70c892d832()));
+            else if (key == "name") Members.Sort((a, b) => string.Compare(a.GetName(), b.GetName(), StringComparison.Ordinal));
+            else Members.Sort((a, b) => a.getId().CompareTo(b.getId()));
+        }
+
+        // ---- the party's figures (the account bar and the party panel) ----
+        public int GetLevel() { int level = 0; for (int i = 0; i < Members.Count; i++) level = Mathf.Max(level, Members[i].GetLevel()); return level; }
+
+        public int __n4a64a107f0cb32536e5bce6c() { return GetLevel(); }
+
+        public float GetLevelProgress() { return Members.Count == 0 ? 0f : Members[0].__n2f0fd1e89b8de1d57292742e(); }
+
+        public string GetName() { object name; return _mContext.TryGetValue("name", out name) ? name as string : (Members.Count > 0 ? Members[0].GetName() : string.Empty); }
+
+        public int GetRankIndex() { int best = 0; for (int i = 0; i < Members.Count; i++) best = Mathf.Max(best, Members[i].GetRarity()); return best; }
+
+        private float Sum(Func<TutorialStep, int> read) { float total = 0f; TutorialStep[] active = GetActiveSteps(); for (int i = 0; i < active.Length; i++) total += read(active[i]); return total; }
+
+        public float GetPid() { return Sum(m => m.__n7bbf3d30ce40a6175e078d7e()); }
+
+        public float GetSession() { return Sum(m => m.__n681952bf0a0f7ca811b5e07c()); }
+
+        public float GetBook() { return Sum(m => m.__necb43e37e6d9a1fe4ea61cb8()); }
+
+        public float GetTicket() { return Sum(m => m.__n07589b8f4ca8f3637634d614()); }
+
+        public float GetGame() { return Sum(m => m.__nf0d945d170deefb36bf8b325()); }
+
+        public float GetPack() { return Sum(m => m.__n2e79bce0ab075da3ea0aaa8a()); }
+
+        public float GetValue(string key) { return Sum(m => m.__naebd54197f941f2940dc67e5(key)); }
+
+        // ---- battle: hit points, skill points and skill charge of each member ----
+        private int MaxHp(int i) { return i >= 0 && i < Members.Count && Members[i] != null ? Members[i].maxHealth() : 0; }
+
+        private void EnsureState()
+        {
+            while (Hp.Count < Members.Count) Hp.Add(MaxHp(Hp.Count));
+            while (Sp.Count < Members.Count) Sp.Add(0f);
+            if (_mSkillUsed == null || _mSkillUsed.Length != Members.Count) _mSkillUsed = new bool[Members.Count];
+        }
+
+        public int __ne422890f83df8359158dde7b(int i) { return MaxHp(i); }
+
+        public int __n843c31b0edd6b40adaecd13c(int i) { EnsureState(); return i >= 0 && i < Hp.Count ? (int)Hp[i] : 0; }
+
+        public int GetMemberState(int i) { return __n843c31b0edd6b40adaecd13c(i); }
+
+        public int[] __necf588d27e7d26b5a05e4eef() { EnsureState(); int[] hp = new int[Hp.Count]; for (int i = 0; i < hp.Length; i++) hp[i] = (int)Hp[i]; return hp; }
+
+        public bool __n79c2a5503350b435a0038d95(int i) { return __n843c31b0edd6b40adaecd13c(i) <= 0f; }
+
+        public bool IsMemberDead(int i) { return __n79c2a5503350b435a0038d95(i); }
+
+        public bool IsSkipped(int i) { return __n79c2a5503350b435a0038d95(i); }
+
+        // everyone down
+        public bool __n92de4f26e58b78f2326b1093()
+        {
+            EnsureState();
+            for (int i = 0; i < Hp.Count; i++) if (Hp[i] > 0f) return false;
+            return Hp.Count > 0;
+        }
+
+        public float __nb9540e7f07b10cab6fdfd23c(int i) { EnsureState(); return i >= 0 && i < Sp.Count ? Sp[i] : 0f; }
+
+        public float __n77adfc95029e73b173f60e55(int i) { return __nb9540e7f07b10cab6fdfd23c(i); }
+
+        public bool __n02f4d0509942c6181f37f081(int i) { return __nb9540e7f07b10cab6fdfd23c(i) >= 100f; }
+
+        public bool __n9ddee67f21f22b7d7795f6f6(int i) { EnsureState(); return i >= 0 && i < _mSkillUsed.Length && _mSkillUsed[i]; }
+
+        public void UseSkill(int i) { EnsureState(); if (i >= 0 && i < Sp.Count) { Sp[i] = 0f; _mSkillUsed[i] = true; } }
+
+        public void AddSp(int i, float amount) { EnsureState(); if (i >= 0 && i < Sp.Count) Sp[i] = Mathf.Clamp(Sp[i] + amount * _mSpeed, 0f, 100f); }
+
+        // heals a member (a dead one comes back)
+        public void __n1fe99f1f78a1d73ef3e7a6f9(int i, int amount) { EnsureState(); if (i >= 0 && i < Hp.Count) Hp[i] = Mathf.Min(MaxHp(i), Hp[i] + amount); }
+
+        // hurts the member in front, or the given one
+        public void __n36137e914a7dc19b93434096(int amount) { __n36137e914a7dc19b93434096(amount, _mStepOn); }
+
+        public void __n36137e914a7dc19b93434096(int amount, int i) { EnsureState(); if (i >= 0 && i < Hp.Count) Hp[i] = Mathf.Max(0f, Hp[i] - amount * (1f - Bonus("defense"))); }
+
+        // the attack of a member
+        public int __nb78167cb0250ed250cfae441(int i) { return i >= 0 && i < Members.Count ? (int)(Members[i].__n7bbf3d30ce40a6175e078d7e() * (1f + Bonus("power"))) : 0; }
+
+        // applies a member's hits: the total dealt (split hits and elemental hits), and charges its skill
+        public int __nbe09b0ecdafb69ffca8464eb(int[] hits, Dictionary<string, int> elements, bool boss, int i, bool counts, bool finishing)
+        {
+            int total = 0;
+            if (hits != null) for (int h = 0; h < hits.Length; h++) total += hits[h];
+            if (elements != null) foreach (int value in elements.Values) total += value;
+            if (counts) AddSp(i, 10f + (boss ? 5f : 0f));
+            if (finishing) _mTotalBountyValue += total;
+            return total;
+        }
+
+        // heal and damage between members (source, amounts, target): what was applied
+        public int __n356b8eaab7a7e25e347266a8(int source, object amounts, int target)
+        {
+            int amount = DefaultOptions.stm(amounts).Length > 0 ? DefaultOptions.stm(amounts)[0] : DefaultOptions.ToInt(amounts);
+            amount = (int)(amount * (1f + Bonus("heal")));
+            __n1fe99f1f78a1d73ef3e7a6f9(target, amount);
+            return amount;
+        }
+
+        public int __n080b7f877def42fe90731289(int source, object amounts, int target)
+        {
+            int amount = DefaultOptions.stm(amounts).Length > 0 ? DefaultOptions.stm(amounts)[0] : DefaultOptions.ToInt(amounts);
+            __n36137e914a7dc19b93434096(amount, target);
+            return amount;
+        }
+
+        // drains a member's skill points (or fills them): true when it emptied
+        public bool __n87cf0485a965650b3ff1c6f5(float draining, int i)
+        {
+            AddSp(i, -draining);
+            return __nb9540e7f07b10cab6fdfd23c(i) <= 0f;
+        }
+
+        public int __n1e1c23afd51f18678fc3ecfe() { return _mStepOn; }
+
+        public string __n1f18d650d205d71d934c3646(int i) { return i >= 0 && i < Members.Count ? Members[i].__n36a9e7f1c95b82ffb99743e0() : null; }
+
+        public void __n13001c8b44cc1650b12027f4(float speed) { _mSpeed = speed; }
+
+        public void GetDistanceToPos(int[] targets, Dictionary<string, int> positions, bool nearest, int i, bool findNext, bool wrap)
+        {
+            if (targets == null || targets.Length == 0) return;
+            int count = Members.Count;
+            for (int t = 0; t < targets.Length; t++)
+            {
+                int target = targets[t];
+                if (findNext) while (count > 0 && __n79c2a5503350b435a0038d95(((target % count) + count) % count) && target < i + count) target++;
+                targets[t] = count > 0 ? (wrap ? ((target % count) + count) % count : Mathf.Clamp(target, 0, count - 1)) : target;
+            }
+        }
+
+        // ---- preparing a battle ----
+        public void __n8155675d252720b1ca30eca6(bool restoreHp, bool resetSp)
+        {
+            EnsureState();
+            for (int i = 0; i < Members.Count; i++)
+            {
+                if (restoreHp) Hp[i] = MaxHp(i);
+                if (resetSp) Sp[i] = 0f;
+                _mSkillUsed[i] = false;
+            }
+        }
+
+        public void __nc09dd51e98f807bbf4e1608c() { _mBuffTimes.Clear(); }
+
+        // skill charges and uses back to the start
+        public void __n90921365237b891815d1bba3()
+        {
+            EnsureState();
+            for (int i = 0; i < Sp.Count; i++) Sp[i] = 0f;
+            for (int i = 0; i < _mSkillUsed.Length; i++) _mSkillUsed[i] = false;
+        }
+
+        public void __n6f9c67eca1b461dd2b9d1d47() { EnsureState(); for (int i = 0; i < Hp.Count; i++) Hp[i] = MaxHp(i); }
+
+        // member state rebuilt for the party as it is now
+        public void __necb43e37e6d9a1fe4ea61cb8()
+        {
+            EnsureState();
+            for (int i = 0; i < Hp.Count; i++) Hp[i] = Mathf.Min(Hp[i], MaxHp(i));
+        }
+
+        public void __necb43e37e6d9a1fe4ea61cb8(object stageData)
+        {
+            _mContext["stage"] = stageData;
+            __necb43e37e6d9a1fe4ea61cb8();
+        }
+
+        public void __n0b4c14f59eb1ee3364b19cd8() { _mContext["mode"] = "normal"; }
+
+        public void __n0da8535d16484edc2b956f76() { _mContext["mode"] = "special"; }
+
+        public void __n0356de000a28a7798a3e9289() { _mContext.Remove("mode"); }
+
+        public void __nb66a097e998ed718a95d7da0(int turn) { _mCumulatedActiveQuests = turn; }
+
+        public void __n1b696403d8982756c236afbc(float heal, float power, float speed, float defense)
+        {
+            _mBonuses["heal"] = heal;
+            _mBonuses["power"] = power;
+            _mBonuses["speed"] = speed;
+            _mBonuses["defense"] = defense;
+        }
+
+        private float Bonus(string key) { float v; return _mBonuses.TryGetValue(key, out v) ? v : 0f; }
+
+        public bool __nd8ffb41f9785cc166ba6d923() { return Bonus("power") > 0f; }
+
+        public float __naebd54197f941f2940dc67e5() { return 1f + Bonus("power"); }
+
+        public float __n7c755af07bf07d49e6e2361b() { return 1f + Bonus("power"); }
+
+        public float __n7bbf3d30ce40a6175e078d7e(string key) { return 1f + Bonus(key); }
+
+        public float __nc9fa0f374b0817113c811bd1() { return Bonus("critical"); }
+
+        // the boost of a grade
+        public float __nf28d714f2fcaedaf89eea0b3(int grade) { return 1f + 0.1f * grade; }
+
+        // ---- buffs: seconds left for each ----
+        public void SetBuffTime(string key, float seconds) { _mBuffTimes[key] = seconds; }
+
+        public float GetStatusTime(string key) { float v; return key != null && _mBuffTimes.TryGetValue(key, out v) ? v : 0f; }
+
+        public float GetFirstBuffTime() { return GetStatusTime("buff1"); }
+
+        public float GetSecondBuffTime() { return GetStatusTime("buff2"); }
+
+        public float GetThirdBuffTime() { return GetStatusTime("buff3"); }
+
+        public float GetFourthBuffTime() { return GetStatusTime("buff4"); }
+
+        public float GetFifthBuffTime() { return GetStatusTime("buff5"); }
+
+        public float GetExtraTime() { return GetStatusTime("extra"); }
+
+        public float GetFirstBonusTime() { return GetStatusTime("bonus1"); }
+
+        public float GetSecondBonusTime() { return GetStatusTime("bonus2"); }
+
+        public bool HasBonusBuffs() { return GetFirstBonusTime() > 0f || GetSecondBonusTime() > 0f; }
+
+        // ---- the run the party is on (stage, event, opponent) ----
+        private string Ctx(string key) { object v; return _mContext.TryGetValue(key, out v) && v != null ? v.ToString() : null; }
+
+        public void __nbeead77994cf573341ec17b5(string name) { _mContext["name"] = name; }
+
+        public string __n68aa2e2ee5dff96e3355e6c7() { return GetName(); }
+
+        public void __n5d9ae980408df9325fbc46da(string key, int level) { _mContext["key"] = key; _mContext["level"] = level; }
+
+        public string __nb8c9e440ead3ddaccf7cc7e8() { return Ctx("key"); }
+
+        public string __nc1ac839fb7714c91881047d6() { return Ctx("event"); }
+
+        public string __n39cc92c170c478c2de707cba() { return Ctx("key"); }
+
+        public string __n17564af7f02d007fde572f14() { return Ctx("collection") ?? Ctx("key"); }
+
+        public int __nad9ae260ecf269e84d4fa79c() { return DefaultOptions.ToInt(Ctx("level")); }
+
+        public int __n4453bce9f539534b4ec33ab5() { return DefaultOptions.ToInt(Ctx("entry")); }
+
+        public int __n7cb7c4547cf2653590d7a9ac() { return DefaultOptions.ToInt(Ctx("stage")); }
+
+        public int __na4189a3ea2a3a65ff645917d() { return _mCumulatedActiveQuests; }
+
+        public float __na21b15937d09462bef92a1f7() { return _mCounterUpdateTimeElapsed; }
+
+        public void Tick(float dt) { _mCounterUpdateTimeElapsed += dt; }
+
+        public bool __ne1f45a611e007e297bc0ed3e() { return Ctx("event") != null; }
+
+        public int __n55fa5810fbb2760e86d57852() { return _mStepOn; }
+
+        public int __n57919815ac602d27936064c4() { return Members.Count; }
+
+        public int __n8f11b05da785e43e713d0377() { return Members.Count; }
+
+        public void __n4d018a81b2c2cb4735b254bc(object transaction) { _mContext["transaction"] = transaction; }
+
+        public void __ne77b9a9ae9e30b0dbdb6f510(int cost) { _mContext["cost"] = cost; }
+
+        public void __n29fc79494a0048a5dce25209(string token) { _mContext["token"] = token; }
+
+        // the champion road's sliders per position
+        public void __nc54843d96be93da72d880078(List<int> positions, List<float> left, List<float> right)
+        {
+            _mContext["positions"] = positions;
+            _mContext["sliderLeft"] = left;
+            _mContext["sliderRight"] = right;
+        }
+
+        // a server connection shown as a track: its progress and status
+        public void Prepare(int steps) { _mActiveStepCount = steps; _mCumulatedActiveQuests = 0; }
+
+        public int GetProgress() { return _mCumulatedActiveQuests; }
+
+        public void SetProgress(int progress) { _mCumulatedActiveQuests = progress; }
+
+        public void SetStatus(int status) { _mEntityCompletedID = status; }
+
+        // ---- the skills the members use: their damage, status effects and absorb rates ----
+        private WaveData Skill(int i) { return i >= 0 && i < Members.Count ? Members[i].__n02f4d0509942c6181f37f081() : null; }
+
+        public bool getPhysicalDamage(int i) { string type = i >= 0 && i < Members.Count ? Members[i].getSkillValidType() : null; return type == null || type == GameConfig.OutKeys[0]; }
+
+        public int[] getDamageValueArray(int i, string[] keys, int level)
+        {
+            int[] values = new int[keys == null ? 0 : keys.Length];
+            WaveData skill = Skill(i);
+            int attack = __nb78167cb0250ed250cfae441(i);
+            for (int k = 0; k < values.Length; k++) values[k] = (int)(attack * (skill == null ? 1f : Mathf.Max(0.01f, skill.__n9652595f37edd08c51dfa265(level, 0))));
+            return values;
+        }
+
+        public Dictionary<string, int> getStatusValuesDictionary(int i, string[] keys, int level)
+        {
+            Dictionary<string, int> values = new Dictionary<string, int>();
+            WaveData skill = Skill(i);
+            if (keys != null && i >= 0 && i < Members.Count) for (int k = 0; k < keys.Length; k++) values[keys[k]] = (int)(Members[i].__naebd54197f941f2940dc67e5(keys[k]) * (skill == null ? 0f : skill.__n9652595f37edd08c51dfa265(level, 1)));
+            return values;
+        }
+
+        public float getAbsorbRateByPercent(int i) { WaveData skill = Skill(i); return skill == null ? 0f : skill.__n8f11b05da785e43e713d0377() / 100f; }
+    }
+
+    // a list of members that also hands itself over as an array
+    [Serializable]
+    public sealed class StepList : List<TutorialStep>
+    {
+        public StepList(IEnumerable<TutorialStep> steps) : base(steps)
+        {
+        }
+
+        public static implicit operator TutorialStep[](StepList list)
+        {
+            return list == null ? null : list.ToArray();
+        }
     }
 
     [Serializable]
@@ -246,6 +1040,15 @@ namespace Core
         public StepBase()
         {
         }
+
+        // where the unit stands on the board
+        private UnityEngine.Vector2 _boardPosition;
+
+        public void SetBoardPosition(UnityEngine.Vector2 position) { _boardPosition = position; }
+
+        public UnityEngine.Vector2 GetBoardPosition() { return _boardPosition; }
+
+        public UnityEngine.Vector2 __nc555eab45d08845ae9f10d45() { return _boardPosition; }
     }
 
     [Serializable]
@@ -339,6 +1142,7 @@ namespace Core
 
         public TutorialStep(Dictionary<string, object> data)
         {
+            _mSource = data;
             if (!_hasLoad)
             {
                 _mFileVersion = EmbeddedResourceLoader.bxn(124243);
@@ -423,6 +1227,397 @@ namespace Core
                 RefreshThresholds();
             }
         }
+
+        // ---- a hero: its ids, grade, level and experience, its template, souls, skills and costume ----
+        private Dictionary<string, object> _mSource;
+
+        private int _mCostumeId;
+
+        private float _mHp = -1f;
+
+        // uid, template id, grade, level, experience, state
+        private void Setup(int uid, int templateId, int grade, int level, int exp, int state)
+        {
+            _mBountyTargetActorUID = (ObscuredInt)uid;
+            _mQuestSchemeNativeID = (ObscuredInt)templateId;
+            _mRequiredCount = (ObscuredInt)grade;
+            _mStepOn = (ObscuredInt)level;
+            _mProgressCount = exp;
+            _mQuestSchemeInternalID = state;
+            _mBonusTargetProgresses = new List<StepTarget>();
+            _mInventoryKinds = new List<string>();
+            _mInventoryQuantities = new List<float>();
+            _mInternalQSchemeToTotalQuestCountThreshold = new Dictionary<int, int>();
+        }
+
+        private string Text(string key) { return DefaultOptions.ToStr(_mSource, key); }
+
+        // the template (the hero's kind) from the game's tables
+        public PlayerProfile __n50d169ca173b4bf8b8660e31()
+        {
+            if (_mTarget == null)
+            {
+                _mTarget = DataManager.fej().__n58f7b0780592032e4d8602a3(_mQuestSchemeNativeID);
+            }
+            return _mTarget;
+        }
+
+        public PlayerProfile GetProfile() { return __n50d169ca173b4bf8b8660e31(); }
+
+        public PlayerProfile GetStatus() { return __n50d169ca173b4bf8b8660e31(); }
+
+        public PlayerProfile getHeroClass() { return __n50d169ca173b4bf8b8660e31(); }
+
+        private string TemplateText(System.Func<PlayerProfile, string> read)
+        {
+            PlayerProfile profile = __n50d169ca173b4bf8b8660e31();
+            return profile == null ? null : read(profile);
+        }
+
+        // ids
+        public int __ndbc1b4c900ffe48d575b5da5() { return _mBountyTargetActorUID; }
+
+        public int getId() { return _mBountyTargetActorUID; }
+
+        public int GetId() { return _mBountyTargetActorUID; }
+
+        public int GetHeroId() { return _mQuestSchemeNativeID; }
+
+        public int GetProfileId() { return _mQuestSchemeNativeID; }
+
+        public int GetEventId() { return _mQuestSchemeNativeID; }
+
+        public int GetIndex() { return _mQuestSchemeNativeID; }
+
+        // grade, level, experience
+        public int __n4d7b3ef7300acf70c892d832() { return _mRequiredCount; }
+
+        public int __n83891d7fe85c33e52c8b4e58() { return _mStepOn; }
+
+        public int GetLevel() { return _mStepOn; }
+
+        public int __n1bcee686893caf3ffcff659a() { return _mStepOn; }
+
+        public void __n1fe99f1f78a1d73ef3e7a6f9(int level) { _mStepOn = (ObscuredInt)level; }
+
+        public int __ncf9727309c457cc9ea76b82f() { return _mProgressCount; }
+
+        public float __n2f0fd1e89b8de1d57292742e() { return _mInventoryDamageMultiplier; }
+
+        public void __ne7cf46a078fed4fafd0b5e3a(float ratio) { _mInventoryDamageMultiplier = (ObscuredFloat)ratio; }
+
+        // the level cap: the game's hero cap raised by the grade
+        public int __nb9540e7f07b10cab6fdfd23c() { return Mathf.Max(1, GameConfig.rkb().__nffe679bb831c95b67dc17819() + (int)_mRequiredCount * 10); }
+
+        // the hero's power at a level (the sum of its stats there)
+        public int __nb9540e7f07b10cab6fdfd23c(int level)
+        {
+            PlayerProfile profile = __n50d169ca173b4bf8b8660e31();
+            if (profile == null) return 0;
+            int power = 0;
+            for (int i = 0; i < GameConfig.OutKeys.Length; i++) power += profile.GetStat(GameConfig.OutKeys[i], level);
+            return power;
+        }
+
+        // experience needed for each level grows by the level: level n needs 100 * n
+        private static int ExpFor(int level) { return 100 * level * (level + 1) / 2; }
+
+        public int __n12200e3db252eac7e87be072(int exp)
+        {
+            int level = 1;
+            while (level < __nb9540e7f07b10cab6fdfd23c() && exp >= ExpFor(level)) level++;
+            return level;
+        }
+
+        public float __n843c31b0edd6b40adaecd13c(int exp)
+        {
+            int level = __n12200e3db252eac7e87be072(exp);
+            int from = ExpFor(level - 1);
+            int to = ExpFor(level);
+            return to > from ? Mathf.Clamp01((exp - from) / (float)(to - from)) : 1f;
+        }
+
+        // evolves: one grade up, back to the first level
+        public void __n452ba1ddef80246c48be7690()
+        {
+            _mRequiredCount = (ObscuredInt)((int)_mRequiredCount + 1);
+            _mStepOn = (ObscuredInt)1;
+            _mProgressCount = 0;
+        }
+
+        public string __ne52d9c508c502347344d8c07() { return Text("evolveTo"); }
+
+        // state (0 ready; 1 waiting to be revived; others busy)
+        public int GetState() { return _mQuestSchemeInternalID; }
+
+        public void __n9685b267886e548abf58b64a(int state) { _mQuestSchemeInternalID = state; }
+
+        public bool IsPending() { return _mQuestSchemeInternalID == 1; }
+
+        public bool __nef6cbd2161eaea7943ce8693()
+        {
+            TutorialTrack party = PlayerProgress.mbt().GetCurrentTrack();
+            return party != null && party.GetSteps().Contains(this);
+        }
+
+        // names and looks (from the template)
+        public string __nab897fbdedfa502b2d839b6a() { return Text("name") ?? TemplateText(p => p.GetDisplayName()); }
+
+        public string __nab897fbdedfa502b2d839b6a(bool withGrade) { return withGrade ? __nab897fbdedfa502b2d839b6a() + " +" + (int)_mRequiredCount : __nab897fbdedfa502b2d839b6a(); }
+
+        public string GetName() { return __nab897fbdedfa502b2d839b6a(); }
+
+        public string GetDisplayName() { return __nab897fbdedfa502b2d839b6a(); }
+
+        public string getNickname() { return __nab897fbdedfa502b2d839b6a(); }
+
+        public string GetKind() { return TemplateText(p => p.GetKind()); }
+
+        public string __nbd4fc42a21f1f860a1030e6e() { return GetKind(); }
+
+        public string GetTypeCode() { return GetKind(); }
+
+        public string getClassName() { return TemplateText(p => p.GetClassName()); }
+
+        public string getClassType() { return getClassName() ?? TemplateText(p => p.GetElement()); }
+
+        public string getSkillValidType() { return Text("skillType") ?? TemplateText(p => p.GetElement()); }
+
+        public string getEffectType() { return TemplateText(p => p.GetEffectName()); }
+
+        public string __n36a9e7f1c95b82ffb99743e0() { return TemplateText(p => p.GetPrefabName()); }
+
+        public string GetCharacterName() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public string GetSpriteName() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public string GetResourceName() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public string GetAnimationName() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public string __nca358758f6d27e6cf4527293() { return GetAnimationName(); }
+
+        public string GetAvatarName() { return TemplateText(p => p.GetIconName()); }
+
+        public string GetCollectionName() { return TemplateText(p => p.GetIconName()); }
+
+        public string GetCostumeName() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public int GetCostumeVariant() { return _mCostumeId; }
+
+        public string GetSoundName() { return TemplateText(p => p.GetSoundName()); }
+
+        public string GetSoundId() { return GetSoundName(); }
+
+        public string __n7c755af07bf07d49e6e2361b() { return GetSoundName(); }
+
+        public string __n68aa2e2ee5dff96e3355e6c7() { return TemplateText(p => p.GetEffectName()); }
+
+        public string __nbeead77994cf573341ec17b5() { return TemplateText(p => p.GetExtraName()); }
+
+        public string __n084fed08b978af4d7d196a74() { return Text("action") ?? TemplateText(p => p.GetExtraNote()); }
+
+        public string __n517d82deaf1818ee8e1dc437() { return Text("skillTree") ?? GetKind(); }
+
+        public string getGear() { return Text("gear"); }
+
+        public int getGearID() { return DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "gearId")); }
+
+        public string GetBoostType() { return Text("boost"); }
+
+        public float GetRank() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0f : p.GetRarity(); }
+
+        public int GetRarity() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0 : p.GetRarity(); }
+
+        public int GetOrder() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0 : p.GetSortOrder(); }
+
+        public int GetValue() { return __nb9540e7f07b10cab6fdfd23c(_mStepOn); }
+
+        public List<int> GetMemberIds() { return new List<int>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "members"))); }
+
+        public List<int> GetRequirementIds() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null || p.GetRequirements() == null ? new List<int>() : p.GetRequirements(); }
+
+        public List<string> getCitizens() { return new List<string>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")).Length > 0 ? System.Array.ConvertAll(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")), i => i.ToString()) : new string[0]); }
+
+        public int getCurrentQuesterCount() { return getCitizens().Count; }
+
+        public int getMaxCitizenCount() { return DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "maxCitizens")); }
+
+        // the costume worn (0: the hero's own look)
+        public int __n77adfc95029e73b173f60e55() { return _mCostumeId != 0 ? _mCostumeId : (int)_mQuestSchemeNativeID; }
+
+        public int GetPortraitId() { return __n77adfc95029e73b173f60e55(); }
+
+        public List<int> __n90921365237b891815d1bba3() { return new List<int>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "costumes"))); }
+
+        public bool __n6f9c67eca1b461dd2b9d1d47() { return _mCostumeId != 0; }
+
+        public void __n01ba4719c80b6fe911b091a7() { _mCostumeId = 0; }
+
+        public void __nffe679bb831c95b67dc17819(int costumeId) { _mCostumeId = costumeId; }
+
+        // stats at the current level (template base + growth), with the grade's bonus
+        public int __naebd54197f941f2940dc67e5(string key)
+        {
+            PlayerProfile p = __n50d169ca173b4bf8b8660e31();
+            if (p == null || key == null) return 0;
+            return (int)(p.GetStat(key, _mStepOn) * (1f + 0.1f * (int)_mRequiredCount));
+        }
+
+        public int __naebd54197f941f2940dc67e5(string key, int level)
+        {
+            PlayerProfile p = __n50d169ca173b4bf8b8660e31();
+            return p == null || key == null ? 0 : (int)(p.GetStat(key, level) * (1f + 0.1f * (int)_mRequiredCount));
+        }
+
+        private int Scaled(System.Func<PlayerProfile, int> read)
+        {
+            PlayerProfile p = __n50d169ca173b4bf8b8660e31();
+            return p == null ? 0 : (int)(read(p) * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, (int)_mStepOn - 1)));
+        }
+
+        public int __n7bbf3d30ce40a6175e078d7e() { return Scaled(p => p.GetAttack()); }
+
+        public int __n7bbf3d30ce40a6175e078d7e(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[0], level); }
+
+        public int __necb43e37e6d9a1fe4ea61cb8() { return Scaled(p => p.GetDefense()); }
+
+        public int __necb43e37e6d9a1fe4ea61cb8(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[1], level); }
+
+        public int __nf0d945d170deefb36bf8b325() { return Scaled(p => p.GetSpeed()); }
+
+        public int __nf0d945d170deefb36bf8b325(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[2], level); }
+
+        public int __n681952bf0a0f7ca811b5e07c() { return Scaled(p => p.GetHealth()); }
+
+        public int __n681952bf0a0f7ca811b5e07c(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[3], level); }
+
+        public int maxHealth() { return Mathf.Max(1, __n681952bf0a0f7ca811b5e07c()); }
+
+        public int __n465a2bc90d4b81f7bbea3071() { return Scaled(p => p.GetMagic()); }
+
+        public int __n2e79bce0ab075da3ea0aaa8a() { return Scaled(p => p.GetEvasion()); }
+
+        public int __n2e79bce0ab075da3ea0aaa8a(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[4], level); }
+
+        public int __n07589b8f4ca8f3637634d614() { return Scaled(p => p.GetAccuracy()); }
+
+        public int __n54a4c5f72d2f5905651d1487() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0 : p.GetCost(); }
+
+        public float __na5b4ea356459799e7a686f0e() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0f : p.GetCriticalRate(); }
+
+        public int __n471c3cec4a5849072570e14a() { return _mStepOn; }
+
+        public string __n4a64a107f0cb32536e5bce6c() { return __nb9540e7f07b10cab6fdfd23c(_mStepOn).ToString(); }
+
+        // hit points in battle
+        public int __n5df7504bc193ee4c3deadede()
+        {
+            if (_mHp < 0f) _mHp = maxHealth();
+            return (int)_mHp;
+        }
+
+        public void SetHp(float hp) { _mHp = Mathf.Clamp(hp, 0f, maxHealth()); }
+
+        public int __n36137e914a7dc19b93434096() { return maxHealth(); }
+
+        // progress towards the next level
+        public float __n843c31b0edd6b40adaecd13c() { return __n843c31b0edd6b40adaecd13c(_mProgressCount); }
+
+        // honor: the skill points earned and not spent
+        public int __ne422890f83df8359158dde7b()
+        {
+            int spent = 0;
+            foreach (int level in _mInternalQSchemeToTotalQuestCountThreshold.Values) spent += level;
+            return Mathf.Max(0, DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "honor")) + _mPointRewardsEarned - spent);
+        }
+
+        // skills learnt: skill id -> level
+        public bool __ne6fd3b06d787225ef75293ac(int skillId) { return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.ContainsKey(skillId); }
+
+        public int __nbe09b0ecdafb69ffca8464eb(int skillId) { int level; return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.TryGetValue(skillId, out level) ? level : 0; }
+
+        public void __nd0e0ac21f98f0adaa987fd20(Dictionary<int, int> updates)
+        {
+            if (updates == null) return;
+            foreach (KeyValuePair<int, int> pair in updates) _mInternalQSchemeToTotalQuestCountThreshold[pair.Key] = pair.Value;
+            RefreshThresholds();
+        }
+
+        // totals over the learnt skills: how many, and their summed levels
+        private void RefreshThresholds()
+        {
+            _mTotalQuestStepCountInSubscription = _mInternalQSchemeToTotalQuestCountThreshold == null ? 0 : _mInternalQSchemeToTotalQuestCountThreshold.Count;
+            _mCumulatedPointRewardsEarned = 0;
+            if (_mInternalQSchemeToTotalQuestCountThreshold != null) foreach (int level in _mInternalQSchemeToTotalQuestCountThreshold.Values) _mCumulatedPointRewardsEarned += level;
+        }
+
+        // the skill table of the hero's kind
+        public WaveData __n02f4d0509942c6181f37f081()
+        {
+            if (_mActorOwningTarget == null)
+            {
+                _mActorOwningTarget = DataManager.fej().GetTimer(Text("skill") ?? GetKind());
+            }
+            return _mActorOwningTarget;
+        }
+
+        // souls worn
+        public List<StepTarget> __nb78167cb0250ed250cfae441() { return _mBonusTargetProgresses; }
+
+        public StepTarget GetTarget() { return _mBonusTargetProgresses.Count > 0 ? _mBonusTargetProgresses[0] : null; }
+
+        public int __n4d0ee73ed74e8041e76e8998() { return _mBonusTargetProgresses.Count; }
+
+        // soul slots open at the hero's grade
+        public int __n0b427acd4088d248408e38b3() { return Mathf.Min(GameConfig.rkb().__n4a64a107f0cb32536e5bce6c(), (int)_mRequiredCount + 1); }
+
+        public int __n835870d4c625c7e60f9122c4() { return Mathf.Max(0, __n0b427acd4088d248408e38b3() - _mBonusTargetProgresses.Count); }
+
+        public bool __n080b7f877def42fe90731289(StepTarget soul)
+        {
+            if (soul == null || _mBonusTargetProgresses.Contains(soul)) return false;
+            if (_mBonusTargetProgresses.Count >= Mathf.Max(1, __n0b427acd4088d248408e38b3())) return false;
+            _mBonusTargetProgresses.Add(soul);
+            return true;
+        }
+
+        public bool __nd841846d6188b78e06fc16db(object soul) { return soul is StepTarget && _mBonusTargetProgresses.Contains((StepTarget)soul); }
+
+        public void __n356b8eaab7a7e25e347266a8(int index)
+        {
+            if (index >= 0 && index < _mBonusTargetProgresses.Count) _mBonusTargetProgresses.RemoveAt(index);
+        }
+
+        // the extra stats the souls bring: names and values
+        public List<string> __n87cf0485a965650b3ff1c6f5()
+        {
+            List<string> names = new List<string>();
+            for (int i = 0; i < _mBonusTargetProgresses.Count; i++) names.Add(_mBonusTargetProgresses[i].__n8f11b05da785e43e713d0377());
+            return names;
+        }
+
+        public List<float> __n169c79a1eaf2687c8fd9d080()
+        {
+            List<float> values = new List<float>();
+            for (int i = 0; i < _mBonusTargetProgresses.Count; i++) values.Add(_mBonusTargetProgresses[i].__n4d7b3ef7300acf70c892d832());
+            return values;
+        }
+
+        // the event boost that the hero brings
+        public BoostDetails GetBoostDetails() { return new BoostDetails(DefaultOptions.Get(_mSource, "boost") as Dictionary<string, object>); }
+
+        [Serializable]
+        public sealed class BoostDetails
+        {
+            private Dictionary<string, object> data;
+
+            public BoostDetails(Dictionary<string, object> data) { this.data = data; }
+
+            public bool HasPrimaryBonus() { return DefaultOptions.ToFloat(DefaultOptions.Get(data, "primary")) > 0f; }
+
+            public bool HasSecondaryBonus() { return DefaultOptions.ToFloat(DefaultOptions.Get(data, "secondary")) > 0f; }
+        }
     }
 
     [Serializable]
@@ -480,6 +1675,88 @@ namespace Core
                 (int) _mStepID, parentKind);
             _mModifcationTimestamp = _mIsAllocated;
             _mParentKind = (ObscuredInt) parentKind;
+        }
+
+        private UnityEngine.Vector2 _mDirection;
+
+        private int _mStunTurns;
+
+        // the monster's config (a level row) and what is read from it
+        public LevelConfig GetConfig() { return _mParentEntity; }
+
+        public LevelConfig __n50d169ca173b4bf8b8660e31() { return _mParentEntity; }
+
+        public string GetElement() { return _mParentEntity == null ? null : _mParentEntity.GetElement(); }
+
+        public float GetResistance() { return _mParentEntity == null ? 0f : _mParentEntity.GetResistance(); }
+
+        public float GetScale() { return _mParentEntity == null ? 1f : _mParentEntity.GetScale(); }
+
+        public string GetSpriteName() { return _mParentEntity == null ? null : _mParentEntity.GetName(); }
+
+        public bool IsElite() { return _mParentEntity != null && _mParentEntity.IsBoss(); }
+
+        public UnityEngine.Vector2 GetGridSize() { return _mParentEntity == null ? UnityEngine.Vector2.one : _mParentEntity.GetGridSize(); }
+
+        public UnityEngine.Vector2 __n8f11b05da785e43e713d0377() { return GetGridSize(); }
+
+        public UnityEngine.Vector2 __nc555eab45d08845ae9f10d45() { return GetBoardPosition(); }
+
+        public int __n8411fbeb6f7a0d0cba9595af() { return _mStepID; }
+
+        public void SetDirection(UnityEngine.Vector2 direction) { _mDirection = direction; }
+
+        public UnityEngine.Vector2 GetDirection() { return _mDirection; }
+
+        // hit points: the max (from the config at this step) and the current
+        public int GetMaxHp() { return _mIsAllocated; }
+
+        public int GetMaxHealth() { return _mIsAllocated; }
+
+        public int GetHp() { return _mModifcationTimestamp; }
+
+        public int GetHealth() { return _mModifcationTimestamp; }
+
+        public void SetCurrentHp(int hp) { _mModifcationTimestamp = (ObscuredInt)Mathf.Clamp(hp, 0, (int)_mIsAllocated); }
+
+        public void SetHealth(float hp) { SetCurrentHp((int)hp); }
+
+        public void SetMaxHp(int hp)
+        {
+            _mIsAllocated = (ObscuredInt)hp;
+            if (_mModifcationTimestamp > hp) _mModifcationTimestamp = (ObscuredInt)hp;
+        }
+
+        public void Restore() { _mModifcationTimestamp = _mIsAllocated; _mStunTurns = 0; }
+
+        public bool IsDefeated() { return _mModifcationTimestamp <= 0; }
+
+        // takes the hits (and the elemental hits); returns what was dealt
+        public int ApplyDamage(int[] damages, bool special, Dictionary<string, int> elementDamages)
+        {
+            int total = 0;
+            if (damages != null) for (int i = 0; i < damages.Length; i++) total += damages[i];
+            if (elementDamages != null) foreach (int value in elementDamages.Values) total += value;
+            int dealt = Mathf.Min(total, (int)_mModifcationTimestamp);
+            _mModifcationTimestamp = (ObscuredInt)((int)_mModifcationTimestamp - dealt);
+            return dealt;
+        }
+
+        // a stun holds for some turns; elites shrug off short ones
+        public bool TryStun(float amount)
+        {
+            int turns = Mathf.CeilToInt(amount);
+            if (turns <= 0 || IsDefeated() || (IsElite() && turns < 2)) return false;
+            _mStunTurns = Mathf.Max(_mStunTurns, turns);
+            return true;
+        }
+
+        public bool IsStunned() { return _mStunTurns > 0; }
+
+        public Dictionary<string, object> GetStateData()
+        {
+            if (_mStoredData == null) _mStoredData = new Dictionary<string, object>();
+            return _mStoredData;
         }
     }
 
@@ -570,6 +1847,45 @@ namespace Core
             _mEntityIndex = entityIndex;
             _mPossessionDuplicates = new Dictionary<string, int>();
         }
+
+        // ---- a monster soul: its item (kind), level, uid and the stats it gives ----
+        public ItemStats GetItem() { return _mTargetEntity; }
+
+        public int GetId() { return _mTargetEntity == null ? 0 : _mTargetEntity.GetId(); }
+
+        public int __nffe679bb831c95b67dc17819() { return GetId(); }
+
+        public int __n9652595f37edd08c51dfa265() { return _mEntityIndex; }
+
+        public void __n67586e98fad27da0b9968bc0(int uid) { _mEntityIndex = uid; }
+
+        // its kind (the item's grade): the level cap and the price go by it
+        public int __n2b4c342f5433ebe591a1da77() { return _mTargetEntity == null ? 0 : _mTargetEntity.__nc555eab45d08845ae9f10d45(); }
+
+        public string __n8f11b05da785e43e713d0377() { return _mTargetEntity == null ? null : _mTargetEntity.GetName(); }
+
+        public string __n01ba4719c80b6fe911b091a7() { return __n8f11b05da785e43e713d0377(); }
+
+        public int __n4d7b3ef7300acf70c892d832() { return _mProgressCount; }
+
+        public void __n4bf5122f344554c53bde2ebb(int level) { _mProgressCount = (ObscuredInt)Mathf.Min(level, GameConfig.rkb().__n58f7b0780592032e4d8602a3(__n2b4c342f5433ebe591a1da77())); }
+
+        public int __ndbc1b4c900ffe48d575b5da5() { return GameConfig.rkb().__n471c3cec4a5849072570e14a(__n2b4c342f5433ebe591a1da77()) * Mathf.Max(1, (int)_mProgressCount); }
+
+        // a stat at a level: the item's value grown by the level
+        public float __nca358758f6d27e6cf4527293(string key, int level) { return _mTargetEntity == null ? 0f : _mTargetEntity.GetStat(key) * Mathf.Max(1, level); }
+
+        public float GetSlotOptionValue(string key, int level) { return __nca358758f6d27e6cf4527293(key, level); }
+
+        public float GetSlotPercentValue(string key, int level) { return __nca358758f6d27e6cf4527293(key, level) / 100f; }
+
+        public float __ne52d9c508c502347344d8c07() { return __nca358758f6d27e6cf4527293(GameConfig.AddKeys[0], _mProgressCount); }
+
+        public float __nbeead77994cf573341ec17b5() { return __nca358758f6d27e6cf4527293(GameConfig.AddKeys[1], _mProgressCount); }
+
+        public float __n68aa2e2ee5dff96e3355e6c7() { return __nca358758f6d27e6cf4527293(GameConfig.AddKeys[2], _mProgressCount); }
+
+        public float __n7cb7c4547cf2653590d7a9ac() { return __nca358758f6d27e6cf4527293(GameConfig.AddKeys[3], _mProgressCount); }
     }
 
     [Serializable]
@@ -673,6 +1989,57 @@ namespace Core
 
             Build(names, values, null, EmbeddedResourceLoader.bxn(124635), null);
         }
+
+        // ---- a party's buff summary: each stat name's total (times its count), scaled ----
+        private void Build(List<string> names, List<float> values, Dictionary<string, int> counts, float scale, List<int> owners)
+        {
+            _mTotalProgressPerEntity = new Dictionary<string, ObscuredFloat>();
+            float total = 0f;
+            for (int i = 0; names != null && values != null && i < names.Count && i < values.Count; i++)
+            {
+                if (names[i] == null) continue;
+                int count;
+                float value = values[i] * scale * (counts != null && counts.TryGetValue(names[i], out count) ? count : 1);
+                ObscuredFloat before;
+                float sum = (_mTotalProgressPerEntity.TryGetValue(names[i], out before) ? (float)before : 0f) + value;
+                _mTotalProgressPerEntity[names[i]] = (ObscuredFloat)sum;
+                total += value;
+            }
+            _mTotalCompletionProgress = (ObscuredFloat)total;
+            _mTotalStepsInQuest = (ObscuredFloat)(owners == null ? 0 : owners.Count);
+            _mTotalEntityRelatedSteps = new ObscuredFloat[GameConfig.OutKeys.Length];
+            for (int k = 0; k < GameConfig.OutKeys.Length; k++) _mTotalEntityRelatedSteps[k] = (ObscuredFloat)__n2b4c342f5433ebe591a1da77(GameConfig.OutKeys[k]);
+        }
+
+        public float __n2b4c342f5433ebe591a1da77(string key)
+        {
+            ObscuredFloat value;
+            return key != null && _mTotalProgressPerEntity != null && _mTotalProgressPerEntity.TryGetValue(key, out value) ? (float)value : 0f;
+        }
+
+        private float At(string[] keys, int i) { return keys != null && i >= 0 && i < keys.Length ? __n2b4c342f5433ebe591a1da77(keys[i]) : 0f; }
+
+        public float __nc555eab45d08845ae9f10d45() { return At(GameConfig.AddKeys, 0); }
+
+        public float __n9652595f37edd08c51dfa265() { return At(GameConfig.AddKeys, 1); }
+
+        public float __n8f11b05da785e43e713d0377() { return At(GameConfig.AddKeys, 2); }
+
+        public float __n4bf5122f344554c53bde2ebb() { return At(GameConfig.AddKeys, 3); }
+
+        public float __n36a9e7f1c95b82ffb99743e0() { return At(GameConfig.AddKeys, 4); }
+
+        public float __nffe679bb831c95b67dc17819() { return At(GameConfig.OutKeys, 0); }
+
+        public float __n01ba4719c80b6fe911b091a7() { return At(GameConfig.OutKeys, 1); }
+
+        public float __ndbc1b4c900ffe48d575b5da5() { return At(GameConfig.OutKeys, 2); }
+
+        public float __ne52d9c508c502347344d8c07(int i) { return At(GameConfig.CombinedKeys, i); }
+
+        public float __n4d7b3ef7300acf70c892d832() { return _mTotalCompletionProgress; }
+
+        public ObscuredFloat[] __nbeead77994cf573341ec17b5() { return _mTotalEntityRelatedSteps ?? new ObscuredFloat[0]; }
     }
 
     [Serializable]
@@ -718,6 +2085,56 @@ namespace Core
             _mMasterSummary =
                 new StepWeights(steps, null, 1);
         }
+
+        // ---- a friend: the leader hero, name, level, last login and last use as a helper ----
+        public TutorialStep GetLeader() { return _mQuestStep; }
+
+        public string __n8f11b05da785e43e713d0377() { return _mQuestStep == null ? null : _mQuestStep.GetAvatarName(); }
+
+        public int GetLeaderId() { return _mQuestStep == null ? 0 : _mQuestStep.getId(); }
+
+        public string __ne52d9c508c502347344d8c07() { return _mOwnerID; }
+
+        public int __nffe679bb831c95b67dc17819() { return DefaultOptions.ToInt(_mOwnerID); }
+
+        public string GetName() { return _mQuestStep == null ? _mOwnerID : _mQuestStep.GetName(); }
+
+        public string __n01ba4719c80b6fe911b091a7() { return GetName(); }
+
+        public int GetLevel() { return _mQuestStepOn; }
+
+        public int __n2b4c342f5433ebe591a1da77() { return _mQuestStepOn; }
+
+        public int __n68aa2e2ee5dff96e3355e6c7() { return _mProgressNecessary; }
+
+        public int __n7cb7c4547cf2653590d7a9ac(string currency) { return currency == null ? 0 : _mProgressNecessary; }
+
+        public bool IsFriend() { return _mIsRewarded; }
+
+        public bool __ndbc1b4c900ffe48d575b5da5() { return _mIsRewarded; }
+
+        public TimeSpan __nbeead77994cf573341ec17b5() { return DateTime.Now - _mClearTime; }
+
+        public string GetLastLogin()
+        {
+            TimeSpan since = __nbeead77994cf573341ec17b5();
+            if (_mClearTime == DateTime.MinValue) return string.Empty;
+            if (since.TotalDays >= 1) return ((int)since.TotalDays).ToString() + "d";
+            if (since.TotalHours >= 1) return ((int)since.TotalHours).ToString() + "h";
+            return Math.Max(1, (int)since.TotalMinutes).ToString() + "m";
+        }
+
+        // online in the last hour
+        public bool __nbd4fc42a21f1f860a1030e6e() { return __nbeead77994cf573341ec17b5().TotalHours < 1; }
+
+        // a helper may be used once a day
+        public bool IsAvailable() { return (DateTime.Now - _mRewardedTime).TotalHours >= 24 || _mRewardedTime == DateTime.MinValue; }
+
+        public void SetLastUsed(DateTime time) { _mRewardedTime = time; }
+
+        public void __n36a9e7f1c95b82ffb99743e0(DateTime time) { _mRewardedTime = time; }
+
+        public void __n4d7b3ef7300acf70c892d832(DateTime time) { _mRewardedTime = time; }
     }
 
     [Serializable]
@@ -745,6 +2162,29 @@ namespace Core
             _mLastUpdateStepOn = lastUpdateStepOn;
             _mExternalPersistedQuestCountSinceLastRDQClone = persistedQuestCount;
         }
+
+        // ---- a friend request: the sender's leader, id, level; whether it is picked ----
+        private bool _mSelected;
+
+        public string __n8f11b05da785e43e713d0377() { return _mFailedStep == null ? null : _mFailedStep.GetAvatarName(); }
+
+        public TutorialStep GetLeader() { return _mFailedStep; }
+
+        public int __n4bf5122f344554c53bde2ebb() { return DefaultOptions.ToInt(_mOwnerID); }
+
+        public int __ndbc1b4c900ffe48d575b5da5() { return DefaultOptions.ToInt(_mOwnerID); }
+
+        public int __n01ba4719c80b6fe911b091a7() { return _mProgressPerformed; }
+
+        public string __n36a9e7f1c95b82ffb99743e0() { return _mFailedStep == null ? _mOwnerID : _mFailedStep.GetName(); }
+
+        public string __nffe679bb831c95b67dc17819() { return __n36a9e7f1c95b82ffb99743e0(); }
+
+        public bool __n2b4c342f5433ebe591a1da77() { return _mSelected; }
+
+        public void SetSelected(bool selected) { _mSelected = selected; }
+
+        public bool IsExpired() { return _mRetryExpirationTimestamp != DateTime.MinValue && DateTime.Now > _mRetryExpirationTimestamp; }
     }
 
     [Serializable]
@@ -777,5 +2217,22 @@ namespace Core
             _mResultID = resultId;
             _mAdditionalEventRewardScriptConditionDictionary = conditions;
         }
+
+        // ---- a mail: id, unread flag, title, sender, age, text and details ----
+        public int __n01ba4719c80b6fe911b091a7() { return DefaultOptions.ToInt(_mEntityID); }
+
+        public bool __n9652595f37edd08c51dfa265() { return _mIncludeManupulation; }
+
+        public string __nc555eab45d08845ae9f10d45() { return _mKind; }
+
+        public string __n8f11b05da785e43e713d0377() { return _mResultID; }
+
+        public TimeSpan __n4bf5122f344554c53bde2ebb() { return _mDelay; }
+
+        public string __ndbc1b4c900ffe48d575b5da5() { return DefaultOptions.ToStr(_mOldData, "text") ?? string.Empty; }
+
+        public Dictionary<string, object> __nffe679bb831c95b67dc17819() { return _mAdditionalEventRewardScriptConditionDictionary; }
+
+        public Dictionary<string, object> GetRewards() { return DefaultOptions.Get(_mOldData, "rewards") as Dictionary<string, object>; }
     }
 }

@@ -1979,6 +1979,30 @@ public partial class DFBoardCharacter : DFTarget
 				Duration = p_duration;
 				Owner = p_owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch ( _state )
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				FlagBox = new HopFlagBox();
+				FlagBox.HopFlag = ( (JObject) Owner ).IsActiveAndVisible();
+				if ( !FlagBox.HopFlag || string.IsNullOrEmpty( Text ) )
+				{
+					return YieldDefault( 1 );
+				}
+				Owner.ShowSpeechBalloon( Text, Duration );
+				State = Owner.NextTickId();
+				return Yield( 2, ( (JObject) Owner ).StartCoroutine( ( (JObject) Owner ).CreateStepSequence( 0, Duration ) ) );
+			resume2:
+				if ( !( (JObject) Owner ).IsBeforeTickLimit( State ) )
+				{
+					Owner.DismissSpeechBalloon();
+				}
+				return YieldDefault( 1 );
+			}
 		}
 	}
 
@@ -2013,6 +2037,24 @@ public partial class DFBoardCharacter : DFTarget
 				Lines = p_lines;
 				Duration = p_duration;
 				Owner = p_owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch ( _state )
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if ( Lines == null || Lines.Length == 0 )
+				{
+					return YieldDefault( 1 );
+				}
+				Owner.ShowSpeechWithCallbacks( Lines, Duration, null );
+				return Yield( 2, ( (JObject) Owner ).StartCoroutine( ( (JObject) Owner ).CreateStepSequence( 0, Duration * Lines.Length ) ) );
+			resume2:
+				Owner.DismissSpeechBalloon();
+				return YieldDefault( 1 );
 			}
 		}
 	}
@@ -2057,6 +2099,38 @@ public partial class DFBoardCharacter : DFTarget
 				Interval = p_interval;
 				Owner = p_owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch ( _state )
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if ( Lines == null || Lines.Length == 0 )
+				{
+					return YieldDefault( 1 );
+				}
+				FlagBox = new ShakeFlagBox();
+				FlagBox.ShakeFlag = false;
+				ShakeFlagSetter setter = new ShakeFlagSetter( FlagBox );
+				Callbacks = new Boo.Lang.ICallable[ Lines.Length ];
+				for ( Index = 0; Index < Callbacks.Length; Index++ )
+				{
+					Callbacks[ Index ] = Index == Callbacks.Length - 1 ? new CompilerGenerated.VoidCallback( delegate { setter.ToggleShakeFlag(); FlagBox.ShakeFlag = true; } ) : new CompilerGenerated.VoidCallback( delegate { State++; } );
+				}
+				Owner.ShowSpeechWithCallbacks( Lines, Interval, Callbacks );
+				State = 0;
+				Index = 0;
+			resume2:
+				if ( !FlagBox.ShakeFlag && Index * Interval < Duration * Lines.Length )
+				{
+					Index++;
+					return Yield( 2, ( (JObject) Owner ).StartCoroutine( ( (JObject) Owner ).CreateStepSequence( 0, Interval ) ) );
+				}
+				Owner.DismissSpeechBalloon();
+				return YieldDefault( 1 );
+			}
 		}
 	}
 
@@ -2100,6 +2174,34 @@ public partial class DFBoardCharacter : DFTarget
 				Speed = p_speed;
 				Owner = p_owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch ( _state )
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				if ( Points == null || Points.Length == 0 )
+				{
+					return YieldDefault( 1 );
+				}
+				Vector4[] destinations = new Vector4[ Points.Length ];
+				for ( int i = 0; i < Points.Length; i++ ) destinations[ i ] = new Vector4( 0f, 0f, Points[ i ].x, Points[ i ].y );
+				Owner.FollowPath( destinations, Duration, Lines != null && Lines.Length > 0 ? Lines[ Lines.Length - 1 ] : null );
+			resume2:
+				if ( Owner.stop_walking_ && Owner.path_array_ != null )
+				{
+					return YieldDefault( 2 );
+				}
+				if ( Speed > 0f )
+				{
+					return Yield( 3, ( (JObject) Owner ).StartCoroutine( ( (JObject) Owner ).CreateStepSequence( 0, Speed ) ) );
+				}
+			resume3:
+				return YieldDefault( 1 );
+			}
 		}
 	}
 
@@ -2129,6 +2231,63 @@ public partial class DFBoardCharacter : DFTarget
 			{
 				Owner = p_owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch ( _state )
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Index = 0;
+				State = Owner.NextTickId();
+			resume2:
+				if ( Index < 3 && !( (JObject) Owner ).IsBeforeTickLimit( State ) )
+				{
+					Owner.StartHop();
+					Index++;
+					return Yield( 2, ( (JObject) Owner ).StartCoroutine( ( (JObject) Owner ).CreateStepSequence( 0, 0.2f ) ) );
+				}
+				Owner.ResetHop();
+				Owner.SetIdleAnimation();
+				return YieldDefault( 1 );
+			}
 		}
+	}
+	public virtual void SetDusts( DFCharacterDust[] p_dust_effects )
+	{
+		__na8b1b4fe0930de4baff9b552( p_dust_effects );
+	}
+
+	public virtual void FadeOut( float p_duration )
+	{
+		( (JObject) this ).ClearEffects();
+		if ( p_duration <= 0f )
+		{
+			( (JObject) this ).SetAlpha( 0f );
+			return;
+		}
+		( (JObject) this ).AddEffect( new ScaleTween( ( (JObject) this ).GetAlpha(), 0f, p_duration ) );
+	}
+
+	public virtual void SetClickHandler( Boo.Lang.ICallable p_callback )
+	{
+		( (JObject) this ).SetBoundingBoxClickable( p_callback != null );
+		( (JObject) this ).SetClickCallback( p_callback );
+	}
+
+	public virtual bool HasRunningSkill()
+	{
+		return (bool) (Object) running_skill_;
+	}
+
+	public virtual void SetAnimationSpeed( float p_speed )
+	{
+		if ( (bool) (Object) character_anim_ ) ( (JObject) character_anim_ ).SetLocalTimeScale( p_speed );
+	}
+
+	public virtual void SetTimeScale( float p_time_scale )
+	{
+		( (JObject) this ).SetLocalTimeScale( p_time_scale );
 	}
 }

@@ -235,6 +235,8 @@ public class DFPartyPanel : JObject
 
     public virtual void SetTrack(TutorialTrack i) => mDFAvatarParty = i;
 
+    public virtual void __nae1a37cd03b1a14adcd21616(TutorialTrack i) => SetTrack(i);
+
     public virtual void OnOpen()
     {
         TutorialTrack avatar = _AvatarParty();

@@ -135,10 +135,10 @@ public partial class DFDungeonResultPanel : JObject
                 if (!ObjectUtil.__n68aa2e2ee5dff96e3355e6c7())
                 {
                     pending.Add(DataManager.fej().__nab897fbdedfa502b2d839b6a(SecondaryResourceLoader.bxs(11008)).__nffe679bb831c95b67dc17819());
-                    rewardItems[slot].__nb7fdbee862ed11c9d95d112c();
+                    rewardItems[slot].ShowPlaceholder();
                 }
                 else
-                    rewardItems[slot].__n91eec9f9e2ad2a65cee124b7(DataManager.fej().__nab897fbdedfa502b2d839b6a(SecondaryResourceLoader.bxs(11008)).__nffe679bb831c95b67dc17819());
+                    rewardItems[slot].ShowPlayer(DataManager.fej().__nab897fbdedfa502b2d839b6a(SecondaryResourceLoader.bxs(11008)).__nffe679bb831c95b67dc17819());
                 slot -= EmbeddedResourceLoader.bxn(70110);
             }
             List<string> keys = new List<string>(values.Keys);
@@ -149,7 +149,7 @@ public partial class DFDungeonResultPanel : JObject
                     if (slot < EmbeddedResourceLoader.bxn(70126))
                         continue;
                     hasLoot = EmbeddedResourceLoader.bxn(70130) != 0;
-                    rewardItems[slot].__n1fc60c6f2453a735088abd63(key, DefaultOptions.cle(values[key]), EmbeddedResourceLoader.bxn(70134) != 0);
+                    rewardItems[slot].SetItem(key, DefaultOptions.cle(values[key]), EmbeddedResourceLoader.bxn(70134) != 0);
                     slot -= EmbeddedResourceLoader.bxn(70138);
                     continue;
                 }
@@ -157,7 +157,7 @@ public partial class DFDungeonResultPanel : JObject
                 {
                     if (slot < EmbeddedResourceLoader.bxn(70154))
                         continue;
-                    rewardItems[slot].__nfac1dea4265c8b91fc5420a1(key, DefaultOptions.cle(values[key]));
+                    rewardItems[slot].SetSecondaryItem(key, DefaultOptions.cle(values[key]));
                     slot -= EmbeddedResourceLoader.bxn(70158);
                 }
             }
@@ -173,10 +173,10 @@ public partial class DFDungeonResultPanel : JObject
                             if (!ObjectUtil.__n68aa2e2ee5dff96e3355e6c7() && !hasLoot && !PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(12194)))
                             {
                                 pending.Add(items[itemIndex]);
-                                rewardItems[slot].__nb7fdbee862ed11c9d95d112c();
+                                rewardItems[slot].ShowPlaceholder();
                             }
                             else
-                                rewardItems[slot].__n91eec9f9e2ad2a65cee124b7(items[itemIndex]);
+                                rewardItems[slot].ShowPlayer(items[itemIndex]);
                             slot -= EmbeddedResourceLoader.bxn(70170);
                         }
                     }
@@ -195,7 +195,7 @@ public partial class DFDungeonResultPanel : JObject
                         int[] single = new int[EmbeddedResourceLoader.bxn(70186)];
                         single[EmbeddedResourceLoader.bxn(70190)] = ids[index];
                         entry[SecondaryResourceLoader.bxs(94140)] = single;
-                        rewardItems[slot].__nd41ab920863795a707bd1797(entry);
+                        rewardItems[slot].SetReward(entry);
                         slot -= EmbeddedResourceLoader.bxn(70194);
                     }
                 }
@@ -210,7 +210,7 @@ public partial class DFDungeonResultPanel : JObject
                         continue;
                     Dictionary<string, object> entry = new Dictionary<string, object>();
                     entry[key] = values[key];
-                    rewardItems[slot].__nd41ab920863795a707bd1797(entry);
+                    rewardItems[slot].SetReward(entry);
                     slot -= EmbeddedResourceLoader.bxn(70210);
                 }
             }
@@ -485,7 +485,7 @@ public partial class DFDungeonResultPanel : JObject
             Dictionary<string, object>[] tierRewards = StringTable2.rkj(tier);
             for (index = EmbeddedResourceLoader.bxn(70862); index < Mathf.Min(tierRewards.Length, rewardItems.Length); index += EmbeddedResourceLoader.bxn(70870))
             {
-                rewardItems[index].__nd41ab920863795a707bd1797(tierRewards[index]);
+                rewardItems[index].SetReward(tierRewards[index]);
                 rewardItems[index].SetVisible(EmbeddedResourceLoader.bxn(70866) != 0);
             }
             for (; index < rewardItems.Length; index += EmbeddedResourceLoader.bxn(70878))
@@ -558,7 +558,7 @@ public partial class DFDungeonResultPanel : JObject
         {
             rewardItems[i].ClearEffects();
             rewardItems[i].SetOffset(new Vector2(EmbeddedResourceLoader.bxn(71062), EmbeddedResourceLoader.bxn(71066)));
-            rewardItems[i].__n91eec9f9e2ad2a65cee124b7(pendingRewards[i - pendingRewardStart]);
+            rewardItems[i].ShowPlayer(pendingRewards[i - pendingRewardStart]);
         }
     }
 
@@ -619,6 +619,40 @@ public partial class DFDungeonResultPanel : JObject
             public PanelCoroutineEnumerator(DFDungeonResultPanel panel)
             {
                 this.panel = panel;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = panel.NextTickId();
+                panel.ClearEffects();
+                panel.SetAlpha(0f);
+                panel.SetVisible(true);
+                panel.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+                return Yield(2, panel.StartCoroutine(panel.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (panel.IsBeforeTickLimit(state))
+                    return YieldDefault(1);
+                for (int i = panel.firstVisibleReward; i < panel.rewardItems.Length; i += 1)
+                {
+                    if (panel.pendingRewards != null && i >= panel.pendingRewardStart)
+                        continue;
+                    panel.rewardItems[i].ClearEffects();
+                    panel.rewardItems[i].SetOffset(new Vector2(0f, 0f));
+                    panel.rewardItems[i].AddEffect(new OffsetTween(10f, 0.2f));
+                }
+                return Yield(3, panel.StartCoroutine(panel.CreateStepSequence(0, 0.2f)));
+            resume3:
+                if (panel.IsBeforeTickLimit(state))
+                    return YieldDefault(1);
+                if (panel.pendingRewards == null)
+                    panel.ApplyButtonStates();
+                return YieldDefault(1);
             }
         }
     }

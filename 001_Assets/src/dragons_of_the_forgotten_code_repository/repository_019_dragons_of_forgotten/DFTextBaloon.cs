@@ -27,6 +27,7 @@ public partial class DFTextBaloon : global::JObject
 	private float minWidth;
 	private float minHeight;
 	private float extraPadding;
+	private float maxTextWidth;
 	public string align_;
 
 	public DFTextBaloon()
@@ -110,6 +111,58 @@ public partial class DFTextBaloon : global::JObject
 	}
 
 	public virtual void __necece95b25f5d21eb1aba047(float value) => this.speed = value;
+
+	public virtual void SetMaxTextWidth(int width) => this.maxTextWidth = width;
+
+	public virtual bool IsPlaying() => this.lines != null || !global::System.String.IsNullOrEmpty(this.currentText);
+
+	public virtual void SetSpeakerStyle(global::UnityEngine.Color color, int borderWidth)
+	{
+		this.textLabel.SetBaseColor(color);
+		this.textLabel.SetBorderWidth(borderWidth);
+	}
+
+	public virtual void __na5b4ea356459799e7a686f0e(string text, string[] arguments, float delay) => this.StartLine(text, arguments, delay);
+
+	// starts one line: localised, formatted with its arguments, wrapped to the width, then revealed character by character
+	public virtual void StartLine(string text, string[] arguments, float delay)
+	{
+		string localized = global::Core.LocaleSettings.GetInstance().GetString(text);
+		if (arguments != null && arguments.Length > 0)
+			localized = string.Format(localized, (object[])arguments);
+		float wrapWidth = this.maxTextWidth > 0f ? this.maxTextWidth : this.speed;
+		if (wrapWidth > 0f)
+			localized = this.WrapText(localized, wrapWidth);
+		this.characterDelay = delay > 0f ? delay : 0.01f;
+		this.elapsed = 0f;
+		global::System.Collections.Generic.List<int> visible = new global::System.Collections.Generic.List<int>();
+		this.characterFlags = new bool[localized.Length];
+		bool inTag = false;
+		for (int i = 0; i < localized.Length; i++)
+		{
+			char c = localized[i];
+			if (c == '[' || c == '<')
+				inTag = true;
+			this.characterFlags[i] = inTag;
+			if (!inTag && !char.IsWhiteSpace(c))
+				visible.Add(i);
+			if (c == ']' || c == '>')
+				inTag = false;
+		}
+		if (visible.Count == 0 && localized.Length > 0)
+			visible.Add(localized.Length - 1);
+		this.characterIndices = visible.ToArray();
+		this.currentText = localized;
+		if (localized.Length == 0)
+		{
+			this.textLabel.SetText(string.Empty);
+			if (this.lines != null)
+				this.lineIndex = this.lineIndex + 1;
+		}
+		else
+			this.FitToText(this.textLabel.StripTags(localized));
+		((global::JObject)this).SetForcedUpdate(true);
+	}
 
 	public override void OnTick(float delta)
 	{

@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using CompilerGenerated;
 using Boo.Lang.Runtime;
+using Core;
+using UnityEngine;
 
 public partial class DFLobbyMaster : JObject
 {
@@ -177,4 +181,605 @@ public partial class DFLobbyMaster : JObject
     private System.Collections.IEnumerator PlayEntries() { return new DFLobbyMaster.EmptyGenerator(this).GetEnumerator(); }
     private System.Collections.IEnumerator FadeTo(UnityEngine.Color color) { return new DFLobbyMaster.ColorGenerator(color, this).GetEnumerator(); }
     private System.Collections.IEnumerator ScrollList() { return new DFLobbyMaster.CounterGenerator(this).GetEnumerator(); }
+
+    [Serializable]
+    internal sealed class JoinRoutine : Boo.Lang.GenericGenerator<object>
+    {
+        internal string target;
+        internal bool flag;
+        internal TutorialStep step;
+        internal SessionRecord session;
+        internal bool immediate;
+        internal DFLobbyMaster self_;
+
+        public JoinRoutine(string target, bool flag, TutorialStep step, SessionRecord session, bool immediate, DFLobbyMaster self_)
+        {
+            this.target = target;
+            this.flag = flag;
+            this.step = step;
+            this.session = session;
+            this.immediate = immediate;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new JoinEnumerator(target, flag, step, session, immediate, self_);
+        }
+
+        [Serializable]
+        internal sealed class JoinEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal string target;
+            internal bool flag;
+            internal TutorialStep step;
+            internal SessionRecord session;
+            internal bool immediate;
+            internal DFLobbyMaster self_;
+
+            public JoinEnumerator(string target, bool flag, TutorialStep step, SessionRecord session, bool immediate, DFLobbyMaster self_)
+            {
+                this.target = target;
+                this.flag = flag;
+                this.step = step;
+                this.session = session;
+                this.immediate = immediate;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.ApplyPanelVisibility();
+                self_.RefreshLobby();
+                if (step != null) self_.SetLeadCharacter(step.GetSpriteName());
+                if (!immediate) return Yield(2, null);
+            resume2:
+                self_.RefreshLayout(immediate);
+                if (session != null) self_.StartRequestRoutine(session);
+                if (flag) self_.ConnectLobby(target);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ChannelJoinGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal TutorialTrack track;
+        internal string channel;
+        internal DFLobbyMaster self_;
+
+        public ChannelJoinGenerator(TutorialTrack track, string channel, DFLobbyMaster self_)
+        {
+            this.track = track;
+            this.channel = channel;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new ChannelJoinEnumerator(track, channel, self_);
+        }
+
+        [Serializable]
+        internal sealed class ChannelJoinEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal TutorialTrack track;
+            internal string channel;
+            internal DFLobbyMaster self_;
+
+            public ChannelJoinEnumerator(TutorialTrack track, string channel, DFLobbyMaster self_)
+            {
+                this.track = track;
+                this.channel = channel;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.ApplyPanelVisibility();
+                self_.currentLobbyName = channel;
+                self_.RefreshLobby();
+                return Yield(2, null);
+            resume2:
+                List<string> channels = new List<string>();
+                if (channel != null) channels.Add(channel);
+                self_.ReceiveRequestWithList(track, channels);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class BuildRoutine : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFLobbyMaster self_;
+
+        public BuildRoutine(DFLobbyMaster self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new BuildEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class BuildEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal DFLobbyMaster self_;
+
+            public BuildEnumerator(DFLobbyMaster self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.ApplyPanelVisibility();
+                return Yield(2, self_.StartCoroutine_Auto(self_.StartBackgroundMusic()));
+            resume2:
+                self_.RebuildEntryList();
+                self_.RefreshLobby();
+                self_.RefreshLayout(false);
+                return Yield(3, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
+            resume3:
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class LoadStartRoutine : Boo.Lang.GenericGenerator<object>
+    {
+        internal string name;
+        internal DFLobbyMaster self_;
+
+        public LoadStartRoutine(string name, DFLobbyMaster self_)
+        {
+            this.name = name;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new LoadStartEnumerator(name, self_);
+        }
+
+        [Serializable]
+        internal sealed class LoadStartEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal string name;
+            internal DFLobbyMaster self_;
+
+            public LoadStartEnumerator(string name, DFLobbyMaster self_)
+            {
+                this.name = name;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(2, self_.StartCoroutine_Auto(self_.StartLoading(name, new List<tk2dSpriteCollectionData>(), new List<tk2dSpriteAnimation>())));
+            resume2:
+                DFOverlay.GetInstance().HideLoading();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class AnimationLoadGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal string name;
+        internal List<tk2dSpriteCollectionData> collections;
+        internal List<tk2dSpriteAnimation> animations;
+        internal DFLobbyMaster self_;
+
+        public AnimationLoadGenerator(string name, List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, DFLobbyMaster self_)
+        {
+            this.name = name;
+            this.collections = collections;
+            this.animations = animations;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new AnimationLoadEnumerator(name, collections, animations, self_);
+        }
+
+        [Serializable]
+        internal sealed class AnimationLoadEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal string name;
+            internal List<tk2dSpriteCollectionData> collections;
+            internal List<tk2dSpriteAnimation> animations;
+            internal DFLobbyMaster self_;
+
+            public AnimationLoadEnumerator(string name, List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, DFLobbyMaster self_)
+            {
+                this.name = name;
+                this.collections = collections;
+                this.animations = animations;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.currentLobbyName = name;
+                return Yield(2, self_.StartCoroutine_Auto(self_.LoadSpriteCollections(collections, animations, true)));
+            resume2:
+                self_.RefreshLobby();
+                self_.RefreshLayout(false);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class LoadSpritesRoutine : Boo.Lang.GenericGenerator<object>
+    {
+        internal List<tk2dSpriteCollectionData> collections;
+        internal List<tk2dSpriteAnimation> animations;
+        internal bool flag;
+        internal DFLobbyMaster self_;
+
+        public LoadSpritesRoutine(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, bool flag, DFLobbyMaster self_)
+        {
+            this.collections = collections;
+            this.animations = animations;
+            this.flag = flag;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new LoadSpritesEnumerator(collections, animations, flag, self_);
+        }
+
+        [Serializable]
+        internal sealed class LoadSpritesEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal List<tk2dSpriteCollectionData> collections;
+            internal List<tk2dSpriteAnimation> animations;
+            internal bool flag;
+            internal DFLobbyMaster self_;
+            internal int index;
+
+            public LoadSpritesEnumerator(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations, bool flag, DFLobbyMaster self_)
+            {
+                this.collections = collections;
+                this.animations = animations;
+                this.flag = flag;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                index = 0;
+            resume2:
+                if (self_.PlayerList != null && index < self_.PlayerList.Count)
+                {
+                    SpriteCache.GetInstance().Preload(self_.PlayerList[index].GetSpriteName());
+                    index += 1;
+                    return Yield(2, null);
+                }
+                if (flag && self_.deferredCallbacks != null && self_.deferredCallbacks.Count > 0 && self_.deferredCallbacks.Peek() != null)
+                {
+                    object[] args = new object[2];
+                    args[0] = collections;
+                    args[1] = animations;
+                    self_.deferredCallbacks.Peek().Call(args);
+                }
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class SpriteAnimationGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFLobbyMaster self_;
+
+        public SpriteAnimationGenerator(DFLobbyMaster self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new SpriteAnimationEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class SpriteAnimationEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal DFLobbyMaster self_;
+            internal int index;
+
+            public SpriteAnimationEnumerator(DFLobbyMaster self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                index = 0;
+            resume2:
+                if (index < self_.BoardCharacters.Length)
+                {
+                    if (self_.BoardCharacters[index].IsActiveAndVisible()) self_.BoardCharacters[index].SetIdleAnimation();
+                    index += 1;
+                    return Yield(2, null);
+                }
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class DictionaryGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal Dictionary<string, object> response;
+        internal DFLobbyMaster self_;
+
+        public DictionaryGenerator(Dictionary<string, object> response, DFLobbyMaster self_)
+        {
+            this.response = response;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new DictionaryEnumerator(response, self_);
+        }
+
+        [Serializable]
+        internal sealed class DictionaryEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal Dictionary<string, object> response;
+            internal DFLobbyMaster self_;
+
+            public DictionaryEnumerator(Dictionary<string, object> response, DFLobbyMaster self_)
+            {
+                this.response = response;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+            resume2:
+                if (DFOverlay.GetInstance().HasSteps()) return Yield(2, null);
+                List<TutorialStep> steps = PlayerProgress.GetInstance().ApplyResponse(response);
+                self_.RefreshLobby();
+                if (steps != null && steps.Count > 0) self_.ShowSteps(steps.ToArray());
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ShowEmptyRoutine : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFLobbyMaster self_;
+
+        public ShowEmptyRoutine(DFLobbyMaster self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new ShowEmptyEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class ShowEmptyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal DFLobbyMaster self_;
+
+            public ShowEmptyEnumerator(DFLobbyMaster self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.scrollArea.SetScrollValue(0f);
+                return Yield(2, null);
+            resume2:
+                self_.bottomBar.SetVisible(self_.PlayerList == null || self_.PlayerList.Count == 0);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class EmptyGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFLobbyMaster self_;
+
+        public EmptyGenerator(DFLobbyMaster self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new EmptyEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class EmptyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal DFLobbyMaster self_;
+            internal int index;
+
+            public EmptyEnumerator(DFLobbyMaster self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                index = 0;
+            resume2:
+                if (self_.PlayerList != null && index < self_.PlayerList.Count && index < self_.BoardCharacters.Length)
+                {
+                    self_.BoardCharacters[index].LoadCharacterSprite(self_.PlayerList[index].GetSpriteName());
+                    self_.BoardCharacters[index].SetIdleAnimation();
+                    index += 1;
+                    return Yield(2, null);
+                }
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ColorGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal Color color;
+        internal DFLobbyMaster self_;
+
+        public ColorGenerator(Color color, DFLobbyMaster self_)
+        {
+            this.color = color;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new ColorEnumerator(color, self_);
+        }
+
+        [Serializable]
+        internal sealed class ColorEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal Color color;
+            internal DFLobbyMaster self_;
+
+            public ColorEnumerator(Color color, DFLobbyMaster self_)
+            {
+                this.color = color;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                self_.BackgroundSprite.ClearEffects();
+                self_.BackgroundSprite.AddEffect(new ScaleTween(self_.BackgroundSprite.GetAlpha(), color.a, 0.3f));
+                return Yield(2, new WaitForSeconds(0.3f));
+            resume2:
+                self_.BackgroundSprite.SetAlpha(color.a);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class CounterGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFLobbyMaster self_;
+
+        public CounterGenerator(DFLobbyMaster self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new CounterEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class CounterEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal DFLobbyMaster self_;
+            internal float position;
+
+            public CounterEnumerator(DFLobbyMaster self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                position = 1f;
+            resume2:
+                if (position > 0f)
+                {
+                    position -= Time.deltaTime * 2f;
+                    if (position < 0f) position = 0f;
+                    self_.scrollArea.SetScrollValue(position);
+                    return Yield(2, null);
+                }
+                return YieldDefault(1);
+            }
+        }
+    }
 }

@@ -145,6 +145,33 @@ public class DFProgressBar : JObject
 				this.progressDuration = duration;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (this._state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				this.state = this.owner.NextTickId();
+				this.owner.SetProgress(this.progressValue);
+				((JMeter)this.owner.meter).AnimateTo(0f, 0f);
+				this.index = 0;
+			loop:
+				if (this.index < this.progressValue)
+				{
+					this.index += 1;
+					((JMeter)this.owner.meter).AnimateTo((float)this.index, this.progressDuration);
+					return this.Yield(2, this.owner.StartCoroutine(this.owner.CreateStepSequence(0, this.progressDuration)));
+				}
+				return this.YieldDefault(1);
+			resume2:
+				if (this.owner.IsBeforeTickLimit(this.state))
+				{
+					return this.YieldDefault(1);
+				}
+				goto loop;
+			}
 		}
 	}
 }

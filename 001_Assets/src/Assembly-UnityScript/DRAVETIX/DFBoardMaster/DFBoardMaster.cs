@@ -397,7 +397,7 @@ public partial class DFBoardMaster : JObject {
 
     public virtual void AddTrapInstance(int target_index, int trap_index, float postdelayT) {
         if (TrapInstances == null) TrapInstances = new System.Collections.Generic.List<DFBoardMaster.DFTrapInstance>();
-        DFBoardMaster.DFTrapInstance obj = new DFBoardMaster.DFTrapInstance(target_index, trap_index, postdelayT);
+        DFBoardMaster.DFTrapInstance obj = new DFBoardMaster.DFTrapInstance(trap_index, target_index, postdelayT);
         for (int i = EmbeddedResourceLoader.bxn(18721); i < TrapInstances.Count; i += EmbeddedResourceLoader.bxn(18725)) if (TrapInstances[i] == null) {
                 TrapInstances[i] = obj;
                 return;

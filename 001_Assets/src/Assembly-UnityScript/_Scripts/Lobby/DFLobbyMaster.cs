@@ -276,7 +276,7 @@ public partial class DFLobbyMaster : JObject
 
 		public void ApplyRequest()
 		{
-			Owner.OnTimerTick(Info.Button, Info.Title);
+			Owner.ApplyButtonImage(Info.Button, Info.Title);
 		}
 	}
 
@@ -326,7 +326,7 @@ public partial class DFLobbyMaster : JObject
 
 		public void ApplyRequestDirect()
 		{
-			Owner.OnTimerTick(Info.Button, Info.Title);
+			Owner.ApplyButtonImage(Info.Button, Info.Title);
 		}
 	}
 

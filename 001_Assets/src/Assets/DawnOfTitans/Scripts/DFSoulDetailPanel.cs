@@ -818,6 +818,37 @@ public class DFSoulDetailPanel : JObject
 				this.flag = flag;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				UnityEngine.GameObject effect = flag ? owner.primaryEffect : owner.secondaryEffect;
+				if ((bool)((UnityEngine.Object)effect))
+				{
+					effect.SetActive(false);
+					effect.SetActive(true);
+				}
+				state = 0;
+			resume2:
+				if (state < 60)
+				{
+					state += 1;
+					return YieldDefault(2);
+				}
+				effect = flag ? owner.primaryEffect : owner.secondaryEffect;
+				if ((bool)((UnityEngine.Object)effect))
+				{
+					effect.SetActive(false);
+				}
+				owner.lobby.ShowSecondaryPanels();
+				owner.UpdateMainPanel(owner.soul);
+				owner.UpdateSidePanel();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -860,6 +891,37 @@ public class DFSoulDetailPanel : JObject
 				this.flag = flag;
 				this.argument = argument;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				UnityEngine.GameObject effect = flag ? owner.primaryEffect : owner.secondaryEffect;
+				if ((bool)((UnityEngine.Object)effect))
+				{
+					effect.SetActive(false);
+					effect.SetActive(true);
+				}
+				state = 0;
+			resume2:
+				if (state < 60)
+				{
+					state += 1;
+					return YieldDefault(2);
+				}
+				effect = flag ? owner.primaryEffect : owner.secondaryEffect;
+				if ((bool)((UnityEngine.Object)effect))
+				{
+					effect.SetActive(false);
+				}
+				owner.lobby.ShowSecondaryPanels();
+				owner.UpdateMainPanel(owner.soul);
+				owner.UpdateSidePanel();
+				return YieldDefault(1);
 			}
 		}
 	}

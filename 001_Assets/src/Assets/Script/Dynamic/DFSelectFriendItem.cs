@@ -39,6 +39,10 @@ public class DFSelectFriendItem : JObject
         this.titleText.SetStringCode(a);
     }
     
+    public  virtual void SetInfo(string a) { this.SetTitle(a); }
+    
+    public  virtual void SetSelectable(bool a) { this.SetAvatarActive(a); }
+    
     public  virtual void SetAvatar(string a)
     {
         this.avatarSprite.SetScale(new Vector3(((float)(EmbeddedResourceLoader.GetInt(0x2DF15))), ((float)(EmbeddedResourceLoader.GetInt(0x2DF19))), ((float)(EmbeddedResourceLoader.GetInt(0x2DF1D)))));

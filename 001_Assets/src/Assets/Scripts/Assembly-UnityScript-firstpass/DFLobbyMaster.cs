@@ -820,7 +820,7 @@ public partial class DFLobbyMaster : JObject
 
 	internal void ShowGuildRoutineA()
 	{
-		guildPanel.__n429656d3ef216beed8389f42();
+		guildPanel.OnShow();
 		chattingPanel.SetVisible(EmbeddedResourceLoader.bxn(130256) != 0);
 	}
 
@@ -866,12 +866,1481 @@ public partial class DFLobbyMaster : JObject
 
 	internal void RefreshStatusPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations)
 	{
-		statusPanel.__neda563dc67296b3286dea99a(collections, animations);
+		statusPanel.OnAssetsLoaded(collections, animations);
 	}
 
 	internal void OpenIntro2()
 	{
 		DFLobbyMaster lobby = this;
 		lobby.ShowIntro();
+	}
+
+	// back navigation: one push, under every name the callers use
+	public virtual void PushPanel(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+	public virtual void __ncba92ea7a343d28b3b27c89c(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+	public virtual void LoadPanelAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+	public virtual void LoadSprites(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+	public virtual void LoadPartyAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+	public virtual void PushBackHandler(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
+
+	// footer and header buttons (OnInitialize) joined to the firstpass openers, in their order
+	internal void khf() { OpenTeamHeroes(); }
+	internal void khg() { OpenReconnect(); }
+	internal void khh() { OpenFirstPanel(); }
+	internal void khi() { OpenSecondPanel(); }
+	internal void khj() { OpenThirdPanel(); }
+	internal void StartRewardRoutine2() { OpenSquad(); }
+	internal void ShowGuildReward() { RequestTimedStatus(); }
+	public virtual void OpenVipPanel() { __n6bd92ceb13f2f8646af0b964(); }
+
+	// the store, opened on one of its tabs
+	public virtual void __n9b72cde5046c103643401df8(string tab)
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(RefreshDungeonData), new CompilerGenerated.AssetsLoadedCallable(ShowStorePanel));
+		storePanel.Show(tab);
+	}
+
+	// the battle button: the world map
+	public virtual void __n926b874b23287bf3dd1d8c10()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(OpenDungeonPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshDungeonPanel));
+		game.GetWorldMap().SetVisible(true);
+	}
+
+	// champion road
+	internal void kgz()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(HideChampionRoutineA), null);
+		ShowChampionRoutineA();
+	}
+
+	public virtual void RequestRankings()
+	{
+		DFOverlay.GetInstance().ShowLoading();
+		Coroutine request = DFNetwork.GetInstance().RequestLookupCoroutine(SecondaryResourceLoader.bxs(158947), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(HandleLeaderboardRequest));
+	}
+
+	public virtual void OpenGuildRanking()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadTeamHeroesData), new CompilerGenerated.AssetsLoadedCallable(RefreshLeaderboardPanel));
+		leaderboardPanel.SetVisible(true);
+		leaderboardPanel.OnOpen();
+	}
+
+	public virtual void OpenFriendsPanel()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadStoreUI), new CompilerGenerated.AssetsLoadedCallable(ShowFriendsPanel));
+		friendsPanel.SetVisible(true);
+		friendsPanel.OnPanelOpen();
+	}
+
+	public virtual void CloseFriendsPanel()
+	{
+		friendsPanel.SetVisible(false);
+	}
+
+	public virtual void OpenSettingsPanel()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadMagiclabData), new CompilerGenerated.AssetsLoadedCallable(ShowSettingsPanel));
+		settingsPanel.SetVisible(true);
+		settingsPanel.OnAssetsLoaded();
+	}
+
+	public virtual void CloseSettingsPanel()
+	{
+		settingsPanel.HidePanel();
+	}
+
+	public virtual void OpenMailPanel()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadFriendsData), new CompilerGenerated.AssetsLoadedCallable(ShowMailPanel));
+		mailPanel.OnShowPanel();
+		mailPanel.RefreshAndRequest();
+	}
+
+	public virtual void CloseMailPanel()
+	{
+		mailPanel.HidePanel();
+	}
+
+	public virtual void OpenEquipView()
+	{
+		List<TutorialStep> team = PlayerProgress.GetInstance().GetTeam();
+		if (team != null && team.Count > 0) OpenStatusPanel(team[0]);
+	}
+
+	// the account bar
+	public virtual void ShowAccountDetails()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadSpecialEventData), new CompilerGenerated.AssetsLoadedCallable(ShowAccountStatsPanel));
+		accountStatsPanel.Show();
+	}
+
+	public virtual void ShowInventory()
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(LoadStoreView), new CompilerGenerated.AssetsLoadedCallable(RefreshAccountStatsPanel));
+		accountStatsPanel.Refresh();
+		accountStatsPanel.SetVisible(true);
+	}
+
+	public virtual void ShowHeroList() { OpenTeamHeroes(); }
+
+	// heroes other panels show
+	public virtual void ShowHeroDetails(TutorialStep hero) { OpenStatusPanel(hero); }
+	public virtual void ShowProgressHero(TutorialStep hero) { OpenStatusPanel(hero); }
+	public virtual void ShowReserveHero(TutorialStep hero) { OpenSoulPanel(hero); }
+	public virtual void ShowHeroInfo(TutorialStep hero) { OpenStatusPanel(hero); }
+	internal void CloseStatusPanel() { ShowIntro(); }
+	internal void CloseSoulPanel() { ShowIntro(); }
+	internal void ShowStatusAndTeam() { ShowIntro(); }
+	internal void ShowStatusReset() { ShowIntro(); }
+	internal void ShowGuildBattleReset() { ShowIntro(); }
+
+	public virtual void ShowSteps(TutorialStep[] steps)
+	{
+		RebuildEntryList();
+		RefreshLobby();
+		if (steps != null && steps.Length > 0) OpenStatusPanel(steps[0]);
+	}
+
+	public virtual void __n39683ac8c67cfb38c4500bd2(TutorialStep[] steps) { ShowSteps(steps); }
+
+	public virtual void __n39683ac8c67cfb38c4500bd2(int[] removedIndices)
+	{
+		RebuildEntryList();
+		RefreshLobby();
+	}
+
+	public virtual void ShowFriendRewards(Dictionary<string, object>[] friends, int friendCount, Dictionary<string, object> result)
+	{
+		DFOverlay.GetInstance().ShowRewardList(SecondaryResourceLoader.bxs(109138), friends, null);
+		PlayerProgress.GetInstance().ApplyResponse(result);
+	}
+
+	public virtual void popupChest(int[] chestIds)
+	{
+		if (chestIds == null) return;
+		Dictionary<string, object>[] rewards = new Dictionary<string, object>[chestIds.Length];
+		for (int i = 0; i < chestIds.Length; i++)
+		{
+			rewards[i] = new Dictionary<string, object>();
+			rewards[i]["chest"] = chestIds[i];
+		}
+		DFOverlay.GetInstance().ShowRewardList(SecondaryResourceLoader.bxs(109138), rewards, null);
+	}
+
+	public virtual void NpcHeartReward() { __n1fb3b094d8104b358a60785f(); }
+	public virtual void NpcTrustReward() { RequestTimedStatus(); }
+
+	public virtual void SetLoading(bool loading)
+	{
+		if (loading) DFOverlay.GetInstance().ShowLoading();
+		else DFOverlay.GetInstance().HideLoading();
+	}
+
+	public virtual void SetInputEnabled(bool enabled)
+	{
+		if (enabled) scrollArea.EnableSwipe();
+		else scrollArea.DisableSwipe();
+	}
+
+	public virtual void ShowMenuButton(bool visible) { buttonPool.SetVisible(visible); }
+
+	public virtual void UpdateStaminaIcon()
+	{
+		int maxEnergy = PlayerProgress.GetInstance().GetMaxEnergy();
+		int energy = PlayerProgress.GetInstance().GetEnergy();
+		progressText.SetText(energy + SecondaryResourceLoader.GetString(930) + maxEnergy);
+		countdownTimer.SetVisible(energy < maxEnergy);
+	}
+
+	public virtual bool IsTutorialBlocking() { return DFUITutorial.GetInstance().GetTitle() != null; }
+
+	public virtual DFWorldMap GetMainScene() { return game.GetWorldMap(); }
+
+	public virtual DFLobbyMaster GetQuestHost() { return this; }
+
+	public virtual DFDungeonQuestPanel GetQuestPanel() { return game.GetDungeonQuestPanel(); }
+
+	// quests from the quick quest bar
+	public virtual void startQuest(TutorialStep quest) { CheckPendingCallbacks(); }
+	public virtual void openQuest(TutorialStep quest) { ShowQuestPanel(); }
+	public virtual void startNextQuest(RewardRule quest)
+	{
+		questPanel.RefreshActiveQuests();
+		RefreshLobby();
+	}
+	public virtual void getQuestFrom(string questId) { DFOverlay.GetInstance().ShowQuestReward(questId, null); }
+	public virtual void openNavigationPane(string mode)
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(OpenDungeonPanel), null);
+		dungeonPanel.ShowStatus(mode);
+	}
+
+	// routine starters the response handlers and the back callbacks call
+	private IEnumerator PvpBattleRoutine(Dictionary<string, object> data) { return DictionarySaveRoutine(data); }
+	private IEnumerator ItemUseRoutine(Dictionary<string, object> data) { return DictionaryUpdateRoutine(data); }
+	private IEnumerator PurchaseRoutine(Dictionary<string, object> data) { return DictionaryRefreshRoutine(data); }
+	private IEnumerator EventDataRoutine(Dictionary<string, object> data) { return DictionaryProcessRoutine(data); }
+	private IEnumerator BattleRoutine(Dictionary<string, object> data) { return LobbyStepSevenRoutine(data); }
+	private IEnumerator RewardRoutine(Dictionary<string, object> data) { return LobbyStepFourteenRoutine(data); }
+	private void ApplyLobbyData(Dictionary<string, object> data) { StartLobbyLoad(data); }
+	private IEnumerator StartupRoutine() { return BuildLobby(); }
+	private void StartGuildRefresh() { StartLobbyStepTwo(); }
+	private void StartPvpRefresh() { StartLobbyStepThree(); }
+	private void StartMailRoutine() { StartLobbyStepFour(); }
+	private void StartInventoryRoutine() { StartLobbyStepSix(); }
+	private void StartTeamHeroesRoutine() { StartTeamRefresh(); }
+	private void StartItemRoutine() { StartTeamRefresh(); }
+	private void StartTimerRoutine() { StartStatusRefresh(); }
+	private void StartBannerLoop() { StartLobbyStepEleven(); }
+	private void StartCollectRoutine() { StartLobbyStepEleven(); }
+	private void StartPackagesRefresh() { StartLobbyStepThirteen(); }
+	private void StartEmptyPackagesRoutine() { StartLobbyStepThirteen(); }
+	private void RefreshLeaderboard() { __n8553b42f632bfb7fa1f436ce(); }
+	internal void RefreshPackagesPanel() { packagesPanel.SetPanelActive(); }
+
+	private void ReloadAll()
+	{
+		soulDetailPanel.Hide();
+		RefreshLobby();
+	}
+
+	// hero actions the lobby's nested handlers call, joined to the hero routines
+	private IEnumerator RefreshLobbyRoutine(TutorialStep hero) { return HeroSelectCoroutine(hero); }
+	private IEnumerator HandleMessageRoutine(TutorialStep hero) { return HeroMoveCoroutine(hero); }
+	private void StartSyncRoutine(TutorialStep hero) { SelectHero(hero); }
+	private void SelectPlayer(TutorialStep hero) { MoveHero(hero); }
+	private void SelectStep(TutorialStep hero) { PlaceTokens(hero); }
+	private void ExecuteNamedStep(string name, TutorialStep hero) { OpenStatusPanel(hero, name); }
+	private void ProcessStep(TutorialStep hero) { OpenSoulPanel(hero); }
+
+	private void OnSpawnedPanel(TutorialStep hero, GameObject panel, GameObject button)
+	{
+		if (panel) panel.SetActive(false);
+		if (button) button.SetActive(false);
+		ShowHeroPreview(hero);
+	}
+
+	// the forms the panels call the lobby's members by
+	public virtual void __n34d0caaccc2f57751c275225(bool visible) { SetLeadCharacterVisible(visible); }
+	public virtual void __n2f3be435f659b303d0a05914(string sprite) { SetLeadCharacter(sprite); }
+	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero) { ShowHeroPreview(hero); }
+	public virtual void __nc00af464cb316e706c0f8f97(TutorialStep hero) { ShowHeroPreview(hero); }
+	public virtual void __na04143e5d87a964f3c43def0(TutorialStep hero) { OpenStatusPanel(hero); }
+	public virtual void __ne95c1453fdd9f6e5a90ab8c3()
+	{
+		previewPanel.SetVisible(false);
+		SetLeadCharacterVisible(false);
+		RefreshLayout(false);
+	}
+	public virtual void __n14e1193babfe9f96c3bcbf7b(string mode, TutorialStep hero) { BeginConnect(mode, hero); }
+	public virtual void __nb967490b8e91bddfacbaf8c6(TutorialStep hero) { RemoveHero(hero); }
+	public virtual void __nc28013376a1c6957dee88028(TutorialStep hero, bool readOnly) { ApplyConfig(hero, readOnly); }
+	public virtual void __n5ced918db4058273981bf7ae(TutorialStep hero) { BeginLeave(hero); }
+	public virtual void __nd243d708714f4b44c7bcd4db() { ConnectLobby(); }
+	public virtual void __nbbd1748549b34a7a5d455ebf() { ProcessPendingCallbacks(); }
+	public virtual void __nd7fc808ff16cc2c88d1d4116() { RefreshLobby(); }
+	public virtual void __n845865ec5b63c2631b312794(bool hasUnread) { FilterButton.FindChild(SecondaryResourceLoader.bxs(150203)).SetVisible(hasUnread); }
+	public virtual void __n0a958ab6cf3ee6df451fd2db(string item, string key) { __n9b72cde5046c103643401df8(item); }
+	public virtual DFChampionRoadPanel __n4a492b8bd19e97f4e8bc667f() { return GetChampionRoadPanel(); }
+	public virtual DFChampionRoadPanel __n4b84350f693b6609a1fcf87e() { return GetChampionRoadPanel(); }
+	public virtual DFChampionRoadPanel __n8f7f4b8a3c0094364163c4a7() { return GetChampionRoadPanel(); }
+	public virtual DFChampionRoadPanel __na6b4bd4596cef75cfa2655c3() { return GetChampionRoadPanel(); }
+	public virtual IEnumerator __n6273ce2923ece709dc889c21(TutorialStep hero) { return PlaceTokensCoroutine(hero); }
+
+	public virtual void __ne943419b8fb3d5804468fa99(StepTarget soul)
+	{
+		PushCallback(new CompilerGenerated.VoidCallback(ReloadLobby), new CompilerGenerated.AssetsLoadedCallable(ShowSoulDetailPanel));
+		soulDetailPanel.Show(soul);
+	}
+
+	public virtual IEnumerator __nf18311a94c727d2335514851(TutorialStep first, TutorialStep second, bool party, bool instant, float duration)
+	{
+		return new FuseSequenceRoutine(first, second, party, instant, duration, this).GetEnumerator();
+	}
+
+	public virtual IEnumerator PlayRewardSequence(TutorialStep[] items, bool enabled, int sandboxId)
+	{
+		return new RewardSequenceRoutine(items, enabled, sandboxId, this).GetEnumerator();
+	}
+
+	[Serializable]
+	internal sealed class DictionaryLoadGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionaryLoadGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionaryLoadEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionaryLoadEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionaryLoadEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
+				DFOverlay.GetInstance().HideLoading();
+				return Yield(2, null);
+			resume2:
+				self_.RebuildEntryList();
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyRefreshRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyRefreshRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyRefreshEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyRefreshEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyRefreshEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.eventMap.ClearPortrait();
+				self_.eventMap.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DictionarySaveGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionarySaveGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionarySaveEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionarySaveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionarySaveEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				self_.RefreshLobby();
+				DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.bxs(109138), null);
+			resume2:
+				if (DFOverlay.GetInstance().HasSteps()) return Yield(2, null);
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class StopGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public StopGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new StopEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class StopEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public StopEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+			resume2:
+				if (self_.callbackStack.Count > 0)
+				{
+					self_.ProcessPendingCallbacks();
+					return Yield(2, null);
+				}
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DictionaryUpdateGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionaryUpdateGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionaryUpdateEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionaryUpdateEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionaryUpdateEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				self_.RefreshLobby();
+				self_.accountBar.RefreshPartyInfo();
+				return Yield(2, null);
+			resume2:
+				DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.bxs(109138), null);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class FriendsRefreshRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public FriendsRefreshRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new FriendsRefreshEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class FriendsRefreshEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public FriendsRefreshEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.pvpPanel.HidePanel();
+				self_.SessionToggle.SetVisible(true);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DictionaryRefreshGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionaryRefreshGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionaryRefreshEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionaryRefreshEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionaryRefreshEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadPackagesPanel), new CompilerGenerated.AssetsLoadedCallable(self_.ShowPackagesPanel));
+				return Yield(2, null);
+			resume2:
+				self_.packagesPanel.ShowPanel(data, false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ChampionRefreshRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public ChampionRefreshRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ChampionRefreshEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class ChampionRefreshEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public ChampionRefreshEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.accountBar.RefreshPartyInfo();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DictionaryBatchGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionaryBatchGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionaryBatchEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionaryBatchEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionaryBatchEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
+				DFOverlay.GetInstance().HideLoading();
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DictionaryProcessGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public DictionaryProcessGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DictionaryProcessEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class DictionaryProcessEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public DictionaryProcessEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
+				DFOverlay.GetInstance().HideLoading();
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadEventMap), new CompilerGenerated.AssetsLoadedCallable(self_.ShowEventMap));
+				self_.eventMap.RebuildMap();
+				return Yield(2, null);
+			resume2:
+				self_.eventMap.ShowMap();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DungeonRefreshRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public DungeonRefreshRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DungeonRefreshEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class DungeonRefreshEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public DungeonRefreshEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.dungeonPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepTwoGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepTwoGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepTwoEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepTwoEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepTwoEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.HideGuildRoutineA();
+				self_.guildPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepThreeGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepThreeGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepThreeEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepThreeEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepThreeEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.pvpPanel.HidePanel();
+				self_.SessionToggle.SetVisible(true);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepFourGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepFourGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepFourEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepFourEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepFourEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.magiclabPanel.SetVisible(false);
+				self_.mailPanel.HidePanel();
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepFiveGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepFiveGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepFiveEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepFiveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepFiveEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.leaderboardPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepSixGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepSixGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepSixEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepSixEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepSixEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.storePanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepSevenGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public LobbyStepSevenGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepSevenEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepSevenEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public LobbyStepSevenEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSpecialBattleData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowSpecialBattlePanel));
+				self_.specialBattlePanel.SetVisible(true);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepEightGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepEightGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepEightEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepEightEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepEightEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.teamHeroesPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepNineGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepNineGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepNineEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepNineEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepNineEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.statusPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepTenGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepTenGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepTenEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepTenEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepTenEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.questPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepElevenGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepElevenGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepElevenEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepElevenEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepElevenEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.accountStatsPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepTwelveGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepTwelveGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepTwelveEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepTwelveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepTwelveEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.vipPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepThirteenGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LobbyStepThirteenGenerator(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepThirteenEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepThirteenEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LobbyStepThirteenEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.packagesPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyStepFourteenGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal Dictionary<string, object> data;
+		internal DFLobbyMaster self_;
+
+		public LobbyStepFourteenGenerator(Dictionary<string, object> data, DFLobbyMaster self_)
+		{
+			this.data = data;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LobbyStepFourteenEnumerator(data, self_);
+		}
+
+		[Serializable]
+		internal sealed class LobbyStepFourteenEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal Dictionary<string, object> data;
+			internal DFLobbyMaster self_;
+
+			public LobbyStepFourteenEnumerator(Dictionary<string, object> data, DFLobbyMaster self_)
+			{
+				this.data = data;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
+				self_.RefreshLobby();
+				DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.bxs(109138), null);
+			resume2:
+				if (DFOverlay.GetInstance().HasSteps()) return Yield(2, null);
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class FuseSequenceRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep first;
+		internal TutorialStep second;
+		internal bool party;
+		internal bool instant;
+		internal float duration;
+		internal DFLobbyMaster self_;
+
+		public FuseSequenceRoutine(TutorialStep first, TutorialStep second, bool party, bool instant, float duration, DFLobbyMaster self_)
+		{
+			this.first = first;
+			this.second = second;
+			this.party = party;
+			this.instant = instant;
+			this.duration = duration;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new FuseSequenceEnumerator(first, second, party, instant, duration, self_);
+		}
+
+		[Serializable]
+		internal sealed class FuseSequenceEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep first;
+			internal TutorialStep second;
+			internal bool party;
+			internal bool instant;
+			internal float duration;
+			internal DFLobbyMaster self_;
+
+			public FuseSequenceEnumerator(TutorialStep first, TutorialStep second, bool party, bool instant, float duration, DFLobbyMaster self_)
+			{
+				this.first = first;
+				this.second = second;
+				this.party = party;
+				this.instant = instant;
+				this.duration = duration;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				self_.SetLeadCharacter(first.GetSpriteName());
+				if (!instant) return Yield(2, new WaitForSeconds(duration));
+			resume2:
+				DFOverlay.GetInstance().PlayFireworks();
+				self_.statusPanel.SetParty(first);
+				if (party) self_.fusionPanel.Refresh(SecondaryResourceLoader.bxs(110686));
+				else self_.fusionPanel.Refresh();
+				return Yield(3, null);
+			resume3:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class RewardSequenceRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep[] items;
+		internal bool enabled;
+		internal int sandboxId;
+		internal DFLobbyMaster self_;
+
+		public RewardSequenceRoutine(TutorialStep[] items, bool enabled, int sandboxId, DFLobbyMaster self_)
+		{
+			this.items = items;
+			this.enabled = enabled;
+			this.sandboxId = sandboxId;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new RewardSequenceEnumerator(items, enabled, sandboxId, self_);
+		}
+
+		[Serializable]
+		internal sealed class RewardSequenceEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep[] items;
+			internal bool enabled;
+			internal int sandboxId;
+			internal DFLobbyMaster self_;
+			internal int index;
+
+			public RewardSequenceEnumerator(TutorialStep[] items, bool enabled, int sandboxId, DFLobbyMaster self_)
+			{
+				this.items = items;
+				this.enabled = enabled;
+				this.sandboxId = sandboxId;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().HideLoading();
+				index = 0;
+			resume2:
+				if (items != null && index < items.Length)
+				{
+					self_.SetLeadCharacter(items[index].GetSpriteName());
+					self_.SetLeadCharacterVisible(enabled);
+					DFOverlay.GetInstance().PlayFireworks();
+					index += 1;
+					return Yield(2, new WaitForSeconds(0.5f));
+				}
+				self_.RefreshLobby();
+				if (items != null && sandboxId >= 0 && sandboxId < items.Length) self_.OpenStatusPanel(items[sandboxId]);
+				else if (items != null && items.Length > 0) self_.ShowSteps(items);
+				return YieldDefault(1);
+			}
+		}
 	}
 }

@@ -189,6 +189,8 @@ public class DFAccountBar : JObject
 		}
 	}
 	
+	public virtual void __n168ecebe5a48f35a3e7490a6() { RefreshAccountInfo(); }
+
 	public virtual void CreateTimerEffect()
 	{
 		if ((bool)boostEffect)

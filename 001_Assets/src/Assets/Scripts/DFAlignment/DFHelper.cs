@@ -94,10 +94,6 @@ namespace Core {
 
     // After the delay, the vertical offset drops from `offset` to 0 over the duration (easing in).
     public override void OnUpdate(float time, float dt) {
-      if (!initialized) {
-        initialized = true;
-        elapsed = 0;
-      }
       elapsed += dt;
       if (elapsed < delay) {
         ApplyOffset(offset);
@@ -109,6 +105,7 @@ namespace Core {
       if (!(progress < 1)) {
         running = false;
         Complete();
+        if (!__n36a9e7f1c95b82ffb99743e0()) elapsed = 0;
       }
     }
 

@@ -610,6 +610,43 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public IntroRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				owner.isLabelSwinging = false;
+				owner.isLabelEntering = true;
+				owner.labelEnterElapsed = 0f;
+				((JObject)owner.labelSprite).SetAlpha(0f);
+				((JObject)owner.labelSprite).SetVisible(true);
+				owner.SetForcedUpdate(true);
+				characters = owner.boardMaster.GetAliveCharacters();
+				index = 0;
+			resume2:
+				if (owner.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				if (index < characters.Length)
+				{
+					characters[index].SetVisible(true);
+					characters[index].StartHop();
+					index++;
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+				}
+			resume3:
+				if (owner.isLabelEntering && !owner.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(3);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -631,6 +668,30 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public OutroRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				owner.isLabelSwinging = false;
+				owner.isLabelEntering = false;
+				((JObject)owner.labelSprite).ClearEffects();
+				((JObject)owner.labelSprite).AddEffect(new ScaleTween(((JObject)owner.labelSprite).GetAlpha(), 0f, 0.3f));
+				characters = owner.boardMaster.GetAliveCharacters();
+				for (index = 0; index < characters.Length; index++)
+				{
+					characters[index].ResetHop();
+					characters[index].SetIdleAnimation();
+				}
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+			resume2:
+				((JObject)owner.labelSprite).SetVisible(false);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -658,6 +719,23 @@ public partial class DFField : JObject
 			{
 				this.visible = visible;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.ClearEffects();
+				owner.SetVisible(true);
+				owner.AddEffect(new ScaleTween(owner.GetAlpha(), visible ? 1f : 0f, owner.fadeDuration));
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, owner.fadeDuration)));
+			resume2:
+				owner.SetAlpha(visible ? 1f : 0f);
+				owner.SetVisible(visible);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -708,6 +786,53 @@ public partial class DFField : JObject
 				this.callback = callback;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				target = owner;
+				characters = owner.boardMaster.GetAliveCharacters();
+				count = characters.Length;
+				startPosition = owner.GetScreenPosition();
+				startHeight = visible ? 0f : 1f;
+				endHeight = visible ? 1f : 0f;
+				startColor = new Vector4(startHeight, startHeight, startHeight, startHeight);
+				endColor = new Vector4(endHeight, endHeight, endHeight, endHeight);
+				duration = owner.fadeDuration;
+				elapsed = 0f;
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, delay)));
+			resume2:
+				flag = owner.IsBeforeTickLimit(step);
+				if (flag)
+				{
+					return YieldDefault(1);
+				}
+				target.SetVisible(true);
+			resume3:
+				elapsed += Time.deltaTime;
+				progress = duration > 0f ? Mathf.Clamp01(elapsed / duration) : 1f;
+				target.SetAlpha(Mathf.Lerp(startColor.w, endColor.w, progress));
+				if (progress < 1f)
+				{
+					return YieldDefault(3);
+				}
+				target.SetVisible(visible);
+				for (int i = 0; i < count; i++)
+				{
+					characters[i].SetVisible(visible);
+				}
+				if (callback != null)
+				{
+					callback.Call(new object[0]);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -739,6 +864,29 @@ public partial class DFField : JObject
 				this.characters = characters;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				time = 0f;
+				index = 0;
+			resume2:
+				if (characters != null && index < characters.Length && !owner.IsBeforeTickLimit(step))
+				{
+					characters[index].SetVisible(true);
+					characters[index].SetAlpha(1f);
+					characters[index].StartHop();
+					index++;
+					time += 0.1f;
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -757,6 +905,24 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public PulseRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				owner.isFlickering = true;
+				owner.flickerElapsed = 0f;
+				owner.SetForcedUpdate(true);
+			resume2:
+				if (owner.isFlickering)
+				{
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -790,6 +956,38 @@ public partial class DFField : JObject
 				this.delay = delay;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				first = owner.sparkGroups[0];
+				second = owner.sparkGroups[owner.sparkGroups.Length - 1];
+				startPosition = owner.GetScreenPosition();
+				startHeight = owner.baseHeight;
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, delay)));
+			resume2:
+				if (owner.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				owner.isFlickering = true;
+				owner.flickerElapsed = 0f;
+				owner.SetForcedUpdate(true);
+				first.SetVisible(true);
+				second.SetVisible(true);
+			resume3:
+				if (owner.isFlickering)
+				{
+					return YieldDefault(3);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -808,6 +1006,26 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public FlashRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				owner.ApplyFadedColors();
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+			resume2:
+				owner.ResetFade();
+			resume3:
+				if (owner.isRecovering)
+				{
+					return YieldDefault(3);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -841,6 +1059,38 @@ public partial class DFField : JObject
 				this.delay = delay;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				first = owner.frameSprite;
+				second = owner.specialRoot;
+				startPosition = owner.GetScreenPosition();
+				startHeight = owner.brightness;
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, delay)));
+			resume2:
+				if (owner.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				owner.ApplyFadedColors();
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+			resume3:
+				owner.ResetFade();
+			resume4:
+				if (owner.isRecovering)
+				{
+					return YieldDefault(4);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -864,6 +1114,31 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public BounceRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = owner.NextTickId();
+				first = owner.labelSprite;
+				second = owner.labelRoot;
+				startPosition = ((JObject)first).GetScreenPosition();
+				startHeight = owner.labelSwingTime;
+				owner.labelSwingTime = 0f;
+				owner.nextPulseTime = 0f;
+				owner.isLabelEntering = false;
+				owner.isLabelSwinging = true;
+				second.SetVisible(true);
+				first.SetVisible(true);
+				first.SetAlpha(1f);
+				owner.SetForcedUpdate(true);
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 1f)));
+			resume2:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -884,6 +1159,32 @@ public partial class DFField : JObject
 			internal DFField owner;
 
 			public GlowRoutineEnumerator(DFField owner) => this.owner = owner;
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = 0;
+			resume2:
+				if (step < 30)
+				{
+					float level = 1f + 0.5f * Mathf.Sin(step * Mathf.PI / 30f);
+					glowColor = new Vector4(level, level, level, 1f);
+					owner.specialMark.SetColor(new Color(glowColor.x, glowColor.y, glowColor.z, glowColor.w));
+					step++;
+					return YieldDefault(2);
+				}
+				owner.specialMark.SetColor(new Color(owner.brightness, owner.brightness, owner.brightness));
+				return YieldDefault(1);
+			}
 		}
 	}
+	public virtual void PlayEffect(string key, float scale, bool isStatic, float offsetY) => SetLabel(key, scale, isStatic, offsetY);
+	public virtual void PlaceSprite(string field, Vector2 menuSize) => Display(field, menuSize);
+	public virtual void SetDuration(float duration) => fadeDuration = duration;
+	public virtual void __n51b05cecae8a29507731d305() => BeginFade();
+	public virtual void __n82cb0b6c8239aa1dad7532c6() => FadeToGray();
 }

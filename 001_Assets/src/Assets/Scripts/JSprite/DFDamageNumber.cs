@@ -197,7 +197,7 @@ public class DFDamageNumber : JObject {
             if (suffixSprite != null) { suffixSprite.SetPosition(new Vector4(EmbeddedResourceLoader.bxn(56725), EmbeddedResourceLoader.bxn(56729), startX + (digitCount + EmbeddedResourceLoader.ste(56733)) * digitWidth + suffixSprite.GetDimensions().x / EmbeddedResourceLoader.ste(56737), EmbeddedResourceLoader.bxn(56741))); }
         }
     }
-    public override void SetPosition(Vector3 scale) {
+    public virtual void SetPosition(Vector3 scale) {
         baseScale = scale;
         int value = currentValue;
         currentValue = value - EmbeddedResourceLoader.bxn(56745);

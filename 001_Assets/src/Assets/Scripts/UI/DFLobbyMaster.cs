@@ -138,7 +138,7 @@ public partial class DFLobbyMaster : JObject
         else
         {
             LoadPanelAssets(new CompilerGenerated.VoidCallback(LoadTeamHeroesData), new CompilerGenerated.AssetsLoadedCallable(RefreshLeaderboardPanel));
-            leaderboardPanel.ApplyRankings(response);
+            leaderboardPanel.ApplyLeaderboardData(response);
         }
     }
 
@@ -147,14 +147,14 @@ public partial class DFLobbyMaster : JObject
         RefreshLeaderboard();
     }
 
-    internal void RefreshLeaderboardPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => leaderboardPanel.OnAssetsLoaded();
+    internal void RefreshLeaderboardPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => leaderboardPanel.__neda563dc67296b3286dea99a();
 
     internal void LoadStoreUI()
     {
         CloseFriendsPanel();
     }
 
-    internal void ShowFriendsPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => friendsPanel.OnAssetsLoaded();
+    internal void ShowFriendsPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => friendsPanel.__neda563dc67296b3286dea99a();
 
     internal void LoadMagiclabData()
     {
@@ -168,7 +168,7 @@ public partial class DFLobbyMaster : JObject
         CloseMailPanel();
     }
 
-    internal void ShowMailPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => mailPanel.OnAssetsLoaded();
+    internal void ShowMailPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => mailPanel.OnShowPanel();
 
     internal void ReloadLobby() => ReloadAll();
 

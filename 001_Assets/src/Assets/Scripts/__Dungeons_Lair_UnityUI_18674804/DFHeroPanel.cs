@@ -131,6 +131,10 @@ public class DFHeroPanel : JObject
 		track = a;
 	}
 
+	public virtual void __nae1a37cd03b1a14adcd21616(TutorialTrack a) { SetTrack(a); }
+
+	public virtual void __n7b8cedd02dc269dabcb39249() { StopAnimations(); }
+
 	public virtual bool GetIsUpdating()
 	{
 		return isUpdating;
@@ -979,7 +983,7 @@ public class DFHeroPanel : JObject
 			List<TutorialStep> updated = PlayerProgress.GetInstance().ApplyUpdate(data);
 			for (batch.index = 0; batch.index < batch.items.Count; batch.index++)
 			{
-				panel.GetActiveTrack().Remove(batch.items[batch.index]);
+				panel.GetActiveTrack().__nef6cbd2161eaea7943ce8693(batch.items[batch.index]);
 			}
 			panel.lobbyMaster.RefreshLobby();
 			Dictionary<string, object> rewards = new Dictionary<string, object>();

@@ -361,6 +361,14 @@ public class DFAudioPlayer : MonoBehaviour {
 			musicSource.Play();
 	}
 	
+	public virtual void __nbeead77994cf573341ec17b5(string audioClipName) {
+		PlayMusic(audioClipName);
+	}
+
+	public virtual void __nbeead77994cf573341ec17b5(string audioClipName, float delay, float volume, bool loop) {
+		PlayMusic(audioClipName, delay, volume, loop);
+	}
+
 	public virtual string GetCurrentMusic() {
 		
 		return currentMusicClipName;

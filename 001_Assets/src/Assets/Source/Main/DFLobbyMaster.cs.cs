@@ -227,7 +227,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void OpenStatusPanel (TutorialStep a, string b)
 	{
 		statusPanel.SetParty (a);
-		PushPanel (new CompilerGenerated.VoidCallback (this.CloseStatusPanel), new CompilerGenerated.AssetsLoadedCallable (this.ShowTeamHeroes));
+		PushPanel (new CompilerGenerated.VoidCallback (this.CloseStatusPanel), new CompilerGenerated.AssetsLoadedCallable (this.ShowStatusPanel));
 		statusPanel.ShowPartyView (b);
 	}
 
@@ -240,7 +240,7 @@ public partial class DFLobbyMaster : JObject
 	{
 		statusPanel.SetParty (a);
 		DFLobbyMaster tcf = this;
-		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.CloseSoulPanel), new CompilerGenerated.AssetsLoadedCallable (this.HideTeamHeroes));
+		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.CloseSoulPanel), new CompilerGenerated.AssetsLoadedCallable (this.UpdateStatusPanel));
 		tcf.statusPanel.ShowSoulView (b);
 	}
 
@@ -253,7 +253,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void OpenFusionPanel (string a, TutorialStep b, string d)
 	{
 		DFLobbyMaster tcf = this;
-		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.LoadLobbyData), new CompilerGenerated.AssetsLoadedCallable (this.StartEquipRoutine));
+		tcf.PushPanel (new CompilerGenerated.VoidCallback (this.LoadLobbyData), new CompilerGenerated.AssetsLoadedCallable (this.ShowFusionPanel));
 		tcf.fusionPanel.Open (a, b, d);
 	}
 
@@ -387,7 +387,7 @@ public partial class DFLobbyMaster : JObject
 
 	private void ShowQuestPanel ()
 	{
-		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStoreData), new CompilerGenerated.AssetsLoadedCallable (this.StartTutorial));
+		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStoreData), new CompilerGenerated.AssetsLoadedCallable ((collections, animations) => this.ShowQuestPanel (collections, animations)));
 		questPanel.ShowPage (SecondaryResourceLoader.GetString (110686));
 	}
 
@@ -482,7 +482,7 @@ public partial class DFLobbyMaster : JObject
 	private void ShowTeamHeroes ()
 	{
 		teamHeroesPanel.ShowTab (SecondaryResourceLoader.GetString (110686));
-		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStatusData), new CompilerGenerated.AssetsLoadedCallable (this.RequestRankings));
+		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStatusData), new CompilerGenerated.AssetsLoadedCallable (this.ShowTeamHeroesPanel));
 	}
 
 	private void HideTeamHeroes ()
@@ -622,5 +622,1020 @@ public partial class DFLobbyMaster : JObject
 	private IEnumerator LeaveCoroutine (TutorialStep a)
 	{
 		return new LeaveRoutine (a, this).GetEnumerator ();
+	}
+
+	[Serializable]
+	internal sealed class RefreshRoutine2 : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public RefreshRoutine2(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new Refresh2Enumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class Refresh2Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public Refresh2Enumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.fusionPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ConnectGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal string mode;
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public ConnectGenerator(string mode, TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.mode = mode;
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ConnectEnumerator(mode, hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class ConnectEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal string mode;
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public ConnectEnumerator(string mode, TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.mode = mode;
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().ShowLoading();
+				return Yield(2, null);
+			resume2:
+				DFOverlay.GetInstance().HideLoading();
+				self_.OpenFusionPanel(mode, hero, null);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class CleanupGenerator : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public CleanupGenerator(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new CleanupEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class CleanupEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public CleanupEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.fusionPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.statusPanel.SetParty(hero);
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ApplyConfigRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal bool readOnly;
+		internal DFLobbyMaster self_;
+
+		public ApplyConfigRoutine(TutorialStep hero, bool readOnly, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.readOnly = readOnly;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ApplyConfigEnumerator(hero, readOnly, self_);
+		}
+
+		[Serializable]
+		internal sealed class ApplyConfigEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal bool readOnly;
+			internal DFLobbyMaster self_;
+
+			public ApplyConfigEnumerator(TutorialStep hero, bool readOnly, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.readOnly = readOnly;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.statusPanel.SetParty(hero);
+				self_.SetLeadCharacter(hero.GetSpriteName());
+				return Yield(2, null);
+			resume2:
+				self_.SetLeadCharacterVisible(!readOnly);
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class HeroSelectRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public HeroSelectRoutine(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new HeroSelectEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class HeroSelectEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public HeroSelectEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.SetLeadCharacter(hero.GetSpriteName());
+				return Yield(2, null);
+			resume2:
+				self_.SetLeadCharacterVisible(true);
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class HeroRemoveRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public HeroRemoveRoutine(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new HeroRemoveEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class HeroRemoveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public HeroRemoveEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.SetLeadCharacterVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RebuildEntryList();
+				self_.RefreshLobby();
+				self_.RefreshLayout(true);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class HeroMoveRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public HeroMoveRoutine(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new HeroMoveEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class HeroMoveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public HeroMoveEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.ShowHeroPreview(hero);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ChatRoutine2 : Boo.Lang.GenericGenerator<object>
+	{
+		internal string channel;
+		internal string message;
+		internal DFLobbyMaster self_;
+
+		public ChatRoutine2(string channel, string message, DFLobbyMaster self_)
+		{
+			this.channel = channel;
+			this.message = message;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new Chat2Enumerator(channel, message, self_);
+		}
+
+		[Serializable]
+		internal sealed class Chat2Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal string channel;
+			internal string message;
+			internal DFLobbyMaster self_;
+
+			public Chat2Enumerator(string channel, string message, DFLobbyMaster self_)
+			{
+				this.channel = channel;
+				this.message = message;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.HideLobbyForChatting();
+				return Yield(2, null);
+			resume2:
+				if (message != null) self_.SendChat(message);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class CloseLobbyRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public CloseLobbyRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new CloseLobbyEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class CloseLobbyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public CloseLobbyEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.HideSecondaryPanels();
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.ShowSecondaryPanels();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class DungeonRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public DungeonRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new DungeonEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class DungeonEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public DungeonEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.dungeonPanel.ShowStatus(SecondaryResourceLoader.bxs(18119));
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ConnectLobbyRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal string name;
+		internal DFLobbyMaster self_;
+
+		public ConnectLobbyRoutine(string name, DFLobbyMaster self_)
+		{
+			this.name = name;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ConnectLobbyEnumerator(name, self_);
+		}
+
+		[Serializable]
+		internal sealed class ConnectLobbyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal string name;
+			internal DFLobbyMaster self_;
+
+			public ConnectLobbyEnumerator(string name, DFLobbyMaster self_)
+			{
+				this.name = name;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (name != null) self_.currentLobbyName = name;
+				DFOverlay.GetInstance().ShowLoading();
+				return Yield(2, null);
+			resume2:
+				DFOverlay.GetInstance().HideLoading();
+				self_.RequestCurrentLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class PollLobbyRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public PollLobbyRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new PollLobbyEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class PollLobbyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public PollLobbyEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.dungeonPanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class FusionRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public FusionRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new FusionEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class FusionEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public FusionEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.RefreshSpecialBattleData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowMagiclabPanel));
+				self_.magiclabPanel.SetVisible(true);
+				return Yield(2, null);
+			resume2:
+				self_.magiclabPanel.OnOpen();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class SendChatRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal string message;
+		internal DFLobbyMaster self_;
+
+		public SendChatRoutine(string message, DFLobbyMaster self_)
+		{
+			this.message = message;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new SendChatEnumerator(message, self_);
+		}
+
+		[Serializable]
+		internal sealed class SendChatEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal string message;
+			internal DFLobbyMaster self_;
+
+			public SendChatEnumerator(string message, DFLobbyMaster self_)
+			{
+				this.message = message;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.RestoreLobbyAfterChatting();
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LeaveLobbyRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public LeaveLobbyRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LeaveLobbyEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class LeaveLobbyEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public LeaveLobbyEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.specialBattlePanel.Hide();
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ClearSlotsRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public ClearSlotsRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ClearSlotsEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class ClearSlotsEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public ClearSlotsEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadLobbyEffects), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshTeamHeroesPanel));
+				self_.teamHeroesPanel.ShowTab(SecondaryResourceLoader.bxs(110686));
+				return Yield(2, null);
+			resume2:
+				self_.SetCloseBadgeVisible(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class BoardRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public BoardRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new BoardEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class BoardEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public BoardEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.teamHeroesPanel.ApplyTabState(SecondaryResourceLoader.bxs(18119));
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				self_.RefreshLayout(false);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class RewardRoutine2 : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public RewardRoutine2(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new Reward2Enumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class Reward2Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public Reward2Enumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFOverlay.GetInstance().ShowLoading();
+				return Yield(2, DFNetwork.GetInstance().RequestTimedStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(self_.OnRewardClaimed)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class InviteRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public InviteRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new InviteEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class InviteEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public InviteEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.skillTreePanel.SetVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ReconnectRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public ReconnectRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new ReconnectEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class ReconnectEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public ReconnectEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSkillTreeData), new CompilerGenerated.AssetsLoadedCallable(self_.ResetTeamHeroesPanel));
+				self_.teamHeroesPanel.ShowTab(SecondaryResourceLoader.bxs(110686));
+				return Yield(2, null);
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class PlaceTokensRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public PlaceTokensRoutine(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new PlaceTokensEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class PlaceTokensEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public PlaceTokensEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.statusPanel.SetParty(hero);
+				return Yield(2, null);
+			resume2:
+				self_.OpenStatusPanel(hero);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class CollectAnimationsRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal DFLobbyMaster self_;
+
+		public CollectAnimationsRoutine(DFLobbyMaster self_)
+		{
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new CollectAnimationsEnumerator(self_);
+		}
+
+		[Serializable]
+		internal sealed class CollectAnimationsEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DFLobbyMaster self_;
+
+			public CollectAnimationsEnumerator(DFLobbyMaster self_)
+			{
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.questPanel.HandleCommand(null);
+				return Yield(2, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
+			resume2:
+				self_.RefreshLobby();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class LeaveRoutine : Boo.Lang.GenericGenerator<object>
+	{
+		internal TutorialStep hero;
+		internal DFLobbyMaster self_;
+
+		public LeaveRoutine(TutorialStep hero, DFLobbyMaster self_)
+		{
+			this.hero = hero;
+			this.self_ = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new LeaveEnumerator(hero, self_);
+		}
+
+		[Serializable]
+		internal sealed class LeaveEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal TutorialStep hero;
+			internal DFLobbyMaster self_;
+
+			public LeaveEnumerator(TutorialStep hero, DFLobbyMaster self_)
+			{
+				this.hero = hero;
+				this.self_ = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				self_.SetLeadCharacterVisible(false);
+				return Yield(2, null);
+			resume2:
+				self_.RemoveHero(hero);
+				return YieldDefault(1);
+			}
+		}
 	}
 }

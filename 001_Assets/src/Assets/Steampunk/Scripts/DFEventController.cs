@@ -386,4 +386,613 @@ public partial class DFEventController : JObject
             this.boardMaster.SetShowHud(Core.EmbeddedResourceLoader.ReadInt(74142) != 0);
         }
     }
+    [System.Serializable]
+    internal sealed class BoardEventRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public BoardEventRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new BoardEventRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class BoardEventRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public BoardEventRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor != C.eventData) return YieldDefault(1);
+                C.ProcessEventStep();
+                return Yield(3, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDuration())));
+            resume3:
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class ResultRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public ResultRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new ResultRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class ResultRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal float timeout;
+            internal DFEventController C;
+
+            public ResultRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                timeout = Time.time + 5f;
+            resume2:
+                if (C.eventRunning && Time.time < timeout) return YieldDefault(2);
+                C.StartPendingAction();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class EnterRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public EnterRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new EnterRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class EnterRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public EnterRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventEnter();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class ApplyBoardEffectRoutine : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public ApplyBoardEffectRoutine(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new ApplyBoardEffectRoutineEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class ApplyBoardEffectRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public ApplyBoardEffectRoutineEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventPlay();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class HighlightRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public HighlightRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new HighlightRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class HighlightRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public HighlightRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventHighlight();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class BeginRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public BeginRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new BeginRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class BeginRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public BeginRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventBegin();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class RefreshRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public RefreshRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new RefreshRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class RefreshRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public RefreshRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventRefresh();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class ConfirmRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public ConfirmRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new ConfirmRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class ConfirmRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public ConfirmRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventConfirm();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class CancelRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public CancelRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new CancelRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class CancelRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public CancelRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventFade();
+                C.ResetCharacters();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class FadeCharactersRoutine : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public FadeCharactersRoutine(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new FadeCharactersRoutineEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class FadeCharactersRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal DFBoardCharacter[] characters;
+            internal DFEventController C;
+
+            public FadeCharactersRoutineEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                C.OnEventFade();
+                characters = C.boardMaster.GetAliveCharacters();
+                for (int i = 0; i < characters.Length; i++) characters[i].FadeOut(0.3f);
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+            resume2:
+                for (int i = 0; i < characters.Length; i++)
+                {
+                    characters[i].SetVisible(false);
+                    characters[i].SetAlpha(1f);
+                }
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class DimBoardRoutine : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public DimBoardRoutine(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new DimBoardRoutineEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class DimBoardRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public DimBoardRoutineEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                C.boardMaster.GetField().BeginFade();
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventDismiss();
+                C.boardMaster.GetField().ResetFade();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class CloseRoutineBody : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public CloseRoutineBody(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new CloseRoutineBodyEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class CloseRoutineBodyEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal Core.StepRecord cursor;
+            internal DFEventController C;
+
+            public CloseRoutineBodyEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 1: return false;
+                }
+                cursor = C.eventData;
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, C.GetEventDelay())));
+            resume2:
+                if (cursor == C.eventData) C.OnEventClose();
+                return Yield(3, C.StartCoroutine_Auto(C.RunCleanupEvent()));
+            resume3:
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class AnimateSealRoutine : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public AnimateSealRoutine(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new AnimateSealRoutineEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class AnimateSealRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal DFMonsterSeal seal;
+            internal DFEventController C;
+
+            public AnimateSealRoutineEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                seal = C.boardMaster.GetItemManager().FindReadySeal();
+                if (seal == null) return YieldDefault(1);
+                ((JObject)seal).SetVisible(true);
+                ((JObject)seal).ClearEffects();
+                ((JObject)seal).AddEffect(new Core.ScaleTween(1f, 0f, 0.5f));
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+            resume2:
+                ((JObject)seal).SetVisible(false);
+                ((JObject)seal).SetAlpha(1f);
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed class RestoreBoardRoutine : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFEventController C;
+
+        public RestoreBoardRoutine(DFEventController controller)
+        {
+            C = controller;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new RestoreBoardRoutineEnumerator(C);
+        }
+
+        [System.Serializable]
+        internal sealed class RestoreBoardRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal DFEventController C;
+
+            public RestoreBoardRoutineEnumerator(DFEventController controller)
+            {
+                C = controller;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                C.ResetState();
+                C.UpdateMonsterVisibility();
+                return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+            resume2:
+                C.boardMaster.ResetBoard(true);
+                C.boardMaster.GetBoard().SetMode(0);
+                return YieldDefault(1);
+            }
+        }
+    }
 }

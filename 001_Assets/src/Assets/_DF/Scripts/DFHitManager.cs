@@ -190,6 +190,8 @@ public virtual void SetComboOverride(int value)
     comboOverride = value;
 }
 
+public virtual void __n8bac5e2264527776efce144e(int value) => SetComboOverride(value);
+
 public virtual void ReleasePools()
 {
     if (hitEffects != null)
@@ -245,6 +247,8 @@ public virtual System.Collections.IEnumerator RunFlashSequence(Vector2 position,
 {
     return new FlashSequenceGenerator(position, startScale, endScale, this).GetEnumerator();
 }
+
+public virtual float __n169c79a1eaf2687c8fd9d080(Vector2 position, string hitType, bool showLabel, int[] damages, bool showBlock, bool showFlash, Dictionary<string, int> typedDamage) => ProcessHit(position, hitType, showLabel, damages, showBlock, showFlash, typedDamage);
 
 public virtual float ProcessHit(Vector2 position, string hitType, bool showLabel, int[] damages, bool showBlock, bool showFlash, Dictionary<string, int> typedDamage)
 {
@@ -483,6 +487,8 @@ void SpawnComboNumber(Vector2 position, int count, float delay, float offset)
     }
 }
 
+public virtual void __n488dd18b3472bf98987028cf(Vector2 position, int amount, float delay) => SpawnHitEffect(position, amount, delay);
+
 public virtual void SpawnHitEffect(Vector2 position, int amount, float delay)
 {
     System.DateTime triggerTime = System.DateTime.Now;
@@ -548,6 +554,8 @@ public virtual void SpawnExtraEffect(Vector2 position, int amount, float delay)
     extraEffectCenters[extraEffectIndex] = position;
     extraEffectIndex = (extraEffectIndex + EmbeddedResourceLoader.bxn(121314)) % extraEffects.Length;
 }
+
+public virtual void ShowHit(Vector2 position) => SpawnImpactEffect(position);
 
 public virtual void SpawnImpactEffect(Vector2 position)
 {
@@ -786,6 +794,59 @@ internal sealed partial class HitSequenceGenerator : GenericGenerator<Coroutine>
             Spacing = spacing;
             Owner = owner;
         }
+
+        public override bool MoveNext()
+        {
+            switch (_state)
+            {
+                case 3: goto resume3;
+                case 2: goto resume2;
+                case 1: return false;
+            }
+            State = Owner.NextTickId();
+            Count = HasMultipleHits ? 2 : 1;
+            LocalOffset = Spacing;
+            LocalDuration = numberDelay;
+            if (Delay > 0f)
+            {
+                return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, Delay)));
+            }
+        resume2:
+            if (Owner.IsBeforeTickLimit(State) || Owner.hitsSuppressed && Label2 == null)
+            {
+                return YieldDefault(1);
+            }
+            Index = 0;
+        find:
+            if (Index < Owner.hitSprites.Length && Owner.hitSpriteActive[Index])
+            {
+                Index += 1;
+                goto find;
+            }
+            if (Index >= Owner.hitSprites.Length)
+            {
+                return YieldDefault(1);
+            }
+            Owner.hitSpriteActive[Index] = true;
+            LocalPosition = Position + new Vector2(LocalOffset, 0f);
+            ((JObject)Owner.hitSprites[Index]).SetPosition(new Vector4(0f, 0f, LocalPosition.x, LocalPosition.y));
+            Owner.hitSprites[Index].SetVisible(true);
+            Owner.hitSprites[Index].PlayClip(Label2);
+            Count -= 1;
+            if (Count > 0)
+            {
+                LocalOffset = -Spacing;
+                return Yield(3, Owner.StartCoroutine(Owner.CreateStepSequence(0, LocalDuration)));
+            }
+            return YieldDefault(1);
+        resume3:
+            if (Owner.IsBeforeTickLimit(State))
+            {
+                return YieldDefault(1);
+            }
+            Index = 0;
+            goto find;
+        }
     }
 }
 
@@ -834,6 +895,53 @@ internal sealed partial class BlockSequenceGenerator : GenericGenerator<Coroutin
             Duration = duration;
             Owner = owner;
         }
+
+        public override bool MoveNext()
+        {
+            switch (_state)
+            {
+                case 2: goto resume2;
+                case 1: return false;
+            }
+            Count = Owner.blockSprites.Length;
+            for (Index = 0; Index < Count; Index += 1)
+            {
+                if (!Owner.blockSpriteActive[Index])
+                {
+                    break;
+                }
+            }
+            if (Index >= Count)
+            {
+                return YieldDefault(1);
+            }
+            BlockContext = new BlockIndexContext();
+            BlockContext.BlockIndex = Index;
+            Owner.blockSpriteActive[Index] = true;
+            LocalPosition = StartPosition;
+            Owner.blockSprites[Index].ClearEffects();
+            ((JObject)Owner.blockSprites[Index]).SetPosition(new Vector4(0f, 0f, LocalPosition.x, LocalPosition.y));
+            Owner.blockSprites[Index].SetScale(StartScale);
+            Owner.blockSprites[Index].SetAlpha(1f);
+            Owner.blockSprites[Index].SetVisible(true);
+            Owner.blockSprites[Index].PlayClip(SecondaryResourceLoader.bxs(9455));
+            Elapsed = 0f;
+        grow:
+            if (Elapsed < Duration)
+            {
+                float progress = Elapsed / Duration;
+                Owner.blockSprites[BlockContext.BlockIndex].SetScale(Mathf.Lerp(StartScale, EndScale, progress));
+                Owner.blockSprites[BlockContext.BlockIndex].SetAlpha(1f - progress);
+                return Yield(2, null);
+            }
+            Owner.blockSprites[BlockContext.BlockIndex].SetVisible(false);
+            Owner.blockSprites[BlockContext.BlockIndex].SetScale(EndScale);
+            new BlockFlashHandler(Owner, BlockContext).ClearBlockFlash();
+            return YieldDefault(1);
+        resume2:
+            Elapsed += Time.deltaTime;
+            goto grow;
+        }
     }
 }
 
@@ -877,6 +985,51 @@ internal sealed partial class FlashSequenceGenerator : GenericGenerator<Coroutin
             StartScale = startScale;
             EndScale = endScale;
             Owner = owner;
+        }
+
+        public override bool MoveNext()
+        {
+            switch (_state)
+            {
+                case 2: goto resume2;
+                case 1: return false;
+            }
+            Count = Owner.burstSprites.Length;
+            for (Index = 0; Index < Count; Index += 1)
+            {
+                if (!Owner.burstSpriteActive[Index])
+                {
+                    break;
+                }
+            }
+            if (Index >= Count)
+            {
+                return YieldDefault(1);
+            }
+            BurstContext = new BurstIndexContext();
+            BurstContext.BurstIndex = Index;
+            Owner.burstSpriteActive[Index] = true;
+            LocalPosition = Position;
+            Owner.burstSprites[Index].ClearEffects();
+            ((JObject)Owner.burstSprites[Index]).SetPosition(new Vector4(0f, 0f, LocalPosition.x, LocalPosition.y));
+            Owner.burstSprites[Index].SetScale(StartScale);
+            Owner.burstSprites[Index].SetAlpha(1f);
+            Owner.burstSprites[Index].SetVisible(true);
+            Elapsed = 0f;
+        flash:
+            if (Elapsed < numberDelay)
+            {
+                float progress = Elapsed / numberDelay;
+                Owner.burstSprites[BurstContext.BurstIndex].SetScale(Mathf.Lerp(StartScale, EndScale, progress));
+                Owner.burstSprites[BurstContext.BurstIndex].SetAlpha(1f - progress);
+                return Yield(2, null);
+            }
+            Owner.burstSprites[BurstContext.BurstIndex].SetVisible(false);
+            new BurstFlashHandler(BurstContext, Owner).ClearBurstFlash();
+            return YieldDefault(1);
+        resume2:
+            Elapsed += Time.deltaTime;
+            goto flash;
         }
     }
 }

@@ -59,6 +59,100 @@ public partial class DFPerfectController : JObject
                 Target = target;
                 Controller = controller;
             }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 4: goto resume4;
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Step = Controller.NextTickId();
+                Controller.isActive = true;
+                Cursor = PlayerProgress.GetInstance().GetCurrentStage();
+                State = new RoundState();
+                State.Characters = Controller.boardMaster.GetAliveCharacters();
+                State.Target = Target;
+                State.IsEnabled = Controller.isReady;
+                State.Counters = new Dictionary<string, int>();
+                State.Amount = 0;
+                UnityEngine.Vector4 targetPosition = ((JObject)Target).GetPosition();
+                State.Center = new UnityEngine.Vector2(targetPosition.z, targetPosition.w);
+                Points = new UnityEngine.Vector4[State.Characters.Length];
+                for (Index = 0; Index < State.Characters.Length; Index += 1)
+                {
+                    Points[Index] = State.Characters[Index].GetPosition();
+                    int[] values = Cursor.getDamageValueArray(Index, GameConfig.OutKeys, 1);
+                    for (int k = 0; k < values.Length; k += 1)
+                    {
+                        State.Amount += values[k];
+                    }
+                    foreach (KeyValuePair<string, int> pair in Cursor.getStatusValuesDictionary(Index, GameConfig.OutKeys, 1))
+                    {
+                        int old;
+                        State.Counters.TryGetValue(pair.Key, out old);
+                        State.Counters[pair.Key] = old + pair.Value;
+                    }
+                }
+                Controller.jumpingCharacters = State.Characters;
+                Controller.jumpDuration = 1f;
+                Index = 0;
+            move:
+                if (Index < State.Characters.Length)
+                {
+                    Character = State.Characters[Index];
+                    Start = new UnityEngine.Vector2(Points[Index].z, Points[Index].w);
+                    End = State.Center + new UnityEngine.Vector2(15f * (Index - 1), 0f);
+                    Index += 1;
+                    return Yield(2, Controller.StartCoroutine(Controller.MoveCharacter(Character, Target, 0.3f, End)));
+                }
+                Controller.spinSprite = Target.GetSprite();
+                Controller.spinElapsed = 0f;
+                Controller.spinDuration = Controller.jumpDuration;
+                Controller.spinTrajectory = new TrajectoryCalculator(Controller.spinDuration, 30f);
+                Controller.spinTrajectory.SetOnComplete(new CompilerGenerated.Callback(new SpinClosure(Controller, State).StartSpin));
+                Controller.jumpFinished = false;
+                Controller.SetForcedUpdate(true);
+                Elapsed = 0f;
+                Frame = 0;
+            spin:
+                if (!Controller.jumpFinished && Elapsed < Controller.jumpDuration * 5f)
+                {
+                    return Yield(3, null);
+                }
+                for (Index = 0; Index < State.Characters.Length; Index += 1)
+                {
+                    State.Characters[Index].ClearEffects();
+                    State.Characters[Index].SetAlpha(1f);
+                    State.Characters[Index].SetBodyOffsetY(0f);
+                    State.Characters[Index].AddEffect(new ShakeTween(Points[Index], 0.3f));
+                }
+                return Yield(4, Controller.StartCoroutine(Controller.CreateStepSequence(0, 0.3f)));
+            resume2:
+                if (Controller.IsBeforeTickLimit(Step))
+                {
+                    return YieldDefault(1);
+                }
+                goto move;
+            resume3:
+                if (Controller.IsBeforeTickLimit(Step))
+                {
+                    return YieldDefault(1);
+                }
+                Elapsed += UnityEngine.Time.deltaTime;
+                Frame += 1;
+                Progress = Elapsed / Controller.jumpDuration;
+                Angle = 360f * Progress;
+                goto spin;
+            resume4:
+                for (Index = 0; Index < State.Characters.Length; Index += 1)
+                {
+                    State.Characters[Index].SetIdleAnimation();
+                }
+                Controller.isActive = false;
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -130,6 +224,50 @@ public partial class DFPerfectController : JObject
                 Destination = destination;
                 Controller = controller;
             }
+            public override bool MoveNext()
+            {
+                UnityEngine.Vector4 origin;
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Step = Controller.NextTickId();
+                origin = Character.GetPosition();
+                Start = new UnityEngine.Vector2(origin.z, origin.w);
+                End = Destination;
+                Duration = TotalDuration > 0f ? TotalDuration : 0.3f;
+                Speed = (End - Start).magnitude / Duration;
+                Scale = Character.GetScaleX2();
+                Height = 40f * Scale;
+                Tween = new TrajectoryCalculator(Duration, Height);
+                Elapsed = 0f;
+                Character.PlayDirectionalAnimation(End - Start, 1f);
+            move:
+                origin = Character.GetPosition();
+                Position = UnityEngine.Vector2.Lerp(Start, End, UnityEngine.Mathf.Min(1f, Elapsed / Duration));
+                Character.SetPosition(new UnityEngine.Vector4(origin.x, origin.y, Position.x, Position.y));
+                Character.SetBodyOffsetY(Tween.GetValue());
+                if (Elapsed < Duration)
+                {
+                    return Yield(2, null);
+                }
+                Character.SetBodyOffsetY(0f);
+                if (Target != null && !Target.IsReady())
+                {
+                    UnityEngine.Vector4 targetPosition = ((JObject)Target).GetPosition();
+                    Character.PlayDirectionalAnimation(new UnityEngine.Vector2(targetPosition.z, targetPosition.w) - End, 1f);
+                }
+                return YieldDefault(1);
+            resume2:
+                if (Controller.IsBeforeTickLimit(Step))
+                {
+                    return YieldDefault(1);
+                }
+                Elapsed += UnityEngine.Time.deltaTime;
+                Tween.Advance(UnityEngine.Time.deltaTime);
+                goto move;
+            }
         }
     }
 
@@ -195,6 +333,55 @@ public partial class DFPerfectController : JObject
                 Target = target;
                 Controller = controller;
             }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Characters = Controller.boardMaster.GetAliveCharacters();
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                IsPerfect = Controller.isReady;
+                Count = Characters.Length;
+                Names = GameConfig.OutKeys;
+                Key = "skill_10";
+                Hits = 0;
+                Total = 0;
+                Points = new UnityEngine.Vector4[Count];
+                Delay = new DelayState();
+                Delay.Delay = 360f;
+                Index = 0;
+            next:
+                if (Index < Count && !Target.IsReady())
+                {
+                    Slot = Index;
+                    Points[Index] = Characters[Index].GetPosition();
+                    Amount = 0;
+                    int[] values = Sequence.getDamageValueArray(Slot, Names, 1);
+                    for (Position = 0; Position < values.Length; Position += 1)
+                    {
+                        Amount += values[Position];
+                    }
+                    Counters = Sequence.getStatusValuesDictionary(Slot, Names, 1);
+                    AltCounters = new Dictionary<string, int>();
+                    foreach (KeyValuePair<string, int> pair in Counters)
+                    {
+                        AltCounters[pair.Key] = (int)(pair.Value * 1.5f);
+                    }
+                    Characters[Index].PlayDirectionalAnimation("attack");
+                    Target.Apply(new int[1] { Amount }, IsPerfect, Key, IsPerfect ? AltCounters : Counters, false, SecondaryResourceLoader.GetString(8761));
+                    Hits += 1;
+                    Total += Amount;
+                    Index += 1;
+                    return Yield(2, Controller.StartCoroutine(Controller.CreateStepSequence(0, 0.3f)));
+                }
+                new RotationClosure(Controller, Delay).ResumeRotation();
+                return YieldDefault(1);
+            resume2:
+                Characters[Index - 1].SetIdleAnimation();
+                goto next;
+            }
         }
     }
 
@@ -233,6 +420,42 @@ public partial class DFPerfectController : JObject
             {
                 Speed = speed;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Step = Controller.NextTickId();
+                Elapsed = 0f;
+                Angle = 0f;
+                if (Controller.markers == null)
+                {
+                    Controller.rotationStarted = false;
+                    return YieldDefault(1);
+                }
+                Controller.HideMarker();
+            rotate:
+                if (Elapsed < 1f && Controller.rotationStarted)
+                {
+                    Angle += Speed * UnityEngine.Time.deltaTime;
+                    Controller.markers[0].transform.localRotation = UnityEngine.Quaternion.AngleAxis(Angle, new UnityEngine.Vector3(0f, 0f, 1f));
+                    return Yield(2, null);
+                }
+                Controller.markers[0].transform.localRotation = UnityEngine.Quaternion.identity;
+                Controller.ShowMarker();
+                Controller.rotationStarted = false;
+                return YieldDefault(1);
+            resume2:
+                if (Controller.IsBeforeTickLimit(Step))
+                {
+                    Controller.rotationStarted = false;
+                    return YieldDefault(1);
+                }
+                Elapsed += UnityEngine.Time.deltaTime;
+                goto rotate;
             }
         }
     }
@@ -284,6 +507,53 @@ public partial class DFPerfectController : JObject
             {
                 Targets = targets;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                DFTarget target;
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                Characters = Controller.boardMaster.GetAliveCharacters();
+                IsPerfect = Controller.isReady;
+                Amount = 0;
+                Counters = new Dictionary<string, int>();
+                for (Index = 0; Index < Characters.Length; Index += 1)
+                {
+                    int[] values = Sequence.getDamageValueArray(Index, GameConfig.OutKeys, 1);
+                    for (int k = 0; k < values.Length; k += 1)
+                    {
+                        Amount += values[k];
+                    }
+                    foreach (KeyValuePair<string, int> pair in Sequence.getStatusValuesDictionary(Index, GameConfig.OutKeys, 1))
+                    {
+                        int old;
+                        Counters.TryGetValue(pair.Key, out old);
+                        Counters[pair.Key] = old + pair.Value;
+                    }
+                }
+                Count = Targets != null ? Targets.Length : 0;
+                Damage = Count > 0 ? UnityEngine.Mathf.Max(1, Amount / Count) : 0;
+                Total = 0;
+                Index = 0;
+            next:
+                if (Index < Count)
+                {
+                    target = Targets[Index];
+                    Index += 1;
+                    if (target == null || target.IsReady())
+                    {
+                        goto next;
+                    }
+                    Total += Damage;
+                    return Yield(2, Controller.StartCoroutine(Controller.RunSkillRound(target, Characters.Length, IsPerfect, Damage, Index >= Count, Counters)));
+                }
+                return YieldDefault(1);
+            resume2:
+                goto next;
             }
         }
     }
@@ -347,6 +617,58 @@ public partial class DFPerfectController : JObject
             {
                 Target = target;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                Characters = Controller.boardMaster.GetAliveCharacters();
+                IsPerfect = Controller.isReady;
+                Names = GameConfig.OutKeys;
+                Tags = Names;
+                Key = "skill_10";
+                Name = SecondaryResourceLoader.GetString(8795);
+                Count = Characters.Length;
+                Limit = Count;
+                State = new DamageState();
+                State.Target = Target;
+                State.BaseValue = 0;
+                State.Counts = new Dictionary<string, int>();
+                State.AltCounts = new Dictionary<string, int>();
+                for (Index = 0; Index < Limit; Index += 1)
+                {
+                    Slot = Index;
+                    int[] values = Sequence.getDamageValueArray(Slot, Names, 1);
+                    for (Position = 0; Position < values.Length; Position += 1)
+                    {
+                        State.BaseValue += values[Position];
+                    }
+                    Counters = Sequence.getStatusValuesDictionary(Slot, Tags, 1);
+                    foreach (KeyValuePair<string, int> pair in Counters)
+                    {
+                        int old;
+                        State.Counts.TryGetValue(pair.Key, out old);
+                        State.Counts[pair.Key] = old + pair.Value;
+                        State.AltCounts[pair.Key] = (int)((old + pair.Value) * 1.5f);
+                    }
+                }
+                Score = State.BaseValue;
+                Slot = 0;
+                if (IsPerfect)
+                {
+                    Controller.StartCoroutine_Auto(Controller.CreateTimedCallbackRoutine(0.2f, new CompilerGenerated.VoidCallback(new DamageAltClosure(State, Controller).ApplyAltDamage)));
+                }
+                else
+                {
+                    Controller.StartCoroutine_Auto(Controller.CreateTimedCallbackRoutine(0.2f, new CompilerGenerated.VoidCallback(new DamageNormalClosure(State, Controller).ApplyNormalDamage)));
+                }
+                return Yield(2, Controller.StartCoroutine(Controller.Highlight(Slot, Target)));
+            resume2:
+                return YieldDefault(1);
             }
         }
     }
@@ -412,6 +734,29 @@ public partial class DFPerfectController : JObject
                 IsFinal = isFinal;
                 Counters = counters;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Index = 0;
+            next:
+                if (Index < UnityEngine.Mathf.Max(1, Power) && Target != null && !Target.IsReady())
+                {
+                    Target.Apply(new int[1] { UnityEngine.Mathf.Max(1, Amount / UnityEngine.Mathf.Max(1, Power)) }, IsPerfect, "skill_01", Counters, false, SecondaryResourceLoader.GetString(8795));
+                    Index += 1;
+                    return Yield(2, Controller.StartCoroutine(Controller.CreateStepSequence(0, 0.15f)));
+                }
+                if (IsFinal)
+                {
+                    Controller.boardMaster.AddEffect(new OffsetTween(1, 1f));
+                }
+                return YieldDefault(1);
+            resume2:
+                goto next;
             }
         }
     }
@@ -485,6 +830,56 @@ public partial class DFPerfectController : JObject
             {
                 Targets = targets;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Step = Controller.NextTickId();
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                Characters = Controller.boardMaster.GetAliveCharacters();
+                IsPerfect = Controller.isReady;
+                Names = GameConfig.OutKeys;
+                Key = "skill_10";
+                Count = Targets != null ? Targets.Length : 0;
+                Limit = Characters.Length;
+                Flags = new System.Collections.Generic.List<bool>();
+                for (Position = 0; Position < Count; Position += 1)
+                {
+                    Flags.Add(IsPerfect || UnityEngine.Random.value < 0.1f);
+                }
+                Total = 0;
+                Hits = 0;
+                Rank = 0;
+                Index = 0;
+            next:
+                if (Index < Limit)
+                {
+                    Amount = 0;
+                    int[] values = Sequence.getDamageValueArray(Index, Names, 1);
+                    for (Position = 0; Position < values.Length; Position += 1)
+                    {
+                        Amount += values[Position];
+                    }
+                    Counters = Sequence.getStatusValuesDictionary(Index, Names, 1);
+                    AltCounters = Counters;
+                    Value = Count > 0 ? UnityEngine.Mathf.Max(1, Amount / Count) : 0;
+                    Score += Value;
+                    Total += Amount;
+                    Hits += 1;
+                    Index += 1;
+                    return Yield(2, Controller.StartCoroutine(Controller.RunIndexedRound(Index - 1, IsPerfect, Targets, Value, Flags, Counters)));
+                }
+                return YieldDefault(1);
+            resume2:
+                if (Controller.IsBeforeTickLimit(Step))
+                {
+                    return YieldDefault(1);
+                }
+                goto next;
             }
         }
     }
@@ -560,6 +955,49 @@ public partial class DFPerfectController : JObject
                 Flags = flags;
                 Counters = counters;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 3: goto resume3;
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                State = new SwapState();
+                State.Characters = Controller.boardMaster.GetAliveCharacters();
+                if (Slot < 0 || Slot >= State.Characters.Length)
+                {
+                    return YieldDefault(1);
+                }
+                State.Index = Slot;
+                State.IsHeavy = IsPerfect;
+                State.Targets = Targets;
+                State.Power = Amount;
+                State.Flags = Flags;
+                State.Counters = Counters;
+                State.Characters[Slot].StartCycling(0.3f);
+                Position = State.Characters[Slot].cachedTransform.localPosition;
+                Elapsed = 0f;
+            jump:
+                Progress = UnityEngine.Mathf.Min(1f, Elapsed / 0.3f);
+                State.Characters[Slot].SetBodyOffsetY(UnityEngine.Mathf.Sin(Progress * UnityEngine.Mathf.PI) * 20f);
+                if (Progress < 1f)
+                {
+                    return Yield(2, null);
+                }
+                State.Characters[Slot].SetBodyOffsetY(0f);
+                new SwapClosure(0f, State, Controller, Position).SwapCharacters();
+                return Yield(3, Controller.StartCoroutine(Controller.CreateStepSequence(0, 0.2f)));
+            resume2:
+                Elapsed += UnityEngine.Time.deltaTime;
+                goto jump;
+            resume3:
+                if (State.Marker != null)
+                {
+                    State.Marker.SetActive(false);
+                }
+                return YieldDefault(1);
             }
         }
     }
@@ -662,6 +1100,61 @@ public partial class DFPerfectController : JObject
                 Target = target;
                 Controller = controller;
             }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                Characters = Controller.boardMaster.GetAliveCharacters();
+                IsPerfect = Controller.isReady;
+                Names = GameConfig.OutKeys;
+                Key = "skill_10";
+                Label = SecondaryResourceLoader.GetString(8795);
+                Amount = 0;
+                Counters = new Dictionary<string, int>();
+                for (Index = 0; Index < Characters.Length; Index += 1)
+                {
+                    int[] values = Sequence.getDamageValueArray(Index, Names, 1);
+                    for (Slot = 0; Slot < values.Length; Slot += 1)
+                    {
+                        Amount += values[Slot];
+                    }
+                    foreach (KeyValuePair<string, int> pair in Sequence.getStatusValuesDictionary(Index, Names, 1))
+                    {
+                        int old;
+                        Counters.TryGetValue(pair.Key, out old);
+                        Counters[pair.Key] = old + pair.Value;
+                    }
+                }
+                Multiplier = IsPerfect ? GameConfig.GetInstance().GetCriticalRate() : 1f;
+                Power = Amount * Multiplier;
+                Total = (int)Power;
+                Position = ((JObject)Target).GetScreenPosition();
+                Controller.boardMaster.GetHitManager().SpawnImpactEffect(Position);
+                Target.Apply(new int[1] { Total }, IsPerfect, Key, Counters, false, Label);
+                Controller.boardMaster.AddEffect(new OffsetTween(1, 1f));
+                Duration = 0.5f;
+                Tween = new TrajectoryCalculator(Duration, 20f);
+                Elapsed = 0f;
+            bounce:
+                if (Elapsed < Duration && Target.GetSprite() != null)
+                {
+                    Target.GetSprite().SetOffset(new UnityEngine.Vector2(0f, Tween.GetValue()));
+                    return Yield(2, null);
+                }
+                if (Target.GetSprite() != null)
+                {
+                    Target.GetSprite().SetOffset(UnityEngine.Vector2.zero);
+                }
+                return YieldDefault(1);
+            resume2:
+                Elapsed += UnityEngine.Time.deltaTime;
+                Tween.Advance(UnityEngine.Time.deltaTime);
+                goto bounce;
+            }
         }
     }
 
@@ -708,6 +1201,37 @@ public partial class DFPerfectController : JObject
                 Slot = slot;
                 Target = target;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                if (Controller.markers == null || Target == null || Target.GetSprite() == null)
+                {
+                    return YieldDefault(1);
+                }
+                Index = Slot % Controller.markers.Length;
+                Marker = Controller.markers[Index];
+                Position = Target.GetSprite().cachedTransform.position;
+                Marker.transform.position = Position;
+                Controller.HideMarker();
+                Timer = 0f;
+            pulse:
+                if (Timer < 0.5f)
+                {
+                    float scale = 1f + 0.2f * UnityEngine.Mathf.Sin(Timer * UnityEngine.Mathf.PI * 4f);
+                    Marker.transform.localScale = new UnityEngine.Vector3(scale, scale, 1f);
+                    return Yield(2, null);
+                }
+                Marker.transform.localScale = UnityEngine.Vector3.one;
+                Controller.ShowMarker();
+                return YieldDefault(1);
+            resume2:
+                Timer += UnityEngine.Time.deltaTime;
+                goto pulse;
             }
         }
     }
@@ -773,6 +1297,58 @@ public partial class DFPerfectController : JObject
             {
                 Targets = targets;
                 Controller = controller;
+            }
+            public override bool MoveNext()
+            {
+                DFBoardCharacter[] characters;
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                Sequence = PlayerProgress.GetInstance().GetCurrentStage();
+                Skill = Controller.boardMaster.GetPartySkill();
+                IsPerfect = Controller.isReady;
+                Names = GameConfig.OutKeys;
+                Count = Targets != null ? Targets.Length : 0;
+                Values = new int[Count];
+                Total = 0;
+                Limit = 0;
+                for (Index = 0; Index < Count; Index += 1)
+                {
+                    if (Targets[Index] != null && !Targets[Index].IsReady())
+                    {
+                        Values[Index] = Targets[Index].GetCount();
+                        Total += Values[Index];
+                        Limit += 1;
+                    }
+                }
+                characters = Controller.boardMaster.GetAliveCharacters();
+                for (Index = 0; Index < characters.Length; Index += 1)
+                {
+                    characters[Index].ClearEffects();
+                    characters[Index].SetAlpha(1f);
+                    characters[Index].SetBodyOffsetY(0f);
+                    characters[Index].StopCycling();
+                    characters[Index].SetIdleAnimation();
+                }
+                Controller.jumpTrajectory = null;
+                Controller.spinTrajectory = null;
+                Controller.rotationStarted = false;
+                Controller.isActive = false;
+                IsFinal = Limit == 0;
+                Controller.damageLabel.SetText(Total.ToString());
+                Controller.damageText.ClearEffects();
+                Controller.damageText.SetAlpha(1f);
+                Controller.damageText.SetVisible(IsPerfect && Total > 0);
+                Controller.damageText.AddEffect(new ScaleTween(1f, 0f, 1f));
+                return Yield(2, Controller.StartCoroutine(Controller.CreateStepSequence(0, 1f)));
+            resume2:
+                Controller.damageText.ClearEffects();
+                Controller.damageText.SetVisible(false);
+                Skill.ResetState();
+                Controller.isReady = false;
+                return YieldDefault(1);
             }
         }
     }

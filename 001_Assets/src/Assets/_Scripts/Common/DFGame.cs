@@ -531,6 +531,7 @@ public class DFGame : JObject
 					case 1: return false;
 				}
 				DFOverlay.GetInstance().ShowLoading();
+				DFNetwork.GetInstance().LoadPlayerId();
 				if (string.IsNullOrEmpty(DFNetwork.GetInstance().GetPlayerId()))
 				{
 					Owner.LoadGameData();
@@ -594,7 +595,7 @@ public class DFGame : JObject
 				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.BuildLobby()));
 			resume2:
 				Owner.lobby_master_.RefreshLobby();
-				ScreenTracker.GetInstance().PushScreen("Lobby");
+				DFGA.GetInstance().PushScreen("Lobby");
 				return YieldDefault(1);
 			}
 		}
@@ -804,7 +805,10 @@ public class DFGame : JObject
 					case 1: return false;
 				}
 				Owner.new_asset_master_.SetVisible(false);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunExitSequence()));
+				if (Owner.monster_master_.IsActiveAndVisible())
+				{
+					return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunExitSequence()));
+				}
 			resume2:
 				Owner.monster_master_.SetVisible(false);
 				Owner.lobby_master_.SetVisible(true);

@@ -411,6 +411,16 @@ public partial class DFSpecialBattlePanel : JObject
 		}
 	}
 
+	// the special tower step of the "spec_tow" tutorial: its lines first, then the tower request as usual
+	System.Collections.IEnumerator	_ProgressScuderyTutorial()
+	{
+		_spotInfo.DisableSwipe();
+		yield return StartCoroutine(DFUITutorial.GetInstance().PlayLayoutSequence(new string[] { "spec_tow" }, null, new Vector2(0f, 0f), true));
+		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFNetwork.GetInstance().__n465a2bc90d4b81f7bbea3071(DFNetwork.EXCEPTION_CB,
+							   new CompilerGenerated.ErrorCallback(OnDungeonResponse));
+	}
+
 	void	_HandleClickRaidButton()
 	{
 		if (false == PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6("spec_gold"))

@@ -1109,6 +1109,33 @@ public partial class DFWorldMap : JObject
 			{
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Count = Owner.npcButtons.Length;
+				Index = 0;
+				Offset = 0f;
+			resume2:
+				if (Index < Count)
+				{
+					Sprite = Owner.npcButtons[Index].FindChild(SecondaryResourceLoader.bxs(7955) + 0) as JSprite;
+					if (Sprite != null)
+					{
+						((JObject)Sprite).ClearEffects();
+						((JObject)Sprite).SetVisible(true);
+						((JObject)Sprite).AddEffect(new ScaleTween(0f, 1f, 0.2f));
+					}
+					Index++;
+					Offset += 0.05f;
+					return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, 0.05f)));
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1139,6 +1166,37 @@ public partial class DFWorldMap : JObject
 			public PartyHighlightEnumerator(DFWorldMap owner)
 			{
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Count = 3;
+				Index = 0;
+				Sprite = Owner.playerButton.FindChild(SecondaryResourceLoader.bxs(7955) + 0) as JSprite;
+				Owner.characterBoardImage.SetVisible(true);
+				Offset = Owner.characterBoardImage.GetPosition().w;
+			resume2:
+				if (Index < Count)
+				{
+					Owner.characterBoardImage.StartHop();
+					if (Sprite != null)
+					{
+						((JObject)Sprite).SetVisible(Index % 2 == 0);
+					}
+					Index++;
+					return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, 0.2f)));
+				}
+				if (Sprite != null)
+				{
+					((JObject)Sprite).SetVisible(true);
+				}
+				Owner.characterBoardImage.ResetHop();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1176,6 +1234,41 @@ public partial class DFWorldMap : JObject
 				Page = page;
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (Page < 0 || Page >= Owner.npcButtons.Length)
+				{
+					return YieldDefault(1);
+				}
+				Meter = Owner.npcButtons[Page].FindChild(SecondaryResourceLoader.bxs(112525));
+				Sprite = Owner.npcButtons[Page].FindChild(SecondaryResourceLoader.bxs(7955) + 0) as JSprite;
+				Position = Owner.npcButtons[Page].cachedTransform.localPosition;
+				Meter.SetVisible(true);
+				Count = 4;
+				Index = 0;
+			resume2:
+				if (Index < Count)
+				{
+					if (Sprite != null)
+					{
+						((JObject)Sprite).SetVisible(true);
+						((JObject)Sprite).SetAlpha(Index % 2 == 0 ? 1f : 0.3f);
+					}
+					Index++;
+					return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, 0.15f)));
+				}
+				if (Sprite != null)
+				{
+					((JObject)Sprite).SetAlpha(1f);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1205,6 +1298,27 @@ public partial class DFWorldMap : JObject
 			public MeterRefreshEnumerator(DFWorldMap owner)
 			{
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Count = Owner.npcButtons.Length;
+				Index = 0;
+			resume2:
+				if (Index < Count)
+				{
+					DFPartyHPMeter meter = (DFPartyHPMeter)Owner.npcButtons[Index].FindChild(SecondaryResourceLoader.bxs(112525));
+					meter.SetVisible(true);
+					Sprite = Owner.npcButtons[Index].FindChild(SecondaryResourceLoader.bxs(7955) + 0) as JSprite;
+					Index++;
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1236,6 +1350,27 @@ public partial class DFWorldMap : JObject
 			{
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Count = Mathf.Min(Owner.npcButtons.Length, npcPlacements.Length);
+				Index = 0;
+			resume2:
+				if (Index < Count)
+				{
+					Owner.npcButtons[Index].SetPosition(npcPlacements[Index]);
+					Sprite = Owner.npcButtons[Index].FindChild(SecondaryResourceLoader.bxs(7955) + 0) as JSprite;
+					Index++;
+					return YieldDefault(2);
+				}
+				Owner.playerButton.SetPosition(playerPlacement);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1265,6 +1400,25 @@ public partial class DFWorldMap : JObject
 			public ResourceReleaseEnumerator(DFWorldMap owner)
 			{
 				Owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				SpriteCollections = new List<tk2dSpriteCollectionData>();
+				Animations = new List<tk2dSpriteAnimation>();
+				Owner.__neda563dc67296b3286dea99a(SpriteCollections, Animations);
+				Index = 0;
+				return YieldDefault(2);
+			resume2:
+				SpriteCollections.Clear();
+				Animations.Clear();
+				Resources.UnloadUnusedAssets();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1302,6 +1456,84 @@ public partial class DFWorldMap : JObject
 				Index2 = index;
 				Owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Index = Index2;
+				if (Index >= 0 && Index < Owner.npcButtons.Length)
+				{
+					Owner.__n206e436c934adb8ddf89c228(Index, 0.5f);
+				}
+				return Yield(2, Owner.StartCoroutine(Owner.CreateStepSequence(0, 0.5f)));
+			resume2:
+				if (Callback != null && Index >= 0 && Index < npcLocalization.Length)
+				{
+					ChapterData faction = DataManager.fej().__n83891d7fe85c33e52c8b4e58(npcLocalization[Index]);
+					object[] args = new object[2];
+					args[0] = faction;
+					args[1] = Index;
+					Callback.Call(args);
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+	public virtual void HideMap()
+	{
+		ClearEffects();
+		mapSprite.ClearEffects();
+		backButton.ClearEffects();
+		backButton.SetVisible(false);
+		uiOverlay.SetVisible(false);
+		SetVisible(false);
+	}
+
+	public virtual void SetInteractive(bool interactive)
+	{
+		if (interactive)
+		{
+			uiScrollArea.EnableSwipe();
+		}
+		else
+		{
+			uiScrollArea.DisableSwipe();
+		}
+		for (int i = 0; i < npcButtons.Length; i++)
+		{
+			npcButtons[i].SetBoundingBoxClickable(interactive);
+		}
+		playerButton.SetBoundingBoxClickable(interactive);
+		backButton.SetBoundingBoxClickable(interactive);
+	}
+
+	public virtual TouchHandler GetTouchHandler()
+	{
+		return new TouchHandler(this);
+	}
+
+	// The map's touch input as the lobby drives it: switch it on or off, drop a scroll in progress.
+	public class TouchHandler
+	{
+		private DFWorldMap owner;
+
+		public TouchHandler(DFWorldMap owner)
+		{
+			this.owner = owner;
+		}
+
+		public virtual void SetEnabled(bool enabled)
+		{
+			owner.SetInteractive(enabled);
+		}
+
+		public virtual void ResetTouches()
+		{
+			owner.uiScrollArea.SetScrollValue(owner.uiScrollArea.GetScrollValue());
 		}
 	}
 }

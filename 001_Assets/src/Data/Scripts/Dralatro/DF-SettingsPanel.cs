@@ -268,6 +268,11 @@ public partial class DFSettingsPanel : JObject
 		}
 	}
 
+	public virtual void OnAssetsLoaded()
+	{
+		RegisterHiveCallbacks();
+	}
+
 	public virtual void HidePanel()
 	{
 		if (visible_)
@@ -1121,6 +1126,46 @@ public partial class DFSettingsPanel : JObject
 				this.name = name;
 				this.callback = callback;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				state = new PageDownloadState();
+				state.network = DFNetwork.GetInstance();
+				state.servers = new List<string>(Language.AllServers);
+				state.pages = new List<Dictionary<string, object>>();
+				state.uid = name;
+				state.remaining = state.servers.Count;
+				for (step = 0; step < state.servers.Count; step++)
+				{
+					state.pages.Add(null);
+				}
+				for (step = 0; step < state.servers.Count; step++)
+				{
+					new PageFetcher(state).StartFetch(step);
+				}
+			resume2:
+				if (state.remaining > 0)
+				{
+					return YieldDefault(2);
+				}
+				for (step = 0; step < state.servers.Count; step++)
+				{
+					response = state.pages[step];
+					if (response != null)
+					{
+						key = state.servers[step];
+						callback.Call(new object[] { key, response });
+						return YieldDefault(1);
+					}
+				}
+				callback.Call(new object[] { Language.ServerName, null });
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1165,6 +1210,30 @@ public partial class DFSettingsPanel : JObject
 				this.name = name;
 				this.token = token;
 				this.panel = panel;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				holder = new AccountInfoHolder();
+				DFOverlay.GetInstance().ShowLoading();
+				return Yield(2, panel.StartCoroutine_Auto(panel.DownloadPagesRoutine(name, new DFTitleScreen.StoreCallable(new UidCapture(holder).SetFirst))));
+			resume2:
+				return Yield(3, panel.StartCoroutine_Auto(panel.DownloadPagesRoutine(token, new DFTitleScreen.StoreCallable(new VidCapture(holder).SetSecond))));
+			resume3:
+				DFOverlay.GetInstance().HideLoading();
+				payload = DFTitleScreen.AccountSummary(name, holder.firstKey, holder.firstValues);
+				response = DFTitleScreen.AccountSummary(token, holder.secondKey, holder.secondValues);
+				panel.vid2uuid_ = new Dictionary<string, Dictionary<string, object>>();
+				panel.vid2uuid_[name] = payload;
+				panel.vid2uuid_[token] = response;
+				HiveBinder.sns_login_select(payload, response);
+				return YieldDefault(1);
 			}
 		}
 	}

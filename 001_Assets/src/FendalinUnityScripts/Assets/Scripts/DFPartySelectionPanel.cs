@@ -69,6 +69,8 @@ public class DFPartySelectionPanel : JObject {
 		return availableIds;
 	}
 
+	public virtual System.Collections.Generic.List<int> __n6783d71fbecc145cea1e746d() { return getPartyMembers(); }
+
 	private void AddPortrait(int i, DFHeroPortrait hp){ 
 		Core.TutorialTrack ag = this.DataSource;
 		System.Collections.Generic.List<int> ids = this.getPartyMembers();
@@ -138,7 +140,7 @@ public class DFPartySelectionPanel : JObject {
 		Core.TutorialTrack ag = this.DataSource;
 		if(isShop) portraits.item_size_ = new UnityEngine.Vector2(100,75);
 		else portraits.item_size_ = new UnityEngine.Vector2(100,100);
-		portraits.Init ( ag.getHeroes().Count , new CompilerGenerated.PoolItemCallback( this.AddPortrait ) );
+		portraits.SetItems ( ag.getHeroes().Count , new CompilerGenerated.PoolItemCallback( this.AddPortrait ) );
 	}
 	
 	private void clearParty(){

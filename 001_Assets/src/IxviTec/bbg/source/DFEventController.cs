@@ -192,8 +192,8 @@ public partial class DFEventController : JObject
 	{
 		DFBoardCharacter[] characters = boardMaster.GetAliveCharacters();
 		characters[characterIndex].HideSpeechBalloon();
-		if (eventData.GetStepType() != EmbeddedResourceLoader.ReadInt(74690))
-		if (eventData.GetStepType() != EmbeddedResourceLoader.ReadInt(74694))
+		if (eventData.GetStepIndex() != EmbeddedResourceLoader.ReadInt(74690))
+		if (eventData.GetStepIndex() != EmbeddedResourceLoader.ReadInt(74694))
 		{
 			return;
 		}
@@ -486,5 +486,1178 @@ public partial class DFEventController : JObject
 			hoverHeight = height;
 		}
 		return UnityRuntimeServices.EmptyEnumerator;
+	}
+	[System.Serializable]
+	internal sealed class HighlightCharacterRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public HighlightCharacterRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new HighlightCharacterRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class HighlightCharacterRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFBoardCharacter[] characters;
+			internal int index;
+			internal DFEventController C;
+
+			public HighlightCharacterRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				characters = C.boardMaster.GetAliveCharacters();
+				((JObject)C.leftSprite).ClearEffects();
+				((JObject)C.leftSprite).SetVisible(true);
+				((JObject)C.leftSprite).AddEffect(new ScaleTween(0f, 1f, 0.3f));
+				index = 0;
+			resume2:
+				if (index < characters.Length)
+				{
+					characters[index].PlayActionEffect("In");
+					characters[index].StartHop();
+					index++;
+					return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.1f)));
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class SwapMonstersRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public SwapMonstersRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SwapMonstersRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class SwapMonstersRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal int index;
+			internal DFEventController C;
+
+			public SwapMonstersRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				for (index = 0; index < monsters.Length; index++)
+				{
+					if (monsters[index].IsReady()) continue;
+					monsters[index].ClearEffects();
+					monsters[index].AddEffect(new ScaleTween(monsters[index].GetAlpha(), 0f, 0.3f));
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				for (index = 0; index < monsters.Length; index++)
+				{
+					if (monsters[index].IsReady()) continue;
+					monsters[index].SetVisible(false);
+					monsters[index].SetAlpha(1f);
+				}
+				C.UpdateMonsterVisibility();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class PlaySoundRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public PlaySoundRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new PlaySoundRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class PlaySoundRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float timeout;
+			internal DFEventController C;
+
+			public PlaySoundRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFAudioPlayer.GetInstance().PlaySfx(SecondaryResourceLoader.bxs(5867));
+				timeout = Time.time + 3f;
+			resume2:
+				if (C.eventRunning && Time.time < timeout)
+				{
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class DelayedActionRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal int characterIndex;
+		internal DFEventController C;
+
+		public DelayedActionRoutine(int characterIndex, DFEventController controller)
+		{
+			this.characterIndex = characterIndex;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new DelayedActionRoutineEnumerator(characterIndex, C);
+		}
+
+		[System.Serializable]
+		internal sealed class DelayedActionRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int characterIndex;
+			internal DFBoardCharacter character;
+			internal DFEventController C;
+
+			public DelayedActionRoutineEnumerator(int characterIndex, DFEventController controller)
+			{
+				this.characterIndex = characterIndex;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				DFBoardCharacter[] characters = C.boardMaster.GetAliveCharacters();
+				if (characterIndex < 0 || characterIndex >= characters.Length) return YieldDefault(1);
+				character = characters[characterIndex];
+				character.PlayActionEffect("In");
+				character.StartHopping();
+				return Yield(3, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+			resume3:
+				character.StopActionEffect();
+				character.SetIdleAnimation();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class WaitAndShakeRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public WaitAndShakeRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new WaitAndShakeRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class WaitAndShakeRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int step;
+			internal DFEventController C;
+
+			public WaitAndShakeRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = C.NextTickId();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				if (C.IsBeforeTickLimit(step)) return YieldDefault(1);
+				((JObject)C.boardMaster).AddEffect(new OffsetTween(8f, 0.3f));
+				return Yield(3, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume3:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class MoveMonsterRoutine2 : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public MoveMonsterRoutine2(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MoveMonsterRoutine2Enumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class MoveMonsterRoutine2Enumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal int index;
+			internal float delay;
+			internal DFEventController C;
+
+			public MoveMonsterRoutine2Enumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				delay = 0f;
+				for (index = 0; index < monsters.Length; index++)
+				{
+					if (monsters[index].IsReady()) continue;
+					C.MoveMonsterRoutine(delay, monsters[index]);
+					delay += 0.1f;
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, delay + 0.3f)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class SlowTimeRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public SlowTimeRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SlowTimeRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class SlowTimeRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float scale;
+			internal DFEventController C;
+
+			public SlowTimeRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				scale = 0.3f;
+				((JObject)C.boardMaster).SetLocalTimeScale(scale);
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+			resume2:
+				((JObject)C.boardMaster).SetLocalTimeScale(1f);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class SpinCharacterRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public SpinCharacterRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SpinCharacterRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class SpinCharacterRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFBoardCharacter[] characters;
+			internal int frame;
+			internal DFEventController C;
+
+			public SpinCharacterRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				characters = C.boardMaster.GetAliveCharacters();
+				frame = 0;
+			resume2:
+				if (frame < 20)
+				{
+					for (int i = 0; i < characters.Length; i++) characters[i].SetRotation(frame * 18f);
+					frame++;
+					return YieldDefault(2);
+				}
+				for (int i = 0; i < characters.Length; i++)
+				{
+					characters[i].SetRotation(0f);
+					characters[i].SetVisible(false);
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class BuildMonsterSealRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public BuildMonsterSealRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new BuildMonsterSealRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class BuildMonsterSealRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonsterSeal seal;
+			internal DFEventController C;
+
+			public BuildMonsterSealRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				seal = C.boardMaster.GetItemManager().FindReadySeal();
+				if (seal == null) return YieldDefault(1);
+				((JObject)seal).SetVisible(true);
+				((JObject)seal).AddEffect(new ScaleTween(0f, 1f, 0.3f));
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class ShowDialogueRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public ShowDialogueRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ShowDialogueRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class ShowDialogueRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFBoardCharacter speaker;
+			internal float duration;
+			internal DFEventController C;
+
+			public ShowDialogueRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFBoardCharacter[] characters = C.boardMaster.GetAliveCharacters();
+				if (characters.Length == 0 || C.eventData == null) return YieldDefault(1);
+				speaker = characters[0];
+				duration = Mathf.Max(1f, C.GetEventDuration());
+				speaker.ShowSpeechBalloon(C.GetEventName(), duration);
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, duration)));
+			resume2:
+				speaker.HideSpeechBalloon();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class CollectItemsRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public CollectItemsRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new CollectItemsRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class CollectItemsRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFEventController C;
+
+			public CollectItemsRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				C.boardMaster.GetItemManager().ApplyItemEffects();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+			resume2:
+				C.boardMaster.RefreshDungeon();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class TintMonstersRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public TintMonstersRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new TintMonstersRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class TintMonstersRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal DFEventController C;
+
+			public TintMonstersRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].SetColor(new Color(0.5f, 0.5f, 0.5f));
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].SetColor(new Color(1f, 1f, 1f));
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class ScaleMonstersRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public ScaleMonstersRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ScaleMonstersRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class ScaleMonstersRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal DFEventController C;
+
+			public ScaleMonstersRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].SetScale(1.2f);
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.2f)));
+			resume2:
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].SetScale(1f);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class FlashBoardRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public FlashBoardRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new FlashBoardRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class FlashBoardRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFEventController C;
+
+			public FlashBoardRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.boardMaster.GetField().RunFlashRoutine()));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class PulseCharactersRoutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public PulseCharactersRoutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new PulseCharactersRoutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class PulseCharactersRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFBoardCharacter[] characters;
+			internal DFEventController C;
+
+			public PulseCharactersRoutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				characters = C.boardMaster.GetAliveCharacters();
+				for (int i = 0; i < characters.Length; i++) characters[i].SetTint(new Color(1f, 0.5f, 0.5f));
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				for (int i = 0; i < characters.Length; i++) characters[i].SetTint(new Color(1f, 1f, 1f));
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class BoardSweepCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public BoardSweepCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new BoardSweepCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class BoardSweepCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFEventController C;
+
+			public BoardSweepCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				C.boardMaster.GetBoard().MarkLowCells();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				C.boardMaster.GetBoard().ClearMarks();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class MonsterSweepCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public MonsterSweepCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MonsterSweepCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class MonsterSweepCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal float delay;
+			internal DFEventController C;
+
+			public MonsterSweepCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				delay = 0f;
+				for (int i = 0; i < monsters.Length; i++)
+				{
+					if (monsters[i].IsReady()) continue;
+					C.HighlightMonster(delay, monsters[i]);
+					delay += 0.1f;
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, delay + 0.3f)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class CharacterSweepCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public CharacterSweepCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new CharacterSweepCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class CharacterSweepCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFBoardCharacter[] characters;
+			internal float delay;
+			internal DFEventController C;
+
+			public CharacterSweepCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				characters = C.boardMaster.GetAliveCharacters();
+				delay = 0f;
+				for (int i = 0; i < characters.Length; i++)
+				{
+					C.MoveCharacterRoutine(delay, characters[i], i);
+					delay += 0.1f;
+				}
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, delay + 0.3f)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class MonsterTargetCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public MonsterTargetCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MonsterTargetCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class MonsterTargetCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal DFEventController C;
+
+			public MonsterTargetCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].ShowEffect();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
+			resume2:
+				for (int i = 0; i < monsters.Length; i++) if (!monsters[i].IsReady()) monsters[i].HideEffect();
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class StringListCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal string[] assetNames;
+		internal DFEventController C;
+
+		public StringListCoroutine(string[] assetNames, DFEventController controller)
+		{
+			this.assetNames = assetNames;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new StringListCoroutineEnumerator(assetNames, C);
+		}
+
+		[System.Serializable]
+		internal sealed class StringListCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal string[] assetNames;
+			internal List<tk2dSpriteCollectionData> collections;
+			internal List<tk2dSpriteAnimation> animations;
+			internal List<AudioClip> sounds;
+			internal DFEventController C;
+
+			public StringListCoroutineEnumerator(string[] assetNames, DFEventController controller)
+			{
+				this.assetNames = assetNames;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				collections = new List<tk2dSpriteCollectionData>();
+				animations = new List<tk2dSpriteAnimation>();
+				sounds = new List<AudioClip>();
+				C.CollectAssets(assetNames, collections, animations, sounds);
+				return Yield(2, C.StartCoroutine_Auto(SpriteCache.GetInstance().LoadSprites(collections, animations)));
+			resume2:
+				if (C.audioClips != null) C.audioClips.AddRange(sounds);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class MonsterListCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public MonsterListCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MonsterListCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class MonsterListCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFMonster[] monsters;
+			internal float timeout;
+			internal DFEventController C;
+
+			public MonsterListCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				monsters = C.boardMaster.GetMonsters();
+				timeout = Time.time + 5f;
+			resume2:
+				bool busy = C.eventRunning;
+				for (int i = 0; i < monsters.Length && !busy; i++) busy = !monsters[i].IsReady() && monsters[i].IsActive2() && !monsters[i].IsVisible();
+				if (busy && Time.time < timeout) return YieldDefault(2);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class SealedMonsterCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal int index;
+		internal int row;
+		internal int column;
+		internal DFEventController C;
+
+		public SealedMonsterCoroutine(int index, int row, int column, DFEventController controller)
+		{
+			this.index = index;
+			this.row = row;
+			this.column = column;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SealedMonsterCoroutineEnumerator(index, row, column, C);
+		}
+
+		[System.Serializable]
+		internal sealed class SealedMonsterCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int index;
+			internal int row;
+			internal int column;
+			internal DFMonster monster;
+			internal DFEventController C;
+
+			public SealedMonsterCoroutineEnumerator(int index, int row, int column, DFEventController controller)
+			{
+				this.index = index;
+				this.row = row;
+				this.column = column;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				DFMonster[] monsters = C.boardMaster.GetMonsters();
+				if (index < 0 || index >= monsters.Length) return YieldDefault(1);
+				monster = monsters[index];
+				Vector2 local = C.boardMaster.GetBoard().ToLocalPoint(new Vector2(row, column));
+				monster.SetPosition(new Vector4(0f, 0f, local.x, local.y));
+				monster.SetAlpha(0f);
+				monster.SetVisible(true);
+				monster.AddEffect(new ScaleTween(0f, 1f, 0.3f));
+				monster.ShowEffect();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.3f)));
+			resume2:
+				monster.SetAlpha(1f);
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class ChestOpenCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal DFEventController C;
+
+		public ChestOpenCoroutine(DFEventController controller)
+		{
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ChestOpenCoroutineEnumerator(C);
+		}
+
+		[System.Serializable]
+		internal sealed class ChestOpenCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal DFChest chest;
+			internal DFEventController C;
+
+			public ChestOpenCoroutineEnumerator(DFEventController controller)
+			{
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				chest = C.boardMaster.FindByPath(SecondaryResourceLoader.ReadString(116594)) as DFChest;
+				if (chest == null) return YieldDefault(1);
+				return Yield(2, C.StartCoroutine_Auto(chest.OpenSequence(C.boardMaster)));
+			resume2:
+				return Yield(3, C.StartCoroutine_Auto(chest.WaitSequence()));
+			resume3:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class MoveCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal float delay;
+		internal DFEventController C;
+
+		public MoveCoroutine(float delay, DFEventController controller)
+		{
+			this.delay = delay;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new MoveCoroutineEnumerator(delay, C);
+		}
+
+		[System.Serializable]
+		internal sealed class MoveCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float delay;
+			internal int step;
+			internal DFEventController C;
+
+			public MoveCoroutineEnumerator(float delay, DFEventController controller)
+			{
+				this.delay = delay;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = C.NextTickId();
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, delay)));
+			resume2:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[System.Serializable]
+	internal sealed class TimedVectorCoroutine : Boo.Lang.GenericGenerator<Coroutine>
+	{
+		internal float duration;
+		internal DFEventController C;
+
+		public TimedVectorCoroutine(float duration, DFEventController controller)
+		{
+			this.duration = duration;
+			C = controller;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new TimedVectorCoroutineEnumerator(duration, C);
+		}
+
+		[System.Serializable]
+		internal sealed class TimedVectorCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float duration;
+			internal DFEventController C;
+
+			public TimedVectorCoroutineEnumerator(float duration, DFEventController controller)
+			{
+				this.duration = duration;
+				C = controller;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				((JObject)C.background).ClearEffects();
+				((JObject)C.background).SetVisible(true);
+				((JObject)C.background).AddEffect(new ScaleTween(((JObject)C.background).GetAlpha(), 1f, duration));
+				return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, duration)));
+			resume2:
+				((JObject)C.background).SetAlpha(1f);
+				return YieldDefault(1);
+			}
+		}
 	}
 }

@@ -51,6 +51,11 @@ public partial class DFLoadingBar : JObject
 		}
 	}
 
+	public virtual bool __n4abbcf712518378241c37430()
+	{
+		return !(DateTime.Now < endDate_);
+	}
+
 	public virtual void StartRunning()
 	{
 		is_running_ = (EmbeddedResourceLoader.bxn(126171) != 0);

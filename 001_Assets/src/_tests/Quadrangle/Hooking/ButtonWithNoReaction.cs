@@ -9,6 +9,11 @@ public partial class DFButton2 : JObject
 	
 	public virtual void SetClickHandler(Boo.Lang.ICallable a)
 	{
+		if (a == null)
+		{
+			this.SetClickCallback(null);
+			return;
+		}
 		this.SetClickCallback(new CompilerGenerated.VoidCallback(() =>
 		             {
 			if (processing_)

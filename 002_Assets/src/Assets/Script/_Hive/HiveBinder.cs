@@ -10,7 +10,7 @@ public class HiveBinder
     private static string vid = null;
     private static string uid = null;
 
-    private static string gameid = null;
+    private static string gameId = null;
     private static string sessionToken = null;
     public static bool notification = false;
 
@@ -631,7 +631,12 @@ public class HiveBinder
         {
         }
     }
-    public static void set_push_option(bool usePush)
+    public static bool push_option
+    {
+        get { return notification; }
+        set { set_push(value); }
+    }
+    private static void set_push(bool usePush)
     {
 		C2SModule.Parameter arg = new C2SModule.Parameter();
         arg["usePush"] = usePush;
@@ -687,14 +692,14 @@ public class HiveBinder
 		C2SModule.Inapp.Finish(null, out error);
     }
 
-    public string get_hive_vid()
+    public string hive_vid
     {
-        return vid != null ? vid : string.Empty;    
+        get { return vid != null ? vid : string.Empty; }
     }
 
-    public string get_hive_uid()
+    public string hive_uid
     {
-        return uid != null ? uid : string.Empty;
+        get { return uid != null ? uid : string.Empty; }
     }
 
     public bool is_authenticated()
@@ -702,29 +707,29 @@ public class HiveBinder
         return !string.IsNullOrEmpty(HiveBinder.uid);        
     }
 
-    public string get_os_version()
+    public string os_version
     {
-        return appInfo.getOsVersion();
+        get { return appInfo.getOsVersion(); }
     }
 
-    public string get_device_info()
+    public string device_info
     {
-        return appInfo.getDeviceModel();
+        get { return appInfo.getDeviceModel(); }
     }
 
-    public string get_did()
+    public string did
     {
-        return appInfo.getDeviceId();
+        get { return appInfo.getDeviceId(); }
     }
 
-    public string get_mac_address()
+    public string mac_address
     {
-        return appInfo.getMacAddress();
+        get { return appInfo.getMacAddress(); }
     }
 
-    public string get_version()
+    public string version
     {
-        return appInfo.getVersion();
+        get { return appInfo.getVersion(); }
     }
 
 	public int get_offerwall_status()
@@ -732,9 +737,10 @@ public class HiveBinder
 		return C2SModule.Promotion.GetOfferwallState();
 	}
 
-	public void set_sync_flag(bool must)
+	public bool sync_flag
     {
-        must_sync_hive_ = must;
+        get { return must_sync_hive_; }
+        set { must_sync_hive_ = value; }
     }
 
     public bool must_sync_hive()
@@ -742,14 +748,14 @@ public class HiveBinder
         return must_sync_hive_;
     }
 
-    public string get_session_token()
+    public string session_token
     {
-        return sessionToken;
+        get { return sessionToken; }
     }
 
-    public string get_gameid()
+    public string gameid
     {
-      	return appInfo.getGameId();
+        get { return appInfo.getGameId(); }
     }
 
     public bool is_initialized()
@@ -845,9 +851,9 @@ public class HiveBinder
 		return C2SModule.Promotion.GetOfferwallState();
     }
 
-	public static string get_emoji_id()
+	public static string emoji_id
 	{
-		return "[\\u1F30-\\u1F5F]|[\\u1F60-\\u1F64]|[\\u1F68-\\u1F6F]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]|[\\s\\'\\`\\<\\>]";
+		get { return "[\\u1F30-\\u1F5F]|[\\u1F60-\\u1F64]|[\\u1F68-\\u1F6F]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]|[\\s\\'\\`\\<\\>]"; }
 	}
 	public static string get_emoji()
 	{

@@ -407,7 +407,7 @@ public partial class DFSkillTreePanel : JObject {
         }
 
         DFRewardItem reward_item = (DFRewardItem)(node.FindByPath(SecondaryResourceLoader.bxs(122317)));
-        reward_item.__n6d813fc94939e89b6323f71c(reward, hero);
+        reward_item.SetReward(reward, hero);
         JDynamicText level_text = (JDynamicText)(node.FindByPath(SecondaryResourceLoader.bxs(223132)));
         level_text.SetText(skill_lv.ToString());
         if ((skill_lv > PlayerProgress.mbt().__n58f7b0780592032e4d8602a3())) {
@@ -456,8 +456,8 @@ public partial class DFSkillTreePanel : JObject {
             for (int i = EmbeddedResourceLoader.bxn(190805); (i < sorted_keys.Count); i += EmbeddedResourceLoader.bxn(190845)) {
                 int amount = DefaultOptions.cle(goods_info[sorted_keys[i]]);
                 if (((amount > EmbeddedResourceLoader.bxn(190809)) && (item_index < goods_items.Length))) {
-                    goods_items[item_index].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(190813));
-                    goods_items[item_index].__n1fc60c6f2453a735088abd63(sorted_keys[i], amount, (PlayerProgress.mbt().__nfe5cf5195cdb009f63dc7c78(sorted_keys[i]) < amount));
+                    goods_items[item_index].SetSizeScale(EmbeddedResourceLoader.ste(190813));
+                    goods_items[item_index].SetItem(sorted_keys[i], amount, (PlayerProgress.mbt().__nfe5cf5195cdb009f63dc7c78(sorted_keys[i]) < amount));
                     ((JObject)goods_items[item_index]).SetVisible(EmbeddedResourceLoader.bxn(190817) != 0);
                     ((JObject)goods_items[item_index]).SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(190821), (float)EmbeddedResourceLoader.bxn(190825), (float)(EmbeddedResourceLoader.bxn(190829) * (item_index - EmbeddedResourceLoader.bxn(190833))), (float)EmbeddedResourceLoader.bxn(190837)));
                     item_index += EmbeddedResourceLoader.bxn(190841);
@@ -568,7 +568,7 @@ public partial class DFSkillTreePanel : JObject {
             while (context.index < keys.Count) {
                 skill_detail_nodes[context.index].SetVisible(EmbeddedResourceLoader.bxn(190981) != 0);
                 DFRewardItem reward_item = (DFRewardItem)(skill_detail_nodes[context.index].FindChild(SecondaryResourceLoader.bxs(112554)));
-                reward_item.__n1fc60c6f2453a735088abd63(keys[context.index], EmbeddedResourceLoader.bxn(190985), EmbeddedResourceLoader.bxn(190989) != 0);
+                reward_item.SetItem(keys[context.index], EmbeddedResourceLoader.bxn(190985), EmbeddedResourceLoader.bxn(190989) != 0);
                 JDynamicText title_text = (JDynamicText)(skill_detail_nodes[context.index].FindChild(SecondaryResourceLoader.bxs(188653)));
                 string key_text = LocaleSettings.ens().__n2b4c342f5433ebe591a1da77(keys[context.index]);
                 key_text = (key_text + SecondaryResourceLoader.bxs(4));
@@ -701,7 +701,7 @@ public partial class DFSkillTreePanel : JObject {
         lobby_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(ReturnToSelectedNode), new CompilerGenerated.AssetsLoadedCallable(UnloadSpriteData));
     }
     private void UpdateLevelMaxSkill(string skill_key) {
-        level_max_reward_item.__n1fc60c6f2453a735088abd63(skill_key, EmbeddedResourceLoader.bxn(191197), EmbeddedResourceLoader.bxn(191201) != 0);
+        level_max_reward_item.SetItem(skill_key, EmbeddedResourceLoader.bxn(191197), EmbeddedResourceLoader.bxn(191201) != 0);
         int i = EmbeddedResourceLoader.bxn(191205);
         for (; (i < level_max_detail_nodes.Length); i += EmbeddedResourceLoader.bxn(191213)) {
             level_max_detail_nodes[i].SetVisible(EmbeddedResourceLoader.bxn(191209) != 0);
@@ -833,7 +833,7 @@ public partial class DFSkillTreePanel : JObject {
     internal void UnloadSpriteData(System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations) {
     }
     [Serializable]
-    private sealed class DFSkillTreeNode {
+    internal sealed class DFSkillTreeNode {
         public int depth;
         public int split_count;
         public float offset;
@@ -866,6 +866,7 @@ public partial class DFSkillTreePanel : JObject {
     }
     [Serializable]
     internal sealed partial class SelectedNodeCapture {
+        internal DFSkillTreePanel.DFSkillTreeNode qlj;
         public SelectedNodeCapture() {
         }
     }

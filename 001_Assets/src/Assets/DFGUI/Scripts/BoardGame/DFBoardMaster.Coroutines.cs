@@ -59,6 +59,59 @@ public partial class DFBoardMaster : JObject
 				this.startIndex = startIndex;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				board.IsWaiting = true;
+				cell = board.GetTileMap();
+				if (startIndex < board.characters.Length)
+				{
+					path = cell.__n3dae53a9e8006ebb10e79532()[startIndex];
+					character = board.characters[startIndex];
+				}
+				else
+				{
+					path = PlayerProgress.mbt().__n2b4c342f5433ebe591a1da77();
+					character = board.FocusCharacter;
+				}
+				if (character != null)
+				{
+					destination = character.GetScreenPosition();
+					character.PlayActionEffect("In");
+				}
+				isComplete = path != null && board.PartySkill.ExecuteSkill(path);
+				if (!isComplete)
+				{
+					board.IsWaiting = false;
+					return YieldDefault(1);
+				}
+				board.dungeonMaster.AnimateBottom();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 1f)));
+			resume2:
+				if (character != null)
+				{
+					character.StopActionEffect();
+				}
+				board.IsWaiting = false;
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				if (board.AllTargetsCleared())
+				{
+					return Yield(3, board.StartCoroutine_Auto(board.RunEndRoutine()));
+				}
+				return YieldDefault(1);
+			resume3:
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -99,6 +152,58 @@ public partial class DFBoardMaster : JObject
 			public TargetSelectEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				candidates = new System.Collections.Generic.List<int>();
+				for (index = 0; index < board.targets.Length; index++)
+				{
+					if (!board.targets[index].IsReady())
+					{
+						candidates.Add(index);
+					}
+				}
+				count = candidates.Count;
+				if (count == 0)
+				{
+					return YieldDefault(1);
+				}
+				target = board.FindNearestTarget();
+				isFound = false;
+				for (iterator = 0; iterator < count; iterator++)
+				{
+					if (board.targets[candidates[iterator]] == target)
+					{
+						isFound = true;
+					}
+					else
+					{
+						board.targets[candidates[iterator]].Hide();
+					}
+				}
+				if (isFound)
+				{
+					target.Show();
+				}
+				board.IsPlayerTurn = true;
+				board.IsEnemyTurn = false;
+				board.ResetBoard(true);
+				board.board.EnableCursor();
+				board.board.MarkLowCells();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.3f)));
+			resume2:
+				if (!board.IsBeforeTickLimit(step))
+				{
+					board.IsWaiting = false;
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -176,6 +281,61 @@ public partial class DFBoardMaster : JObject
 			{
 				this.duration = duration;
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				startTime = Time.time;
+				phase = board.NextTickId();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, duration)));
+			resume2:
+				if (board.IsBeforeTickLimit(phase) || !board.IsCleared || board.IsFinished)
+				{
+					return YieldDefault(1);
+				}
+				if (board.IsWaiting || board.CanMove || !board.IsPlayerTurn)
+				{
+					return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, duration)));
+				}
+				isDone = true;
+				for (stepIndex = 0; stepIndex < board.characters.Length; stepIndex++)
+				{
+					if (board.ActedFlags[stepIndex] || board.GetTileMap().__n02f4d0509942c6181f37f081(stepIndex))
+					{
+						continue;
+					}
+					waypointPositions = board.FindRoute(stepIndex);
+					if (waypointPositions != null && waypointPositions.Count > 1)
+					{
+						isDone = false;
+						break;
+					}
+				}
+				if (isDone)
+				{
+					return YieldDefault(1);
+				}
+				waypoints = waypointPositions.ToArray();
+				totalSteps = waypoints.Length;
+				currentStep = 0;
+				elapsed = 0f;
+				board.SelectTile(waypoints[0]);
+			resume3:
+				currentStep++;
+				if (currentStep < totalSteps)
+				{
+					board.ConfirmSelection(waypoints[currentStep]);
+					return YieldDefault(3);
+				}
+				board.AdvanceTurn(waypoints[totalSteps - 1]);
+				elapsed = Time.time - startTime;
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, duration)));
 			}
 		}
 	}
@@ -296,6 +456,67 @@ public partial class DFBoardMaster : JObject
 				this.points = points;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				cell = board.GetTileMap();
+				total = points != null ? points.Length : 0;
+				if (total == 0 || startIndex < 0 || startIndex >= board.characters.Length)
+				{
+					return YieldDefault(1);
+				}
+				if (labels == null || labels.Length != total)
+				{
+					names = new string[total];
+					for (index = 0; index < total; index++)
+					{
+						names[index] = labels != null && index < labels.Length ? labels[index] : null;
+					}
+				}
+				else
+				{
+					names = labels;
+				}
+				visited = new System.Collections.Generic.List<int>();
+				for (index = 0; index < total; index++)
+				{
+					rowIndex = (int)(points[index].x + origin.x);
+					columnIndex = (int)(points[index].y + origin.y);
+					if (rowIndex < 0 || columnIndex < 0 || rowIndex >= board.TileIds.GetLength(0) || columnIndex >= board.TileIds.GetLength(1))
+					{
+						continue;
+					}
+					offset = board.TileIds[rowIndex, columnIndex];
+					if (offset >= 0 && offset != ClassCount && !visited.Contains(offset))
+					{
+						visited.Add(offset);
+					}
+					if (colors != null && index < colors.Length)
+					{
+						board.board.PaintCellWithColor(new Vector2(rowIndex, columnIndex), new Color(colors[index].x, colors[index].y, colors[index].z, colors[index].w), false);
+					}
+				}
+				board.board.ShowPath(points, board.tileColors[startIndex % board.tileColors.Length], speed);
+				startTime = Time.time;
+				return Yield(2, board.StartCoroutine_Auto(board.characters[startIndex].MoveAlongPath(points, names, speed, 0f)));
+			resume2:
+				endTime = Time.time;
+				board.board.ResetPathLine(startIndex);
+				for (count = 0; count < visited.Count; count++)
+				{
+					if (visited[count] < board.ActedFlags.Length)
+					{
+						board.ActedFlags[visited[count]] = true;
+					}
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -363,6 +584,37 @@ public partial class DFBoardMaster : JObject
 				this.isReverse = isReverse;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				startX = board.GetPosition().z;
+				startY = board.GetPosition().w;
+				endX = startX + offset.x;
+				endY = startY + offset.y;
+				isStarted = true;
+				if (isReverse)
+				{
+					board.ZoomToSmooth(0f, duration);
+				}
+				else
+				{
+					board.DragTo(offset, duration, 0f);
+				}
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, duration)));
+			resume2:
+				isFinished = !board.IsBeforeTickLimit(step);
+				if (isFinished && isReverse)
+				{
+					board.ClearFinishedFlag();
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -397,6 +649,23 @@ public partial class DFBoardMaster : JObject
 			{
 				this.delay = delay;
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, delay)));
+			resume2:
+				if (!board.IsBeforeTickLimit(step))
+				{
+					board.ZoomTo(0f);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -511,6 +780,45 @@ public partial class DFBoardMaster : JObject
 				this.options = options;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				cell = board.GetTileMap();
+				count = names != null ? names.Length : 0;
+				total = board.NpcCharacters.Length;
+				delay = 0.1f;
+				if (options != null && options.ContainsKey("delay"))
+				{
+					delay = System.Convert.ToSingle(options["delay"]);
+				}
+				index = 0;
+			resume2:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				if (index < count && index < total)
+				{
+					DFBoardCharacter npc = board.NpcCharacters[(startIndex + index) % total];
+					position = pointList != null && index < pointList.Length ? pointList[index] + offset : offset;
+					target = board.board.ToLocalPoint(position);
+					npc.LoadCharacterSprite(names[index]);
+					npc.ClearEffects();
+					npc.SetPosition(new Vector4(0f, 0f, target.x, target.y));
+					npc.SetVisible(true);
+					npc.SetAlpha(1f);
+					npc.SetIdleAnimation();
+					index++;
+					return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, delay)));
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -577,6 +885,58 @@ public partial class DFBoardMaster : JObject
 			public ScoreEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 5: goto resume5;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				board.IsWaiting = true;
+				time = Time.time;
+			resume2:
+				if (board.HasPendingInstances() && Time.time - time < 5f)
+				{
+					return YieldDefault(2);
+				}
+				if (board.AllTargetsCleared())
+				{
+					return Yield(3, board.StartCoroutine_Auto(board.RunEndRoutine()));
+				}
+				if (!board.AllHeroesActed())
+				{
+					board.IsWaiting = false;
+					return YieldDefault(1);
+				}
+				board.IsPlayerTurn = false;
+				board.IsEnemyTurn = true;
+				board.board.DisableCursor();
+				return Yield(4, board.StartCoroutine_Auto(board.RunMonsterRoutine()));
+			resume3:
+				return YieldDefault(1);
+			resume4:
+				board.IsEnemyTurn = false;
+				if (!board.CanContinue())
+				{
+					return Yield(5, board.StartCoroutine_Auto(board.__n445e0909b6677030f4ba1cdb(false)));
+				}
+				round = board.RoundCount;
+				for (index = 0; index < board.ActedFlags.Length; index++)
+				{
+					board.ActedFlags[index] = false;
+				}
+				board.ResetBoard(true);
+				board.IsWaiting = false;
+				board.StartCoroutine_Auto(board.TurnRoutine());
+				return YieldDefault(1);
+			resume5:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -651,6 +1011,96 @@ public partial class DFBoardMaster : JObject
 				this.startIndex = startIndex;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				points = board.PathSetsA[startIndex];
+				if (points == null || points.Length < 2 || !board.ValidatePath(points))
+				{
+					board.ClearPath(startIndex);
+					return YieldDefault(1);
+				}
+				board.IsWaiting = true;
+				segmentIndices = new System.Collections.Generic.List<int>();
+				labels = new System.Collections.Generic.List<string>();
+				for (index = 0; index < points.Length; index++)
+				{
+					row = board.TileIds[(int)points[index].x, (int)points[index].y];
+					if (row >= 0 && row != ClassCount && !segmentIndices.Contains(row))
+					{
+						segmentIndices.Add(row);
+						labels.Add(board.GetTileMap().__n3dae53a9e8006ebb10e79532()[row].__n36a9e7f1c95b82ffb99743e0());
+					}
+				}
+				count = segmentIndices.Count;
+				if (count == 0)
+				{
+					board.IsWaiting = false;
+					return YieldDefault(1);
+				}
+				first = segmentIndices[0];
+				second = segmentIndices[count - 1];
+				board.AddLinkGroup(segmentIndices, second);
+				segmentPoints = new System.Collections.Generic.List<Vector2>();
+				for (index = 0; index < points.Length; index++)
+				{
+					segmentPoints.Add(board.board.ToLocalPoint(points[index]));
+				}
+				speed = board.MoveSpeed > 0 ? board.MoveSpeed : 300f;
+				distance = 0f;
+				for (index = 1; index < segmentPoints.Count; index++)
+				{
+					distance += Vector2.Distance(segmentPoints[index - 1], segmentPoints[index]);
+				}
+				board.board.ShowPath(points, board.tileColors[first % board.tileColors.Length], 0.5f);
+				startTime = Time.time;
+				return Yield(2, board.StartCoroutine_Auto(board.characters[first].MoveAlongPath(segmentPoints.ToArray(), null, speed, 0f)));
+			resume2:
+				endTime = Time.time;
+				progress = 0f;
+				for (index = 0; index < count; index++)
+				{
+					start = segmentIndices[index];
+					board.ActedFlags[start] = true;
+					DFTarget target = board.FindNearestTarget();
+					if (target == null)
+					{
+						continue;
+					}
+					int cells = 0;
+					for (row = 0; row < points.Length; row++)
+					{
+						if (board.TileIds[(int)points[row].x, (int)points[row].y] == start || board.TileScores[(int)points[row].x, (int)points[row].y] == start)
+						{
+							cells++;
+						}
+					}
+					int value = board.GetTileMap().__n080b7f877def42fe90731289(start, labels.ToArray(), Mathf.Max(1, cells));
+					int[] damages = new int[] { value };
+					int targetIndex = System.Array.IndexOf(board.targets, target);
+					board.characters[start].PursueTarget(target, damages, null, 0.3f, null);
+					board.AddDamageInstance(labels[index], damages, null, false, 0f, targetIndex, 0.3f + 0.1f * index);
+					progress = Mathf.Max(progress, 0.3f + 0.1f * index);
+				}
+				board.ClearPath(startIndex);
+				board.dungeonMaster.AnimateBottom();
+				return Yield(3, board.StartCoroutine_Auto(board.CreateStepSequence(0, progress + 0.2f)));
+			resume3:
+				board.IsWaiting = false;
+				board.ResetBoard(true);
+				if (board.AllTargetsCleared() || board.AllHeroesActed())
+				{
+					board.StartCoroutine_Auto(board.EndTurnRoutine2());
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -718,6 +1168,41 @@ public partial class DFBoardMaster : JObject
 				this.options = options;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				cell = board.GetTileMap();
+				attackerIndex = startIndex;
+				isResolved = false;
+				if (attackerIndex < 0 || attackerIndex >= board.characters.Length || cell.__n02f4d0509942c6181f37f081(attackerIndex))
+				{
+					return YieldDefault(1);
+				}
+				DFTarget target = board.FindNearestTarget();
+				if (target == null)
+				{
+					return YieldDefault(1);
+				}
+				defenderIndex = System.Array.IndexOf(board.targets, target);
+				int value = cell.__n080b7f877def42fe90731289(attackerIndex, names, positions != null ? positions.Length : 1);
+				int[] damages = new int[] { value };
+				board.characters[attackerIndex].PursueTarget(target, damages, null, 0.3f, null);
+				board.AddDamageInstance(names != null && names.Length > 0 ? names[0] : null, damages, null, false, 0f, defenderIndex, 0.3f);
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.5f)));
+			resume2:
+				isResolved = !board.IsBeforeTickLimit(step);
+				if (isResolved)
+				{
+					board.ActedFlags[attackerIndex] = true;
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -748,6 +1233,29 @@ public partial class DFBoardMaster : JObject
 			public FlashEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				isOn = true;
+				for (int i = 0; i < board.startPositions.Length; i++)
+				{
+					if (i < board.ActedFlags.Length && !board.ActedFlags[i])
+					{
+						board.board.StartFlash(board.startPositions[i], true);
+					}
+				}
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.3f)));
+			resume2:
+				isOn = false;
+				board.board.MarkLowCells();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -800,6 +1308,48 @@ public partial class DFBoardMaster : JObject
 			{
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				points = new System.Collections.Generic.List<Vector2>();
+				width = (int)board.board.GetBoardSize().x;
+				height = (int)board.board.GetBoardSize().y;
+				total = 0;
+				for (x = 0; x < width; x++)
+				{
+					for (y = 0; y < height; y++)
+					{
+						index = board.TileIds[x, y];
+						isVisible = board.BlockedGrid[x, y] < 0;
+						if (index >= 0 && index < board.tileColors.Length)
+						{
+							board.board.PaintCellWithColor(new Vector2(x, y), board.tileColors[index], false);
+						}
+						else if (board.TileScores[x, y] >= 0 && board.TileScores[x, y] < board.tileColors.Length)
+						{
+							board.board.PaintCellWithColor(new Vector2(x, y), board.tileColors[board.TileScores[x, y]], false);
+						}
+						else if (isVisible)
+						{
+							points.Add(new Vector2(x, y));
+						}
+						total++;
+					}
+				}
+				count = points.Count;
+				isDirty = count > 0;
+				alpha = isDirty ? board.board.QueueCells(points.ToArray()) : 0f;
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, alpha)));
+			resume2:
+				isDirty = false;
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -835,6 +1385,36 @@ public partial class DFBoardMaster : JObject
 			{
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				points = new System.Collections.Generic.List<Vector2>();
+				for (index = 0; index < board.startPositions.Length; index++)
+				{
+					points.Add(board.startPositions[index]);
+					if (index < board.endPositions.Length && board.endPositions[index] != board.startPositions[index])
+					{
+						points.Add(board.endPositions[index]);
+					}
+				}
+				count = points.Count;
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, board.board.ScheduleCells(points.ToArray(), true))));
+			resume2:
+				if (!board.IsBeforeTickLimit(step))
+				{
+					for (index = 0; index < count; index++)
+					{
+						board.board.MarkCellCold(points[index]);
+					}
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -861,6 +1441,28 @@ public partial class DFBoardMaster : JObject
 			public ClearEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				for (int i = 0; i < board.PathSetsA.Count; i++)
+				{
+					board.ClearPath(i);
+				}
+				for (int i = 0; i < board.characters.Length; i++)
+				{
+					board.characters[i].ClearPath();
+					board.characters[i].ResetDamageNumber();
+				}
+				board.ResetBoard(true);
+				return Yield(2, board.StartCoroutine_Auto(board.TurnRoutine()));
+			resume2:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -894,6 +1496,25 @@ public partial class DFBoardMaster : JObject
 			{
 				this.isFadeIn = isFadeIn;
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				board.board.ClearEffects();
+				board.board.SetVisible(true);
+				board.board.AddEffect(new ScaleTween(isFadeIn ? 0f : 1f, isFadeIn ? 1f : 0f, 0.3f));
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.3f)));
+			resume2:
+				if (!isFadeIn)
+				{
+					board.board.SetVisible(false);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -936,6 +1557,55 @@ public partial class DFBoardMaster : JObject
 			{
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				timer = board.dungeonMaster.GetTimer();
+				remaining = board.Cooldown;
+				isExpired = false;
+				isWaiting = remaining > 0f;
+				if (!isWaiting)
+				{
+					return YieldDefault(1);
+				}
+				index = (int)remaining;
+				board.dungeonMaster.ShowTimerColor(index);
+			resume2:
+				if (board.IsBeforeTickLimit(step) || board.IsFinished)
+				{
+					board.dungeonMaster.HideTimer();
+					return YieldDefault(1);
+				}
+				isPaused = board.IsWaiting || !board.IsPlayerTurn;
+				if (!isPaused)
+				{
+					remaining -= Time.deltaTime;
+				}
+				if (remaining > 0f)
+				{
+					if ((int)remaining != index)
+					{
+						index = (int)remaining;
+						board.dungeonMaster.ShowTimerColor(index);
+					}
+					return YieldDefault(2);
+				}
+				isExpired = true;
+				isWaiting = false;
+				board.dungeonMaster.HideTimer();
+				for (index = 0; index < board.ActedFlags.Length; index++)
+				{
+					board.ActedFlags[index] = true;
+				}
+				board.StartCoroutine_Auto(board.EndTurnRoutine2());
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -974,6 +1644,34 @@ public partial class DFBoardMaster : JObject
 			public HighlightEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				characters = board.GetAliveCharacters();
+				count = characters.Length;
+				for (index = 0; index < count; index++)
+				{
+					characters[index].PlayActionEffect("In");
+				}
+				startTime = Time.time;
+				endTime = startTime + 0.5f;
+			resume2:
+				if (Time.time < endTime && !board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(2);
+				}
+				for (index = 0; index < count; index++)
+				{
+					characters[index].StopActionEffect();
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1032,6 +1730,38 @@ public partial class DFBoardMaster : JObject
 				this.label = label;
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				characters = board.GetAliveCharacters();
+				count = characters.Length;
+				startX = Time.time;
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, x)));
+			resume2:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				for (index = 0; index < count; index++)
+				{
+					characters[index].PlayHitEffect(label);
+				}
+				startY = Time.time;
+				return Yield(3, board.StartCoroutine_Auto(board.CreateStepSequence(0, y)));
+			resume3:
+				for (index = 0; index < count; index++)
+				{
+					characters[index].StopHitEffect();
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1060,6 +1790,26 @@ public partial class DFBoardMaster : JObject
 			public ResetEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				board.board.ResetAllCells();
+				board.board.ResetGroups(false);
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.3f)));
+			resume2:
+				if (!board.IsBeforeTickLimit(step))
+				{
+					board.ResetTurnState();
+					board.ResetBoard(true);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1114,6 +1864,45 @@ public partial class DFBoardMaster : JObject
 			{
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				cell = board.GetTileMap();
+				characters = board.characters;
+				count = characters.Length;
+				startTime = Time.time;
+				endTime = startTime;
+				for (index = 0; index < count && index < board.startPositions.Length; index++)
+				{
+					if (cell.__n02f4d0509942c6181f37f081(index))
+					{
+						continue;
+					}
+					Vector2 local = board.board.ToLocalPoint(board.startPositions[index]);
+					startPosition = characters[index].GetPosition();
+					targetPosition = new Vector4(startPosition.x, startPosition.y, local.x, local.y);
+					characters[index].ClearEffects();
+					progress = characters[index].MoveToPointWithSpeed(targetPosition, board.MoveSpeed > 0 ? board.MoveSpeed : 300f);
+					endTime = Mathf.Max(endTime, startTime + progress);
+				}
+				phase = 0;
+			resume2:
+				if (Time.time < endTime && !board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(2);
+				}
+				for (index = 0; index < count; index++)
+				{
+					characters[index].SetIdleAnimation();
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1142,6 +1931,26 @@ public partial class DFBoardMaster : JObject
 			public PauseEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.5f)));
+			resume2:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				return Yield(3, board.StartCoroutine_Auto(board.TurnRoutine()));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1192,6 +2001,33 @@ public partial class DFBoardMaster : JObject
 			{
 				this.board = board;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				startPosition = board.GetPosition();
+				amplitude = 8f;
+				startTime = Time.time;
+				endTime = startTime + 0.4f;
+				count = 0;
+			resume2:
+				if (Time.time < endTime && !board.IsBeforeTickLimit(step))
+				{
+					progress = (Time.time - startTime) / (endTime - startTime);
+					phase = count % 2 == 0 ? 1 : -1;
+					targetPosition = startPosition + new Vector4(0f, 0f, phase * amplitude * (1f - progress), 0f);
+					board.SetPosition(targetPosition);
+					count++;
+					return YieldDefault(2);
+				}
+				board.SetPosition(startPosition);
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1232,6 +2068,32 @@ public partial class DFBoardMaster : JObject
 			public CheckEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				characters = board.characters;
+				allies = board.ActiveCharacters;
+				enemies = board.GetAliveCharacters();
+				timeout = Time.time + 5f;
+			resume2:
+				isValid = !board.HasPendingInstances();
+				if (!isValid && Time.time < timeout && !board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(2);
+				}
+				for (index = 0; index < characters.Length; index++)
+				{
+					characters[index].ResetDamageNumber();
+				}
+				board.dungeonMaster.AnimateBottom();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1279,6 +2141,41 @@ public partial class DFBoardMaster : JObject
 			public AnimateEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				cell = board.GetTileMap();
+				characters = board.GetAliveCharacters();
+				index = -1;
+				speed = 1f;
+			resume2:
+				index++;
+				if (board.IsBeforeTickLimit(step) || characters.Length == 0)
+				{
+					return YieldDefault(1);
+				}
+				if (index < board.Monsters.Length)
+				{
+					if (board.Monsters[index].IsReady() || !board.Monsters[index].IsActive2())
+					{
+						return YieldDefault(2);
+					}
+					isPlaying = true;
+					time = Time.time;
+					return Yield(2, board.StartCoroutine_Auto(board.Monsters[index].TargetRoutine(board.characters, cell, 1)));
+				}
+				isPlaying = false;
+				return Yield(3, board.StartCoroutine_Auto(board.RunCharacterRoutine()));
+			resume3:
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1340,6 +2237,348 @@ public partial class DFBoardMaster : JObject
 			public FinishEnumerator(DFBoardMaster board)
 			{
 				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				isWinner = board.AllTargetsCleared();
+				board.IsFinished = true;
+				board.IsPlayerTurn = false;
+				board.IsEnemyTurn = false;
+				board.board.DisableCursor();
+				board.board.MarkAllCold();
+				count = board.GetAliveCharacters().Length;
+				total = board.characters.Length;
+				delay = 1f;
+				for (index = 0; index < total; index++)
+				{
+					if (isWinner && !board.GetTileMap().__n02f4d0509942c6181f37f081(index))
+					{
+						board.characters[index].StartHopping();
+					}
+				}
+				if (isWinner)
+				{
+					board.PlayVictorySound();
+				}
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, delay)));
+			resume2:
+				isDone = true;
+				return Yield(3, board.StartCoroutine_Auto(board.dungeonMaster.RunRetryRoutine(isWinner, count)));
+			resume3:
+				return YieldDefault(1);
+			}
+		}
+	}
+	[Serializable]
+	internal sealed class SetupBoardGenerator : GenericGenerator<Coroutine>
+	{
+		internal DFBoardMaster board;
+
+		public SetupBoardGenerator(DFBoardMaster board)
+		{
+			this.board = board;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new SetupBoardEnumerator(board);
+		}
+
+		[Serializable]
+		internal sealed class SetupBoardEnumerator : GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int step;
+
+			internal int index;
+
+			internal DFBoardMaster board;
+
+			public SetupBoardEnumerator(DFBoardMaster board)
+			{
+				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				board.ResetFlags();
+				board.ResetBoard(false);
+				board.ResetTurnState();
+				for (index = 0; index < board.ActedFlags.Length; index++)
+				{
+					board.ActedFlags[index] = false;
+				}
+				for (index = 0; index < board.characters.Length && index < board.startPositions.Length; index++)
+				{
+					Vector2 local = board.board.ToLocalPoint(board.startPositions[index]);
+					board.characters[index].ClearEffects();
+					board.characters[index].SetPosition(new Vector4(0f, 0f, local.x, local.y));
+					board.characters[index].SetVisible(!board.GetTileMap().__n02f4d0509942c6181f37f081(index));
+					board.characters[index].SetAlpha(1f);
+					board.characters[index].SetIdleAnimation();
+				}
+				return Yield(2, board.StartCoroutine_Auto(board.EnumerateSteps(true)));
+			resume2:
+				return Yield(3, board.StartCoroutine_Auto(new TimerRoutine(board).GetEnumerator()));
+			resume3:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				board.IsBoardReady = true;
+				board.board.EnableCursor();
+				return Yield(4, board.StartCoroutine_Auto(board.TurnRoutine()));
+			resume4:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class BoardStepGenerator : GenericGenerator<Coroutine>
+	{
+		internal int frames;
+
+		internal DFBoardMaster board;
+
+		public BoardStepGenerator(int frames, DFBoardMaster board)
+		{
+			this.frames = frames;
+			this.board = board;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new BoardStepEnumerator(frames, board);
+		}
+
+		[Serializable]
+		internal sealed class BoardStepEnumerator : GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int step;
+
+			internal int frames;
+
+			internal DFBoardMaster board;
+
+			public BoardStepEnumerator(int frames, DFBoardMaster board)
+			{
+				this.frames = frames;
+				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(frames, 0f)));
+			resume2:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				return Yield(3, board.StartCoroutine_Auto(new RefreshRoutine(board).GetEnumerator()));
+			resume3:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ClearBoardGenerator : GenericGenerator<Coroutine>
+	{
+		internal DFBoardMaster board;
+
+		public ClearBoardGenerator(DFBoardMaster board)
+		{
+			this.board = board;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ClearBoardEnumerator(board);
+		}
+
+		[Serializable]
+		internal sealed class ClearBoardEnumerator : GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int index;
+
+			internal DFBoardMaster board;
+
+			public ClearBoardEnumerator(DFBoardMaster board)
+			{
+				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				board.CommitTicks();
+				board.IsPlayerTurn = false;
+				board.IsEnemyTurn = false;
+				board.board.DisableCursor();
+				for (index = 0; index < board.PathSetsA.Count; index++)
+				{
+					board.ClearPath(index);
+				}
+				board.SetEntitiesEnabled();
+				return Yield(2, board.StartCoroutine_Auto(board.EnumerateSteps(false)));
+			resume2:
+				if (board.characters != null)
+				{
+					for (index = 0; index < board.characters.Length; index++)
+					{
+						board.characters[index].ClearPath();
+						board.characters[index].SetVisible(false);
+					}
+				}
+				for (index = 0; index < board.Monsters.Length; index++)
+				{
+					board.Monsters[index].SetVisible(false);
+				}
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class ShuffleBoardGenerator : GenericGenerator<Coroutine>
+	{
+		internal DFBoardMaster board;
+
+		public ShuffleBoardGenerator(DFBoardMaster board)
+		{
+			this.board = board;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ShuffleBoardEnumerator(board);
+		}
+
+		[Serializable]
+		internal sealed class ShuffleBoardEnumerator : GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal int step;
+
+			internal int index;
+
+			internal DFBoardMaster board;
+
+			public ShuffleBoardEnumerator(DFBoardMaster board)
+			{
+				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				step = board.NextTickId();
+				board.IsFinished = false;
+				for (index = 0; index < board.PathSetsA.Count; index++)
+				{
+					board.ClearPath(index);
+				}
+				for (index = 0; index < board.ActedFlags.Length; index++)
+				{
+					board.ActedFlags[index] = false;
+				}
+				board.ResetTurnState();
+				board.AnimateCharacters(1f);
+				return Yield(2, board.StartCoroutine_Auto(board.__n08169d5ef6f0c5d1b63cceca()));
+			resume2:
+				if (board.IsBeforeTickLimit(step))
+				{
+					return YieldDefault(1);
+				}
+				board.board.EnableCursor();
+				return Yield(3, board.StartCoroutine_Auto(board.TurnRoutine()));
+			resume3:
+				return YieldDefault(1);
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class RevealBoardGenerator : GenericGenerator<Coroutine>
+	{
+		internal DFBoardMaster board;
+
+		public RevealBoardGenerator(DFBoardMaster board)
+		{
+			this.board = board;
+		}
+
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new RevealBoardEnumerator(board);
+		}
+
+		[Serializable]
+		internal sealed class RevealBoardEnumerator : GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+		{
+			internal float timeout;
+
+			internal DFBoardMaster board;
+
+			public RevealBoardEnumerator(DFBoardMaster board)
+			{
+				this.board = board;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				board.IsWaiting = true;
+				board.board.DisableCursor();
+				timeout = Time.time + 5f;
+			resume2:
+				if (board.HasPendingInstances() && Time.time < timeout)
+				{
+					return YieldDefault(2);
+				}
+				board.ItemManager.ApplyItemEffects();
+				return Yield(3, board.StartCoroutine_Auto(board.Chest.OpenSequence(board)));
+			resume3:
+				return Yield(4, board.StartCoroutine_Auto(board.__n445e0909b6677030f4ba1cdb(true)));
+			resume4:
+				board.IsWaiting = false;
+				return YieldDefault(1);
 			}
 		}
 	}

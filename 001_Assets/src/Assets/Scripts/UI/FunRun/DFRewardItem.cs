@@ -75,6 +75,9 @@ public class DFRewardItem : JObject
         }
     }
 
+    public virtual void __n6454b80f94faa96a1fe5c106(float scale) { SetSizeScale(scale); }
+    public virtual void SetThumbnailScale(float scale) { SetSizeScale(scale); }
+
     public virtual void ShowPresetA()
     {
         mainSprite.SetSprite4(Core.SpriteCache.pub().__n8f11b05da785e43e713d0377(), Core.SecondaryResourceLoader.bxs(8313));
@@ -393,6 +396,14 @@ public class DFRewardItem : JObject
         }
     }
 
+    public virtual void __nd41ab920863795a707bd1797(Dictionary<string, object> information) { SetReward(information); }
+    public virtual void SetRewardData(Dictionary<string, object> information) { SetReward(information); }
+    public virtual void SetRewards(Dictionary<string, object> information) { SetReward(information); }
+    public virtual void setModel(Dictionary<string, object> information) { SetReward(information); }
+    public virtual void setEntryStandalone(Dictionary<string, object> information) { SetReward(information); }
+    public virtual void __n6d813fc94939e89b6323f71c(Dictionary<string, object> information, Core.TutorialStep owner) { SetReward(information, owner); }
+    public virtual void SetRewardId(int id) { ShowPlayer(id); }
+
     public virtual void SetItem(string item_str, int count, bool br)
     {
         mainSprite.SetVisible(Core.EmbeddedResourceLoader.bxn(184513) != 0);
@@ -464,6 +475,13 @@ public class DFRewardItem : JObject
             effectSprite.SetVisible(show);
         }
     }
+
+    public virtual void SetHighlighted(bool show) { ShowEffect(show); }
+    public virtual void __na476fc5d8cc94ceba942340b() { ShowPresetA(); }
+    public virtual void __ne8bad7881c93417c59fdaeff(Color color) { SetCountColor(color); }
+    public virtual void __n10615499a77aed8633d54609(Color color) { SetSpriteColor(color); }
+    public virtual void __ne937dacec3d8bc3b029f7578(float alpha) { SetPressAlpha(alpha); }
+    public virtual void __ne5da328b96eb08948bc56ee3(bool sw) { SetClickable(sw); }
 
     public virtual void SetCountColor(Color color)
     {

@@ -233,7 +233,7 @@ string	fusionMode;
 			SelectionOutcome.SetVisible(	EmbeddedResourceLoader.bxn(	105205	)	!=	0	);
 			Dictionary<string, object>	reward	=	new	Dictionary<string, object>(	);
 			reward[	SecondaryResourceLoader.bxs(	130043	)	]	=	GameConfig.rkb(	).__nb9540e7f07b10cab6fdfd23c(	);
-			SelectionOutcome.__nd41ab920863795a707bd1797(	reward	);
+			SelectionOutcome.SetReward(	reward	);
 		}	else	{
 			SelectionResult.SetVisible(	EmbeddedResourceLoader.bxn(	105209	)	!=	0	);
 			SelectionResult.SetFaceIndex(	unit.__n4d7b3ef7300acf70c892d832(	)	+	EmbeddedResourceLoader.bxn(	105213	)	);
@@ -402,6 +402,18 @@ string	fusionMode;
 			UpdateSpecialUI(	);
 		}
 		PopulatePool(	);
+										} 
+	bool	CanSelectForMerge	(	TutorialStep	unit	)	{
+		if	(	unit.__ndbc1b4c900ffe48d575b5da5(	)	==	firstUnit.__ndbc1b4c900ffe48d575b5da5(	)	)	{
+			return	false;
+		}
+		if	(	unit.__n50d169ca173b4bf8b8660e31(	).__ndbc1b4c900ffe48d575b5da5(	)	!=	firstUnit.__n50d169ca173b4bf8b8660e31(	).__ndbc1b4c900ffe48d575b5da5(	)	)	{
+			return	false;
+		}
+		return	unit.__n4d7b3ef7300acf70c892d832(	)	==	firstUnit.__n4d7b3ef7300acf70c892d832(	);
+										} 
+	bool	CanSelectForFuse	(	TutorialStep	unit	)	{
+		return	unit.__ndbc1b4c900ffe48d575b5da5(	)	!=	firstUnit.__ndbc1b4c900ffe48d575b5da5(	);
 										} 
 	bool	CanSelectForSpecial	(	TutorialStep	unit	)	{
 		int	value;

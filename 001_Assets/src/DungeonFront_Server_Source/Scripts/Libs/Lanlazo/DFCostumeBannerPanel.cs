@@ -185,7 +185,7 @@ public class DFCostumeBannerPanel : JObject {
                 valueText.scale_to_fit_ = (((int)(1)) != 0);
                 valueText.scale_max_size_ = valueText.GetFontSize();
                 ((JObject)(valueText)).SetSize(new UnityEngine.Vector4(((int)(252)), ((int)(50)), rect.z, rect.w));
-                valueText.SetText(banners[index].__nbeead77994cf573341ec17b5());
+                valueText.SetText(banners[index].GetProfileKey());
                 ((JObject)(valueText)).SetPosition(new UnityEngine.Vector4(((int)(36)), ((int)(17)), rect.x, (rect.y - (titleText.GetFontSize() * 0.8f))));
                 ((JObject)(valueText)).SetAlpha(((float)(1)));
                 ((JObject)(valueText)).SetVisible((((int)(1)) != 0));
@@ -205,7 +205,7 @@ public class DFCostumeBannerPanel : JObject {
                 detailText.scale_to_fit_ = (((int)(1)) != 0);
                 detailText.scale_max_size_ = titleText.GetFontSize();
                 ((JObject)(detailText)).SetSize(new UnityEngine.Vector4(((int)(250)), ((int)(50)), rect.z, rect.w));
-                detailText.SetText(banners[index].__nbeead77994cf573341ec17b5());
+                detailText.SetText(banners[index].GetProfileKey());
                 ((JObject)(detailText)).SetPosition(new UnityEngine.Vector4(((int)(20)), ((int)(15)), rect.x, (rect.y - (titleText.GetFontSize() * 0.8f))));
                 ((JObject)(detailText)).SetAlpha(((float)(1)));
                 ((JObject)(detailText)).SetVisible((((int)(1)) != 0));
@@ -297,7 +297,7 @@ public class DFCostumeBannerPanel : JObject {
     }
 
     internal int CompareByRank(DFCostumeBannerData first, DFCostumeBannerData second) {
-        return (first.__nffe679bb831c95b67dc17819() != second.__nffe679bb831c95b67dc17819() ? (first.__nffe679bb831c95b67dc17819() - second.__nffe679bb831c95b67dc17819()) : ((int)(0)));
+        return (first.GetNumber() != second.GetNumber() ? (first.GetNumber() - second.GetNumber()) : ((int)(0)));
     }
 
     internal void RebuildPool() {

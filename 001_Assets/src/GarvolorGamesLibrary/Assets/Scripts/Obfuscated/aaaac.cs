@@ -272,6 +272,240 @@ namespace Core
 			}
 			ReadExtras(original);
 		}
+
+		// the template's source row: the fields the constructor does not keep are read from it
+		private Dictionary<string, object> source;
+
+		private string Text(string key) { return DefaultOptions.ToStr(source, key); }
+
+		// the optional extras of a row: counts, rates, tags, skills and the lock
+		private void ReadExtras(Dictionary<string, object> original)
+		{
+			source = original;
+			extraCount1 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count1"));
+			extraCount2 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count2"));
+			extraCount3 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count3"));
+			extraCount4 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count4"));
+			extraCount5 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count5"));
+			extraRate1 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate1"));
+			extraRate2 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate2"));
+			extraRate3 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate3"));
+			extraRate4 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate4"));
+			extraRate5 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate5"));
+			extraRate6 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate6"));
+			extraRate7 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate7"));
+			extraRate8 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate8"));
+			extraRate9 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate9"));
+			extraRate10 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate10"));
+			extraRate11 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate11"));
+			extraName = Text("extraName");
+			extraNote = Text("note");
+			locked = DefaultOptions.ToBool(DefaultOptions.Get(original, "locked"));
+			extraCountByKey = new Dictionary<string, ObscuredInt>();
+			extraRateByKey = new Dictionary<string, ObscuredFloat>();
+			for (int i = 0; i < GameConfig.OutKeys.Length; i++)
+			{
+				extraCountByKey[GameConfig.OutKeys[i]] = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count_" + GameConfig.OutKeys[i]));
+				extraRateByKey[GameConfig.OutKeys[i]] = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate_" + GameConfig.OutKeys[i]));
+			}
+			tags = new List<string>();
+			object rawTags = DefaultOptions.Get(original, "tags");
+			if (rawTags is string[]) tags.AddRange((string[])rawTags);
+			else if (rawTags is object[]) foreach (object tag in (object[])rawTags) tags.Add(Convert.ToString(tag));
+			skillIds = new List<int>(DefaultOptions.stm(DefaultOptions.Get(original, "requirements")));
+		}
+
+		public int GetId() { return grade; }
+
+		public int __nffe679bb831c95b67dc17819() { return grade; }
+
+		public int GetLevel() { return level; }
+
+		public int GetGrade() { return grade; }
+
+		public int GetHealth() { return health; }
+
+		public int GetDefense() { return defense; }
+
+		public int GetResistance() { return resistance; }
+
+		public int GetAccuracy() { return accuracy; }
+
+		public int GetAttack() { return attack; }
+
+		public int GetMagic() { return magic; }
+
+		public int GetSpeed() { return speed; }
+
+		public int GetEvasion() { return evasion; }
+
+		public int GetCost() { return cost; }
+
+		public string GetName() { return name; }
+
+		public string GetDisplayName() { return displayName; }
+
+		public string __n5df7504bc193ee4c3deadede() { return displayName; }
+
+		public string __n471c3cec4a5849072570e14a(bool display) { return display ? displayName : name; }
+
+		public float GetAttackDelay() { return attackDelay; }
+
+		public float GetCriticalRate() { return criticalRate; }
+
+		public float GetMoveSpeed() { return moveSpeed; }
+
+		public float GetCriticalDamage() { return criticalDamage; }
+
+		public int GetBase(string key) { ObscuredInt v; return baseByKey != null && baseByKey.TryGetValue(key, out v) ? (int)v : 0; }
+
+		public int GetGrowth(string key) { ObscuredInt v; return growthByKey != null && growthByKey.TryGetValue(key, out v) ? (int)v : 0; }
+
+		public int GetExtraCount(string key) { ObscuredInt v; return extraCountByKey != null && extraCountByKey.TryGetValue(key, out v) ? (int)v : 0; }
+
+		public float GetExtraRate(string key) { ObscuredFloat v; return extraRateByKey != null && extraRateByKey.TryGetValue(key, out v) ? (float)v : 0f; }
+
+		// a stat of the template at a level: base plus growth per level past the first
+		public int GetStat(string key, int atLevel) { return GetBase(key) + GetGrowth(key) * Math.Max(0, atLevel - 1); }
+
+		public string GetPrefabName() { return prefabName; }
+
+		public string GetAnimationName() { return prefabName; }
+
+		public string GetIconName() { return iconName; }
+
+		public string getImageFileName() { return iconName; }
+
+		public string __n01ba4719c80b6fe911b091a7() { return iconName; }
+
+		public string __n79c2a5503350b435a0038d95() { return Text("frame") ?? iconName; }
+
+		public string GetElement() { return element; }
+
+		public string __ndbc1b4c900ffe48d575b5da5() { return element; }
+
+		public int GetRarity() { return rarity; }
+
+		public int __n4bf5122f344554c53bde2ebb() { return rarity; }
+
+		public string GetDescription() { return description; }
+
+		public float GetScale() { return scale; }
+
+		public string GetSoundName() { return soundName; }
+
+		public string GetEffectName() { return effectName; }
+
+		public int GetSortOrder() { return sortOrder; }
+
+		public string GetUnlockKey() { return unlockKey; }
+
+		public int GetExtraCount1() { return extraCount1; }
+
+		public int GetExtraCount2() { return extraCount2; }
+
+		public int GetExtraCount3() { return extraCount3; }
+
+		public int GetExtraCount4() { return extraCount4; }
+
+		public int GetExtraCount5() { return extraCount5; }
+
+		public float GetExtraRate1() { return extraRate1; }
+
+		public float GetExtraRate2() { return extraRate2; }
+
+		public float GetExtraRate3() { return extraRate3; }
+
+		public float GetExtraRate4() { return extraRate4; }
+
+		public float GetExtraRate5() { return extraRate5; }
+
+		public float GetExtraRate6() { return extraRate6; }
+
+		public float GetExtraRate7() { return extraRate7; }
+
+		public float GetExtraRate8() { return extraRate8; }
+
+		public float GetExtraRate9() { return extraRate9; }
+
+		public float GetExtraRate10() { return extraRate10; }
+
+		public float GetExtraRate11() { return extraRate11; }
+
+		public string GetExtraName() { return extraName; }
+
+		public List<string> GetTags() { return tags ?? new List<string>(); }
+
+		public string[] __n835870d4c625c7e60f9122c4() { return GetTags().ToArray(); }
+
+		public string GetExtraNote() { return extraNote; }
+
+		public string GetKind() { return Text("kind"); }
+
+		public string __n4d7b3ef7300acf70c892d832() { return GetKind(); }
+
+		public string GetClassName() { return Text("class"); }
+
+		public string getClass() { return GetClassName(); }
+
+		// a supporting kind (its turn heals rather than hits)
+		public bool __n67586e98fad27da0b9968bc0() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "support")); }
+
+		public string GetSkillKey() { return Text("skill"); }
+
+		// the template's figures as the party stat panel lists them
+		public float __nf0d945d170deefb36bf8b325() { return speed; }
+
+		public float __n07589b8f4ca8f3637634d614() { return attackDelay; }
+
+		public float __na5b4ea356459799e7a686f0e() { return criticalRate; }
+
+		public float __n2e79bce0ab075da3ea0aaa8a() { return moveSpeed; }
+
+		public int __n54a4c5f72d2f5905651d1487() { return cost; }
+
+		public int __naebd54197f941f2940dc67e5() { return accuracy; }
+
+		public int __n7bbf3d30ce40a6175e078d7e() { return attack; }
+
+		public int __n681952bf0a0f7ca811b5e07c() { return health; }
+
+		public int __nc24025b9242182ff1ca35ba5() { return magic; }
+
+		public float __n57919815ac602d27936064c4() { return criticalDamage; }
+
+		public int __ne422890f83df8359158dde7b() { return defense; }
+
+		public int __nc9fa0f374b0817113c811bd1() { return resistance; }
+
+		public int __ncf9727309c457cc9ea76b82f() { return evasion; }
+
+		public float __n843c31b0edd6b40adaecd13c() { return scale; }
+
+		public float __n080b7f877def42fe90731289() { return extraRate1; }
+
+		public int __n4d0ee73ed74e8041e76e8998(string key) { return GetBase(key); }
+
+		public int __n0b427acd4088d248408e38b3(string key) { return GetGrowth(key); }
+
+		// its passive bonus: a stat name and a value
+		public string __ne7cf46a078fed4fafd0b5e3a() { return extraName; }
+
+		public float __n77adfc95029e73b173f60e55() { return extraRate1; }
+
+		public List<int> GetRequirements() { return skillIds; }
+
+		public bool IsLocked() { return locked; }
+
+		public bool IsAvailable() { return !locked && (unlockKey == null || PlayerProgress.mbt().IsUnlocked(unlockKey)); }
+
+		// the store product of a costume, when it is sold for money
+		public string __n356b8eaab7a7e25e347266a8() { return Text("productId"); }
+
+		public bool __nb78167cb0250ed250cfae441() { return !string.IsNullOrEmpty(__n356b8eaab7a7e25e347266a8()); }
+
+		// a costume other than the hero's own look
+		public bool __n7c755af07bf07d49e6e2361b() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "costume")); }
 	}
 
 	[Serializable]
@@ -314,6 +548,7 @@ namespace Core
 
 		public LevelConfig(Dictionary<string, object> original)
 		{
+			source = original;
 			if ((initialized))
 			{
 			}
@@ -535,6 +770,83 @@ namespace Core
 			timeLimit = EmbeddedResourceLoader.GetInt(57677);
 			isBoss = EmbeddedResourceLoader.GetInt(57681) != 0;
 		}
+
+		// the row the monster config was read from (the fields it does not keep are read from it)
+		private Dictionary<string, object> source;
+
+		public string GetName() { return name; }
+
+		public string GetNameKey() { return title ?? name; }
+
+		public string __ndbc1b4c900ffe48d575b5da5() { return name; }
+
+		public string __n77adfc95029e73b173f60e55() { return musicName; }
+
+		public string __ne52d9c508c502347344d8c07() { return effectName; }
+
+		public string GetElement() { return DefaultOptions.ToStr(source, "element"); }
+
+		public float GetResistance() { return DefaultOptions.ToFloat(DefaultOptions.Get(source, "resistance")); }
+
+		public float GetScale() { object v = DefaultOptions.Get(source, "scale"); return v == null ? 1f : DefaultOptions.ToFloat(v); }
+
+		public bool IsBoss() { return isBoss; }
+
+		public string GetSkillId() { return DefaultOptions.ToStr(source, "skill"); }
+
+		// the markers a monster shows: first and second kind
+		public int __nab897fbdedfa502b2d839b6a() { return bonusCount; }
+
+		public int __n4a64a107f0cb32536e5bce6c() { return waveCount; }
+
+		public Vector2 GetGridSize() { return mapPosition; }
+
+		public Vector2 GetOffset() { return new Vector2(offsetX, offsetY); }
+
+		// the hit points of the monster at a step of its stage: the base grown by the stage's rate
+		public int __n9652595f37edd08c51dfa265(int step, int kind)
+		{
+			float hp = number * (1f + rewardRate * Math.Max(0, step));
+			if (kind > 0) hp *= 1f + (int)difficulty * 0.1f * kind;
+			return Math.Max(1, (int)Math.Round(hp));
+		}
+
+		// its actions: how many a turn, their weights and values, the turn patterns
+		public int GetActionCount() { return waveCount; }
+
+		public int GetEffectTurns() { return bonusCount; }
+
+		public float GetFirstWeight() { return firstScale; }
+
+		public float GetSecondWeight() { return secondScale; }
+
+		public float GetThirdWeight() { return thirdScale; }
+
+		public float GetFourthWeight() { return fourthScale; }
+
+		public float GetFirstValue() { return firstInverse; }
+
+		public float GetSecondValue() { return secondInverse; }
+
+		public float GetThirdValue() { return thirdInverse; }
+
+		public float GetPrimaryChance() { return dropRate; }
+
+		public float GetSecondaryChance() { return goldRate; }
+
+		public int GetLimitValue() { return enemyLimit; }
+
+		public int GetTurnLimit() { return (int)timeLimit; }
+
+		public bool HasPatterns() { return waves != null && waves.Count > 0; }
+
+		public List<string[]> GetPatterns() { return waves ?? new List<string[]>(); }
+
+		public List<float> GetPatternWeights() { return waveDelays ?? new List<float>(); }
+
+		public int[] GetStarThresholds() { return starThresholds; }
+
+		public int[] GetRewardIds() { return rewardIds; }
 	}
 
 	[Serializable]
@@ -607,6 +919,26 @@ namespace Core
 			{
 				stats[SecondaryResourceLoader.GetString(15049)] = (ObscuredFloat)(DefaultOptions.ToFloat(original[SecondaryResourceLoader.GetString(96212)]) / EmbeddedResourceLoader.GetFloat(57721));
 			}
+		}
+
+		public int GetId() { return id; }
+
+		public string __n8f11b05da785e43e713d0377() { return name; }
+
+		public string GetName() { return name; }
+
+		public string GetKind() { return type; }
+
+		// the item's level (its grade: the holding limit is per grade)
+		public int __nc555eab45d08845ae9f10d45() { return level; }
+
+		public float GetStat(string key) { ObscuredFloat v; return stats != null && stats.TryGetValue(key, out v) ? (float)v : 0f; }
+
+		public Dictionary<string, float> GetStats()
+		{
+			Dictionary<string, float> result = new Dictionary<string, float>();
+			if (stats != null) foreach (KeyValuePair<string, ObscuredFloat> pair in stats) result[pair.Key] = pair.Value;
+			return result;
 		}
 	}
 }

@@ -674,6 +674,52 @@ public partial class DFStorePanel : JObject
                 Panel = i;
             }
 
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 1: return false;
+                }
+                ReadyFlag = new ReadyFlagHolder();
+                DFOverlay.GetInstance().ShowReward(Args, "TITLE_THANK_YOU", (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new ReadyHandler(ReadyFlag).Handle));
+            resume2:
+                if (!ReadyFlag.Ready)
+                {
+                    return YieldDefault(2);
+                }
+                State = FirstIndex;
+                if (SecondIndex > FirstIndex)
+                {
+                    State = SecondIndex;
+                    ReadyFlag.Ready = false;
+                    DFOverlay.GetInstance().ShowLevelUp(State, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new ReadyHandler(ReadyFlag).Handle));
+                }
+            resume3:
+                if (!ReadyFlag.Ready)
+                {
+                    return YieldDefault(3);
+                }
+                VipPanel = Panel.lobbyMaster.GetVipPanel();
+                if (State > FirstIndex && VipPanel != null)
+                {
+                    Panel.lobbyMaster.OpenVipPanel();
+                }
+            resume4:
+                if (State > FirstIndex && VipPanel != null && VipPanel.visible_)
+                {
+                    return YieldDefault(4);
+                }
+                Panel.RefreshCurrentTab();
+                if (Callback != null)
+                {
+                    Callback.Call(new object[0]);
+                }
+                return YieldDefault(1);
+            }
+
         }
 
     }

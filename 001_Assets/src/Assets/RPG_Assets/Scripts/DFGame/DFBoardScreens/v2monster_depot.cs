@@ -158,6 +158,8 @@ namespace Core
 
 		public Material boldFontMaterial { get { return secondaryFontMaterial ?? primaryFontMaterial; } set { secondaryFontMaterial = value; } }
 
+		public void Reload() { LoadSettings(); }
+
 		// reloads the tables (after a server or language change)
 		public void __n4d7b3ef7300acf70c892d832() { LoadSettings(); }
 

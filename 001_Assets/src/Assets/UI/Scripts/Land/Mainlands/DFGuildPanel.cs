@@ -2590,4 +2590,115 @@ public partial class DFGuildPanel : JObject
         DFOverlay.GetInstance().RestoreInput();
         lobby.ProcessPendingCallbacks();
     }
+
+    // the member row's manage button
+    public virtual void __nd1bcdeacc49f8a09eef56ce1(Dictionary<string, object> member) { ShowMemberDetail(member); }
+
+    // shows the guild answered by the server (null: no guild) a frame later and ends the loading its request began; keepSubTab returns to the sub tab shown before
+    private System.Collections.IEnumerator ShowGuildRoutine(Dictionary<string, object> response, bool keepSubTab)
+    {
+        return new ShowGuildGenerator(response, keepSubTab, this).GetEnumerator();
+    }
+
+    // after a donation: bring the level tab up and let the exp meter run to the new value
+    private System.Collections.IEnumerator AnimateLevelUp()
+    {
+        return new AnimateLevelUpGenerator(this).GetEnumerator();
+    }
+
+    [Serializable]
+    internal sealed class ShowGuildGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal Dictionary<string, object> response;
+        internal bool keepSubTab;
+        internal DFGuildPanel self_;
+
+        public ShowGuildGenerator(Dictionary<string, object> response, bool keepSubTab, DFGuildPanel self_)
+        {
+            this.response = response;
+            this.keepSubTab = keepSubTab;
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new ShowGuildEnumerator(response, keepSubTab, self_);
+        }
+
+        [Serializable]
+        internal sealed class ShowGuildEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        {
+            internal Dictionary<string, object> response;
+            internal bool keepSubTab;
+            internal DFGuildPanel self_;
+            internal string previousSubTab;
+
+            public ShowGuildEnumerator(Dictionary<string, object> response, bool keepSubTab, DFGuildPanel self_)
+            {
+                this.response = response;
+                this.keepSubTab = keepSubTab;
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                previousSubTab = self_.currentSubTab;
+                return Yield(2, null);
+            resume2:
+                self_.ApplyGuildData(response);
+                if (keepSubTab && response != null && previousSubTab != null && previousSubTab != self_.currentSubTab)
+                    self_.SwitchSubTab(previousSubTab);
+                DFOverlay.GetInstance().HideLoading();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class AnimateLevelUpGenerator : Boo.Lang.GenericGenerator<object>
+    {
+        internal DFGuildPanel self_;
+
+        public AnimateLevelUpGenerator(DFGuildPanel self_)
+        {
+            this.self_ = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new AnimateLevelUpEnumerator(self_);
+        }
+
+        [Serializable]
+        internal sealed class AnimateLevelUpEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        {
+            internal DFGuildPanel self_;
+
+            public AnimateLevelUpEnumerator(DFGuildPanel self_)
+            {
+                this.self_ = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                if (self_.currentSubTab != SecondaryResourceLoader.GetString(150271))
+                    self_.SwitchSubTab(SecondaryResourceLoader.GetString(150271));
+                return Yield(2, new WaitForSeconds(EmbeddedResourceLoader.GetFloat(115802)));
+            resume2:
+                self_.UpdateLevelInfo(self_.guildData);
+                self_.UpdateGuildInfo(self_.guildData);
+                return YieldDefault(1);
+            }
+        }
+    }
 }

@@ -29,6 +29,14 @@ public partial class DFPreviewPanel : JObject
         this._dfLobbyMaster = self;
     }
 
+    public virtual void Clear()
+    {
+        this._pid = EmbeddedResourceLoader.bxn(177864);
+        this._data = null;
+        this._costumeIdList = null;
+        this.SetVisible(false);
+    }
+
     public virtual void ApplyPanelLayout()
     {
         this._frame.FindChild(SecondaryResourceLoader.bxs(199376)).SetVisible(EmbeddedResourceLoader.bxn(177868) != 0);
@@ -898,6 +906,32 @@ public partial class DFPreviewPanel : JObject
                 this._firstIndex = firstIndex;
                 this._lastIndex = lastIndex;
                 this._owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                this._vipPanel = this._owner._dfLobbyMaster.GetVipPanel();
+                this._index = this._firstIndex;
+                if (this._lastIndex > this._firstIndex && this._vipPanel != null)
+                {
+                    this._index = this._lastIndex;
+                    this._owner._dfLobbyMaster.OpenVipPanel();
+                }
+            resume2:
+                if (this._index > this._firstIndex && this._vipPanel != null && this._vipPanel.visible_)
+                {
+                    return YieldDefault(2);
+                }
+                if (this._owner._data != null)
+                {
+                    this._owner.RefreshCostumes(this._owner._data);
+                }
+                return YieldDefault(1);
             }
         }
     }

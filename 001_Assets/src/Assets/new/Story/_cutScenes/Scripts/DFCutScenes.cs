@@ -118,7 +118,7 @@ public class DFCutScenes : JObject
 
 	private void SetCutInSprite(JSprite sprite, TutorialStep step)
 	{
-		string text = step.GetKind().GetName();
+		string text = step.GetKind();
 		tk2dSpriteCollectionData collection = SpriteCache.pub().GetCollection(step.GetCollectionName());
 		string text2 = text + "_Small";
 		if (collection && collection.name == "dfcs_briefing")
@@ -220,6 +220,41 @@ public class DFCutScenes : JObject
 			{
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 4: goto resume4;
+					case 1: return false;
+				}
+				owner.Play();
+				owner.FadeIn(0.5f);
+				owner.ArrangeFlashes();
+				counter = 0;
+			next:
+				if (counter < 5)
+				{
+					owner.flashSprites[counter].ClearEffects();
+					owner.flashSprites[counter].SetVisible(true);
+					owner.flashSprites[counter].AddEffect(new ScaleTween(0f, 1f, 0.2f));
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 0.1f)));
+				}
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.5f)));
+			resume2:
+				counter = counter + 1;
+				goto next;
+			resume3:
+				for (counter = 0; counter < 5; counter++)
+					owner.flashSprites[counter].AddEffect(new ScaleTween(1f, 0f, 0.3f));
+				owner.FadeOut(0.3f);
+				return Yield(4, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+			resume4:
+				owner.ResetSprites();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -244,6 +279,23 @@ public class DFCutScenes : JObject
 			public PauseEnumerator(DFCutScenes owner)
 			{
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				counter = 0;
+			resume2:
+				if (counter < 30)
+				{
+					counter = counter + 1;
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -274,6 +326,28 @@ public class DFCutScenes : JObject
 			{
 				this.title = title;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				counter = 0;
+				owner.FadeIn(0.3f);
+				owner.cutIns[counter].ApplyCollection();
+				owner.cutIns[counter].Show(new string[] { title }, 1f, true, false);
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 2f)));
+			resume2:
+				owner.cutIns[counter].FadeOut(0.3f);
+				owner.FadeOut(0.3f);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+			resume3:
+				owner.cutIns[counter].ResetVisuals();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -307,6 +381,28 @@ public class DFCutScenes : JObject
 				this.title = title;
 				this.subtitle = subtitle;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				counter = 0;
+				owner.FadeIn(0.3f);
+				owner.cutIns[counter].ApplyCollection();
+				owner.cutIns[counter].Show(new string[] { title, subtitle }, 1f, true, false);
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, 2.5f)));
+			resume2:
+				owner.cutIns[counter].FadeOut(0.3f);
+				owner.FadeOut(0.3f);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+			resume3:
+				owner.cutIns[counter].ResetVisuals();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -349,6 +445,26 @@ public class DFCutScenes : JObject
 				this.down = down;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				counter = down ? 1 : 0;
+				owner.cutIns[counter].ApplyCollection();
+				owner.cutIns[counter].Show(steps, moveTime, true, down);
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, moveTime + waitTime)));
+			resume2:
+				owner.cutIns[counter].FadeOut(moveTime);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, moveTime)));
+			resume3:
+				owner.cutIns[counter].ResetVisuals();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -385,6 +501,28 @@ public class DFCutScenes : JObject
 				this.waitTime = waitTime;
 				this.down = down;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				counter = 0;
+				owner.FadeIn(fadeTime);
+				(down ? owner.flashTanSprite : owner.flashWhiteSprite).SetVisible(true);
+				(down ? owner.flashTanSprite : owner.flashWhiteSprite).AddEffect(new ScaleTween(0f, 1f, fadeTime));
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, fadeTime + waitTime)));
+			resume2:
+				(down ? owner.flashTanSprite : owner.flashWhiteSprite).AddEffect(new ScaleTween(1f, 0f, fadeTime));
+				owner.FadeOut(fadeTime);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, fadeTime)));
+			resume3:
+				(down ? owner.flashTanSprite : owner.flashWhiteSprite).SetVisible(false);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -424,6 +562,34 @@ public class DFCutScenes : JObject
 				this.down = down;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				cutInIndex = down ? 1 : 0;
+				spriteIndex = down ? 1 : 0;
+				spriteName = step.GetKind() + "_Small";
+				owner.SetCutInSprite(owner.flashSprites[spriteIndex], step);
+				startX = down ? -1280f : 1280f;
+				startY = down ? 180f : -180f;
+				owner.flashSprites[spriteIndex].SetOffset(new Vector2(startX, startY));
+				owner.flashSprites[spriteIndex].SetVisible(true);
+				owner.cutIns[cutInIndex].ApplyCollection();
+				owner.cutIns[cutInIndex].Show(new TutorialStep[] { step }, 0.3f, true, down);
+				progress = 0f;
+			resume2:
+				if (progress < 1f)
+				{
+					progress = Mathf.Min(1f, progress + Time.deltaTime / 0.3f);
+					owner.flashSprites[spriteIndex].SetOffset(new Vector2(Mathf.Lerp(startX, 0f, progress), startY));
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -452,6 +618,26 @@ public class DFCutScenes : JObject
 			{
 				this.waitTime = waitTime;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				counter = 0;
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, waitTime)));
+			resume2:
+				for (counter = 0; counter < owner.cutIns.Length; counter++)
+					owner.cutIns[counter].FadeOut(0.3f);
+				owner.FadeOut(0.3f);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, 0.3f)));
+			resume3:
+				owner.ResetSprites();
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -502,6 +688,46 @@ public class DFCutScenes : JObject
 				this.down = down;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				stepList = steps;
+				loopIndex = 0;
+				loopEnd = stepList.Length;
+			next:
+				if (loopIndex < loopEnd)
+				{
+					step = stepList[loopIndex];
+					spriteIndex = loopIndex % owner.flashSprites.Length;
+					spriteName = step.GetKind() + "_Small";
+					owner.SetCutInSprite(owner.flashSprites[spriteIndex], step);
+					startX = 0f;
+					startY = down ? -180f * loopIndex : 180f * loopIndex;
+					owner.flashSprites[spriteIndex].SetOffset(new Vector2(startX, startY));
+					owner.flashSprites[spriteIndex].ClearEffects();
+					owner.flashSprites[spriteIndex].SetVisible(true);
+					owner.flashSprites[spriteIndex].AddEffect(new ScaleTween(1f, 0f, fadeTime));
+					cutInIndex = loopIndex % owner.cutIns.Length;
+					owner.cutIns[cutInIndex].Show(new TutorialStep[] { step }, fadeTime, false, down);
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, waitTime)));
+				}
+				owner.flashWhiteSprite.ClearEffects();
+				owner.flashWhiteSprite.SetVisible(true);
+				owner.flashWhiteSprite.AddEffect(new ScaleTween(1f, 0f, fadeTime));
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, fadeTime)));
+			resume2:
+				loopIndex = loopIndex + 1;
+				goto next;
+			resume3:
+				owner.ResetSprites();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -543,6 +769,27 @@ public class DFCutScenes : JObject
 				this.down = down;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				counter = 0;
+			next:
+				if (counter < count)
+				{
+					owner.ClearEffects();
+					owner.AddEffect(new ShakeTween(new Vector4(0f, 0f, 0f, down ? -20f : 20f), fadeTime));
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, fadeTime + waitTime)));
+				}
+				return YieldDefault(1);
+			resume2:
+				counter = counter + 1;
+				goto next;
+			}
 		}
 	}
 
@@ -575,6 +822,27 @@ public class DFCutScenes : JObject
 				this.steps = steps;
 				this.owner = owner;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				owner.FadeIn(duration);
+				owner.cutIns[0].ApplyCollection();
+				owner.cutIns[0].Show(steps, duration, true, false);
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, duration * 3f)));
+			resume2:
+				owner.cutIns[0].FadeOut(duration);
+				owner.FadeOut(duration);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, duration)));
+			resume3:
+				owner.cutIns[0].ResetVisuals();
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -606,6 +874,29 @@ public class DFCutScenes : JObject
 				this.duration = duration;
 				this.steps = steps;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				owner.cutIns[0].ApplyCollection();
+				owner.cutIns[0].SetAlpha(0f);
+				owner.cutIns[0].Show(steps, duration, true, false);
+				owner.cutIns[0].AddEffect(new ScaleTween(0f, 1f, duration));
+				return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, duration * 3f)));
+			resume2:
+				owner.cutIns[0].AddEffect(new ScaleTween(1f, 0f, duration));
+				owner.cutIns[0].FadeOut(duration);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, duration)));
+			resume3:
+				owner.cutIns[0].ResetVisuals();
+				owner.cutIns[0].SetAlpha(1f);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -651,6 +942,48 @@ public class DFCutScenes : JObject
 				this.steps = steps;
 				this.sound = sound;
 				this.owner = owner;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				stepList = steps;
+				loopIndex = 0;
+				loopEnd = stepList.Length;
+				if (!string.IsNullOrEmpty(sound))
+					DFAudioPlayer.GetInstance().PlaySfx(sound);
+			next:
+				if (loopIndex < loopEnd)
+				{
+					step = stepList[loopIndex];
+					spriteIndex = loopIndex % owner.flashSprites.Length;
+					spriteName = step.GetKind() + "_Small";
+					owner.SetCutInSprite(owner.flashSprites[spriteIndex], step);
+					startX = loopIndex % 2 == 0 ? -1280f : 1280f;
+					startY = 0f;
+					owner.flashSprites[spriteIndex].SetOffset(new Vector2(startX, startY));
+					owner.flashSprites[spriteIndex].ClearEffects();
+					owner.flashSprites[spriteIndex].SetVisible(true);
+					owner.flashSprites[spriteIndex].AddEffect(new ScaleTween(0f, 1f, duration));
+					cutInIndex = loopIndex % owner.cutIns.Length;
+					owner.cutIns[cutInIndex].ApplyCollection();
+					owner.cutIns[cutInIndex].Show(new TutorialStep[] { step }, duration, false, loopIndex % 2 == 1);
+					return Yield(2, owner.StartCoroutine(owner.CreateStepSequence(0, duration)));
+				}
+				for (loopIndex = 0; loopIndex < owner.cutIns.Length; loopIndex++)
+					owner.cutIns[loopIndex].FadeOut(duration);
+				return Yield(3, owner.StartCoroutine(owner.CreateStepSequence(0, duration)));
+			resume2:
+				loopIndex = loopIndex + 1;
+				goto next;
+			resume3:
+				owner.ResetSprites();
+				return YieldDefault(1);
 			}
 		}
 	}

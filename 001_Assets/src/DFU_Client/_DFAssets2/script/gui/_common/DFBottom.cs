@@ -383,7 +383,7 @@ public class DFBottom : JObject
                     ((JSprite)this.backplate_spr[slot]).bounding_box_origin_ = (new Vector4(Core.EmbeddedResourceLoader.ste(26213), Core.EmbeddedResourceLoader.ste(26217), (float)Core.EmbeddedResourceLoader.bxn(26221), boundsY));
                     ((JObject)this.hp_meter[slot]).SetSize((new Vector4((float)Core.EmbeddedResourceLoader.bxn(26225), (float)Core.EmbeddedResourceLoader.bxn(26229), (float)Core.EmbeddedResourceLoader.bxn(26233), (float)Core.EmbeddedResourceLoader.bxn(26237))));
                     ((JObject)this.mp_meter[slot]).SetSize((new Vector4((float)Core.EmbeddedResourceLoader.bxn(26241), (float)Core.EmbeddedResourceLoader.bxn(26245), (float)Core.EmbeddedResourceLoader.bxn(26249), (float)Core.EmbeddedResourceLoader.bxn(26253))));
-                    ((JMeter)this.mp_meter[slot]).no_denominator_ = Core.EmbeddedResourceLoader.bxn(26257) != 0;
+                    ((DFPartyHPMeter)this.mp_meter[slot]).no_denominator_ = Core.EmbeddedResourceLoader.bxn(26257) != 0;
                     ((JObject)this.circle_spr[slot]).SetPosition((new Vector4((float)Core.EmbeddedResourceLoader.bxn(26261), Core.EmbeddedResourceLoader.ste(26265), (float)Core.EmbeddedResourceLoader.bxn(26269), (float)Core.EmbeddedResourceLoader.bxn(26273))));
                     ((JSprite)this.circle_spr[slot]).SetScale((new Vector3((float)Core.EmbeddedResourceLoader.bxn(26277), (float)Core.EmbeddedResourceLoader.bxn(26281), (float)Core.EmbeddedResourceLoader.bxn(26285))));
                     ((JSprite)this.circlegauges[slot]).SetScale((new Vector3((float)Core.EmbeddedResourceLoader.bxn(26289), (float)Core.EmbeddedResourceLoader.bxn(26293), (float)Core.EmbeddedResourceLoader.bxn(26297))));
@@ -417,7 +417,7 @@ public class DFBottom : JObject
                     ((JObject)this.eventboost_spr[slot]).__n9ddee67f21f22b7d7795f6f6(Core.EmbeddedResourceLoader.ste(26533));
                     ((JObject)this.hp_meter[slot]).SetSize((new Vector4((float)Core.EmbeddedResourceLoader.bxn(26537), (float)Core.EmbeddedResourceLoader.bxn(26541), (float)Core.EmbeddedResourceLoader.bxn(26545), (float)Core.EmbeddedResourceLoader.bxn(26549))));
                     ((JObject)this.mp_meter[slot]).SetSize((new Vector4((float)Core.EmbeddedResourceLoader.bxn(26553), (float)Core.EmbeddedResourceLoader.bxn(26557), (float)Core.EmbeddedResourceLoader.bxn(26561), (float)Core.EmbeddedResourceLoader.bxn(26565))));
-                    ((JMeter)this.mp_meter[slot]).no_denominator_ = Core.EmbeddedResourceLoader.bxn(26569) != 0;
+                    ((DFPartyHPMeter)this.mp_meter[slot]).no_denominator_ = Core.EmbeddedResourceLoader.bxn(26569) != 0;
                     ((JMeter)this.mp_meter[slot]).SetVisible(showMp);
                     if(showMp) ((JObject)this.hp_meter[slot]).SetPosition((new Vector4(Core.EmbeddedResourceLoader.ste(26573), Core.EmbeddedResourceLoader.ste(26577), (float)Core.EmbeddedResourceLoader.bxn(26581), Core.EmbeddedResourceLoader.ste(26585)))); else ((JObject)this.hp_meter[slot]).SetPosition((new Vector4(Core.EmbeddedResourceLoader.ste(26589), Core.EmbeddedResourceLoader.ste(26593), (float)Core.EmbeddedResourceLoader.bxn(26597), Core.EmbeddedResourceLoader.ste(26601))));
                 }
@@ -508,6 +508,17 @@ public class DFBottom : JObject
     {
         if(this.flg_dic_m) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14289), new string[Core.EmbeddedResourceLoader.bxn(26793)], (Boo.Lang.ICallable)null); else if(this.flg_dic_sm) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14322), new string[Core.EmbeddedResourceLoader.bxn(26797)], (Boo.Lang.ICallable)null); else if(!Core.PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(Core.SecondaryResourceLoader.bxs(12194))) DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(Core.SecondaryResourceLoader.bxs(12194)); else if(Core.GameConfig.rkb().__n3bcd568bf4e0fbd910b39710() && this.fingerpprt) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14369), new string[Core.EmbeddedResourceLoader.bxn(26801)], (Boo.Lang.ICallable)null); else this.master.ToggleLock();
     }
+
+    // the forms the dungeon master and the board call these members by
+    public virtual void __n8cbe9b40a9caad8751f0d148() { this.UpdateLeader(); }
+    public virtual void __n2ecc640698d4b261e06ed01d() { this.ResetLeader(); }
+    public virtual void __n67df21b268fabeed13b2f2e4(bool bool_) { this.SetFlags(bool_); }
+    public virtual void __n7ca19a2994e0f667ba5e504e(int num) { this.UpdateSlot(num); }
+    public virtual void __n5afca95c7d5190420fa373fe(int num) { this.ResetSlot(num); }
+    public virtual void __nd10c8375d0a88efd1bb0fa1a(bool bool_) { this.UpdateBuffs(bool_); }
+    public virtual void __nf62e12b82c17828ae60d1f45(int int_) { this.SetChainCount(int_); }
+    public virtual void __n43882baa21a7479ae6990c2a() { this.ClearChain(); }
+    public virtual JObject[] __n0dcf836e8c7001d0faf4a4b2() { return this.GetSlots(); }
 
     [Serializable]
     sealed class SlotIndexHolder

@@ -49,6 +49,11 @@ public class NpcActor : JObject
         setOnTouch(new VoidCallback(OnClickEvent));
     }
 
+    private void setOnTouch(VoidCallback callback)
+    {
+        SetClickCallback(callback);
+    }
+
     public virtual void SetLobby(DFLobbyMaster lobby_)
     {
         lobby = lobby_;

@@ -74,6 +74,8 @@ public class DFGuildMemberItem : JObject
     _rootPanelHunt = rootPanel;
   }
 
+  public virtual void ApplyMemberData(Dictionary<string, object> item, bool isLeader, bool isGuildHuntPanel) { __n56cb17420d5207f0ff6eedf3(item, isLeader, isGuildHuntPanel); }
+
   public virtual void __n56cb17420d5207f0ff6eedf3(Dictionary<string, object> item, bool isLeader, bool isGuildHuntPanel)
   {
     _item = item;

@@ -114,6 +114,14 @@ public class DFAccountStatsPanel : JObject 	{
 	}
 	
 	//-------------------------------------------------------------------------
+	// 0 on a 4:3 screen, 1 on a 16:9 one (or taller), in between by the screen's aspect
+	float GetScreenFactor()
+	{
+		Vector2 size = GetScreenSize();
+		float ratio = size.x > size.y ? size.x / size.y : size.y / size.x;
+		return Mathf.Clamp01((ratio - 4f / 3f) / (16f / 9f - 4f / 3f));
+	}
+
 	public virtual void SetLobby(DFLobbyMaster tempMaster) { om_master = tempMaster; }
 	//-------------------------------------------------------------------------
 	public virtual void Show() {

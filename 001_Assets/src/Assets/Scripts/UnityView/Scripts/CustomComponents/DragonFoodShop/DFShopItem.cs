@@ -122,8 +122,8 @@ public class DFShopItem : DFButton2 {
         {
             if (item)
             {
-                item.__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(189521));
-                item.__nd41ab920863795a707bd1797(sid.__ne77b9a9ae9e30b0dbdb6f510());
+                item.SetSizeScale(EmbeddedResourceLoader.ste(189521));
+                item.SetReward(sid.__ne77b9a9ae9e30b0dbdb6f510());
                 item.SetPosition(new Vector4(EmbeddedResourceLoader.ste(189525), EmbeddedResourceLoader.ste(189529), EmbeddedResourceLoader.bxn(189533), EmbeddedResourceLoader.bxn(189537)));
                 item.SetVisible(EmbeddedResourceLoader.bxn(189541) != 0);
             }
@@ -158,8 +158,8 @@ public class DFShopItem : DFButton2 {
             int rarity = EmbeddedResourceLoader.bxn(189585);
             PlayerProfile profile = DataManager.fej().__nab897fbdedfa502b2d839b6a(cur_icon_name.Substring(EmbeddedResourceLoader.bxn(189589)));
             if (profile != null) rarity = profile.__nffe679bb831c95b67dc17819();
-            item.__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(189593));
-            item.__n91eec9f9e2ad2a65cee124b7(rarity);
+            item.SetSizeScale(EmbeddedResourceLoader.ste(189593));
+            item.ShowPlayer(rarity);
             icon.SetVisible(EmbeddedResourceLoader.bxn(189597) != 0);
         }
         else

@@ -394,4 +394,11 @@ public class DFObjectPool : JObject
 	public virtual void __nd7e4b365b17d3f35afa2c88a(bool enabled) { this.SetVariableHeight(enabled); }
 	public virtual void __nf904fc98684571dae80b719e() { this.Refresh(); }
 	public virtual void SetDistanceBetweenObjects(int spacing) { this.SetRowSpacing(spacing); }
+	public virtual void SetSelectable(bool selectable) { this.SetLocked(!selectable); }
+	public virtual void SetItemSize(int height) { this.item_size_.y = height; }
+	public virtual void AnimateIn(float duration)
+	{
+		this.SetAlpha(0f);
+		this.AddEffect(new Core.ScaleTween(0f, 1f, duration));
+	}
 }

@@ -147,6 +147,8 @@ public class DFRunningSkill : JObject
 		}
 	}
 
+	public virtual void __nbabbe814463230d8abf59ea5(DFBoardCharacter character) => OnDoDamageToTarget(character);
+
 	public virtual void OnDoDamageToTarget(DFBoardCharacter character)
 	{
 		if (onDoDamageToTarget != null)
@@ -716,7 +718,7 @@ public class DFRunningSkill : JObject
 					Vector2 to = dfboardMaster.GetBoard().GetTilePosition(position);
 					if (!hitPositions.Contains(position))
 					{
-						dfboardMaster.GetProjectileController().ScheduleImpact(dFTarget, startTime, Mathf.Max((float)EmbeddedResourceLoader.GetInt(186817), hitTime - startTime));
+						dfboardMaster.GetProjectileController().LaunchAtTarget(dFTarget, startTime, Mathf.Max((float)EmbeddedResourceLoader.GetInt(186817), hitTime - startTime));
 						hitPositions.Add(position);
 						float distance = (from - ((JObject)dFTarget).GetScreenPosition()).magnitude;
 						float travelTime = distance / speed;
@@ -1271,6 +1273,29 @@ public class DFRunningSkill : JObject
 				Duration = duration;
 				Skill = skill;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Skill.RunUpdate();
+				if (Skill.onEffectStart == null)
+				{
+					Skill.RunLate();
+					return YieldDefault(1);
+				}
+				return Yield(2, Skill.StartCoroutine(Skill.onEffectStart(Points, Keys, Delay, Duration)));
+			resume2:
+				if (!Skill.IsBeforeTickLimit(State))
+				{
+					Skill.RunLate();
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1323,6 +1348,36 @@ public class DFRunningSkill : JObject
 				Duration = duration;
 				Skill = skill;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Character);
+				Wait = Delay;
+				Limit = Points != null ? Points.Length : 0;
+				Step = Limit > 0 ? Duration / Limit : 0f;
+				Range = Skill.skillIndex < 1 ? 1f : Skill.skillIndex;
+				Origin = Limit > 0 ? Points[0] : Vector2.zero;
+				for (Index = 0; Index < Limit; Index += 1)
+				{
+					Skill.effectAndDisplayForDamageValue_TrueForm(Points[Index], Keys, Wait + Step * Index, Skill.skillIndex, 1f, 1f + (Points[Index] - Origin).magnitude / (Range * 10f));
+				}
+				Elapsed = Wait + Duration;
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Elapsed)));
+			resume2:
+				if (!Skill.IsBeforeTickLimit(State))
+				{
+					Skill.OnDoDamageToTarget(Character);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1368,6 +1423,64 @@ public class DFRunningSkill : JObject
 				Delay = delay;
 				Skill = skill;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Entry = Skill.dfstrategy.getBoardCharacterArray()[Skill.skillId];
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Character);
+				Hits = new List<int>();
+				int[,] owners = Skill.dfboardMaster.GetTileOwners();
+				for (int i = 0; Points != null && i < Points.Length; i += 1)
+				{
+					int x = (int)Points[i].x;
+					int y = (int)Points[i].y;
+					if (x < 0 || y < 0 || x >= owners.GetLength(0) || y >= owners.GetLength(1))
+					{
+						continue;
+					}
+					if (owners[x, y] >= 0 && !Hits.Contains(owners[x, y]))
+					{
+						Hits.Add(owners[x, y]);
+					}
+				}
+				Count = 0;
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Delay)));
+			resume2:
+				if (Skill.IsBeforeTickLimit(State))
+				{
+					return YieldDefault(1);
+				}
+				Index = 0;
+			next:
+				if (Index < Hits.Count)
+				{
+					DFTarget target = Skill.dfboardMaster.GetTargets()[Hits[Index]];
+					if (!target.IsReady())
+					{
+						Skill.dfboardMaster.GetHitManager().ShowHit(((JObject)target).GetScreenPosition());
+					}
+					Index += 1;
+					Count += 1;
+					return Yield(3, Skill.StartCoroutine(Skill.CreateStepSequence(0, 0.1f)));
+				}
+				Skill.OnDoDamageToTarget(Character);
+				return YieldDefault(1);
+			resume3:
+				if (Skill.IsBeforeTickLimit(State))
+				{
+					return YieldDefault(1);
+				}
+				goto next;
+			}
 		}
 	}
 
@@ -1412,6 +1525,64 @@ public class DFRunningSkill : JObject
 				Keys = keys;
 				Delay = delay;
 				Skill = skill;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 3: goto resume3;
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Entry = Skill.dfstrategy.getBoardCharacterArray()[Skill.skillId];
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Character);
+				Hits = new List<int>();
+				int[,] owners = Skill.dfboardMaster.GetTileOwners();
+				for (int i = 0; Points != null && i < Points.Length; i += 1)
+				{
+					int x = (int)Points[i].x;
+					int y = (int)Points[i].y;
+					if (x < 0 || y < 0 || x >= owners.GetLength(0) || y >= owners.GetLength(1))
+					{
+						continue;
+					}
+					if (owners[x, y] >= 0 && !Hits.Contains(owners[x, y]))
+					{
+						Hits.Add(owners[x, y]);
+					}
+				}
+				Time = 0f;
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Delay)));
+			resume2:
+				if (Skill.IsBeforeTickLimit(State))
+				{
+					return YieldDefault(1);
+				}
+				Index = 0;
+			next:
+				if (Index < Hits.Count)
+				{
+					DFTarget target = Skill.dfboardMaster.GetTargets()[Hits[Index]];
+					if (!target.IsReady())
+					{
+						Skill.dfboardMaster.GetHitManager().ShowHit(((JObject)target).GetScreenPosition());
+					}
+					Index += 1;
+					Time += 0.1f;
+					return Yield(3, Skill.StartCoroutine(Skill.CreateStepSequence(0, 0.1f)));
+				}
+				Skill.OnDoDamageToTarget(Character);
+				return YieldDefault(1);
+			resume3:
+				if (Skill.IsBeforeTickLimit(State))
+				{
+					return YieldDefault(1);
+				}
+				goto next;
 			}
 		}
 	}
@@ -1466,6 +1637,44 @@ public class DFRunningSkill : JObject
 				Delay = delay;
 				Duration = duration;
 				Skill = skill;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Character);
+				Positions = new List<Vector2>();
+				Count = Points != null ? Points.Length : 0;
+				Position = Count > 0 ? Points[0] : Vector2.zero;
+				Range = Skill.GetCooldown();
+				Time = Delay;
+				Elapsed = 0f;
+				Counter = 0;
+				for (Index = 1; Index < Count; Index += 1)
+				{
+					Target = Points[Index];
+					float hit = Skill.fireAttackUpDownProjectile(Position, Target, Keys, Time, Time + Range, Skill.skillIndex, Positions, 1f, 1f);
+					if (hit > 0f)
+					{
+						Counter += 1;
+						Elapsed = Mathf.Max(Elapsed, Time + hit);
+					}
+					Time += Duration / Mathf.Max(1, Count);
+				}
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Mathf.Max(Elapsed, Time))));
+			resume2:
+				if (!Skill.IsBeforeTickLimit(State))
+				{
+					Skill.OnDoDamageToTarget(Character);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -1526,6 +1735,65 @@ public class DFRunningSkill : JObject
 				Duration = duration;
 				Skill = skill;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Entry = Skill.dfstrategy.getBoardCharacterArray()[Skill.skillId];
+				Skill.bEffectShown = false;
+				Skill.bIntro = true;
+				Skill.OnDoDamageToTarget(Character);
+				Count = Points != null ? Points.Length : 0;
+				Scale = 1f;
+				for (Index = 0; Index < Count; Index += 1)
+				{
+					Skill.effectAndDisplayForDamageValue_HPRecover(Points[Index], Keys, Delay + Duration * Index / Mathf.Max(1, Count), Skill.skillIndex, 1f, Scale);
+				}
+				Rest = Character.cachedTransform.localPosition;
+				Offset = Rest;
+				OffsetTime = 0f;
+				Peak = Rest + new Vector3(0f, 16f, 0f);
+				PeakTime = Duration * 0.5f;
+				Target = Rest;
+				TargetTime = Duration;
+				Phase = 0;
+				Timer = 0f;
+				Elapsed = 0f;
+			move:
+				if (Timer < TargetTime)
+				{
+					if (Timer < PeakTime)
+					{
+						Phase = 0;
+						Character.cachedTransform.localPosition = Vector3.Lerp(Offset, Peak, (Timer - OffsetTime) / Mathf.Max(0.01f, PeakTime - OffsetTime));
+					}
+					else
+					{
+						Phase = 1;
+						Character.cachedTransform.localPosition = Vector3.Lerp(Peak, Target, (Timer - PeakTime) / Mathf.Max(0.01f, TargetTime - PeakTime));
+					}
+					return Yield(2, null);
+				}
+				Character.cachedTransform.localPosition = Rest;
+				Skill.bIntro = false;
+				Skill.OnDoDamageToTarget(Character);
+				return YieldDefault(1);
+			resume2:
+				if (Skill.IsBeforeTickLimit(State))
+				{
+					Character.cachedTransform.localPosition = Rest;
+					return YieldDefault(1);
+				}
+				Timer += UnityEngine.Time.deltaTime;
+				Elapsed = Timer;
+				goto move;
+			}
 		}
 	}
 
@@ -1577,6 +1845,36 @@ public class DFRunningSkill : JObject
 				Duration = duration;
 				Skill = skill;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				State = Skill.NextTickId();
+				Character = Skill.dfboardMaster.GetEnemyCharacter(Skill.cid);
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Character);
+				Count = Points != null ? Points.Length : 0;
+				Interval = Count > 0 ? Duration / Count : 0f;
+				Hits = 0;
+				for (Index = 0; Index < Count; Index += 1)
+				{
+					Position = Points[Index];
+					Hits += 1;
+					Skill.effectAndDisplayForDamageValue_TakeItEasy(Position, Keys, Wait + Interval * Index, Skill.skillIndex, 1f, 1f, Hits);
+				}
+				Elapsed = Wait + Duration;
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Elapsed)));
+			resume2:
+				if (!Skill.IsBeforeTickLimit(State))
+				{
+					Skill.OnDoDamageToTarget(Character);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 
@@ -1624,6 +1922,36 @@ public class DFRunningSkill : JObject
 				Delay = delay;
 				Duration = duration;
 				Skill = skill;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				Entries = Skill.dfstrategy.getBoardCharacterArray();
+				Entry = Entries[Skill.skillId];
+				Tag = Entry.getClassType();
+				Count = 0;
+				for (Index = 0; Index < Entries.Length; Index += 1)
+				{
+					if (Entries[Index] != null && Entries[Index].getClassType() == Tag)
+					{
+						Count += 1;
+					}
+				}
+				Skill.bEffectShown = false;
+				Skill.OnDoDamageToTarget(Skill.dfboardMaster.GetEnemyCharacter(Skill.cid));
+				for (Index = 0; Points != null && Index < Points.Length; Index += 1)
+				{
+					Skill.effectAndDisplayForDamageValue_TrueForm(Points[Index], Keys, Delay + Duration * Index / Points.Length, Skill.skillIndex, 1f, Mathf.Max(1, Count));
+				}
+				return Yield(2, Skill.StartCoroutine(Skill.CreateStepSequence(0, Delay + Duration)));
+			resume2:
+				Skill.OnDoDamageToTarget(Skill.dfboardMaster.GetEnemyCharacter(Skill.cid));
+				return YieldDefault(1);
 			}
 		}
 	}

@@ -241,6 +241,10 @@ public class DFPartyStat : JObject
 		__n341d5a280d9c5b4ee1ddfed4(dictionary, null, buffs_, null, EmbeddedResourceLoader.bxn(168732) != 0, EmbeddedResourceLoader.bxn(168736) != 0);
 	}
 
+	public virtual void SetCharacter(TutorialStep step) { __n341d5a280d9c5b4ee1ddfed4(step); }
+
+	public virtual void ShowStats(Dictionary<string, object> dict, Dictionary<string, float> dict2, StepWeights buffs, StepWeights spellBuffs, bool symmetricalParameter, bool forRepair) { __n341d5a280d9c5b4ee1ddfed4(dict, dict2, buffs, spellBuffs, symmetricalParameter, forRepair); }
+
 	public virtual void __nbf0eb5eff84903cf0c13a520(TutorialStep step, int howMany)
 	{
 		int num = step.__n83891d7fe85c33e52c8b4e58();

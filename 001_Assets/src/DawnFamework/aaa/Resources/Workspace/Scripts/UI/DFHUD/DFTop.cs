@@ -132,7 +132,7 @@ public class DFTop : JObject
     this.mainButton.SetVisible((record.__n4bf5122f344554c53bde2ebb() ? 1 : 0) == EmbeddedResourceLoader.bxn(203517));
     this.chattingPanel.SetVisible(showChatting);
     if (DFChattingPanel.GetInstance())
-      DFChattingPanel.GetInstance().__ncbc2e44043c8b5adad4fc1a9(this.chattingPanel);
+      DFChattingPanel.GetInstance().SetChattingMiniPanel(this.chattingPanel);
   }
 
   public virtual void UpdateTexts()

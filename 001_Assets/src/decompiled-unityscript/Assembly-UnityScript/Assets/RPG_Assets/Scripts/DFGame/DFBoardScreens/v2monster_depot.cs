@@ -326,6 +326,50 @@ public partial class DFChest : JObject
 				this.master = master;
 				this.chest = chest;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 3: goto resume3;
+					case 1: return false;
+				}
+				hitManager = master.GetHitManager();
+				context = new DFChest.ChestContext();
+				context.master = master;
+				context.characters = master.GetAliveCharacters();
+				chest.ResetChest(true);
+				chest.SetVisible(true);
+				offset = ((JObject)chest).GetPosition();
+				chest.bounceDuration = 0.6f;
+				chest.bounceTime = 0f;
+				chest.bounceTrajectory = new Core.TrajectoryCalculator(chest.bounceDuration, 40f);
+				chest.isBouncing = true;
+				((JObject)chest).SetForcedUpdate(true);
+				DFAudioPlayer.GetInstance().PlaySfx("dropOrb");
+				state = 0;
+			resume2:
+				if (chest.isBouncing)
+				{
+					return YieldDefault(2);
+				}
+				new DFChest.ChestStepHandler(context).OnStep(state);
+				count = chest.burstSprites.Length;
+				for (index = 0; index < count; index++)
+				{
+					((JObject)chest.burstSprites[index]).SetVisible(true);
+					((JObject)chest.burstSprites[index]).SetAlpha(1f);
+				}
+				return Yield(3, chest.StartCoroutine(chest.CreateStepSequence(0, 1f)));
+			resume3:
+				for (index = 0; index < count; index++)
+				{
+					((JObject)chest.burstSprites[index]).SetVisible(false);
+				}
+				state++;
+				return YieldDefault(1);
+			}
 		}
 	}
 	[Serializable]
@@ -348,6 +392,27 @@ public partial class DFChest : JObject
 			public CloseChestSequenceEnumerator(DFChest chest)
 			{
 				this.chest = chest;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				chest.BeginFade();
+				state = 0;
+			resume2:
+				if (chest.isFading)
+				{
+					state++;
+					return YieldDefault(2);
+				}
+				chest.HideSprite();
+				chest.ResetChest(false);
+				chest.SetVisible(false);
+				return YieldDefault(1);
 			}
 		}
 	}
@@ -382,6 +447,65 @@ public partial class DFChest : JObject
 				this.data = data;
 				this.chest = chest;
 			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				if (data == null || chest.rewardSprites == null)
+				{
+					return YieldDefault(1);
+				}
+				chest.rewardTypes = new List<string>();
+				chest.rewardTrajectories = new List<Core.TrajectoryCalculator>();
+				chest.rewardTimers = new List<float>();
+				chest.rewardDurations = new List<float>();
+				count = Mathf.Min(data.Count, chest.rewardSprites.Length);
+				index = 0;
+				itemIndex = 0;
+				tk2dSpriteCollectionData collection = Core.SpriteCache.GetInstance().GetCollection();
+				foreach (KeyValuePair<string, object> pair in data)
+				{
+					if (index >= count)
+					{
+						break;
+					}
+					key = pair.Key;
+					if (key == Core.SecondaryResourceLoader.GetString(94140) && (chest.monsterSouls == null || itemIndex >= chest.monsterSouls.Length))
+					{
+						continue;
+					}
+					if (key == Core.SecondaryResourceLoader.GetString(94140))
+					{
+						((JObject)chest.monsterSouls[itemIndex]).SetVisible(true);
+						((JObject)chest.monsterSouls[itemIndex]).SetAlpha(0f);
+						itemIndex++;
+					}
+					else
+					{
+						chest.rewardSprites[index].SetSprite4(collection, key);
+					}
+					((JObject)chest.rewardSprites[index]).SetVisible(true);
+					((JObject)chest.rewardSprites[index]).SetAlpha(0f);
+					chest.rewardTypes.Add(key);
+					chest.rewardTrajectories.Add(new Core.TrajectoryCalculator(0.6f, 40f));
+					chest.rewardTimers.Add(-0.15f * index);
+					chest.rewardDurations.Add(0.6f);
+					index++;
+				}
+				((JObject)chest).SetForcedUpdate(true);
+				step = 0;
+			resume2:
+				if (chest.rewardTypes != null)
+				{
+					step++;
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
+			}
 		}
 	}
 	[Serializable]
@@ -405,6 +529,25 @@ public partial class DFChest : JObject
 			public ChestWaitSequenceEnumerator(DFChest chest)
 			{
 				this.chest = chest;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 2: goto resume2;
+					case 1: return false;
+				}
+				timer = 0f;
+				state = 0;
+			resume2:
+				if ((chest.isBouncing || chest.isFading || chest.rewardTypes != null) && timer < 5f)
+				{
+					timer += Time.deltaTime;
+					state++;
+					return YieldDefault(2);
+				}
+				return YieldDefault(1);
 			}
 		}
 	}

@@ -48,6 +48,29 @@ public class DFUITutorial : JObject
         state.target.SetFrameCallback((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new DFUITutorial.StepCallbackBinder(state).RunCallback));
     }
 
+    // the lobby's child that a tutorial step points at (null where the scene lacks it)
+    private JObject FindTarget(DFLobbyMaster lobby, string name)
+    {
+        return lobby == null ? null : lobby.FindChild(name);
+    }
+
+    private void BeginTutorial(string key)
+    {
+        title = key;
+        complete = false;
+    }
+
+    private void EndTutorial()
+    {
+        DFOverlay.GetInstance().ReleaseFocus();
+        DFOverlay.GetInstance().HideTopBaloon();
+        DFOverlay.GetInstance().HideBottomBaloon();
+        if (title != null)
+            PlayerProgress.GetInstance().CompleteTutorialRule(title);
+        title = null;
+        complete = true;
+    }
+
     public virtual string GetTitle()
     {
         return this.title;
@@ -1390,6 +1413,24 @@ public class DFUITutorial : JObject
                 this.actor = actor;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.StartedState();
+                DFOverlay.GetInstance().FocusObject(actor, new Vector2(0f, 0f));
+                tutorial.BindCallback(actor, new CompilerGenerated.CallableWrapper(new DFUITutorial.StartedFlagSetter(state).SetStarted));
+            resume2:
+                if (!state.started && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                DFOverlay.GetInstance().ReleaseFocus();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1448,6 +1489,35 @@ public class DFUITutorial : JObject
                 this.position = position;
                 this.flag = flag;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.ConfirmedState();
+                if (texts == null || texts.Length == 0)
+                    return YieldDefault(1);
+                callbacks = new Boo.Lang.ICallable[texts.Length];
+                for (index = 0; index < callbacks.Length - 1; index++)
+                    callbacks[index] = null;
+                callbacks[callbacks.Length - 1] = new CompilerGenerated.CallableWrapper(new DFUITutorial.ConfirmedFlagSetter(state).SetConfirmed);
+                if (flag)
+                    DFOverlay.GetInstance().ShowTopBaloon(texts, rows, position, callbacks);
+                else
+                    DFOverlay.GetInstance().ShowBottomBaloon(texts, rows, position, callbacks);
+            resume2:
+                if (!state.confirmed && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                if (flag)
+                    DFOverlay.GetInstance().HideTopBaloon();
+                else
+                    DFOverlay.GetInstance().HideBottomBaloon();
+                return YieldDefault(1);
             }
         }
     }
@@ -1508,6 +1578,37 @@ public class DFUITutorial : JObject
                 this.flag = flag;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.CancelledState();
+                if (texts == null || texts.Length == 0)
+                    return YieldDefault(1);
+                callbacks = new Boo.Lang.ICallable[texts.Length];
+                for (index = 0; index < callbacks.Length - 1; index++)
+                    callbacks[index] = null;
+                callbacks[callbacks.Length - 1] = new CompilerGenerated.CallableWrapper(new DFUITutorial.CancelledFlagSetter(state).SetCancelled);
+                DFOverlay.GetInstance().PushFadeDim();
+                if (flag)
+                    DFOverlay.GetInstance().ShowTopBaloon(texts, rows, position, callbacks);
+                else
+                    DFOverlay.GetInstance().ShowBottomBaloon(texts, rows, position, callbacks);
+            resume2:
+                if (!state.cancelled && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                if (flag)
+                    DFOverlay.GetInstance().HideTopBaloon();
+                else
+                    DFOverlay.GetInstance().HideBottomBaloon();
+                DFOverlay.GetInstance().PopFadeDim();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1544,6 +1645,22 @@ public class DFUITutorial : JObject
             {
                 this.data = data;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.ClosedState();
+                DFOverlay.GetInstance().ShowStateChanges(data, null, new CompilerGenerated.CallableWrapper(new DFUITutorial.ClosedFlagSetter(state).SetClosed));
+            resume2:
+                if (!state.closed && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                return YieldDefault(1);
             }
         }
     }
@@ -1582,6 +1699,22 @@ public class DFUITutorial : JObject
                 this.text = text;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.OpenedState();
+                DFOverlay.GetInstance().ShowMessage(text, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.OpenedFlagSetter(state).SetOpened));
+            resume2:
+                if (!state.opened && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1618,6 +1751,22 @@ public class DFUITutorial : JObject
             {
                 this.name = name;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.ShownState();
+                DFOverlay.GetInstance().ShowAlert(name, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.ShownFlagSetter(state).SetShown));
+            resume2:
+                if (!state.shown && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                return YieldDefault(1);
             }
         }
     }
@@ -1661,6 +1810,22 @@ public class DFUITutorial : JObject
                 this.actor = actor;
                 this.data = data;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                state = new DFUITutorial.ReadyState();
+                DFOverlay.GetInstance().ShowQuestReward(actor, data, new CompilerGenerated.CallableWrapper(new DFUITutorial.ReadyFlagSetter(state).SetReady));
+            resume2:
+                if (!state.ready && !tutorial.IsBeforeTickLimit(step))
+                    return YieldDefault(2);
+                return YieldDefault(1);
             }
         }
     }
@@ -1759,6 +1924,80 @@ public class DFUITutorial : JObject
             {
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 7: goto resume7;
+                    case 8: goto resume8;
+                    case 9: goto resume9;
+                    case 10: goto resume10;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("intro");
+                partyPanel = tutorial.FindTarget(lobby, "DFPartyPanel") as DFPartyPanel;
+                dungeonPanel = tutorial.FindTarget(lobby, "DFDungeonPanel") as DFDungeonPanel;
+                actor = tutorial.FindTarget(lobby, "PartyButton");
+                if (actor == null) goto skip0;
+                position = tutorial.GetOffset(actor);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor2 = tutorial.FindTarget(lobby, "DungeonButton");
+                if (actor2 == null) goto skip1;
+                position2 = tutorial.GetOffset(actor2);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+                actor4 = tutorial.FindTarget(lobby, "QuestButton");
+                if (actor4 == null) goto skip2;
+                position3 = tutorial.GetOffset(actor4);
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+            resume6:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
+            resume7:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip2:
+                state = new DFUITutorial.LoadedPageState();
+                state.pageUrl = tutorial.GetTitle();
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(8, DFNetwork.GetInstance().RequestUrlCoroutine(state.pageUrl, 0, null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.PageLoadHandler(state).OnPageLoaded)));
+            resume8:
+                if (!state.pageLoaded)
+                    return YieldDefault(8);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pageError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.pageError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.PageReadyFlagSetter(state).SetPageReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.PageRequestStarter(state).RequestPage), new CompilerGenerated.VoidCallback(new DFUITutorial.PageCloseStarter(state).ClosePage));
+            resume9:
+                if (!state.pageReady)
+                    return YieldDefault(9);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pageResult != null)
+                    return Yield(10, tutorial.StartCoroutine(tutorial.ShowData(state.pageResult)));
+            resume10:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1804,6 +2043,45 @@ public class DFUITutorial : JObject
             {
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("party");
+                magiclabPanel = tutorial.FindTarget(lobby, "DFMagiclabPanel") as DFMagiclabPanel;
+                actor2 = tutorial.FindTarget(lobby, "MagiclabButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor4 = tutorial.FindTarget(lobby, "MagiclabStartButton");
+                if (actor4 == null) goto skip1;
+                position2 = tutorial.GetOffset(actor4);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1840,6 +2118,32 @@ public class DFUITutorial : JObject
             public MagiclabSequenceEnumerator(DFUITutorial tutorial)
             {
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("magiclab");
+                actor2 = tutorial.FindTarget(lobby, "MagiclabButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
@@ -1910,6 +2214,79 @@ public class DFUITutorial : JObject
             {
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 7: goto resume7;
+                    case 8: goto resume8;
+                    case 9: goto resume9;
+                    case 10: goto resume10;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("fusion");
+                fusionPanel = tutorial.FindTarget(lobby, "DFFusionPanel") as DFFusionPanel;
+                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor3 = tutorial.FindTarget(lobby, "FusionSlotButton");
+                if (actor3 == null) goto skip1;
+                position2 = tutorial.GetOffset(actor3);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+                actor4 = tutorial.FindTarget(lobby, "FusionStartButton");
+                if (actor4 == null) goto skip2;
+                position3 = tutorial.GetOffset(actor4);
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+            resume6:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
+            resume7:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip2:
+                state = new DFUITutorial.PendingPageState();
+                state.pendingUrl = tutorial.GetTitle();
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(8, DFNetwork.GetInstance().RequestUrlCoroutine(state.pendingUrl, 0, null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.PendingPageLoadHandler(state).OnPendingPageLoaded)));
+            resume8:
+                if (!state.pendingLoaded)
+                    return YieldDefault(8);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pendingError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.pendingError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.PendingPageReadyFlagSetter(state).SetPendingPageReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageRequestStarter(state).RequestPendingPage), new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageCloseStarter(state).ClosePendingPage));
+            resume9:
+                if (!state.pendingReady)
+                    return YieldDefault(9);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pendingResult != null)
+                    return Yield(10, tutorial.StartCoroutine(tutorial.ShowData(state.pendingResult)));
+            resume10:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -1970,6 +2347,57 @@ public class DFUITutorial : JObject
             public DungeonSequenceEnumerator(DFUITutorial tutorial)
             {
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 7: goto resume7;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("userelease");
+                statusPanel = tutorial.FindTarget(lobby, "DFStatusPanel") as DFStatusPanel;
+                actor2 = tutorial.FindTarget(lobby, "HeroButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor3 = tutorial.FindTarget(lobby, "StatusButton");
+                if (actor3 == null) goto skip1;
+                position2 = tutorial.GetOffset(actor3);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+                actor4 = tutorial.FindTarget(lobby, "ReleaseButton");
+                if (actor4 == null) goto skip2;
+                position3 = tutorial.GetOffset(actor4);
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+            resume6:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
+            resume7:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip2:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
@@ -2036,6 +2464,57 @@ public class DFUITutorial : JObject
             {
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 7: goto resume7;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("fusion_board");
+                fusionPanel = tutorial.FindTarget(lobby, "DFFusionPanel") as DFFusionPanel;
+                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor3 = tutorial.FindTarget(lobby, "FusionSlotButton");
+                if (actor3 == null) goto skip1;
+                position2 = tutorial.GetOffset(actor3);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+                actor5 = tutorial.FindTarget(lobby, "FusionStartButton");
+                if (actor5 == null) goto skip2;
+                position4 = tutorial.GetOffset(actor5);
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position4, position4.y < 0f)));
+            resume6:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor5)));
+            resume7:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip2:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2074,6 +2553,40 @@ public class DFUITutorial : JObject
             public PvpSequenceEnumerator(DFUITutorial tutorial)
             {
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("pvp");
+                actor2 = tutorial.FindTarget(lobby, "PvpButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.LinkState();
+                state.linkUrl = tutorial.GetTitle();
+                new DFUITutorial.LinkOpenedFlagResetter(state).ResetLinkOpened();
+                DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.LinkOpener(state).OpenLink), new CompilerGenerated.CallableWrapper(new DFUITutorial.LinkOpenedFlagSetter(state).SetLinkOpened));
+            resume4:
+                if (!state.linkOpened)
+                    return YieldDefault(4);
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
@@ -2131,6 +2644,67 @@ public class DFUITutorial : JObject
             public BattleSequenceEnumerator(DFUITutorial tutorial)
             {
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 7: goto resume7;
+                    case 8: goto resume8;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial("spec_tow");
+                specialPanel = tutorial.FindTarget(lobby, "DFSpecialBattlePanel") as DFSpecialBattlePanel;
+                actor2 = tutorial.FindTarget(lobby, "SpecialBattleButton");
+                if (actor2 == null) goto skip0;
+                position2 = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position2, position2.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                actor4 = tutorial.FindTarget(lobby, "SpecialTowerButton");
+                if (actor4 == null) goto skip1;
+                position3 = tutorial.GetOffset(actor4);
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position3, position3.y < 0f)));
+            resume4:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
+            resume5:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip1:
+                state = new DFUITutorial.PendingPanelState();
+                state.panelUrl = tutorial.GetTitle();
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(6, DFNetwork.GetInstance().RequestUrlCoroutine(state.panelUrl, 0, null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.PanelLoadHandler(state).OnPanelLoaded)));
+            resume6:
+                if (!state.panelLoaded)
+                    return YieldDefault(6);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.panelError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.panelError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.PanelReadyFlagSetter(state).SetPanelReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.PanelRequestStarter(state).RequestPanel), new CompilerGenerated.VoidCallback(new DFUITutorial.PanelCloseStarter(state).ClosePanel));
+            resume7:
+                if (!state.panelReady)
+                    return YieldDefault(7);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.panelResult != null)
+                    return Yield(8, tutorial.StartCoroutine(tutorial.ShowData(state.panelResult)));
+            resume8:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
@@ -2190,6 +2764,55 @@ public class DFUITutorial : JObject
             {
                 this.actor = actor;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial(actor.GetId());
+                specialPanel = tutorial.FindTarget(lobby, "DFSpecialBattlePanel") as DFSpecialBattlePanel;
+                actor2 = tutorial.FindTarget(lobby, "PartyButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.DungeonState();
+                state.dungeonActor = actor;
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(4, DFNetwork.GetInstance().RequestFileCoroutine(actor.GetId(), null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.DungeonLoadHandler(state).OnDungeonLoaded)));
+            resume4:
+                if (!state.dungeonLoaded)
+                    return YieldDefault(4);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.dungeonError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.dungeonError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.DungeonReadyFlagSetter(state).SetDungeonReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.DungeonRequestStarter(state).RequestDungeon), new CompilerGenerated.VoidCallback(new DFUITutorial.DungeonCloseStarter(state).CloseDungeon));
+            resume5:
+                if (!state.dungeonReady)
+                    return YieldDefault(5);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.dungeonResult != null)
+                    return Yield(6, tutorial.StartCoroutine(tutorial.ShowActorData(actor, state.dungeonResult)));
+            resume6:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
@@ -2254,6 +2877,55 @@ public class DFUITutorial : JObject
                 this.actor = actor;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial(actor.GetId());
+                pvpPanel = lobby == null ? null : lobby.GetPvpPanel();
+                actor2 = tutorial.FindTarget(lobby, "PvpButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.ArenaState();
+                state.arenaActor = actor;
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(4, DFNetwork.GetInstance().RequestFileCoroutine(actor.GetId(), null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.ArenaLoadHandler(state).OnArenaLoaded)));
+            resume4:
+                if (!state.arenaLoaded)
+                    return YieldDefault(4);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.arenaError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.arenaError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.ArenaReadyFlagSetter(state).SetArenaReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.ArenaRequestStarter(state).RequestArena), new CompilerGenerated.VoidCallback(new DFUITutorial.ArenaCloseStarter(state).CloseArena));
+            resume5:
+                if (!state.arenaReady)
+                    return YieldDefault(5);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.arenaResult != null)
+                    return Yield(6, tutorial.StartCoroutine(tutorial.ShowActorData(actor, state.arenaResult)));
+            resume6:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2305,6 +2977,54 @@ public class DFUITutorial : JObject
                 this.actor = actor;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial(actor.GetId());
+                actor2 = tutorial.FindTarget(lobby, "ArenaButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.FusionState();
+                state.fusionActor = actor;
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(4, DFNetwork.GetInstance().RequestFileCoroutine(actor.GetId(), null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.FusionLoadHandler(state).OnFusionLoaded)));
+            resume4:
+                if (!state.fusionLoaded)
+                    return YieldDefault(4);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.fusionError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.fusionError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.FusionReadyFlagSetter(state).SetFusionReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.FusionRequestStarter(state).RequestFusion), new CompilerGenerated.VoidCallback(new DFUITutorial.FusionCloseStarter(state).CloseFusion));
+            resume5:
+                if (!state.fusionReady)
+                    return YieldDefault(5);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.fusionResult != null)
+                    return Yield(6, tutorial.StartCoroutine(tutorial.ShowActorData(actor, state.fusionResult)));
+            resume6:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2354,6 +3074,54 @@ public class DFUITutorial : JObject
                 this.actor = actor;
                 this.tutorial = tutorial;
             }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial(actor.GetId());
+                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.BattleState();
+                state.battleActor = actor;
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(4, DFNetwork.GetInstance().RequestFileCoroutine(actor.GetId(), null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.BattleLoadHandler(state).OnBattleLoaded)));
+            resume4:
+                if (!state.battleLoaded)
+                    return YieldDefault(4);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.battleError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.battleError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.BattleReadyFlagSetter(state).SetBattleReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.BattleRequestStarter(state).RequestBattle), new CompilerGenerated.VoidCallback(new DFUITutorial.BattleCloseStarter(state).CloseBattle));
+            resume5:
+                if (!state.battleReady)
+                    return YieldDefault(5);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.battleResult != null)
+                    return Yield(6, tutorial.StartCoroutine(tutorial.ShowActorData(actor, state.battleResult)));
+            resume6:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
         }
     }
 
@@ -2402,6 +3170,54 @@ public class DFUITutorial : JObject
             {
                 this.actor = actor;
                 this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
+                    case 5: goto resume5;
+                    case 6: goto resume6;
+                    case 1: return false;
+                }
+                step = tutorial.NextTickId();
+                lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
+                tutorial.BeginTutorial(actor.GetId());
+                actor2 = tutorial.FindTarget(lobby, "BattleButton");
+                if (actor2 == null) goto skip0;
+                position = tutorial.GetOffset(actor2);
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+            resume2:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
+            resume3:
+                if (tutorial.IsBeforeTickLimit(step)) goto finish;
+            skip0:
+                state = new DFUITutorial.SpecialBattleState();
+                state.specialActor = actor;
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(4, DFNetwork.GetInstance().RequestFileCoroutine(actor.GetId(), null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.SpecialLoadHandler(state).OnSpecialLoaded)));
+            resume4:
+                if (!state.specialLoaded)
+                    return YieldDefault(4);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.specialError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.specialError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.SpecialReadyFlagSetter(state).SetSpecialReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.SpecialRequestStarter(state).RequestSpecialBattle), new CompilerGenerated.VoidCallback(new DFUITutorial.SpecialCloseStarter(state).CloseSpecialBattle));
+            resume5:
+                if (!state.specialReady)
+                    return YieldDefault(5);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.specialResult != null)
+                    return Yield(6, tutorial.StartCoroutine(tutorial.ShowActorData(actor, state.specialResult)));
+            resume6:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
             }
         }
     }
