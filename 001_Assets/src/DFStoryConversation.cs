@@ -258,7 +258,7 @@ public partial class DFStoryConversation : JObject
 		string text3 = null;
 		DialogueLog val2 = null;
 		string text4 = "\\[(COLOR|MONOLOGUE|BALLOON|SHOUT|CAVE|DREAM|DARK|ROOM|WARM|.*GOAT)\\]";
-		string pattern = "\\[(OPEN|CLOSE)\\]";
+		string pattern = "^\\[([_a-zA-Z0-9]+)\\]\\s*(.*)$";
 		char c = "|"[0];
 		char c2 = "/"[0];
 		string text6 = null;

@@ -98,11 +98,31 @@ namespace UnityEngine
             }
             c.go = this;
             components.Add(c);
-            if (c is MonoBehaviour mb) PlayerLoop.ComponentAdded(mb);
+            if (c is MonoBehaviour mb)
+            {
+                FillSerializedDefaults(mb);
+                PlayerLoop.ComponentAdded(mb);
+            }
             return c;
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        // As Unity's serializer leaves a new script: its serialized strings, arrays and lists are empty, not null.
+        private static void FillSerializedDefaults(MonoBehaviour mb)
+        {
+            for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.GetValue(mb) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(mb, "");
+                    else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)) f.SetValue(mb, Activator.CreateInstance(ft));
+                }
+            }
+        }
 
         public Component GetComponent(Type type)
         {

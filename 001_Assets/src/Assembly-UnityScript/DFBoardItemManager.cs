@@ -372,7 +372,7 @@ public partial class DFBoardItemManager : JObject
 		}
 
 		if (!bol2)
-			SetForcedUpdate(true);
+			SetForcedUpdate(false);
 	}
 
 	public virtual int TrySpawnItem(Vector2 vector)
@@ -430,7 +430,7 @@ public partial class DFBoardItemManager : JObject
 		targetPositions[index] = top != null ? ((JObject)top).GetScreenPosition() - GetScreenPosition() : from + new Vector2(0f, 200f);
 		trajectories[index] = new TrajectoryCalculator(duration, Vector2.Distance(startPositions[index], targetPositions[index]));
 		isMoving[index] = true;
-		SetForcedUpdate(false);
+		SetForcedUpdate(true);
 	}
 
 	[Serializable]

@@ -429,6 +429,7 @@ public partial class DFLobbyMaster : JObject
         footerRoot = FindChild(SecondaryResourceLoader.bxs(162021));
         miniPartyPanel = (DFMiniPartyPanel)FindChild(SecondaryResourceLoader.bxs(162052));
         partySelectionPanel = (DFPartySelectionPanel)FindChild(SecondaryResourceLoader.bxs(162085));
+        partySelectionPanel.SetLobby(this);
         vipPanel = (DFVipPanel)FindChild(SecondaryResourceLoader.bxs(162128));
         costumeBannerPanel = (DFCostumeBannerPanel)FindChild(SecondaryResourceLoader.bxs(162147));
         costumeBannerPanel.Attach(this);

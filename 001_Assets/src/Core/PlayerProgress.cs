@@ -920,7 +920,7 @@ namespace Core
 			return team.Count > 0 ? team[0] : null;
 		}
 
-		public int __n1b696403d8982756c236afbc() { return GetTeam().Count; }
+		public int __n1b696403d8982756c236afbc() { return GetTeamLevel(); } // the team (VIP) level: the purchase coroutines compare it before and after and open DFVipPanel when it rose
 
 		public int GetHeroLimit() { return Int("heroLimit"); }
 

@@ -73,7 +73,7 @@ public class DFQuestItem : JObject
 				DFOverlay.GetInstance().ShowLoading();
 				Coroutine www = DFNetwork.GetInstance().RequestSlotCoroutine(data.GetId(), DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(delegate(object error, int code, Dictionary<string, object> result) {
 					DFOverlay.GetInstance().HideLoading();
-					if (RuntimeServices.ToBool(error) || code != 0){
+					if (RuntimeServices.ToBool(error) || code != 200){
 						Debug.LogError((RuntimeServices.ToBool(error) ? error : result["message"]));
 						DFOverlay.GetInstance().ShowMessage(
 							DFNetwork.GetInstance().ResolveMessage(error, result), 
@@ -145,7 +145,7 @@ public class DFQuestItem : JObject
 				DFOverlay.GetInstance().ShowLoading();
 				Coroutine www = DFNetwork.GetInstance().RequestPageSizeCoroutine(value.GetQuestType(), DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(delegate(object error, int code, Dictionary<string, object> result) {
 					DFOverlay.GetInstance().HideLoading();
-					if (RuntimeServices.ToBool(error) || code != 0){
+					if (RuntimeServices.ToBool(error) || code != 200){
 						Debug.LogError((RuntimeServices.ToBool(error) ? error : result["message"]));
 						DFOverlay.GetInstance().ShowMessage(
 							DFNetwork.GetInstance().ResolveMessage(error, result), 

@@ -86,7 +86,7 @@ public class DFVipPanel : JObject
 		DFOverlay.GetInstance (  ).ShowLoading (  );
 		DFNetwork.GetInstance (  ).RequestUserTitleCoroutine ( levelName, DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback ( delegate(object error, int code, Dictionary<string, object> data) {
 			DFOverlay.GetInstance (  ).HideLoading (  );
-			if ( error != null || code != ( int ) 0 ) 
+			if ( error != null || code != ( int ) 200 ) 
 			{
 				DFOverlay.GetInstance (  ).ShowMessage ( DFNetwork.GetInstance (  ).ResolveMessage ( error, data ), new string[ ( int ) 0 ], null );
 			}

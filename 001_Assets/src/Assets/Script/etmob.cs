@@ -858,6 +858,7 @@ public partial class DFDungeonMaster : JObject
         ((JObject)progressBar).SetVisible(EmbeddedResourceLoader.bxn(66346) != 0);
         ((JObject)storyConversation).SetVisible(EmbeddedResourceLoader.bxn(66350) != 0);
         ((JObject)effectSprite).SetVisible(EmbeddedResourceLoader.bxn(66354) != 0);
+        boardMaster.PrepareBoard();
         boardMaster.GetPartySkill().ResetState();
         if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(12194)))
         {
@@ -991,6 +992,7 @@ public partial class DFDungeonMaster : JObject
             ScreenTracker.GetInstance().__nffe679bb831c95b67dc17819(SecondaryResourceLoader.bxs(13230));
             ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(13230), SecondaryResourceLoader.bxs(107106), step.__n58f7b0780592032e4d8602a3().ToString(), EmbeddedResourceLoader.bxn(66402));
         }
+        this.StartCoroutine_Auto(this.RunStartSequence(key));
         
         return UnityRuntimeServices.EmptyEnumerator;
     }
@@ -1071,6 +1073,7 @@ public partial class DFDungeonMaster : JObject
         DefaultOptions.cle();
         ScreenTracker.GetInstance().__nffe679bb831c95b67dc17819(SecondaryResourceLoader.bxs(107150));
         ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(107150), SecondaryResourceLoader.bxs(107106), SecondaryResourceLoader.bxs(107159) + (session.__n9652595f37edd08c51dfa265() + EmbeddedResourceLoader.bxn(66446)), EmbeddedResourceLoader.bxn(66450));
+        this.StartCoroutine_Auto(this.RunStartSequence(null));
         
         return UnityRuntimeServices.EmptyEnumerator;
     }
@@ -1175,6 +1178,7 @@ public partial class DFDungeonMaster : JObject
         DefaultOptions.cle();
         ScreenTracker.GetInstance().__nffe679bb831c95b67dc17819(SecondaryResourceLoader.bxs(107303));
         ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(107303), SecondaryResourceLoader.bxs(107106), string.Empty, EmbeddedResourceLoader.bxn(66514));
+        this.StartCoroutine_Auto(this.RunStartSequence(null));
         
         return UnityRuntimeServices.EmptyEnumerator;
     }
@@ -1589,6 +1593,12 @@ public partial class DFDungeonMaster : JObject
         return new QuestGenerator(step, key, this).GetEnumerator();
     }
     
+    // After an entry: reveal the loaded dungeon, then start it (a stage through its start request, a raid or hunt straight to the board).
+    private System.Collections.IEnumerator RunStartSequence(string key)
+    {
+        return new StartGenerator(key, this).GetEnumerator();
+    }
+    
     private void StartQuestLine(string key)
     {
         this.StartCoroutine_Auto(this.QuestLineRoutine(key));
@@ -1728,6 +1738,7 @@ public partial class DFDungeonMaster : JObject
     {
         this.ResetPanelPositions();
         ((JObject)gameOver).SetVisible(EmbeddedResourceLoader.bxn(66774) != 0);
+        this.StartCoroutine_Auto(this.RunTimerSequence());
         this.StartCoroutine_Auto(boardMaster.__nbe6554d953b60391e44550af());
         return UnityRuntimeServices.EmptyEnumerator;
     }
@@ -3569,6 +3580,7 @@ public partial class DFDungeonMaster : JObject
                     case 1: return false;
                 }
                 ((JObject)owner.boardMaster).CommitTicksRecursive();
+                owner.StartCoroutine_Auto(owner.boardMaster.__nd81524a9a9ca609f9a40b4e5());
                 state = owner.NextTickId();
                 owner.HideTimer();
                 DFAudioPlayer.GetInstance().FadeOutMusic(0.3f);
@@ -3601,6 +3613,7 @@ public partial class DFDungeonMaster : JObject
                 owner.overlay.SetVisible(false);
                 owner.SnapPanelPositions();
                 owner.hasEntered = false;
+                owner.StartCoroutine_Auto(owner.RunCleanupRoutine());
                 return YieldDefault(1);
             }
         }
@@ -3740,7 +3753,6 @@ public partial class DFDungeonMaster : JObject
                 }
                 goto fade;
             resume3:
-                owner.RequestStart(key);
                 return YieldDefault(1);
             }
         }
@@ -3804,7 +3816,7 @@ public partial class DFDungeonMaster : JObject
                     return Yield(2, null);
                 }
                 ((JObject)questPanel).SetVisible(false);
-                owner.StartCoroutine_Auto(owner.boardMaster.TurnRoutine());
+                owner.StartCoroutine_Auto(owner.boardMaster.__n89878109b6afc3b0948dea24());
                 return YieldDefault(1);
             resume2:
                 if (owner.IsBeforeTickLimit(state))
@@ -3812,6 +3824,64 @@ public partial class DFDungeonMaster : JObject
                     return YieldDefault(1);
                 }
                 goto show;
+            }
+        }
+    }
+    
+    [System.Serializable]
+    internal sealed partial class StartGenerator : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal string key;
+        internal DFDungeonMaster owner;
+        
+        public StartGenerator(string key, DFDungeonMaster owner)
+        {
+            this.key = key;
+            this.owner = owner;
+        }
+        
+        public override IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new StartGenerator.StartEnumerator(key, owner);
+        }
+        
+        [System.Serializable]
+        internal sealed partial class StartEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
+        {
+            internal int state;
+            internal string key;
+            internal DFDungeonMaster owner;
+            
+            public StartEnumerator(string key, DFDungeonMaster owner)
+            {
+                this.key = key;
+                this.owner = owner;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 2: goto resume2;
+                    case 1: return false;
+                }
+                state = owner.NextTickId();
+                return Yield(2, owner.StartCoroutine(owner.PlayRevealSequence()));
+            resume2:
+                if (owner.IsBeforeTickLimit(state) || owner.hasEntered)
+                {
+                    return YieldDefault(1);
+                }
+                owner.hasEntered = true;
+                if (owner.currentStep != null && !owner.currentStep.__n4bf5122f344554c53bde2ebb())
+                {
+                    owner.RequestStart(key);
+                }
+                else
+                {
+                    owner.StartQuestLine(key);
+                }
+                return YieldDefault(1);
             }
         }
     }

@@ -216,7 +216,7 @@ if (item_sizes_ == null) {
 return;
 }
 Vector2 viewSize;
-viewSize = GetSize();
+viewSize = GetScaledSize();
 float offsetX;
 offsetX = content_.transform.localPosition.x;
 float offsetY;

@@ -28,6 +28,8 @@ public class JAnimatedSprite : JObject {
 	}
 
 	public override void SetAlpha(float _fAlpha) {
+		// the tree's alpha reaches the sprite before its OnInitialize (JObject.Awake of the first object)
+		if (animatedSprite == null) animatedSprite = gameObject.GetComponent<tk2dAnimatedSprite>();
 		float fAlpha = _fAlpha;
 		Color tmpColor = animatedSprite.color;
 		tmpColor.a = fAlpha;

@@ -334,6 +334,11 @@ public partial class DFLobbyMaster : JObject
                     case 1: return false;
                 }
                 self_.ApplyPanelVisibility();
+                if (DFChattingPanel.GetInstance() && DFNetwork.GetInstance())
+                {
+                    DFChattingPanel.GetInstance().SetLobbyMaster(self_);
+                    DFNetwork.GetInstance().RequestWithMessage(10, Core.PlayerProgress.GetInstance().GetGuildChannel(), new CompilerGenerated.PacketCallback(DFChattingPanel.GetInstance().HandlePacket));
+                }
                 return Yield(2, self_.StartCoroutine_Auto(self_.StartBackgroundMusic()));
             resume2:
                 self_.RebuildEntryList();

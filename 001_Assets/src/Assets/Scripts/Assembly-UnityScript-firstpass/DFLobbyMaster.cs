@@ -905,6 +905,7 @@ public partial class DFLobbyMaster : JObject
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(OpenDungeonPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshDungeonPanel));
 		game.GetWorldMap().SetVisible(true);
+		game.GetWorldMap().__nc04b5bb1a5b2eb3e9cd48054(new CompilerGenerated.ChapterCallback(ShowChapterDungeon), game.GetWorldMap().__n3deb0e33e8e4040a4da06320());
 	}
 
 	// champion road
@@ -1087,7 +1088,7 @@ public partial class DFLobbyMaster : JObject
 	private void ApplyLobbyData(Dictionary<string, object> data) { StartLobbyLoad(data); }
 	private IEnumerator StartupRoutine() { return BuildLobby(); }
 	private void StartGuildRefresh() { StartLobbyStepTwo(); }
-	private void StartPvpRefresh() { StartLobbyStepThree(); }
+	private void StartPvpRefresh() { StartLobbyStepThirteen(); }
 	private void StartMailRoutine() { StartLobbyStepFour(); }
 	private void StartInventoryRoutine() { StartLobbyStepSix(); }
 	private void StartTeamHeroesRoutine() { StartTeamRefresh(); }
@@ -1125,7 +1126,12 @@ public partial class DFLobbyMaster : JObject
 	// the forms the panels call the lobby's members by
 	public virtual void __n34d0caaccc2f57751c275225(bool visible) { SetLeadCharacterVisible(visible); }
 	public virtual void __n2f3be435f659b303d0a05914(string sprite) { SetLeadCharacter(sprite); }
-	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero) { ShowHeroPreview(hero); }
+	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero)
+	{
+		ShowHeroPreview(hero);
+		previewPanel.ApplyPanelLayout();
+		previewPanel.ShowPreview(hero);
+	}
 	public virtual void __nc00af464cb316e706c0f8f97(TutorialStep hero) { ShowHeroPreview(hero); }
 	public virtual void __na04143e5d87a964f3c43def0(TutorialStep hero) { OpenStatusPanel(hero); }
 	public virtual void __ne95c1453fdd9f6e5a90ab8c3()
@@ -1201,13 +1207,11 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
 				DFOverlay.GetInstance().HideLoading();
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadEventMap), new CompilerGenerated.AssetsLoadedCallable(self_.ShowPvpPanel));
 				return Yield(2, null);
 			resume2:
-				self_.RebuildEntryList();
-				self_.RefreshLobby();
-				self_.RefreshLayout(false);
+				self_.pvpPanel.ApplyData(data);
 				return YieldDefault(1);
 			}
 		}
@@ -1247,6 +1251,7 @@ public partial class DFLobbyMaster : JObject
 				}
 				self_.eventMap.ClearPortrait();
 				self_.eventMap.SetVisible(false);
+				self_.pvpPanel.HidePanel();
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();
@@ -1292,11 +1297,10 @@ public partial class DFLobbyMaster : JObject
 					case 1: return false;
 				}
 				DFOverlay.GetInstance().HideLoading();
-				self_.RefreshLobby();
-				DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.bxs(109138), null);
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadPvpData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowPackagesPanel));
+				return Yield(2, null);
 			resume2:
-				if (DFOverlay.GetInstance().HasSteps()) return Yield(2, null);
-				self_.RefreshLobby();
+				self_.packagesPanel.ShowPanel(data, false);
 				return YieldDefault(1);
 			}
 		}
@@ -1471,11 +1475,12 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				DFOverlay.GetInstance().HideLoading();
-				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadPackagesPanel), new CompilerGenerated.AssetsLoadedCallable(self_.ShowPackagesPanel));
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.ResetVipPanel), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshGuildPanel));
+				self_.ArrangeChattingPanelTop();
 				return Yield(2, null);
 			resume2:
-				self_.packagesPanel.ShowPanel(data, false);
+				self_.guildPanel.ApplyGuildData(data);
+				DFOverlay.GetInstance().HideLoading();
 				return YieldDefault(1);
 			}
 		}
@@ -1648,7 +1653,8 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.dungeonPanel.SetVisible(false);
+				self_.guildPanel.Close();
+				self_.ArrangeChattingPanelLeft();
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLayout(false);
@@ -1906,7 +1912,7 @@ public partial class DFLobbyMaster : JObject
 				DFOverlay.GetInstance().HideLoading();
 				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
 				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSpecialBattleData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowSpecialBattlePanel));
-				self_.specialBattlePanel.SetVisible(true);
+				self_.specialBattlePanel.RefreshView();
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();
@@ -2113,7 +2119,7 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.vipPanel.SetVisible(false);
+				self_.costumeBannerPanel.SetVisible(false);
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();

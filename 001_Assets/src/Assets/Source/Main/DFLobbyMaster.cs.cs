@@ -895,12 +895,11 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.SetLeadCharacterVisible(false);
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSkillTreeData), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshSkillTreePanel));
+				self_.skillTreePanel.ShowTree(hero, false, true, 0f);
 				return Yield(2, null);
 			resume2:
-				self_.RebuildEntryList();
 				self_.RefreshLobby();
-				self_.RefreshLayout(true);
 				return YieldDefault(1);
 			}
 		}
@@ -1208,7 +1207,7 @@ public partial class DFLobbyMaster : JObject
 				self_.magiclabPanel.SetVisible(true);
 				return Yield(2, null);
 			resume2:
-				self_.magiclabPanel.OnOpen();
+				self_.magiclabPanel.RefreshLayout();
 				return YieldDefault(1);
 			}
 		}
@@ -1633,7 +1632,9 @@ public partial class DFLobbyMaster : JObject
 				self_.SetLeadCharacterVisible(false);
 				return Yield(2, null);
 			resume2:
-				self_.RemoveHero(hero);
+				self_.RebuildEntryList();
+				self_.RefreshLobby();
+				self_.RefreshLayout(true);
 				return YieldDefault(1);
 			}
 		}

@@ -325,6 +325,38 @@ namespace CompilerGenerated
 		}
 	}
 
+	internal sealed class PacketCallback : ICallable
+	{
+		internal Action<string, string, string, string> handler;
+
+		internal PacketCallback(Action<string, string, string, string> handler)
+		{
+			this.handler = handler;
+		}
+
+		public object Call(object[] args)
+		{
+			handler((string)args[0], (string)args[1], (string)args[2], (string)args[3]);
+			return null;
+		}
+	}
+
+	internal sealed class ChapterCallback : ICallable
+	{
+		internal Action<Core.ChapterData, int, string> handler;
+
+		internal ChapterCallback(Action<Core.ChapterData, int, string> handler)
+		{
+			this.handler = handler;
+		}
+
+		public object Call(object[] args)
+		{
+			handler((Core.ChapterData)args[0], RuntimeServices.UnboxInt32(args[1]), args.Length > 2 ? (string)args[2] : null);
+			return null;
+		}
+	}
+
 	internal delegate IEnumerator StartAction(Vector2[] points, string[] keys, float delay, float duration);
 
 	internal delegate void TickAction(float deltaTime);

@@ -192,7 +192,7 @@ public class DFEventNPC : JObject
 
 	internal void OnResponseReceived(object error, object code, Dictionary<string, object> data)
 	{
-		if (RuntimeServices.ToBool(error) || !RuntimeServices.EqualityOperator(code, 0))
+		if (RuntimeServices.ToBool(error) || !RuntimeServices.EqualityOperator(code, 200))
 		{
 			DFOverlay.GetInstance().HideLoading();
 			string message = DFNetwork.GetInstance().ResolveMessage(error, data);

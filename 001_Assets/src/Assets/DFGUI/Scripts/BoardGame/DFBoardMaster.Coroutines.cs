@@ -2270,7 +2270,15 @@ public partial class DFBoardMaster : JObject
 				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, delay)));
 			resume2:
 				isDone = true;
-				return Yield(3, board.StartCoroutine_Auto(board.dungeonMaster.RunRetryRoutine(isWinner, count)));
+				if (board.OriginEvent != null)
+				{
+					return Yield(3, board.StartCoroutine_Auto(board.dungeonMaster.RunRetryRoutine(isWinner, count)));
+				}
+				if (board.FloorLayout != null)
+				{
+					return Yield(3, board.StartCoroutine_Auto(board.dungeonMaster.SummaryRoutine()));
+				}
+				return Yield(3, board.StartCoroutine_Auto(board.dungeonMaster.RunRetrySequence()));
 			resume3:
 				return YieldDefault(1);
 			}
@@ -2338,6 +2346,13 @@ public partial class DFBoardMaster : JObject
 				if (board.IsBeforeTickLimit(step))
 				{
 					return YieldDefault(1);
+				}
+				for (index = 0; index < board.Monsters.Length; index++)
+				{
+					if (board.Monsters[index].IsActive2() && !board.Monsters[index].IsReady())
+					{
+						board.StartCoroutine_Auto(board.Monsters[index].IdleRoutine());
+					}
 				}
 				board.IsBoardReady = true;
 				board.board.EnableCursor();

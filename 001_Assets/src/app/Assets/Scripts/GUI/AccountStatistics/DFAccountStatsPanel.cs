@@ -285,7 +285,7 @@ public class DFAccountStatsPanel : JObject 	{
 		
 		DFOverlay.GetInstance().HideLoading();
 		
-		if (RuntimeServices.ToBool(requestedData) || requestResultCode != 0)
+		if (RuntimeServices.ToBool(requestedData) || requestResultCode != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(
 				DFNetwork.GetInstance().ResolveMessage(
@@ -324,7 +324,7 @@ public class DFAccountStatsPanel : JObject 	{
 		
 		DFOverlay.GetInstance().HideLoading();
 		
-		if (RuntimeServices.ToBool(requestedData) || requestResultCode != 0)
+		if (RuntimeServices.ToBool(requestedData) || requestResultCode != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(
 				DFNetwork.GetInstance().ResolveMessage(

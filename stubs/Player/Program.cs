@@ -1,0 +1,187 @@
+// The host's stand-in (the part of Unity that loads scenes): the player. Starts the stand-in game server,
+// loads SceneTitle, runs the engine's player loop at the code's frame rate, taps the start button when the
+// title shows it, builds the scenes that the code loads, and prints what happens: the engine's Debug output,
+// the server's line per request (action, body, status, answer) and the scene changes.
+// Usage: Player [--no-server] [--new] [--port N] [--seconds S]
+//   --no-server  do not start the game server (the title's network error path)
+//   --new        a new device: forget the saved PlayerPrefs (the server does not know the player)
+//                (else a device without a saved userkey is the device of the seed's first player)
+//   --port N     start the server on port N and point the client at it (default: server_info's port)
+//   --seconds S  give up after S seconds of play (default 60)
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class PlayerHost
+{
+    // Points the client at a server on another port, through the project's own override file
+    // (DFNetwork.LoadSettings reads persistentDataPath + "default.serverinfo").
+    public static void UseServerPort(int port)
+    {
+        string path = Application.persistentDataPath + "default.serverinfo";
+        if (port == GameServerProcess.DefaultPort)
+        {
+            if (File.Exists(path)) File.Delete(path);
+            return;
+        }
+        File.WriteAllText(path, "{\"host\":\"127.0.0.1\",\"port\":" + port + ",\"game_port\":" + port + "}");
+    }
+
+    // The device of the stand-in server's first seeded player: its saved userkey (PlayerPrefs "userkey"),
+    // unless the device already has one.
+    public static void UseSeedDevice()
+    {
+        string key = Core.SecondaryResourceLoader.bxs(177272);
+        if (PlayerPrefs.GetString(key, string.Empty) != string.Empty) return;
+        string seed = Path.Combine(AppContext.BaseDirectory, "seed.json");
+        if (!File.Exists(seed)) return;
+        using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(seed)))
+        {
+            foreach (System.Text.Json.JsonElement p in doc.RootElement.GetProperty("players").EnumerateArray())
+            {
+                PlayerPrefs.SetString(key, p.GetProperty("userkey").GetString());
+                PlayerPrefs.Save();
+                return;
+            }
+        }
+    }
+
+    // One frame at the code's frame rate (Application.targetFrameRate, set by JApplication).
+    public static float FrameTime
+    {
+        get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); }
+    }
+
+    // The start button of the title, when the title shows it and a tap would start the game.
+    public static DFButton2 ShownStartButton()
+    {
+        DFTitleScreen title = PlayerScenes.Title;
+        if (title == null) return null;
+        JObject b = title.FindChild(Core.SecondaryResourceLoader.bxs(240192));
+        DFButton2 button = b as DFButton2;
+        if (button == null || !button.IsActiveAndVisible() || button.GetFrameCallback() == null) return null;
+        return button;
+    }
+
+    // A tap: the pointer down on the button for a frame, then up.
+    public static void Tap(JObject target)
+    {
+        Vector2 p = target.GetScreenPosition();
+        Console.WriteLine("[player] tap " + target.name + " at (" + p.x + ", " + p.y + ")");
+        Input.SetMouse(new Vector3(p.x, p.y, 0f), true);
+        PlayerLoop.Tick(FrameTime);
+        Input.SetMouse(new Vector3(p.x, p.y, 0f), false);
+        PlayerLoop.Tick(FrameTime);
+    }
+
+    // The title's message dialog's button, when the dialog is shown.
+    public static DFButton2 ShownDialogButton()
+    {
+        DFTitleScreen title = PlayerScenes.Title;
+        if (title == null) return null;
+        JObject dialog = title.FindChild(Core.SecondaryResourceLoader.bxs(190538));
+        if (dialog == null || !dialog.IsActiveAndVisible()) return null;
+        DFButton2 button = dialog.FindChild(Core.SecondaryResourceLoader.bxs(16525)) as DFButton2;
+        return button != null && button.GetFrameCallback() != null ? button : null;
+    }
+
+    public static bool RunUntil(Func<bool> done, double seconds, bool tapStart)
+    {
+        return RunUntil(done, seconds, tapStart, false);
+    }
+
+    // Runs frames in real time at the code's frame rate until the condition holds (checked before each
+    // frame); taps the start button once when the title shows it, if asked to, and (as a player reading it)
+    // the button of the title's message dialog when it shows one. False when time ran out.
+    public static bool RunUntil(Func<bool> done, double seconds, bool tapStart, bool answerDialogs)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        double next = 0;
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (done()) return true;
+            if (Application.QuitRequested) return done();
+            DFButton2 start = tapStart ? ShownStartButton() : null;
+            if (start != null)
+            {
+                Tap(start);
+                tapStart = false;
+                continue;
+            }
+            DFButton2 ok = answerDialogs ? ShownDialogButton() : null;
+            if (ok != null)
+            {
+                JDynamicText text = ok.transform.parent.GetComponent<JObject>().FindByPath(Core.SecondaryResourceLoader.bxs(190933)) as JDynamicText;
+                string shown = text != null ? text.GetText() : null;
+                Console.WriteLine("[player] the title shows its message dialog" + (string.IsNullOrEmpty(shown) ? string.Empty : ": " + shown));
+                Tap(ok);
+                continue;
+            }
+            PlayerLoop.Tick(FrameTime);
+            next += FrameTime;
+            double wait = next - clock.Elapsed.TotalSeconds;
+            if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+        }
+        return done();
+    }
+
+    // The game scene is up: loaded, and DFGame initialized (it found its masters).
+    public static bool InGameScene()
+    {
+        return Application.loadedLevelName == PlayerScenes.GameScene && PlayerScenes.Game != null
+            && PlayerScenes.Game.is_awoken_;
+    }
+}
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        bool startServer = true, fresh = false;
+        int port = GameServerProcess.DefaultPort;
+        double seconds = 60;
+        for (int i = 0; i < args.Length; i++)
+        {
+            switch (args[i])
+            {
+                case "--no-server": startServer = false; break;
+                case "--new": fresh = true; break;
+                case "--port": port = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                case "--seconds": seconds = double.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                default:
+                    Console.Error.WriteLine("usage: Player [--no-server] [--new] [--port N] [--seconds S]");
+                    return 2;
+            }
+        }
+        if (!fresh) PlayerHost.UseSeedDevice();
+        else if (File.Exists(PlayerPrefs.FilePath)) File.Delete(PlayerPrefs.FilePath);
+        PlayerHost.UseServerPort(port);
+        Application.LevelLoadRequested += level => Console.WriteLine("[player] scene " + level);
+        GameServerProcess server = startServer ? GameServerProcess.Start(port, true) : null;
+        if (server != null) Console.CancelKeyPress += (sender, e) => server.Dispose();
+        try
+        {
+            Console.WriteLine("[player] scene " + PlayerScenes.TitleScene);
+            PlayerScenes.Start();
+            bool reached = PlayerHost.RunUntil(PlayerHost.InGameScene, seconds, true, true);
+            // a few more seconds in the game scene, to show what it sends first
+            if (reached)
+            {
+                PlayerHost.RunUntil(() => false, 3, false);
+                foreach (JObject master in PlayerScenes.Game.children)
+                {
+                    if (!master.is_awoken_) Console.WriteLine("[player] " + master.GetType().Name + " (" + master.name + ") did not finish its OnInitialize: its own children are not built by the player");
+                }
+            }
+            Console.WriteLine(reached ? "[player] in the game scene" : Application.QuitRequested ? "[player] the game quit" : "[player] did not reach the game scene");
+            return reached ? 0 : 1;
+        }
+        finally
+        {
+            if (server != null) server.Dispose();
+        }
+    }
+}

@@ -1,0 +1,165 @@
+// The Core rules that the jobs rest on: the player's state taking the server's answers, the data tables
+// that DFGame.LoadGameData hands over, the text lookup, the purchase manager behind the billing stand-in,
+// and the shapes that JSON comes in as the callers cast them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Boo.Lang;
+using Core;
+using JsonFx.Json;
+using UnityEngine;
+using Xunit;
+
+public class CoreTests
+{
+    // The callback's (error, status, data), as the request callers get them.
+    sealed class Answer : ICallable
+    {
+        public object[] Args;
+        public int Count;
+
+        public object Call(object[] args)
+        {
+            Args = args;
+            Count++;
+            return null;
+        }
+    }
+
+    static Dictionary<string, object> Json(string text)
+    {
+        return (Dictionary<string, object>)JsonReader.Deserialize(text);
+    }
+
+    [Fact]
+    public void ServerAnswerMergesIntoThePlayerState()
+    {
+        PlayerProgress progress = PlayerProgress.mbt();
+        progress.__n01ba4719c80b6fe911b091a7();
+        progress.ApplyResponse(Json("{\"user\":{\"gold\":120,\"level\":3,\"nickname\":\"Ann\",\"heroes\":[{\"oc\":11,\"qs\":3},{\"oc\":12,\"qs\":4}]}}"));
+        Assert.Equal(120, progress.GetGold());
+        Assert.Equal(3, progress.GetLevel());
+        Assert.Equal("Ann", progress.__n8f11b05da785e43e713d0377());
+        Assert.Equal(new[] { 11, 12 }, progress.GetTeam().ConvertAll(h => h.getId()).ToArray());
+
+        // a reward adds its heroes to the roster and hands back only the new ones; other keys overwrite
+        List<TutorialStep> added = progress.__na5b4ea356459799e7a686f0e(Json("{\"gold\":90,\"newHeroes\":[{\"oc\":13,\"qs\":5}]}"));
+        Assert.Equal(13, Assert.Single(added).getId());
+        Assert.Equal(90, progress.GetGold());
+        Assert.Equal(3, progress.GetTeam().Count);
+
+        // a full hero list replaces the roster; back at the title everything is forgotten
+        progress.ApplyResponse(Json("{\"heroes\":[{\"oc\":12,\"qs\":4}]}"));
+        Assert.Equal(12, Assert.Single(progress.GetTeam()).getId());
+        progress.__n01ba4719c80b6fe911b091a7();
+        Assert.Equal(0, progress.GetGold());
+        Assert.Empty(progress.GetTeam());
+    }
+
+    [Fact]
+    public void LoadedTablesFillGameConfigAndDataManager()
+    {
+        int partySize = GameConfig.PartySize;
+        try
+        {
+            // the second config table wins over the first
+            GameConfig.rkb().__nc555eab45d08845ae9f10d45("{\"partySize\":4,\"maxHeroLevel\":60}", "{\"maxHeroLevel\":70,\"buyableItems\":[\"gold\",\"gem\"]}");
+            Assert.Equal(4, GameConfig.PartySize);
+            Assert.Equal(70, GameConfig.rkb().__nffe679bb831c95b67dc17819());
+            Assert.Equal(new[] { "gold", "gem" }, GameConfig.BuyableItems);
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("not json");
+            Assert.Equal(70, GameConfig.rkb().__nffe679bb831c95b67dc17819());
+
+            DataManager.fej().__nffe679bb831c95b67dc17819("[{\"id\":7,\"key\":\"gems_100\",\"amount\":100,\"productId\":\"df.gems100\"},{\"id\":8,\"key\":\"gold_50\",\"price\":5}]");
+            MissionData[] shop = DataManager.fej().GetShopItems();
+            Assert.Equal(new[] { 7, 8 }, Array.ConvertAll(shop, m => m.GetId()));
+            Assert.Equal("gems_100", ProgressTracker.jpv().GetMission(7).GetKey());
+            Assert.Null(ProgressTracker.jpv().GetMission(9));
+            DataManager.fej().__nffe679bb831c95b67dc17819("{broken");
+            Assert.Empty(DataManager.fej().GetShopItems());
+        }
+        finally
+        {
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"maxHeroLevel\":0,\"buyableItems\":[]}");
+            GameConfig.PartySize = partySize;
+        }
+    }
+
+    [Fact]
+    public void TextLookupFallsBackToTheDefaultLanguageThenToTheKey()
+    {
+        string root = Resources.Root, saved = Application.persistentDataPath;
+        string dir = Path.Combine(Path.GetTempPath(), "tserv-locale-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "strings_en.json"), "{\"hello\":\"Hello\",\"only_en\":\"English only\"}");
+        File.WriteAllText(Path.Combine(dir, "strings_ko.json"), "{\"hello\":\"안녕\"}");
+        Resources.Root = dir;
+        Application.persistentDataPath = dir;
+        try
+        {
+            PlayerLoop.Reset();
+            LocaleSettings locale = LocaleSettings.ens();
+            locale.__ne52d9c508c502347344d8c07("ko");
+            Assert.Equal("ko", locale.eng);
+            Assert.Equal("안녕", locale.GetString("hello"));
+            Assert.Equal("English only", locale.__n2b4c342f5433ebe591a1da77("only_en"));
+            Assert.Equal("missing.key", locale.Translate("$(missing.key)"));
+            Assert.Equal("[안녕]", locale.Interpret("[$(hello)]"));
+            locale.__ne52d9c508c502347344d8c07("en");
+            Assert.Equal("Hello", locale.GetString("hello"));
+        }
+        finally
+        {
+            Resources.Root = root;
+            Application.persistentDataPath = saved;
+            PlayerLoop.Reset();
+            LocaleSettings.ens().LoadSettings();
+            Directory.Delete(dir, true);
+        }
+    }
+
+    [Fact]
+    public void PurchaseFailsAndGrantsNothingWhileTheStoreAnswersUnpaid()
+    {
+        TestScene.Build(map => { });
+        HiveBinder.instance();
+        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        PlayerProgress.mbt().ApplyResponse(Json("{\"gems\":5}"));
+        DataManager.fej().__nffe679bb831c95b67dc17819("[{\"id\":7,\"key\":\"gems_100\",\"amount\":100,\"productId\":\"df.gems100\"}]");
+        Answer shop = new Answer(), package = new Answer(), unknown = new Answer();
+        ProgressTracker.jpv().PurchaseMission(7, shop);
+        TestScene.Run(0.1f);
+        ProgressTracker.jpv().__n01ba4719c80b6fe911b091a7("pkg_1", "df.pkg1", package);
+        TestScene.Run(0.1f);
+        ProgressTracker.jpv().RequestPurchase(99, unknown);
+        // no DFNetwork in the scene: a request to grant the goods would throw here
+        Assert.Equal(new object[] { "purchase_failed", 0, null }, shop.Args);
+        Assert.Equal("purchase_failed", package.Args[0]);
+        Assert.Equal("invalid_item", unknown.Args[0]);
+        Assert.Equal(1, shop.Count);
+        Assert.Equal(1, package.Count);
+        Assert.Equal(5, PlayerProgress.mbt().GetGems());
+        DataManager.fej().__nffe679bb831c95b67dc17819("[]");
+        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+    }
+
+    [Fact]
+    public void JsonComesInTheShapesTheCallersCastTo()
+    {
+        Dictionary<string, object> data = Json("{\"n\":1,\"big\":3000000000,\"f\":1.5,\"rows\":[{\"id\":1},{\"id\":2}],\"ids\":[1,2],\"names\":[\"a\",\"b\"],\"mixed\":[1,\"a\"],\"none\":null,\"on\":true,\"inner\":{\"k\":\"v\"}}");
+        Assert.IsType<int>(data["n"]);
+        Assert.IsType<long>(data["big"]);
+        Assert.IsType<double>(data["f"]);
+        Assert.Equal(2, ((Dictionary<string, object>[])data["rows"])[1]["id"]);
+        Assert.Equal(new[] { 1, 2 }, (int[])data["ids"]);
+        Assert.Equal(new[] { "a", "b" }, (string[])data["names"]);
+        Assert.IsType<object[]>(data["mixed"]);
+        Assert.Null(data["none"]);
+        Assert.Equal(true, data["on"]);
+        Assert.Equal("v", ((Dictionary<string, object>)data["inner"])["k"]);
+        // a request body goes out and comes back the same
+        Dictionary<string, object> back = Json(JsonWriter.Serialize(new Dictionary<string, object> { { "action", "information" }, { "param", new[] { 3, 4 } } }));
+        Assert.Equal("information", back["action"]);
+        Assert.Equal(new[] { 3, 4 }, (int[])back["param"]);
+    }
+}

@@ -1,0 +1,111 @@
+// One test a lobby job (L1-L8 in JOBS.md), each through the project's own classes.
+using System.Collections.Generic;
+using Core;
+using UnityEngine;
+using Xunit;
+using static PanelScene;
+
+public class LobbyJobTests
+{
+    private static Dictionary<string, object> Json(string text)
+    {
+        return JsonFx.Json.JsonReader.Deserialize(text) as Dictionary<string, object>;
+    }
+
+    // L3: the account stats panel spends a free stat point on an item and sends the allocation; the answer's
+    // points become the player's allocations.
+    [Fact]
+    public void L3_StatPointSpentOnAnItemIsSentAndTheAnswerBecomesThePlayersAllocation()
+    {
+        GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"buyableItems\":[\"gold\",\"gem\"],\"apMaxCount\":{\"gold\":5,\"gem\":5},\"apValuePerPoint\":{\"gold\":10,\"gem\":1},\"apPerLevel\":[3,4],\"apResetCost\":10}");
+        PlayerProgress.mbt().ApplyResponse(Json("{\"level\":1}"));
+        DFAccountStatsPanel stats = null;
+        DFOverlay overlay = BoardBattleScene.Build(map =>
+        {
+            stats = At<DFAccountStatsPanel>(map, "AccountStatsPanel");
+            At<JObject>(stats, "TopPanel");
+            foreach (string item in new[] { "gold", "gem" })
+            {
+                foreach (string text in new[] { "Count", "Left", "Cost" }) At<JDynamicText>(stats, "BottomPanel/ItemIcon" + item + "/" + text);
+                At<DFButton2>(stats, "BottomPanel/ItemIcon" + item + "/PlusButton").pos_ = new Vector4(0f, 0f, 40f, 0f);
+                At<DFButton2>(stats, "BottomPanel/ItemIcon" + item + "/MinusButton").pos_ = new Vector4(0f, 0f, -40f, 0f);
+            }
+            At<JDynamicText>(stats, "BottomPanel/AccumAPText");
+            At<JDynamicText>(stats, "BottomPanel/Cost");
+            At<DFButton2>(stats, "ButtonReset").pos_ = new Vector4(0f, 0f, 100f, 900f);
+            At<JDynamicText>(At<DFButton2>(stats, "ButtonBuy"), "Text");
+            At<DFButton2>(stats, "ButtonBuy").pos_ = new Vector4(0f, 0f, 500f, 900f);
+        });
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "sendCharacterViewLog", "{\"ActionPoints\":{\"gold\":1}}");
+        try
+        {
+            stats.Refresh();
+            Tap((DFButton2)stats.FindByPath("BottomPanel/ItemIcongold/PlusButton"));
+            Tap((DFButton2)stats.FindChild("ButtonReset"));
+            Tap((DFButton2)overlay.FindByPath(S(190462) + "/" + S(190485)));
+            Dictionary<string, object> sent = server.Await("sendCharacterViewLog");
+            Assert.Equal(1, ((Dictionary<string, object>)sent["partnerToUserIdMap"])["gold"]);
+            Assert.Equal(1, PlayerProgress.mbt().GetAccount().GetAllocations()["gold"]);
+            Assert.True(overlay.FindChild(S(190538)).IsActiveAndVisible());
+        }
+        finally
+        {
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"buyableItems\":[],\"apMaxCount\":{},\"apValuePerPoint\":{},\"apPerLevel\":[],\"apResetCost\":0}");
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    // L4: the VIP panel opens on the player's mastery level and its arrows page through the levels, to the last.
+    [Fact]
+    public void L4_VipPanelOpensOnThePlayersMasteryLevelAndPagesThroughTheLevels()
+    {
+        DFVipPanel vip = null;
+        BoardBattleScene.Build(map =>
+        {
+            vip = At<DFVipPanel>(map, "VipPanel");
+            foreach (string item in new[] { "REWARDITEM", "REWARDITEM0", "REWARDITEM1", "REWARDITEM2" }) RewardItem(vip, item);
+            foreach (string text in new[] { "REWARD_PERCENT_TEXT", "LEVELINFO_TEXT", "NEXTLEVEL_CONDITION_TEXT", "NEXTLEVEL_ANYTIME" }) At<JDynamicText>(vip, text);
+            At<DFPartyHPMeter>(vip, "BAR");
+            At<JUIScrollableArea>(vip, "SCROLLAREA_NEEDDD_SCROLL");
+            At<DFButton2>(vip, "LEFTARROW").pos_ = new Vector4(0f, 0f, 100f, 500f);
+            At<DFButton2>(vip, "RIGHTARROW").pos_ = new Vector4(0f, 0f, 540f, 500f);
+            At<JTimer>(vip, "TIMER");
+        });
+        GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"masteryLevels\":[\"bronze\",\"silver\",\"gold\"],\"masteryExp\":[100,300,600]}");
+        PlayerProgress.mbt().ApplyResponse(Json("{\"level\":1,\"masteryExp\":150}"));
+        try
+        {
+            vip.RefreshPanel(string.Empty);
+            DFButton2 left = (DFButton2)vip.FindChild("LEFTARROW"), right = (DFButton2)vip.FindChild("RIGHTARROW");
+            Assert.True(vip.IsActiveAndVisible());
+            Assert.True(left.IsActiveAndVisible());
+            Assert.True(right.IsActiveAndVisible());
+            Tap(right);
+            Assert.False(right.IsActiveAndVisible());
+            Tap(left);
+            Tap(left);
+            Assert.False(left.IsActiveAndVisible());
+            Assert.True(right.IsActiveAndVisible());
+        }
+        finally
+        {
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"masteryLevels\":[],\"masteryExp\":[]}");
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    [Fact]
+    public void L7_OverlayConfirmPopupCallsBackTheButtonTapped()
+    {
+        DFOverlay overlay = BoardBattleScene.Build(map => { });
+        Calls ok = new Calls(), cancel = new Calls();
+        DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(S(190048), new string[0], ok, cancel);
+        JObject popup = overlay.FindChild(S(190462));
+        Assert.True(popup.IsActiveAndVisible());
+        Tap((DFButton2)popup.FindChild(S(190485)));
+        Assert.Equal(1, ok.Count);
+        Assert.Equal(0, cancel.Count);
+        overlay.__n74345ca5bce4d2dcc37c1922();
+        Assert.False(popup.IsActiveAndVisible());
+    }
+}

@@ -1,0 +1,109 @@
+// A fresh start of the program for a test: the engine reset, a device of its own (persistentDataPath in a
+// temporary folder: PlayerPrefs and the project's default.serverinfo pointing at a free 127.0.0.1 port),
+// the stand-in game server started as a process on that port (or not: a stopped server), and the player's
+// own scene building (PlayerScenes) and frame loop (PlayerHost).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Core;
+using UnityEngine;
+
+public sealed class StartHost : IDisposable
+{
+    public readonly int Port;
+    public GameServerProcess Server;
+    public readonly List<string> Log = new List<string>();
+    private readonly string dir;
+
+    public StartHost(bool startServer = true, bool newDevice = false, string seedJson = null)
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.ThrowExceptions = false;
+        dir = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        Application.persistentDataPath = dir + Path.DirectorySeparatorChar;
+        DFTitleScreen.json_data_downloaded_ = false;
+        Port = GameServerProcess.FreePort();
+        PlayerHost.UseServerPort(Port);
+        if (!newDevice) PlayerHost.UseSeedDevice();
+        Debug.Echo = Environment.GetEnvironmentVariable("DF_TEST_ECHO") != null;
+        Debug.Logged += OnLog;
+        if (seedJson != null)
+        {
+            string seed = Path.Combine(dir, "seed.json");
+            File.WriteAllText(seed, seedJson);
+            Server = GameServerProcess.Start(Port, Debug.Echo, "--seed", seed);
+        }
+        else if (startServer)
+        {
+            Server = GameServerProcess.Start(Port, Debug.Echo);
+        }
+    }
+
+    private void OnLog(LogType type, string text)
+    {
+        lock (Log) Log.Add(type + ": " + text);
+    }
+
+    public static string S(int offset)
+    {
+        return SecondaryResourceLoader.bxs(offset);
+    }
+
+    // The server's lines (action, body, status, answer) of the requests with this action.
+    public string[] Requests(string action)
+    {
+        return Server == null ? new string[0] : Server.Snapshot().Where(l => l.StartsWith(action + " ")).ToArray();
+    }
+
+    public bool Logged(string text)
+    {
+        lock (Log) return Log.Any(l => l.Contains(text));
+    }
+
+    public bool Run(Func<bool> done, double seconds = 15, bool tapStart = false)
+    {
+        return PlayerHost.RunUntil(done, seconds, tapStart);
+    }
+
+    // The title up to its start menu (the start button shown).
+    public DFTitleScreen TitleMenu()
+    {
+        PlayerScenes.Start();
+        if (!Run(() => PlayerHost.ShownStartButton() != null)) throw new TimeoutException("the title did not show its menu");
+        return PlayerScenes.Title;
+    }
+
+    // A message dialog (a JObject under the title or the overlay) is shown; its button is tapped.
+    public static bool Shown(JObject o)
+    {
+        return o != null && o.IsActiveAndVisible();
+    }
+
+    public void Tap(JObject button)
+    {
+        PlayerHost.Tap(button);
+    }
+
+    public void StartServer()
+    {
+        Server = GameServerProcess.Start(Port, Debug.Echo);
+    }
+
+    public void StopServer()
+    {
+        if (Server != null) Server.Dispose();
+        Server = null;
+    }
+
+    public void Dispose()
+    {
+        Debug.Logged -= OnLog;
+        StopServer();
+        PlayerLoop.Reset();
+        Debug.Echo = true;
+        Application.persistentDataPath = null;
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+}

@@ -1,0 +1,139 @@
+// The start jobs (A1 start, A2 two accounts, A3 title errors, A4 new player, A7 network failure) run as the
+// player runs them: the title scene built by the player's PlayerScenes, its frame loop, against the stand-in
+// game server on a free 127.0.0.1 port.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    // A1: title, data check, sign-in, login, tap to start, the game scene with DFGame initialized.
+    [Fact]
+    public void A1_StartReachesTheGameScene()
+    {
+        using (StartHost host = new StartHost())
+        {
+            host.TitleMenu();
+            Assert.Contains(host.Requests("get_session"), l => l.Contains("-> 200"));
+            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
+            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
+            Assert.Equal(PlayerScenes.GameScene, Application.loadedLevelName);
+        }
+    }
+
+    // A2: the SDK offers two accounts (its login_select answer calls StartConnect): the title checks both
+    // (ConnectRoutine, "DFF_MEMBER_CHECK"), the player picks the used one (the SDK's transfer answer calls
+    // ConnectToServer) and the title switches to it ("forcibleUserEscape").
+    [Fact]
+    public void A2_TwoAccountsSwitchToTheChosenOne()
+    {
+        using (StartHost host = new StartHost(newDevice: true))
+        {
+            DFTitleScreen title = host.TitleMenu();
+            string used = "1000000001", current = HiveBinder.instance().hive_vid;
+            title.StartConnect(used, current);
+            Assert.True(host.Run(() => title.vidToUuidMap != null, 5));
+            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains(used) && l.Contains("-> 200"));
+            title.ConnectToServer(used, "2000000001");
+            Assert.True(host.Run(() => PlayerPrefs.GetString("userkey") == "a1b2c3d4e5f60718293a4b5c", 5));
+            Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("-> 200"));
+        }
+    }
+
+    // A3: the server stopped: the title's data check fails, its dialog's button quits (no update url).
+    [Fact]
+    public void A3_ServerStoppedShowsTheErrorAndQuits()
+    {
+        using (StartHost host = new StartHost(startServer: false))
+        {
+            PlayerScenes.Start();
+            JObject dialog = PlayerScenes.Title.FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(dialog)));
+            host.Tap(dialog.FindChild(StartHost.S(16525)));
+            Assert.True(Application.QuitRequested);
+        }
+    }
+
+    // A3: the SDK's init failure -> dialog -> RetryInitialize signs in again and logs in.
+    [Fact]
+    public void A3_InitFailureRetries()
+    {
+        using (StartHost host = new StartHost())
+        {
+            DFTitleScreen title = host.TitleMenu();
+            title.OnInitializeFailed();
+            JObject dialog = title.FindChild(StartHost.S(190538));
+            Assert.True(StartHost.Shown(dialog));
+            host.Log.Clear();
+            host.Tap(dialog.FindChild(StartHost.S(16525)));
+            Assert.False(StartHost.Shown(dialog));
+            Assert.True(host.Run(() => host.Logged("Social_Initialize") && host.Logged("Sns_Login"), 5));
+        }
+    }
+
+    // A3: the SDK's login failure -> dialog -> LogoutAndHandle: sign out, then sign in again.
+    [Fact]
+    public void A3_LoginFailureLogsOutAndSignsIn()
+    {
+        using (StartHost host = new StartHost())
+        {
+            DFTitleScreen title = host.TitleMenu();
+            title.OnHiveLoginFailed();
+            JObject dialog = title.FindChild(StartHost.S(190538));
+            Assert.True(StartHost.Shown(dialog));
+            host.Log.Clear();
+            host.Tap(dialog.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => host.Logged("Sns_Logout") && host.Logged("Sns_Login"), 5));
+        }
+    }
+
+    // A3: a forced update (the data check answers the message and an url): the dialog opens the url.
+    [Fact]
+    public void A3_ForcedUpdateOpensTheUpdateUrl()
+    {
+        string seed = "{\"serverName\":\"global\",\"requiredVersion\":\"9.9.9\",\"updateUrl\":\"http://127.0.0.1/update\",\"players\":[]}";
+        using (StartHost host = new StartHost(newDevice: true, seedJson: seed))
+        {
+            PlayerScenes.Start();
+            JObject dialog = PlayerScenes.Title.FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(dialog)));
+            host.Tap(dialog.FindChild(StartHost.S(16525)));
+            Assert.Contains("http://127.0.0.1/update", Application.OpenedURLs);
+        }
+    }
+
+    // A4: a new device: the server does not know the user, the title still starts the game; the
+    // registration ("get_session_ko", as DFNewAssetMaster's ScrollRoutine sends it) stores the userkey.
+    [Fact]
+    public void A4_NewPlayerIsRegistered()
+    {
+        using (StartHost host = new StartHost(newDevice: true))
+        {
+            host.TitleMenu();
+            Assert.Contains(host.Requests("get_session"), l => l.Contains(StartHost.S(241268)));
+            Assert.Equal(string.Empty, PlayerPrefs.GetString("userkey"));
+            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
+            DFNetwork.GetInstance().RegisterDevice(PlayerPrefs.GetString("userkey"), false, new Calls());
+            Assert.True(host.Run(() => PlayerPrefs.GetString("userkey") != string.Empty, 5));
+            Assert.Equal(PlayerPrefs.GetString("userkey"), DFNetwork.GetInstance().GetPlayerId());
+            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains(PlayerPrefs.GetString("userkey")));
+        }
+    }
+
+    // A7: the network fails in the game scene: the overlay tells it and its button goes back to the title.
+    [Fact]
+    public void A7_NetworkFailureReturnsToTheTitle()
+    {
+        using (StartHost host = new StartHost())
+        {
+            host.TitleMenu();
+            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
+            host.StopServer();
+            DFNetwork.GetInstance().RequestDefaultCoroutine(DFNetwork.EXCEPTION_FORCE_RESET, new Calls());
+            JObject message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(message), 5));
+            host.Tap(message.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => Application.loadedLevelName == PlayerScenes.TitleScene && PlayerScenes.Title != null, 5));
+        }
+    }
+}
