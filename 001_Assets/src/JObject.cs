@@ -1045,7 +1045,7 @@ public class JObject : MonoBehaviour
     }
 
     public virtual void __n1e41fa5a397c649fafed65ef(ICallable callback) { SetClickCallback(callback); }
-    public virtual void __nddab094fcd1ca5f66239f6c3(ICallable callback) { SetClickCallback(callback); }
+    public virtual void __nddab094fcd1ca5f66239f6c3(ICallable callback) { SetOnLongPress(callback); } // the second callback beside the click (settings: device info on a held button)
     public virtual void SetOnClick(ICallable callback) { SetClickCallback(callback); }
     public virtual void setOnClick(ICallable callback) { SetClickCallback(callback); }
     public virtual void SetCallback(ICallable callback) { SetClickCallback(callback); }

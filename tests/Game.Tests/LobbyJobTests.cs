@@ -12,6 +12,122 @@ public class LobbyJobTests
         return JsonFx.Json.JsonReader.Deserialize(text) as Dictionary<string, object>;
     }
 
+    // the game scene's lobby (LobbyScene) with the player's state as the login's answer gives it
+    private static DFLobbyMaster Lobby()
+    {
+        DFLobbyMaster lobby = LobbyScene.Build();
+        PlayerProgress.mbt().ApplyResponse(Json("{\"nickname\":\"Aria\",\"level\":7,\"energy\":3,\"maxEnergy\":5}"));
+        return lobby;
+    }
+
+    private static string Text(JObject parent, string path)
+    {
+        return ((JDynamicText)parent.FindByPath(StorySocialScene.Named(path))).GetText();
+    }
+
+    // L1: the lobby shows the player's name, level and energy; the first panel pushed locks the lobby's footer, the
+    // back button pops the panels one a tap, the last one brings the footer back.
+    [Fact]
+    public void L1_LobbyShowsThePlayersStateAndTheBackButtonPopsThePanelsPushed()
+    {
+        DFLobbyMaster lobby = Lobby();
+        try
+        {
+            lobby.RefreshLobby();
+            Assert.Equal("Aria", Text(lobby, "135911/160911/160934/160955"));
+            Assert.Equal("7", Text(lobby, "135911/160968/160991/160955"));
+            Assert.Equal("3" + S(930) + "5", Text(lobby, "135911/161012/161037/160955"));
+            DFButton2 battle = (DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285));
+            Calls first = new Calls(), second = new Calls();
+            lobby.PushCallback(first, null);
+            lobby.PushCallback(second, null);
+            Assert.False(battle.button_enabled_);
+            DFButton2 back = (DFButton2)lobby.FindChild(S(135928));
+            back.z_modifier_ = -20f; // the header's back button, over the lobby's other controls
+            Tap(back);
+            Assert.Equal(1, second.Count);
+            Assert.Equal(0, first.Count);
+            Assert.False(battle.button_enabled_);
+            Tap(back);
+            Assert.Equal(1, first.Count);
+            Assert.True(battle.button_enabled_);
+            Assert.True(lobby.FindChild(S(160262)).IsActiveAndVisible());
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    // L2: the daily claim button sends the claim; the answer becomes the player's state and opens the packages
+    // panel over the lobby.
+    [Fact]
+    public void L2_DailyClaimIsSentAndTheAnswerBecomesThePlayersStateAndOpensThePackages()
+    {
+        DFLobbyMaster lobby = Lobby();
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "fquest_demand_event", "{\"energy\":5}");
+        try
+        {
+            DFButton2 claim = (DFButton2)lobby.FindByPath(S(161306) + "/" + S(161543));
+            claim.z_modifier_ = -20f; // the header's claim button, over the lobby's other controls
+            Assert.False(lobby.GetPackagesPanel().IsActiveAndVisible());
+            Tap(claim);
+            Assert.NotNull(server.Await("fquest_demand_event"));
+            Assert.Equal(5, PlayerProgress.mbt().GetEnergy());
+            Assert.True(lobby.GetPackagesPanel().IsActiveAndVisible());
+            Assert.True(lobby.FindChild(S(135928)).IsActiveAndVisible());
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    // L2: the footer's reward button asks for the timed reward; the answer's rewards become the player's and the
+    // lobby shows them at once.
+    [Fact]
+    public void L2_TimedRewardIsAskedForAndTheLobbyShowsTheRewardedState()
+    {
+        DFLobbyMaster lobby = Lobby();
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "get_world_channel_highlight", "{\"level\":8}");
+        try
+        {
+            lobby.RefreshLobby();
+            DFButton2 reward = (DFButton2)lobby.FindByPath(S(160262) + "/" + S(160531));
+            reward.z_modifier_ = -20f; // the footer's button, over the lobby's other controls
+            Tap(reward);
+            Assert.NotNull(server.Await("get_world_channel_highlight"));
+            Assert.Equal(8, PlayerProgress.mbt().GetLevel());
+            Assert.Equal("8", Text(lobby, "135911/160968/160991/160955"));
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    // L5: the team button opens the team heroes panel with the party panel (the presets page), over the lobby.
+    [Fact]
+    public void L5_TeamButtonOpensTheTeamHeroesPanelWithThePartyPanel()
+    {
+        DFLobbyMaster lobby = Lobby();
+        try
+        {
+            DFButton2 team = (DFButton2)lobby.FindByPath(S(160262) + "/" + S(160355));
+            team.z_modifier_ = -20f; // the footer's team button, over the lobby's other controls
+            JObject heroes = lobby.FindChild(S(160388));
+            Assert.False(heroes.IsActiveAndVisible());
+            Tap(team);
+            Assert.True(heroes.IsActiveAndVisible());
+            Assert.True(heroes.FindByPath(S(2090) + "/" + S(136250)).IsActiveAndVisible());
+            Assert.True(lobby.FindChild(S(135928)).IsActiveAndVisible());
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
     // L3: the account stats panel spends a free stat point on an item and sends the allocation; the answer's
     // points become the player's allocations.
     [Fact]

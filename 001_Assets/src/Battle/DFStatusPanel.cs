@@ -697,7 +697,7 @@ public class DFStatusPanel : JObject
 			DFNetwork.GetInstance ().__n5df7504bc193ee4c3deadede (party.__ndbc1b4c900ffe48d575b5da5 (),
 				uc [poolSlot].__n9652595f37edd08c51dfa265 (), DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) => {
 					DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
-					if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 0)
+					if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200)
 					{
 						DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
 						ResetSelection ();
@@ -759,7 +759,7 @@ public class DFStatusPanel : JObject
 		DFOverlay.GetInstance ().__n5eb9b5e2be2b1c1cc48830c4 ();
 		DFNetwork.GetInstance ().RequestTaggedCoroutine (party.__ndbc1b4c900ffe48d575b5da5 (), ud [partySlot].__n9652595f37edd08c51dfa265 (), err, DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) => {
 			DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
-			if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 0) {
+			if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200) {
 				DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
 			} else {
 				StepTarget soul = ud [partySlot];
@@ -1088,7 +1088,7 @@ public class DFStatusPanel : JObject
 		DFNetwork.GetInstance ().RequestItemIdsCoroutine (_id, DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) =>
 			{
 				DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
-				if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 0)
+				if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200)
 				{
 					DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
 					return;
@@ -1264,7 +1264,7 @@ public class DFStatusPanel : JObject
 	internal void OnSoulAction (object response, int status, Dictionary<string, object> headers)
 	{
 		var sz = this;
-		if (response != null || status != 0)
+		if (response != null || status != 200)
 		{
 			DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
 			DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);

@@ -1169,13 +1169,16 @@ namespace Core
 
 		public void __n067ed4c6df693296a14bf61f(string key) { State["fusionTarget"] = key; }
 
+		// the roster sorted by the picked order (key), the heroes that the callback can pick first
 		public void __nddab094fcd1ca5f66239f6c3(string key, ICallable callback)
 		{
-			State["fusionTarget"] = key;
-			if (callback != null)
-			{
-				callback.Call(new object[] { key });
-			}
+			TutorialTrack roster = __n4bf5122f344554c53bde2ebb();
+			SortTrack(key, roster);
+			if (callback == null || roster == null) return;
+			List<TutorialStep> heroes = roster.__ne52d9c508c502347344d8c07();
+			List<TutorialStep> pickable = heroes.FindAll(h => RuntimeServices.ToBool(callback.Call(new object[] { h })));
+			heroes.RemoveAll(h => pickable.Contains(h));
+			heroes.InsertRange(0, pickable);
 		}
 
 		public void __ne16f1596201850fd4a63680b(int value) { State["fusionResult"] = value; }

@@ -141,7 +141,7 @@ public partial class DFBoardCharacter : DFTarget
 			for ( int i = 0; i < character_screens.Length; i++ )
 			{
 				string s = character_screens[ i ];
-				string pattern = @"\w+=([0-9]*[\.]?[0-9]+)";
+				string pattern = @"(\w+)=([0-9]*[\.]?[0-9]+),([0-9]*[\.]?[0-9]+)";
 				MatchCollection matches = Regex.Matches( s, pattern );
 				
 				for ( int j = 0; j < matches.Count; j++ ) 

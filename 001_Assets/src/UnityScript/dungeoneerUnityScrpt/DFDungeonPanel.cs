@@ -111,7 +111,7 @@ public class DFDungeonPanel : JObject {
 
 				DFOverlay.GetInstance().ShowLoading();
 				Coroutine co = DFNetwork.GetInstance().RequestFlaggedCoroutine(dungeonId, __heroIdx, __heroEffect, EmbeddedResourceLoader.GetInt(68098) != 0, mode == "sj", DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(delegate(object result, int status, Dictionary<string, object> response) {
-					if (Boo.Lang.Runtime.RuntimeServices.ToBool(result) || status != 0) {
+					if (Boo.Lang.Runtime.RuntimeServices.ToBool(result) || status != 200) {
 						DFOverlay.GetInstance().HideLoading();
 						string responseCode = (!Boo.Lang.Runtime.RuntimeServices.ToBool(result)) ? response["responseCode"] as string : "ERROR_COMMON";
 						if (responseCode == "ERROR_NOPARTY") {
@@ -165,7 +165,7 @@ public class DFDungeonPanel : JObject {
 			DFOverlay.GetInstance().ShowLoading();
 			Coroutine co = DFNetwork.GetInstance().RequestSlotCountCoroutine(stageId, DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(delegate(object result, int status, Dictionary<string, object> response) {
 				DFOverlay.GetInstance().HideLoading();
-				if (!Boo.Lang.Runtime.RuntimeServices.ToBool(result) && status == 0) {
+				if (!Boo.Lang.Runtime.RuntimeServices.ToBool(result) && status == 200) {
 					PlayerProgress.GetInstance().ApplyResponse(response);
 					lobbyMaster.RefreshLobby();
 					if (onDone != null) {
@@ -924,7 +924,7 @@ public class DFDungeonPanel : JObject {
 
 	internal void OnFriendsLoaded(object vo, int a, Dictionary<string, object> b) {
 		DFOverlay.GetInstance().HideLoading();
-		if (a == 0) {
+		if (a == 200) {
 			PlayerProgress.GetInstance().ApplyFriends(b, EmbeddedResourceLoader.GetInt(69094) != 0);
 		}
 		List<StepSchedule> loaded = PlayerProgress.GetInstance().GetFriends();

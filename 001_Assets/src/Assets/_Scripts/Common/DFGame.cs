@@ -72,7 +72,6 @@ public class DFGame : JObject
 		dungeon_quest_panel_.SetGame(this);
 		DFUITutorial dFUITutorial = (DFUITutorial)FindChild(SecondaryResourceLoader.bxs(131675));
 		dFUITutorial.AttachGame(this);
-		if (!dFUITutorial.IsRecorded("intro")) dFUITutorial.StartCoroutine_Auto(dFUITutorial.RunIntroSequence());
 		ObjectUtil.__n36a9e7f1c95b82ffb99743e0();
 	}
 

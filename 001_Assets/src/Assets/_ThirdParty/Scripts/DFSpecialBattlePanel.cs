@@ -380,7 +380,7 @@ public partial class DFSpecialBattlePanel : JObject
 				     string callback)
 	{
 		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-		if (connection == null && error_code == 0)
+		if (connection == null && error_code == 200)
 		{
 			PlayerProgress.mbt().__n1f18d650d205d71d934c3646(param_hash);
 			PlayerProgress.mbt().__n68aa2e2ee5dff96e3355e6c7(param_hash, true);
@@ -547,7 +547,7 @@ public partial class DFSpecialBattlePanel : JObject
 				       Dictionary<string, object> param_hash)
 	{
 		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-		if (connection != null || error_code != 0)
+		if (connection != null || error_code != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(connection,
 												 param_hash), new string[0], null);
@@ -602,7 +602,7 @@ public partial class DFSpecialBattlePanel : JObject
 					  Dictionary<string, object> param_hash)
 	{
 		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-		if (connection != null || error_code != 0)
+		if (connection != null || error_code != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(connection,
 												 param_hash), new string[0], null);
@@ -645,7 +645,7 @@ public partial class DFSpecialBattlePanel : JObject
 					    Dictionary<string, object> param_hash)
 	{
 		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-		if (connection != null || error_code != 0)
+		if (connection != null || error_code != 200)
 		{
 			string	error_msg = DFNetwork.GetInstance().ResolveMessage(connection,
 									     param_hash);

@@ -81,20 +81,6 @@ public class DFUITutorial : JObject
         return this.complete;
     }
 
-    // whether the tutorial of this key is recorded in the player's progress (EndTutorial records it)
-    public virtual bool IsRecorded(string key)
-    {
-        IEnumerable names = PlayerProgress.GetInstance().LookupValue("tutorials") as IEnumerable;
-        if (names == null || names is string)
-            return false;
-        foreach (object name in names)
-        {
-            if (name != null && name.ToString() == key)
-                return true;
-        }
-        return false;
-    }
-
     private IEnumerator ShowIntroStep(JObject actor)
     {
         return new DFUITutorial.IntroSequence(actor, this).GetEnumerator();
