@@ -255,7 +255,11 @@ namespace UnityEngine
         {
             get
             {
-                if (tex == null) tex = new Texture2D(2, 2);
+                if (tex == null)
+                {
+                    tex = new Texture2D(2, 2);
+                    tex.LoadImage(bytes);   // a loaded PNG gives the texture its size
+                }
                 return tex;
             }
         }

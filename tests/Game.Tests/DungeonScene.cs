@@ -57,7 +57,7 @@ public static class DungeonScene
     static string[] Monster(string path)
     {
         var specs = new List<string> { "DFMonster " + path };
-        specs.AddRange(Under(path, "JAnimatedSprite 170742", "JSprite 170782", "JSprite 7751", "JSprite 7917", "DFMonsterRunningSkill 170845"));
+        specs.AddRange(Under(path, "JAnimatedSprite 170742", "JSprite 170782", "JSprite 7751", "JSprite 7917", "JObject 7944", "JObject 170797", "DFMonsterRunningSkill 170845"));
         specs.AddRange(Meter(path + "/7860"));
         specs.AddRange(Meter(path + "/170757"));
         specs.Add("JSlicedSprite " + path + "/170757/159407");

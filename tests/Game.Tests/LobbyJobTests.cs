@@ -128,6 +128,26 @@ public class LobbyJobTests
         }
     }
 
+    // L6: before a run the party picker opens on the heroes offered that the player owns (others are dropped).
+    [Fact]
+    public void L6_PartyPickerOpensOnTheOfferedHeroesThePlayerOwns()
+    {
+        DFLobbyMaster lobby = Lobby();
+        PlayerProgress.mbt().ApplyResponse(Json("{\"heroes\":[{\"oc\":11,\"qs\":3},{\"oc\":12,\"qs\":4}]}"));
+        try
+        {
+            DFPartySelectionPanel picker = lobby.GetPartySelectionPanel();
+            Assert.False(picker.IsActiveAndVisible());
+            picker.SetPartyData(new List<int> { 11, 12, 99 }, null, 3);
+            Assert.True(picker.IsActiveAndVisible());
+            Assert.Equal(new[] { 11, 12 }, picker.getPartyMembers().ToArray());
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
     // L3: the account stats panel spends a free stat point on an item and sends the allocation; the answer's
     // points become the player's allocations.
     [Fact]

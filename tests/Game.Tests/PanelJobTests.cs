@@ -1,4 +1,5 @@
-// One test a panel job (B6 tower, D4 hero status, P3 costume banners, P5 fusion, P6 skill tree of JOBS.md), each through the panel's
+// One test a panel job (B6 tower, B10 world map, D4 hero status, P2 packages, P3 costume banners, P5 fusion, P6 skill
+// tree of JOBS.md), each through the panel's
 // own entry with the children it looks up built as the scene holds them (names from the pool: BoardBattleScene.Tree).
 using System.Collections;
 using System.Collections.Generic;
@@ -161,7 +162,7 @@ public class PanelJobTests
     }
 
     // B6: the tower opens on the floor after the one reached; its challenge, confirmed with the party in the mini
-    // party panel, asks the server for that floor's battle.
+    // party panel, asks the server for that floor's battle, and the answer's battle is entered through the lobby.
     [Fact]
     public void B6_TowerChallengeAsksForTheBattleOfTheNextFloor()
     {
@@ -206,7 +207,7 @@ public class PanelJobTests
         for (int slot = 0; slot < 10; slot++) PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().SetSlotOrder(slot, new[] { 11 }); // whichever preset the picker shows
         string floor = "{\"stages\":[{\"id\":1,\"energy\":{0},\"rewards\":[{\"gold\":10}]}]}";
         DataManager.fej().__n4bf5122f344554c53bde2ebb("{\"T\":[" + floor.Replace("{0}", "501") + "," + floor.Replace("{0}", "502") + "," + floor.Replace("{0}", "503") + "]}", "[]", "[]");
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "calculateBattle", "{}");
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "calculateBattle", "{\"BattleKey\":\"bk1\"}");
         try
         {
             tower.OpenTower("Tab1", "T");
@@ -215,11 +216,62 @@ public class PanelJobTests
             lobby.GetMiniPartyPanel().FindByPath(S(169735)).InvokeFrameCallback();
             Dictionary<string, object> sent = server.Await("calculateBattle");
             Assert.Equal(502, sent["did"]);
+            Assert.Equal(1, lobby.Refreshes);
+            Assert.NotNull(lobby.Started); // the answer's battle handed to the lobby to enter
         }
         finally
         {
             DataManager.fej().__n4bf5122f344554c53bde2ebb("{}", "[]", "[]");
             Clear();
+        }
+    }
+
+    // a banner image as the image cache holds it: a PNG (its header: 640 x 320) in the persistent data folder
+    static string CachedImage(string name)
+    {
+        byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 2, 128, 0, 0, 1, 64, 8, 6, 0, 0, 0 };
+        string path = System.IO.Path.Combine(Application.persistentDataPath, name);
+        System.IO.File.WriteAllBytes(path, png);
+        return path;
+    }
+
+    // P2: the package shop lists a package once its banner image is loaded; buying it (real money) goes through the
+    // purchase manager to the billing stand-in, which answers unpaid: a message, no request, nothing granted.
+    [Fact]
+    public void P2_PackageIsListedWithItsBannerAndBuyingItStopsAtTheUnpaidStore()
+    {
+        DFPackagesPanel packages = null;
+        DFOverlay overlay = StorySocialScene.Build(map =>
+        {
+            packages = At<DFPackagesPanel>(map, "PackagesPanel");
+            GameObject p = packages.gameObject;
+            Tree(p, "JRectangle 14414", "JObject 135911", "JDynamicText 135911/192316", "DFButton2 146442", "JDynamicText 137663", "JDynamicText 146483",
+                "JDynamicText 146516", "JSprite 192347", "JAnimatedSprite 199", "JDynamicText 192420", "JAnimatedSprite 192441");
+            Pool(p, "95308", "JObject", 1, "JObject 192767", "JSimpleSprite 192767/95360", "JDynamicText 192767/95367", "JDynamicText 192767/95378",
+                "DFButton2 192767/95435", "DFButton2 192767/192835", "JDynamicText 192767/95418", "JDynamicText 192767/16207", "JObject 192767/192862", "JObject 192800");
+            At<JTimer>(p, Named("95308/UIScrollView/Panel/Item_0/192767/95407"));
+        });
+        HiveBinder.instance(); // the title's start joins the billing SDK's answers to HiveBinder
+        string image = CachedImage("pack1.png");
+        Dictionary<string, object> data = Json("{\"" + S(175036) + "\":{\"pk1\":{\"" + S(99771) + "\":{\"en\":\"pack1.png\",\"" + S(99896) + "\":{\""
+            + S(95456) + "\":{\"X\":320,\"Y\":160,\"W\":200,\"H\":60}}},\"" + S(182953) + "\":\"uuid-pk1\",\"" + S(96990) + "\":\"df.pack1\"}},\"" + S(175007) + "\":{\"pk1\":{}}}");
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject);
+        try
+        {
+            packages.ShowPanel(data, false);
+            JObject row = packages.FindByPath(S(95308) + "/UIScrollView/Panel/Item_0");
+            PlayerLoop.RunUntil(() => row.IsVisible(), 300, TestScene.Frame);
+            Assert.NotNull(((JSimpleSprite)row.FindByPath(S(192767) + "/" + S(95360))).GetSpriteRenderer().sprite); // the loaded banner
+            Assert.False(overlay.FindChild(S(190538)).IsActiveAndVisible());
+            row.FindByPath(S(192767) + "/" + S(95435)).InvokeFrameCallback();
+            Tap((DFButton2)overlay.FindByPath(S(190462) + "/" + S(190485)));
+            TestScene.Run(0.5f);
+            Assert.True(overlay.FindChild(S(190538)).IsActiveAndVisible());
+            Assert.Empty(server.Requests);
+        }
+        finally
+        {
+            System.IO.File.Delete(image);
         }
     }
 
@@ -277,6 +329,72 @@ public class PanelJobTests
             DataManager.fej().__n084fed08b978af4d7d196a74("{}");
             OnlineImageManager.GetInstance().ClearCache();
             System.IO.File.Delete(image);
+        }
+    }
+
+    // a callback as the code passes them (an ICallable) that keeps the arguments of its last call
+    sealed class Args : Boo.Lang.ICallable
+    {
+        public object[] Last;
+
+        public object Call(object[] args)
+        {
+            Last = args;
+            return null;
+        }
+    }
+
+    // a DFPartyHPMeter at path with the parts it looks up
+    static string[] Meter(string path)
+    {
+        return new[] { "DFPartyHPMeter " + path, "JSlicedSprite " + path + "/gradationLabel", "JSlicedSprite " + path + "/sockets", "JDynamicText " + path + "/percent" };
+    }
+
+    // B10: the world map shows the NPCs open to the player (the first always, the next once the one before is cleared);
+    // picking an NPC hands its chapter to the caller (the lobby's chapter picker).
+    [Fact]
+    public void B10_WorldMapShowsTheOpenNpcsAndPickingOneHandsOverItsChapter()
+    {
+        DFWorldMap worldMap = null;
+        StorySocialScene.Build(map =>
+        {
+            Tree(map, "DFUITutorial 131675");
+            worldMap = At<DFWorldMap>(map, "WorldMap");
+            GameObject w = worldMap.gameObject;
+            string sprite = "15561/251360/";
+            Tree(w, "JUIScrollableArea 15561", "JObject 15561/251325", "JSprite 15561/251360", "JObject 6502", "DFButton2 251429", "JDynamicText 251429/1927");
+            Tree(w, DungeonScene.Character(sprite + "3186"));
+            for (int i = 0; i < 14; i++)
+            {
+                string npc = sprite + "251403+" + i;
+                Tree(w, "DFButton2 " + npc, "JSprite " + npc + "/251560", "JDynamicText " + npc + "/9791", "JObject " + npc + "/14414");
+                Tree(w, Meter(npc + "/112525"));
+                for (int m = 0; m < 3; m++) Tree(w, "JSprite " + npc + "/7955+" + m);
+            }
+            Tree(w, "DFButton2 " + sprite + "123447", "JSprite " + sprite + "123447/13283", "JDynamicText " + sprite + "123447/9791", "JObject " + sprite + "123447/14414");
+            Tree(w, Meter(sprite + "123447/112525"));
+            for (int m = 0; m < 3; m++) Tree(w, "JSprite " + sprite + "123447/7955+" + m);
+            Tree(w, "DFButton2 " + sprite + "251416", "JSprite " + sprite + "251416/13283", "JSprite " + sprite + "251416/251638");
+            ScrollParts(PanelScene.At<JUIScrollableArea>(w, Named("15561")));
+        });
+        DataManager.fej().__n9652595f37edd08c51dfa265("[{\"key\":\"" + S(6708) + "\"},{\"key\":\"" + S(102226) + "\"}]", "[" + Kind(5, "knight") + "]", "[]", "[]", "[]", "[]", "[]");
+        PlayerProgress.mbt().ApplyResponse(Json("{\"heroes\":[{\"oc\":11,\"qs\":5,\"rc\":1}]}"));
+        for (int slot = 0; slot < 10; slot++) PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().SetSlotOrder(slot, new[] { 11 });
+        Args picked = new Args();
+        try
+        {
+            worldMap.__nc04b5bb1a5b2eb3e9cd48054(picked, 0);
+            string npcs = S(15561) + "/" + S(251360) + "/" + S(251403);
+            Assert.True(worldMap.FindByPath(npcs + 0).IsVisible());
+            Assert.True(worldMap.FindByPath(npcs + 9).IsVisible());
+            Assert.False(worldMap.FindByPath(npcs + 10).IsVisible()); // after the tenth: not before its clear
+            worldMap.FindByPath(npcs + 0).InvokeFrameCallback();
+            Assert.Same(DataManager.fej().__n83891d7fe85c33e52c8b4e58(S(6708)), picked.Last[0]);
+            Assert.Equal(0, picked.Last[1]);
+        }
+        finally
+        {
+            Clear();
         }
     }
 

@@ -534,7 +534,7 @@ public class DFTower : JObject
                 DFNetwork.GetInstance().RequestFlaggedCoroutine(line, 1, true, false, false, DFNetwork.EXCEPTION_YESNO_RESET,
                     new CompilerGenerated.ErrorCallback((result_, code_, data_) =>
                     {    
-                        if (Boo.Lang.Runtime.RuntimeServices.ToBool(result_) || code_ != -7)
+                        if (Boo.Lang.Runtime.RuntimeServices.ToBool(result_) || code_ != 200)
                         {
                             DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
 

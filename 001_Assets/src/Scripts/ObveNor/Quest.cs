@@ -755,11 +755,12 @@ namespace Core
 
         public int[] __necf588d27e7d26b5a05e4eef() { EnsureState(); int[] hp = new int[Hp.Count]; for (int i = 0; i < hp.Length; i++) hp[i] = (int)Hp[i]; return hp; }
 
-        public bool __n79c2a5503350b435a0038d95(int i) { return __n843c31b0edd6b40adaecd13c(i) <= 0f; }
+        // the member's skill is charged (TryMoveCharacter lets a tapped hero act only then)
+        public bool __n79c2a5503350b435a0038d95(int i) { return __nb9540e7f07b10cab6fdfd23c(i) >= 100f; }
 
-        public bool IsMemberDead(int i) { return __n79c2a5503350b435a0038d95(i); }
+        public bool IsMemberDead(int i) { return __n02f4d0509942c6181f37f081(i); }
 
-        public bool IsSkipped(int i) { return __n79c2a5503350b435a0038d95(i); }
+        public bool IsSkipped(int i) { return __n02f4d0509942c6181f37f081(i); }
 
         // everyone down
         public bool __n92de4f26e58b78f2326b1093()
@@ -773,7 +774,8 @@ namespace Core
 
         public float __n77adfc95029e73b173f60e55(int i) { return __nb9540e7f07b10cab6fdfd23c(i); }
 
-        public bool __n02f4d0509942c6181f37f081(int i) { return __nb9540e7f07b10cab6fdfd23c(i) >= 100f; }
+        // the member is down (the board hides it and skips it)
+        public bool __n02f4d0509942c6181f37f081(int i) { return __n843c31b0edd6b40adaecd13c(i) <= 0f; }
 
         public bool __n9ddee67f21f22b7d7795f6f6(int i) { EnsureState(); return i >= 0 && i < _mSkillUsed.Length && _mSkillUsed[i]; }
 
@@ -839,7 +841,7 @@ namespace Core
             for (int t = 0; t < targets.Length; t++)
             {
                 int target = targets[t];
-                if (findNext) while (count > 0 && __n79c2a5503350b435a0038d95(((target % count) + count) % count) && target < i + count) target++;
+                if (findNext) while (count > 0 && __n02f4d0509942c6181f37f081(((target % count) + count) % count) && target < i + count) target++;
                 targets[t] = count > 0 ? (wrap ? ((target % count) + count) % count : Mathf.Clamp(target, 0, count - 1)) : target;
             }
         }
