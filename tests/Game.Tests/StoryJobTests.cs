@@ -83,6 +83,51 @@ public class StoryJobTests
         Assert.True(dim.GetAlpha() < 1f);
     }
 
+    // Q3: the lobby, once built, starts the first UI tutorial the player hasn't finished: the button it points at
+    // is in focus until tapped, the closing hero choice is sent and confirmed; the tutorial is then finished and the
+    // next build of the lobby runs the following one only.
+    [Fact]
+    public void Q3_LobbyStartsTheFirstUnfinishedTutorialWhichEndsWithTheHeroChoice()
+    {
+        LobbyGame game = null;
+        DFLobbyMaster lobby = LobbyScene.Build(map =>
+        {
+            LobbyScene.Node(map, "DFButton2", S(131553) + "/PartyButton");
+            game = TestScene.Add<LobbyGame>(map, "DFGame");
+        });
+        DFUITutorial tutorial = DFUITutorial.GetInstance();
+        game.lobby = lobby;
+        lobby.SetGame(game);
+        tutorial.AttachGame(game);
+        PlayerProgress.mbt().ApplyResponse(JsonFx.Json.JsonReader.Deserialize("{\"nickname\":\"Aria\",\"level\":7}") as Dictionary<string, object>);
+        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "req_character_favorite", "{\"codekey\":\"k1\"}");
+        try
+        {
+            lobby.StartCoroutine(lobby.BuildLobby());
+            TestScene.Run(5f);
+            Assert.Equal("intro", tutorial.GetTitle());
+            Assert.Null(server.Find("req_character_favorite"));
+            lobby.FindChild("PartyButton").InvokeFrameCallback();
+            Assert.Equal("intro", server.Await("req_character_favorite")["msg"]);
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(popup.IsActiveAndVisible());
+            Tap((DFButton2)popup.FindChild(S(190485)));
+            TestScene.Run(2f);
+            Assert.Equal(2, server.Requests.Count);
+            Assert.Equal("k1", server.Requests[1]["codekey"]);
+            Assert.Null(tutorial.GetTitle());
+            Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
+            lobby.StartCoroutine(lobby.BuildLobby());
+            TestScene.Run(2f);
+            Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("party")); // nothing of it in this lobby to point at
+            Assert.False(PlayerProgress.GetInstance().IsTutorialRuleComplete("magiclab"));
+        }
+        finally
+        {
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
     private static IEnumerator Then(MonoBehaviour owner, IEnumerator routine, Calls done)
     {
         yield return owner.StartCoroutine(routine);
@@ -192,5 +237,24 @@ public class StoryJobTests
     {
         chosen.Call(new object[0]);
         yield return null;
+    }
+}
+
+// DFGame as the UI tutorial sees it over the lobby scene: the game that holds that lobby
+public sealed class LobbyGame : DFGame
+{
+    public DFLobbyMaster lobby;
+
+    public override void OnInitialize()
+    {
+    }
+
+    public override void OnPressed()
+    {
+    }
+
+    public override DFLobbyMaster GetLobbyMaster()
+    {
+        return lobby;
     }
 }

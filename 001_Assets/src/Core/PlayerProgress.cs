@@ -1193,6 +1193,8 @@ namespace Core
 
 		public void CompleteTutorialRule(string key) { AddName("tutorials", key); }
 
+		public bool IsTutorialRuleComplete(string key) { return Names("tutorials").Contains(key); }
+
 		public bool IsInSandboxTutorial() { return !Names("tutorials").Contains("sandbox"); }
 
 		public bool HasBoughtItem(string key) { return Names("purchases").Contains(key); }

@@ -346,6 +346,7 @@ public partial class DFLobbyMaster : JObject
                 self_.RefreshLayout(false);
                 return Yield(3, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
             resume3:
+                self_.AnimateBoardThenShowQuest();
                 return YieldDefault(1);
             }
         }

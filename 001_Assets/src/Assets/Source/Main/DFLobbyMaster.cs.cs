@@ -1570,6 +1570,8 @@ public partial class DFLobbyMaster : JObject
 		[Serializable]
 		internal sealed class CollectAnimationsEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
+			internal IEnumerator sequence;
+
 			internal DFLobbyMaster self_;
 
 			public CollectAnimationsEnumerator(DFLobbyMaster self_)
@@ -1582,11 +1584,18 @@ public partial class DFLobbyMaster : JObject
 				switch (_state)
 				{
 					case 2: goto resume2;
+					case 3: goto resume3;
 					case 1: return false;
 				}
-				self_.questPanel.HandleCommand(null);
 				return Yield(2, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
 			resume2:
+				self_.RefreshLobby();
+				// the UI tutorial the player hasn't finished yet, over the lobby
+				sequence = DFUITutorial.GetInstance() == null || DFUITutorial.GetInstance().GetTitle() != null ? null : DFUITutorial.GetInstance().RunPendingSequence();
+				if (sequence == null)
+					return YieldDefault(1);
+				return Yield(3, self_.StartCoroutine_Auto(sequence));
+			resume3:
 				self_.RefreshLobby();
 				return YieldDefault(1);
 			}

@@ -156,6 +156,21 @@ public class DFUITutorial : JObject
         return new DFUITutorial.BattleSequence(this).GetEnumerator();
     }
 
+    // the first of the guided tutorials above that the player hasn't finished, in their order here (null when all are)
+    public virtual IEnumerator RunPendingSequence()
+    {
+        PlayerProgress progress = PlayerProgress.GetInstance();
+        if (!progress.IsTutorialRuleComplete("intro")) return RunIntroSequence();
+        if (!progress.IsTutorialRuleComplete("party")) return RunLobbySequence();
+        if (!progress.IsTutorialRuleComplete("magiclab")) return RunBoardSequence();
+        if (!progress.IsTutorialRuleComplete("fusion")) return RunPartySequence();
+        if (!progress.IsTutorialRuleComplete("userelease")) return RunDungeonSequence();
+        if (!progress.IsTutorialRuleComplete("fusion_board")) return RunFusionBoardSequence();
+        if (!progress.IsTutorialRuleComplete("pvp")) return RunMagiclabSequence();
+        if (!progress.IsTutorialRuleComplete("spec_tow")) return RunBattleSequence();
+        return null;
+    }
+
     public virtual IEnumerator RunActorPartySequence(RewardRule actor)
     {
         return new DFUITutorial.ActorPartySequence(actor, this).GetEnumerator();
