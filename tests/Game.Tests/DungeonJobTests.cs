@@ -95,7 +95,7 @@ public class DungeonJobTests : System.IDisposable
     }
 
     [Fact]
-    public void B2_DraggingFromAHeroAcrossTheBoardDrawsItsPathAndLettingGoPlaysIt()
+    public void B2_DraggingFromAHeroAcrossTheBoardDrawsItsPathAndLettingGoWalksTheHeroAlongIt()
     {
         try
         {
@@ -114,6 +114,11 @@ public class DungeonJobTests : System.IDisposable
             // let go: the linked path is played, the board takes no input meanwhile
             Field<Boo.Lang.ICallable>(cells, "exitCallback").Call(new object[] { new Vector2(4f, 0f) });
             Assert.False(board.__nc3c2c3dcff3b4badbcd94162(false));
+            // and the hero walks it to its end cell
+            DFBoardCharacter hero = board.GetAliveCharacters()[0];
+            float from = hero.GetPosition().z;
+            TestScene.Run(3f);
+            Assert.Equal(from + cells.GetTilePosition(new Vector2(4f, 0f)).x - cells.GetTilePosition(new Vector2(0f, 0f)).x, hero.GetPosition().z, 1);
         }
         finally
         {

@@ -850,7 +850,7 @@ public partial class DFBoardCharacter : DFTarget
 		this.move_elapsed_ = 0f;
 	
 		this.PlayDirectionalAnimation( rhs, sSPEED_MOVEMENT_WALKING );
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 
 		return this.move_duration_;
 	}
@@ -868,7 +868,7 @@ public partial class DFBoardCharacter : DFTarget
 	{
 		is_fade_timing_ = true;
 		fade_timer_ = 0f;
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 	}
 
 	public virtual void SetClampPathSpeed()
@@ -916,7 +916,7 @@ public partial class DFBoardCharacter : DFTarget
 		
 		this.PlayDirectionalAnimation( rhs, num3 );
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 		return p_movement_speed;
 	}
 
@@ -977,7 +977,7 @@ public partial class DFBoardCharacter : DFTarget
 
 		PlayDirectionalAnimation( source, p_movement_speed );
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 	}
 
 	public virtual void ClearPath()
@@ -1014,7 +1014,7 @@ public partial class DFBoardCharacter : DFTarget
 			move_elapsed_ = deltaTime;
 			
 			PlayDirectionalAnimation( rhs, path_array_time_ );
-			( (JObject) this ).SetForcedUpdate( false );
+			( (JObject) this ).SetForcedUpdate( true );
 			
 			result = deltaTime / num * vector;
 		}
@@ -1323,7 +1323,7 @@ public partial class DFBoardCharacter : DFTarget
 			( (JObject) effect_astral_anim_ ).SetVisible( false );
 		}
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 
 		is_bounce_ = true;
 		time_bounce_ = 0f;
@@ -1353,7 +1353,7 @@ public partial class DFBoardCharacter : DFTarget
 			( (JObject) effect_astral_anim_ ).SetVisible( false );
 		}
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 
 		is_bounce_ = true;
 		time_bounce_ = 0f;
@@ -1373,7 +1373,7 @@ public partial class DFBoardCharacter : DFTarget
 			( (JObject) effect_astral_anim_ ).SetVisible( false );
 		}
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 
 		is_bounce_ = true;
 		time_bounce_ = 0f;
@@ -1403,7 +1403,7 @@ public partial class DFBoardCharacter : DFTarget
 			crit_timer_ = 0f;
 		}
 
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 	}
 
 	public virtual void CancelTimedEffect()
@@ -1436,7 +1436,7 @@ public partial class DFBoardCharacter : DFTarget
 		crit_timer_ = 0f;
 		crit_time_ = p_timer;
 		
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 	}
 
 	public virtual void StopCycling()
@@ -1494,7 +1494,7 @@ public partial class DFBoardCharacter : DFTarget
 	{
 		text_flash_time_ = 0.0f;
 		is_text_flashing_ = true;
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 		is_stored_magic_sounds_ = p_is_masterclass;
 		
 		if (p_is_masterclass) text_flash_timer_ = EmbeddedResourceLoader.ste( 12877 );
@@ -1610,7 +1610,7 @@ public partial class DFBoardCharacter : DFTarget
 			is_text_flashing_no_motion_ = true;
 			no_motion_flash_time_ = 0f;
 			no_motion_flash_timer_ = EmbeddedResourceLoader.ste( 13029 );
-			( (JObject) this ).SetForcedUpdate( false );
+			( (JObject) this ).SetForcedUpdate( true );
 		}
 
 		float tribute = hit_manager_.ShowDamageNumber( ( (JObject) this ).GetScreenPosition() + new Vector2( 0f, 16f ), p_index );
@@ -1661,7 +1661,7 @@ public partial class DFBoardCharacter : DFTarget
 		text_flash_time_ = 0f;
 		is_text_flashing_ = true;
 		
-		( (JObject) this ).SetForcedUpdate( false );
+		( (JObject) this ).SetForcedUpdate( true );
 		
 		bool c = p_win_data_.__n02f4d0509942c6181f37f081( current_party_index_ );
 		is_stored_magic_sounds_ = c;
@@ -1735,7 +1735,7 @@ public partial class DFBoardCharacter : DFTarget
 		{
 			text_flash_time_ = 0f;
 			is_text_flashing_ = true;
-			( (JObject) this ).SetForcedUpdate(false);
+			( (JObject) this ).SetForcedUpdate( true );
 			text_flash_timer_ = EmbeddedResourceLoader.ste( 13185 );
 		}
 		else is_draw_health_bar_ = false;
@@ -1798,7 +1798,7 @@ public partial class DFBoardCharacter : DFTarget
 			{
 				flash_timer_ = 0f;
 				
-				( (JObject) this ).SetForcedUpdate( false );
+				( (JObject) this ).SetForcedUpdate( true );
 
 				for ( int i = 0; i < aura_sprites_.Length; i++ )
 				{
