@@ -90,4 +90,41 @@ public class BattleJobTests
         PanelScene.Tap(continueButton);
         Assert.Equal(1, next.Count);
     }
+
+    // a hero's path drawn on the board as the player drags it: pressed on its start cell (0,row), along its row to its end cell (4,row), released
+    static void Drag(DFBoard cells, int row)
+    {
+        System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        for (int x = 0; x < 5; x++) ((Boo.Lang.ICallable)typeof(DFBoard).GetField(x == 0 ? "enterCallback" : "moveCallback", flags).GetValue(cells)).Call(new object[] { new Vector2(x, row) });
+        ((Boo.Lang.ICallable)typeof(DFBoard).GetField("exitCallback", flags).GetValue(cells)).Call(new object[] { new Vector2(4f, row) });
+    }
+
+    [Fact]
+    public void D1_EachHerosPathStrikesTheWavesMonsterThenTheMonstersTurnGivesTheBoardBack()
+    {
+        try
+        {
+            DFBoardMaster board = DungeonJobTests.EnterStage();
+            DFMonster monster = board.GetMonsters()[0];
+            // each hero walks its path and strikes the monster: its attack (1) for each of its 5 cells
+            for (int row = 0; row < 5; row++)
+            {
+                Assert.True(PlayerLoop.RunUntil(() => board.__nc3c2c3dcff3b4badbcd94162(false), 300, TestScene.Frame));
+                Drag(board.GetBoard(), row);
+                int hp = 95 - 5 * row;
+                Assert.True(PlayerLoop.RunUntil(() => monster.GetMonsterData().GetHp() == hp, 300, TestScene.Frame));
+            }
+            // all five acted: the monster's turn, then the board is the player's again, every hero free to act, and the first strikes anew
+            Assert.False(board.HasPlaceableTile());
+            Assert.True(PlayerLoop.RunUntil(() => board.HasPlaceableTile() && board.__nc3c2c3dcff3b4badbcd94162(false), 300, TestScene.Frame));
+            Assert.True(monster.IsActive2());
+            Drag(board.GetBoard(), 0);
+            Assert.True(PlayerLoop.RunUntil(() => monster.GetMonsterData().GetHp() == 70, 300, TestScene.Frame));
+        }
+        finally
+        {
+            DungeonJobTests.ClearStage();
+            DungeonScene.Restore();
+        }
+    }
 }

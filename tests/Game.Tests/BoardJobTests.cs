@@ -1,5 +1,6 @@
 // One test a board job (B1-B10 in JOBS.md), driven through the project's own classes.
 using System.Collections.Generic;
+using System.IO;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -166,6 +167,39 @@ public class BoardJobTests
             Assert.True(root.FindChild(SecondaryResourceLoader.bxs(122373)).IsVisible());
             Assert.Equal(1, lobby.Refreshes);
             PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
+
+    [Fact]
+    public void B4_EnteringAStageRunsItsScriptedEventScript()
+    {
+        DungeonScene.Build();
+        // the event script (the shipped resource the actions read) and the event table its "@EVO" header names:
+        // event "ev" at time 20 is the stage at index 1 of its steps
+        string script = Path.Combine(Resources.Root, "z-datas", "StoryMode3", "huabiao01-.txt");
+        Directory.CreateDirectory(Path.GetDirectoryName(script));
+        File.WriteAllText(script, "@EVO( ev 20 0 board[0] enter )\n@DELAYTIME( 1.5 )\nchoicemusic|ev_sprites\nSOUND|ev_sound\n");
+        DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[{\"key\":\"ev\",\"packets\":[10,20,30]}]");
+        try
+        {
+            using (RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "avoidBattle", "{}"))
+            {
+                StepRecord step = new StepRecord(new ChapterData("forest", 0, new Dictionary<string, object>(), new Dictionary<string, SpriteSlot[]>()),
+                    "dungeon", 1, "forest0123456789abcdef0123456789", new Dictionary<string, object> { { "field", SecondaryResourceLoader.bxs(6708) }, { "stageId", 1 } });
+                DungeonScene.Master.StartCoroutine(DungeonScene.Master.EnterDungeon(step, "k1"));
+                server.Await("avoidBattle");
+            }
+            // entering the stage began its event on the board: the script's lines for the stage ran
+            DFEventController events = ((DFBoardMaster)DungeonScene.Master.FindChild(SecondaryResourceLoader.bxs(9311))).GetEventController();
+            Assert.Equal(1.5f, events.GetEventDelay());
+            Assert.Contains(events.TakeSpriteCollections(), c => c.name == "ev_sprites");
+            Assert.Contains(events.TakePendingAudioClips(), c => c.name == "ev_sound");
+        }
+        finally
+        {
+            File.Delete(script);
+            DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[]");
+            DungeonScene.Restore();
         }
     }
 }

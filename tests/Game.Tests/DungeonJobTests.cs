@@ -74,7 +74,7 @@ public class DungeonJobTests : System.IDisposable
 
     // the party (five heroes of five kinds in the heroes table, with their skill table) and a stage of one wave of one
     // monster (a level of 100 HP), as the game's tables hold them
-    static StepRecord Stage()
+    internal static StepRecord Stage()
     {
         string[] kinds = new string[5];
         for (int i = 0; i < 5; i++)
@@ -127,7 +127,7 @@ public class DungeonJobTests : System.IDisposable
     }
 
     // the dungeon scene with the party and the stage of Stage() entered, up to the player's first turn on the board
-    static DFBoardMaster EnterStage()
+    internal static DFBoardMaster EnterStage()
     {
         DungeonScene.Build();
         // the path segment prefab the board lays its paths with (a head and a body)
@@ -145,7 +145,7 @@ public class DungeonJobTests : System.IDisposable
         }
     }
 
-    static void ClearStage()
+    internal static void ClearStage()
     {
         PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
         DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[]");
@@ -171,6 +171,41 @@ public class DungeonJobTests : System.IDisposable
             plate.InvokeFrameCallback();
             Assert.Equal(90, monster.GetMonsterData().GetHp());
             Assert.True(PlayerLoop.RunUntil(() => board.__nc3c2c3dcff3b4badbcd94162(false), 200, TestScene.Frame));
+        }
+        finally
+        {
+            ClearStage();
+        }
+    }
+
+    [Fact]
+    public void L8_TheBottomBarsPlatesShowThePartyAndRingAHeroOnceItsSkillIsCharged()
+    {
+        try
+        {
+            // entered: the dungeon master showed the bars and filled the bottom one from the party; the first hero's plate
+            // shows its circle, its hit-point meter full, its skill gauge empty and no ring
+            EnterStage();
+            DFDungeonMaster master = DungeonScene.Master;
+            TutorialTrack party = PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb();
+            JObject plate = master.GetBottom().FindChild(SecondaryResourceLoader.bxs(13700));
+            JObject circle = plate.FindChild(SecondaryResourceLoader.bxs(13755));
+            JObject ring = circle.FindChild(SecondaryResourceLoader.bxs(13766));
+            JMeter hp = (JMeter)plate.FindChild(SecondaryResourceLoader.bxs(13826));
+            JMeter gauge = (JMeter)plate.FindChild(SecondaryResourceLoader.bxs(13789));
+            Assert.True(master.GetTop().IsActiveAndVisible());
+            Assert.True(circle.IsActiveAndVisible());
+            Assert.Equal(party.__ne422890f83df8359158dde7b(0), hp.GetMaxValue());
+            Assert.Equal(party.__n843c31b0edd6b40adaecd13c(0), hp.GetCurrentValue());
+            Assert.Equal(0f, gauge.GetCurrentValue());
+            Assert.False(ring.IsVisible());
+            // the hero's skill charged: after a move the board has the master update the bar (AnimateBottom): the gauge
+            // fills and the ring shows
+            party.AddSp(0, 100f);
+            master.AnimateBottom();
+            TestScene.Run(1f);
+            Assert.Equal(100f, gauge.GetCurrentValue());
+            Assert.True(ring.IsActiveAndVisible());
         }
         finally
         {

@@ -270,10 +270,10 @@ public class DFEventControllerActions : JObject
                             _randomAction.Add(index);
                         }
                     }
-                }else{
-                    if (curLines != null){
-                        curLines.Add(line);
-                    }
+                }
+            }else{
+                if (curLines != null){
+                    curLines.Add(line);
                 }
             }
         }

@@ -772,7 +772,8 @@ namespace Core
 
         public float __nb9540e7f07b10cab6fdfd23c(int i) { EnsureState(); return i >= 0 && i < Sp.Count ? Sp[i] : 0f; }
 
-        public float __n77adfc95029e73b173f60e55(int i) { return __nb9540e7f07b10cab6fdfd23c(i); }
+        // the member's hit points (its HP meters)
+        public float __n77adfc95029e73b173f60e55(int i) { return __n843c31b0edd6b40adaecd13c(i); }
 
         // the member is down (the board hides it and skips it)
         public bool __n02f4d0509942c6181f37f081(int i) { return __n843c31b0edd6b40adaecd13c(i) <= 0f; }
@@ -805,20 +806,16 @@ namespace Core
             return total;
         }
 
-        // heal and damage between members (source, amounts, target): what was applied
-        public int __n356b8eaab7a7e25e347266a8(int source, object amounts, int target)
+        // the heal a member's path gives (source: the member, names: the linked members, cells: the member's cells on the path)
+        public int __n356b8eaab7a7e25e347266a8(int source, object names, int cells)
         {
-            int amount = DefaultOptions.stm(amounts).Length > 0 ? DefaultOptions.stm(amounts)[0] : DefaultOptions.ToInt(amounts);
-            amount = (int)(amount * (1f + Bonus("heal")));
-            __n1fe99f1f78a1d73ef3e7a6f9(target, amount);
-            return amount;
+            return (int)(__nb78167cb0250ed250cfae441(source) * Mathf.Max(1, cells) * (1f + Bonus("heal")));
         }
 
-        public int __n080b7f877def42fe90731289(int source, object amounts, int target)
+        // the attack a member's path deals (source: the member, names: the linked members, cells: the member's cells on the path)
+        public int __n080b7f877def42fe90731289(int source, object names, int cells)
         {
-            int amount = DefaultOptions.stm(amounts).Length > 0 ? DefaultOptions.stm(amounts)[0] : DefaultOptions.ToInt(amounts);
-            __n36137e914a7dc19b93434096(amount, target);
-            return amount;
+            return __nb78167cb0250ed250cfae441(source) * Mathf.Max(1, cells);
         }
 
         // drains a member's skill points (or fills them): true when it emptied

@@ -68,7 +68,7 @@ namespace Core
 
 		public string GetText(string path) { return __nc555eab45d08845ae9f10d45(path) ; }
 
-		// the game's word table for a key: the line "key=text" of the word data file
+		// the game's word table for a key: the line "key=text" of the word data file (null when it has none)
 		public string mergeGameWordData(string key)
 		{
 			string words = GetText("gameword.txt") ;
@@ -81,7 +81,7 @@ namespace Core
 					if (eq > 0 && lines[i].Substring(0, eq).Trim() == key) return lines[i].Substring(eq + 1).Trim() ;
 				}
 			}
-			return LocaleSettings.ens().GetText(key) ;
+			return null ; // none: the caller reads its shipped resource
 		}
 
 		// fetches a url into the cache folder and reports (error, code, path) to the callback

@@ -1061,6 +1061,7 @@ public partial class DFBoardMaster : JObject
 				}
 				board.board.ShowPath(points, board.tileColors[first % board.tileColors.Length], 0.5f);
 				startTime = Time.time;
+				board.characters[first].ClearPath(); // its charge at the monster last turn ends before it walks
 				return Yield(2, board.StartCoroutine_Auto(board.characters[first].MoveAlongPath(segmentPoints.ToArray(), null, speed, 0f)));
 			resume2:
 				endTime = Time.time;
