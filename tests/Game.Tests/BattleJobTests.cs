@@ -94,9 +94,8 @@ public class BattleJobTests
     // a hero's path drawn on the board as the player drags it: pressed on its start cell (0,row), along its row to its end cell (4,row), released
     static void Drag(DFBoard cells, int row)
     {
-        System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        for (int x = 0; x < 5; x++) ((Boo.Lang.ICallable)typeof(DFBoard).GetField(x == 0 ? "enterCallback" : "moveCallback", flags).GetValue(cells)).Call(new object[] { new Vector2(x, row) });
-        ((Boo.Lang.ICallable)typeof(DFBoard).GetField("exitCallback", flags).GetValue(cells)).Call(new object[] { new Vector2(4f, row) });
+        for (int x = 0; x < 5; x++) DungeonJobTests.Field<Boo.Lang.ICallable>(cells, x == 0 ? "enterCallback" : "moveCallback").Call(new object[] { new Vector2(x, row) });
+        DungeonJobTests.Field<Boo.Lang.ICallable>(cells, "exitCallback").Call(new object[] { new Vector2(4f, row) });
     }
 
     [Fact]

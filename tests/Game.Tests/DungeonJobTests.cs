@@ -67,7 +67,7 @@ public class DungeonJobTests : System.IDisposable
         }
     }
 
-    static T Field<T>(object o, string name)
+    internal static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
     }

@@ -1584,18 +1584,14 @@ public partial class DFLobbyMaster : JObject
 				switch (_state)
 				{
 					case 2: goto resume2;
-					case 3: goto resume3;
 					case 1: return false;
 				}
-				return Yield(2, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
-			resume2:
-				self_.RefreshLobby();
-				// the UI tutorial the player hasn't finished yet, over the lobby
+				// the UI tutorial the player hasn't finished yet, over the lobby (built, refreshed and animated just before)
 				sequence = DFUITutorial.GetInstance() == null || DFUITutorial.GetInstance().GetTitle() != null ? null : DFUITutorial.GetInstance().RunPendingSequence();
 				if (sequence == null)
 					return YieldDefault(1);
-				return Yield(3, self_.StartCoroutine_Auto(sequence));
-			resume3:
+				return Yield(2, self_.StartCoroutine_Auto(sequence));
+			resume2:
 				self_.RefreshLobby();
 				return YieldDefault(1);
 			}
