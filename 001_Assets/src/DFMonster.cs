@@ -2088,11 +2088,15 @@ public partial class DFMonster : DFTarget
 			resume3:
 				if (targets != null)
 				{
-					for (int i = 0; i < targets.Length && i < Mathf.Max(1, range); i += 1)
+					// the hit lands on the first living heroes in reach: their own hit (DFBoardCharacter.Apply) hurts the party member
+					int hit = 0;
+					for (int i = 0; i < targets.Length && hit < Mathf.Max(1, range); i += 1)
 					{
-						if (targets[i] != null)
+						if (targets[i] != null && (callback == null || !callback.__n02f4d0509942c6181f37f081(i)))
 						{
 							targets[i].PlayDamageAnimation();
+							targets[i].Apply(new int[] { Mathf.Max(1, (int)monster.GetMonsterData().GetConfig().GetFirstValue()) }, monster.GetMonsterData().IsElite(), null, null);
+							hit += 1;
 						}
 					}
 				}

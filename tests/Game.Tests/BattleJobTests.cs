@@ -117,7 +117,7 @@ public class BattleJobTests
             Assert.False(board.HasPlaceableTile());
             Assert.True(PlayerLoop.RunUntil(() => board.HasPlaceableTile() && board.__nc3c2c3dcff3b4badbcd94162(false), 300, TestScene.Frame));
             Assert.True(monster.IsActive2());
-            Drag(board.GetBoard(), 0);
+            Drag(board.GetBoard(), 1); // the monster's hit felled the first hero (1 HP)
             Assert.True(PlayerLoop.RunUntil(() => monster.GetMonsterData().GetHp() == 70, 300, TestScene.Frame));
         }
         finally

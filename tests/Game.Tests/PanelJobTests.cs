@@ -205,7 +205,7 @@ public class PanelJobTests
         tower.SetLobby(lobby);
         Heroes("[" + Kind(5, "knight") + "]", "[{\"oc\":11,\"qs\":5,\"rc\":1}]");
         for (int slot = 0; slot < 10; slot++) PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().SetSlotOrder(slot, new[] { 11 }); // whichever preset the picker shows
-        string floor = "{\"stages\":[{\"id\":1,\"energy\":{0},\"rewards\":[{\"gold\":10}]}]}";
+        string floor = "{\"stages\":[{\"id\":{0},\"energy\":1,\"rewards\":[{\"gold\":10}]}]}";
         DataManager.fej().__n4bf5122f344554c53bde2ebb("{\"T\":[" + floor.Replace("{0}", "501") + "," + floor.Replace("{0}", "502") + "," + floor.Replace("{0}", "503") + "]}", "[]", "[]");
         using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "calculateBattle", "{\"BattleKey\":\"bk1\"}");
         try

@@ -172,7 +172,7 @@ namespace Core
 
         public int __n4bf5122f344554c53bde2ebb ( int index , string mode ) { return GetStageEnergy ( index , mode ); }
 
-        public int __n084fed08b978af4d7d196a74 ( int index , string mode ) { return GetStageEnergy ( index , mode ); }
+        public int __n084fed08b978af4d7d196a74 ( int index , string mode ) { return GetStageId ( index , mode ); }
 
         public string [ ] GetStageRestrictions ( int index , string mode )
         {

@@ -145,12 +145,13 @@ namespace Core
 
         public int __n7bbf3d30ce40a6175e078d7e() { return CtxInt("markers2"); }
 
+        // the stage's index in its chapter's mode (the dungeon master's replay and next) and how many stages the mode has
+        public int __n9d1e0e2d9459d06523ad13e2() { return _mQuestSchemeID; }
+
+        public int __n67586e98fad27da0b9968bc0() { return _mGame == null ? 0 : _mGame.GetStageCount(_mKind); }
+
         // the waves: the one being fought, how many there are, their monsters
-        public int __n9d1e0e2d9459d06523ad13e2() { return _mStepOn; }
-
         public int __n2e79bce0ab075da3ea0aaa8a() { return _mStepOn; }
-
-        public int __n67586e98fad27da0b9968bc0() { return _mQuestSteps.Count; }
 
         public int __n452ba1ddef80246c48be7690() { return _mQuestSteps.Count; }
 
@@ -795,12 +796,13 @@ namespace Core
         // the attack of a member
         public int __nb78167cb0250ed250cfae441(int i) { return i >= 0 && i < Members.Count ? (int)(Members[i].__n7bbf3d30ce40a6175e078d7e() * (1f + Bonus("power"))) : 0; }
 
-        // applies a member's hits: the total dealt (split hits and elemental hits), and charges its skill
+        // a member takes hits (a monster's, a trap's): the total (split hits and elemental hits) hurts it, and charges its skill
         public int __nbe09b0ecdafb69ffca8464eb(int[] hits, Dictionary<string, int> elements, bool boss, int i, bool counts, bool finishing)
         {
             int total = 0;
             if (hits != null) for (int h = 0; h < hits.Length; h++) total += hits[h];
             if (elements != null) foreach (int value in elements.Values) total += value;
+            __n36137e914a7dc19b93434096(total, i);
             if (counts) AddSp(i, 10f + (boss ? 5f : 0f));
             if (finishing) _mTotalBountyValue += total;
             return total;

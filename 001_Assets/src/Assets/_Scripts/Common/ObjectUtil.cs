@@ -4,10 +4,12 @@ using UnityEngine;
 // Helpers over the UI objects and the host that the screens share.
 public static class ObjectUtil
 {
-	// an object that takes a tap now: there, switched on and shown
+	// an object that takes a tap now: there, switched on and shown, and not under a popup that the overlay holds open
+	// (the overlay's dim layer lies over the screen and takes the taps; the overlay's own objects stay tappable)
 	public static bool __n7cb7c4547cf2653590d7a9ac(JObject obj)
 	{
-		return obj != null && obj.IsActiveAndVisible();
+		DFOverlay overlay = DFOverlay.GetInstance();
+		return obj != null && obj.IsActiveAndVisible() && (overlay == null || !overlay.HasSteps() || obj.transform.IsChildOf(overlay.transform));
 	}
 
 	public static bool IsClickable(DFButton2 button) { return __n7cb7c4547cf2653590d7a9ac(button); }
@@ -21,10 +23,11 @@ public static class ObjectUtil
 		return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
 	}
 
-	// a slow device: animations are skipped
+	// the guided UI tutorial is running: the screens skip their reveals and link animations (the result panel shows its
+	// rewards at once, the skill tree its nodes still) so that the tutorial's focus lands on settled items
 	public static bool __n68aa2e2ee5dff96e3355e6c7()
 	{
-		return SystemInfo.processorCount <= 1;
+		return DFUITutorial.GetInstance() != null && !string.IsNullOrEmpty(DFUITutorial.GetInstance().GetTitle());
 	}
 
 	// keeps the screen on while the game runs

@@ -2328,7 +2328,7 @@ public partial class DFBoardMaster : JObject
 				board.ResetBoard(false);
 				board.ResetTurnState();
 				// the stage's first wave comes on the board (the session path spawns its own in __nae3da...)
-				if (board.OriginParty != null && board.OriginParty.__n9d1e0e2d9459d06523ad13e2() < 0 && board.OriginParty.NextWave() != null)
+				if (board.OriginParty != null && board.OriginParty.__n2e79bce0ab075da3ea0aaa8a() < 0 && board.OriginParty.NextWave() != null)
 				{
 					board.__neb55bbe158f7e0930600c8bc(false);
 				}
