@@ -3412,6 +3412,7 @@ public partial class DFDungeonMaster : JObject
                 if (owner.currentStep != null)
                 {
                     owner.resultPanel.ApplyResult(owner.currentStep);
+                    owner.resultPanel.SetContinueCallback(new VoidCallback(owner.OnRetryRequest)); // leave: the run's end goes to the server
                 }
                 ((JObject)owner.resultPanel).SetVisible(true);
                 owner.ShowPanels();
@@ -3655,7 +3656,10 @@ public partial class DFDungeonMaster : JObject
                 state = owner.NextTickId();
                 owner.HideTimer();
                 ((JObject)owner.gameOver).SetVisible(false);
+                owner.overlay.SetVisible(false);
+                owner.SetLocked(false);
                 owner.gameOver.ResetState();
+                PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n6f9c67eca1b461dd2b9d1d47(); // the continue revives the party
                 owner.bottom.UpdateAllSlots();
                 owner.bottom.UpdateSlotMeters();
                 owner.bottom.UpdateBuffs(false);

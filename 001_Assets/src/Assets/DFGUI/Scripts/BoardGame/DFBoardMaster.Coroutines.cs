@@ -1889,7 +1889,7 @@ public partial class DFBoardMaster : JObject
 					startPosition = characters[index].GetPosition();
 					targetPosition = new Vector4(startPosition.x, startPosition.y, local.x, local.y);
 					characters[index].ClearEffects();
-					progress = characters[index].MoveToPointWithSpeed(targetPosition, board.MoveSpeed > 0 ? board.MoveSpeed : 300f);
+					progress = characters[index].MoveToPointWithSpeed(targetPosition, 0.5f); // its second value is the move's time
 					endTime = Mathf.Max(endTime, startTime + progress);
 				}
 				phase = 0;
@@ -2532,6 +2532,10 @@ public partial class DFBoardMaster : JObject
 				for (index = 0; index < board.ActedFlags.Length; index++)
 				{
 					board.ActedFlags[index] = false;
+				}
+				for (index = 0; index < board.characters.Length; index++)
+				{
+					board.characters[index].SetAlpha(1f); // the continue revived the party: the fallen stand again
 				}
 				board.ResetTurnState();
 				board.AnimateCharacters(1f);
