@@ -66,6 +66,15 @@ public static class PlayerHost
         return button;
     }
 
+    // A new player's confirm button (DFNewAssetMaster's status panel), when the game scene shows it.
+    public static DFButton2 ShownNewPlayerButton()
+    {
+        if (PlayerScenes.Game == null || !PlayerScenes.Game.is_awoken_) return null;
+        JObject status = PlayerScenes.Game.FindChild(Core.SecondaryResourceLoader.bxs(131564)).FindChild(Core.SecondaryResourceLoader.bxs(187378));
+        DFButton2 button = status.FindChild(Core.SecondaryResourceLoader.bxs(163077)) as DFButton2;
+        return button != null && button.IsActiveAndVisible() && button.button_enabled_ && button.GetFrameCallback() != null ? button : null;
+    }
+
     // A tap: the pointer down on the button for a frame, then up.
     public static void Tap(JObject target)
     {
@@ -94,12 +103,14 @@ public static class PlayerHost
     }
 
     // Runs frames in real time at the code's frame rate until the condition holds (checked before each
-    // frame); taps the start button once when the title shows it, if asked to, and (as a player reading it)
+    // frame); taps the start button once when the title shows it, if asked to (and a new player's confirm button
+    // once when the game scene shows it), and (as a player reading it)
     // the button of the title's message dialog when it shows one. False when time ran out.
     public static bool RunUntil(Func<bool> done, double seconds, bool tapStart, bool answerDialogs)
     {
         Stopwatch clock = Stopwatch.StartNew();
         double next = 0;
+        bool tapConfirm = tapStart;
         while (clock.Elapsed.TotalSeconds < seconds)
         {
             if (done()) return true;
@@ -109,6 +120,13 @@ public static class PlayerHost
             {
                 Tap(start);
                 tapStart = false;
+                continue;
+            }
+            DFButton2 confirm = tapConfirm ? ShownNewPlayerButton() : null;
+            if (confirm != null)
+            {
+                Tap(confirm);
+                tapConfirm = false;
                 continue;
             }
             DFButton2 ok = answerDialogs ? ShownDialogButton() : null;
@@ -133,6 +151,20 @@ public static class PlayerHost
     {
         return Application.loadedLevelName == PlayerScenes.GameScene && PlayerScenes.Game != null
             && PlayerScenes.Game.is_awoken_;
+    }
+
+    // The lobby: built and shown, its account buttons showing the player's level.
+    public static bool InLobby()
+    {
+        return InGameScene() && PlayerScenes.Lobby.IsActiveAndVisible() && LobbyLabel(160968, 160991) != string.Empty;
+    }
+
+    // A label of the lobby's account buttons (name 160911/160934, level 160968/160991, energy 161012/161037) as it shows.
+    public static string LobbyLabel(int button, int group)
+    {
+        string path = Core.SecondaryResourceLoader.bxs(135911) + "/" + Core.SecondaryResourceLoader.bxs(button) + "/"
+            + Core.SecondaryResourceLoader.bxs(group) + "/" + Core.SecondaryResourceLoader.bxs(160955);
+        return ((JDynamicText)PlayerScenes.Lobby.FindByPath(path)).GetText() ?? string.Empty;
     }
 }
 
@@ -166,17 +198,17 @@ static class Program
         {
             Console.WriteLine("[player] scene " + PlayerScenes.TitleScene);
             PlayerScenes.Start();
-            bool reached = PlayerHost.RunUntil(PlayerHost.InGameScene, seconds, true, true);
-            // a few more seconds in the game scene, to show what it sends first
+            bool reached = PlayerHost.RunUntil(PlayerHost.InLobby, seconds, true, true);
             if (reached)
             {
-                PlayerHost.RunUntil(() => false, 3, false);
-                foreach (JObject master in PlayerScenes.Game.children)
-                {
-                    if (!master.is_awoken_) Console.WriteLine("[player] " + master.GetType().Name + " (" + master.name + ") did not finish its OnInitialize: its own children are not built by the player");
-                }
+                Console.WriteLine("[player] in the lobby: " + PlayerHost.LobbyLabel(160911, 160934) + ", level "
+                    + PlayerHost.LobbyLabel(160968, 160991) + ", energy " + PlayerHost.LobbyLabel(161012, 161037)
+                    + " (userkey " + PlayerPrefs.GetString(Core.SecondaryResourceLoader.bxs(177272), string.Empty) + ")");
             }
-            Console.WriteLine(reached ? "[player] in the game scene" : Application.QuitRequested ? "[player] the game quit" : "[player] did not reach the game scene");
+            else
+            {
+                Console.WriteLine(Application.QuitRequested ? "[player] the game quit" : PlayerHost.InGameScene() ? "[player] in the game scene, not in the lobby" : "[player] did not reach the game scene");
+            }
             return reached ? 0 : 1;
         }
         finally

@@ -6,7 +6,7 @@ using System;
 using Core;
 using UnityEngine;
 
-public static class PlayerScenes
+public static partial class PlayerScenes
 {
     public const string TitleScene = "SceneTitle";
     public const string GameScene = "SceneGame";
@@ -14,6 +14,7 @@ public static class PlayerScenes
     // The scripts of the scene last loaded.
     public static DFTitleScreen Title;
     public static DFGame Game;
+    public static DFLobbyMaster Lobby;
 
     static string S(int offset)
     {
@@ -80,7 +81,7 @@ public static class PlayerScenes
         Add<JSprite>(t, S(102558));
         Add<JSprite>(t, S(203962));
         Add<JSprite>(t, S(240153));
-        Meter(t, S(203967));
+        Node(t, "DFPartyHPMeter", S(203967));
         Add<JSprite>(t, S(240162));
         Text(t, S(203990));
         Text(t, S(240173));
@@ -95,79 +96,6 @@ public static class PlayerScenes
         JRectangle localize = Add<JRectangle>(t, S(240274));
         Add<JSprite>(localize.gameObject, S(240153));
         Title = title;
-    }
-
-    // ---- SceneGame: DFGame and the masters that it finds first ----
-
-    static void BuildGame()
-    {
-        Title = null;
-        GameObject jmap = BuildRoots();
-        BuildAudio();
-        BuildOverlay(jmap);
-        BuildChat(jmap);
-        DFGame game = Add<DFGame>(jmap, "DFGame");
-        GameObject g = game.gameObject;
-        Add<DFDungeonMaster>(g, S(93928));
-        Add<DFLobbyMaster>(g, S(131553));
-        NewAssetMaster(g);
-        Add<DFWorldMap>(g, S(131581));
-        Add<DFDungeonQuestPanel>(g, S(131636));
-        Add<DFUITutorial>(g, S(131675));
-        Add<JObject>(g, S(131698));
-        Add<JObject>(g, S(131723));
-        Game = game;
-    }
-
-    // The chat panel (DFChattingPanel, found through its instance) with the children its OnInitialize looks up.
-    static void BuildChat(GameObject jmap)
-    {
-        GameObject chat = Add<DFChattingPanel>(jmap, "DFChattingPanel").gameObject;
-        DFObjectPool pool = Add<DFObjectPool>(chat, S(18386));
-        GameObject view = Add<JUIScrollableArea>(pool.gameObject, "UIScrollView").gameObject;
-        Add<JObject>(Add<JObject>(view, "Panel").gameObject, "Item");
-        pool.item_prefix_ = "Item";
-        GameObject p = pool.gameObject;
-        Text(p, S(18748));
-        Add<JObject>(p, S(19049));
-        Add<JObject>(p, S(19088));
-        GameObject root = Add<JObject>(chat, S(18357)).gameObject;
-        Add<JObject>(root, S(18443));
-        Button(root, S(18470));
-        Text(root, S(18515));
-        Button(root, S(18566));
-        Text(root, S(18611));
-        Add<JObject>(Button(root, S(18662)).gameObject, S(17489));
-        Add<JObject>(Button(root, S(18705)).gameObject, S(17489));
-        DFButton2 expand = Button(root, S(18805));
-        Text(expand.gameObject, S(18816));
-        Text(Button(expand.gameObject, S(18837)).gameObject, S(9791));
-        Add<JObject>(root, S(19133));
-    }
-
-    // DFNewAssetMaster (the new player's registration and hero reveal) with the children its OnInitialize
-    // looks up.
-    static void NewAssetMaster(GameObject game)
-    {
-        GameObject m = Add<DFNewAssetMaster>(game, S(131564)).gameObject;
-        foreach (int sprite in new[] { 187335, 187348, 187363 }) Add<JSprite>(m, S(sprite));
-        Add<JSprite>(Add<JObject>(m, S(9300)).gameObject, S(14414));
-        Text(Add<JSprite>(m, S(2077)).gameObject, S(9791));
-        GameObject status = Add<JObject>(m, S(187378)).gameObject;
-        Add<JObject>(Path(status, S(187409)), Leaf(S(187409)));
-        Add<DFPartyStat>(Path(status, S(164861)), Leaf(S(164861)));
-        Text(Button(status, S(163077)).gameObject, S(9791));
-        Text(status, S(16207));
-        Text(status, S(146753));
-        Text(Path(status, S(164846)), Leaf(S(164846)));
-        Text(Button(status, S(187454)).gameObject, S(9791));
-        Add<DFHeroPortrait>(Path(status, S(187734)), Leaf(S(187734)));
-        Button(Add<JObject>(m, S(187475)).gameObject, S(187500));
-        Button(m, S(187588));
-        Button(m, S(187623));
-        GameObject detail = Add<JObject>(Add<JObject>(m, S(187658)).gameObject, S(187658)).gameObject;
-        Button(detail, S(113343));
-        Add<JSprite>(detail, S(187679));
     }
 
     // The roots of every scene: the Main Camera with JApplication, and Init with JMap (and its BlackPanel).
@@ -193,77 +121,6 @@ public static class PlayerScenes
         Child(audio, "Sound_Effect_Source_0").AddComponent<AudioSource>();
         Child(audio, "Sound_Loop_Source_0").AddComponent<AudioSource>();
         audio.AddComponent<DFAudioPlayer>();
-    }
-
-    // DFOverlay, the global popups, and the children that its OnInitialize looks up.
-    static void BuildOverlay(GameObject jmap)
-    {
-        DFOverlay overlay = Add<DFOverlay>(jmap, "DFOverlay");
-        GameObject o = overlay.gameObject;
-        Add<JObject>(o, S(6502));
-        GameObject confirm = Add<JObject>(o, S(190462)).gameObject;
-        DFButton2 ok = Front(Button(confirm, S(190485)));
-        Text(ok.gameObject, S(9791));
-        Text(Add<JObject>(ok.gameObject, S(190492)).gameObject, S(133977));
-        Front(Button(confirm, S(16373)));
-        GameObject confirmText = Add<JObject>(confirm, S(190515)).gameObject;
-        Text(confirmText, S(15582));
-        RewardItem(confirmText, S(112606));
-        Add<JAnimatedSprite>(confirmText, S(13283));
-        GameObject message = Add<JObject>(o, S(190538)).gameObject;
-        Front(Button(message, S(16525)));
-        Text(Path(message, S(190555)), Leaf(S(190555)));
-        RewardItem(Path(message, S(190632)), Leaf(S(190632)));
-        Add<JAnimatedSprite>(Path(message, S(190703)), Leaf(S(190703)));
-        Add<JUIScrollableArea>(Path(message, S(149103)), Leaf(S(149103)));
-        Add<JUIMask>(Path(message, S(190778)), Leaf(S(190778)));
-        Add<JUIMask>(Path(message, S(190847)), Leaf(S(190847)));
-        GameObject input = Add<JObject>(o, S(190910)).gameObject;
-        Text(Path(input, S(190933)), Leaf(S(190933)));
-        foreach (int field in new[] { 190972, 191067, 191162 })
-        {
-            Text(Add<JObject>(Path(input, S(field)), Leaf(S(field))).gameObject, S(9791));
-        }
-        Add<DFTextBaloon>(o, S(7764));
-        Add<JAnimatedSprite>(o, S(106662));
-        Add<DFTextBaloon>(o, S(191286));
-        Add<JObject>(o, S(199));
-        // the popups that the overlay opens later are hidden in the scene
-        GameObject attendance = Hidden(Add<DFAttendanceRewardsPanel>(o, S(191321))).gameObject;
-        for (int i = 0; i < 5; i++)
-        {
-            RewardItem(attendance, "Panel_RewardItem" + i);
-            Text(attendance, "Text_Day_0" + i);
-            Add<JSprite>(attendance, "Sprite_Check_0" + i);
-        }
-        Text(Button(attendance, "Button_Ok").gameObject, "OldLabel_Dynamic");
-        GameObject questReward = Hidden(Add<DFQuestRewardPanel>(o, S(191370))).gameObject;
-        for (int i = 0; i < EmbeddedResourceLoader.GetInt(181276); i++)
-        {
-            RewardItem(Path(questReward, S(191531) + i), Leaf(S(191531) + i));
-        }
-        Text(Path(questReward, S(202297)), Leaf(S(202297)));
-        Text(Path(questReward, S(202328)), Leaf(S(202328)));
-        Add<JSprite>(Path(questReward, S(202375)), Leaf(S(202375)));
-        Button(Path(questReward, S(191590)), Leaf(S(191590)));
-        GameObject soul = Hidden(Add<JObject>(o, S(191407))).gameObject;
-        Text(Path(soul, S(190933)), Leaf(S(190933)));
-        for (int i = 0; i < EmbeddedResourceLoader.bxn(150692); i++)
-        {
-            Add<DFMonsterSoul>(Path(soul, S(191444) + i), Leaf(S(191444) + i));
-        }
-        DFButton2 use = Button(soul, S(190485));
-        Text(use.gameObject, S(9791));
-        Text(Add<JObject>(use.gameObject, S(190492)).gameObject, S(133977));
-        Button(soul, S(133024));
-        Button(soul, S(16373));
-        GameObject rewards = Hidden(Add<JObject>(o, S(191483))).gameObject;
-        Text(Path(rewards, S(191510)), Leaf(S(191510)));
-        for (int i = 0; i < EmbeddedResourceLoader.bxn(150704); i++)
-        {
-            RewardItem(Path(rewards, S(191531) + i), Leaf(S(191531) + i));
-        }
-        Button(Path(rewards, S(191590)), Leaf(S(191590)));
     }
 
     // The Fonts object (found by LocaleSettings by its name) with the font assets that the scene assigns.
@@ -327,35 +184,11 @@ public static class PlayerScenes
         g.AddComponent<T>();
     }
 
-    // The parent of a path's last part ("a/b/c" under p: p/a/b), creating the JObjects on the way.
-    static GameObject Path(GameObject parent, string path)
-    {
-        string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < parts.Length - 1; i++)
-        {
-            Transform found = parent.transform.Find(parts[i]);
-            parent = found != null ? found.gameObject : Add<JObject>(parent, parts[i]).gameObject;
-        }
-        return parent;
-    }
-
-    static string Leaf(string path)
-    {
-        string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-        return parts.Length == 0 ? path : parts[parts.Length - 1];
-    }
-
     // a dialog's button, layered in front of the screen under the dialog
     static DFButton2 Front(DFButton2 b)
     {
         b.z_modifier_ = -10f;
         return b;
-    }
-
-    static T Hidden<T>(T o) where T : JObject
-    {
-        o.visible_ = false;
-        return o;
     }
 
     // A text: a TextMesh and its renderer under the JDynamicText.
@@ -374,26 +207,5 @@ public static class PlayerScenes
         b.button_enabled_ = true;
         b.size_ = new Vector4(0f, 0f, 200f, 80f);
         return b;
-    }
-
-    static DFPartyHPMeter Meter(GameObject parent, string name)
-    {
-        DFPartyHPMeter meter = Add<DFPartyHPMeter>(parent, name);
-        Add<JSlicedSprite>(meter.gameObject, "gradationLabel");
-        Add<JSlicedSprite>(meter.gameObject, "sockets");
-        Text(meter.gameObject, "percent");
-        return meter;
-    }
-
-    static DFRewardItem RewardItem(GameObject parent, string name)
-    {
-        DFRewardItem item = Add<DFRewardItem>(parent, name);
-        GameObject r = item.gameObject;
-        Add<JSprite>(r, S(127677));
-        Add<JSprite>(r, S(127765));
-        Text(r, S(212279));
-        Add<JText>(r, S(212286));
-        Add<JAnimatedSprite>(r, S(212297));
-        return item;
     }
 }

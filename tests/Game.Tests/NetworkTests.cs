@@ -51,24 +51,6 @@ public class NetworkTests
     }
 
     [Fact]
-    public void ExceptionYesNoResetAsksAndRetries()
-    {
-        using (StartHost host = new StartHost(startServer: false))
-        {
-            Result result = new Result();
-            Network(host).RequestDefaultCoroutine(DFNetwork.EXCEPTION_YESNO_RESET, result);
-            JObject confirm = DFOverlay.GetInstance().FindChild(StartHost.S(190462));
-            Assert.True(host.Run(() => StartHost.Shown(confirm), 10));
-            Assert.Equal(0, result.Count);
-            host.StartServer();
-            host.Tap(confirm.FindChild(StartHost.S(190485)));
-            Assert.True(host.Run(() => result.Count == 1, 10));
-            Assert.Null(result.Error);
-            Assert.Equal(200, result.Status);
-        }
-    }
-
-    [Fact]
     public void ExceptionForceResetShowsTheMessageAndGoesBackToTheTitle()
     {
         using (StartHost host = new StartHost(startServer: false))

@@ -59,6 +59,9 @@ public class ServiceJobTests : IDisposable
         TestScene.Build(addChildren);
     }
 
+    // A5: the game scene: DFGame finds its masters, is pressed, loads the data tables that the device keeps
+    // (downloaded copies in the persistent folder) into GameConfig and DataManager, syncs the player, reads the
+    // packages and hands over to the lobby.
     [Fact]
     public void A5_GameSceneLoadsTheTablesSyncsThePlayerAndHandsOverToTheLobby()
     {
@@ -66,24 +69,15 @@ public class ServiceJobTests : IDisposable
         using StartHost host = new StartHost();
         try
         {
-            // the data tables as the device keeps them (downloaded copies in the persistent folder)
             File.WriteAllText(Application.persistentDataPath + PanelScene.S(131785), "{\"partySize\":4}");
             File.WriteAllText(Application.persistentDataPath + PanelScene.S(132048), "[{\"id\":7,\"key\":\"gems_100\",\"amount\":100}]");
-            host.TitleMenu();
-            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
-            DFGame game = PlayerScenes.Game;
-            DFLobbyMaster lobby = game.GetLobbyMaster();
-            Assert.NotNull(lobby);
-            // the masters' own children (the lobby's, dungeon's, ... scenes) are not built by the player, so
-            // DFGame is pressed as JApplication presses every object once all are awake
-            game.OnPressed();
-            Assert.True(host.Run(() => host.Requests("get_my_data").Length > 0 && !DFNetwork.GetInstance().IsBusy(), 10));
-            host.Run(() => false, 0.2);
+            DFLobbyMaster lobby = host.Lobby();
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("information")));
+            Assert.Contains(" -> 200 ", Assert.Single(host.Requests("get_my_data")));
             Assert.Equal(4, GameConfig.PartySize);
             Assert.Equal("gems_100", Assert.Single(DataManager.fej().GetShopItems()).GetKey());
-            Assert.True(lobby.visible_);
-            Assert.False(game.FindChild(PanelScene.S(131564)).visible_);
+            Assert.Same(lobby, PlayerScenes.Game.GetLobbyMaster());
+            Assert.False(PlayerScenes.Game.FindChild(PanelScene.S(131564)).visible_);
         }
         finally
         {

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Core;
 using UnityEngine;
 
@@ -73,6 +74,24 @@ public sealed class StartHost : IDisposable
         PlayerScenes.Start();
         if (!Run(() => PlayerHost.ShownStartButton() != null)) throw new TimeoutException("the title did not show its menu");
         return PlayerScenes.Title;
+    }
+
+    // The start into the lobby, as the player plays it: the title, its start tapped (and a new player's confirm),
+    // the game scene, the lobby built and shown.
+    public DFLobbyMaster Lobby()
+    {
+        PlayerScenes.Start();
+        if (!PlayerHost.RunUntil(PlayerHost.InLobby, 30, true)) throw new TimeoutException("the start did not reach the lobby");
+        return PlayerScenes.Lobby;
+    }
+
+    // The shipped seed (stubs/GameServer/seed.json) with its first player's keys set to JSON values: "gems", "10", ...
+    public static string Seed(params string[] keyValues)
+    {
+        JsonObject seed = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        JsonObject player = (JsonObject)((JsonArray)seed["players"])[0];
+        for (int i = 0; i + 1 < keyValues.Length; i += 2) player[keyValues[i]] = JsonNode.Parse(keyValues[i + 1]);
+        return seed.ToJsonString();
     }
 
     // A message dialog (a JObject under the title or the overlay) is shown; its button is tapped.

@@ -7,17 +7,17 @@ using Xunit;
 
 public class StartTests
 {
-    // A1: title, data check, sign-in, login, tap to start, the game scene with DFGame initialized.
+    // A1: title, data check, sign-in, login, tap to start, the game scene, the lobby showing the seed player.
     [Fact]
-    public void A1_StartReachesTheGameScene()
+    public void A1_StartReachesTheLobby()
     {
         using (StartHost host = new StartHost())
         {
-            host.TitleMenu();
+            host.Lobby();
             Assert.Contains(host.Requests("get_session"), l => l.Contains("-> 200"));
             Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
-            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
-            Assert.Equal(PlayerScenes.GameScene, Application.loadedLevelName);
+            Assert.Equal("Finder", PlayerHost.LobbyLabel(160911, 160934));
+            Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
         }
     }
 
@@ -40,7 +40,7 @@ public class StartTests
         }
     }
 
-    // A3: the server stopped: the title's data check fails, its dialog's button quits (no update url).
+    // A3: the server stopped: the title's data check fails, its dialog tells it and its button quits (no update url).
     [Fact]
     public void A3_ServerStoppedShowsTheErrorAndQuits()
     {
@@ -49,6 +49,7 @@ public class StartTests
             PlayerScenes.Start();
             JObject dialog = PlayerScenes.Title.FindChild(StartHost.S(190538));
             Assert.True(host.Run(() => StartHost.Shown(dialog)));
+            Assert.Equal("The game data could not be checked. Please try again later.", ((JDynamicText)dialog.FindByPath(StartHost.S(190933))).GetText());
             host.Tap(dialog.FindChild(StartHost.S(16525)));
             Assert.True(Application.QuitRequested);
         }
@@ -102,38 +103,57 @@ public class StartTests
         }
     }
 
-    // A4: a new device: the server does not know the user, the title still starts the game; the
-    // registration ("get_session_ko", as DFNewAssetMaster's ScrollRoutine sends it) stores the userkey.
+    // A4: a new device: the server does not know the user, the title still starts the game; the game scene shows
+    // the new player's registration, whose confirm sends "get_session_ko" (DFNewAssetMaster's ScrollRoutine) and
+    // stores the userkey it answers; then the lobby.
     [Fact]
     public void A4_NewPlayerIsRegistered()
     {
         using (StartHost host = new StartHost(newDevice: true))
         {
-            host.TitleMenu();
+            host.Lobby();
             Assert.Contains(host.Requests("get_session"), l => l.Contains(StartHost.S(241268)));
-            Assert.Equal(string.Empty, PlayerPrefs.GetString("userkey"));
-            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
-            DFNetwork.GetInstance().RegisterDevice(PlayerPrefs.GetString("userkey"), false, new Calls());
-            Assert.True(host.Run(() => PlayerPrefs.GetString("userkey") != string.Empty, 5));
-            Assert.Equal(PlayerPrefs.GetString("userkey"), DFNetwork.GetInstance().GetPlayerId());
-            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains(PlayerPrefs.GetString("userkey")));
+            string key = PlayerPrefs.GetString("userkey");
+            Assert.Equal(24, key.Length);
+            Assert.Equal(key, DFNetwork.GetInstance().GetPlayerId());
+            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
+            Assert.Equal("1", PlayerHost.LobbyLabel(160968, 160991));
         }
     }
 
-    // A7: the network fails in the game scene: the overlay tells it and its button goes back to the title.
+    // A4: a device keeps a userkey that the server doesn't know: the login's unknown-user answer forgets it and the
+    // game registers the device as a new player.
     [Fact]
-    public void A7_NetworkFailureReturnsToTheTitle()
+    public void A4_StaleUserkeyRegistersAsNewPlayer()
+    {
+        using (StartHost host = new StartHost(newDevice: true))
+        {
+            PlayerPrefs.SetString("userkey", "0123456789abcdef01234567");
+            PlayerPrefs.Save();
+            host.Lobby();
+            Assert.NotEqual("0123456789abcdef01234567", PlayerPrefs.GetString("userkey"));
+            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(PlayerPrefs.GetString("userkey")));
+        }
+    }
+
+    // A7: the network fails as the game scene syncs the player: the overlay asks; "yes" retries the sync (the
+    // game scene waits on it) and the game goes on into the lobby; "no" goes back to the title.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void A7_NetworkFailureAsksAndRetriesOrGoesBackToTheTitle(bool retry)
     {
         using (StartHost host = new StartHost())
         {
             host.TitleMenu();
-            Assert.True(host.Run(PlayerHost.InGameScene, 10, true));
             host.StopServer();
-            DFNetwork.GetInstance().RequestDefaultCoroutine(DFNetwork.EXCEPTION_FORCE_RESET, new Calls());
-            JObject message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
-            Assert.True(host.Run(() => StartHost.Shown(message), 5));
-            host.Tap(message.FindChild(StartHost.S(16525)));
-            Assert.True(host.Run(() => Application.loadedLevelName == PlayerScenes.TitleScene && PlayerScenes.Title != null, 5));
+            JObject confirm = null;
+            Assert.True(host.Run(() => DFOverlay.GetInstance() != null && StartHost.Shown(confirm = DFOverlay.GetInstance().FindChild(StartHost.S(190462))), 10, true));
+            host.StartServer();
+            host.Tap(confirm.FindChild(StartHost.S(retry ? 190485 : 16373)));
+            if (retry) Assert.True(host.Run(PlayerHost.InLobby, 10));
+            else Assert.True(host.Run(() => PlayerScenes.Title != null && PlayerHost.ShownStartButton() != null, 10));
+            Assert.Equal(retry ? 1 : 0, host.Requests("information").Count(l => l.Contains("-> 200")));
         }
     }
 }

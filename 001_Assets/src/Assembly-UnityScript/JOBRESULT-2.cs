@@ -434,9 +434,9 @@ namespace Core
 
 		public static GameConfig gameInstance() { return rkb(); }
 
-		// heroes in a party (board lanes, party slots)
+		// heroes in a party (board lanes, party slots; the battle HUD holds five plates, DFBottom)
 		[NonSerialized]
-		private static int partySize = 4;
+		private static int partySize = 5;
 
 		public static int reg { get { return partySize; } set { partySize = value; } }
 

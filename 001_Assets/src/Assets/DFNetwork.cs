@@ -2160,6 +2160,8 @@ public partial class DFNetwork : MonoBehaviour
 		internal int Mode;
 		
 		internal ICallable Callback;
+		
+		internal Coroutine Retry;
 	}
 	
 	[System.Serializable]
@@ -2212,7 +2214,7 @@ public partial class DFNetwork : MonoBehaviour
 			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
 			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
 			Args.Payload["checkCharFavoriteList"] = true;
-			Coroutine g = Network.StartCoroutine(Network.SendRequestRoutine(Args.Payload, Args.Mode, Args.Callback));
+			Args.Retry = Network.StartCoroutine(Network.SendRequestRoutine(Args.Payload, Args.Mode, Args.Callback));
 		}
 	}
 	
@@ -2765,6 +2767,7 @@ public partial class DFNetwork : MonoBehaviour
 		{
 			if (!Boo.Lang.Runtime.RuntimeServices.ToBool(a) && b == 200 && d != null)
 			{
+				PlayerProgress.mbt().ApplyResponse(d);
 				if (Key == "userkey")
 				{
 					if (d.ContainsKey(Key) && d[Key] is string)
@@ -2853,6 +2856,8 @@ public partial class DFNetwork : MonoBehaviour
 			{
 				switch (_state)
 				{
+					case 4: goto resume4;
+					case 3: goto resume3;
 					case 2: goto resume2;
 					case 1: return false;
 				}
@@ -2943,7 +2948,7 @@ public partial class DFNetwork : MonoBehaviour
 				{
 					DFOverlay.GetInstance().HideLoading();
 					DFOverlay.GetInstance().ShowConfirmPopup(Message, new string[0], new CompilerGenerated.VoidCallback(new DFNetwork.OverlayStarter(Network, Args).StartPostRequest), new CompilerGenerated.VoidCallback(Network.OnOverlayConfirmed));
-					return YieldDefault(1);
+					goto resume3;
 				}
 				if (Error != null && Mode != EXCEPTION_CB)
 				{
@@ -2952,6 +2957,18 @@ public partial class DFNetwork : MonoBehaviour
 					return YieldDefault(1);
 				}
 				new DFNetwork.OverlayCallback(Network, Args).HandleOverlayResult(Error, Status, Data);
+				return YieldDefault(1);
+			resume3:
+				// the player's answer: "yes" retries (the callers wait on this request until the retry ends), "no" leaves the scene
+				if (Args.Retry == null && DFOverlay.GetInstance() != null)
+				{
+					return YieldDefault(3);
+				}
+				if (Args.Retry != null)
+				{
+					return Yield(4, Args.Retry);
+				}
+			resume4:
 				return YieldDefault(1);
 			}
 		}
