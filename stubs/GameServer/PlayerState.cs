@@ -1,5 +1,8 @@
-// Stand-in for the game's server: the players' state that it keeps (seeded from seed.json beside it).
-// Each player is a JSON object: userkey, hive_vid, nickname, level, gold, gems, heroes, packages, ...
+// Stand-in for the game's server: the players' state that it keeps (seeded from seed.json beside it) and the
+// plain changes the handlers make to it (spend, grant, add, remove, move). Each player is a JSON object in the
+// keys the client's PlayerProgress reads (nickname, level, gold, gems, energy, heroes, souls, items, ...), plus a
+// few the server keeps for itself (Private: sign-in ids, mails, friend keys, ...). The seed's "catalog" holds what
+// the server knows beside the players: prices, rewards, the daily claim.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,9 +15,21 @@ sealed class PlayerState
     public string RequiredVersion = "";
     public string UpdateUrl = "";
     public readonly List<JsonObject> Players = new List<JsonObject>();
+    public JsonObject Catalog = new JsonObject();
+    public JsonArray Guilds = new JsonArray();
+    // the game's data tables that the server reads too (001_Assets/src/Resources: the stages of data00, the tower's
+    // floors of data07), so that a stage's energy, rewards and waves are the client's
+    public readonly List<JsonNode> Tables = new List<JsonNode>();
     // the player of the last session (requests signed with an empty key carry no userkey)
     public JsonObject Current;
     JsonObject newPlayer = new JsonObject();
+
+    // keys of a player that the server keeps for itself and doesn't hand to the client as its state
+    public static readonly string[] Private =
+    {
+        "hive_vid", "hive_uid", "did", "userlang", "countrycode", "push", "volumeData", "packages", "packageLimits",
+        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "nextHeroId",
+    };
 
     public static PlayerState Load(string path)
     {
@@ -23,10 +38,9 @@ sealed class PlayerState
         state.ServerName = Str(seed, "serverName") ?? state.ServerName;
         state.RequiredVersion = Str(seed, "requiredVersion") ?? "";
         state.UpdateUrl = Str(seed, "updateUrl") ?? "";
-        if (seed["newPlayer"] is JsonObject np)
-        {
-            state.newPlayer = np;
-        }
+        if (seed["newPlayer"] is JsonObject np) state.newPlayer = np;
+        if (seed["catalog"] is JsonObject catalog) state.Catalog = (JsonObject)catalog.DeepClone();
+        if (seed["guilds"] is JsonArray guilds) state.Guilds = (JsonArray)guilds.DeepClone();
         if (seed["players"] is JsonArray players)
         {
             foreach (JsonNode p in players)
@@ -40,6 +54,37 @@ sealed class PlayerState
         return state;
     }
 
+    public void LoadTables(string dir)
+    {
+        foreach (string name in new[] { "data00.json", "data07.json" })
+        {
+            string path = Path.Combine(dir, name);
+            if (!File.Exists(path)) continue;
+            try { Tables.Add(JsonNode.Parse(File.ReadAllText(path))); } catch (System.Text.Json.JsonException) { }
+        }
+    }
+
+    // a stage's row of the data tables: the object whose "id" is the stage's and which has "energy" or "waves"
+    public JsonObject Stage(string id)
+    {
+        foreach (JsonNode table in Tables)
+        {
+            JsonObject found = StageIn(table, id);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    static JsonObject StageIn(JsonNode node, string id)
+    {
+        if (node is JsonArray a) foreach (JsonNode n in a) { JsonObject f = StageIn(n, id); if (f != null) return f; }
+        if (node is not JsonObject o) return null;
+        if ((o.ContainsKey("energy") || o.ContainsKey("waves")) && Str(o, "id") == id) return o;
+        foreach (KeyValuePair<string, JsonNode> pair in o) { JsonObject f = StageIn(pair.Value, id); if (f != null) return f; }
+        return null;
+    }
+
+    // ---- reading values (of a player, a request or the catalog) ----
     public static string Str(JsonObject o, string key)
     {
         if (o == null || !o.TryGetPropertyValue(key, out JsonNode n) || n == null) return null;
@@ -48,11 +93,218 @@ sealed class PlayerState
 
     public static int Int(JsonObject o, string key)
     {
-        if (o == null || !o.TryGetPropertyValue(key, out JsonNode n) || n is not JsonValue v) return 0;
+        return o != null && o.TryGetPropertyValue(key, out JsonNode n) ? Int(n) : 0;
+    }
+
+    public static int Int(JsonNode n)
+    {
+        if (n is not JsonValue v) return 0;
         if (v.TryGetValue(out int i)) return i;
+        if (v.TryGetValue(out long l)) return (int)l;
         if (v.TryGetValue(out double d)) return (int)d;
+        if (v.TryGetValue(out bool b)) return b ? 1 : 0;
         if (v.TryGetValue(out string s) && int.TryParse(s, out i)) return i;
         return 0;
+    }
+
+    public static bool Bool(JsonObject o, string key)
+    {
+        return Int(o, key) != 0 || Str(o, key) == "true";
+    }
+
+    // an int list of a request (an array, an array of arrays flattened, or one number)
+    public static List<int> Ints(JsonObject o, string key)
+    {
+        List<int> ints = new List<int>();
+        if (o == null || !o.TryGetPropertyValue(key, out JsonNode n)) return ints;
+        Flatten(n, ints);
+        return ints;
+    }
+
+    static void Flatten(JsonNode n, List<int> ints)
+    {
+        if (n is JsonArray a) foreach (JsonNode e in a) Flatten(e, ints);
+        else if (n is JsonValue) ints.Add(Int(n));
+    }
+
+    // the list (or map) under a key of an object, made when missing
+    public static JsonArray List(JsonObject o, string key)
+    {
+        if (o[key] is not JsonArray list)
+        {
+            list = new JsonArray();
+            o[key] = list;
+        }
+        return list;
+    }
+
+    public static JsonObject Map(JsonObject o, string key)
+    {
+        if (o[key] is not JsonObject map)
+        {
+            map = new JsonObject();
+            o[key] = map;
+        }
+        return map;
+    }
+
+    public static JsonObject Find(JsonArray list, string key, int id)
+    {
+        foreach (JsonNode n in list) if (n is JsonObject o && Int(o, key) == id) return o;
+        return null;
+    }
+
+    public static JsonObject Find(JsonArray list, string key, string id)
+    {
+        foreach (JsonNode n in list) if (n is JsonObject o && id != null && Str(o, key) == id) return o;
+        return null;
+    }
+
+    // the next free number of a list's id key
+    public static int NextId(JsonArray list, string key)
+    {
+        int id = 0;
+        foreach (JsonNode n in list) id = Math.Max(id, Int(n as JsonObject, key));
+        return id + 1;
+    }
+
+    public static long Now()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    // ---- changes ----
+    // takes an amount of a counter (gold, gems, energy, ...); false, and nothing taken, when there isn't enough
+    public static bool Spend(JsonObject player, string key, int amount)
+    {
+        if (amount <= 0) return true;
+        if (Int(player, key) < amount) return false;
+        player[key] = Int(player, key) - amount;
+        return true;
+    }
+
+    // takes a whole price {kind: amount, ...}; false, and nothing taken, when one kind falls short
+    public static bool Spend(JsonObject player, JsonObject price)
+    {
+        if (price == null) return true;
+        foreach (KeyValuePair<string, JsonNode> pair in price)
+        {
+            if (Int(pair.Value) > Int(player, pair.Key)) return false;
+        }
+        foreach (KeyValuePair<string, JsonNode> pair in price) Spend(player, pair.Key, Int(pair.Value));
+        return true;
+    }
+
+    public static void Grant(JsonObject player, string key, int amount)
+    {
+        player[key] = Int(player, key) + amount;
+    }
+
+    // gives a reward {kind: amount, ...}: counters of the player go up, any other kind is an item count
+    public static void Grant(JsonObject player, JsonObject reward)
+    {
+        if (reward == null) return;
+        foreach (KeyValuePair<string, JsonNode> pair in reward)
+        {
+            if (pair.Value is not JsonValue) continue;
+            if (player.ContainsKey(pair.Key) || Counters.Contains(pair.Key)) Grant(player, pair.Key, Int(pair.Value));
+            else Grant(Map(player, "items"), pair.Key, Int(pair.Value));
+        }
+    }
+
+    static readonly HashSet<string> Counters = new HashSet<string>
+    {
+        "gold", "gems", "energy", "stamina", "tickets", "bonusTickets", "soulStones", "victoryTokens", "actionPoints",
+        "points", "cash", "exp", "masteryExp",
+    };
+
+    // removes the entries of a list that match; the number removed
+    public static int Remove(JsonArray list, Func<JsonObject, bool> match)
+    {
+        int removed = 0;
+        for (int i = list.Count - 1; i >= 0; i--)
+        {
+            if (list[i] is JsonObject o && match(o))
+            {
+                list.RemoveAt(i);
+                removed++;
+            }
+        }
+        return removed;
+    }
+
+    // adds a name to a list of names once
+    public static void AddName(JsonObject o, string key, string name)
+    {
+        JsonArray names = List(o, key);
+        foreach (JsonNode n in names) if (n?.ToString() == name) return;
+        names.Add(name);
+    }
+
+    public static bool HasName(JsonObject o, string key, string name)
+    {
+        if (o?[key] is not JsonArray names) return false;
+        foreach (JsonNode n in names) if (n?.ToString() == name) return true;
+        return false;
+    }
+
+    // the answer holding the player's current values of some keys (what the change touched; those it has)
+    public static JsonObject Pick(JsonObject player, params string[] keys)
+    {
+        JsonObject answer = new JsonObject();
+        foreach (string key in keys) if (player.ContainsKey(key)) answer[key] = player[key]?.DeepClone();
+        return answer;
+    }
+
+    // the player's whole state as the client keeps it (PlayerProgress.ApplyResponse): all but the private keys,
+    // with the friend rows built from the other players
+    public JsonObject View(JsonObject player)
+    {
+        JsonObject view = new JsonObject();
+        foreach (KeyValuePair<string, JsonNode> pair in player)
+        {
+            if (Array.IndexOf(Private, pair.Key) < 0) view[pair.Key] = pair.Value?.DeepClone();
+        }
+        view["name"] = Str(player, "nickname") ?? "";
+        view["friends"] = FriendRows(player, "friendIds");
+        view["friendRequests"] = FriendRows(player, "requestIds");
+        view["unreadMail"] = UnreadMail(player);
+        return view;
+    }
+
+    public static int UnreadMail(JsonObject player)
+    {
+        int unread = 0;
+        if (player["mails"] is JsonArray mails) foreach (JsonNode m in mails) if (Bool(m as JsonObject, "isNew")) unread++;
+        return unread;
+    }
+
+    // the rows of the other players that a player's uid list names (PlayerProgress.ParseFriends/ParseRequests)
+    public JsonArray FriendRows(JsonObject player, string key)
+    {
+        JsonArray rows = new JsonArray();
+        if (player[key] is not JsonArray ids) return rows;
+        foreach (JsonNode id in ids)
+        {
+            JsonObject other = ByUid(Int(id));
+            if (other != null) rows.Add(Row(other));
+        }
+        return rows;
+    }
+
+    // another player as a row of a list (friend, request, ranking, guild member): id, name, level, leader hero
+    public JsonObject Row(JsonObject other)
+    {
+        JsonObject row = new JsonObject
+        {
+            ["id"] = Int(other, "uid"),
+            ["name"] = Str(other, "nickname") ?? "",
+            ["level"] = Int(other, "level"),
+            ["points"] = Int(other, "points"),
+            ["lastLogin"] = other["lastLogin"]?.DeepClone() ?? Now(),
+        };
+        if (other["heroes"] is JsonArray heroes && heroes.Count > 0) row["hero"] = heroes[0].DeepClone();
+        return row;
     }
 
     public JsonObject ByUserkey(string userkey)
@@ -61,10 +313,24 @@ sealed class PlayerState
         return Players.Find(p => Str(p, "userkey") == userkey);
     }
 
+    // a player by its number (the id that friend, ranking and guild rows carry and the client sends back)
+    public JsonObject ByUid(int uid)
+    {
+        return uid == 0 ? null : Players.Find(p => Int(p, "uid") == uid);
+    }
+
     public JsonObject ByVid(string vid)
     {
         if (string.IsNullOrEmpty(vid)) return null;
         return Players.Find(p => Str(p, "hive_vid") == vid);
+    }
+
+    // the other players, best score first (rankings, PvP opponents)
+    public List<JsonObject> Ranked(JsonObject but)
+    {
+        List<JsonObject> ranked = Players.FindAll(p => p != but);
+        ranked.Sort((a, b) => Int(b, "points").CompareTo(Int(a, "points")));
+        return ranked;
     }
 
     // a new player: the seed's new-player values, a fresh userkey, the device's sign-in ids
@@ -77,46 +343,63 @@ sealed class PlayerState
         p["userlang"] = Str(request, "userlang") ?? "";
         p["countrycode"] = Str(request, "countrycode") ?? "";
         p["did"] = Str(request, "did") ?? "";
-        if (p["heroes"] is not JsonArray) p["heroes"] = new JsonArray();
-        if (p["packages"] is not JsonObject) p["packages"] = new JsonObject();
-        if (p["packageLimits"] is not JsonObject) p["packageLimits"] = new JsonObject();
-        if (p["volumeData"] is not JsonObject) p["volumeData"] = new JsonObject();
+        int uid = 0;
+        foreach (JsonObject other in Players) uid = Math.Max(uid, Int(other, "uid"));
+        p["uid"] = uid + 1;
+        List(p, "heroes");
+        Map(p, "packages");
+        Map(p, "packageLimits");
+        Map(p, "volumeData");
         Players.Add(p);
         return p;
     }
 
-    // gives the player a hero of a template: the next uid, grade 1, level 1
-    public JsonObject AddHero(JsonObject player, int template)
+    // gives the player a hero of a template: a uid never used before ("nextHeroId"), grade 1, level 1
+    public static JsonObject AddHero(JsonObject player, int template)
     {
-        JsonArray heroes = player["heroes"] as JsonArray;
-        if (heroes == null)
-        {
-            heroes = new JsonArray();
-            player["heroes"] = heroes;
-        }
-        int uid = 0;
-        foreach (JsonNode h in heroes)
-        {
-            uid = Math.Max(uid, Int(h as JsonObject, "oc"));
-        }
-        JsonObject hero = new JsonObject { ["oc"] = uid + 1, ["qs"] = template, ["rc"] = 1, ["pc"] = 1, ["ec"] = 0 };
+        JsonArray heroes = List(player, "heroes");
+        int uid = Math.Max(NextId(heroes, "oc"), Int(player, "nextHeroId"));
+        player["nextHeroId"] = uid + 1;
+        JsonObject hero = new JsonObject { ["oc"] = uid, ["qs"] = template, ["rc"] = 1, ["pc"] = 1, ["ec"] = 0 };
         heroes.Add(hero);
         return hero;
+    }
+
+    // takes heroes away by uid ("oc"), else (an id no uid has) the first of that template ("qs")
+    public static int RemoveHeroes(JsonObject player, IEnumerable<int> ids)
+    {
+        JsonArray heroes = List(player, "heroes");
+        int removed = 0;
+        foreach (int id in ids)
+        {
+            JsonObject hero = Find(heroes, "oc", id) ?? Find(heroes, "qs", id);
+            if (hero != null && heroes.Remove(hero)) removed++;
+        }
+        return removed;
+    }
+
+    // a price or reward of the catalog: catalog[section][id] (or its default entry), else the fallback
+    public JsonObject Entry(string section, string id)
+    {
+        if (Catalog[section] is not JsonObject table) return null;
+        return (id != null ? table[id] as JsonObject : null) ?? table["default"] as JsonObject;
+    }
+
+    public bool Has(string section, string id)
+    {
+        return id != null && Catalog[section] is JsonObject table && table.ContainsKey(id);
+    }
+
+    public int CatalogInt(string key, int fallback)
+    {
+        return Catalog.ContainsKey(key) ? Int(Catalog, key) : fallback;
     }
 
     // what the title's account summary and the login read of a player
     public JsonObject Summary(JsonObject player)
     {
-        return new JsonObject
-        {
-            ["userkey"] = Str(player, "userkey"),
-            ["name"] = Str(player, "nickname") ?? "",
-            ["nickname"] = Str(player, "nickname") ?? "",
-            ["level"] = Int(player, "level"),
-            ["gold"] = Int(player, "gold"),
-            ["gems"] = Int(player, "gems"),
-            ["energy"] = Int(player, "energy"),
-            ["maxEnergy"] = Int(player, "maxEnergy"),
-        };
+        JsonObject summary = View(player);
+        summary["userkey"] = Str(player, "userkey");
+        return summary;
     }
 }

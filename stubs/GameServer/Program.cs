@@ -1,7 +1,9 @@
 // Stand-in for the game's server: answers POST http://127.0.0.1:<port>/API/<action> (body: the UTF-8 JSON of
 // the request dictionary, header "hmac") with a JSON object built from the players' state it keeps, and
-// prints each request and answer in one line. Keys that the client reads through the constant pool
-// (SecondaryResourceLoader.bxs) are read here from the same pool file.
+// prints each request and answer in one line. This file is the frame (listener, hmac check, constant pool,
+// dispatch); the answers are in the partial files beside it, one per area (Start, Lobby, Board, Battle, Story,
+// Social, Shop), each handler marked [Action("name", ...)] with the action strings it answers. Keys that the
+// client reads through the constant pool (SecondaryResourceLoader.bxs) are read here from the same pool file.
 // Usage: GameServer [--port N] [--seed seed.json] [--pool ConstantPool.txt] [--no-hmac]
 //        (or GAMESERVER_PORT / GAMESERVER_SEED / GAMESERVER_POOL); the port defaults to 18090,
 //        the one that the project's server_info resource names.
@@ -10,13 +12,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
-static class Program
+static partial class Program
 {
     sealed class Request
     {
@@ -25,8 +28,18 @@ static class Program
         public JsonObject Player; // the player whose userkey signed the request, else the current one
     }
 
+    // marks a handler with the action strings it answers; Anonymous: answered without a player
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ActionAttribute : Attribute
+    {
+        public readonly string[] Names;
+        public bool Anonymous;
+        public ActionAttribute(params string[] names) { Names = names; }
+    }
+
     static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     static readonly Dictionary<int, string> pool = new Dictionary<int, string>();
+    static readonly Dictionary<string, (ActionAttribute, Func<Request, (int, JsonObject)>)> actions = Handlers();
     static PlayerState state;
     static bool checkHmac = true;
 
@@ -36,23 +49,9 @@ static class Program
         return pool.TryGetValue(offset, out string s) ? s : "";
     }
 
-    static string Message => bxs(19781);        // "message": the error text the callers read
+    static string Message => bxs(19781);        // "message": the error text the title reads
     static string UnknownUser => bxs(241268);   // the message that sends the title into registration
     static string Userkey => bxs(177272);       // "userkey"
-
-    static readonly Dictionary<string, Func<Request, (int, JsonObject)>> actions = new Dictionary<string, Func<Request, (int, JsonObject)>>
-    {
-        ["misunderstand"] = ServerInfo,
-        ["reqPatchVersionIndex"] = PatchVersion,
-        ["DFF_MEMBER_CHECK"] = MemberCheck,
-        ["get_session"] = GetSession,
-        ["get_session_ko"] = Register,
-        ["forcibleUserEscape"] = SwitchAccount,
-        ["dropUserData"] = LinkAccount,
-        ["information"] = Information,
-        ["get_my_data"] = Packages,
-        ["req_character_favorite"] = ChooseHero,
-    };
 
     static int Main(string[] args)
     {
@@ -81,11 +80,13 @@ static class Program
         }
         LoadPool(poolPath);
         state = PlayerState.Load(seedPath);
+        string tables = Find("data00.json", Path.Combine("001_Assets", "src", "Resources", "data00.json"));
+        if (tables != null) state.LoadTables(Path.GetDirectoryName(tables));
 
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         listener.Start();
-        Console.WriteLine("GameServer: listening on http://127.0.0.1:" + port + "/API/ (" + state.Players.Count + " player(s), hmac " + (checkHmac ? "checked" : "not checked") + ")");
+        Console.WriteLine("GameServer: listening on http://127.0.0.1:" + port + "/API/ (" + state.Players.Count + " player(s), " + actions.Count + " actions, " + state.Tables.Count + " data tables, hmac " + (checkHmac ? "checked" : "not checked") + ")");
         while (true)
         {
             HttpListenerContext ctx = listener.GetContext();
@@ -99,6 +100,20 @@ static class Program
                 try { ctx.Response.Abort(); } catch (Exception) { }
             }
         }
+    }
+
+    // every static method of this class marked [Action], under each of its action strings
+    static Dictionary<string, (ActionAttribute, Func<Request, (int, JsonObject)>)> Handlers()
+    {
+        var found = new Dictionary<string, (ActionAttribute, Func<Request, (int, JsonObject)>)>();
+        foreach (MethodInfo m in typeof(Program).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+        {
+            ActionAttribute a = m.GetCustomAttribute<ActionAttribute>();
+            if (a == null) continue;
+            var handler = m.CreateDelegate<Func<Request, (int, JsonObject)>>();
+            foreach (string name in a.Names) found.Add(name, (a, handler));
+        }
+        return found;
     }
 
     // the file beside the program, else under the project tree above the working or program folder
@@ -148,24 +163,26 @@ static class Program
         try { request = JsonNode.Parse(text) as JsonObject; } catch (JsonException) { }
         if (ctx.Request.HttpMethod != "POST" || action == null)
         {
-            (status, answer) = (405, Error("POST /API/<action> only"));
+            (status, answer) = Fail(405, "POST /API/<action> only");
         }
         else if (request == null)
         {
-            (status, answer) = (400, Error("the body is not a JSON object"));
+            (status, answer) = Fail(400, "the body is not a JSON object");
         }
-        else if (!Signer(body, ctx.Request.Headers["hmac"], out JsonObject signer))
+        else if (!Signer(body, ctx.Request.Headers["hmac"], request, out JsonObject signer, out bool anonymous))
         {
-            (status, answer) = (401, Error("hmac"));
+            (status, answer) = Fail(401, "hmac");
         }
         else if (!actions.TryGetValue(action, out var handler))
         {
-            (status, answer) = (404, Error("unknown action: " + action));
+            (status, answer) = Fail(404, "unknown action: " + action);
         }
         else
         {
             if (signer != null) state.Current = signer;
-            (status, answer) = handler(new Request { Action = action, Body = request, Player = signer ?? state.Current });
+            JsonObject player = signer ?? (anonymous ? null : state.Current);
+            if (player == null && !handler.Item1.Anonymous) (status, answer) = Unknown();
+            else (status, answer) = handler.Item2(new Request { Action = action, Body = request, Player = player });
         }
         string reply = answer.ToJsonString(plain);
         Console.WriteLine((action ?? path) + " " + text + " -> " + status + " " + reply);
@@ -178,10 +195,13 @@ static class Program
     }
 
     // DFNetwork.BuildSignedRequest: hmac = base64(SHA1(body + bxs(179058) + key)), the key being the
-    // request's "secure_key" (always "") or else the client's userkey. Finds which player signed it.
-    static bool Signer(byte[] body, string hmac, out JsonObject signer)
+    // request's "secure_key" (always "") or else the client's userkey. Finds which player signed it. The hmac is
+    // checked only where the server knows the key: a request signed with a key it doesn't know (a device whose
+    // saved userkey is not a player here) is served as anonymous, with no player.
+    static bool Signer(byte[] body, string hmac, JsonObject request, out JsonObject signer, out bool anonymous)
     {
         signer = null;
+        anonymous = false;
         foreach (JsonObject p in state.Players)
         {
             if (hmac != null && Sign(body, PlayerState.Str(p, "userkey")) == hmac)
@@ -190,7 +210,10 @@ static class Program
                 return true;
             }
         }
-        return !checkHmac || (hmac != null && Sign(body, "") == hmac);
+        if (!checkHmac || (hmac != null && Sign(body, "") == hmac)) return true;
+        if (hmac == null || state.ByUserkey(PlayerState.Str(request, "userkey")) != null) return false;
+        anonymous = true;
+        return true;
     }
 
     static string Sign(byte[] body, string key)
@@ -202,137 +225,20 @@ static class Program
         return Convert.ToBase64String(SHA1.HashData(all));
     }
 
-    static JsonObject Error(string message)
+    // an error answer: the code under the key DFNetwork.ResolveMessage reads ("code", also the maintenance and
+    // force_update switch of SendRequestRoutine) and under the title's "message"
+    static (int, JsonObject) Fail(int status, string code)
     {
-        return new JsonObject { [Message] = message };
+        return (status, new JsonObject { ["code"] = code, [Message] = code });
     }
 
     static (int, JsonObject) Unknown()
     {
-        return (404, Error(UnknownUser));
+        return Fail(404, UnknownUser);
     }
 
-    static (int, JsonObject) Ok(JsonObject player)
+    static (int, JsonObject) Ok(JsonObject answer)
     {
-        state.Current = player;
-        JsonObject answer = state.Summary(player);
-        answer[Userkey] = PlayerState.Str(player, "userkey");
         return (200, answer);
-    }
-
-    // server info (DFTitleScreen.HandleServerInfo): the server the player belongs to
-    static (int, JsonObject) ServerInfo(Request r)
-    {
-        return (200, new JsonObject { [bxs(184913)] = state.ServerName, [bxs(241022)] = state.ServerName });
-    }
-
-    // the data check (HandleDataDownloaded): a 4xx with message and errorUrl is a forced update
-    static (int, JsonObject) PatchVersion(Request r)
-    {
-        string version = PlayerState.Str(r.Body, "versionMain") ?? PlayerState.Str(r.Body, "virtualhost") ?? "";
-        if (state.RequiredVersion != "" && version != state.RequiredVersion)
-        {
-            return (426, new JsonObject { [Message] = "force_update", [bxs(185802)] = state.UpdateUrl });
-        }
-        return (200, new JsonObject { ["version"] = version });
-    }
-
-    // the account check per server (title's DownloadCallbackHandler, AccountSummary): the player of the
-    // signed-in Hive account
-    static (int, JsonObject) MemberCheck(Request r)
-    {
-        JsonObject p = state.ByUserkey(PlayerState.Str(r.Body, "userkey")) ?? state.ByVid(PlayerState.Str(r.Body, "hive_vid"));
-        if (p == null) return Unknown();
-        JsonObject answer = state.Summary(p);
-        answer[Userkey] = PlayerState.Str(p, "userkey");
-        return (200, answer);
-    }
-
-    // login (LoginCallbackHandler.HandleLogin, SessionStore): the userkey, or "unknown user"
-    static (int, JsonObject) GetSession(Request r)
-    {
-        JsonObject p = state.ByUserkey(PlayerState.Str(r.Body, "userkey")) ?? state.ByVid(PlayerState.Str(r.Body, "myhiveid"));
-        if (p == null) return Unknown();
-        if (string.IsNullOrEmpty(PlayerState.Str(p, "hive_vid")))
-        {
-            p["hive_vid"] = PlayerState.Str(r.Body, "hive_vid") ?? PlayerState.Str(r.Body, "myhiveid") ?? "";
-        }
-        return Ok(p);
-    }
-
-    // new player (DFNewAssetMaster.OnNetworkResult): registers the device and answers its userkey
-    static (int, JsonObject) Register(Request r)
-    {
-        JsonObject p = state.ByUserkey(PlayerState.Str(r.Body, "userkey")) ?? state.ByVid(PlayerState.Str(r.Body, "hive_vid"));
-        if (p == null) p = state.Register(r.Body);
-        return Ok(p);
-    }
-
-    // switch to the account of a Hive id (title's ServerSwitchCallback, DFNewAssetMaster.OnTransfer)
-    static (int, JsonObject) SwitchAccount(Request r)
-    {
-        JsonObject p = state.ByVid(PlayerState.Str(r.Body, "hive_vid"));
-        if (p == null) return Unknown();
-        return Ok(p);
-    }
-
-    // account link (settings' OnLoginResponse): binds the Hive id to the current player; the flag
-    // (bxs 220290) says it was bound to another player before
-    static (int, JsonObject) LinkAccount(Request r)
-    {
-        if (r.Player == null) return Unknown();
-        string vid = PlayerState.Str(r.Body, "hive_vid") ?? "";
-        JsonObject before = state.ByVid(vid);
-        bool moved = before != null && before != r.Player;
-        if (moved) before["hive_vid"] = "";
-        r.Player["hive_vid"] = vid;
-        r.Player["hive_uid"] = PlayerState.Str(r.Body, "hive_uid") ?? "";
-        (int status, JsonObject answer) = Ok(r.Player);
-        answer[bxs(220290)] = moved;
-        return (status, answer);
-    }
-
-    // the sync at the game scene's load (keeps the push settings sent) (DFGame.HandleLoadError, settings' OnDeviceInfoResponse): the
-    // player's saved client settings as a JSON string
-    static (int, JsonObject) Information(Request r)
-    {
-        if (r.Player == null) return Unknown();
-        // the client's notice settings (push_*) that the request carries are kept with the player
-        JsonObject push = r.Player["push"] as JsonObject ?? new JsonObject();
-        foreach (KeyValuePair<string, JsonNode> pair in r.Body)
-        {
-            if (pair.Key.StartsWith("push_")) push[pair.Key] = pair.Value?.DeepClone();
-        }
-        r.Player["push"] = push;
-        JsonObject settings = new JsonObject { [bxs(179238)] = (r.Player[bxs(179238)] ?? r.Player["volumeData"] ?? new JsonObject()).DeepClone() };
-        (int status, JsonObject answer) = Ok(r.Player);
-        answer[bxs(180756)] = settings.ToJsonString(plain);
-        return (status, answer);
-    }
-
-    // the package table (DFGame.PackagesCallback → DFPackagesPanel.UpdateData): the player's packages,
-    // their limits and the gacha rewards
-    static (int, JsonObject) Packages(Request r)
-    {
-        if (r.Player == null) return Unknown();
-        return (200, new JsonObject
-        {
-            [bxs(175036)] = (r.Player["packages"] ?? new JsonObject()).DeepClone(),
-            [bxs(175007)] = (r.Player["packageLimits"] ?? new JsonObject()).DeepClone(),
-            [bxs(175072)] = (r.Player["gachaRewards"] ?? new JsonArray()).DeepClone(),
-        });
-    }
-
-    // a hero chosen (DFNewAssetMaster.OnRecordResult → PlayerProgress.ParseSteps): the player gets the
-    // hero of the chosen template; the answer holds the roster and the new hero
-    static (int, JsonObject) ChooseHero(Request r)
-    {
-        if (r.Player == null) return Unknown();
-        JsonObject hero = state.AddHero(r.Player, PlayerState.Int(r.Body, "choice"));
-        return (200, new JsonObject
-        {
-            ["heroes"] = r.Player["heroes"].DeepClone(),
-            ["newHeroes"] = new JsonArray(hero.DeepClone()),
-        });
     }
 }

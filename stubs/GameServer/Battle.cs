@@ -1,0 +1,202 @@
+// Stand-in for the game's server: the battle's answers (jobs D1-D5: a stage's start and sync, its clear and
+// rewards, the continue after a defeat, the PvP and challenge results, the hero status panel's souls).
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+static partial class Program
+{
+    // "avoidBattle" is three requests of the client:
+    // - a stage's start (DFDungeonMaster.RequestStart → ApplyStartData: ApplyResponse): the stage is entered;
+    // - the dungeon panel's sweep (RequestFlaggedCountCoroutine: attackerDeckIdx the times, isRevenge the tickets;
+    //   reads "data" with the rewards): the times' energy (or tickets) spent, the stage's reward given that many
+    //   times;
+    // - the count variant (RequestNamedCountCoroutine): as a start.
+    [Action("avoidBattle")]
+    static (int, JsonObject) StageStart(Request r)
+    {
+        string stage = PlayerState.Str(r.Body, "did") ?? "";
+        if (!r.Body.ContainsKey("attackerDeckIdx"))
+        {
+            PlayerState.AddName(r.Player, "enteredStages", stage);
+            return Ok(PlayerState.Pick(r.Player, "energy", "enteredStages"));
+        }
+        int times = System.Math.Max(1, PlayerState.Int(r.Body, "attackerDeckIdx"));
+        int energy = StageEnergy(stage);
+        bool tickets = PlayerState.Bool(r.Body, "isRevenge");
+        if (!PlayerState.Spend(r.Player, tickets ? "tickets" : "energy", tickets ? times : energy * times)) return Fail(400, tickets ? "not_enough_tickets" : "ERROR_NOPARTY");
+        JsonObject reward = StageReward(stage);
+        JsonObject given = new JsonObject();
+        for (int i = 0; i < times; i++) PlayerState.Grant(r.Player, reward);
+        foreach (KeyValuePair<string, JsonNode> pair in reward) given[pair.Key] = PlayerState.Int(pair.Value) * times;
+        PlayerState.Grant(PlayerState.Map(r.Player, "clearCounts"), stage, times);
+        JsonObject answer = Changed(r.Player, reward);
+        foreach (string key in new[] { "energy", "tickets", "clearCounts" }) answer[key] = (r.Player[key] ?? 0).DeepClone();
+        answer["data"] = given;
+        return Ok(answer);
+    }
+
+    // a stage's sync (DFDungeonMaster's SyncResponseHandler: ApplyResponse): challengeeId the session,
+    // mute_cutscene the stage cleared; a cleared stage is recorded and gives its reward (the stage row's)
+    [Action("login")]
+    static (int, JsonObject) StageSync(Request r)
+    {
+        string stage = PlayerState.Str(PlayerState.Map(r.Player, "sessions"), PlayerState.Str(r.Body, "challengeeId") ?? "") ?? PlayerState.Str(r.Body, "challengeeId") ?? "";
+        JsonObject reward = null;
+        if (PlayerState.Bool(r.Body, "mute_cutscene"))
+        {
+            reward = StageReward(stage);
+            PlayerState.Grant(r.Player, reward);
+            PlayerState.AddName(r.Player, "clearedStages", stage);
+            PlayerState.Grant(PlayerState.Map(r.Player, "clearCounts"), stage, 1);
+            PlayerState.Map(r.Player, "sessions").Remove(PlayerState.Str(r.Body, "challengeeId") ?? "");
+        }
+        JsonObject answer = Changed(r.Player, reward);
+        foreach (string key in new[] { "clearedStages", "clearCounts" }) answer[key] = (r.Player[key] ?? new JsonArray()).DeepClone();
+        return Ok(answer);
+    }
+
+    // the paid continue after a defeat (DFGameOver.SendRetry → OnRetryResponse: ApplyData): its price in gems
+    // (catalog "retryCost")
+    [Action("continue_battle")]
+    static (int, JsonObject) Continue(Request r)
+    {
+        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("retryCost", 5))) return Fail(400, "not_enough_gems");
+        return Ok(PlayerState.Pick(r.Player, "gems"));
+    }
+
+    // a PvP, challenge or timed run's end (DFDungeonMaster.RunRetryRoutine: "modify", "switch_character",
+    // "set_explorer_order"; ApplyStartData / ApplyResponse): a win (portrait non-empty, "modify"/"switch", or
+    // isWin the level reached, "set_explorer_order") adds to the score and the win count, else to the losses
+    [Action("modify", "switch_character", "set_explorer_order")]
+    static (int, JsonObject) RunResult(Request r)
+    {
+        JsonObject pvp = PlayerState.Map(r.Player, "pvp");
+        bool win = r.Action == "set_explorer_order" ? PlayerState.Int(r.Body, "isWin") > 0 : !string.IsNullOrEmpty(PlayerState.Str(r.Body, "portrait"));
+        if (r.Action == "set_explorer_order") r.Player["towerFloor"] = System.Math.Max(PlayerState.Int(r.Player, "towerFloor"), PlayerState.Int(r.Body, "isWin"));
+        PlayerState.Grant(pvp, win ? "winCount" : "lossCount", 1);
+        if (win) PlayerState.Grant(r.Player, "points", state.CatalogInt("winPoints", 10));
+        JsonObject answer = PvpView(r.Player);
+        foreach (string key in new[] { "points", "towerFloor" }) answer[key] = PlayerState.Int(r.Player, key);
+        return Ok(answer);
+    }
+
+    // the PvP panel's data (DFPvpPanel.ApplyData via the lobby's "setPartyToOriginal" and "get_explorer_order"
+    // loads): season's seconds left, wins, losses, score, rank of all, the opponents with their teams; the
+    // champion road's data that the dungeon master hands to the road panel on its way out
+    [Action("setPartyToOriginal", "get_explorer_order")]
+    static (int, JsonObject) PvpData(Request r)
+    {
+        JsonObject answer = PvpView(r.Player);
+        foreach (KeyValuePair<string, JsonNode> pair in RoadView(r.Player)) answer[pair.Key] = pair.Value?.DeepClone();
+        return Ok(answer);
+    }
+
+    static JsonObject PvpView(JsonObject player)
+    {
+        JsonObject pvp = PlayerState.Map(player, "pvp");
+        List<JsonObject> ranked = state.Ranked(null);
+        JsonArray opponents = new JsonArray();
+        foreach (JsonObject other in state.Ranked(player))
+        {
+            if (opponents.Count == 3) break;
+            JsonArray team = new JsonArray();
+            if (other["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) team.Add(PlayerState.Int(h as JsonObject, "qs"));
+            opponents.Add(new JsonObject
+            {
+                [bxs(1837)] = PlayerState.Str(other, "nickname") ?? "",
+                [bxs(113782)] = PlayerState.Int(other, "points"),
+                [bxs(100558)] = state.CatalogInt("pvpCost", 1),
+                [bxs(128637)] = new JsonArray(team),
+                ["id"] = PlayerState.Int(other, "uid"),
+            });
+        }
+        return new JsonObject
+        {
+            [bxs(137363)] = (double)(7 * 86400 - PlayerState.Now() % (7 * 86400)),
+            [bxs(201257)] = PlayerState.Int(pvp, "winCount"),
+            [bxs(201272)] = PlayerState.Int(pvp, "lossCount"),
+            [bxs(113782)] = PlayerState.Int(player, "points"),
+            [bxs(158706)] = ranked.IndexOf(player) + 1,
+            [bxs(113889)] = (double)ranked.Count,
+            [bxs(201289)] = opponents,
+        };
+    }
+
+    // a soul moved from one hero to another ("soul_move", DFStatusPanel: character the hero, soul the soul's uid;
+    // ApplyResponse): the soul goes to the hero's equipped souls ("bpt")
+    [Action("soul_move")]
+    static (int, JsonObject) MoveSoul(Request r)
+    {
+        JsonObject hero = PlayerState.Find(PlayerState.List(r.Player, "heroes"), "oc", PlayerState.Int(r.Body, "character"));
+        JsonObject soul = PlayerState.Find(PlayerState.List(r.Player, "souls"), "PC", PlayerState.Int(r.Body, "soul"));
+        if (hero == null || soul == null) return Fail(400, "no_such_soul");
+        PlayerState.List(r.Player, "souls").Remove(soul);
+        PlayerState.List(hero, "bpt").Add(soul);
+        return Ok(PlayerState.Pick(r.Player, "heroes", "souls"));
+    }
+
+    // a soul taken off a hero ("userFeedback", DFStatusPanel.SendRemoveRequest and DFSoulDetailPanel's move:
+    // content the hero, userlang the soul; ApplyResponse): back to the player's souls
+    [Action("userFeedback")]
+    static (int, JsonObject) ReleaseSoul(Request r)
+    {
+        JsonObject hero = PlayerState.Find(PlayerState.List(r.Player, "heroes"), "oc", PlayerState.Int(r.Body, "content"));
+        int uid = PlayerState.Int(r.Body, "userlang");
+        JsonObject soul = hero == null ? null : PlayerState.Find(PlayerState.List(hero, "bpt"), "PC", uid);
+        if (soul == null) return Fail(400, "no_such_soul");
+        PlayerState.List(hero, "bpt").Remove(soul);
+        PlayerState.List(r.Player, "souls").Add(soul);
+        return Ok(PlayerState.Pick(r.Player, "heroes", "souls"));
+    }
+
+    // a soul upgraded or sold (DFSoulDetailPanel.RequestUpgrade/RequestSell, "getUserFeedbackContent", the soul's
+    // uid in userlang: reads "instant" and "result" {id}, then ApplyResponse): an upgrade takes the catalog's
+    // "soulUpgradeCost" gold and raises the soul's level; a second request for the same soul sells it
+    [Action("getUserFeedbackContent")]
+    static (int, JsonObject) SoulUpgrade(Request r)
+    {
+        JsonArray souls = PlayerState.List(r.Player, "souls");
+        JsonObject soul = PlayerState.Find(souls, "PC", PlayerState.Int(r.Body, "userlang"));
+        if (soul == null) return Fail(400, "no_such_soul");
+        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("soulUpgradeCost", 100))) return Fail(400, "not_enough_gold");
+        PlayerState.Grant(soul, "pc", 1);
+        JsonObject answer = PlayerState.Pick(r.Player, "gold", "souls");
+        answer["instant"] = true;
+        answer["result"] = new JsonObject { ["id"] = PlayerState.Int(soul, "PC") };
+        return Ok(answer);
+    }
+
+    // souls fed away (DFSoulDetailPanel's sacrifice reads "value", DFStatusPanel's training "itemIDs": the uids
+    // removed; both ApplyResponse): the souls go, the catalog's "soulPrice" gold each comes
+    [Action("getNetMasterMetricReward")]
+    static (int, JsonObject) FeedSouls(Request r)
+    {
+        List<int> ids = PlayerState.Ints(r.Body, "metricId");
+        JsonArray removed = new JsonArray();
+        PlayerState.Remove(PlayerState.List(r.Player, "souls"), s =>
+        {
+            bool gone = ids.Contains(PlayerState.Int(s, "PC"));
+            if (gone) removed.Add(PlayerState.Int(s, "PC"));
+            return gone;
+        });
+        PlayerState.Grant(r.Player, "gold", removed.Count * state.CatalogInt("soulPrice", 10));
+        JsonObject answer = PlayerState.Pick(r.Player, "gold", "souls");
+        answer["value"] = removed.DeepClone();
+        answer["itemIDs"] = removed;
+        return Ok(answer);
+    }
+
+    // a hero's soul slots (DFStatusPanel.OnSoulAction, "channel_enter", content the hero: reads "count", then
+    // ApplyResponse): one more slot for the catalog's "slotCost" gems
+    [Action("channel_enter")]
+    static (int, JsonObject) SoulSlot(Request r)
+    {
+        JsonObject hero = PlayerState.Find(PlayerState.List(r.Player, "heroes"), "oc", PlayerState.Int(r.Body, "content"));
+        if (hero == null) return Fail(400, "no_such_hero");
+        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("slotCost", 10))) return Fail(400, "not_enough_gems");
+        PlayerState.Grant(hero, "slots", 1);
+        JsonObject answer = PlayerState.Pick(r.Player, "gems", "heroes");
+        answer["count"] = PlayerState.Int(hero, "slots");
+        return Ok(answer);
+    }
+}

@@ -1,0 +1,192 @@
+// Stand-in for the game's server: the board's answers (jobs B1-B10 and Q9-Q10: entering a stage, the tower and the
+// special dungeon, the event map and the event NPC, the lobby NPCs' rewards, a stage's reset).
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
+
+static partial class Program
+{
+    // a new game session's key (the stage, tower floor or special dungeon the client then plays)
+    static string NewSession(JsonObject player, string stage)
+    {
+        string key = System.Convert.ToHexString(RandomNumberGenerator.GetBytes(8)).ToLowerInvariant();
+        PlayerState.Map(player, "sessions")[key] = stage;
+        return key;
+    }
+
+    // a stage's energy and reward: its row of the data tables ("energy", "rewards" [{kind: n}]), else the
+    // catalog's "stageEnergy"
+    static int StageEnergy(string stage)
+    {
+        JsonObject row = state.Stage(stage);
+        return row != null && row.ContainsKey("energy") ? PlayerState.Int(row, "energy") : state.CatalogInt("stageEnergy", 5);
+    }
+
+    static JsonObject StageReward(string stage)
+    {
+        JsonObject reward = new JsonObject();
+        if (state.Stage(stage)?["rewards"] is JsonArray rewards)
+        {
+            foreach (JsonNode n in rewards)
+            {
+                if (n is JsonObject o) foreach (KeyValuePair<string, JsonNode> pair in o) PlayerState.Grant(reward, pair.Key, PlayerState.Int(pair.Value));
+            }
+        }
+        return reward;
+    }
+
+    // a stage entered (DFDungeonPanel's stage start reads "data", DFSpecialDungeonPanel "token", the tower
+    // "BattleKey", the dungeon master's next stage ApplyStartData; all ApplyResponse and make the StepRecord of
+    // the answer, whose "waves" (the stage row's) EmptyRecord builds the monsters from): its energy; the error
+    // code is also under "responseCode", which the dungeon panel reads
+    [Action("calculateBattle")]
+    static (int, JsonObject) EnterStage(Request r)
+    {
+        string stage = PlayerState.Str(r.Body, "did") ?? "";
+        if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage)))
+        {
+            (int status, JsonObject error) = Fail(400, "ERROR_NOPARTY");
+            error["responseCode"] = "ERROR_NOPARTY";
+            return (status, error);
+        }
+        PlayerState.AddName(r.Player, "enteredStages", stage);
+        string key = NewSession(r.Player, stage);
+        JsonObject answer = PlayerState.Pick(r.Player, "energy", "enteredStages");
+        answer["data"] = key;
+        answer[bxs(18136)] = key;
+        answer["BattleKey"] = key;
+        answer["waves"] = (state.Stage(stage)?["waves"] ?? new JsonArray()).DeepClone();
+        answer["rewards"] = StageReward(stage);
+        return Ok(answer);
+    }
+
+    // a stage's clear count reset (DFDungeonPanel.ConfirmReset: ApplyResponse; "MSG_ERROR_MANA_COST" when the gems
+    // fall short): its price in gems (catalog "resetCost"), the stage's count of resets up
+    [Action("invitationMessage")]
+    static (int, JsonObject) ResetStage(Request r)
+    {
+        string stage = PlayerState.Str(r.Body, "recvId") ?? "";
+        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("resetCost", 10))) return Fail(400, "MSG_ERROR_MANA_COST");
+        PlayerState.Grant(PlayerState.Map(r.Player, "resets"), stage, 1);
+        PlayerState.Map(r.Player, "clearCounts").Remove(stage);
+        return Ok(PlayerState.Pick(r.Player, "gems", "resets", "clearCounts"));
+    }
+
+    // the event map (DFEventMap): favorite the event's index, devildom the node claimed (0: the map's load,
+    // which shows "groupData"); a node is claimed once ("eventClaims" "index:node") and gives the catalog's
+    // reward of "eventNodes" "index:node"
+    [Action("persist_favorite")]
+    static (int, JsonObject) EventMap(Request r)
+    {
+        int index = PlayerState.Int(r.Body, "favorite");
+        int node = PlayerState.Int(r.Body, "devildom");
+        if (node == 0)
+        {
+            JsonObject loaded = PlayerState.Pick(r.Player, "eventClaims");
+            loaded[bxs(17266)] = (state.Entry("eventMaps", index.ToString()) ?? new JsonObject()).DeepClone();
+            return Ok(loaded);
+        }
+        string claim = index + ":" + node;
+        if (PlayerState.HasName(r.Player, "eventClaims", claim)) return Fail(400, "already_claimed");
+        JsonObject reward = state.Entry("eventNodes", claim);
+        PlayerState.AddName(r.Player, "eventClaims", claim);
+        PlayerState.Grant(r.Player, reward);
+        JsonObject answer = Changed(r.Player, reward);
+        answer["eventClaims"] = r.Player["eventClaims"].DeepClone();
+        answer["rewards"] = (reward ?? new JsonObject()).DeepClone();
+        return Ok(answer);
+    }
+
+    // an NPC's reward (DFEventNPC's "EVENT_REWARD" reads "event" {start, end, count, goal, rate} and "reward";
+    // the lobby's NpcActor, type its NPC, reads "resources" (bxs 122808: gold, gems, energy, tickets by the
+    // pool's keys, bonus), "rewardsValue", "friends" and "friendCount"): the catalog's "npcRewards" of the type,
+    // then the NPC waits (catalog "npcHours") before it gives again
+    [Action("event_reward")]
+    static (int, JsonObject) NpcReward(Request r)
+    {
+        string type = PlayerState.Str(r.Body, "type") ?? "";
+        string wait = NpcWait(type);
+        long now = PlayerState.Now();
+        if (wait != null && PlayerState.Int(r.Player, wait) > now) return Fail(400, "not_yet");
+        JsonObject reward = state.Entry("npcRewards", type) ?? new JsonObject();
+        PlayerState.Grant(r.Player, reward);
+        if (wait != null) r.Player[wait] = now + 3600L * state.CatalogInt("npcHours", 4);
+        JsonObject ev = PlayerState.Map(r.Player, "event");
+        PlayerState.Grant(ev, "count", 1);
+        JsonObject answer = Changed(r.Player, reward);
+        if (wait != null) answer[wait] = r.Player[wait].DeepClone();
+        answer["event"] = new JsonObject
+        {
+            ["start"] = PlayerState.Int(ev, "start"), ["end"] = PlayerState.Int(ev, "end"), ["count"] = PlayerState.Int(ev, "count"),
+            ["goal"] = PlayerState.Int(ev, "goal"), ["rate"] = PlayerState.Int(ev, "rate"),
+        };
+        answer["reward"] = reward.DeepClone();
+        answer[bxs(98448)] = reward.DeepClone();
+        answer[bxs(122808)] = new JsonObject
+        {
+            [bxs(122852)] = PlayerState.Int(r.Player, "gold"), [bxs(122875)] = PlayerState.Int(r.Player, "gems"),
+            [bxs(122904)] = PlayerState.Int(r.Player, "energy"), [bxs(122939)] = PlayerState.Int(r.Player, "tickets"),
+            [bxs(122817)] = 0,
+        };
+        JsonArray friends = state.FriendRows(r.Player, "friendIds");
+        answer[bxs(178164)] = friends.Count;
+        answer[bxs(178141)] = friends;
+        return Ok(answer);
+    }
+
+    // the lobby NPCs' next-time keys (PlayerProgress: GetFriendNpcDate "npcFriend", GetItemNpcDate "npcItem", ...)
+    static string NpcWait(string type)
+    {
+        switch (type)
+        {
+            case "FirstNpc": return "npcFriend";
+            case "SecondNpc": return "npcItem";
+            case "ThirdNpc": return "npcTicket";
+            case "FourthNpc": return "npcGift";
+            default: return null;
+        }
+    }
+
+    // the NPC's paid offer (NpcActor.OpenRewardOffer, push_code bxs(162350): reads "count" (bxs 175377, the
+    // offers taken) and the cooldown's seconds (bxs 175436), then ApplyResponse): the catalog's "rewardOffers" in
+    // turn, each its price and reward
+    [Action("get_my_data_text")]
+    static (int, JsonObject) RewardOffer(Request r)
+    {
+        int index = PlayerState.Int(r.Player, "npcRewardIndex");
+        JsonArray offers = state.Catalog["rewardOffers"] as JsonArray ?? new JsonArray();
+        if (index >= offers.Count) return Fail(400, bxs(178189));
+        JsonObject offer = offers[index] as JsonObject;
+        if (!PlayerState.Spend(r.Player, offer?["price"] as JsonObject)) return Fail(400, "not_enough_gems");
+        JsonObject reward = offer?["reward"] as JsonObject;
+        PlayerState.Grant(r.Player, reward);
+        r.Player["npcRewardIndex"] = index + 1;
+        JsonObject answer = Changed(r.Player, reward);
+        foreach (string key in new[] { "gems", "gold", "npcRewardIndex" }) answer[key] = PlayerState.Int(r.Player, key);
+        answer[bxs(175377)] = index + 1;
+        answer[bxs(175436)] = (double)(3600 * state.CatalogInt("npcHours", 4));
+        return Ok(answer);
+    }
+
+    // the rotating special dungeon (DFSpecialBattlePanel.OnDungeonResponse reads "w_id", "dun_id", "time" and the
+    // "floors" of its SessionRecord): the catalog's "specialDungeon"
+    [Action("special_dungeon_info")]
+    static (int, JsonObject) SpecialDungeon(Request r)
+    {
+        JsonObject dungeon = (state.Catalog["specialDungeon"] as JsonObject ?? new JsonObject()).DeepClone().AsObject();
+        foreach (string key in new[] { "w_id", "dun_id", "time" }) if (!dungeon.ContainsKey(key)) dungeon[key] = 0;
+        if (dungeon["floors"] is not JsonArray) dungeon["floors"] = new JsonArray();
+        return Ok(dungeon);
+    }
+
+    // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade" and "time", then
+    // ApplyResponse): the player's grade there and the seconds left of its day
+    [Action("unUpFortress")]
+    static (int, JsonObject) SpecialGrade(Request r)
+    {
+        JsonObject answer = PlayerState.Pick(r.Player, "energy");
+        answer["grade"] = PlayerState.Int(r.Player, "specialGrade");
+        answer["time"] = (double)(86400 - PlayerState.Now() % 86400);
+        return Ok(answer);
+    }
+}

@@ -1,0 +1,590 @@
+// Stand-in for the game's server: the social answers (jobs S1-S9: friends, mail, rankings, PvP, raid, guild hunt,
+// guild). Other players are the seed's other players (their "uid" is the id rows carry); guilds are the seed's
+// "guilds", each {id, name, level, exp, notice, joinType, members [{uid, rank, contribution}], requests [uid]}.
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+static partial class Program
+{
+    // ---- friends ----
+    static JsonObject FriendLists(JsonObject player)
+    {
+        return new JsonObject
+        {
+            ["friends"] = state.FriendRows(player, "friendIds"),
+            ["friendRequests"] = state.FriendRows(player, "requestIds"),
+        };
+    }
+
+    static bool RemoveId(JsonObject player, string key, int uid)
+    {
+        JsonArray list = PlayerState.List(player, key);
+        JsonNode n = Node(list, uid);
+        return n != null && list.Remove(n);
+    }
+
+    static JsonNode Node(JsonArray list, int value)
+    {
+        foreach (JsonNode n in list) if (PlayerState.Int(n) == value) return n;
+        return null;
+    }
+
+    // the friend lists (DFDungeonPanel's helpers "hiveListEvent"; the friends panel's open, the special battle
+    // hub's seed and the recommendations "clientLoginEvent": ApplyFriends / ApplyResponse, "claimable", "hasshare")
+    [Action("hiveListEvent", "clientLoginEvent")]
+    static (int, JsonObject) Friends(Request r)
+    {
+        JsonObject answer = FriendLists(r.Player);
+        answer["claimable"] = false;
+        answer["hasshare"] = PlayerState.Bool(r.Player, "shared");
+        return Ok(answer);
+    }
+
+    // a friend request accepted ("clientLoginNews", membershipstate the requester): both are friends
+    [Action("clientLoginNews")]
+    static (int, JsonObject) AcceptFriend(Request r)
+    {
+        int uid = PlayerState.Int(r.Body, "membershipstate");
+        JsonObject other = state.ByUid(uid);
+        if (other == null || !RemoveId(r.Player, "requestIds", uid)) return Fail(400, "no_such_request");
+        PlayerState.List(r.Player, "friendIds").Add(uid);
+        PlayerState.List(other, "friendIds").Add(PlayerState.Int(r.Player, "uid"));
+        return Ok(FriendLists(r.Player));
+    }
+
+    // a friend request declined ("clientLoginFirst") or a friend removed ("login_page"), membershipstate the other
+    [Action("clientLoginFirst", "login_page")]
+    static (int, JsonObject) DropFriend(Request r)
+    {
+        int uid = PlayerState.Int(r.Body, "membershipstate");
+        bool removed = RemoveId(r.Player, "requestIds", uid) | RemoveId(r.Player, "friendIds", uid);
+        if (!removed) return Fail(400, "no_such_friend");
+        JsonObject other = state.ByUid(uid);
+        if (other != null) RemoveId(other, "friendIds", PlayerState.Int(r.Player, "uid"));
+        return Ok(FriendLists(r.Player));
+    }
+
+    // a gift to a friend (DFFriendsPanel.RequestFriendInfo, "clientCheckUser": ApplyResponse): the friend points
+    // that it gives (catalog "friendGift"), once a day per friend
+    [Action("clientCheckUser")]
+    static (int, JsonObject) FriendGift(Request r)
+    {
+        string uid = PlayerState.Int(r.Body, "membershipstate").ToString();
+        JsonObject sent = PlayerState.Map(r.Player, "giftsSent");
+        long now = PlayerState.Now();
+        if (PlayerState.Int(sent, uid) > now - 86400) return Fail(400, "already_sent");
+        sent[uid] = now;
+        PlayerState.Grant(r.Player, "points", state.CatalogInt("friendGift", 10));
+        JsonObject answer = PlayerState.Pick(r.Player, "points");
+        foreach (KeyValuePair<string, JsonNode> pair in FriendLists(r.Player)) answer[pair.Key] = pair.Value?.DeepClone();
+        return Ok(answer);
+    }
+
+    // a friend request sent (DFFriendsPanel.JoinFamily, "friend_invite", targetClientUID the other's id)
+    [Action("friend_invite")]
+    static (int, JsonObject) InviteFriend(Request r)
+    {
+        JsonObject other = state.ByUid(PlayerState.Int(r.Body, "targetClientUID"));
+        if (other == null || other == r.Player) return Fail(404, "no_such_user");
+        int me = PlayerState.Int(r.Player, "uid");
+        if (Node(PlayerState.List(other, "requestIds"), me) == null) PlayerState.List(other, "requestIds").Add(me);
+        return Ok(new JsonObject());
+    }
+
+    // a player looked up by id (DFFriendsPanel.SearchFriend, "loginClearPop", codekey the id: reads "Data" {teams,
+    // banner, since, title})
+    [Action("loginClearPop")]
+    static (int, JsonObject) FindUser(Request r)
+    {
+        JsonObject other = state.ByUid(PlayerState.Int(r.Body, "codekey"));
+        if (other == null) return Fail(404, "no_such_user");
+        return Ok(new JsonObject
+        {
+            ["Data"] = new JsonObject
+            {
+                ["teams"] = new JsonArray(Team(other)),
+                ["banner"] = PlayerState.Int(other, "level"),
+                ["since"] = (double)(other.ContainsKey("joined") ? PlayerState.Now() - PlayerState.Int(other, "joined") : 0),
+                ["title"] = PlayerState.Str(other, "nickname") ?? "",
+            },
+        });
+    }
+
+    // the template ids of a player's heroes
+    static JsonArray Team(JsonObject player)
+    {
+        JsonArray team = new JsonArray();
+        if (player["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) team.Add(PlayerState.Int(h as JsonObject, "qs"));
+        return team;
+    }
+
+    // the SNS invitation message sent (DFFriendsPanel, "get_pc_contents": reads "hasshare")
+    [Action("get_pc_contents")]
+    static (int, JsonObject) ShareInvite(Request r)
+    {
+        r.Player["shared"] = true;
+        return Ok(new JsonObject { ["hasshare"] = true });
+    }
+
+    // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
+    // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
+    // of a guild ("upFortress", user_id the id). The raid panel's use of this action tests another status (400);
+    // it is answered as the others.
+    [Action("upFortress")]
+    static (int, JsonObject) ViewParty(Request r)
+    {
+        int id = PlayerState.Int(r.Body, "user_id");
+        JsonObject guild = Guild(id.ToString());
+        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master"))) ?? r.Player;
+        return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
+    }
+
+    // ---- mail ----
+    // the mailbox (DFMailPanel.OnMailListResponse: "entries" bxs 169461, each {coroutine the id, isNew, body,
+    // rewardsValue, eventTitleText, scrollBackground, bxs 168959} by the pool's keys)
+    [Action("clientCheckNotice")]
+    static (int, JsonObject) Mailbox(Request r)
+    {
+        JsonArray entries = new JsonArray();
+        foreach (JsonNode n in PlayerState.List(r.Player, "mails"))
+        {
+            JsonObject m = n as JsonObject;
+            entries.Add(new JsonObject
+            {
+                [bxs(169324)] = PlayerState.Int(m, "id"),
+                [bxs(169256)] = PlayerState.Bool(m, "isNew"),
+                [bxs(169315)] = PlayerState.Str(m, "body") ?? "",
+                [bxs(95463)] = PlayerState.Str(m, "title") ?? "",
+                [bxs(98448)] = (m["reward"] ?? new JsonObject()).DeepClone(),
+                [bxs(15582)] = PlayerState.Str(m, "background") ?? "",
+                [bxs(168959)] = (double)System.Math.Max(0, PlayerState.Int(m, "expires") - PlayerState.Now()),
+            });
+        }
+        return Ok(new JsonObject { [bxs(169461)] = entries, ["unreadMail"] = PlayerState.UnreadMail(r.Player) });
+    }
+
+    // a mail's reward taken (DFMailPanel, "memberNoticeIndex", page the mail's id: ApplyResponse, the reward shown)
+    // or all of them (page "hot": reads "claimedIds" bxs 169514); a taken mail leaves the mailbox
+    [Action("memberNoticeIndex")]
+    static (int, JsonObject) TakeMail(Request r)
+    {
+        bool all = PlayerState.Str(r.Body, "page") == "hot";
+        int id = PlayerState.Int(r.Body, "page");
+        JsonObject given = new JsonObject();
+        JsonArray claimed = new JsonArray();
+        PlayerState.Remove(PlayerState.List(r.Player, "mails"), m =>
+        {
+            if (!all && PlayerState.Int(m, "id") != id) return false;
+            JsonObject reward = m["reward"] as JsonObject;
+            PlayerState.Grant(r.Player, reward);
+            if (reward != null) foreach (KeyValuePair<string, JsonNode> pair in reward) PlayerState.Grant(given, pair.Key, PlayerState.Int(pair.Value));
+            claimed.Add(PlayerState.Int(m, "id"));
+            return true;
+        });
+        if (claimed.Count == 0 && !all) return Fail(404, "no_such_mail");
+        JsonObject answer = Changed(r.Player, given);
+        answer["rewards"] = given;
+        answer[bxs(169514)] = claimed;
+        answer["unreadMail"] = PlayerState.UnreadMail(r.Player);
+        return Ok(answer);
+    }
+
+    // ---- rankings ----
+    // the leaderboard (DFLeaderboardPanel.LoadPlayerRows: "value_text" bxs 97543 the rows {infoText, rank, score,
+    // teams, banner} and "rank" bxs 158706 {value_text, score} the player's place; the lobby's and the PvP panel's
+    // ranking view read "rankingEntries" bxs 158555 {userScore, infoText, userPortraits}): all players by points
+    [Action("saveParty", "savePartyTeamInfo")]
+    static (int, JsonObject) Rankings(Request r)
+    {
+        List<JsonObject> ranked = state.Ranked(null);
+        JsonArray rows = new JsonArray();
+        JsonArray entries = new JsonArray();
+        for (int i = 0; i < ranked.Count; i++)
+        {
+            JsonObject p = ranked[i];
+            rows.Add(new JsonObject
+            {
+                [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(158721)] = i + 1, [bxs(140296)] = PlayerState.Int(p, "points"),
+                [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = PlayerState.Int(p, "level"), ["id"] = PlayerState.Int(p, "uid"),
+            });
+            entries.Add(new JsonObject
+            {
+                [bxs(158578)] = PlayerState.Int(p, "points"), [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "",
+                [bxs(158599)] = Team(p), [bxs(6468)] = PlayerState.Str(p, "faction") ?? "",
+            });
+        }
+        return Ok(new JsonObject
+        {
+            [bxs(97543)] = rows,
+            [bxs(158706)] = new JsonObject { [bxs(97543)] = ranked.IndexOf(r.Player) + 1, [bxs(140296)] = PlayerState.Int(r.Player, "points") },
+            [bxs(158555)] = entries,
+        });
+    }
+
+    // ---- PvP ----
+    // a PvP battle begun (DFPvpPanel's JoinResponseHandler: "track" bxs 143451 the opponent's party {heroes},
+    // "token" bxs 18136 the session; ApplyResponse): index the opponent's row, cnt the player's preset
+    [Action("setParty")]
+    static (int, JsonObject) PvpStart(Request r)
+    {
+        List<JsonObject> opponents = state.Ranked(r.Player);
+        int index = PlayerState.Int(r.Body, "index");
+        if (index < 0 || index >= opponents.Count) return Fail(404, "no_such_opponent");
+        if (!PlayerState.Spend(r.Player, "stamina", state.CatalogInt("pvpCost", 1))) return Fail(400, "not_enough_stamina");
+        JsonObject answer = PlayerState.Pick(r.Player, "stamina");
+        answer[bxs(143451)] = new JsonObject { ["heroes"] = (opponents[index]["heroes"] ?? new JsonArray()).DeepClone() };
+        answer[bxs(18136)] = NewSession(r.Player, "pvp:" + PlayerState.Int(opponents[index], "uid"));
+        return Ok(answer);
+    }
+
+    // ---- raid ----
+    // the raid's start (DFRaidPanel.OnRaidResponse tests the status 400 for its success: "hbb" the session, then
+    // ApplyResponse and the raid's routine): the raid's energy (catalog "raidEnergy")
+    [Action("tutorialBattleClear")]
+    static (int, JsonObject) RaidStart(Request r)
+    {
+        if (!PlayerState.Spend(r.Player, "energy", state.CatalogInt("raidEnergy", 5))) return Fail(403, "not_enough_energy");
+        JsonObject answer = PlayerState.Pick(r.Player, "energy");
+        answer["hbb"] = NewSession(r.Player, "raid");
+        return (400, answer);
+    }
+
+    // ---- guild hunt ----
+    // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: nextContractorTimer, rank,
+    // timer, attempts, contractors, refreshCost, contractor by the pool's keys; the dungeon master's fallbacks
+    // ApplyStartData and hand it to the road panel)
+    [Action("visitReward")]
+    static (int, JsonObject) HuntStatus(Request r)
+    {
+        JsonObject hunt = PlayerState.Map(r.Player, "hunt");
+        JsonObject answer = RoadView(r.Player);
+        answer[bxs(144229)] = 3600.0;
+        answer[bxs(144274)] = PlayerState.Int(hunt, "rank");
+        answer[bxs(144301)] = (double)(86400 - PlayerState.Now() % 86400);
+        answer[bxs(109353)] = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
+        answer[bxs(144356)] = state.Guilds.Count;
+        answer[bxs(144381)] = (double)state.CatalogInt("huntRefreshCost", 10);
+        answer[bxs(144463)] = new JsonObject { [bxs(100674)] = "" };
+        return Ok(answer);
+    }
+
+    // a hunt joined (DFGuildHuntPanel.OnJoinResponse reads "huntKey" bxs 144811; keyword the level): one attempt
+    [Action("getMyArea")]
+    static (int, JsonObject) HuntJoin(Request r)
+    {
+        JsonObject hunt = PlayerState.Map(r.Player, "hunt");
+        if (PlayerState.Int(hunt, "used") >= state.CatalogInt("huntAttempts", 3)) return Fail(400, "no_attempts");
+        PlayerState.Grant(hunt, "used", 1);
+        JsonObject answer = PlayerState.Pick(r.Player, "hunt");
+        answer[bxs(144811)] = NewSession(r.Player, "hunt:" + PlayerState.Int(r.Body, "keyword"));
+        return Ok(answer);
+    }
+
+    // the hunt's guild list refreshed (DFGuildHuntPanel.OnRefreshResult → DFLeaderboardPanel.ApplyGuildData:
+    // "guilds" rows, "playerRank", "donation", "score" by the pool's keys): its gems (catalog "huntRefreshCost")
+    [Action("getExceptionForceResetCount")]
+    static (int, JsonObject) HuntRefresh(Request r)
+    {
+        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("huntRefreshCost", 10))) return Fail(400, "not_enough_gems");
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        JsonObject answer = PlayerState.Pick(r.Player, "gems");
+        answer[bxs(151806)] = GuildRows(null);
+        answer[bxs(158962)] = guild == null ? 0 : state.Guilds.IndexOf(guild) + 1;
+        answer[bxs(158989)] = (double)(guild == null ? 0 : Contribution(guild, r.Player));
+        answer[bxs(159028)] = guild == null ? 0 : PlayerState.Int(guild, "exp");
+        return Ok(answer);
+    }
+
+    // ---- guild ----
+    static JsonObject Guild(string id)
+    {
+        return id == null ? null : PlayerState.Find(state.Guilds, "id", id);
+    }
+
+    static JsonObject Member(JsonObject guild, JsonObject player)
+    {
+        return PlayerState.Find(PlayerState.List(guild, "members"), "uid", PlayerState.Int(player, "uid"));
+    }
+
+    static int Contribution(JsonObject guild, JsonObject player)
+    {
+        return PlayerState.Int(Member(guild, player), "contribution");
+    }
+
+    // a rank as the guild panel compares it: master bxs(140867), officer bxs(145676), member bxs(151399)
+    static string Rank(string rank)
+    {
+        return rank == "master" ? bxs(140867) : rank == "officer" ? bxs(145676) : bxs(151399);
+    }
+
+    // a join type as the guild panel compares it (bxs 150086: by request, bxs 150073: open), and back
+    static string JoinType(JsonObject guild)
+    {
+        return PlayerState.Str(guild, "joinType") == "approval" ? bxs(150086) : bxs(150073);
+    }
+
+    static string StoredJoinType(string joinType)
+    {
+        return joinType == bxs(150086) ? "approval" : "open";
+    }
+
+    // the guilds as the search list shows them (DFGuildItem: uid the name, id, rate the level, mode the join type)
+    static JsonArray GuildRows(string keyword)
+    {
+        JsonArray rows = new JsonArray();
+        foreach (JsonNode n in state.Guilds)
+        {
+            JsonObject g = n as JsonObject;
+            string name = PlayerState.Str(g, "name") ?? "";
+            if (!string.IsNullOrEmpty(keyword) && !name.Contains(keyword)) continue;
+            rows.Add(new JsonObject
+            {
+                ["uid"] = name, ["id"] = PlayerState.Int(g, "id"), ["rate"] = PlayerState.Int(g, "level"),
+                ["comp"] = PlayerState.List(g, "members").Count.ToString(), ["update"] = PlayerState.Str(g, "notice") ?? "",
+                ["mode"] = JoinType(g), [bxs(13903)] = PlayerState.Int(g, "level"),
+            });
+        }
+        return rows;
+    }
+
+    // a guild member (or requester) as the member list shows it (DFGuildMemberItem: infoText, myRank, contribution,
+    // userRank the id, banner the level)
+    static JsonObject MemberRow(JsonObject member, string rank)
+    {
+        JsonObject p = state.ByUid(PlayerState.Int(member, "uid"));
+        return new JsonObject
+        {
+            [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
+            [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid"),
+            [bxs(100520)] = PlayerState.Int(p, "level"), [bxs(145864)] = 0,
+        };
+    }
+
+    // the player's guild as DFGuildPanel.ApplyGuildData reads it (no guild: no "isMaster"), with the player's
+    // guild keys for PlayerProgress
+    static JsonObject GuildView(JsonObject player)
+    {
+        JsonObject guild = Guild(PlayerState.Str(player, "guildId"));
+        JsonObject member = guild == null ? null : Member(guild, player);
+        if (member == null) return new JsonObject { ["guildId"] = null, ["guildName"] = null };
+        JsonArray members = new JsonArray();
+        foreach (JsonNode n in PlayerState.List(guild, "members")) members.Add(MemberRow(n as JsonObject, Rank(PlayerState.Str(n as JsonObject, "rank"))));
+        JsonArray requests = new JsonArray();
+        foreach (JsonNode n in PlayerState.List(guild, "requests")) requests.Add(MemberRow(new JsonObject { ["uid"] = PlayerState.Int(n) }, bxs(145845)));
+        JsonObject master = state.ByUid(PlayerState.Int(guild, "master"));
+        JsonObject bonus = PlayerState.Map(player, "guildBonus");
+        bool claimed = PlayerState.Int(bonus, "day") == PlayerState.Now() / 86400;
+        return new JsonObject
+        {
+            [bxs(134449)] = PlayerState.Str(guild, "id"), [bxs(1837)] = PlayerState.Str(guild, "name") ?? "",
+            [bxs(149301)] = Rank(PlayerState.Str(member, "rank")), [bxs(13903)] = PlayerState.Int(guild, "level"),
+            [bxs(150288)] = PlayerState.Int(guild, "exp"), [bxs(134411)] = members.Count,
+            [bxs(146842)] = PlayerState.Str(guild, "notice") ?? "", [bxs(134434)] = PlayerState.Str(master, "nickname") ?? "",
+            [bxs(19272)] = JoinType(guild), [bxs(150466)] = (guild["permissions"] ?? new JsonObject()).DeepClone(),
+            [bxs(19452)] = members, [bxs(149276)] = requests,
+            [bxs(149755)] = new JsonObject
+            {
+                [bxs(149786)] = members.Count, [bxs(149870)] = claimed,
+                [bxs(149954)] = (double)(86400 - PlayerState.Now() % 86400),
+            },
+            ["guildId"] = PlayerState.Str(guild, "id"), ["guildName"] = PlayerState.Str(guild, "name"),
+        };
+    }
+
+    // the guild home (the lobby's guild button and the guild panel's refresh and broadcast, "fquest_pay_event";
+    // DFGuildPanel.ApplyGuildData)
+    [Action("fquest_pay_event")]
+    static (int, JsonObject) GuildHome(Request r)
+    {
+        return Ok(GuildView(r.Player));
+    }
+
+    // the guild search (DFGuildPanel, "deleteFriendChar", targetClientUID the keyword or none: reads "guilds")
+    [Action("deleteFriendChar")]
+    static (int, JsonObject) GuildSearch(Request r)
+    {
+        return Ok(new JsonObject { [bxs(151806)] = GuildRows(PlayerState.Str(r.Body, "targetClientUID")) });
+    }
+
+    // a guild created (DFGuildPanel, "guild_create", name and join_type: reads "emblem" bxs 134449, the guild's id;
+    // ApplyResponse): its price (catalog "guildCost" gold), the player its master
+    [Action("guild_create")]
+    static (int, JsonObject) GuildCreate(Request r)
+    {
+        string name = PlayerState.Str(r.Body, "name") ?? "";
+        if (name.Length == 0 || PlayerState.Find(state.Guilds, "name", name) != null) return Fail(400, "guild_name_taken");
+        if (Guild(PlayerState.Str(r.Player, "guildId")) != null) return Fail(400, "already_in_guild");
+        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("guildCost", 1000))) return Fail(400, "not_enough_gold");
+        string id = PlayerState.NextId(state.Guilds, "id").ToString();
+        state.Guilds.Add(new JsonObject
+        {
+            ["id"] = id, ["name"] = name, ["level"] = 1, ["exp"] = 0, ["notice"] = "", ["joinType"] = StoredJoinType(PlayerState.Str(r.Body, "join_type")),
+            ["master"] = PlayerState.Int(r.Player, "uid"),
+            ["members"] = new JsonArray(new JsonObject { ["uid"] = PlayerState.Int(r.Player, "uid"), ["rank"] = "master", ["contribution"] = 0 }),
+            ["requests"] = new JsonArray(),
+        });
+        r.Player["guildId"] = id;
+        JsonObject answer = GuildView(r.Player);
+        answer["gold"] = PlayerState.Int(r.Player, "gold");
+        return Ok(answer);
+    }
+
+    // a guild joined or asked to join (DFGuildPanel, "item_shot_calldown", validOpt the guild's id or name: reads
+    // "joinStatus" bxs 151819, bxs(151883) when joined at once): an open guild takes the player, else the request
+    // waits for the master
+    [Action("item_shot_calldown")]
+    static (int, JsonObject) GuildJoin(Request r)
+    {
+        string key = PlayerState.Str(r.Body, "validOpt");
+        JsonObject guild = Guild(key) ?? PlayerState.Find(state.Guilds, "name", key);
+        if (guild == null) return Fail(404, "no_such_guild");
+        if (Guild(PlayerState.Str(r.Player, "guildId")) != null) return Fail(400, "already_in_guild");
+        int uid = PlayerState.Int(r.Player, "uid");
+        bool open = JoinType(guild) != bxs(150086);
+        if (open)
+        {
+            PlayerState.List(guild, "members").Add(new JsonObject { ["uid"] = uid, ["rank"] = "member", ["contribution"] = 0 });
+            r.Player["guildId"] = PlayerState.Str(guild, "id");
+        }
+        else if (Node(PlayerState.List(guild, "requests"), uid) == null) PlayerState.List(guild, "requests").Add(uid);
+        return Ok(new JsonObject { [bxs(151819)] = open ? bxs(151883) : "requested", ["guildId"] = PlayerState.Str(r.Player, "guildId") });
+    }
+
+    // a request to the player's guild accepted or rejected (DFGuildPanel, targetClientUID the requester's id)
+    [Action("guild_accept_member", "guild_reject_member")]
+    static (int, JsonObject) GuildRequest(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        if (Member(guild, r.Player)?["rank"]?.ToString() == "member") return Fail(403, "not_allowed");
+        int uid = PlayerState.Int(r.Body, "targetClientUID");
+        JsonObject other = state.ByUid(uid);
+        if (other == null || !PlayerState.List(guild, "requests").Remove(Node(PlayerState.List(guild, "requests"), uid))) return Fail(404, "no_such_request");
+        if (r.Action == "guild_accept_member")
+        {
+            PlayerState.List(guild, "members").Add(new JsonObject { ["uid"] = uid, ["rank"] = "member", ["contribution"] = 0 });
+            other["guildId"] = PlayerState.Str(guild, "id");
+        }
+        return Ok(GuildView(r.Player));
+    }
+
+    // gold given to the guild (DFGuildPanel's donation, amount: reads "contribution", the player's total): the
+    // guild's exp grows by it
+    [Action("guild_donate")]
+    static (int, JsonObject) GuildDonate(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        int amount = PlayerState.Int(r.Body, "amount");
+        if (guild == null) return Fail(400, "no_guild");
+        if (amount <= 0 || !PlayerState.Spend(r.Player, "gold", amount)) return Fail(400, "not_enough_gold");
+        PlayerState.Grant(guild, "exp", amount);
+        PlayerState.Grant(Member(guild, r.Player), "contribution", amount);
+        JsonObject answer = PlayerState.Pick(r.Player, "gold");
+        answer[bxs(145645)] = Contribution(guild, r.Player);
+        answer[bxs(150288)] = PlayerState.Int(guild, "exp");
+        return Ok(answer);
+    }
+
+    // the guild's level up (DFGuildPanel, "exception": reads "level" and "exp"): the catalog's "guildLevelExp"
+    // exp per level is taken from the guild's exp
+    [Action("exception")]
+    static (int, JsonObject) GuildLevelUp(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        int need = state.CatalogInt("guildLevelExp", 1000) * PlayerState.Int(guild, "level");
+        if (PlayerState.Int(guild, "exp") < need) return Fail(400, "not_enough_exp");
+        PlayerState.Grant(guild, "exp", -need);
+        PlayerState.Grant(guild, "level", 1);
+        return Ok(new JsonObject { [bxs(13903)] = PlayerState.Int(guild, "level"), [bxs(150288)] = PlayerState.Int(guild, "exp") });
+    }
+
+    // the guild's daily bonus (DFGuildPanel.HandleMemberResponse: ApplyResponse, "rewardsValue", "bonusCount"):
+    // the catalog's "guildBonus", once a day
+    [Action("guild_bonus")]
+    static (int, JsonObject) GuildBonus(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        JsonObject bonus = PlayerState.Map(r.Player, "guildBonus");
+        long day = PlayerState.Now() / 86400;
+        if (PlayerState.Int(bonus, "day") == day) return Fail(400, "already_claimed");
+        bonus["day"] = day;
+        JsonObject reward = state.Catalog["guildBonus"] as JsonObject ?? new JsonObject();
+        PlayerState.Grant(r.Player, reward);
+        JsonObject answer = Changed(r.Player, reward);
+        answer[bxs(98448)] = reward.DeepClone();
+        answer[bxs(149786)] = PlayerState.List(guild, "members").Count;
+        return Ok(answer);
+    }
+
+    // "loadDoubleDungeonState", codekey the member: kicked (the guild panel's kick), given a rank (defendeeid the
+    // rank: reads "isMaster" bxs 149301, the player's own rank after it), or sent a gift (myhiveid the text: reads
+    // "rewardsValue" and "updates")
+    [Action("loadDoubleDungeonState")]
+    static (int, JsonObject) GuildMember(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        JsonObject me = Member(guild, r.Player);
+        int uid = PlayerState.Int(r.Body, "codekey");
+        JsonObject member = PlayerState.Find(PlayerState.List(guild, "members"), "uid", uid);
+        if (member == null) return Fail(404, "no_such_member");
+        if (r.Body.ContainsKey("myhiveid")) return Ok(new JsonObject { [bxs(98448)] = new JsonObject(), [bxs(152065)] = new JsonArray() });
+        if (PlayerState.Str(me, "rank") == "member") return Fail(403, "not_allowed");
+        if (r.Body.ContainsKey("defendeeid"))
+        {
+            string rank = PlayerState.Str(r.Body, "defendeeid");
+            rank = rank == bxs(140867) ? "master" : rank == bxs(145676) ? "officer" : "member";
+            if (rank == "master")
+            {
+                me["rank"] = "officer";
+                guild["master"] = uid;
+            }
+            member["rank"] = rank;
+            return Ok(new JsonObject { [bxs(149301)] = Rank(PlayerState.Str(me, "rank")) });
+        }
+        PlayerState.List(guild, "members").Remove(member);
+        JsonObject kicked = state.ByUid(uid);
+        if (kicked != null) kicked["guildId"] = null;
+        return Ok(new JsonObject { [bxs(134411)] = PlayerState.List(guild, "members").Count });
+    }
+
+    // a member cheered (DFGuildPanel, "requestPopupAdvertiseCheck", codekey the member): once a day
+    [Action("requestPopupAdvertiseCheck")]
+    static (int, JsonObject) GuildCheer(Request r)
+    {
+        JsonObject cheered = PlayerState.Map(r.Player, "cheered");
+        string uid = PlayerState.Int(r.Body, "codekey").ToString();
+        long now = PlayerState.Now();
+        if (PlayerState.Int(cheered, uid) > now - 86400) return Fail(400, "already_cheered");
+        cheered[uid] = now;
+        return Ok(new JsonObject { [bxs(151517)] = now });
+    }
+
+    // the guild's settings (DFGuildPanel, "boolShelf": partner the join type and alter the permissions, or code
+    // the notice)
+    [Action("boolShelf")]
+    static (int, JsonObject) GuildSettings(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        if (PlayerState.Str(Member(guild, r.Player), "rank") == "member") return Fail(403, "not_allowed");
+        if (r.Body.ContainsKey("code")) guild["notice"] = PlayerState.Str(r.Body, "code") ?? "";
+        if (r.Body.ContainsKey("partner")) guild["joinType"] = StoredJoinType(PlayerState.Str(r.Body, "partner"));
+        if (r.Body["alter"] is JsonObject alter) guild["permissions"] = alter.DeepClone();
+        return Ok(new JsonObject { [bxs(146842)] = PlayerState.Str(guild, "notice") ?? "", [bxs(19272)] = JoinType(guild) });
+    }
+
+    // the guild left (DFGuildPanel.HandleRefreshResponse, "getFriendPushInfo"): a master's guild goes with it
+    [Action("getFriendPushInfo")]
+    static (int, JsonObject) GuildLeave(Request r)
+    {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null) return Fail(400, "no_guild");
+        PlayerState.List(guild, "members").Remove(Member(guild, r.Player));
+        if (PlayerState.Int(guild, "master") == PlayerState.Int(r.Player, "uid")) state.Guilds.Remove(guild);
+        r.Player["guildId"] = null;
+        return Ok(new JsonObject { ["guildId"] = null });
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for the game's server: the story's answers (jobs Q5-Q8: the quest log's claims, the champion road).
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+static partial class Program
+{
+    // a quest's reward (DFQuestItem: "turn_off_battle" the quest of an id, "turn_on_battle" the repeating quest of a
+    // type; both ApplyResponse and show "reward"): the catalog's "quests" reward of the id (or "questTypes" of
+    // the type), once per quest id; a type's progress starts again
+    [Action("turn_off_battle", "turn_on_battle")]
+    static (int, JsonObject) QuestClaim(Request r)
+    {
+        int id = PlayerState.Int(r.Body, "myhiveid");
+        bool byType = r.Action == "turn_on_battle";
+        if (!byType && PlayerState.Ints(r.Player, "claimedQuests").Contains(id)) return Fail(400, "already_claimed");
+        JsonObject reward = state.Entry(byType ? "questTypes" : "quests", id.ToString()) ?? new JsonObject();
+        PlayerState.Grant(r.Player, reward);
+        if (byType) PlayerState.Map(r.Player, "questProgress")[id.ToString()] = 0;
+        else PlayerState.List(r.Player, "claimedQuests").Add(id);
+        JsonObject answer = Changed(r.Player, reward);
+        foreach (string key in new[] { "claimedQuests", "questProgress" }) if (r.Player.ContainsKey(key)) answer[key] = r.Player[key].DeepClone();
+        answer["reward"] = reward.DeepClone();
+        return Ok(answer);
+    }
+
+    // the champion road (DFChampionRoadPanel) as its panel reads it: "Stage" the mode chosen, "status"
+    // (bxs 16677) {toLoadIndex (bxs 16706), PartyEffection, DispReward}, "Progress" the stages' records,
+    // "TimeRemaining", "Points", "UserCount" the entries left
+    static JsonObject RoadView(JsonObject player)
+    {
+        JsonObject road = PlayerState.Map(player, "road");
+        JsonObject view = new JsonObject
+        {
+            ["UserCount"] = state.CatalogInt("roadEntries", 3) - PlayerState.Int(road, "entries"),
+            ["Points"] = PlayerState.Int(road, "points"),
+        };
+        if (!road.ContainsKey("Stage")) return view;
+        view["Stage"] = PlayerState.Int(road, "Stage");
+        view[bxs(16677)] = new JsonObject
+        {
+            [bxs(16706)] = PlayerState.Int(road, "index"),
+            ["PartyEffection"] = (road["party"] ?? new JsonArray()).DeepClone(),
+            ["DispReward"] = (state.Catalog["roadRewards"] ?? new JsonArray()).DeepClone(),
+        };
+        view["Progress"] = (road["Progress"] ?? new JsonObject()).DeepClone();
+        view["TimeRemaining"] = (double)System.Math.Max(0, PlayerState.Int(road, "ends") - PlayerState.Now());
+        return view;
+    }
+
+    // the road's status (the lobby's special battle hub and reward routine: ApplyResponse; the dungeon master's
+    // way out hands it to the road panel): the road and the player's counters
+    [Action("memoryGold")]
+    static (int, JsonObject) RoadStatus(Request r)
+    {
+        JsonObject answer = RoadView(r.Player);
+        foreach (string key in new[] { "gold", "gems", "energy" }) answer[key] = PlayerState.Int(r.Player, key);
+        return Ok(answer);
+    }
+
+    // a road mode chosen (DFChampionRoadPanel.OnModeSelected, value the mode → PlayRoadResult): a new road of
+    // that mode, open for the catalog's "roadHours"; it takes one of the entries
+    [Action("setMemoryGold")]
+    static (int, JsonObject) RoadStart(Request r)
+    {
+        JsonObject road = PlayerState.Map(r.Player, "road");
+        if (PlayerState.Int(road, "entries") >= state.CatalogInt("roadEntries", 3)) return Fail(400, bxs(18025));
+        PlayerState.Grant(road, "entries", 1);
+        road["Stage"] = PlayerState.Int(r.Body, "value");
+        road["index"] = 0;
+        road["Progress"] = new JsonObject();
+        road["party"] = new JsonArray();
+        road["ends"] = PlayerState.Now() + 3600L * state.CatalogInt("roadHours", 24);
+        return Ok(RoadView(r.Player));
+    }
+
+    // a road stage started (DFChampionRoadPanel's stage info: param the stages' records, value2 the stage; reads
+    // "time", the session that StartGameAction plays): the records are kept
+    [Action("reqBackgroundInfo")]
+    static (int, JsonObject) RoadStage(Request r)
+    {
+        JsonObject road = PlayerState.Map(r.Player, "road");
+        if (r.Body["param"] is JsonObject progress) road["Progress"] = progress.DeepClone();
+        road["index"] = PlayerState.Int(r.Body, "value2");
+        JsonObject answer = RoadView(r.Player);
+        answer["time"] = NewSession(r.Player, "road:" + PlayerState.Int(r.Body, "value2"));
+        return Ok(answer);
+    }
+}
