@@ -5,20 +5,37 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // the daily claim (DFLobbyMaster.OnRewardClaimed: ApplyRewards, the lobby's claim button and timer
-    // read "nextClaim"; bxs 163793 is the notice count it shows): the catalog's daily reward, once a day
-    [Action("get_world_channel_highlight")]
-    static (int, JsonObject) DailyClaim(Request r)
+    // the header's claim button (the lobby's __nbea0b72e… → "fquest_demand_event" → OnPvpBattleRequested: ApplyResponse,
+    // then the package shop; the lobby reads "nextClaim"): once a day the energy is refilled to its max and the
+    // catalog's "daily" is given; the answer is the package table (Packages)
+    static void DailyClaim(JsonObject player)
     {
         long now = PlayerState.Now();
-        if (PlayerState.Int(r.Player, "nextClaim") > now) return Fail(400, "already_claimed");
-        JsonObject reward = state.Catalog["daily"] as JsonObject;
+        if (PlayerState.Int(player, "nextClaim") > now) return;
+        player["energy"] = System.Math.Max(PlayerState.Int(player, "energy"), PlayerState.Int(player, "maxEnergy"));
+        PlayerState.Grant(player, state.Catalog["daily"] as JsonObject);
+        player["nextClaim"] = now + 3600L * state.CatalogInt("dailyHours", 24);
+    }
+
+    // the attendance reward (the lobby's timed reward, "get_world_channel_highlight" → OnRewardClaimed: ApplyRewards,
+    // UpdateSteps; bxs 163793 the attendance day, whose rewards the attendance panel shows up to it): once a day,
+    // the catalog's "attendance" reward of the next day
+    [Action("get_world_channel_highlight")]
+    static (int, JsonObject) Attendance(Request r)
+    {
+        long now = PlayerState.Now();
+        if (PlayerState.Int(r.Player, "nextAttendance") > now) return Fail(400, "already_claimed");
+        int day = PlayerState.Int(r.Player, "attendanceDay") + 1;
+        JsonArray days = state.Catalog["attendance"] as JsonArray ?? new JsonArray();
+        JsonObject reward = days.Count == 0 ? null : days[(day - 1) % days.Count] as JsonObject;
         PlayerState.Grant(r.Player, reward);
-        r.Player["nextClaim"] = now + 3600L * state.CatalogInt("dailyHours", 24);
+        r.Player["attendanceDay"] = day;
+        r.Player["nextAttendance"] = now + 86400;
         JsonObject answer = Changed(r.Player, reward);
-        answer["nextClaim"] = r.Player["nextClaim"].DeepClone();
+        answer["attendanceDay"] = day;
+        answer["nextAttendance"] = r.Player["nextAttendance"].DeepClone();
         answer["rewards"] = (reward ?? new JsonObject()).DeepClone();
-        answer[bxs(163793)] = 0;
+        answer[bxs(163793)] = day;
         return Ok(answer);
     }
 
@@ -45,39 +62,49 @@ static partial class Program
     }
 
     // stat points (DFAccountStatsPanel.SubmitAllocations → HandleSubmitResult reads "ActionPoints"): the points
-    // put on each stat
+    // put on each stat, within the free points (the config's "apPerLevel" of the level, plus "bonusActionPoints",
+    // less those put already)
     [Action("sendCharacterViewLog")]
     static (int, JsonObject) AllocatePoints(Request r)
     {
         JsonObject points = PlayerState.Map(r.Player, "ActionPoints");
-        if (r.Body["partnerToUserIdMap"] is JsonObject add)
-        {
-            foreach (KeyValuePair<string, JsonNode> pair in add) PlayerState.Grant(points, pair.Key, PlayerState.Int(pair.Value));
-        }
+        JsonObject add = r.Body["partnerToUserIdMap"] as JsonObject ?? new JsonObject();
+        int used = 0, asked = 0;
+        foreach (KeyValuePair<string, JsonNode> pair in points) used += PlayerState.Int(pair.Value);
+        foreach (KeyValuePair<string, JsonNode> pair in add) asked += PlayerState.Int(pair.Value);
+        int free = state.ConfigAt("apPerLevel", PlayerState.Int(r.Player, "level"), int.MaxValue / 2) + PlayerState.Int(r.Player, "bonusActionPoints") - used;
+        if (asked > free) return Fail(400, "not_enough_points");
+        foreach (KeyValuePair<string, JsonNode> pair in add) PlayerState.Grant(points, pair.Key, PlayerState.Int(pair.Value));
         return Ok(PlayerState.Pick(r.Player, "ActionPoints"));
     }
 
-    // stat points reset (DFAccountStatsPanel.ResetAllocations → OnResetResponse: ApplyUpdate)
+    // stat points reset (DFAccountStatsPanel.ResetAllocations → OnResetResponse: ApplyUpdate): its price (the
+    // config's "apResetCost") taken from the "actionPoints" balance
     [Action("hello_push")]
     static (int, JsonObject) ResetPoints(Request r)
     {
+        if (!PlayerState.Spend(r.Player, "actionPoints", state.ConfigInt("apResetCost", 0))) return Fail(400, "not_enough_points");
         r.Player["ActionPoints"] = new JsonObject();
-        return Ok(PlayerState.Pick(r.Player, "ActionPoints"));
+        JsonObject answer = PlayerState.Pick(r.Player, "ActionPoints");
+        answer["actionPoints"] = PlayerState.Int(r.Player, "actionPoints");
+        return Ok(answer);
     }
 
-    // a VIP / mastery level's reward (DFVipPanel.RequestUnlock: ApplyResponse; the panel reads the
-    // "masteryRewards" claimed): the catalog's reward of that level, once
+    // a VIP / mastery level's reward (DFVipPanel.RequestUnlock, userkey the level: ApplyResponse; the panel offers
+    // a level whose "masteryRewards" count under bxs(174309) + level is above 0): one of the level's rewards
+    // taken, the catalog's "levelRewards" of the level given
     [Action("loginAppEvent")]
     static (int, JsonObject) LevelReward(Request r)
     {
         string level = PlayerState.Str(r.Body, "userkey") ?? "";
-        JsonObject claimed = PlayerState.Map(r.Player, "masteryRewards");
-        if (claimed.ContainsKey(level)) return Fail(400, "already_claimed");
+        JsonObject achieved = PlayerState.Map(r.Player, "masteryRewards");
+        string key = bxs(174309) + level;
+        if (PlayerState.Int(achieved, key) <= 0) return Fail(400, "not_achieved");
+        achieved[key] = PlayerState.Int(achieved, key) - 1;
         JsonObject reward = state.Entry("levelRewards", level);
         PlayerState.Grant(r.Player, reward);
-        claimed[level] = 1;
         JsonObject answer = Changed(r.Player, reward);
-        answer["masteryRewards"] = claimed.DeepClone();
+        answer["masteryRewards"] = achieved.DeepClone();
         return Ok(answer);
     }
 

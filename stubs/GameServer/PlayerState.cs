@@ -17,9 +17,11 @@ sealed class PlayerState
     public readonly List<JsonObject> Players = new List<JsonObject>();
     public JsonObject Catalog = new JsonObject();
     public JsonArray Guilds = new JsonArray();
-    // the game's data tables that the server reads too (001_Assets/src/Resources: the stages of data00, the tower's
-    // floors of data07), so that a stage's energy, rewards and waves are the client's
-    public readonly List<JsonNode> Tables = new List<JsonNode>();
+    // the game's data tables that the server reads too (001_Assets/src/Resources: data00 the stages, data07 the
+    // tower's floors, data09 the shop, data14 the costumes, data19 the skill trees; the config files merged), so that
+    // prices, energies, rewards and waves are the client's
+    public readonly Dictionary<string, JsonNode> Tables = new Dictionary<string, JsonNode>();
+    public JsonObject Config = new JsonObject();
     // the player of the last session (requests signed with an empty key carry no userkey)
     public JsonObject Current;
     JsonObject newPlayer = new JsonObject();
@@ -31,10 +33,12 @@ sealed class PlayerState
         "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "nextHeroId",
     };
 
-    public static PlayerState Load(string path)
+    // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the
+    // pool), "@N|text" that string followed by the text
+    public static PlayerState Load(string path, Func<int, string> pool)
     {
         PlayerState state = new PlayerState();
-        JsonObject seed = JsonNode.Parse(File.ReadAllText(path)) as JsonObject;
+        JsonObject seed = Resolve(JsonNode.Parse(File.ReadAllText(path)), pool) as JsonObject;
         state.ServerName = Str(seed, "serverName") ?? state.ServerName;
         state.RequiredVersion = Str(seed, "requiredVersion") ?? "";
         state.UpdateUrl = Str(seed, "updateUrl") ?? "";
@@ -54,34 +58,98 @@ sealed class PlayerState
         return state;
     }
 
+    static JsonNode Resolve(JsonNode node, Func<int, string> pool)
+    {
+        if (node is JsonValue v && v.TryGetValue(out string s)) return JsonValue.Create(Resolve(s, pool));
+        if (node is JsonArray a) for (int i = 0; i < a.Count; i++) a[i] = Resolve(a[i]?.DeepClone(), pool);
+        if (node is JsonObject o)
+        {
+            JsonObject copy = new JsonObject();
+            foreach (KeyValuePair<string, JsonNode> pair in o) copy[Resolve(pair.Key, pool)] = Resolve(pair.Value?.DeepClone(), pool);
+            return copy;
+        }
+        return node;
+    }
+
+    static string Resolve(string s, Func<int, string> pool)
+    {
+        if (s.Length < 2 || s[0] != '@') return s;
+        int bar = s.IndexOf('|');
+        return int.TryParse(bar < 0 ? s.Substring(1) : s.Substring(1, bar - 1), out int offset) ? pool(offset) + (bar < 0 ? "" : s.Substring(bar + 1)) : s;
+    }
+
+    // the energy that comes back with time: one per catalog "energyMinutes" below the max, "nextRefill" the next
+    public void Regen(JsonObject player)
+    {
+        int energy = Int(player, "energy"), max = Int(player, "maxEnergy");
+        long interval = 60L * CatalogInt("energyMinutes", 10), now = Now(), next = Int(player, "nextRefill");
+        if (energy >= max)
+        {
+            player.Remove("nextRefill");
+            return;
+        }
+        if (next == 0) next = now + interval;
+        while (next <= now && energy < max)
+        {
+            energy++;
+            next += interval;
+        }
+        player["energy"] = energy;
+        if (energy >= max) player.Remove("nextRefill");
+        else player["nextRefill"] = next;
+    }
+
     public void LoadTables(string dir)
     {
-        foreach (string name in new[] { "data00.json", "data07.json" })
+        foreach (string name in new[] { "data00", "data07", "data09", "data14", "data19", "config", "config_extra", "config_more" })
         {
-            string path = Path.Combine(dir, name);
+            string path = Path.Combine(dir, name + ".json");
             if (!File.Exists(path)) continue;
-            try { Tables.Add(JsonNode.Parse(File.ReadAllText(path))); } catch (System.Text.Json.JsonException) { }
+            try { Tables[name] = JsonNode.Parse(File.ReadAllText(path)); } catch (System.Text.Json.JsonException) { }
+            if (name.StartsWith("config") && Tables.GetValueOrDefault(name) is JsonObject config)
+            {
+                foreach (KeyValuePair<string, JsonNode> pair in config) Config[pair.Key] = pair.Value?.DeepClone();
+            }
         }
     }
 
-    // a stage's row of the data tables: the object whose "id" is the stage's and which has "energy" or "waves"
-    public JsonObject Stage(string id)
+    // a row of data tables: the first object (at any depth) whose key holds the id and that has the wanted key
+    public JsonObject Row(string id, string key, string has, params string[] tables)
     {
-        foreach (JsonNode table in Tables)
+        foreach (string table in tables)
         {
-            JsonObject found = StageIn(table, id);
+            JsonObject found = RowIn(Tables.GetValueOrDefault(table), id, key, has);
             if (found != null) return found;
         }
         return null;
     }
 
-    static JsonObject StageIn(JsonNode node, string id)
+    static JsonObject RowIn(JsonNode node, string id, string key, string has)
     {
-        if (node is JsonArray a) foreach (JsonNode n in a) { JsonObject f = StageIn(n, id); if (f != null) return f; }
+        if (id == null) return null;
+        if (node is JsonArray a) foreach (JsonNode n in a) { JsonObject f = RowIn(n, id, key, has); if (f != null) return f; }
         if (node is not JsonObject o) return null;
-        if ((o.ContainsKey("energy") || o.ContainsKey("waves")) && Str(o, "id") == id) return o;
-        foreach (KeyValuePair<string, JsonNode> pair in o) { JsonObject f = StageIn(pair.Value, id); if (f != null) return f; }
+        if (Str(o, key) == id && (has == null || o.ContainsKey(has))) return o;
+        foreach (KeyValuePair<string, JsonNode> pair in o) { JsonObject f = RowIn(pair.Value, id, key, has); if (f != null) return f; }
         return null;
+    }
+
+    // a stage's row: of data00 (the chapters' stages) or data07 (the tower's floors)
+    public JsonObject Stage(string id)
+    {
+        return Row(id, "id", "energy", "data00", "data07") ?? Row(id, "id", "waves", "data00", "data07");
+    }
+
+    // a config value, as GameConfig reads it; a per-level table's entry (its last past its end)
+    public int ConfigInt(string key, int fallback)
+    {
+        return Config.ContainsKey(key) ? Int(Config, key) : fallback;
+    }
+
+    public int ConfigAt(string key, int index, int fallback)
+    {
+        if (Config[key] is not JsonArray table || table.Count == 0) return fallback;
+        return Int(table[Math.Clamp(index, 0, table.Count - 1)]);
     }
 
     // ---- reading values (of a player, a request or the catalog) ----

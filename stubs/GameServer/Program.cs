@@ -79,7 +79,7 @@ static partial class Program
             return 1;
         }
         LoadPool(poolPath);
-        state = PlayerState.Load(seedPath);
+        state = PlayerState.Load(seedPath, bxs);
         string tables = Find("data00.json", Path.Combine("001_Assets", "src", "Resources", "data00.json"));
         if (tables != null) state.LoadTables(Path.GetDirectoryName(tables));
 
@@ -182,7 +182,13 @@ static partial class Program
             if (signer != null) state.Current = signer;
             JsonObject player = signer ?? (anonymous ? null : state.Current);
             if (player == null && !handler.Item1.Anonymous) (status, answer) = Unknown();
-            else (status, answer) = handler.Item2(new Request { Action = action, Body = request, Player = player });
+            else
+            {
+                if (player != null) state.Regen(player);
+                (status, answer) = handler.Item2(new Request { Action = action, Body = request, Player = player });
+                if (player != null) state.Regen(player);
+                if (player != null && answer.ContainsKey("energy") && player.ContainsKey("nextRefill")) answer["nextRefill"] = player["nextRefill"].DeepClone();
+            }
         }
         string reply = answer.ToJsonString(plain);
         Console.WriteLine((action ?? path) + " " + text + " -> " + status + " " + reply);

@@ -7,19 +7,16 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // something bought: the catalog's entry of the id in a section, {price, reward, heroes}; its price taken,
-    // its reward and heroes (templates) given; the answer holds the changed values, the new heroes and the result
-    // entries (bxs 131003 {kind, resultParam5 the template}) that the magic lab and the fusion read
-    static (int, JsonObject) Buy(Request r, string section, string id, int amount)
+    // something bought: an entry {price, reward, heroes} (its price taken once per amount, its reward and heroes,
+    // templates, given as often); the answer holds the changed values, the new heroes and the result entries
+    // (bxs 131003 and 168450 {kind, resultParam5 and id the template}) that the magic lab and the fusion read
+    static (int, JsonObject) Buy(Request r, string what, JsonObject item, int amount)
     {
-        JsonObject item = state.Entry(section, id);
         if (item == null) return Fail(404, "TITLE_SALE__ITEM_NOT_AVAILABLE");
         amount = System.Math.Max(1, amount);
-        JsonObject price = new JsonObject();
-        if (item["price"] is JsonObject p) foreach (KeyValuePair<string, JsonNode> pair in p) price[pair.Key] = PlayerState.Int(pair.Value) * amount;
+        JsonObject price = Times(item["price"] as JsonObject, amount);
         if (!PlayerState.Spend(r.Player, price)) return Fail(400, "not_enough_" + string.Join("_", price.Select(pair => pair.Key)));
-        JsonObject reward = new JsonObject();
-        if (item["reward"] is JsonObject g) foreach (KeyValuePair<string, JsonNode> pair in g) reward[pair.Key] = PlayerState.Int(pair.Value) * amount;
+        JsonObject reward = Times(item["reward"] as JsonObject, amount);
         PlayerState.Grant(r.Player, reward);
         JsonArray heroes = new JsonArray();
         JsonArray entries = new JsonArray();
@@ -33,45 +30,85 @@ static partial class Program
         }
         JsonObject answer = Changed(r.Player, reward);
         foreach (KeyValuePair<string, JsonNode> pair in price) answer[pair.Key] = PlayerState.Int(r.Player, pair.Key);
-        PlayerState.AddName(r.Player, "purchases", section + ":" + id);
+        PlayerState.AddName(r.Player, "purchases", what);
         answer["purchases"] = r.Player["purchases"].DeepClone();
         answer["newHeroes"] = heroes;
         answer[bxs(131003)] = entries.DeepClone();
         answer[bxs(168450)] = entries;
         answer[bxs(130043)] = heroes.Count;
+        answer["rewards"] = reward.DeepClone();
         return Ok(answer);
     }
 
-    // a currency shop item for gems (DFStorePanel.PurchaseItem, "hiveShowMsg", id: ApplyRewards)
+    static JsonObject Times(JsonObject counts, int amount)
+    {
+        JsonObject result = new JsonObject();
+        if (counts != null) foreach (KeyValuePair<string, JsonNode> pair in counts) result[pair.Key] = PlayerState.Int(pair.Value) * amount;
+        return result;
+    }
+
+    // a shop row (data09, by "id": "price" in "currency", "reward" {kind: n} or "amount" of its "type"; a row with a
+    // "productId" is real money and not sold here), else the catalog's "shop" entry
+    static JsonObject ShopRow(string id)
+    {
+        JsonObject row = state.Row(id, "id", "price", "data09");
+        if (row == null) return state.Has("shop", id) ? state.Entry("shop", id) : null;
+        if (row.ContainsKey("productId") && !string.IsNullOrEmpty(PlayerState.Str(row, "productId"))) return null;
+        JsonObject reward = row["reward"] is JsonObject given ? (JsonObject)given.DeepClone() : new JsonObject { [PlayerState.Str(row, "type") ?? "gold"] = PlayerState.Int(row, "amount") };
+        return new JsonObject { ["price"] = new JsonObject { [PlayerState.Str(row, "currency") ?? "gems"] = PlayerState.Int(row, "price") }, ["reward"] = reward };
+    }
+
+    // a currency shop item for its price (DFStorePanel.PurchaseItem, "hiveShowMsg", id: ApplyRewards, the result
+    // text formatted with the answer)
     [Action("hiveShowMsg")]
     static (int, JsonObject) ShopItem(Request r)
     {
-        return Buy(r, "shop", PlayerState.Int(r.Body, "id").ToString(), 1);
+        string id = PlayerState.Int(r.Body, "id").ToString();
+        return Buy(r, "shop:" + id, ShopRow(id), 1);
     }
 
     // a shop item through the purchase manager (ProgressTracker.PurchaseMission, partner the id) or the magic lab's
-    // exchange (DFMagiclabPanel, partner the exchange, choice the amount: reads "entries" bxs 168450 {id})
+    // exchange (DFMagiclabPanel, partner the exchange, choice the amount: reads "entries" bxs 168450 {id}): the
+    // catalog's "lab" entry of the exchange
     [Action("item_purchase")]
     static (int, JsonObject) Exchange(Request r)
     {
         string id = PlayerState.Str(r.Body, "partner");
-        return Buy(r, state.Has("shop", id) ? "shop" : "lab", id, PlayerState.Int(r.Body, "choice"));
+        JsonObject row = ShopRow(id);
+        if (row != null) return Buy(r, "shop:" + id, row, PlayerState.Int(r.Body, "choice"));
+        return Buy(r, "lab:" + id, state.Entry("lab", id), PlayerState.Int(r.Body, "choice"));
     }
 
-    // a costume bought with gems (ProgressTracker's costume, partner the costume id: the player's "costumes") or the
-    // magic lab's summon (DFMagiclabPanel, partner the action, choice the amount: reads "sandboxId" and "entries")
+    // "pc_item_purchase", partner one of:
+    // - a package's UUID (bxs 182953) of the player's packages (DFPackagesPanel, one priced in gems, bxs 193159
+    //   "num", without bxs(96990) "product_id"): its gems taken, its bxs(17266) "groupData" given;
+    // - a costume's id (DFPreviewPanel / ProgressTracker, a data14 row without "productId", its "price" in gems, else
+    //   the catalog's "costumes"): the player's "costumes" gets it; the answer's bxs(200230) "Data" {groupData};
+    // - else a magic lab action (DFMagiclabPanel, choice the amount: reads "sandboxId" and "entries"): the catalog's
+    //   "lab" entry
     [Action("pc_item_purchase")]
     static (int, JsonObject) Costume(Request r)
     {
         string id = PlayerState.Str(r.Body, "partner");
-        if (!state.Has("costumes", id))
+        JsonObject package = null;
+        if (r.Player["packages"] is JsonObject packages)
         {
-            return Buy(r, "lab", id, PlayerState.Int(r.Body, "choice"));
+            foreach (KeyValuePair<string, JsonNode> pair in packages) if (PlayerState.Str(pair.Value as JsonObject, bxs(182953)) == id) package = pair.Value as JsonObject;
         }
-        (int status, JsonObject answer) = Buy(r, "costumes", id, 1);
+        if (package != null)
+        {
+            if (!string.IsNullOrEmpty(PlayerState.Str(package, bxs(96990)))) return Fail(400, "purchase_failed");
+            return Buy(r, "package:" + id, new JsonObject { ["price"] = new JsonObject { ["gems"] = PlayerState.Int(package, bxs(193159)) }, ["reward"] = (package[bxs(17266)] ?? new JsonObject()).DeepClone() }, 1);
+        }
+        JsonObject row = state.Row(id, "id", "costume", "data14");
+        if (row == null && !state.Has("costumes", id)) return Buy(r, "lab:" + id, state.Entry("lab", id), PlayerState.Int(r.Body, "choice"));
+        if (row != null && !string.IsNullOrEmpty(PlayerState.Str(row, "productId"))) return Fail(400, "purchase_failed");
+        JsonObject costume = row != null ? new JsonObject { ["price"] = new JsonObject { ["gems"] = PlayerState.Int(row, "price") } } : state.Entry("costumes", id);
+        (int status, JsonObject answer) = Buy(r, "costume:" + id, costume, 1);
         if (status != 200) return (status, answer);
         PlayerState.AddName(r.Player, "costumes", id);
         answer["costumes"] = r.Player["costumes"].DeepClone();
+        answer[bxs(200230)] = new JsonObject { [bxs(17266)] = (costume["reward"] ?? new JsonObject()).DeepClone() };
         return (status, answer);
     }
 
@@ -189,14 +226,16 @@ static partial class Program
     }
 
     // a skill learned (DFSkillTreePanel.SendSkillLearnRequest, "partner_summon": content the hero's uid, min_level
-    // the skill; reads "data" bxs 156383 {skill: level}, then ApplyResponse): its gold (catalog "skillCost"), the
-    // hero's skill a level up
+    // the skill; reads "data" bxs 156383 {skill: level}, then ApplyResponse): its price in gold (the skill tree
+    // node's bxs(223215) in data19, else the catalog's "skillCost"), the hero's skill a level up
     [Action("partner_summon")]
     static (int, JsonObject) LearnSkill(Request r)
     {
         JsonObject hero = PlayerState.Find(PlayerState.List(r.Player, "heroes"), "oc", PlayerState.Int(r.Body, "content"));
         if (hero == null) return Fail(400, "no_such_hero");
-        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("skillCost", 100))) return Fail(400, "not_enough_gold");
+        JsonObject node = state.Row(PlayerState.Int(r.Body, "min_level").ToString(), bxs(100276), bxs(223215), "data19");
+        int price = node != null ? PlayerState.Int(node, bxs(223215)) : state.CatalogInt("skillCost", 100);
+        if (!PlayerState.Spend(r.Player, "gold", price)) return Fail(400, "not_enough_gold");
         JsonObject skills = PlayerState.Map(hero, "skills");
         PlayerState.Grant(skills, PlayerState.Int(r.Body, "min_level").ToString(), 1);
         JsonObject answer = PlayerState.Pick(r.Player, "gold", "heroes");

@@ -119,11 +119,13 @@ static partial class Program
         return Ok(new JsonObject { ["userlang"] = PlayerState.Str(r.Player, "userlang") });
     }
 
-    // the package table (DFGame.PackagesCallback, DFPackagesPanel.ShowPanel/UpdateData, the lobby's package
-    // shop): the player's packages, their limits and the gacha rewards
+    // the package table (DFGame.PackagesCallback at the load, DFPackagesPanel.ShowPanel/UpdateData; the header's
+    // claim button "fquest_demand_event", which first makes the daily claim, Lobby.cs): the player's state, its
+    // packages, their limits and the gacha rewards
     [Action("get_my_data", "fquest_demand_event")]
     static (int, JsonObject) Packages(Request r)
     {
+        if (r.Action == "fquest_demand_event") DailyClaim(r.Player);
         JsonObject answer = state.View(r.Player);
         answer[bxs(175036)] = (r.Player["packages"] ?? new JsonObject()).DeepClone();
         answer[bxs(175007)] = (r.Player["packageLimits"] ?? new JsonObject()).DeepClone();
