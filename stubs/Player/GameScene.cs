@@ -4,7 +4,7 @@
 // each class's code (OnInitialize first, then the methods that look up children later): "Type path; ..." per
 // class, a path's segments pool offsets (names through SecondaryResourceLoader.bxs, as the code's FindChild/
 // FindByPath take them; "N+x" is bxs(N) + "x") or plain names; "{a-b}" in a segment stands for each index a..b, as
-// the code's loops look them up. Missing parents are plain JObjects.
+// the code's loops look them up, and "{x|y}" for each of the names given. Missing parents are plain JObjects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -404,7 +404,10 @@ public static partial class PlayerScenes
             "JSlicedSprite 134347; JDynamicText 134376" },
         { "DFAccountStatsPanel",
             "JObject TopPanel; JDynamicText BottomPanel/AccumAPText; JDynamicText BottomPanel/Cost; " +
-            "DFButton2 ButtonReset; DFButton2 ButtonBuy; JDynamicText ButtonBuy/Text" },
+            "DFButton2 ButtonReset; DFButton2 ButtonBuy; JDynamicText ButtonBuy/Text; " +
+            "JDynamicText BottomPanel/ItemIcon{gold|gems}/Count; JDynamicText BottomPanel/ItemIcon{gold|gems}/Left; " +
+            "JDynamicText BottomPanel/ItemIcon{gold|gems}/Cost; DFButton2 BottomPanel/ItemIcon{gold|gems}/PlusButton; " +
+            "DFButton2 BottomPanel/ItemIcon{gold|gems}/MinusButton" },
         { "DFEventMap",
             "DFCanvasPool 121753; JDynamicText 121772; JSprite 121795; JDynamicText 121818; DFButton2 121847; " +
             "JSprite 121753/121921/121988; JSimpleSprite 121753/121921/122011; " +
@@ -679,7 +682,7 @@ public static partial class PlayerScenes
             {
                 ((DFButton2)added).button_enabled_ = true;
                 ((DFButton2)added).z_modifier_ = -10f; // in front of the panel it sits on
-                ((DFButton2)added).size_ = new Vector4(0f, 0f, 200f, 80f); // a size that a tap can hit, as the title's
+                ((DFButton2)added).size_ = new Vector4(0f, 0f, 80f, 80f); // a size that a tap can hit
             }
             if (added is DFObjectPool)
             {
@@ -701,7 +704,7 @@ public static partial class PlayerScenes
                     Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
     }
 
-    // the names of a spec's path: offsets through the pool, "{a-b}" ranges unrolled
+    // the names of a spec's path: offsets through the pool, "{a-b}" ranges and "{x|y}" lists unrolled
     static IEnumerable<string> Expand(string path)
     {
         List<string> paths = new List<string> { "" };
@@ -712,8 +715,15 @@ public static partial class PlayerScenes
             if (open < 0) names.Add(Name(seg));
             else
             {
-                string[] range = seg.Substring(open + 1, seg.IndexOf('}') - open - 1).Split('-');
-                for (int i = int.Parse(range[0]); i <= int.Parse(range[1]); i++) names.Add(Name(seg.Substring(0, open) + i + seg.Substring(seg.IndexOf('}') + 1)));
+                string inner = seg.Substring(open + 1, seg.IndexOf('}') - open - 1);
+                List<string> each = new List<string>(inner.Split('|'));
+                string[] range = inner.Split('-');
+                if (each.Count == 1)
+                {
+                    each.Clear();
+                    for (int i = int.Parse(range[0]); i <= int.Parse(range[1]); i++) each.Add(i.ToString());
+                }
+                foreach (string one in each) names.Add(Name(seg.Substring(0, open) + one + seg.Substring(seg.IndexOf('}') + 1)));
             }
             List<string> next = new List<string>();
             foreach (string p in paths)

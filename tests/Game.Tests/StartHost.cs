@@ -21,6 +21,11 @@ public sealed class StartHost : IDisposable
     {
         PlayerLoop.Reset();
         PlayerLoop.ThrowExceptions = false;
+        // the game's caches and the player's state as a new process has them (the resets the code makes when it
+        // goes back to the title, DFNetwork.OnOverlayConfirmed)
+        SpriteCache.pub().__nc555eab45d08845ae9f10d45();
+        DataManager.fej().__nc555eab45d08845ae9f10d45();
+        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
         dir = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Application.persistentDataPath = dir + Path.DirectorySeparatorChar;

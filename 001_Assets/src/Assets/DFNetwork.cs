@@ -2767,7 +2767,6 @@ public partial class DFNetwork : MonoBehaviour
 		{
 			if (!Boo.Lang.Runtime.RuntimeServices.ToBool(a) && b == 200 && d != null)
 			{
-				PlayerProgress.mbt().ApplyResponse(d);
 				if (Key == "userkey")
 				{
 					if (d.ContainsKey(Key) && d[Key] is string)

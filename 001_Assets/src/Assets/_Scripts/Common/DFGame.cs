@@ -423,6 +423,10 @@ public class DFGame : JObject
 			Debug.LogError(message);
 		}
 		LoadGameData();
+		if (!RuntimeServices.ToBool(error) && responseCode == EmbeddedResourceLoader.bxn(106449))
+		{
+			PlayerProgress.mbt().ApplyResponse(response);
+		}
 	}
 
 	internal void ReservedHook()
