@@ -592,6 +592,9 @@ public static partial class PlayerScenes
         "DFAccountStatsPanel", "DFEventMap", "DFSkillTreePanel", "DFChampionRoadPanel", "DFRoulette", "DFMiniPartyPanel",
         "DFPartySelectionPanel", "DFVipPanel", "DFCostumeBannerPanel" };
 
+    // the buttons placed so far
+    static int buttons;
+
     // the masters that wire their parts together in their OnInitialize awake after them
     static readonly string[] AwakeAfterParts = { "DFGame", "DFDungeonMaster" };
 
@@ -682,7 +685,11 @@ public static partial class PlayerScenes
             {
                 ((DFButton2)added).button_enabled_ = true;
                 ((DFButton2)added).z_modifier_ = -10f; // in front of the panel it sits on
-                ((DFButton2)added).size_ = new Vector4(0f, 0f, 80f, 80f); // a size that a tap can hit
+                // a size that a tap can hit, at a place of its own in its parent (the scene's layout isn't
+                // reproduced: where the code lays a button out, its own SetPosition moves it)
+                ((DFButton2)added).size_ = new Vector4(0f, 0f, 40f, 40f);
+                ((DFButton2)added).pos_ = new Vector4(0f, 0f, 40f * (buttons % 16), -40f * (buttons / 16));
+                buttons++;
             }
             if (added is DFObjectPool)
             {

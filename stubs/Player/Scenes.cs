@@ -101,6 +101,7 @@ public static partial class PlayerScenes
     // The roots of every scene: the Main Camera with JApplication, and Init with JMap (and its BlackPanel).
     static GameObject BuildRoots()
     {
+        buttons = 0;
         GameObject camera = new GameObject("Main Camera");
         camera.AddComponent<Camera>();
         camera.AddComponent<tk2dCamera>();
