@@ -68,7 +68,9 @@ public static partial class PlayerScenes
             "DFPartyHPMeter enemy_hp_meter; DFRunningSkill running_skill; JSprite targeting_arrow; " +
             "JSlicedSprite party_hp_meter/foreground" },
         { "DFDamageNumber",
-            "JSprite 96118; JSprite 96137" },
+            "JSprite 96118; JSprite 96137; JSprite 96105+{0-5}" },
+        { "DFHitManager",
+            "JAnimatedSprite 155161+{0-3}; JAnimatedSprite 9455+{0-3}; JSprite 155182+{0-3}; DFDamageNumber 152834+{0-7}" },
         { "NpcActor",
             "JTimer 122669/95407; JDynamicText 122669/122676; JSprite 122669/14419; JAnimatedSprite 13283; " +
             "JSprite 7751; DFTextBaloon 7764" },
@@ -525,7 +527,9 @@ public static partial class PlayerScenes
             "JDynamicText 2077/9791; JDynamicText 109677/113159/1927; JObject 109677/113178; " +
             "JDynamicText 109677/101950/113221; JDynamicText 109677/9248/113238; JDynamicText 109677/99716/113257; " +
             "JDynamicText 109677/113191/113274; JDynamicText 109677/113208/113301; JDynamicText 109677/97543/113324; " +
-            "DFButton2 109677/113343; DFButton2 109677/113362; DFButton2 109677/113393; DFButton2 109677/113424" },
+            "DFButton2 109677/113343; DFButton2 109677/113362; DFButton2 109677/113393; DFButton2 109677/113424; " +
+            "DFRewardItem 109677/113159/9237+{0-4}; DFBoardCharacter 109677/113178/3186+{0-4}; " +
+            "JDynamicText 109677/113178/101950+{0-4}; JDynamicText 109677/113178/2143+{0-4}" },
         { "DFGuildHuntResultPanel",
             "DFButton2 Plate; JDynamicText Text_Hunter; JDynamicText Text_Quest; JSprite Image_Win" },
         { "DFTimer",
@@ -551,7 +555,11 @@ public static partial class PlayerScenes
         { "DFWorldMap",
             "JUIScrollableArea 15561; JObject 15561/251325; JSprite 15561/251360; DFButton2 15561/251360/123447; " +
             "DFButton2 15561/251360/251416; DFBoardCharacter 15561/251360/3186; JObject 6502; DFButton2 251429; " +
-            "JDynamicText 251429/1927" },
+            "JDynamicText 251429/1927; DFButton2 15561/251360/251403+{0-13}; JSprite 15561/251360/251403+{0-13}/251560; " +
+            "JSprite 15561/251360/251403+{0-13}/7955+{0-2}; JDynamicText 15561/251360/251403+{0-13}/9791; " +
+            "JObject 15561/251360/251403+{0-13}/14414; DFPartyHPMeter 15561/251360/251403+{0-13}/112525; " +
+            "JSprite 15561/251360/123447/7955+{0-2}; JDynamicText 15561/251360/123447/9791; JObject 15561/251360/123447/14414; " +
+            "DFPartyHPMeter 15561/251360/123447/112525; JSprite 15561/251360/{123447|251416}/13283; JSprite 15561/251360/251416/251638" },
         { "DFDungeonQuestPanel",
             "JObject ResultsBackground; DFButton2 ResultsBackground/CloseButton; JObject ResultsBackground/PaneContainer; " +
             "JUIScrollableArea Scroller; DFRewardItem ResultsBackground/PaneContainer/LevelItem; " +
@@ -615,7 +623,7 @@ public static partial class PlayerScenes
             if (panel != null && Array.IndexOf(HiddenPanels, panel.GetType().Name) >= 0) panel.visible_ = false;
         }
         // hidden as the scene holds them until the battle and the quest list show them
-        foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636) }) Hide(game, hidden);
+        foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
         Serialized();
         Game = game;
         Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();

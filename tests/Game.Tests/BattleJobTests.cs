@@ -71,6 +71,7 @@ public class BattleJobTests
                 "JDynamicText 109677/113191/113274", "JDynamicText 109677/113208/113301", "JDynamicText 109677/97543/113324",
                 "DFButton2 109677/113343", "DFButton2 109677/113362", "DFButton2 109677/113393", "DFButton2 109677/113424");
             for (int i = 0; i < EmbeddedResourceLoader.bxn(69974); i++) Tree(p, Reward("109677/113159/9237+" + i));
+            for (int i = 0; i < 5; i++) Tree(p, "DFBoardCharacter 109677/113178/3186+" + i, "JDynamicText 109677/113178/101950+" + i, "JDynamicText 109677/113178/2143+" + i);
             panel = p.GetComponent<DFDungeonResultPanel>();
         });
         // what the dungeon master's result handler does with the server's answer to the stage-clear request

@@ -47,6 +47,7 @@ public static class DungeonScene
         var specs = new List<string>(Character(path));
         specs.AddRange(Under(path, "JAnimatedSprite embassy_effect", "JAnimatedSprite effect_anim", "JAnimatedSprite damage_effect",
             "JAnimatedSprite status_effect", "DFDamageNumber damage_number", "DFRunningSkill running_skill", "JSprite targeting_arrow"));
+        specs.AddRange(Many("JSprite", path + "/damage_number/96105+", 6));
         specs.AddRange(Meter(path + "/party_hp_meter"));
         specs.Add("JSlicedSprite " + path + "/party_hp_meter/foreground");
         specs.AddRange(Meter(path + "/enemy_hp_meter"));
@@ -114,6 +115,8 @@ public static class DungeonScene
                 "JObject 9287/9322/textParticleDamage", "JDynamicText 9287/9322/textParticleDamage/labelParticleDamage"));
             // the board's cells, the party's heroes (five and the focus hero) and the stage's monster
             specs.AddRange(Many("JSprite", "9311/9287/9311/6671+", 25));
+            foreach (string pool in new[] { "JAnimatedSprite 155161+", "JAnimatedSprite 9455+", "JSprite 155182+" }) specs.AddRange(Many(pool.Split(' ')[0], "9311/9287/9322/9348/" + pool.Split(' ')[1], 4));
+            for (int i = 0; i < 8; i++) specs.AddRange(Under("9311/9287/9322/9348/152834+" + i, "DFDamageNumber .", "JSprite 96118", "JSprite 96137", "JSprite 96105+0", "JSprite 96105+1", "JSprite 96105+2", "JSprite 96105+3", "JSprite 96105+4", "JSprite 96105+5"));
             for (int i = 0; i < 6; i++) specs.AddRange(Hero("9311/9287/9266/3186+" + i));
             specs.AddRange(Monster("9311/9287/9322/9429+0"));
             specs.AddRange(Many("JAnimatedSprite", "9311/9287/9322/9696/akJAnimatedSprite", 2));

@@ -65,7 +65,7 @@ public static class LobbyScene
             "JAnimatedSprite status_effect; DFDamageNumber damage_number; DFPartyHPMeter party_hp_meter; " +
             "DFPartyHPMeter enemy_hp_meter; DFRunningSkill running_skill; JSprite targeting_arrow" },
         { "DFDamageNumber",
-            "JSprite 96118; JSprite 96137" },
+            "JSprite 96118; JSprite 96137; JSprite 96105+0; JSprite 96105+1; JSprite 96105+2; JSprite 96105+3; JSprite 96105+4; JSprite 96105+5" },
         { "NpcActor",
             "JTimer 122669/95407; JDynamicText 122669/122676; JSprite 122669/14419; JAnimatedSprite 13283; " +
             "JSprite 7751; DFTextBaloon 7764" },
