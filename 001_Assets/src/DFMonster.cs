@@ -2095,7 +2095,7 @@ public partial class DFMonster : DFTarget
 						if (targets[i] != null && (callback == null || !callback.__n02f4d0509942c6181f37f081(i)))
 						{
 							targets[i].PlayDamageAnimation();
-							targets[i].Apply(new int[] { Mathf.Max(1, (int)monster.GetMonsterData().GetConfig().GetFirstValue()) }, monster.GetMonsterData().IsElite(), null, null);
+							targets[i].Apply(new int[] { Mathf.Max(1, monster.GetMonsterData().GetConfig().GetAttack()) }, monster.GetMonsterData().IsElite(), null, null);
 							hit += 1;
 						}
 					}

@@ -794,6 +794,9 @@ namespace Core
 
 		public string GetSkillId() { return DefaultOptions.ToStr(source, "skill"); }
 
+		// the monster's plain hit on a hero
+		public int GetAttack() { return DefaultOptions.ToInt(DefaultOptions.Get(source, "attack")); }
+
 		// the markers a monster shows: first and second kind
 		public int __nab897fbdedfa502b2d839b6a() { return bonusCount; }
 
