@@ -6,10 +6,11 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // a new game session's key (the stage, tower floor or special dungeon the client then plays)
+    // a new game session's key (the stage, tower floor or special dungeon the client then plays; 32 characters:
+    // the dungeon master reads a key from its first 32)
     static string NewSession(JsonObject player, string stage)
     {
-        string key = System.Convert.ToHexString(RandomNumberGenerator.GetBytes(8)).ToLowerInvariant();
+        string key = System.Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
         PlayerState.Map(player, "sessions")[key] = stage;
         return key;
     }
@@ -72,9 +73,10 @@ static partial class Program
         return Ok(PlayerState.Pick(r.Player, "gems", "resets", "clearCounts"));
     }
 
-    // the event map (DFEventMap): favorite the event's index, devildom the node claimed (0: the map's load,
-    // which shows "groupData"); a node is claimed once ("eventClaims" "index:node") and gives the catalog's
-    // reward of "eventNodes" "index:node"
+    // the event map (DFEventMap): favorite the event's index, devildom the node claimed (0: the map's load, which
+    // shows "groupData"); a node (data17's eventMaps[index].nodes row whose bxs(122122) is the node) costs its
+    // bxs(100407) of the event's points (items "event_<index>") and is claimed once ("eventClaims" "index:node"),
+    // giving the catalog's "eventNodes" reward of "index:node" if it has one
     [Action("persist_favorite")]
     static (int, JsonObject) EventMap(Request r)
     {
@@ -82,39 +84,56 @@ static partial class Program
         int node = PlayerState.Int(r.Body, "devildom");
         if (node == 0)
         {
-            JsonObject loaded = PlayerState.Pick(r.Player, "eventClaims");
+            JsonObject loaded = PlayerState.Pick(r.Player, "eventClaims", "items");
             loaded[bxs(17266)] = (state.Entry("eventMaps", index.ToString()) ?? new JsonObject()).DeepClone();
             return Ok(loaded);
         }
         string claim = index + ":" + node;
         if (PlayerState.HasName(r.Player, "eventClaims", claim)) return Fail(400, "already_claimed");
-        JsonObject reward = state.Entry("eventNodes", claim);
+        JsonObject row = state.Row(node.ToString(), bxs(122122), bxs(100407), "data17");
+        if (!PlayerState.Spend(PlayerState.Map(r.Player, "items"), "event_" + index, PlayerState.Int(row, bxs(100407)))) return Fail(400, "not_enough_points");
+        JsonObject reward = state.Has("eventNodes", claim) ? state.Entry("eventNodes", claim) : null;
         PlayerState.AddName(r.Player, "eventClaims", claim);
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = Changed(r.Player, reward);
+        answer["items"] = r.Player["items"].DeepClone();
         answer["eventClaims"] = r.Player["eventClaims"].DeepClone();
         answer["rewards"] = (reward ?? new JsonObject()).DeepClone();
         return Ok(answer);
     }
 
-    // an NPC's reward (DFEventNPC's "EVENT_REWARD" reads "event" {start, end, count, goal, rate} and "reward";
-    // the lobby's NpcActor, type its NPC, reads "resources" (bxs 122808: gold, gems, energy, tickets by the
-    // pool's keys, bonus), "rewardsValue", "friends" and "friendCount"): the catalog's "npcRewards" of the type,
-    // then the NPC waits (catalog "npcHours") before it gives again
+    // an NPC's reward, "event_reward" with its type:
+    // - DFEventNPC's "EVENT_REWARD" (reads "event" {start, end, count, goal, rate} and "reward"; waits for
+    //   "nextEvent"): the catalog's "npcRewards" of the type, the event's count up;
+    // - the lobby's NpcActor, type its NPC (reads "resources" bxs 122808: the new gold, gems, energy, tickets by the
+    //   pool's keys, bonus; "rewardsValue" bxs 98448 the reward; its time "npcTimeN" and next-time key): the
+    //   catalog's "npcRewards" of the type; "FirstNpc" is the roulette: bxs(178141) the wheel (catalog "roulette"),
+    //   bxs(178164) the index won (one after the other), that reward given.
+    // Then the NPC waits (catalog "npcHours").
     [Action("event_reward")]
     static (int, JsonObject) NpcReward(Request r)
     {
         string type = PlayerState.Str(r.Body, "type") ?? "";
-        string wait = NpcWait(type);
+        (string time, string next) = NpcTimes(type);
         long now = PlayerState.Now();
-        if (wait != null && PlayerState.Int(r.Player, wait) > now) return Fail(400, "not_yet");
+        if (PlayerState.Int(r.Player, time) > now) return Fail(400, "not_yet");
         JsonObject reward = state.Entry("npcRewards", type) ?? new JsonObject();
+        JsonArray wheel = state.Catalog["roulette"] as JsonArray ?? new JsonArray();
+        int won = PlayerState.Int(r.Player, "rouletteSpins") % System.Math.Max(1, wheel.Count);
+        if (type == bxs(117597) && wheel.Count > 0)
+        {
+            reward = wheel[won] as JsonObject ?? new JsonObject();
+            r.Player["rouletteSpins"] = PlayerState.Int(r.Player, "rouletteSpins") + 1;
+        }
         PlayerState.Grant(r.Player, reward);
-        if (wait != null) r.Player[wait] = now + 3600L * state.CatalogInt("npcHours", 4);
+        long then = now + 3600L * state.CatalogInt("npcHours", 4);
+        r.Player[time] = then;
+        if (next != null) r.Player[next] = then;
         JsonObject ev = PlayerState.Map(r.Player, "event");
         PlayerState.Grant(ev, "count", 1);
         JsonObject answer = Changed(r.Player, reward);
-        if (wait != null) answer[wait] = r.Player[wait].DeepClone();
+        answer[time] = then;
+        if (next != null) answer[next] = then;
         answer["event"] = new JsonObject
         {
             ["start"] = PlayerState.Int(ev, "start"), ["end"] = PlayerState.Int(ev, "end"), ["count"] = PlayerState.Int(ev, "count"),
@@ -128,23 +147,23 @@ static partial class Program
             [bxs(122904)] = PlayerState.Int(r.Player, "energy"), [bxs(122939)] = PlayerState.Int(r.Player, "tickets"),
             [bxs(122817)] = 0,
         };
-        JsonArray friends = state.FriendRows(r.Player, "friendIds");
-        answer[bxs(178164)] = friends.Count;
-        answer[bxs(178141)] = friends;
+        if (type == bxs(117597))
+        {
+            answer[bxs(178141)] = wheel.DeepClone();
+            answer[bxs(178164)] = wheel.Count > 0 ? won : -1;
+        }
         return Ok(answer);
     }
 
-    // the lobby NPCs' next-time keys (PlayerProgress: GetFriendNpcDate "npcFriend", GetItemNpcDate "npcItem", ...)
-    static string NpcWait(string type)
+    // an NPC's time key (PlayerProgress: GetFirstNpcTime "npcTime1", ...) and its next-time key (GetFriendNpcDate
+    // "npcFriend", GetItemNpcDate "npcItem", ...); the event NPC's "nextEvent"
+    static (string, string) NpcTimes(string type)
     {
-        switch (type)
-        {
-            case "FirstNpc": return "npcFriend";
-            case "SecondNpc": return "npcItem";
-            case "ThirdNpc": return "npcTicket";
-            case "FourthNpc": return "npcGift";
-            default: return null;
-        }
+        if (type == bxs(117597)) return ("npcTime1", "npcFriend");
+        if (type == bxs(160049)) return ("npcTime2", "npcItem");
+        if (type == bxs(160056)) return ("npcTime3", "npcTicket");
+        if (type == bxs(160075)) return ("npcTime4", "npcGift");
+        return ("nextEvent", null);
     }
 
     // the NPC's paid offer (NpcActor.OpenRewardOffer, push_code bxs(162350): reads "count" (bxs 175377, the
@@ -179,13 +198,13 @@ static partial class Program
         return Ok(dungeon);
     }
 
-    // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade" and "time", then
-    // ApplyResponse): the player's grade there and the seconds left of its day
+    // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade", the weekday's
+    // chapter 0..6, and "time", then ApplyResponse): today's weekday and the seconds left of the day
     [Action("unUpFortress")]
     static (int, JsonObject) SpecialGrade(Request r)
     {
         JsonObject answer = PlayerState.Pick(r.Player, "energy");
-        answer["grade"] = PlayerState.Int(r.Player, "specialGrade");
+        answer["grade"] = (int)System.DateTime.UtcNow.DayOfWeek;
         answer["time"] = (double)(86400 - PlayerState.Now() % 86400);
         return Ok(answer);
     }

@@ -4,35 +4,36 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // a quest's reward (DFQuestItem: "turn_off_battle" the quest of an id, "turn_on_battle" the repeating quest of a
-    // type; both ApplyResponse and show "reward"): the catalog's "quests" reward of the id (or "questTypes" of
-    // the type), once per quest id; a type's progress starts again
+    // a quest's reward (DFQuestItem: "turn_off_battle" the quest of an id, recorded in "claimedQuests";
+    // "turn_on_battle" the log goal of a type, recorded in "completedQuests", its row's claim button hidden; both
+    // ApplyResponse and show "reward"): the catalog's "quests" reward of the id (or "questTypes" of the type), once
     [Action("turn_off_battle", "turn_on_battle")]
     static (int, JsonObject) QuestClaim(Request r)
     {
         int id = PlayerState.Int(r.Body, "myhiveid");
         bool byType = r.Action == "turn_on_battle";
-        if (!byType && PlayerState.Ints(r.Player, "claimedQuests").Contains(id)) return Fail(400, "already_claimed");
+        string done = byType ? "completedQuests" : "claimedQuests";
+        if (PlayerState.Ints(r.Player, done).Contains(id)) return Fail(400, "already_claimed");
         JsonObject reward = state.Entry(byType ? "questTypes" : "quests", id.ToString()) ?? new JsonObject();
         PlayerState.Grant(r.Player, reward);
-        if (byType) PlayerState.Map(r.Player, "questProgress")[id.ToString()] = 0;
-        else PlayerState.List(r.Player, "claimedQuests").Add(id);
+        PlayerState.List(r.Player, done).Add(id);
         JsonObject answer = Changed(r.Player, reward);
-        foreach (string key in new[] { "claimedQuests", "questProgress" }) if (r.Player.ContainsKey(key)) answer[key] = r.Player[key].DeepClone();
+        answer[done] = r.Player[done].DeepClone();
         answer["reward"] = reward.DeepClone();
         return Ok(answer);
     }
 
-    // the champion road (DFChampionRoadPanel) as its panel reads it: "Stage" the mode chosen, "status"
-    // (bxs 16677) {toLoadIndex (bxs 16706), PartyEffection, DispReward}, "Progress" the stages' records,
-    // "TimeRemaining", "Points", "UserCount" the entries left
+    // the champion road (DFChampionRoadPanel) as its panel reads it: "Stage" the mode chosen (none: no road),
+    // "status" (bxs 16677) {toLoadIndex (bxs 16706), PartyEffection, DispReward}, "Progress" the stages' records,
+    // "TimeRemaining" the road's (else the week's) seconds left, "Points", "UserCount" the roads begun
     static JsonObject RoadView(JsonObject player)
     {
         JsonObject road = PlayerState.Map(player, "road");
         JsonObject view = new JsonObject
         {
-            ["UserCount"] = state.CatalogInt("roadEntries", 3) - PlayerState.Int(road, "entries"),
+            ["UserCount"] = PlayerState.Int(road, "entries"),
             ["Points"] = PlayerState.Int(road, "points"),
+            ["TimeRemaining"] = (double)(7 * 86400 - PlayerState.Now() % (7 * 86400)),
         };
         if (!road.ContainsKey("Stage")) return view;
         view["Stage"] = PlayerState.Int(road, "Stage");
