@@ -129,7 +129,7 @@ static partial class Program
         long then = now + 3600L * state.CatalogInt("npcHours", 4);
         r.Player[time] = then;
         if (next != null) r.Player[next] = then;
-        JsonObject ev = PlayerState.Map(r.Player, "event");
+        JsonObject ev = PlayerState.Map(r.Player, "eventProgress");
         PlayerState.Grant(ev, "count", 1);
         JsonObject answer = Changed(r.Player, reward);
         answer[time] = then;

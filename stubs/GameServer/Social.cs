@@ -128,14 +128,21 @@ static partial class Program
 
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
-    // of a guild ("upFortress", user_id the id). The raid panel's use of this action tests another status (400);
-    // it is answered as the others.
+    // of a guild ("upFortress", user_id the id). The raid panel sends a raid tier's deck here and tests 400 for its
+    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with an empty party
+    // and a code, which the raid takes and the others show as an error.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
         int id = PlayerState.Int(r.Body, "user_id");
         JsonObject guild = Guild(id.ToString());
-        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master"))) ?? r.Player;
+        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
+        if (other == null)
+        {
+            (int status, JsonObject none) = Fail(400, "no_such_user");
+            none["heroes"] = new JsonArray();
+            return (status, none);
+        }
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
     }
 
