@@ -56,11 +56,11 @@ static partial class Program
     }
 
     // the paid continue after a defeat (DFGameOver.SendRetry → OnRetryResponse: ApplyData): its price in gems
-    // (catalog "retryCost")
+    // (the config's "retryCost", else the catalog's)
     [Action("continue_battle")]
     static (int, JsonObject) Continue(Request r)
     {
-        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("retryCost", 5))) return Fail(400, "not_enough_gems");
+        if (!PlayerState.Spend(r.Player, "gems", state.ConfigInt("retryCost", state.CatalogInt("retryCost", 5)))) return Fail(400, "not_enough_gems");
         return Ok(PlayerState.Pick(r.Player, "gems"));
     }
 

@@ -62,12 +62,14 @@ static partial class Program
     }
 
     // a stage's clear count reset (DFDungeonPanel.ConfirmReset: ApplyResponse; "MSG_ERROR_MANA_COST" when the gems
-    // fall short): its price in gems (catalog "resetCost"), the stage's count of resets up
+    // fall short): its price in gems (as GameConfig.GetResetCost(resets): the config's "apResetCost" times the
+    // stage's resets so far, at least once; else the catalog's "resetCost"), the stage's count of resets up
     [Action("invitationMessage")]
     static (int, JsonObject) ResetStage(Request r)
     {
         string stage = PlayerState.Str(r.Body, "recvId") ?? "";
-        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("resetCost", 10))) return Fail(400, "MSG_ERROR_MANA_COST");
+        int resets = PlayerState.Int(PlayerState.Map(r.Player, "resets"), stage);
+        if (!PlayerState.Spend(r.Player, "gems", state.ConfigInt("apResetCost", state.CatalogInt("resetCost", 10)) * System.Math.Max(1, resets))) return Fail(400, "MSG_ERROR_MANA_COST");
         PlayerState.Grant(PlayerState.Map(r.Player, "resets"), stage, 1);
         PlayerState.Map(r.Player, "clearCounts").Remove(stage);
         return Ok(PlayerState.Pick(r.Player, "gems", "resets", "clearCounts"));

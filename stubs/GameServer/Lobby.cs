@@ -133,12 +133,13 @@ static partial class Program
         return Ok(PlayerState.Pick(r.Player, "heroes", "gold"));
     }
 
-    // the raid party sent (DFHeroPanel.RequestSend → HandleSendResponse: ApplyUpdate, the hero limit):
-    // its price in gems (catalog "raidCost")
+    // more hero slots (DFHeroPanel.RequestSend → HandleSendResponse: ApplyUpdate, shows the hero limit): the
+    // config's "raidCost" gems for its "raidSize" more slots (else the catalog's)
     [Action("store_check")]
-    static (int, JsonObject) SendRaidParty(Request r)
+    static (int, JsonObject) MoreHeroSlots(Request r)
     {
-        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("raidCost", 10))) return Fail(400, "not_enough_gems");
+        if (!PlayerState.Spend(r.Player, "gems", state.ConfigInt("raidCost", state.CatalogInt("raidCost", 10)))) return Fail(400, "not_enough_gems");
+        PlayerState.Grant(r.Player, "heroLimit", state.ConfigInt("raidSize", state.CatalogInt("raidSize", 5)));
         return Ok(PlayerState.Pick(r.Player, "gems", "heroLimit"));
     }
 }
