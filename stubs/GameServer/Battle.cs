@@ -6,7 +6,10 @@ using System.Text.Json.Nodes;
 static partial class Program
 {
     // "avoidBattle" is three requests of the client:
-    // - a stage's start (DFDungeonMaster.RequestStart → ApplyStartData: ApplyResponse): the stage is entered;
+    // - a run's start (DFDungeonMaster.RequestStart, StartLevel → ApplyStartData: ApplyResponse; challengeeId the
+    //   run of calculateBattle), then its leave (SendUnitAction → UnitActionHandler: ApplyResponse): the first
+    //   request of a run starts it, the next leaves it and gives the stage's reward, the run recorded as cleared
+    //   (the client's leave after a defeat is the same request: the server can't tell it from a clear's);
     // - the dungeon panel's sweep (RequestFlaggedCountCoroutine: attackerDeckIdx the times, isRevenge the tickets;
     //   reads "data" with the rewards): the times' energy (or tickets) spent, the stage's reward given that many
     //   times;
@@ -17,8 +20,25 @@ static partial class Program
         string stage = PlayerState.Str(r.Body, "did") ?? "";
         if (!r.Body.ContainsKey("attackerDeckIdx"))
         {
-            PlayerState.AddName(r.Player, "enteredStages", stage);
-            return Ok(PlayerState.Pick(r.Player, "energy", "enteredStages"));
+            string run = PlayerState.Str(r.Body, "challengeeId") ?? "";
+            JsonObject sessions = PlayerState.Map(r.Player, "sessions");
+            JsonObject started = PlayerState.Map(r.Player, "started");
+            if (!sessions.ContainsKey(run) || !started.ContainsKey(run))
+            {
+                started[run] = true;
+                PlayerState.AddName(r.Player, "enteredStages", PlayerState.Str(sessions, run) ?? stage);
+                return Ok(PlayerState.Pick(r.Player, "energy", "enteredStages"));
+            }
+            string cleared = PlayerState.Str(sessions, run);
+            sessions.Remove(run);
+            started.Remove(run);
+            JsonObject won = StageReward(cleared);
+            PlayerState.Grant(r.Player, won);
+            PlayerState.AddName(r.Player, "clearedStages", cleared);
+            PlayerState.Grant(PlayerState.Map(r.Player, "clearCounts"), cleared, 1);
+            JsonObject left = Changed(r.Player, won);
+            foreach (string key in new[] { "clearedStages", "clearCounts" }) left[key] = r.Player[key].DeepClone();
+            return Ok(left);
         }
         int times = System.Math.Max(1, PlayerState.Int(r.Body, "attackerDeckIdx"));
         int energy = StageEnergy(stage);
@@ -167,7 +187,8 @@ static partial class Program
     }
 
     // souls fed away (DFSoulDetailPanel's sacrifice reads "value", DFStatusPanel's training "itemIDs": the uids
-    // removed; both ApplyResponse): the souls go, the catalog's "soulPrice" gold each comes
+    // removed, and bxs(100539) the player's level; both ApplyResponse): the souls go, the catalog's "soulPrice"
+    // gold each comes
     [Action("getNetMasterMetricReward")]
     static (int, JsonObject) FeedSouls(Request r)
     {
@@ -181,6 +202,7 @@ static partial class Program
         });
         PlayerState.Grant(r.Player, "gold", removed.Count * state.CatalogInt("soulPrice", 10));
         JsonObject answer = PlayerState.Pick(r.Player, "gold", "souls");
+        answer[bxs(100539)] = PlayerState.Int(r.Player, "level");
         answer["value"] = removed.DeepClone();
         answer["itemIDs"] = removed;
         return Ok(answer);

@@ -56,8 +56,18 @@ static partial class Program
         answer["data"] = key;
         answer[bxs(18136)] = key;
         answer["BattleKey"] = key;
+        JsonObject reward = StageReward(stage);
         answer["waves"] = (state.Stage(stage)?["waves"] ?? new JsonArray()).DeepClone();
-        answer["rewards"] = StageReward(stage);
+        answer["rewards"] = reward.DeepClone();
+        // what the result panel (DFDungeonResultPanel.ApplyResult) reads of the run: the experience and gold it
+        // gives, its time, the heroes and reward ids it gives, its buttons; a key the pool names like one of the
+        // player's counters (its new total for ApplyResponse) is left out
+        JsonObject result = new JsonObject
+        {
+            [bxs(101950)] = PlayerState.Int(reward, "exp"), [bxs(9248)] = PlayerState.Int(reward, "gold"), [bxs(9257)] = 0,
+            [bxs(9266)] = new JsonArray(), [bxs(94140)] = new JsonArray(), ["retry"] = true, ["loot"] = false, ["hard"] = false,
+        };
+        foreach (KeyValuePair<string, JsonNode> pair in result) if (!r.Player.ContainsKey(pair.Key) && !answer.ContainsKey(pair.Key)) answer[pair.Key] = pair.Value?.DeepClone();
         return Ok(answer);
     }
 
@@ -77,8 +87,8 @@ static partial class Program
 
     // the event map (DFEventMap): favorite the event's index, devildom the node claimed (0: the map's load, which
     // shows "groupData"); a node (data17's eventMaps[index].nodes row whose bxs(122122) is the node) costs its
-    // bxs(100407) of the event's points (items "event_<index>") and is claimed once ("eventClaims" "index:node"),
-    // giving the catalog's "eventNodes" reward of "index:node" if it has one
+    // bxs(100407) of the event's points (items "event_<index>"), gives the kinds its row holds (the panel shows the
+    // row with the answer's "rewards") and is claimed once ("eventClaims" "index:node")
     [Action("persist_favorite")]
     static (int, JsonObject) EventMap(Request r)
     {
@@ -94,13 +104,17 @@ static partial class Program
         if (PlayerState.HasName(r.Player, "eventClaims", claim)) return Fail(400, "already_claimed");
         JsonObject row = state.Row(node.ToString(), bxs(122122), bxs(100407), "data17");
         if (!PlayerState.Spend(PlayerState.Map(r.Player, "items"), "event_" + index, PlayerState.Int(row, bxs(100407)))) return Fail(400, "not_enough_points");
-        JsonObject reward = state.Has("eventNodes", claim) ? state.Entry("eventNodes", claim) : null;
+        JsonObject reward = new JsonObject();
+        if (row != null) foreach (KeyValuePair<string, JsonNode> pair in row)
+        {
+            if (pair.Value is JsonValue && pair.Key != bxs(122122) && pair.Key != bxs(100407)) reward[pair.Key] = PlayerState.Int(pair.Value);
+        }
         PlayerState.AddName(r.Player, "eventClaims", claim);
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = Changed(r.Player, reward);
         answer["items"] = r.Player["items"].DeepClone();
         answer["eventClaims"] = r.Player["eventClaims"].DeepClone();
-        answer["rewards"] = (reward ?? new JsonObject()).DeepClone();
+        answer["rewards"] = reward.DeepClone();
         return Ok(answer);
     }
 

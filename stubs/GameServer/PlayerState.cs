@@ -31,7 +31,7 @@ sealed class PlayerState
     public static readonly string[] Private =
     {
         "hive_vid", "hive_uid", "did", "userlang", "countrycode", "push", "volumeData", "packages", "packageLimits",
-        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "nextHeroId",
+        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "started", "nextHeroId",
     };
 
     // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the
@@ -464,10 +464,16 @@ sealed class PlayerState
         return Catalog.ContainsKey(key) ? Int(Catalog, key) : fallback;
     }
 
-    // what the title's account summary and the login read of a player
+    // what the title's account summary and the login and sync read of a player: its view without the souls and the
+    // friend lists (the sign-in and sync answers are applied before the game's tables are loaded, and a soul
+    // (StepTarget) or a friend's hero (StepSchedule's StepWeights) looks its row up in them when it is made:
+    // DFNetwork.SessionStore applies the answer before its callback's LoadGameData); those come with the answers
+    // of the soul and friend panels' actions
     public JsonObject Summary(JsonObject player)
     {
         JsonObject summary = View(player);
+        foreach (string key in new[] { "souls", "friends", "friendRequests" }) summary.Remove(key);
+        if (summary["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) (h as JsonObject)?.Remove("bpt");
         summary["userkey"] = Str(player, "userkey");
         return summary;
     }

@@ -47,15 +47,19 @@ static partial class Program
         return result;
     }
 
-    // a shop row (data09, by "id": "price" in "currency", "reward" {kind: n} or "amount" of its "type"; a row with a
-    // "productId" is real money and not sold here), else the catalog's "shop" entry
+    // a shop row (data09, by "id": "price" in "currency", "reward" {kind: n} or "amount" of its "type", a row without
+    // a type the hero of template "amount"; a row with a "productId" is real money and not sold here), else the
+    // catalog's "shop" entry
     static JsonObject ShopRow(string id)
     {
-        JsonObject row = state.Row(id, "id", "price", "data09");
+        JsonObject row = state.Row(id, "id", null, "data09");
         if (row == null) return state.Has("shop", id) ? state.Entry("shop", id) : null;
         if (row.ContainsKey("productId") && !string.IsNullOrEmpty(PlayerState.Str(row, "productId"))) return null;
-        JsonObject reward = row["reward"] is JsonObject given ? (JsonObject)given.DeepClone() : new JsonObject { [PlayerState.Str(row, "type") ?? "gold"] = PlayerState.Int(row, "amount") };
-        return new JsonObject { ["price"] = new JsonObject { [PlayerState.Str(row, "currency") ?? "gems"] = PlayerState.Int(row, "price") }, ["reward"] = reward };
+        JsonObject item = new JsonObject { ["price"] = new JsonObject { [PlayerState.Str(row, "currency") ?? "gems"] = PlayerState.Int(row, "price") } };
+        if (row["reward"] is JsonObject given) item["reward"] = given.DeepClone();
+        else if (row.ContainsKey("type")) item["reward"] = new JsonObject { [PlayerState.Str(row, "type")] = PlayerState.Int(row, "amount") };
+        else item["heroes"] = new JsonArray(PlayerState.Int(row, "amount"));
+        return item;
     }
 
     // a currency shop item for its price (DFStorePanel.PurchaseItem, "hiveShowMsg", id: ApplyRewards, the result
@@ -82,8 +86,9 @@ static partial class Program
     // "pc_item_purchase", partner one of:
     // - a package's UUID (bxs 182953) of the player's packages (DFPackagesPanel, one priced in gems, bxs 193159
     //   "num", without bxs(96990) "product_id"): its gems taken, its bxs(17266) "groupData" given;
-    // - a costume's id (DFPreviewPanel / ProgressTracker, a data14 row without "productId", its "price" in gems, else
-    //   the catalog's "costumes"): the player's "costumes" gets it; the answer's bxs(200230) "Data" {groupData};
+    // - a costume's id (DFPreviewPanel / ProgressTracker, a data14 row without "productId", its "price" in gems (else
+    //   the catalog's "costumePrice"), or the catalog's "costumes"): the player's "costumes" gets it; the answer's
+    //   bxs(200230) "Data" {groupData};
     // - else a magic lab action (DFMagiclabPanel, choice the amount: reads "sandboxId" and "entries"): the catalog's
     //   "lab" entry
     [Action("pc_item_purchase")]
@@ -103,7 +108,7 @@ static partial class Program
         JsonObject row = state.Row(id, "id", "costume", "data14");
         if (row == null && !state.Has("costumes", id)) return Buy(r, "lab:" + id, state.Entry("lab", id), PlayerState.Int(r.Body, "choice"));
         if (row != null && !string.IsNullOrEmpty(PlayerState.Str(row, "productId"))) return Fail(400, "purchase_failed");
-        JsonObject costume = row != null ? new JsonObject { ["price"] = new JsonObject { ["gems"] = PlayerState.Int(row, "price") } } : state.Entry("costumes", id);
+        JsonObject costume = row != null ? new JsonObject { ["price"] = new JsonObject { ["gems"] = row.ContainsKey("price") ? PlayerState.Int(row, "price") : state.CatalogInt("costumePrice", 50) } } : state.Entry("costumes", id);
         (int status, JsonObject answer) = Buy(r, "costume:" + id, costume, 1);
         if (status != 200) return (status, answer);
         PlayerState.AddName(r.Player, "costumes", id);

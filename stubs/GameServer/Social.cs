@@ -414,14 +414,14 @@ static partial class Program
     }
 
     // a guild created (DFGuildPanel, "guild_create", name and join_type: reads "emblem" bxs 134449, the guild's id;
-    // ApplyResponse): its price (catalog "guildCost" gold), the player its master
+    // ApplyResponse): its price (the config's "guildCreateCost" gold, else the catalog's), the player its master
     [Action("guild_create")]
     static (int, JsonObject) GuildCreate(Request r)
     {
         string name = PlayerState.Str(r.Body, "name") ?? "";
         if (name.Length == 0 || PlayerState.Find(state.Guilds, "name", name) != null) return Fail(400, "guild_name_taken");
         if (Guild(PlayerState.Str(r.Player, "guildId")) != null) return Fail(400, "already_in_guild");
-        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("guildCost", 1000))) return Fail(400, "not_enough_gold");
+        if (!PlayerState.Spend(r.Player, "gold", state.ConfigInt("guildCreateCost", state.CatalogInt("guildCost", 1000)))) return Fail(400, "not_enough_gold");
         string id = PlayerState.NextId(state.Guilds, "id").ToString();
         state.Guilds.Add(new JsonObject
         {
@@ -492,14 +492,15 @@ static partial class Program
         return Ok(answer);
     }
 
-    // the guild's level up (DFGuildPanel, "exception": reads "level" and "exp"): the catalog's "guildLevelExp"
-    // exp per level is taken from the guild's exp
+    // the guild's level up (DFGuildPanel, "exception": reads "level" and "exp"): the level's exp (the config's
+    // "guildExp"[level - 1], else the catalog's "guildLevelExp" times the level) is taken from the guild's exp
     [Action("exception")]
     static (int, JsonObject) GuildLevelUp(Request r)
     {
         JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
         if (guild == null) return Fail(400, "no_guild");
-        int need = state.CatalogInt("guildLevelExp", 1000) * PlayerState.Int(guild, "level");
+        int level = PlayerState.Int(guild, "level");
+        int need = state.ConfigAt("guildExp", level - 1, state.CatalogInt("guildLevelExp", 1000) * level);
         if (PlayerState.Int(guild, "exp") < need) return Fail(400, "not_enough_exp");
         PlayerState.Grant(guild, "exp", -need);
         PlayerState.Grant(guild, "level", 1);
