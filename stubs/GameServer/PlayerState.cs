@@ -464,11 +464,9 @@ sealed class PlayerState
         return Catalog.ContainsKey(key) ? Int(Catalog, key) : fallback;
     }
 
-    // what the title's account summary and the login and sync read of a player: its view without the souls and the
-    // friend lists (the sign-in and sync answers are applied before the game's tables are loaded, and a soul
-    // (StepTarget) or a friend's hero (StepSchedule's StepWeights) looks its row up in them when it is made:
-    // DFNetwork.SessionStore applies the answer before its callback's LoadGameData); those come with the answers
-    // of the soul and friend panels' actions
+    // what the title's account summary and the sign-in answers hold of a player: its view without the souls and
+    // the friend lists (the title has no game tables, and a soul (StepTarget) or a friend's hero (StepSchedule's
+    // StepWeights) looks its row up in them when it is made); the sync ("information") has them
     public JsonObject Summary(JsonObject player)
     {
         JsonObject summary = View(player);

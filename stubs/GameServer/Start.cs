@@ -94,9 +94,9 @@ static partial class Program
         return (status, answer);
     }
 
-    // the sync at the game scene's load (DFGame.HandleLoadError, settings' OnDeviceInfoResponse): keeps the
-    // client's notice settings (push_*) with the player; answers its state and its saved client settings as a
-    // JSON string
+    // the sync at the game scene's load (DFGame.HandleLoadError applies it to PlayerProgress once the tables are
+    // loaded; settings' OnDeviceInfoResponse reads its settings): keeps the client's notice settings (push_*) with
+    // the player; answers its whole state (souls and friends too) and its saved client settings as a JSON string
     [Action("information")]
     static (int, JsonObject) Information(Request r)
     {
@@ -105,10 +105,11 @@ static partial class Program
         {
             if (pair.Key.StartsWith("push_")) push[pair.Key] = pair.Value?.DeepClone();
         }
-        JsonObject settings = new JsonObject { [bxs(179238)] = (r.Player["volumeData"] ?? new JsonObject()).DeepClone() };
-        (int status, JsonObject answer) = Session(r.Player);
-        answer[bxs(180756)] = settings.ToJsonString(plain);
-        return (status, answer);
+        state.Current = r.Player;
+        JsonObject answer = state.View(r.Player);
+        answer[Userkey] = PlayerState.Str(r.Player, "userkey");
+        answer[bxs(180756)] = new JsonObject { [bxs(179238)] = (r.Player["volumeData"] ?? new JsonObject()).DeepClone() }.ToJsonString(plain);
+        return Ok(answer);
     }
 
     // the language chosen in the settings (DFSettingsPanel.HidePanel; its callback reads nothing)
