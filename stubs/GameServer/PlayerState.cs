@@ -361,7 +361,8 @@ sealed class PlayerState
         return rows;
     }
 
-    // another player as a row of a list (friend, request, ranking, guild member): id, name, level, leader hero
+    // another player as a row of a list (friend, request, ranking, guild member): id, name, level, leader hero;
+    // "rewarded" (PlayerProgress.ParseFriends' flag, which the friends panel lists by)
     public JsonObject Row(JsonObject other)
     {
         JsonObject row = new JsonObject
@@ -371,6 +372,7 @@ sealed class PlayerState
             ["level"] = Int(other, "level"),
             ["points"] = Int(other, "points"),
             ["lastLogin"] = other["lastLogin"]?.DeepClone() ?? Now(),
+            ["rewarded"] = true,
         };
         if (other["heroes"] is JsonArray heroes && heroes.Count > 0) row["hero"] = heroes[0].DeepClone();
         return row;

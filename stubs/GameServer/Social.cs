@@ -2,6 +2,7 @@
 // guild). Other players are the seed's other players (their "uid" is the id rows carry); guilds are the seed's
 // "guilds", each {id, name, level, exp, notice, joinType, members [{uid, rank, contribution}], requests [uid]}.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 static partial class Program
@@ -171,7 +172,8 @@ static partial class Program
     }
 
     // a mail's reward taken (DFMailPanel, "memberNoticeIndex", page the mail's id: ApplyResponse, the reward shown)
-    // or all of them (page "hot": reads "claimedIds" bxs 169514); a taken mail leaves the mailbox
+    // or all of them (page "hot": "claimedIds" bxs 169514 holds the ids of the mails still to take, the client marks
+    // the others taken); a taken mail leaves the mailbox
     [Action("memberNoticeIndex")]
     static (int, JsonObject) TakeMail(Request r)
     {
@@ -191,7 +193,9 @@ static partial class Program
         if (claimed.Count == 0 && !all) return Fail(404, "no_such_mail");
         JsonObject answer = Changed(r.Player, given);
         answer["rewards"] = given;
-        answer[bxs(169514)] = claimed;
+        JsonArray left = new JsonArray();
+        foreach (JsonNode m in PlayerState.List(r.Player, "mails")) left.Add(PlayerState.Int(m as JsonObject, "id"));
+        answer[bxs(169514)] = left;
         answer["unreadMail"] = PlayerState.UnreadMail(r.Player);
         return Ok(answer);
     }
@@ -257,21 +261,48 @@ static partial class Program
     }
 
     // ---- guild hunt ----
-    // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: nextContractorTimer, rank,
-    // timer, attempts, contractors, refreshCost, contractor by the pool's keys; the dungeon master's fallbacks
-    // ApplyStartData and hand it to the road panel)
+    // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
+    // rows bxs(19452) [{id, name, attempts, banner}], the contractor (the first other guild's master) with its
+    // defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the pool's keys; the
+    // dungeon master's fallbacks ApplyStartData and hand it to the road panel)
     [Action("visitReward")]
     static (int, JsonObject) HuntStatus(Request r)
     {
         JsonObject hunt = PlayerState.Map(r.Player, "hunt");
+        int left = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
+        JsonArray rows = new JsonArray();
+        JsonArray defenders = new JsonArray();
+        foreach (JsonNode n in state.Guilds)
+        {
+            JsonObject g = n as JsonObject;
+            rows.Add(new JsonObject
+            {
+                [bxs(100558)] = PlayerState.Str(g, "id"), [bxs(1837)] = PlayerState.Str(g, "name") ?? "",
+                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = PlayerState.Int(g, "level"),
+            });
+            JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
+            if (master == null || master == r.Player || defenders.Count > 0) continue;
+            JsonArray ids = new JsonArray();
+            foreach (int template in Team(master).Select(t => PlayerState.Int(t))) ids.Add(template.ToString());
+            defenders.Add(new JsonObject
+            {
+                [bxs(144699)] = PlayerState.Int(master, "level"), [bxs(119765)] = ids, [bxs(144724)] = PlayerState.Int(master, "uid"),
+                [bxs(13903)] = 0, [bxs(144737)] = 0,
+            });
+        }
         JsonObject answer = RoadView(r.Player);
         answer[bxs(144229)] = 3600.0;
         answer[bxs(144274)] = PlayerState.Int(hunt, "rank");
         answer[bxs(144301)] = (double)(86400 - PlayerState.Now() % 86400);
-        answer[bxs(109353)] = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
+        answer[bxs(109353)] = left;
+        answer[bxs(19452)] = rows;
         answer[bxs(144356)] = state.Guilds.Count;
         answer[bxs(144381)] = (double)state.CatalogInt("huntRefreshCost", 10);
-        answer[bxs(144463)] = new JsonObject { [bxs(100674)] = "" };
+        answer[bxs(144463)] = new JsonObject
+        {
+            [bxs(100674)] = "", [bxs(144562)] = defenders, [bxs(144577)] = left,
+            [bxs(144657)] = NewSession(r.Player, "hunt"), [bxs(17266)] = (state.Catalog["huntTiers"] ?? new JsonArray()).DeepClone(),
+        };
         return Ok(answer);
     }
 
@@ -399,10 +430,13 @@ static partial class Program
     }
 
     // the guild home (the lobby's guild button and the guild panel's refresh and broadcast, "fquest_pay_event";
-    // DFGuildPanel.ApplyGuildData)
+    // DFGuildPanel.ApplyGuildData); a player without a guild gets the error bxs(163747), on which the lobby
+    // (OnPurchaseRequested) opens the panel's no-guild page
     [Action("fquest_pay_event")]
     static (int, JsonObject) GuildHome(Request r)
     {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null || Member(guild, r.Player) == null) return Fail(404, bxs(163747));
         return Ok(GuildView(r.Player));
     }
 
