@@ -86,7 +86,7 @@ public class DungeonJobTests : System.IDisposable
         }
         DataManager.fej().__n9652595f37edd08c51dfa265("[]", "[" + string.Join(",", kinds) + "]",
             "[{\"id\":1,\"key\":\"slime\",\"name\":\"slime\",\"stage\":1,\"difficulty\":0,\"isBoss\":0,\"" + SecondaryResourceLoader.bxs(97745) + "\":100}]", "[]", "[]", "[]", "[]");
-        DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[{\"key\":\"slash\",\"limit\":100,\"packets\":[10],\"survival\":[1]}]");
+        DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[{\"key\":\"slash\",\"limit\":100,\"packets\":[10],\"survival\":[1]},{\"key\":\"ev1\",\"packets\":[10,20,30]}]");
         for (int i = 0; i < 5; i++) PlayerProgress.mbt().GetTeam().Add(new TutorialStep(new Dictionary<string, object> { { "qs", i + 1 }, { "skill", "slash" }, { "skillType", "0" } }));
         var monster = new Dictionary<string, object> { { "level", "slime" }, { "count", 1 } };
         var wave = new Dictionary<string, object> { { "monsters", new[] { monster } } };
