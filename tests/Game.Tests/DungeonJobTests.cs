@@ -54,6 +54,7 @@ public class DungeonJobTests : System.IDisposable
             string code = "forest0123456789abcdef0123456789"; // the stage run's id (its 32 bytes are the stats' key)
             StepRecord step = new StepRecord(new ChapterData("forest", 0, new Dictionary<string, object>(), new Dictionary<string, SpriteSlot[]>()),
                 "dungeon", 3, code, new Dictionary<string, object> { { "field", field } });
+            DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[{\"key\":\"ev1\",\"packets\":[10,20,30]}]"); // the shipped event script's time line
             master.StartCoroutine(master.EnterDungeon(step, "k1"));
             Dictionary<string, object> start = server.Await("avoidBattle");
             Assert.Equal(code, start["challengeeId"]);
