@@ -88,9 +88,9 @@ public partial class DFRedirectAll : JObject
 				}
 				owner.sprite.SetVisible(true);
 				owner.hpMeter.SetVisible(true);
-				return Yield(2, new WaitForSeconds(0.5f));
+				return Yield(2, new WaitForSeconds(Core.EmbeddedResourceLoader.ste(183365)));
 			resume2:
-				generatorText = "SceneTitle";
+				generatorText = Core.SecondaryResourceLoader.bxs(178353);
 				owner.loadOperation = Application.LoadLevelAsync(generatorText);
 				return YieldDefault(1);
 			}

@@ -133,7 +133,7 @@ namespace UnityEngine
             {
                 { "versionName", string.IsNullOrEmpty(name) ? "1.0.0" : name },
                 { "versionCode", code },
-                { "getPackageName", "com.fennofen.dungeonlink" },
+                { "getPackageName", "com.miveno.dungeonlink" },
             };
         }
 

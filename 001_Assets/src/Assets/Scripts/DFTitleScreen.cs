@@ -552,7 +552,7 @@ public partial class DFTitleScreen : JObject
 		progressMeter.SetVisible ( true );
 		loadTime = 0;
 		loadTick = -1;
-		loadOperation = Application.LoadLevelAsync ( "SceneGame" );
+		loadOperation = Application.LoadLevelAsync ( SecondaryResourceLoader.bxs ( 241290 ) );
 		loadingLevel = true;
 	}
 
@@ -564,17 +564,17 @@ public partial class DFTitleScreen : JObject
 				summary [ pair.Key ] = pair.Value;
 			}
 		}
-		summary [ "vid" ] = vid;
-		summary [ "server" ] = serverName;
+		summary [ SecondaryResourceLoader.bxs ( 241310 ) ] = vid;
+		summary [ SecondaryResourceLoader.bxs ( 184913 ) ] = serverName;
 		summary [ SecondaryResourceLoader.bxs ( 188585 ) ] = serverName;
-		if ( ! summary.ContainsKey ( "name" ) ) {
-			summary [ "name" ] = string.Empty;
+		if ( ! summary.ContainsKey ( SecondaryResourceLoader.bxs ( 96997 ) ) ) {
+			summary [ SecondaryResourceLoader.bxs ( 96997 ) ] = string.Empty;
 		}
-		if ( ! summary.ContainsKey ( "gems" ) ) {
-			summary [ "gems" ] = 0;
+		if ( ! summary.ContainsKey ( SecondaryResourceLoader.bxs ( 241320 ) ) ) {
+			summary [ SecondaryResourceLoader.bxs ( 241320 ) ] = 0;
 		}
-		if ( ! summary.ContainsKey ( "gold" ) ) {
-			summary [ "gold" ] = 0;
+		if ( ! summary.ContainsKey ( SecondaryResourceLoader.bxs ( 241330 ) ) ) {
+			summary [ SecondaryResourceLoader.bxs ( 241330 ) ] = 0;
 		}
 		return summary;
 	}
@@ -1251,10 +1251,10 @@ public partial class DFTitleScreen : JObject
 				loginResult.serverName = Language.ServerName;
 				return Yield(2, screen.StartCoroutine_Auto ( screen.SendRequestRoutine ( name, new DFTitleScreen.StoreCallable ( new DFTitleScreen.LoginResultSetter ( loginResult ) .StoreLoginResult ) ) ));
 			resume2:
-				string userkey = PlayerPrefs.GetString ( "userkey", string.Empty );
+				string userkey = PlayerPrefs.GetString ( SecondaryResourceLoader.bxs ( 177272 ), string.Empty );
 				if ( loginResult.serverInfo != null ) {
-					if ( loginResult.serverInfo.ContainsKey ( "userkey" ) && loginResult.serverInfo [ "userkey" ] is string ) {
-						userkey = loginResult.serverInfo [ "userkey" ] as string;
+					if ( loginResult.serverInfo.ContainsKey ( SecondaryResourceLoader.bxs ( 177272 ) ) && loginResult.serverInfo [ SecondaryResourceLoader.bxs ( 177272 ) ] is string ) {
+						userkey = loginResult.serverInfo [ SecondaryResourceLoader.bxs ( 177272 ) ] as string;
 					}
 					if ( loginResult.serverName != Language.ServerName ) {
 						PlayerPrefs.SetString ( SecondaryResourceLoader.bxs ( 177329 ) , loginResult.serverName ) ;
