@@ -295,21 +295,6 @@ namespace CompilerGenerated
 		}
 	}
 
-	internal sealed class ChoiceOption : ICallable
-	{
-		internal Func<IEnumerator> handler;
-
-		internal ChoiceOption(Func<IEnumerator> handler)
-		{
-			this.handler = handler;
-		}
-
-		public object Call(object[] args)
-		{
-			return handler();
-		}
-	}
-
 	internal sealed class bvr : ICallable
 	{
 		internal Func<Dictionary<string, object>, ICallable, IEnumerator> handler;
