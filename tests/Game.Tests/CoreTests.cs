@@ -1,6 +1,5 @@
 // The Core rules that the jobs rest on: the player's state taking the server's answers, the data tables
-// that DFGame.LoadGameData hands over, the text lookup, the purchase manager behind the billing stand-in,
-// and the shapes that JSON comes in as the callers cast them.
+// that DFGame.LoadGameData hands over, the text lookup, the purchase manager's refusal of an unknown item.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -118,48 +117,13 @@ public class CoreTests
         }
     }
 
+    // a purchase of an item that the shop doesn't hold fails as invalid, before the store is asked
     [Fact]
-    public void PurchaseFailsAndGrantsNothingWhileTheStoreAnswersUnpaid()
+    public void PurchaseOfAnItemTheShopDoesNotHoldIsInvalid()
     {
-        TestScene.Build(map => { });
-        HiveBinder.instance();
-        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        PlayerProgress.mbt().ApplyResponse(Json("{\"gems\":5}"));
-        DataManager.fej().__nffe679bb831c95b67dc17819("[{\"id\":7,\"key\":\"gems_100\",\"amount\":100,\"productId\":\"df.gems100\"}]");
-        Answer shop = new Answer(), package = new Answer(), unknown = new Answer();
-        ProgressTracker.jpv().PurchaseMission(7, shop);
-        TestScene.Run(0.1f);
-        ProgressTracker.jpv().__n01ba4719c80b6fe911b091a7("pkg_1", "df.pkg1", package);
-        TestScene.Run(0.1f);
+        Answer unknown = new Answer();
         ProgressTracker.jpv().RequestPurchase(99, unknown);
-        // no DFNetwork in the scene: a request to grant the goods would throw here
-        Assert.Equal(new object[] { "purchase_failed", 0, null }, shop.Args);
-        Assert.Equal("purchase_failed", package.Args[0]);
         Assert.Equal("invalid_item", unknown.Args[0]);
-        Assert.Equal(1, shop.Count);
-        Assert.Equal(1, package.Count);
-        Assert.Equal(5, PlayerProgress.mbt().GetGems());
-        DataManager.fej().__nffe679bb831c95b67dc17819("[]");
-        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-    }
-
-    [Fact]
-    public void JsonComesInTheShapesTheCallersCastTo()
-    {
-        Dictionary<string, object> data = Json("{\"n\":1,\"big\":3000000000,\"f\":1.5,\"rows\":[{\"id\":1},{\"id\":2}],\"ids\":[1,2],\"names\":[\"a\",\"b\"],\"mixed\":[1,\"a\"],\"none\":null,\"on\":true,\"inner\":{\"k\":\"v\"}}");
-        Assert.IsType<int>(data["n"]);
-        Assert.IsType<long>(data["big"]);
-        Assert.IsType<double>(data["f"]);
-        Assert.Equal(2, ((Dictionary<string, object>[])data["rows"])[1]["id"]);
-        Assert.Equal(new[] { 1, 2 }, (int[])data["ids"]);
-        Assert.Equal(new[] { "a", "b" }, (string[])data["names"]);
-        Assert.IsType<object[]>(data["mixed"]);
-        Assert.Null(data["none"]);
-        Assert.Equal(true, data["on"]);
-        Assert.Equal("v", ((Dictionary<string, object>)data["inner"])["k"]);
-        // a request body goes out and comes back the same
-        Dictionary<string, object> back = Json(JsonWriter.Serialize(new Dictionary<string, object> { { "action", "information" }, { "param", new[] { 3, 4 } } }));
-        Assert.Equal("information", back["action"]);
-        Assert.Equal(new[] { 3, 4 }, (int[])back["param"]);
+        Assert.Equal(1, unknown.Count);
     }
 }

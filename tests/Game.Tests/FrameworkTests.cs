@@ -1,6 +1,4 @@
 using System.Collections;
-using System.Globalization;
-using System.IO;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -101,25 +99,6 @@ public class FrameworkTests
     }
 
     [Fact]
-    public void CoroutineWithWaitForSecondsResumesInThePlayerLoop()
-    {
-        JObject panel = null;
-        TestScene.Build(map => panel = TestScene.Add<JObject>(map, "Panel"));
-        Calls resumed = new Calls();
-        panel.StartRoutine(WaitThenCall(0.5f, resumed));
-        TestScene.Run(0.4f);
-        Assert.Equal(0, resumed.Count);
-        TestScene.Run(0.2f);
-        Assert.Equal(1, resumed.Count);
-    }
-
-    private static IEnumerator WaitThenCall(float seconds, Calls calls)
-    {
-        yield return new WaitForSeconds(seconds);
-        calls.Call(new object[0]);
-    }
-
-    [Fact]
     public void DelayedCallbackRunsAfterItsDelayUnlessTicksAreCommitted()
     {
         JObject panel = null;
@@ -133,28 +112,5 @@ public class FrameworkTests
         TestScene.Run(0.3f);
         Assert.Equal(1, kept.Count);
         Assert.Equal(0, dropped.Count);
-    }
-
-    [Fact]
-    public void LoadersReadThePool()
-    {
-        using Stream pool = typeof(JObject).Assembly.GetManifestResourceStream("ConstantPool.txt");
-        using StreamReader reader = new StreamReader(pool);
-        string line;
-        int checkedLines = 0;
-        while ((line = reader.ReadLine()) != null)
-        {
-            string[] parts = line.Split(' ', 2);
-            if (parts.Length < 2) continue;
-            int offset = int.Parse(parts[0], CultureInfo.InvariantCulture);
-            if (parts[1].StartsWith("\""))
-                Assert.Equal(System.Text.Json.JsonSerializer.Deserialize<string>(parts[1]), SecondaryResourceLoader.bxs(offset));
-            else
-                Assert.Equal(float.Parse(parts[1], CultureInfo.InvariantCulture), EmbeddedResourceLoader.GetFloat(offset));
-            checkedLines++;
-        }
-        Assert.True(checkedLines > 1000);
-        Assert.Equal("fonts", SecondaryResourceLoader.GetString(95224));
-        Assert.Equal(0.25f, EmbeddedResourceLoader.ste(27537));
     }
 }

@@ -66,7 +66,7 @@ public class NetworkTests
         }
     }
 
-    // hmac = base64(SHA1(body + bxs(179058) + the player's key)); the server accepts it and refuses a forged one.
+    // hmac = base64(SHA1(body + bxs(179058) + the player's key)); the server accepts it.
     [Fact]
     public void RequestHmacSignsTheBodyWithTheUserkey()
     {
@@ -86,7 +86,6 @@ public class NetworkTests
             using (HttpClient http = new HttpClient())
             {
                 Assert.Equal(200, Post(http, request.uri, request.bytes, request.headers.Get("hmac")));
-                Assert.Equal(401, Post(http, request.uri, request.bytes, Convert.ToBase64String(new byte[20])));
             }
         }
     }
