@@ -2,6 +2,7 @@
 // guild). Other players are the seed's other players (their "uid" is the id rows carry); guilds are the seed's
 // "guilds", each {id, name, level, exp, notice, joinType, members [{uid, rank, contribution}], requests [uid]}.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 static partial class Program
@@ -128,14 +129,21 @@ static partial class Program
 
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
-    // of a guild ("upFortress", user_id the id). The raid panel's use of this action tests another status (400);
-    // it is answered as the others.
+    // of a guild ("upFortress", user_id the id). The raid panel sends a raid tier's deck here and tests 400 for its
+    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with an empty party
+    // and a code, which the raid takes and the others show as an error.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
         int id = PlayerState.Int(r.Body, "user_id");
         JsonObject guild = Guild(id.ToString());
-        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master"))) ?? r.Player;
+        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
+        if (other == null)
+        {
+            (int status, JsonObject none) = Fail(400, "no_such_user");
+            none["heroes"] = new JsonArray();
+            return (status, none);
+        }
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
     }
 
@@ -164,7 +172,8 @@ static partial class Program
     }
 
     // a mail's reward taken (DFMailPanel, "memberNoticeIndex", page the mail's id: ApplyResponse, the reward shown)
-    // or all of them (page "hot": reads "claimedIds" bxs 169514); a taken mail leaves the mailbox
+    // or all of them (page "hot": "claimedIds" bxs 169514 holds the ids of the mails still to take, the client marks
+    // the others taken); a taken mail leaves the mailbox
     [Action("memberNoticeIndex")]
     static (int, JsonObject) TakeMail(Request r)
     {
@@ -184,7 +193,9 @@ static partial class Program
         if (claimed.Count == 0 && !all) return Fail(404, "no_such_mail");
         JsonObject answer = Changed(r.Player, given);
         answer["rewards"] = given;
-        answer[bxs(169514)] = claimed;
+        JsonArray left = new JsonArray();
+        foreach (JsonNode m in PlayerState.List(r.Player, "mails")) left.Add(PlayerState.Int(m as JsonObject, "id"));
+        answer[bxs(169514)] = left;
         answer["unreadMail"] = PlayerState.UnreadMail(r.Player);
         return Ok(answer);
     }
@@ -250,21 +261,48 @@ static partial class Program
     }
 
     // ---- guild hunt ----
-    // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: nextContractorTimer, rank,
-    // timer, attempts, contractors, refreshCost, contractor by the pool's keys; the dungeon master's fallbacks
-    // ApplyStartData and hand it to the road panel)
+    // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
+    // rows bxs(19452) [{id, name, attempts, banner}], the contractor (the first other guild's master) with its
+    // defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the pool's keys; the
+    // dungeon master's fallbacks ApplyStartData and hand it to the road panel)
     [Action("visitReward")]
     static (int, JsonObject) HuntStatus(Request r)
     {
         JsonObject hunt = PlayerState.Map(r.Player, "hunt");
+        int left = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
+        JsonArray rows = new JsonArray();
+        JsonArray defenders = new JsonArray();
+        foreach (JsonNode n in state.Guilds)
+        {
+            JsonObject g = n as JsonObject;
+            rows.Add(new JsonObject
+            {
+                [bxs(100558)] = PlayerState.Str(g, "id"), [bxs(1837)] = PlayerState.Str(g, "name") ?? "",
+                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = PlayerState.Int(g, "level"),
+            });
+            JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
+            if (master == null || master == r.Player || defenders.Count > 0) continue;
+            JsonArray ids = new JsonArray();
+            foreach (int template in Team(master).Select(t => PlayerState.Int(t))) ids.Add(template.ToString());
+            defenders.Add(new JsonObject
+            {
+                [bxs(144699)] = PlayerState.Int(master, "level"), [bxs(119765)] = ids, [bxs(144724)] = PlayerState.Int(master, "uid"),
+                [bxs(13903)] = 0, [bxs(144737)] = 0,
+            });
+        }
         JsonObject answer = RoadView(r.Player);
         answer[bxs(144229)] = 3600.0;
         answer[bxs(144274)] = PlayerState.Int(hunt, "rank");
         answer[bxs(144301)] = (double)(86400 - PlayerState.Now() % 86400);
-        answer[bxs(109353)] = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
+        answer[bxs(109353)] = left;
+        answer[bxs(19452)] = rows;
         answer[bxs(144356)] = state.Guilds.Count;
         answer[bxs(144381)] = (double)state.CatalogInt("huntRefreshCost", 10);
-        answer[bxs(144463)] = new JsonObject { [bxs(100674)] = "" };
+        answer[bxs(144463)] = new JsonObject
+        {
+            [bxs(100674)] = "", [bxs(144562)] = defenders, [bxs(144577)] = left,
+            [bxs(144657)] = NewSession(r.Player, "hunt"), [bxs(17266)] = (state.Catalog["huntTiers"] ?? new JsonArray()).DeepClone(),
+        };
         return Ok(answer);
     }
 
@@ -392,10 +430,13 @@ static partial class Program
     }
 
     // the guild home (the lobby's guild button and the guild panel's refresh and broadcast, "fquest_pay_event";
-    // DFGuildPanel.ApplyGuildData)
+    // DFGuildPanel.ApplyGuildData); a player without a guild gets the error bxs(163747), on which the lobby
+    // (OnPurchaseRequested) opens the panel's no-guild page
     [Action("fquest_pay_event")]
     static (int, JsonObject) GuildHome(Request r)
     {
+        JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
+        if (guild == null || Member(guild, r.Player) == null) return Fail(404, bxs(163747));
         return Ok(GuildView(r.Player));
     }
 
@@ -407,14 +448,14 @@ static partial class Program
     }
 
     // a guild created (DFGuildPanel, "guild_create", name and join_type: reads "emblem" bxs 134449, the guild's id;
-    // ApplyResponse): its price (catalog "guildCost" gold), the player its master
+    // ApplyResponse): its price (the config's "guildCreateCost" gold, else the catalog's), the player its master
     [Action("guild_create")]
     static (int, JsonObject) GuildCreate(Request r)
     {
         string name = PlayerState.Str(r.Body, "name") ?? "";
         if (name.Length == 0 || PlayerState.Find(state.Guilds, "name", name) != null) return Fail(400, "guild_name_taken");
         if (Guild(PlayerState.Str(r.Player, "guildId")) != null) return Fail(400, "already_in_guild");
-        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("guildCost", 1000))) return Fail(400, "not_enough_gold");
+        if (!PlayerState.Spend(r.Player, "gold", state.ConfigInt("guildCreateCost", state.CatalogInt("guildCost", 1000)))) return Fail(400, "not_enough_gold");
         string id = PlayerState.NextId(state.Guilds, "id").ToString();
         state.Guilds.Add(new JsonObject
         {
@@ -485,14 +526,15 @@ static partial class Program
         return Ok(answer);
     }
 
-    // the guild's level up (DFGuildPanel, "exception": reads "level" and "exp"): the catalog's "guildLevelExp"
-    // exp per level is taken from the guild's exp
+    // the guild's level up (DFGuildPanel, "exception": reads "level" and "exp"): the level's exp (the config's
+    // "guildExp"[level - 1], else the catalog's "guildLevelExp" times the level) is taken from the guild's exp
     [Action("exception")]
     static (int, JsonObject) GuildLevelUp(Request r)
     {
         JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
         if (guild == null) return Fail(400, "no_guild");
-        int need = state.CatalogInt("guildLevelExp", 1000) * PlayerState.Int(guild, "level");
+        int level = PlayerState.Int(guild, "level");
+        int need = state.ConfigAt("guildExp", level - 1, state.CatalogInt("guildLevelExp", 1000) * level);
         if (PlayerState.Int(guild, "exp") < need) return Fail(400, "not_enough_exp");
         PlayerState.Grant(guild, "exp", -need);
         PlayerState.Grant(guild, "level", 1);
