@@ -1,6 +1,6 @@
 // The host's stand-in (the part of Unity that loads scenes): the game scene (SceneGame) as it holds its objects.
 // DFGame with every master it finds, each with every child that its code looks up, each panel with the children
-// it looks up, and so on down; the global overlay and the chat panel of both scenes. The table below is read from
+// it looks up, and so on down; the global overlay, the chat panel and the notice ticker. The table below is read from
 // each class's code (OnInitialize first, then the methods that look up children later): "Type path; ..." per
 // class, a path's segments pool offsets (names through SecondaryResourceLoader.bxs, as the code's FindChild/
 // FindByPath take them; "N+x" is bxs(N) + "x") or plain names; "{a-b}" in a segment stands for each index a..b, as
@@ -577,6 +577,9 @@ public static partial class PlayerScenes
             "DFButton2 Button_Ok; JDynamicText Button_Ok/OldLabel_Dynamic" },
         { "DFQuestRewardPanel",
             "DFRewardItem 191531+{0-3}; JDynamicText 202297; JDynamicText 202328; JSprite 202375; DFButton2 191590" },
+        { "DFNoticePanel",
+            "JObject UINoticePanel; JSlicedSprite UINoticePanel/Line; JDynamicText UINoticePanel/Line/UINoticeText; " +
+            "JDynamicText UINoticePanel/NoticeText" },
         { "DFChattingPanel",
             "DFObjectPool 18386; JDynamicText 18386/18748; JObject 18386/19049; JObject 18386/19088; JObject 18357; " +
             "JObject 18357/18443; DFButton2 18357/18470; JDynamicText 18357/18515; DFButton2 18357/18566; " +
@@ -608,6 +611,7 @@ public static partial class PlayerScenes
         BuildOverlay(jmap);
         Node(jmap, "DFChattingPanel", "DFChattingPanel");
         Node(jmap, "DFFireWorks", "FireWorks");
+        ((JObject)Node(jmap, "DFNoticePanel", "DFNoticePanel")).visible_ = false; // the ticker, hidden until a notice
         DFGame game = (DFGame)Node(jmap, "DFGame", "DFGame");
         foreach (Transform child in game.transform.Find(S(131553)))
         {

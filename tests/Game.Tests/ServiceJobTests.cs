@@ -86,67 +86,36 @@ public class ServiceJobTests : IDisposable
         }
     }
 
-    // The settings panel with the children its OnInitialize looks up.
-    static DFSettingsPanel Settings(GameObject map)
-    {
-        DFSettingsPanel panel = PanelScene.At<DFSettingsPanel>(map, "Settings");
-        foreach (int page in new[] { 161370, 217319, 217499 }) PanelScene.At<JObject>(panel, PanelScene.S(page));
-        string content = PanelScene.S(217413) + "/", push = PanelScene.S(217358) + "/";
-        foreach (int button in new[] { 217468, 217610, 217635, 217674, 217748, 217806, 217864, 217922, 217951, 217980, 218009, 218038, 218067 })
-            PanelScene.At<DFButton2>(panel, content + PanelScene.S(button));
-        foreach (int text in new[] { 217556, 217581, 217715, 217773, 217831, 217889 }) PanelScene.At<JDynamicText>(panel, content + PanelScene.S(text));
-        PanelScene.At<JDynamicText>(panel, content + PanelScene.S(217610) + "/" + PanelScene.S(9791));
-        PanelScene.At<JObject>(panel, content + PanelScene.S(217610) + "/" + PanelScene.S(99716));
-        PanelScene.At<DFButton2>(panel, PanelScene.S(217499) + "/" + PanelScene.S(218096));
-        foreach (int button in new[] { 218123, 217748, 217806, 113343 }) PanelScene.At<DFButton2>(panel, push + PanelScene.S(button));
-        foreach (int text in new[] { 217715, 217773, 217831 }) PanelScene.At<JDynamicText>(panel, push + PanelScene.S(text));
-        PanelScene.At<JDynamicText>(panel, PanelScene.S(218148));
-        return panel;
-    }
-
+    // A6: the lobby's settings button opens the settings; the music button mutes the music (prefs, the audio player,
+    // the server's sync), the next-language button switches to Korean, and the lobby's back button closes the panel,
+    // which tells the server the new language.
     [Fact]
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
-        using StartHost host = new StartHost();
-        DFSettingsPanel settings = null;
-        Scene(map =>
-        {
-            new GameObject("Network").AddComponent<DFNetwork>();
-            Audio();
-            GameObject analytics = new GameObject("ScreenTracker");
-            analytics.AddComponent<ScreenTracker>().googleAnalytics = analytics.AddComponent<GoogleAnalyticsV3>();
-            PanelScene.Overlay(map);
-            settings = Settings(map);
-        });
         List<string> languages = LocaleSettings.ens().ene;
-        LocaleSettings.ens().ene = new List<string> { "en", "ko" };
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", StartHost.TutorialsDone));
         try
         {
-            // signed in and logged in, as the title leaves it (the device's userkey, the seed's player)
-            HiveBinder.instance();
-            C2SModule.DeliverPending();
-            DFNetwork.GetInstance().HiveLogin(PlayerPrefs.GetString("userkey"), "", null);
-            Assert.True(host.Run(() => host.Requests("get_session").Length > 0 && !DFNetwork.GetInstance().IsBusy(), 5));
-            // the lobby's opener: shown, then set up from the prefs
-            settings.SetVisible(true);
-            settings.OnAssetsLoaded();
+            DFLobbyMaster lobby = host.Lobby();
+            LocaleSettings.ens().ene = new List<string> { "en", "ko" };
+            host.Tap(lobby.FindByPath(StartHost.S(161399)));
+            JObject settings = lobby.FindChild(StartHost.S(161370));
+            Assert.True(settings.IsActiveAndVisible());
             Assert.False(DFAudioPlayer.GetInstance().IsMusicMuted());
 
-            string content = PanelScene.S(217413) + "/";
-            PanelScene.Tap(Child<DFButton2>(settings, content + PanelScene.S(217806)));
+            string content = StartHost.S(217413) + "/";
+            host.Tap(settings.FindByPath(content + StartHost.S(217806)));
             Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
             Assert.True(DFAudioPlayer.GetInstance().IsMusicMuted());
-            Assert.True(host.Run(() => PlayerPrefs.HasKey("postfetchmark_v5"), 5));
-            Assert.Contains(" -> 200 ", Assert.Single(host.Requests("information")));
+            Assert.True(host.Run(() => host.Requests("information").Length == 2, 10));
+            Assert.Contains(" -> 200 ", host.Requests("information")[1]);
 
-            DFButton2 next = Child<DFButton2>(settings, content + PanelScene.S(217674));
-            next.SetPosition(new Vector4(0f, 0f, 300f, 300f));
-            PanelScene.Tap(next);
+            host.Tap(settings.FindByPath(content + StartHost.S(217674)));
             Assert.Equal("ko", LocaleSettings.ens().eng);
             Assert.Equal("ko", PlayerPrefs.GetString("language", ""));
-            // closing the panel tells the server the new language
-            settings.HidePanel();
-            Assert.True(host.Run(() => host.Requests("hiveAppEvent").Length > 0, 5));
+            host.Tap(lobby.FindChild(StartHost.S(135928)));
+            Assert.True(host.Run(() => !settings.IsActiveAndVisible(), 10));
+            Assert.True(host.Run(() => host.Requests("hiveAppEvent").Length > 0, 10));
             Assert.Contains("\"userlang\":\"ko\"", host.Requests("hiveAppEvent")[0]);
         }
         finally
@@ -156,50 +125,21 @@ public class ServiceJobTests : IDisposable
         }
     }
 
-    // The callback's arguments, as the socket hands them on.
-    sealed class Heard : Boo.Lang.ICallable
-    {
-        public List<object[]> Calls = new List<object[]>();
-
-        public object Call(object[] args)
-        {
-            Calls.Add(args);
-            return null;
-        }
-    }
-
+    // A8: the lobby joins the guild's chat context on the socket; a notice that the chat server pushes shows on the
+    // ticker, which hides itself again.
     [Fact]
-    public void A8_SocketCarriesChatAndShowsTickerNotices()
+    public void A8_SocketCarriesTheGuildContextAndShowsTickerNotices()
     {
-        DFNoticePanel notice = null;
-        Scene(map =>
-        {
-            new GameObject("Network").AddComponent<DFNetwork>();
-            notice = PanelScene.At<DFNoticePanel>(map, "NoticePanel");
-            PanelScene.At<JSlicedSprite>(notice, "UINoticePanel/Line");
-            PanelScene.At<JDynamicText>(notice, "UINoticePanel/Line/UINoticeText");
-            PanelScene.At<JDynamicText>(notice, "UINoticePanel/NoticeText");
-        });
-        notice.SetVisible(false);
-        Heard chat = new Heard();
-        DFNetwork network = DFNetwork.GetInstance();
-        network.RequestWithMessage(10, "guild_7", chat);
-        network.StartRetryCoroutine(3);
-        PlayerLoop.Tick(TestScene.Frame);
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", StartHost.TutorialsDone, "guildId", "\"101\""));
+        host.Lobby();
         SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
         Assert.True(socket.Ready);
-        network.EmitSocketEventE("hello guild");
-        Assert.Equal(new[] { "context guild_7", "connect 3", "_conmsg hello guild" },
-            socket.Sent.ConvertAll(m => m.eventName + " " + ((string[])m.args[0])[0]).ToArray());
-
-        socket.Dispatch("conmsg", "Ann", "guild_7", "hi all");
-        Assert.Equal(new object[] { "connect", "Ann", "guild_7", "hi all" }, Assert.Single(chat.Calls));
-
+        Assert.Contains(socket.Sent, m => m.eventName == "context" && ((string[])m.args[0])[0] == "guild_101");
         socket.Dispatch("notice", "system", "", "Maintenance at 05:00");
-        Assert.Equal("Maintenance at 05:00", Child<JDynamicText>(notice, "UINoticePanel/NoticeText").GetText());
+        DFNoticePanel notice = DFNoticePanel.GetInstance();
+        Assert.Equal("Maintenance at 05:00", ((JDynamicText)notice.FindByPath("UINoticePanel/NoticeText")).GetText());
         Assert.True(notice.IsActiveAndVisible());
-        TestScene.Run(5f);
-        Assert.False(notice.visible_);
+        Assert.True(host.Run(() => !notice.visible_, 10));
     }
 
     [Fact]

@@ -90,6 +90,10 @@ public sealed class StartHost : IDisposable
         return PlayerScenes.Lobby;
     }
 
+    // The UI tutorials that the lobby runs until they are done (DFUITutorial.RunPendingSequence), all done: a seed's
+    // "tutorials" for a player past them.
+    public const string TutorialsDone = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]";
+
     // The shipped seed (stubs/GameServer/seed.json) with its first player's keys set to JSON values: "gems", "10", ...
     public static string Seed(params string[] keyValues)
     {
