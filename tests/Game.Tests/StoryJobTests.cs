@@ -111,6 +111,7 @@ public class StoryJobTests
             Assert.Equal("intro", server.Await("req_character_favorite")["msg"]);
             JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(popup.IsActiveAndVisible());
+            ((DFButton2)popup.FindChild(S(190485))).z_modifier_ = -20f; // the popup's button, over the lobby's footer buttons
             Tap((DFButton2)popup.FindChild(S(190485)));
             TestScene.Run(2f);
             Assert.Equal(2, server.Requests.Count);

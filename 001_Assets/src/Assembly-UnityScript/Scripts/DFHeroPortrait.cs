@@ -464,7 +464,7 @@ public class DFHeroPortrait : DFButton2
     // the forms the party and hero panels call these members by
     public virtual void Reset() { RefreshVisuals(); }
     public virtual void ResetButton() { ResetPressedState(); }
-    public virtual void SetHoverCallback(Boo.Lang.ICallable callback) { SetEnabledCallback(callback); }
+    public virtual void SetHoverCallback(Boo.Lang.ICallable callback) { SetLayoutCallback(callback); }
     public virtual void setHeroHealthData(float health, float mana) { SetStarLevelValue(health, mana); }
 
     public virtual void SetAnimationEnabled(bool visibled)

@@ -974,7 +974,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void ShowAccountDetails()
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(LoadSpecialEventData), new CompilerGenerated.AssetsLoadedCallable(ShowAccountStatsPanel));
-		accountStatsPanel.Show();
+		accountStatsPanel.Refresh();
 	}
 
 	public virtual void ShowInventory()
