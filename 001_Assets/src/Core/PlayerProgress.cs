@@ -1155,17 +1155,17 @@ namespace Core
 		public int numberActiveGuildQuestsFromGuild(object guild) { int v; return Counts("guildQuests").TryGetValue(Convert.ToString(guild), out v) ? v : 0; }
 
 		// ---- flags, unlocks, tutorials, purchases ----
-		public bool HasFlag(string key) { return Names("flags").Contains(key); }
+		public bool HasFlag(string key) { return IsUnlocked(key); }
 
 		public bool __n168ecebe5a48f35a3e7490a6(string key) { return HasFlag(key); }
 
 		public bool __n9c7ab60687139eb2964970da(string key) { return HasFlag(key); }
 
-		public void __necb43e37e6d9a1fe4ea61cb8(string key) { AddName("flags", key); }
+		public void __necb43e37e6d9a1fe4ea61cb8(string key) { AddName("unlocks", key); }
 
-		public void __ne3e334b9572c1ffaa6f92aee(string key) { AddName("flags", key); }
+		public void __ne3e334b9572c1ffaa6f92aee(string key) { AddName("unlocks", key); }
 
-		public void __n38b8bc5c86db41a80615b2f4(string key) { AddName("flags", key); }
+		public void __n38b8bc5c86db41a80615b2f4(string key) { AddName("unlocks", key); }
 
 		public void __n067ed4c6df693296a14bf61f(string key) { State["fusionTarget"] = key; }
 
