@@ -4,7 +4,8 @@
 // each class's code (OnInitialize first, then the methods that look up children later): "Type path; ..." per
 // class, a path's segments pool offsets (names through SecondaryResourceLoader.bxs, as the code's FindChild/
 // FindByPath take them; "N+x" is bxs(N) + "x") or plain names; "{a-b}" in a segment stands for each index a..b, as
-// the code's loops look them up, and "{x|y}" for each of the names given. Missing parents are plain JObjects.
+// the code's loops look them up, and "{x|y}" for each of the names given; "@x,y" places a node. Missing parents are
+// plain JObjects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -53,7 +54,7 @@ public static partial class PlayerScenes
             "JObject 160262/160607/162815; JSprite 160262/160636/162994; JObject 160262/160636/9791; " +
             "JObject 160262/160636/162815; JObject 161818/150203" },
         { "DFAccountBar",
-            "DFButton2 1788; JObject 1813; DFHeroPortrait 1820; JDynamicText 1837; DFPartyHPMeter 1846; " +
+            "DFButton2 1788; JObject 1813; DFHeroPortrait 1820@80,980; JDynamicText 1837; DFPartyHPMeter 1846; " +
             "JSprite 1820/1861; JDynamicText 1788/1927; JObject 1788/1938" },
         { "DFHeroPortrait",
             "JSprite 1820; JSprite 154717; JSprite 97042; JSprite 154728; JSprite 17506; JSprite 100997; " +
@@ -159,12 +160,14 @@ public static partial class PlayerScenes
             "JDynamicText mainContainer/193755/packsContainer/editPartyButton/textLabel; " +
             "JUIScrollableArea mainContainer/193755/packsContainer/dynamicTextScrollableArea; " +
             "DFPartyStat mainContainer/193755/packsContainer/chargenContainer/agilityContainer; " +
-            "DFHeroPortrait mainContainer/193755/193973/premadePortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/defaultPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/randomPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/limitPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/chargenPortrait; " +
+            "DFHeroPortrait mainContainer/193755/193973/premadePortrait@100,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/defaultPortrait@210,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/randomPortrait@320,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/limitPortrait@430,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/chargenPortrait@540,500; " +
             "DFObjectPool mainContainer/193755/193973/partyPool; " +
+            "DFHeroPortrait mainContainer/193755/packsContainer/portrait{0-4}@100,700,110; " +
+            "DFHeroPortrait mainContainer/193755/193973/partyPool/UIScrollView/Panel/Item_{0-4}; " +
             "DFButton2 mainContainer/193755/193973/castButton; " +
             "JDynamicText mainContainer/193755/193973/luckAndSkillsContainer/textLabel" },
         { "DFPartyStat",
@@ -448,7 +451,7 @@ public static partial class PlayerScenes
             "JSprite 169758; JDynamicText 169787; JDynamicText 169814; DFButton2 169849; JDynamicText 169882; " +
             "DFButton2 169957; JDynamicText 169957/1927; JDynamicText 169957/169984; DFButton2 169987; " +
             "JDynamicText 169987/169984; DFButton2 170024; JDynamicText 170024/169984; JDynamicText 170024/1927; " +
-            "JDynamicText 170067/9791; JObject 170146; JObject 170163" },
+            "JDynamicText 170067/9791; JObject 170146; JObject 170163; DFHeroPortrait 169537+{0-4}@100,700,110" },
         { "DFPartySelectionPanel",
             "JDynamicText PartySelectionPanel/Title; DFButton2 PartySelectionPanel/ClearButton; " +
             "DFHeroPortrait PartySelectionPanel/HomeSlot; DFHeroPortrait PartySelectionPanel/HeroSlot; " +
@@ -701,14 +704,23 @@ public static partial class PlayerScenes
         return at.GetComponent(type);
     }
 
-    // the children that the table gives a node of the type
+    // the children that the table gives a node of the type; "path@x,y,dx": where the scene places them (the
+    // i-th of a range dx further right), so that a tap finds the one it aims at
     static void Parts(GameObject at, string typeName)
     {
         string specs;
         if (Children.TryGetValue(typeName, out specs))
             foreach (string spec in specs.Split(new[] { "; " }, StringSplitOptions.None))
-                foreach (string p in Expand(spec.Substring(spec.IndexOf(' ') + 1)))
-                    Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
+            {
+                string[] path = spec.Substring(spec.IndexOf(' ') + 1).Split('@');
+                int i = 0;
+                foreach (string p in Expand(path[0]))
+                {
+                    Component c = Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
+                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0").Split(','), float.Parse);
+                    if (xy != null) ((JObject)c).pos_ = new Vector4(0f, 0f, xy[0] + xy[2] * i++, xy[1]);
+                }
+            }
     }
 
     // the names of a spec's path: offsets through the pool, "{a-b}" ranges and "{x|y}" lists unrolled

@@ -162,6 +162,7 @@ public static class LobbyScene
             "DFHeroPortrait mainContainer/193755/193973/limitPortrait; " +
             "DFHeroPortrait mainContainer/193755/193973/chargenPortrait; " +
             "DFObjectPool mainContainer/193755/193973/partyPool; " +
+            "DFHeroPortrait mainContainer/193755/packsContainer/portrait{0-4}; " +
             "DFButton2 mainContainer/193755/193973/castButton; " +
             "JDynamicText mainContainer/193755/193973/luckAndSkillsContainer/textLabel" },
         { "DFPartyStat",
@@ -401,7 +402,10 @@ public static class LobbyScene
             "JSlicedSprite 134347; JDynamicText 134376" },
         { "DFAccountStatsPanel",
             "JObject TopPanel; JDynamicText BottomPanel/AccumAPText; JDynamicText BottomPanel/Cost; " +
-            "DFButton2 ButtonReset; DFButton2 ButtonBuy; JDynamicText ButtonBuy/Text" },
+            "DFButton2 ButtonReset; DFButton2 ButtonBuy; JDynamicText ButtonBuy/Text; JDynamicText BottomPanel/ItemIcongold/Count; " +
+            "JDynamicText BottomPanel/ItemIcongold/Left; JDynamicText BottomPanel/ItemIcongold/Cost; DFButton2 BottomPanel/ItemIcongold/PlusButton; " +
+            "DFButton2 BottomPanel/ItemIcongold/MinusButton; JDynamicText BottomPanel/ItemIcongems/Count; JDynamicText BottomPanel/ItemIcongems/Left; " +
+            "JDynamicText BottomPanel/ItemIcongems/Cost; DFButton2 BottomPanel/ItemIcongems/PlusButton; DFButton2 BottomPanel/ItemIcongems/MinusButton" },
         { "DFEventMap",
             "DFCanvasPool 121753; JDynamicText 121772; JSprite 121795; JDynamicText 121818; DFButton2 121847; " +
             "JSprite 121753/121921/121988; JSimpleSprite 121753/121921/122011; " +
@@ -442,7 +446,7 @@ public static class LobbyScene
             "JSprite 169758; JDynamicText 169787; JDynamicText 169814; DFButton2 169849; JDynamicText 169882; " +
             "DFButton2 169957; JDynamicText 169957/1927; JDynamicText 169957/169984; DFButton2 169987; " +
             "JDynamicText 169987/169984; DFButton2 170024; JDynamicText 170024/169984; JDynamicText 170024/1927; " +
-            "JDynamicText 170067/9791; JObject 170146; JObject 170163" },
+            "JDynamicText 170067/9791; JObject 170146; JObject 170163; DFHeroPortrait 169537+{0-4}" },
         { "DFPartySelectionPanel",
             "JDynamicText PartySelectionPanel/Title; DFButton2 PartySelectionPanel/ClearButton; " +
             "DFHeroPortrait PartySelectionPanel/HomeSlot; DFHeroPortrait PartySelectionPanel/HeroSlot; " +

@@ -43,6 +43,7 @@ public class QuestSocialPanelTests
             "JDynamicText 169882", "DFButton2 169957", "JDynamicText 169957/1927", "JDynamicText 169957/169984", "DFButton2 169987",
             "JDynamicText 169987/169984", "DFButton2 170024", "JDynamicText 170024/169984", "JDynamicText 170024/1927", "JObject 170067",
             "JDynamicText 170067/9791", "JObject 170146", "JObject 170163");
+        for (int i = 0; i < 5; i++) BoardBattleScene.Tree(party, StorySocialScene.Portrait("169537+" + i)); // its portraits
         typeof(DFLobbyMaster).GetField("miniPartyPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(lobby, party.GetComponent<DFMiniPartyPanel>()); // as its OnInitialize finds it
         return lobby;

@@ -444,9 +444,10 @@ namespace Core
 
 		public static int PartySize { get { return partySize; } set { partySize = value; } }
 
-		// the account-point items that the stats panel sells
+		// the account-point items that the stats panel sells (its rows are made in its OnInitialize, at the game
+		// scene's load, before any config is read; the config's "buyableItems" names the same)
 		[NonSerialized]
-		public static string[] BuyableItems = new string[0];
+		public static string[] BuyableItems = new string[] { "gold", "gems" };
 
 		// ---- the tables DFGame.LoadGameData hands over (JSON text) ----
 		private Dictionary<string, object> Config
