@@ -30,7 +30,7 @@ sealed class PlayerState
     public static readonly string[] Private =
     {
         "hive_vid", "hive_uid", "did", "userlang", "countrycode", "push", "volumeData", "packages", "packageLimits",
-        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "nextHeroId",
+        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "sessions", "nextHeroId",
     };
 
     // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the

@@ -7,6 +7,13 @@ using static StartHost;
 
 public class LobbyJobTests
 {
+    // the seed player with the keys given and the UI tutorials done (else "intro" runs over the lobby, with popups of
+    // its own)
+    private static string Player(params string[] keyValues)
+    {
+        return Seed(keyValues.Concat(new[] { "tutorials", "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]" }).ToArray());
+    }
+
     private static JObject At(JObject parent, params int[] path)
     {
         return parent.FindByPath(string.Join("/", path.Select(S)));
@@ -22,7 +29,7 @@ public class LobbyJobTests
     [Fact]
     public void L1_LobbyShowsThePlayersStateAndBackClosesThePanelOpened()
     {
-        using StartHost host = new StartHost(seedJson: Seed("nickname", "\"Aria\"", "energy", "12"));
+        using StartHost host = new StartHost(seedJson: Player("nickname", "\"Aria\"", "energy", "12"));
         DFLobbyMaster lobby = host.Lobby();
         Assert.Equal("Aria", PlayerHost.LobbyLabel(160911, 160934));
         Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
@@ -43,7 +50,7 @@ public class LobbyJobTests
     [Fact]
     public void L2_DailyClaimRefillsTheEnergyAndOpensThePackages()
     {
-        using StartHost host = new StartHost(seedJson: Seed("energy", "12"));
+        using StartHost host = new StartHost(seedJson: Player("energy", "12"));
         DFLobbyMaster lobby = host.Lobby();
         JObject packages = At(lobby, 161574);
         Assert.True(At(lobby, 161306, 161543, 150203).IsActiveAndVisible());
@@ -62,7 +69,7 @@ public class LobbyJobTests
     [Fact]
     public void L3_StatPointsPlannedAndSubmittedBecomeThePlayersAllocation()
     {
-        using StartHost host = new StartHost();
+        using StartHost host = new StartHost(seedJson: Player());
         DFLobbyMaster lobby = host.Lobby();
         JObject stats = At(lobby, 161688), gold = stats.FindByPath("BottomPanel/ItemIcongold"), gems = stats.FindByPath("BottomPanel/ItemIcongems");
         host.Tap(At(lobby, 159848, 1788));
@@ -90,7 +97,7 @@ public class LobbyJobTests
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
-        using StartHost host = new StartHost();
+        using StartHost host = new StartHost(seedJson: Player());
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));
@@ -109,12 +116,35 @@ public class LobbyJobTests
         Assert.True(slot.FindChild(S(154745)).IsActiveAndVisible());
     }
 
+    // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset
+    // the server keeps: its heroes in the portraits, the other slots empty; the arrow turns to the next preset, which
+    // the picker remembers for the arena.
+    [Fact]
+    public void L6_PartyPickerShowsThePresetsAndRemembersTheOneChosen()
+    {
+        using StartHost host = new StartHost(seedJson: Player("parties", "[[1,2],[3],[]]"));
+        DFLobbyMaster lobby = host.Lobby();
+        JObject pvp = At(lobby, 160657);
+        DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+        System.Func<int, bool> shown = i => picker.FindChild(S(169537) + i).FindChild(S(154745)).IsActiveAndVisible();
+        host.Tap(At(lobby, 160262, 160636));
+        Assert.True(host.Run(() => pvp.IsActiveAndVisible(), 10));
+        host.Tap(At(pvp, 200622, 200909));
+        Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        Assert.Equal("Party 1", Text(picker, S(169686)));
+        Assert.True(shown(0) && shown(1) && !shown(2));
+        host.Tap(picker.FindChild(S(169643)));
+        Assert.Equal("Party 2", Text(picker, S(169686)));
+        Assert.True(shown(0) && !shown(1));
+        Assert.Equal(1, picker.GetSavedValue(S(6495)));
+    }
+
     // L7: the overlay's confirm popup: the stats panel's paid reset asks first; Cancel closes it without a request, OK
     // sends the reset, the answer's message shows and closes with its button.
     [Fact]
     public void L7_ConfirmPopupCancelSendsNothingAndOkShowsTheAnswersMessage()
     {
-        using StartHost host = new StartHost(seedJson: Seed("ActionPoints", "{\"gold\":1}"));
+        using StartHost host = new StartHost(seedJson: Player("ActionPoints", "{\"gold\":1}"));
         DFLobbyMaster lobby = host.Lobby();
         DFOverlay overlay = DFOverlay.GetInstance();
         JObject stats = At(lobby, 161688), confirm = overlay.FindChild(S(190462)), message = overlay.FindChild(S(190538));

@@ -598,6 +598,8 @@ namespace Core
 						break;
 				}
 			}
+			// the party presets the server keeps (updateNetMasterMetricScale), after the heroes they name
+			if (data.ContainsKey("parties")) GetRoster().__neb276f7a3082b165e4ebb968(data["parties"] as object[]);
 			return added;
 		}
 
@@ -670,7 +672,9 @@ namespace Core
 					roster.Add(parsed[i]);
 				}
 			}
+			List<int>[] presets = lastTrack == null ? null : lastTrack.GetSlotOrders();
 			lastTrack = new TutorialTrack(roster);
+			lastTrack.SetSlotGroups(presets);
 			return parsed;
 		}
 
