@@ -93,7 +93,8 @@ public class LobbyJobTests
     }
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
-    // slot; back sends the three presets and the panel shows the hero in the preset.
+    // slot (and refused for the second, being in the party already); back sends the three presets and the panel
+    // shows the hero in the preset.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
@@ -107,6 +108,8 @@ public class LobbyJobTests
         host.Tap(main.FindByPath("packsContainer/editPartyButton"));
         Assert.True(host.Run(() => edit.IsActiveAndVisible(), 5));
         host.Tap(edit.FindChild("premadePortrait"));
+        host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
+        host.Tap(edit.FindChild("defaultPortrait")); // the same hero for the second slot: refused
         host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => host.Requests("updateNetMasterMetricScale").Any(l => l.Contains("-> 200")), 10));
