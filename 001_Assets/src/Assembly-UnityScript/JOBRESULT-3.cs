@@ -76,7 +76,8 @@ namespace Core
 		}
 
 		// ---- reward helpers: rewards come as {key: amount} maps or lists of entries ----
-		// a reward map as entries ({"type": key, "amount": n}); lists are taken as they are
+		// a reward map as entries, one map per kind ({kind: amount}, as DFRewardItem and the filters read them);
+		// lists are taken as they are
 		public static System.Collections.Generic.Dictionary<string, object>[] rkj(object rewards)
 		{
 			System.Collections.Generic.Dictionary<string, object> map = rewards as System.Collections.Generic.Dictionary<string, object>;
@@ -88,8 +89,7 @@ namespace Core
 				if (entry == null)
 				{
 					entry = new System.Collections.Generic.Dictionary<string, object>();
-					entry["type"] = pair.Key;
-					entry["amount"] = pair.Value;
+					entry[pair.Key] = pair.Value;
 				}
 				entries.Add(entry);
 			}
@@ -129,11 +129,14 @@ namespace Core
 			System.Collections.Generic.Dictionary<string, object>[] entries = rkj(rewards);
 			for (int i = 0; i < entries.Length; i++)
 			{
-				if (entries[i] == null) continue;
+				if (entries[i] == null || entries[i].Count == 0) continue;
 				if (text.Length > 0) text.Append(", ");
-				text.Append(LocaleSettings.ens().GetString(DefaultOptions.ToStr(entries[i], "type") ?? string.Empty));
-				object amount = DefaultOptions.Get(entries[i], "amount");
-				if (amount != null) text.Append(" x").Append(DefaultOptions.ToInt(amount).ToString("#,0"));
+				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in entries[i])
+				{
+					text.Append(LocaleSettings.ens().GetString(pair.Key));
+					if (pair.Value != null) text.Append(" x").Append(DefaultOptions.ToInt(pair.Value).ToString("#,0"));
+					break;
+				}
 			}
 			return text.ToString();
 		}
