@@ -908,11 +908,10 @@ public partial class DFLobbyMaster : JObject
 		game.GetWorldMap().__nc04b5bb1a5b2eb3e9cd48054(new CompilerGenerated.ChapterCallback(ShowChapterDungeon), game.GetWorldMap().__n3deb0e33e8e4040a4da06320());
 	}
 
-	// champion road
+	// champion road: its state asked for ("memoryGold", the road's twin of the mode choice "setMemoryGold"), then shown
 	internal void kgz()
 	{
-		PushCallback(new CompilerGenerated.VoidCallback(HideChampionRoutineA), null);
-		ShowChampionRoutineA();
+		__n69987d9dbeb0371cd9e95af4();
 	}
 
 	public virtual void RequestRankings()
@@ -1911,8 +1910,9 @@ public partial class DFLobbyMaster : JObject
 				}
 				DFOverlay.GetInstance().HideLoading();
 				if (data != null) PlayerProgress.GetInstance().ApplyResponse(data);
-				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSpecialBattleData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowSpecialBattlePanel));
-				self_.specialBattlePanel.RefreshView();
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.championRoadPanel.__naebd54197f941f2940dc67e5), null);
+				self_.championRoadPanel.SetVisible(true);
+				self_.championRoadPanel.__na81af496817fc09139a62d0a(data);
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();
