@@ -178,7 +178,7 @@ static partial class Program
         PlayerState.AddName(r.Player, "eventsSeen", page ?? "");
         JsonObject reward = state.Entry("pages", page);
         PlayerState.Grant(r.Player, reward);
-        JsonObject answer = Changed(r.Player, reward);
+        JsonObject answer = (JsonObject)(reward ?? new JsonObject()).DeepClone(); // shown as the page's reward (DFOverlay.ShowStateChanges)
         answer[bxs(116646)] = codekey;
         return Ok(answer);
     }

@@ -34,7 +34,11 @@ static partial class Program
             ["UserCount"] = state.CatalogInt("roadEntries", 3) - PlayerState.Int(road, "entries"),
             ["Points"] = PlayerState.Int(road, "points"),
         };
-        if (!road.ContainsKey("Stage")) return view;
+        if (!road.ContainsKey("Stage"))
+        {
+            view["TimeRemaining"] = 3600.0 * state.CatalogInt("roadHours", 24); // the season is open: a mode can be chosen
+            return view;
+        }
         view["Stage"] = PlayerState.Int(road, "Stage");
         view[bxs(16677)] = new JsonObject
         {

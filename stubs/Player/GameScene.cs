@@ -96,7 +96,15 @@ public static partial class PlayerScenes
             "JDynamicText panel_included_top/panel_cutter_bot/boton_dificil/text; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_solomedio/onOff; " +
             "JDynamicText panel_included_top/panel_cutter_bot/boton_solomedio/text; " +
-            "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}" },
+            "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}; " +
+            "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}; " +
+            "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{txt_dungeon|number|txt_start}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}/text; " +
+            "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/boton_megahit/icon_superpower; " +
+            "JObject panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{btn_start|txt_tutorial|text_level}; " +
+            "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/restriction_{1-3}; " +
+            "DFRewardItem panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/anillo_{0-3}" },
         { "DFObjectPool",
             "JUIScrollableArea UIScrollView; JObject UIScrollView/Panel/Item" },
         { "DFSpecialBattlePanel",
@@ -308,7 +316,11 @@ public static partial class PlayerScenes
             "DFButton2 160861/201979; DFButton2 160861/202004; DFObjectPool 160861/202043/202095; " +
             "DFObjectPool 160861/202062/202095; DFButton2 160861/202062/202116; " +
             "JDynamicText 160861/202062/202161; DFPartyHPMeter 160861/202043/112525; " +
-            "DFRewardItem 160861/202043/112615; JTimer 160861/202043/202190" },
+            "DFRewardItem 160861/202043/112615; JTimer 160861/202043/202190; " +
+            "DFQuestItem 160861/{202043|202062}/202095/UIScrollView/Panel/Item_{0-3}; JDynamicText 160861/{201979|202004}/9791" },
+        { "DFQuestItem",
+            "DFRewardItem reward_item; JDynamicText message_text; JDynamicText started_text; JDynamicText info_text; " +
+            "DFPartyHPMeter progress_meter; DFButton2 btn_action" },
         { "DFPreviewPanel",
             "JObject 160884/199376; JDynamicText 199321/199422; JObject 6502; JDynamicText 160884/16207; " +
             "JObject 199321/14414; JDynamicText 160884/146753; DFPartyStat 160884/164861; " +
@@ -433,7 +445,9 @@ public static partial class PlayerScenes
             "JObject RewardUI/CloseButton; JTimer RewardUI/LifeTimer; JDynamicText RewardUI/MonsterAppear; " +
             "DFButton2 UpButton; DFButton2 DownButton; JDynamicText RankUI/DayText; JDynamicText RankUI/16506; " +
             "DFButton2 RankUI/LoginButton; JSprite InfinityPool/MountainObstacle{0-3}; " +
-            "JSprite RankUI/Ranking{1-4}; DFRewardItem RankUI/Reward{1-5}" },
+            "JSprite RankUI/Ranking{1-4}; DFRewardItem RankUI/Reward{1-5}; " +
+            "DFButton2 InfinityPool/mask/content/_item{0-4}/17476; JSprite InfinityPool/mask/content/_item{0-4}/17476/{14414|17523}; " +
+            "JObject InfinityPool/mask/content/_item{0-4}/17476/{17489|17506}; JDynamicText InfinityPool/mask/content/_item{0-4}/17476/9791" },
         { "DFEventPanel",
             "JSprite IMG_BG; JSimpleSprite IMG_THUMB; JDynamicText LABEL_EVENT_NAME; JObject IMG_RED_DOT" },
         { "DFQuickQuestBar",
@@ -516,7 +530,7 @@ public static partial class PlayerScenes
         { "DFCutScenes",
             "JSprite FlashTan; JSprite FlashBai; JRectangle DimHei; JSprite FlashN{0-15}; CutInEffect CutIn{0-9}" },
         { "CutInEffect",
-            "JObject 95652; JObject 95691; JRectangle 95724; JSprite 95749" },
+            "JObject 95652; JObject 95691; JRectangle 95724; JSprite 95749; JWrappingSprite 95623+{0-4}; JSprite 95770+{0-3}" },
         { "DFHeader",
             "JSprite 13283; JRectangle 6502; JDynamicText 9791" },
         { "DFGameOver",
@@ -634,7 +648,7 @@ public static partial class PlayerScenes
     }
 
     // What the scene's objects hold before any Awake (serialized references and values): each JAnimatedSprite's
-    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view.
+    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view, the NPCs and the story dialogue clickable.
     static void Serialized()
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -644,6 +658,8 @@ public static partial class PlayerScenes
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
             if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+            if (g.GetComponent<NpcActor>() != null || g.GetComponent<DFStoryConversation>() != null)
+                g.GetComponent<JObject>().bounding_box_clickable_ = true; // a lobby NPC, the story's dialogue: tapped anywhere on them
         }
     }
 

@@ -125,7 +125,9 @@ public static class DungeonScene
             // the panels and effects the dungeon master holds
             specs.AddRange(new[] { "DFCutScenes 102578", "JSprite 102578/FlashTan", "JSprite 102578/FlashBai", "JRectangle 102578/DimHei" });
             specs.AddRange(Many("JSprite", "102578/FlashN", 16));
-            for (int i = 0; i < 10; i++) specs.AddRange(Under("102578/CutIn" + i, "CutInEffect .", "JObject 95652", "JObject 95691", "JRectangle 95724", "JSprite 95749"));
+            for (int i = 0; i < 10; i++) specs.AddRange(Under("102578/CutIn" + i, "CutInEffect .", "JObject 95652", "JObject 95691", "JRectangle 95724", "JSprite 95749",
+                "JWrappingSprite 95623+0", "JWrappingSprite 95623+1", "JWrappingSprite 95623+2", "JWrappingSprite 95623+3", "JWrappingSprite 95623+4",
+                "JSprite 95770+0", "JSprite 95770+1", "JSprite 95770+2", "JSprite 95770+3"));
             specs.AddRange(new[] { "DFHeader 102597", "JSprite 102597/13283", "JRectangle 102597/6502", "JDynamicText 102597/9791",
                 "DFGameOver 13112", "JSprite 13112/13112", "DFButton2 13112/133935", "JDynamicText 13112/133935/133960/133977",
                 "DFButton2 13112/133994", "JDynamicText 13112/134023",

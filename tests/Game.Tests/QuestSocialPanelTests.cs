@@ -218,56 +218,6 @@ public class QuestSocialPanelTests
         Assert.False(((DFButton2)third.FindChild(PanelScene.S(16446))).button_enabled_);
     }
 
-    // Q8: choosing the road's mode (confirmed on the overlay) asks the server to start it; the answer lays out the
-    // road's stages from the table, marks the stage reached and shows its party and rewards.
-    [Fact]
-    public void Q8_ChampionRoadStartsAModeAndTheAnswerLaysOutTheRoad()
-    {
-        DFChampionRoadPanel road = null;
-        PanelLobby lobby = null;
-        DFOverlay overlay = StorySocialScene.Build(map =>
-        {
-            lobby = Lobby(map);
-            GameObject r = TestScene.Add<DFChampionRoadPanel>(map, "ChampionRoad").gameObject;
-            Tree(r, "DFCanvasPool InfinityPool", "JUIScrollableArea InfinityPool/mask", "JObject InfinityPool/mask/content/template",
-                "JSprite InfinityPool/MountainPool/MountainTile", "JWrappingSprite InfinityPool/MountainPool/MountainWrapper",
-                "JSprite InfinityPool/MountainPool/Player", "JObject RoadUI", "JDynamicText RoadNameText", "DFButton2 RulesButton", "JDynamicText DayText",
-                "JDynamicText RewardUI/DayText", "DFButton2 RewardUI/BaseButton", "DFButton2 RewardUI/ProperButton", "DFButton2 RewardUI/VictoryButton",
-                "DFButton2 RewardUI/CloseButton", "JTimer RewardUI/LifeTimer", "JDynamicText RewardUI/MonsterAppear", "DFButton2 UpButton",
-                "DFButton2 DownButton", "JDynamicText RankUI/DayText", "JDynamicText RankUI/16506", "DFButton2 RankUI/LoginButton");
-            Tree(r, Each(4, "JSprite InfinityPool/MountainObstacle{i}"));
-            for (int i = 1; i <= 5; i++) Tree(r, Reward("RankUI/Reward" + i));
-            for (int i = 1; i <= 4; i++) Tree(r, "JSprite RankUI/Ranking" + i);
-            string item = "InfinityPool/mask/content/road_item{i}/17476";
-            Tree(r, Each(3, "DFButton2 " + item, "JSprite " + item + "/14414", "JObject " + item + "/17489", "JObject " + item + "/17506",
-                "JDynamicText " + item + "/9791", "JSprite " + item + "/17523"));
-            Scrollable(r, "InfinityPool/mask");
-            r.transform.Find("InfinityPool").GetComponent<DFCanvasPool>().item_prefix_ = "road";
-            road = r.GetComponent<DFChampionRoadPanel>();
-        });
-        string S(int offset) => PanelScene.S(offset);
-        DataManager.GetInstance().__n9652595f37edd08c51dfa265("[]", "[]", "[{\"id\":301,\"baseMax\":1,\"stage\":1,\"difficulty\":1,\"isBoss\":0,\"name\":\"orc\"},"
-            + "{\"id\":302,\"baseMax\":2,\"stage\":1,\"difficulty\":1,\"isBoss\":0,\"name\":\"troll\"}]", "[]", "[]", "[]", "[]");
-        DataManager.GetInstance().__nca358758f6d27e6cf4527293("{\"max\":10,\"rewardList\":[{\"type\":\"" + S(7116) + "\",\"" + S(17145) + "\":["
-            + "{\"" + S(17158) + "\":[[301]],\"" + S(17266) + "\":{\"gold\":100}},{\"" + S(17158) + "\":[[301,302]],\"" + S(17266) + "\":{\"gold\":200,\"gem\":5}}]}]}");
-        road.__n9c7ab60687139eb2964970da(lobby);
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "setMemoryGold", "{\"Stage\":0,\"Points\":4,\"" + S(16677)
-            + "\":{\"" + S(16706) + "\":1,\"PartyEffection\":[0,0]}}");
-        road.FindByPath("RewardUI/BaseButton").InvokeFrameCallback();
-        overlay.FindByPath(S(190462) + "/" + S(190485)).InvokeFrameCallback();
-        Assert.Equal(0, server.Await("setMemoryGold")["value"]);
-        TestScene.Run(0.5f); // the road fades in, then the stage reached shows its party
-        JObject rank = road.FindChild("RankUI");
-        Assert.True(rank.IsVisible());
-        Assert.True(rank.FindChild("Ranking2").IsVisible());
-        Assert.False(rank.FindChild("Ranking3").IsVisible());
-        Assert.True(rank.FindChild("Reward2").IsVisible());
-        Assert.False(rank.FindChild("Reward3").IsVisible());
-        JObject slots = road.FindByPath("InfinityPool/mask/content");
-        bool Shown(int item, int mark) => slots.FindByPath("road_item" + item + "/" + S(17476) + "/" + S(mark)).IsVisible();
-        Assert.True(Shown(0, 17506) != Shown(1, 17506) && Shown(0, 17489) == Shown(1, 17506)); // one stage reached, the other cleared
-    }
-
     // S1: the guild home lists the guild's members from the guild data; claiming the guild bonus sends its request,
     // and the answer pays the player and marks the bonus claimed.
     [Fact]

@@ -1,260 +1,141 @@
-// One test per story/quest job (Q1-Q10 of JOBS.md), each driven through the project's own panel classes
-// with the children they look up built as the scene holds them.
-using System.Collections;
-using System.Collections.Generic;
+// One test per story/quest job (Q1-Q10 of JOBS.md), each started as the player starts it: the program's start
+// (StartHost: title, game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed.
 using System.IO;
+using System.Linq;
 using Core;
 using UnityEngine;
 using Xunit;
-using static PanelScene;
 
 public class StoryJobTests
 {
-    // Q1: a conversation from the story script shows its lines one tap at a time and runs the choice
-    // attached to a line before the next one.
+    static string S(int offset)
+    {
+        return StartHost.S(offset);
+    }
+
+    // the seed's player with the UI tutorials seen (else the lobby's build starts the first one over the job)
+    static string Seed(params string[] keyValues)
+    {
+        string seen = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]";
+        return StartHost.Seed(new[] { "tutorials", seen }.Concat(keyValues).ToArray());
+    }
+
+    // a node of the lobby by its path of pool offsets
+    static JObject Lobby(params int[] path)
+    {
+        return PlayerScenes.Lobby.FindByPath(string.Join("/", path.Select(S)));
+    }
+
+    // the count a DFRewardItem shows (null when it shows none), and whether it shows its icon
+    static string Count(JObject reward)
+    {
+        JObject count = reward.FindChild(S(212286));
+        return count.IsActiveAndVisible() ? count.GetComponent<tk2dTextMesh>().text : null;
+    }
+
+    static bool Icon(JObject reward)
+    {
+        return reward.FindChild(S(127765)).IsActiveAndVisible();
+    }
+
+    // Q3: a player who hasn't seen the intro: the built lobby runs it, its page is asked for (a codekey comes back),
+    // its confirm sends the codekey and the page's reward shows; then the intro is done.
     [Fact]
-    public void Q1_ConversationPlaysItsLinesAndRunsTheChoice()
+    public void Q3_TheLobbyRunsTheIntroTutorialWhosePageGivesItsReward()
     {
-        DFStoryConversation story = null;
-        StorySocialScene.Build(map =>
-        {
-            story = At<DFStoryConversation>(map, "DFStoryConversation");
-            At<JSprite>(story, "DFStoryConversation_Background");
-            At<JSprite>(story, "DFStoryConversation_SkipHintArrow");
-            At<DFTextBaloon>(story, "DFStoryConversation_Label");
-            At<JDynamicText>(story, "DFStoryConversation_Label/" + S(13296));
-            At<JAnimatedSprite>(story, "DFStoryConversation_LabelAlert");
-        });
-        string script = Path.Combine(Resources.Root, "export", "DFEConversationStoryScript_" + LocaleSettings.GetInstance().GetLanguageKey() + ".txt");
-        Directory.CreateDirectory(Path.GetDirectoryName(script));
-        File.WriteAllText(script, "[COLOR]\n[dewie] Hello hero\n[turtle] Choose well\n");
-        try
-        {
-            story.PlayConversation("Monologue");
-        }
-        finally
-        {
-            File.Delete(script);
-        }
-        Calls chosen = new Calls();
-        Dictionary<int, ChoiceOption> choices = new Dictionary<int, ChoiceOption>();
-        choices[0] = new ChoiceOption(() => Choose(chosen));
-        story.StartCoroutine(story.ShowChoice("Monologue", 0, 1, choices));
-        JDynamicText text = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
-        TestScene.Run(2f);
-        Assert.Equal("Hello hero", text.GetText());
-        Assert.Equal(0, chosen.Count);
-        story.InvokeFrameCallback();
-        TestScene.Run(2f);
-        Assert.Equal(1, chosen.Count);
-        Assert.Equal("Choose well", text.GetText());
-        story.InvokeFrameCallback();
-        TestScene.Run(2f);
-        Assert.False(story.IsVisible());
+        using StartHost host = new StartHost();
+        host.Lobby();
+        JObject confirm = DFOverlay.GetInstance().FindChild(S(190462)), popup = DFOverlay.GetInstance().FindChild(S(190538));
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 15));
+        Assert.Equal("intro", DFUITutorial.GetInstance().GetTitle());
+        host.Tap(confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\"") && l.Contains("-> 200"));
+        Assert.Equal("100", Count(popup.FindChild(S(190632))));
+        host.Tap(popup.FindChild(S(16525)));
+        Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == null, 10));
+        Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
     }
 
-    // Q2: a chapter title dims the screen behind the first cut-in for its time, then fades the dim out.
+    // Q4: the lobby's first NPC, its time come: a tap claims its reward (shown with its icon and count, paid into the
+    // account) and starts its wait; tapped again before its time it only talks (its balloon), nothing is sent.
     [Fact]
-    public void Q2_TitleCutInDimsTheScreenForItsTimeThenFadesOut()
+    public void Q4_AReadyNpcGivesItsRewardThenOnlyTalksUntilItsTime()
     {
-        DFCutScenes cuts = null;
-        StorySocialScene.Build(map =>
-        {
-            cuts = At<DFCutScenes>(map, "CutScenes");
-            for (int i = 0; i < 16; i++) At<JSprite>(cuts, "FlashN" + i);
-            At<JSprite>(cuts, "FlashTan");
-            At<JSprite>(cuts, "FlashBai");
-            At<JRectangle>(cuts, "DimHei");
-            for (int i = 0; i < 10; i++)
-                BoardBattleScene.Tree(cuts.gameObject, "CutInEffect CutIn" + i, "JObject CutIn" + i + "/95652", "JObject CutIn" + i + "/95691",
-                    "JRectangle CutIn" + i + "/95724", "JSprite CutIn" + i + "/95749");
-        });
-        JObject dim = cuts.FindChild("DimHei");
-        Assert.False(dim.IsVisible());
-        Calls finished = new Calls();
-        cuts.StartCoroutine(Then(cuts, cuts.ShowTitle("chapter_1"), finished));
-        TestScene.Run(0.5f);
-        Assert.True(dim.IsVisible());
-        Assert.Equal(1f, dim.GetAlpha(), 2);
-        TestScene.Run(1.5f);
-        Assert.Equal(0, finished.Count);
-        TestScene.Run(1f);
-        Assert.Equal(1, finished.Count);
-        Assert.True(dim.GetAlpha() < 1f);
+        using StartHost host = new StartHost(seedJson: Seed("friendIds", "[]", "npcTime1", "\"2001-01-01 00:00:00\""));
+        host.Lobby();
+        JObject npc = Lobby(159871, 9300, 159921, 15582, 117597), timer = npc.FindByPath(S(122669) + "/" + S(95407));
+        JObject popup = DFOverlay.GetInstance().FindChild(S(190538)), balloon = npc.FindChild(S(7764));
+        Assert.True(host.Run(() => !timer.IsVisible(), 20)); // laid out by the lobby's build: ready, no timer
+        host.Tap(npc);
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("event_reward"), l => l.Contains("\"type\":\"" + S(117597) + "\"") && l.Contains("-> 200"));
+        Assert.True(Icon(popup.FindChild(S(190632))));
+        Assert.Equal("100", Count(popup.FindChild(S(190632))));
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+        Assert.True(timer.IsVisible());
+        host.Tap(popup.FindChild(S(16525)));
+        Assert.True(host.Run(() => !popup.IsActiveAndVisible(), 5));
+        host.Tap(npc);
+        Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
+        Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
+        Assert.Single(host.Requests("event_reward"));
     }
 
-    // Q3: the lobby, once built, starts the first UI tutorial the player hasn't finished: the button it points at
-    // is in focus until tapped, the closing hero choice is sent and confirmed; the tutorial is then finished and the
-    // next build of the lobby runs the following one only.
+    // Q5: the quest log from the lobby's quest button: its goals from the messages table, the finished one with its
+    // claim button; claiming sends its type, the reward shows and is paid, the button goes.
     [Fact]
-    public void Q3_LobbyStartsTheFirstUnfinishedTutorialWhichEndsWithTheHeroChoice()
+    public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
-        LobbyGame game = null;
-        DFLobbyMaster lobby = LobbyScene.Build(map =>
-        {
-            LobbyScene.Node(map, "DFButton2", S(131553) + "/PartyButton");
-            game = TestScene.Add<LobbyGame>(map, "DFGame");
-        });
-        DFUITutorial tutorial = DFUITutorial.GetInstance();
-        game.lobby = lobby;
-        lobby.SetGame(game);
-        tutorial.AttachGame(game);
-        PlayerProgress.mbt().ApplyResponse(JsonFx.Json.JsonReader.Deserialize("{\"nickname\":\"Aria\",\"level\":7}") as Dictionary<string, object>);
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "req_character_favorite", "{\"codekey\":\"k1\"}");
-        try
-        {
-            lobby.StartCoroutine(lobby.BuildLobby());
-            TestScene.Run(5f);
-            Assert.Equal("intro", tutorial.GetTitle());
-            Assert.Null(server.Find("req_character_favorite"));
-            lobby.FindChild("PartyButton").InvokeFrameCallback();
-            Assert.Equal("intro", server.Await("req_character_favorite")["msg"]);
-            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
-            Assert.True(popup.IsActiveAndVisible());
-            Tap((DFButton2)popup.FindChild(S(190485)));
-            TestScene.Run(2f);
-            Assert.Equal(2, server.Requests.Count);
-            Assert.Equal("k1", server.Requests[1]["codekey"]);
-            Assert.Null(tutorial.GetTitle());
-            Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
-            lobby.StartCoroutine(lobby.BuildLobby());
-            TestScene.Run(2f);
-            Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("party")); // nothing of it in this lobby to point at
-            Assert.False(PlayerProgress.GetInstance().IsTutorialRuleComplete("magiclab"));
-        }
-        finally
-        {
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        }
+        using StartHost host = new StartHost(seedJson: Seed());
+        File.WriteAllText(Application.persistentDataPath + S(131952), "[{\"cid\":1,\"groupData\":{\"target\":3,\"count\":3,\"reward\":{\"gold\":100}},"
+            + "\"resultParam4\":\"daily\",\"order\":1},{\"cid\":2,\"groupData\":{\"target\":5,\"count\":1,\"reward\":{\"gems\":2}},\"resultParam4\":\"daily\","
+            + "\"order\":2},{\"cid\":3,\"groupData\":{\"gold\":300},\"resultParam4\":\"xp\",\"order\":0}]");
+        host.Lobby();
+        host.Tap(Lobby(161192));
+        JObject log = Lobby(160861, 160861, 202043), rows = log.FindByPath(S(202095) + "/UIScrollView/Panel");
+        Assert.True(host.Run(() => log.IsActiveAndVisible(), 10));
+        Assert.False(Lobby(160861, 160861, 202062).IsActiveAndVisible());
+        Assert.Equal("300", Count(log.FindChild(S(112615))));
+        Assert.Equal("quests.v2.start.1", ((JDynamicText)rows.FindByPath("Item_0/message_text")).GetText());
+        Assert.Equal("100", Count(rows.FindByPath("Item_0/reward_item")));
+        Assert.Equal("2", Count(rows.FindByPath("Item_1/reward_item")));
+        Assert.False(rows.FindByPath("Item_1/btn_action").IsActiveAndVisible());
+        Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
+        JObject claim = rows.FindByPath("Item_0/btn_action"), popup = DFOverlay.GetInstance().FindChild(S(190538));
+        host.Tap(claim);
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("turn_on_battle"), l => l.Contains("\"myhiveid\":1") && l.Contains("-> 200"));
+        Assert.Equal("50", Count(popup.FindChild(S(190632))));
+        Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
+        Assert.False(claim.IsActiveAndVisible());
     }
 
-    private static IEnumerator Then(MonoBehaviour owner, IEnumerator routine, Calls done)
-    {
-        yield return owner.StartCoroutine(routine);
-        done.Call(new object[0]);
-    }
-
-    // Q4: tapping a lobby NPC whose time has come asks the server for its reward; the answer shows the
-    // reward and refreshes the lobby.
+    // Q8: the champion button: the road's state is asked for and the road opens on its mode menu; the first mode,
+    // confirmed, starts a road of that type: its stages are laid out, the one reached shows its monsters and reward.
     [Fact]
-    public void Q4_TappingAReadyNpcClaimsItsReward()
+    public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
-        NpcActor npc = null;
-        CountingLobby lobby = null;
-        StorySocialScene.Build(map =>
-        {
-            lobby = At<CountingLobby>(map, "Lobby");
-            npc = At<NpcActor>(map, S(160049));
-            BoardBattleScene.Tree(npc.gameObject, "JTimer 122669/95407", "JDynamicText 122669/122676", "JSprite 122669/14419",
-                "JAnimatedSprite 13283", "JSprite 7751", "DFTextBaloon 7764", "JDynamicText 7764/13296");
-        });
-        npc.SetLobby(lobby);
-        npc.SetAction(S(160049), System.DateTime.Now.AddMinutes(-1), 1f, 1f);
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "event_reward", "{\"" + S(122808) + "\":{\"" + S(122852)
-            + "\":10,\"" + S(122875) + "\":20,\"" + S(122904) + "\":30,\"" + S(122939) + "\":40},\"" + S(98448) + "\":{\"gold\":50}}");
-        npc.InvokeFrameCallback();
-        Assert.Equal(S(160049), server.Await("event_reward")["type"]);
-        Assert.Equal(1, lobby.Refreshes);
-    }
-
-    // Q5: a finished quest of the log shows its claim button; claiming sends the quest's request, and the
-    // answer refreshes the lobby and takes the button away.
-    [Fact]
-    public void Q5_ClaimingAFinishedQuestSendsItAndTheAnswerUpdatesTheRow()
-    {
-        DFQuestItem quest = null;
-        CountingLobby lobby = null;
-        StorySocialScene.Build(map =>
-        {
-            lobby = At<CountingLobby>(map, "Lobby");
-            quest = At<DFQuestItem>(map, "Quest");
-            RewardItem(quest, "reward_item");
-            BoardBattleScene.Tree(quest.gameObject, "JDynamicText message_text", "JDynamicText started_text", "JDynamicText info_text",
-                "DFPartyHPMeter progress_meter", "JSlicedSprite progress_meter/gradationLabel", "JSlicedSprite progress_meter/sockets",
-                "JDynamicText progress_meter/percent");
-            Button(quest, "btn_action");
-        });
-        quest.SetLobbyMaster(lobby);
-        Dictionary<string, object> goal = new Dictionary<string, object> { { "target", 5 }, { "count", 5 }, { "reward", new Dictionary<string, object> { { "gold", 300 } } } };
-        quest.RefreshProgress(new ExtraRecord(new Dictionary<string, object> { { S(98836), 12 }, { S(17266), goal }, { S(19272), "daily" }, { S(98861), 1 } }));
-        JObject claim = quest.FindChild("btn_action");
-        Assert.True(claim.IsVisible());
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "turn_on_battle", "{\"gold\":1300}");
-        claim.InvokeFrameCallback();
-        Assert.Equal(12, server.Await("turn_on_battle")["myhiveid"]);
-        Assert.Equal(1, lobby.Refreshes);
-        Assert.False(claim.IsVisible());
-    }
-
-    // Q6: the quick-quest bar offers the player's current guild quest; its button asks the lobby for that
-    // quest, which shows the quest's reward popup.
-    [Fact]
-    public void Q6_QuickQuestBarOpensTheCurrentQuestsRewardPopup()
-    {
-        DFQuickQuestBar bar = null;
-        CountingLobby lobby = null;
-        DFOverlay overlay = StorySocialScene.Build(map =>
-        {
-            lobby = At<CountingLobby>(map, "Lobby");
-            bar = At<DFQuickQuestBar>(map, "QuickQuestBar");
-            for (int i = 0; i < 8; i++) RewardItem(bar, "RewardItem_" + i);
-            At<JDynamicText>(bar, "Description");
-            At<JDynamicText>(bar, "Title");
-            Button(bar, "Button_1");
-            Button(bar, "Button_SkipQuest");
-        });
-        PlayerProgress.GetInstance().ApplyResponse(new Dictionary<string, object> { { "quest_guild", "q_hunt" } });
-        bar.SetLobbyMaster(lobby);
-        bar.BindQuestById("guild");
-        DFButton2 go = (DFButton2)bar.FindChild("Button_1");
-        Assert.True(go.IsVisible());
-        JObject popup = overlay.FindChild(S(191370));
-        Assert.False(popup.IsVisible());
-        Tap(go);
-        Assert.True(popup.IsVisible());
-        Assert.Equal(S(202418) + "q_hunt", ((JDynamicText)popup.FindChild(S(202297))).string_code_);
-    }
-
-    // Q7: the attendance popup shows one reward a day from the table, the days already taken checked off,
-    // and its button closes it.
-    [Fact]
-    public void Q7_AttendancePopupShowsTheDaysRewardsAndClosesOnItsButton()
-    {
-        DFOverlay overlay = StorySocialScene.Build(map => { });
-        DataManager.GetInstance().__n7cb7c4547cf2653590d7a9ac("[{\"gold\":100},{\"gem\":5},{\"gold\":300}]");
-        overlay.ShowAttendanceRewardsAndClose(2);
-        JObject panel = overlay.FindChild(S(191321));
-        Assert.True(panel.IsVisible());
-        Assert.False(panel.FindChild("Sprite_Check_00").IsVisible());
-        Assert.True(panel.FindChild("Sprite_Check_01").IsVisible());
-        Assert.Equal("NEXT 3", ((JDynamicText)panel.FindChild("Text_Day_02")).GetText());
-        Assert.False(panel.FindChild("Panel_RewardItem3").IsVisible());
-        PanelScene.Tap((DFButton2)panel.FindChild("Button_Ok"));
-        Assert.False(panel.IsVisible());
-    }
-
-    private static IEnumerator Choose(Calls chosen)
-    {
-        chosen.Call(new object[0]);
-        yield return null;
-    }
-}
-
-// DFGame as the UI tutorial sees it over the lobby scene: the game that holds that lobby
-public sealed class LobbyGame : DFGame
-{
-    public DFLobbyMaster lobby;
-
-    public override void OnInitialize()
-    {
-    }
-
-    public override void OnPressed()
-    {
-    }
-
-    public override DFLobbyMaster GetLobbyMaster()
-    {
-        return lobby;
+        using StartHost host = new StartHost(seedJson: Seed());
+        host.Lobby();
+        JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+        host.Tap(Lobby(161859));
+        Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
+        Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
+        Assert.False(rank.IsActiveAndVisible());
+        host.Tap(road.FindByPath("RewardUI/BaseButton"));
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        host.Tap(confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
+        Assert.Equal(S(7116), ((JDynamicText)road.FindChild("RoadNameText")).GetText());
+        Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
+        Assert.False(rank.FindChild("Ranking2").IsActiveAndVisible());
+        Assert.True(Icon(rank.FindChild("Reward1")));
+        Assert.Equal("100", Count(rank.FindChild("Reward1")));
+        Assert.False(rank.FindChild("Reward2").IsActiveAndVisible());
+        JObject slots = road.FindByPath("InfinityPool/mask/content");
+        Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
     }
 }

@@ -282,7 +282,7 @@ public class DFDungeonPanel : JObject {
 			DFOverlay.GetInstance().ShowLoading();
 			Coroutine co = DFNetwork.GetInstance().RequestFlaggedCountCoroutine(dungeonId, partyIndex, times, useTickets, mode == "sj", DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(delegate(object vo, int http, Dictionary<string, object> hw) {
 				DFOverlay.GetInstance().HideLoading();
-				if (vo != null || http != 0) {
+				if (vo != null || http != 200) {
 					string responseCode = DFNetwork.GetInstance().ResolveMessage(vo, hw);
 					if (responseCode == "ACTION_SUPERRETRYGROUPLEVEL") {
 						ConfirmReset(dungeonId, new VoidCallback(delegate() { ReopenPartyPanel(stage); }));

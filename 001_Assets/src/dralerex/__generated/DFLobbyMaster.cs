@@ -346,9 +346,9 @@ public partial class DFLobbyMaster : JObject
                 self_.RefreshLayout(false);
                 return Yield(3, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
             resume3:
+                self_.AnimateBoardThenShowQuest();
                 if (self_.PlayerList == null) self_.PlayerList = new List<Core.TutorialStep>(); // no channel joined: no players beside the NPCs
                 self_.LayoutCharacters(false, false, false, false);
-                self_.AnimateBoardThenShowQuest();
                 return YieldDefault(1);
             }
         }
