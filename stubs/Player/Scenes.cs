@@ -121,6 +121,7 @@ public static partial class PlayerScenes
         Child(audio, "Sound_Music_Source").AddComponent<AudioSource>();
         Child(audio, "Sound_Effect_Source_0").AddComponent<AudioSource>();
         Child(audio, "Sound_Loop_Source_0").AddComponent<AudioSource>();
+        Child(audio, "Sound_Loop_Source_0").AddComponent<AudioSource>(); // a second loop layer (the story dialogue sets two)
         audio.AddComponent<DFAudioPlayer>();
     }
 

@@ -138,4 +138,30 @@ public class StoryJobTests
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
     }
+
+    // Q6 (and Q7's quest reward popup): the guild quick-quest bar, bound to the player's current guild quest (its own
+    // entry: no first-commit line binds it), lists the mode's rewards; its button opens that quest's reward popup, whose
+    // accept shows the reward.
+    [Fact]
+    public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
+    {
+        using StartHost host = new StartHost(seedJson: Seed("quest_guild", "\"q_hunt\""));
+        File.WriteAllText(Application.persistentDataPath + S(131785), "{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
+            + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}");
+        host.Lobby();
+        DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
+        bar.BindQuestById("guild");
+        Assert.True(bar.IsActiveAndVisible());
+        string[] shown = Enumerable.Range(0, 8).Select(i => bar.FindChild("RewardItem_" + i)).Where(r => r.IsActiveAndVisible()).Select(Count).ToArray();
+        Assert.Equal(new[] { "200", "3" }, shown);
+        JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
+        host.Tap(bar.FindChild("Button_1"));
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));
+        Assert.Equal("500", Count(popup.FindChild(S(191531) + "0")));
+        Assert.False(popup.FindChild(S(191531) + "1").IsActiveAndVisible());
+        host.Tap(popup.FindChild(S(191590)));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+        Assert.False(popup.IsActiveAndVisible());
+        Assert.Equal("500", Count(message.FindChild(S(190632))));
+    }
 }
