@@ -57,29 +57,25 @@ public class StoryJobTests
         Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
     }
 
-    // Q4: the lobby's first NPC, its time come: a tap claims its reward (shown with its icon and count, paid into the
-    // account) and starts its wait; tapped again before its time it only talks (its balloon), nothing is sent.
+    // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
+    // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent.
+    // (The first NPC's claim, a roulette spin, is B9's.)
     [Fact]
-    public void Q4_AReadyNpcGivesItsRewardThenOnlyTalksUntilItsTime()
+    public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
     {
-        using StartHost host = new StartHost(seedJson: Seed("friendIds", "[]", "npcTime1", "\"2001-01-01 00:00:00\""));
+        using StartHost host = new StartHost(seedJson: Seed("npcTime1", "\"2099-01-01 00:00:00\"", "npcTime2", "\"2001-01-01 00:00:00\""));
         host.Lobby();
-        JObject npc = Lobby(159871, 9300, 159921, 15582, 117597), timer = npc.FindByPath(S(122669) + "/" + S(95407));
-        JObject popup = DFOverlay.GetInstance().FindChild(S(190538)), balloon = npc.FindChild(S(7764));
-        Assert.True(host.Run(() => !timer.IsVisible(), 20)); // laid out by the lobby's build: ready, no timer
-        host.Tap(npc);
-        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
-        Assert.Contains(host.Requests("event_reward"), l => l.Contains("\"type\":\"" + S(117597) + "\"") && l.Contains("-> 200"));
-        Assert.True(Icon(popup.FindChild(S(190632))));
-        Assert.Equal("100", Count(popup.FindChild(S(190632))));
-        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
-        Assert.True(timer.IsVisible());
-        host.Tap(popup.FindChild(S(16525)));
-        Assert.True(host.Run(() => !popup.IsActiveAndVisible(), 5));
-        host.Tap(npc);
+        JObject waiting = Lobby(159871, 9300, 159921, 15582, 117597), ready = Lobby(159871, 9300, 159921, 15582, 160049);
+        JObject readyTimer = ready.FindByPath(S(122669) + "/" + S(95407)), balloon = waiting.FindChild(S(7764));
+        Assert.True(host.Run(() => !readyTimer.IsVisible(), 20)); // laid out by the lobby's build
+        Assert.True(ready.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
+        Assert.True(waiting.FindByPath(S(122669) + "/" + S(95407)).IsActiveAndVisible());
+        Assert.False(waiting.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
+        Assert.False(balloon.IsActiveAndVisible());
+        host.Tap(waiting);
         Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
         Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
-        Assert.Single(host.Requests("event_reward"));
+        Assert.Empty(host.Requests("event_reward"));
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the messages table, the finished one with its
