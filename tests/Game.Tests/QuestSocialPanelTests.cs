@@ -124,7 +124,7 @@ public class QuestSocialPanelTests
             + "{\"id\":102,\"energy\":6}]}}]", "[]", "[]", "[]", "[]", "[]", "[]");
         PlayerProgress.GetInstance().ApplyResponse(new Dictionary<string, object> { { "energy", 30 } });
         dungeon.SetLobbyMaster(lobby);
-        dungeon.ApplySource(DataManager.GetInstance().GetChapter("dg1"), "dg1", 0, null);
+        dungeon.ApplySource(DataManager.GetInstance().GetChapter("dg1"), PanelScene.S(7116), 0, null); // the mode ShowChapterDungeon passes
         JObject rows = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
         Assert.True(dungeon.IsVisible());
         Assert.Equal("1-1", ((JDynamicText)rows.FindByPath("Item_0/number")).GetText());
