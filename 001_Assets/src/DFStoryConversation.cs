@@ -467,6 +467,7 @@ public partial class DFStoryConversation : JObject
 	}
 	private void SetTapHandler(VoidCallback callback)
 	{
+		SetBoundingBoxClickable(callback != null);
 		SetClickCallback(callback);
 	}
 	// the current part's line in the speaker's colours, revealed in the balloon

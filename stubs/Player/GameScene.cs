@@ -648,7 +648,7 @@ public static partial class PlayerScenes
     }
 
     // What the scene's objects hold before any Awake (serialized references and values): each JAnimatedSprite's
-    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view, the NPCs and the story dialogue clickable.
+    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view.
     static void Serialized()
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -658,8 +658,6 @@ public static partial class PlayerScenes
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
             if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
-            if (g.GetComponent<NpcActor>() != null || g.GetComponent<DFStoryConversation>() != null)
-                g.GetComponent<JObject>().bounding_box_clickable_ = true; // a lobby NPC, the story's dialogue: tapped anywhere on them
         }
     }
 

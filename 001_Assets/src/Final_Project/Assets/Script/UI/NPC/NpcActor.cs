@@ -51,6 +51,7 @@ public class NpcActor : JObject
 
     private void setOnTouch(VoidCallback callback)
     {
+        SetBoundingBoxClickable(callback != null);
         SetClickCallback(callback);
     }
 
