@@ -646,8 +646,23 @@ public static partial class PlayerScenes
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
         Serialized();
+        SegmentParts();
         Game = game;
         Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();
+    }
+
+    // The board's path segments (DFBoard's segment pool, one prefab a layer: pool 7116, 7129, 7140, 7151, 7160) are
+    // prefabs with a head (S(7171), the path's end, looked up by name) and a body (any other child): a blank
+    // placeholder from Resources has neither, and the board's groups then have no head to place (DFBoard.PlaceGroup).
+    static void SegmentParts()
+    {
+        foreach (int layer in new[] { 7116, 7129, 7140, 7151, 7160 })
+        {
+            GameObject segment = (GameObject)Resources.Load(S(layer), typeof(GameObject));
+            if (segment == null || segment.transform.Find(S(7171)) != null) continue;
+            new GameObject(S(7171)).transform.parent = segment.transform;
+            new GameObject("body").transform.parent = segment.transform;
+        }
     }
 
     // DFOverlay, the global popups; those that it opens on demand are hidden in the scene
@@ -663,7 +678,7 @@ public static partial class PlayerScenes
     }
 
     // What the scene's objects hold before any Awake (serialized references and values): each JAnimatedSprite's
-    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view.
+    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view, the board's touches.
     static void Serialized()
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -673,6 +688,8 @@ public static partial class PlayerScenes
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
             if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+            // the board takes the touches on its cells (no code of the board sets it: its prefab did)
+            if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
         }
     }
 

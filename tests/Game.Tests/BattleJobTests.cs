@@ -1,130 +1,254 @@
-// One test a battle job (D1-D6 in JOBS.md), driven through the project's own classes.
-using System.Collections.Generic;
+// One test a battle job (D1-D5 in JOBS.md), the program's way: the start into the lobby (StartHost), a stage entered
+// from the lobby's battle button, the board played by touches, the stand-in game server answering from its seed.
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Core;
-using JsonFx.Json;
 using UnityEngine;
 using Xunit;
-using static BoardBattleScene;
 
 public class BattleJobTests
 {
-    static Dictionary<string, object> Json(string text)
+    static string S(int offset)
     {
-        return (Dictionary<string, object>)JsonReader.Deserialize(text);
+        return StartHost.S(offset);
     }
 
-    [Fact]
-    public void D3_DefeatShowsGameOverAndThePaidContinueStopsAtTheUnpaidPurchase()
+    // the seed player with its UI tutorials done (else the lobby runs the first one), its party presets (its three
+    // heroes in the first), and keys of its own
+    internal static string Seed(params string[] keyValues)
     {
-        DFGameOver gameOver = null;
-        DFOverlay overlay = Build(map =>
+        string done = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\",\"sandbox\"]";
+        return StartHost.Seed(new[] { "tutorials", done, "parties", "[[1,2,3],[1],[1]]" }.Concat(keyValues).ToArray());
+    }
+
+    // the monsters' table (data02) as the device downloaded it, every monster with these hit points and attack
+    internal static void Monsters(int hp, int attack)
+    {
+        JsonArray rows = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data02.json")));
+        foreach (JsonNode row in rows)
         {
-            gameOver = Panel<DFGameOver>(map, SecondaryResourceLoader.bxs(13112), "JSprite 13112", "DFButton2 133935",
-                "JDynamicText 133935/133960/133977", "DFButton2 133994", "JDynamicText 134023").GetComponent<DFGameOver>();
-        });
-        using (RecordingServer server = new RecordingServer(TestScene.Map.gameObject))
+            row["baseMax"] = hp;
+            row["attack"] = attack;
+        }
+        File.WriteAllText(Application.persistentDataPath + S(131871), rows.ToJsonString());
+    }
+
+    internal static DFDungeonMaster Master()
+    {
+        return (DFDungeonMaster)PlayerScenes.Game.FindChild(S(93928));
+    }
+
+    internal static TutorialTrack Party()
+    {
+        return PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb();
+    }
+
+    // From the lobby into the first stage of the world map's first chapter: the battle button, the chapter's NPC, the
+    // stage's start button and the helper list closed (no helper): calculateBattle and avoidBattle answered, the
+    // board's first turn.
+    internal static DFBoardMaster EnterStage(StartHost host)
+    {
+        DFLobbyMaster lobby = host.Lobby();
+        host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
+        JObject npc = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
+        Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
+        // the chapter NPC's own callback, as its tap fires it: its button is sized from its sprite, 0x0 for missing
+        // art (scene-needs-board.md asks the lead for a placeholder size), so no tap can land on it yet
+        npc.InvokeFrameCallback();
+        JObject dungeon = lobby.FindChild(S(109677));
+        JObject stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
+        Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+        host.Tap(stage.FindChild("boton_superpower"));
+        JObject helpers = dungeon.FindChild("panel_minipartylist");
+        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
+        host.Tap(helpers.FindChild("boton_close"));
+        DFBoardMaster board = (DFBoardMaster)Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        return board;
+    }
+
+    // A hero's path as the player draws it on the board: pressed on the first cell (the hero's), dragged through the
+    // others, let go on the last (the board maps the pointer to its cells from its own position and cell size).
+    internal static void Drag(DFBoardMaster board, params Vector2[] cells)
+    {
+        Vector2 step = DFBoard.GetCellSpacing();
+        Vector3 origin = board.GetBoard().cachedTransform.position;
+        Vector3 at = origin;
+        foreach (Vector2 cell in cells)
         {
-            HiveBinder.instance();
-            GameConfig.rkb().__nc555eab45d08845ae9f10d45("{\"retryCost\":30}", "{}");
-            PlayerProgress.mbt().ApplyResponse(Json("{\"gems\":5}"));
-            DataManager.fej().__nffe679bb831c95b67dc17819("[{\"id\":" + EmbeddedResourceLoader.GetInt(108526) + ",\"key\":\"continue\",\"productId\":\"df.continue\"}]");
-            try
+            at = new Vector3(origin.x + (cell.x + 0.5f) * step.x, origin.y + (cell.y + 0.5f) * step.y, 0f);
+            Input.SetMouse(at, true);
+            PlayerLoop.Tick(PlayerHost.FrameTime);
+        }
+        Input.SetMouse(at, false);
+        PlayerLoop.Tick(PlayerHost.FrameTime);
+    }
+
+    // the row of cells from a hero's start cell (column 0) to its end cell (column 4)
+    internal static Vector2[] Row(int y)
+    {
+        return Enumerable.Range(0, 5).Select(x => new Vector2(x, y)).ToArray();
+    }
+
+    // the damage numbers the hit manager shows now, each as the count of its digits shown
+    static int[] Numbers(DFBoardMaster board)
+    {
+        JObject hits = board.FindByPath(S(9287) + "/" + S(9322) + "/" + S(9348));
+        return Enumerable.Range(0, 8).Select(n => hits.FindChild(S(152834) + n)).Where(n => n.IsActiveAndVisible())
+            .Select(n => Enumerable.Range(0, 6).Count(d => n.FindChild(S(96105) + d).IsVisible())).ToArray();
+    }
+
+    // D1: each hero's path strikes the wave's monster (its HP drops by the hero's hit, a damage number with the hit's
+    // digits shows); once every hero acted the monster strikes back (the first hero's HP drops by the monster's
+    // attack, its plate's meter follows) and the board is the player's again.
+    [Fact]
+    public void D1_EachHerosPathStrikesTheMonsterWithADamageNumberThenTheMonstersHitLandsOnTheParty()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed()))
+        {
+            Monsters(1000, 30);
+            DFBoardMaster board = EnterStage(host);
+            DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
+            int heroes = board.GetAliveCharacters().Length;
+            int full = (int)Party().__n843c31b0edd6b40adaecd13c(0);
+            for (int row = 0; row < heroes && !monster.IsReady(); row++)
             {
-                // the dungeon master's defeat: the panel shows, the banner falls, then continue (30 gems) and exit
-                gameOver.ResetState();
-                gameOver.SetVisible(true);
-                gameOver.ResetDisplay();
-                gameOver.StartCoroutine(gameOver.ShowResult("token-1", false, false));
-                TestScene.Run(2f);
-                DFButton2 retry = (DFButton2)gameOver.FindChild(SecondaryResourceLoader.bxs(133935));
-                Assert.True(retry.IsActiveAndVisible());
-                Assert.True(gameOver.FindChild(SecondaryResourceLoader.bxs(133994)).IsActiveAndVisible());
-                Assert.Equal("30", ((JDynamicText)retry.FindByPath(SecondaryResourceLoader.bxs(133960) + "/" + SecondaryResourceLoader.bxs(133977))).GetText());
-                // 5 gems < 30: continuing asks to buy it; the store answers unpaid, so nothing goes to the server
-                PanelScene.Tap(retry);
-                JObject confirm = overlay.FindChild(SecondaryResourceLoader.bxs(190462));
-                Assert.True(confirm.IsActiveAndVisible());
-                PanelScene.Tap((DFButton2)confirm.FindChild(SecondaryResourceLoader.bxs(190485)));
-                TestScene.Run(0.5f);
-                Assert.True(overlay.FindChild(SecondaryResourceLoader.bxs(190538)).IsActiveAndVisible());
-                Assert.Empty(server.Requests);
-                Assert.Equal(5, PlayerProgress.mbt().GetGems());
+                int before = monster.GetMonsterData().GetHp();
+                Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+                Drag(board, Row(row));
+                Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
+                int hit = before - monster.GetMonsterData().GetHp();
+                Assert.Contains(hit.ToString().Length, Numbers(board));
             }
-            finally
-            {
-                GameConfig.rkb().__n9652595f37edd08c51dfa265("{}");
-                DataManager.fej().__nffe679bb831c95b67dc17819("[]");
-                PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-            }
+            Assert.True(host.Run(() => Party().__n843c31b0edd6b40adaecd13c(0) < full, 20));
+            int attack = Mathf.Max(1, monster.GetMonsterData().GetConfig().GetAttack());
+            Assert.Equal(full - attack, (int)Party().__n843c31b0edd6b40adaecd13c(0));
+            DFPartyHPMeter plate = (DFPartyHPMeter)Master().FindByPath(S(102558) + "/" + S(13700) + "/" + S(13826));
+            Assert.True(host.Run(() => Mathf.Approximately(plate.GetCurrentValue(), full - attack), 5));
+            Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
         }
     }
 
-    [Fact]
-    public void D2_StageClearAnswerShowsTheResultAndContinueLeavesIt()
+    // the body sent and the answer of the server's n-th request of an action ("action body -> status answer")
+    static JsonObject Sent(StartHost host, string action, int n)
     {
-        DFDungeonResultPanel panel = null;
-        Build(map =>
-        {
-            GameObject p = Panel<DFDungeonResultPanel>(map, SecondaryResourceLoader.bxs(102610), "JDynamicText 2077/9791",
-                "JDynamicText 109677/113159/1927", "JObject 109677/113178",
-                "JDynamicText 109677/101950/113221", "JDynamicText 109677/9248/113238", "JDynamicText 109677/99716/113257",
-                "JDynamicText 109677/113191/113274", "JDynamicText 109677/113208/113301", "JDynamicText 109677/97543/113324",
-                "DFButton2 109677/113343", "DFButton2 109677/113362", "DFButton2 109677/113393", "DFButton2 109677/113424");
-            for (int i = 0; i < EmbeddedResourceLoader.bxn(69974); i++) Tree(p, Reward("109677/113159/9237+" + i));
-            for (int i = 0; i < 5; i++) Tree(p, "DFBoardCharacter 109677/113178/3186+" + i, "JDynamicText 109677/113178/101950+" + i, "JDynamicText 109677/113178/2143+" + i);
-            panel = p.GetComponent<DFDungeonResultPanel>();
-        });
-        // what the dungeon master's result handler does with the server's answer to the stage-clear request
-        Calls next = new Calls();
-        panel.ShowFinalResult(true, Json("{\"score\":120,\"details\":{\"levelChange\":2,\"bonusPool\":50,\"rankChange\":-3,\"totalPlayers\":10}}"));
-        panel.SetContinueCallback(next);
-        panel.StartCoroutine(panel.RunCoroutine());
-        JObject content = panel.FindChild(SecondaryResourceLoader.bxs(109677));
-        DFButton2 continueButton = (DFButton2)content.FindChild(SecondaryResourceLoader.bxs(113343));
-        Assert.False(continueButton.IsVisible());
-        TestScene.Run(1f);
-        Assert.True(panel.IsActiveAndVisible());
-        Assert.Equal("120 (+2)", ((JDynamicText)content.FindByPath(SecondaryResourceLoader.bxs(113208) + "/" + SecondaryResourceLoader.bxs(113301))).GetText());
-        Assert.EndsWith(" (+3)", ((JDynamicText)content.FindByPath(SecondaryResourceLoader.bxs(97543) + "/" + SecondaryResourceLoader.bxs(113324))).GetText());
-        Assert.False(content.FindChild(SecondaryResourceLoader.bxs(101950)).IsVisible());
-        Assert.True(continueButton.IsActiveAndVisible());
-        PanelScene.Tap(continueButton);
-        Assert.Equal(1, next.Count);
+        string line = host.Requests(action)[n];
+        return (JsonObject)JsonNode.Parse(line.Substring(action.Length + 1, line.IndexOf(" -> ") - action.Length - 1));
     }
 
-    // a hero's path drawn on the board as the player drags it: pressed on its start cell (0,row), along its row to its end cell (4,row), released
-    static void Drag(DFBoard cells, int row)
+    static JsonObject Answer(StartHost host, string action, int n)
     {
-        for (int x = 0; x < 5; x++) DungeonJobTests.Field<Boo.Lang.ICallable>(cells, x == 0 ? "enterCallback" : "moveCallback").Call(new object[] { new Vector2(x, row) });
-        DungeonJobTests.Field<Boo.Lang.ICallable>(cells, "exitCallback").Call(new object[] { new Vector2(4f, row) });
+        string line = host.Requests(action)[n];
+        return (JsonObject)JsonNode.Parse(line.Substring(line.IndexOf(" -> ") + 8));
     }
 
-    [Fact]
-    public void D1_EachHerosPathStrikesTheWavesMonsterThenTheMonstersTurnGivesTheBoardBack()
+    static bool Shown(JObject o)
     {
-        try
+        return o != null && o.IsActiveAndVisible();
+    }
+
+    // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows the run's
+    // score and time (the server's answer to the stage's start), the party's heroes and the next button;
+    // next asks the server for the chapter's next stage (its id, not its energy).
+    [Fact]
+    public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed()))
         {
-            DFBoardMaster board = DungeonJobTests.EnterStage();
-            DFMonster monster = board.GetMonsters()[0];
-            // each hero walks its path and strikes the monster: its attack (1) for each of its 5 cells
-            for (int row = 0; row < 5; row++)
+            Monsters(10, 1);
+            DFBoardMaster board = EnterStage(host);
+            Drag(board, Row(0));
+            DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));
+            JObject content = result.FindChild(S(109677));
+            Assert.True(host.Run(() => Shown(result) && Shown(content.FindChild(S(113424))), 20));
+            JsonObject run = Answer(host, "calculateBattle", 0);
+            // the score is the run's gold: the server leaves the key out when it names the player's own counter
+            Assert.Equal(run[S(9248)]?.ToString() ?? "0", ((JDynamicText)content.FindByPath(S(9248) + "/" + S(113238))).GetText());
+            Assert.Equal(run[S(9257)].ToString(), ((JDynamicText)content.FindByPath(S(99716) + "/" + S(113257))).GetText());
+            JObject heroes = content.FindChild(S(113178));
+            Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, Enumerable.Range(0, 5).Count(i => Shown(heroes.FindChild(S(3186) + i))));
+            host.Tap(content.FindChild(S(113424)));
+            Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 20));
+            // the next row of the chapter's normal stages (the world map's first chapter, data00)
+            JsonArray stages = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data00.json")))[0]["stages"]["dg1"];
+            int played = (int)Sent(host, "calculateBattle", 0)["did"];
+            int index = stages.ToList().FindIndex(r => (int)r["id"] == played);
+            Assert.Equal((int)stages[index + 1]["id"], (int)Sent(host, "calculateBattle", 1)["did"]);
+        }
+    }
+
+    // D3: the party beaten (every hero felled by the monster's hits) shows the game over with its paid continue; the
+    // continue (the player has the gems) asks the server, and the party stands again at full health, the board the
+    // player's.
+    [Fact]
+    public void D3_ThePartyBeatenShowsTheGameOverAndAPaidContinueRevivesItOnTheBoard()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed()))
+        {
+            Monsters(100000, 100000);
+            DFBoardMaster board = EnterStage(host);
+            DFGameOver gameOver = (DFGameOver)Master().FindChild(S(13112));
+            DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
+            while (!Shown(gameOver))
             {
-                Assert.True(PlayerLoop.RunUntil(() => board.__nc3c2c3dcff3b4badbcd94162(false), 300, TestScene.Frame));
-                Drag(board.GetBoard(), row);
-                int hp = 95 - 5 * row;
-                Assert.True(PlayerLoop.RunUntil(() => monster.GetMonsterData().GetHp() == hp, 300, TestScene.Frame));
+                int alive = board.GetAliveCharacters().Length;
+                for (int hero = 0; hero < Party().__n3dae53a9e8006ebb10e79532().Length; hero++)
+                {
+                    if (Party().__n02f4d0509942c6181f37f081(hero)) continue; // a fallen hero has no path
+                    Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+                    int before = monster.GetMonsterData().GetHp();
+                    Drag(board, Row(hero));
+                    Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
+                }
+                Assert.True(host.Run(() => board.GetAliveCharacters().Length < alive, 20));
+                Assert.True(host.Run(() => Shown(gameOver) || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
             }
-            // all five acted: the monster's turn, then the board is the player's again, every hero free to act, and the first strikes anew
-            Assert.False(board.HasPlaceableTile());
-            Assert.True(PlayerLoop.RunUntil(() => board.HasPlaceableTile() && board.__nc3c2c3dcff3b4badbcd94162(false), 300, TestScene.Frame));
-            Assert.True(monster.IsActive2());
-            Drag(board.GetBoard(), 1); // the monster's hit felled the first hero (1 HP)
-            Assert.True(PlayerLoop.RunUntil(() => monster.GetMonsterData().GetHp() == 70, 300, TestScene.Frame));
+            Assert.Empty(board.GetAliveCharacters());
+            DFButton2 retry = (DFButton2)gameOver.FindChild(S(133935));
+            Assert.True(host.Run(() => Shown(retry), 10));
+            int gems = PlayerProgress.mbt().GetGems();
+            host.Tap(retry);
+            Assert.True(host.Run(() => host.Requests("continue_battle").Length == 1 && !Shown(gameOver), 20));
+            Assert.Contains(" -> 200 ", host.Requests("continue_battle")[0]);
+            Assert.True(PlayerProgress.mbt().GetGems() < gems);
+            Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 20));
+            Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, board.GetAliveCharacters().Length);
+            for (int i = 0; i < board.GetAliveCharacters().Length; i++)
+                Assert.Equal(Party().__ne422890f83df8359158dde7b(i), (int)Party().__n843c31b0edd6b40adaecd13c(i));
         }
-        finally
+    }
+
+    // D5: in battle the back key is the top bar's button: the leave prompt; pressed again it closes that prompt
+    // (no second prompt, nothing sent); on a cleared stage's result it is the continue: the run is left.
+    [Fact]
+    public void D5_BackInBattleOpensTheLeavePromptBackAgainClosesItAndOnTheResultLeavesTheRun()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed()))
         {
-            DungeonJobTests.ClearStage();
-            DungeonScene.Restore();
+            Monsters(10, 1);
+            DFBoardMaster board = EnterStage(host);
+            DFOverlay overlay = DFOverlay.GetInstance();
+            JObject prompt = overlay.FindChild(S(190462));
+            DFTop topBar = Master().GetTop();
+            Back();
+            Assert.True(Shown(prompt));
+            Back();
+            Assert.True(host.Run(() => !Shown(prompt), 5));
+            Assert.False(overlay.HasSteps());
+            Assert.Single(host.Requests("avoidBattle"));
+            Drag(board, Row(0));
+            DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));
+            Assert.True(host.Run(() => Shown(result.GetContinueButton()), 20));
+            Back();
+            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
         }
+    }
+
+    static void Back()
+    {
+        Input.PressKey(KeyCode.Escape);
+        PlayerLoop.Tick(PlayerHost.FrameTime);
+        PlayerLoop.Tick(PlayerHost.FrameTime);
     }
 }

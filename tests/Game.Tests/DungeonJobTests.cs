@@ -1,4 +1,4 @@
-// The jobs that need the whole dungeon scene (B1, D5 in JOBS.md), driven through the project's own classes.
+// The jobs that need the whole dungeon scene (B1-B3, L8 in JOBS.md), driven through the project's own classes.
 using System.Collections.Generic;
 using Core;
 using UnityEngine;
@@ -9,38 +9,6 @@ public class DungeonJobTests : System.IDisposable
     public void Dispose()
     {
         DungeonScene.Restore();
-    }
-
-    static void Back()
-    {
-        Input.PressKey(KeyCode.Escape);
-        PlayerLoop.Tick(TestScene.Frame);
-    }
-
-    [Fact]
-    public void D5_BackKeyInBattleGoesToTheTopBarThenTheOverlayThenTheResult()
-    {
-        DFOverlay overlay = DungeonScene.Build();
-        DFDungeonMaster master = DungeonScene.Master;
-        JObject top = master.FindChild(SecondaryResourceLoader.bxs(102571));
-        JObject confirm = overlay.FindChild(SecondaryResourceLoader.bxs(190462));
-        // in battle the back key is the top bar's button: the prompt to leave
-        top.SetVisible(true);
-        Back();
-        Assert.True(confirm.IsActiveAndVisible());
-        // the top bar gone, the back key cancels the overlay's prompt
-        top.SetVisible(false);
-        Back();
-        TestScene.Run(0.5f);
-        Assert.False(confirm.IsVisible());
-        // on the result panel it continues
-        DFDungeonResultPanel result = (DFDungeonResultPanel)master.FindChild(SecondaryResourceLoader.bxs(102610));
-        Calls next = new Calls();
-        result.SetContinueCallback(next);
-        result.SetVisible(true);
-        result.GetContinueButton().SetVisible(true);
-        Back();
-        Assert.Equal(1, next.Count);
     }
 
     [Fact]

@@ -3392,6 +3392,7 @@ public partial class DFDungeonMaster : JObject
             {
                 switch (_state)
                 {
+                    case 4: goto resume4;
                     case 3: goto resume3;
                     case 2: goto resume2;
                     case 1: return false;
@@ -3409,6 +3410,8 @@ public partial class DFDungeonMaster : JObject
                     owner.gameOver.ResetDisplay();
                     return Yield(3, owner.StartCoroutine(owner.gameOver.ShowResult(owner.currentStep != null ? owner.currentStep.__n2f0fd1e89b8de1d57292742e() : null, owner.currentStep == null, owner.currentStep != null && owner.currentStep.__n4bf5122f344554c53bde2ebb())));
                 }
+                return Yield(4, owner.StartCoroutine(owner.PlayHideSequence())); // the top and bottom bars give way to the result
+            resume4:
                 if (owner.currentStep != null)
                 {
                     owner.resultPanel.ApplyResult(owner.currentStep);

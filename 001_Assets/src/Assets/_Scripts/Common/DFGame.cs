@@ -1202,6 +1202,7 @@ public class DFGame : JObject
 				{
 					DFLoadingScreen.GetInstance().ShowNext();
 				}
+				DFOverlay.GetInstance().HideLoading(); // the lobby panel's request (its loading) is over: the stage is entered
 				Owner.monster_master_.SetVisible(true);
 				Owner.monster_master_.SetStoryActive(Flag);
 				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterDungeon(Asset, Name)));
