@@ -288,6 +288,8 @@ public static partial class PlayerScenes
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_2; " +
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_3; " +
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_4; " +
+            "JObject party/party_main/monster_main/monster_{0-4}/{monster_selected|monster_party|CommonCover|Active_Animation}; " +
+            "JObject party/monster_expanded/monster_selection/monster_{0-4}/{monster_selected|monster_party|CommonCover|Active_Animation}; " +
             "DFButton2 party/monster_expanded/ToggleAll; JDynamicText party/monster_expanded/Status/Text; " +
             "JDynamicText party/monster_expanded/Limit/Text; DFButton2 party/monster_expanded/btn_collapse; " +
             "DFButton2 party/monster_expanded/History; DFObjectPool party/monster_expanded/MonsterList; " +
@@ -299,6 +301,8 @@ public static partial class PlayerScenes
             "JDynamicText party/monster_expanded/fuse_select/Total/Text; " +
             "DFEventBoost party/party_main/boost_meter; JDynamicText party/party_main/Storyline/Cost; " +
             "JSprite party/party_main/Storyline/vartouch; JObject Cost; JObject vartouch; JObject Text; " +
+            "JDynamicText party/party_main/{Dungeon|ShowHistory}/Cost; JSprite party/party_main/{Dungeon|ShowHistory}/vartouch; " +
+            "JDynamicText party/party_main/monster_main/Heal/Text; JObject party/party_main/monster_main/Heal/vartouch; " +
             "JObject Active_Animation; JObject monster_selected; JObject monster_party; JObject CommonCover; " +
             "JDynamicText party/monster_expanded/btn_collapse/Text; " +
             "DFButton2 party/monster_expanded/stat_meter/baby_releasable/Baby_{0-5}" },

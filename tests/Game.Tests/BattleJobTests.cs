@@ -219,6 +219,33 @@ public class BattleJobTests
         }
     }
 
+    // D4: a hero's portrait in the team panel opens its status: its name and experience, its soul slots (as many as
+    // the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped opens its detail.
+    [Fact]
+    public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed()))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
+            JObject team = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+            Assert.True(host.Run(() => Shown(team), 5));
+            host.Tap(team.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+            DFStatusPanel status = (DFStatusPanel)lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => Shown(status), 5));
+            TutorialStep hero = Party().__n3dae53a9e8006ebb10e79532()[0];
+            JObject main = status.FindByPath("party/party_main");
+            Assert.StartsWith(hero.GetName() + " & ", ((JDynamicText)main.FindChild("Exp")).GetText());
+            Assert.Equal((int)(hero.__n843c31b0edd6b40adaecd13c() * 100 + 0.01f) + "%", ((JDynamicText)main.FindByPath("hp_meter/Text")).GetText());
+            JObject[] slots = Enumerable.Range(0, 5).Select(i => main.FindByPath("monster_main/monster_" + i)).ToArray();
+            Assert.Equal(hero.__n4d0ee73ed74e8041e76e8998(), slots.Count(Shown));
+            Assert.Single(hero.__nb78167cb0250ed250cfae441());
+            Assert.True(((JObject)slots[0].FindChild(S(171906))).IsVisible());
+            host.Tap(slots[0]);
+            Assert.True(host.Run(() => Shown(lobby.FindChild(S(160572))), 5));
+        }
+    }
+
     // D5: in battle the back key is the top bar's button: the leave prompt; pressed again it closes that prompt
     // (no second prompt, nothing sent); on a cleared stage's result it is the continue: the run is left.
     [Fact]

@@ -1,4 +1,4 @@
-// One test a panel job (B6 tower, B10 world map, D4 hero status, P2 packages, P3 costume banners, P5 fusion, P6 skill
+// One test a panel job (B6 tower, B10 world map, P2 packages, P3 costume banners, P5 fusion, P6 skill
 // tree of JOBS.md), each through the panel's
 // own entry with the children it looks up built as the scene holds them (names from the pool: BoardBattleScene.Tree).
 using System.Collections;
@@ -79,71 +79,6 @@ public class PanelJobTests
         public override void __ne943419b8fb3d5804468fa99(StepTarget soul)
         {
             Soul = soul;
-        }
-    }
-
-    // the children a DFMonsterSoul looks up (its sprites), and those the status panel sets on each soul slot
-    static string[] Soul(string path)
-    {
-        List<string> specs = new List<string> { "DFMonsterSoul " + path };
-        foreach (string sprite in new[] { "171897", "171906", "171911", "97543", "154717", "17506" }) specs.Add("JSprite " + path + "/" + sprite);
-        foreach (string node in new[] { "monster_selected", "monster_party", "CommonCover", "Active_Animation" }) specs.Add("JObject " + path + "/" + node);
-        return specs.ToArray();
-    }
-
-    // D4: the hero status panel shows the hero and its souls in the soul slots (empty slots hidden); tapping a soul
-    // opens that soul's detail through the lobby.
-    [Fact]
-    public void D4_StatusPanelShowsTheHerosSoulsAndATappedSoulOpensItsDetail()
-    {
-        DFStatusPanel status = null;
-        RevealLobby lobby = null;
-        StorySocialScene.Build(map =>
-        {
-            lobby = At<RevealLobby>(map, "Lobby");
-            status = At<DFStatusPanel>(map, "StatusPanel");
-            GameObject s = status.gameObject;
-            string main = "party/party_main/", monster = main + "monster_main/", expanded = "party/monster_expanded/";
-            Tree(s, "JDynamicText " + main + "Level", "JDynamicText " + main + "Exp", "DFPartyHPMeter " + main + "hp_meter", "JDynamicText " + main + "hp_meter/Text",
-                "JDynamicText " + main + "summons", "DFPartyStat " + main + "stat_meter/DFPartyStat", "DFEventBoost " + main + "boost_meter",
-                "JDynamicText " + main + "boost_meter/114313", "JDynamicText " + main + "boost_meter/114324", "JSprite " + main + "boost_meter/1938",
-                "JSprite " + monster + "Image", "JSprite " + monster + "Name", "JSprite " + monster + "SoulLevel", "DFButton2 " + monster + "ShowStats",
-                "JDynamicText " + monster + "Personality", "DFButton2 " + monster + "Skills", "DFButton2 " + monster + "Heal",
-                "JDynamicText " + monster + "Heal/Text", "JObject " + monster + "Heal/vartouch");
-            foreach (string button in new[] { "Dungeon", "Storyline", "ShowHistory" })
-                Tree(s, "DFButton2 " + main + button, "JDynamicText " + main + button + "/Cost", "JSprite " + main + button + "/vartouch");
-            Tree(s, "DFButton2 " + expanded + "ToggleAll", "JDynamicText " + expanded + "Status/Text", "JDynamicText " + expanded + "Limit/Text",
-                "DFButton2 " + expanded + "btn_collapse", "JDynamicText " + expanded + "btn_collapse/Text", "DFButton2 " + expanded + "History",
-                "DFPartyStat " + expanded + "stat_meter/DFPartyStat", "DFButton2 " + expanded + "Fuse", "DFButton2 " + expanded + "fuse_select/Cancel",
-                "DFButton2 " + expanded + "fuse_select/Release", "JDynamicText " + expanded + "fuse_select/Detail/Text", "JDynamicText " + expanded + "fuse_select/Total/Text");
-            for (int i = 0; i < 6; i++) Tree(s, "DFButton2 " + expanded + "stat_meter/baby_releasable/Baby_" + i, "JObject " + expanded + "stat_meter/baby_releasable/Baby_" + i + "/Toggle");
-            for (int i = 0; i < 5; i++)
-            {
-                Tree(s, Soul(monster + "monster_" + i));
-                Tree(s, Soul(expanded + "monster_selection/monster_" + i));
-            }
-            Pool(s, expanded + "MonsterList");
-        });
-        status.SetLobbyMaster(lobby);
-        GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"soulSlots\":5}");
-        string soul = "{\"id\":7,\"" + S(98252) + "\":7,\"" + S(1837) + "\":\"Ghost\",\"" + S(19272) + "\":\"soul\",\"" + S(97543) + "\":2}";
-        DataManager.fej().__n9652595f37edd08c51dfa265("[]", "[" + Kind(5, "knight") + "]", "[]", "[" + soul + "]", "[]", "[]", "[]");
-        try
-        {
-            TutorialStep hero = new TutorialStep(Json("{\"oc\":11,\"qs\":5,\"rc\":3,\"bpt\":[{\"q\":7,\"pc\":3},{\"q\":7,\"pc\":1}]}"));
-            status.SetParty(hero);
-            status.ShowPartyView(null);
-            Assert.True(status.IsActiveAndVisible());
-            string slots = "party/party_main/monster_main/monster_";
-            Assert.True(((JObject)status.FindByPath(slots + 1 + "/" + S(171906))).IsVisible());
-            Assert.False(((JObject)status.FindByPath(slots + 2)).IsVisible());
-            ((DFButton2)status.FindByPath(slots + 1)).InvokeFrameCallback();
-            Assert.Same(hero.__nb78167cb0250ed250cfae441()[1], lobby.Soul);
-        }
-        finally
-        {
-            GameConfig.rkb().__n9652595f37edd08c51dfa265("{}");
-            Clear();
         }
     }
 

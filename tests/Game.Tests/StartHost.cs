@@ -130,6 +130,10 @@ public sealed class StartHost : IDisposable
         Debug.Logged -= OnLog;
         StopServer();
         PlayerLoop.Reset();
+        // the player's state and the tables back to a new process's, as the tests that build their own scene expect
+        SpriteCache.pub().__nc555eab45d08845ae9f10d45();
+        DataManager.fej().__nc555eab45d08845ae9f10d45();
+        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
         Debug.Echo = true;
         Application.persistentDataPath = null;
         try { Directory.Delete(dir, true); } catch (IOException) { }
