@@ -753,25 +753,25 @@ namespace Core
 
 		public bool __n1f18d650d205d71d934c3646(Dictionary<string, object> data)
 		{
-			if (data == null || !data.ContainsKey("friends"))
+			if (data == null || !data.ContainsKey("friendRequests"))
 			{
 				return false;
 			}
-			ParseFriends(data["friends"]);
+			ParseRequests(data["friendRequests"]);
 			return true;
 		}
 
 		public bool __n68aa2e2ee5dff96e3355e6c7(Dictionary<string, object> data, bool replace)
 		{
-			if (data == null || !data.ContainsKey("friendRequests"))
+			if (data == null || !data.ContainsKey("friends"))
 			{
 				if (replace)
 				{
-					events = new List<StepEvent>();
+					DataDFWorldMapList = new List<StepSchedule>();
 				}
 				return false;
 			}
-			ParseRequests(data["friendRequests"]);
+			ParseFriends(data["friends"]);
 			return true;
 		}
 

@@ -1583,8 +1583,8 @@ public class DFOverlay:JObject
 	public virtual void __ne3defd590b95c2d4d97b5561() { CloseSoulPopup(); }
 	public virtual void __nc41e3dad7ffcbd2d4efb87ec(Boo.Lang.ICallable onDone) { ShowTextInput(onDone); }
 	public virtual void ShowInputPopup(Boo.Lang.ICallable onDone) { ShowTextInput(onDone); }
-	public virtual void OpenNameKeyboard(Boo.Lang.ICallable onDone) { ShowNameInput(onDone); }
-	public virtual void OpenNumberKeyboard(Boo.Lang.ICallable onDone) { ShowNumberInput(onDone); }
+	public virtual void OpenNameKeyboard(Boo.Lang.ICallable onChange) { OpenKeyboardUntilDone(onChange); }
+	public virtual void OpenNumberKeyboard(Boo.Lang.ICallable onChange) { OpenKeyboardForResult(onChange); }
 	public virtual void OpenTextKeyboard(Boo.Lang.ICallable onChange,string initialText) { OpenKeyboardWithText(onChange,initialText); }
 	public virtual void __n0769e91093c8be5a4205e737() { CloseAttendanceRewards(); }
 	public virtual void Close() { CloseQuestReward(); }

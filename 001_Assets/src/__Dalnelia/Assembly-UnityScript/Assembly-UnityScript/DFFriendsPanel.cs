@@ -642,7 +642,7 @@ public class DFFriendsPanel : JObject
         SetActiveTab(3);
         SetActiveTab(0);
 
-        SetVisible(false);
+        SetVisible(true);
         scrollRect.SetPosition(new Vector4(-235, 0, 0, 0));
         scrollRect.SetVisible(true);
         scrollRect.AddEffect(new ShakeTween(new Vector4(320, 0, 0f, 0f), 0.75f));
