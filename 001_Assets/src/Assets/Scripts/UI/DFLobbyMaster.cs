@@ -138,7 +138,7 @@ public partial class DFLobbyMaster : JObject
         else
         {
             LoadPanelAssets(new CompilerGenerated.VoidCallback(LoadTeamHeroesData), new CompilerGenerated.AssetsLoadedCallable(RefreshLeaderboardPanel));
-            leaderboardPanel.ApplyLeaderboardData(response);
+            leaderboardPanel.__n4194a5dedabc2c8d12aefadf(response);
         }
     }
 
