@@ -955,7 +955,6 @@ public partial class DFLobbyMaster : JObject
 	public virtual void OpenMailPanel()
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(LoadFriendsData), new CompilerGenerated.AssetsLoadedCallable(ShowMailPanel));
-		mailPanel.OnShowPanel();
 		mailPanel.RefreshAndRequest();
 	}
 
