@@ -921,11 +921,11 @@ public partial class DFLobbyMaster : JObject
 		Coroutine request = DFNetwork.GetInstance().RequestLookupCoroutine(SecondaryResourceLoader.bxs(158947), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(HandleLeaderboardRequest));
 	}
 
+	// the guild panel's third tab: the guild battle
 	public virtual void OpenGuildRanking()
 	{
-		PushCallback(new CompilerGenerated.VoidCallback(LoadTeamHeroesData), new CompilerGenerated.AssetsLoadedCallable(RefreshLeaderboardPanel));
-		leaderboardPanel.SetVisible(true);
-		leaderboardPanel.OnOpen();
+		PushCallback(new CompilerGenerated.VoidCallback(OpenStepSix), new CompilerGenerated.AssetsLoadedCallable(OnGuildBattleAssetsLoaded));
+		guildBattlePanel.Open();
 	}
 
 	public virtual void OpenFriendsPanel()
@@ -1089,7 +1089,12 @@ public partial class DFLobbyMaster : JObject
 	private void StartGuildRefresh() { StartLobbyStepTwo(); }
 	private void StartPvpRefresh() { StartLobbyStepThirteen(); }
 	private void StartMailRoutine() { StartLobbyStepFour(); }
-	private void StartInventoryRoutine() { StartLobbyStepSix(); }
+	private void StartInventoryRoutine()
+	{
+		storePanel.SetVisible(false);
+		RefreshLobby();
+		RefreshLayout(false);
+	}
 	private void StartTeamHeroesRoutine() { StartTeamRefresh(); }
 	private void StartItemRoutine() { StartTeamRefresh(); }
 	private void StartTimerRoutine() { StartStatusRefresh(); }
@@ -1862,7 +1867,7 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.storePanel.SetVisible(false);
+				self_.guildBattlePanel.Close();
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();
