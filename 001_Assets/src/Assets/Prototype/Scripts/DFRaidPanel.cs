@@ -124,7 +124,7 @@ public class DFRaidPanel : JObject
 			this.lighter.SetPosition(new Vector4(10f, 30f, 10f, 70f));
 		}
 		this.lighter.SetVisible(EmbeddedResourceLoader.ReadInt(182413) != 0);
-		this.SetVisible(false);
+		this.SetVisible(true);
 		DFGA.GetInstance().PushScreen("Raid");
 	}
 
@@ -150,7 +150,7 @@ public class DFRaidPanel : JObject
 		this.selectWindow.SetSprite4(SpriteCache.GetInstance().getCollection(SecondaryResourceLoader.ReadString(164396)), SecondaryResourceLoader.ReadString(188310) + this.raid.getIconKey());
 		this.hpMeter.SetValue((float)this.raid.getHP());
 		this.hpMeter.AnimateTo((float)this.raid.getMaxHP(), 1f);
-		JDynamicText areaText = (JDynamicText)this.selectWindow.FindChild("Gage/area");
+		JDynamicText areaText = (JDynamicText)this.selectWindow.FindByPath("Gage/area");
 		string[] tierArgs = new string[1];
 		tierArgs[0] = (this.raid.getTiers() - 1).ToString();
 		areaText.SetStringCode("raid_{0}000", tierArgs);
