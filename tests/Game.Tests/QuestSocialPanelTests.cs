@@ -69,11 +69,7 @@ public class QuestSocialPanelTests
             for (int b = 1; b <= 5; b++) Tree(r, Each(5, "JSprite " + row + "/Bonus" + b + "IconSmall"));
             Tree(r, Each(3, "JObject " + list + "/Contents/RankButton{i}", "JDynamicText " + list + "/Contents/RankButton{i}/AreaText"));
             for (int k = 0; k < 3; k++) for (int i = 0; i < 4; i++) Tree(r, Reward(list + "/Contents/RankButton" + k + "/RewardItem" + i));
-            GameObject area = new GameObject("Gage/area"); // one node of that name, as the code finds it (FindChild)
-            area.transform.parent = r.transform.Find("PanelLighter/SelectWindow");
-            area.AddComponent<MeshRenderer>();
-            area.AddComponent<TextMesh>();
-            area.AddComponent<JDynamicText>();
+            Tree(r, "JDynamicText PanelLighter/SelectWindow/Gage/area");
             Scrollable(r, list);
             raid = r.GetComponent<DFRaidPanel>();
         });
