@@ -162,7 +162,7 @@ static partial class Program
                 [bxs(169324)] = PlayerState.Int(m, "id"),
                 [bxs(169256)] = PlayerState.Bool(m, "isNew"),
                 [bxs(169315)] = PlayerState.Str(m, "body") ?? "",
-                [bxs(95463)] = PlayerState.Str(m, "title") ?? "",
+                [bxs(95463)] = PlayerState.Str(m, "sent") ?? System.DateTime.Now.ToString("s"), // the sent time: DFMailPanel.ParseMessages parses a date
                 [bxs(98448)] = (m["reward"] ?? new JsonObject()).DeepClone(),
                 [bxs(15582)] = PlayerState.Str(m, "background") ?? "",
                 [bxs(168959)] = (double)System.Math.Max(0, PlayerState.Int(m, "expires") - PlayerState.Now()),
@@ -394,7 +394,7 @@ static partial class Program
         {
             [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
             [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid"),
-            [bxs(100520)] = PlayerState.Int(p, "level"), [bxs(145864)] = 0,
+            [bxs(100520)] = PlayerState.Int(p, "level"), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
         };
     }
 

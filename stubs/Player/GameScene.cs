@@ -133,12 +133,21 @@ public static partial class PlayerScenes
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/Possible; " +
             "JDynamicText PanelLighter/GageWindow/Name; " +
             "DFButton2 PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/SelectButton; " +
-            "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}" },
+            "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/{NameText|MenberText|AchieveText}; " +
+            "JSprite PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/Bonus{1-5}IconSmall; " +
+            "JSlicedSprite PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/LevelSprite; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/LevelSprite/LevelText; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}/AreaText; " +
+            "DFRewardItem PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}/RewardItem{0-3}" },
         { "DFGuildHuntPanel",
             "JTimer 143637/143658; DFButton2 143637/135999; JDynamicText 143637/143689; " +
             "DFObjectPool 143637/143823; DFButton2 143637/143894; DFButton2 143637/143953; " +
             "JSprite 143637/144002; JSimpleSprite 143637/144041; DFObjectPool 144090/110171; " +
-            "JDynamicText 144090/110171/144121; JTimer 144090/110171/144182" },
+            "JDynamicText 144090/110171/144121; JTimer 144090/110171/144182; " +
+            "DFGuildMemberItem 143637/143823/UIScrollView/Panel/Item_{0-2}; " +
+            "DFHeroPortrait 144090/110171/UIScrollView/Panel/Item_{0-2}/{142548|142577|142606|142635|142664}; " +
+            "JDynamicText 144090/110171/UIScrollView/Panel/Item_{0-2}/{111108|144670}; DFButton2 144090/110171/UIScrollView/Panel/Item_{0-2}/111216" },
         { "DFTeamHeroesPanel",
             "DFHeroPanel 2090/153415; DFPartyPanel 2090/136250; DFButton2 2090/239587; DFButton2 2090/137246" },
         { "DFHeroPanel",
@@ -320,7 +329,10 @@ public static partial class PlayerScenes
         { "DFLeaderboardPanel",
             "JObject 157710; JSlicedSprite 157745; JDynamicText 157800; DFObjectPool 157855; DFButton2 157930; " +
             "JObject 158025; JDynamicText 158098; JDynamicText 158177/158248; JDynamicText 158177/158267; " +
-            "DFObjectPool 158282; JDynamicText 158282/159057" },
+            "DFObjectPool 158282; JDynamicText 158282/159057; " +
+            "JDynamicText 157855/UIScrollView/Panel/Item_{0-2}/{158734|158795|158834}; " +
+            "DFButton2 157855/UIScrollView/Panel/Item_{0-2}/111596; JObject 157855/UIScrollView/Panel/Item_{0-2}/134347; " +
+            "DFHeroPortrait 157855/UIScrollView/Panel/Item_{0-2}/158877+{0-2}; DFGuildItem 158282/UIScrollView/Panel/Item_{0-2}" },
         { "DFFriendsPanel",
             "JObject _Areas; JObject _ScrollRect/_FriendList; JObject _ScrollRect/_RequestList; " +
             "JObject _ScrollRect/_SearchList; JObject _ScrollRect/_FamilyList; JDynamicText _FriendCountText; " +
@@ -332,7 +344,9 @@ public static partial class PlayerScenes
             "DFButton2 _ClaimButton; DFButton2 _ShareButton; JDynamicText _ShareText; DFObjectPool _RewardPool; " +
             "DFIdInterfaceController _PopUpGroup/_JoinInput; JDynamicText _CreateFamilyGroup/_CreateFamilyText; " +
             "JDynamicText _CreateFamilyGroup/_PersonalIDText; DFButton2 _PopUpGroup/_JoinButton; " +
-            "DFButton2 _PopUpGroup/_JoinButton" },
+            "DFButton2 _PopUpGroup/_JoinButton; " +
+            "JDynamicText {_FriendButton|_RequestButton|_SearchButton|_FamilyButton}/_ButtonText; " +
+            "DFFriendListItem _FriendPool/UIScrollView/Panel/Item_{0-2}; DFFriendRequestItem _RequestPool/UIScrollView/Panel/Item_{0-2}" },
         { "DFFriendListItem",
             "JDynamicText Name; DFButton2 FrdLstBattle; DFButton2 FrdLstAidReq; DFButton2 FrdLstAidOK; " +
             "DFButton2 MyBtlBtn; DFHeroPortrait HeroPort; JDynamicText Caring" },
@@ -350,7 +364,8 @@ public static partial class PlayerScenes
             "DFButton2 217358/217748; JDynamicText 217358/217831; DFButton2 217358/217806; " +
             "DFButton2 217358/113343; JDynamicText 218148; JObject 217413/217610/99716" },
         { "DFMailPanel",
-            "JObject 161448; JObject 168982; DFButton2 169027; DFButton2 169102; DFObjectPool 169185" },
+            "JObject 161448; JObject 168982; DFButton2 169027; DFButton2 169102; DFObjectPool 169185; " +
+            "DFMailItem 169185/UIScrollView/Panel/Item_{0-2}" },
         { "DFPackagesPanel",
             "JRectangle 14414; DFButton2 146442; JDynamicText 137663; JDynamicText 146483; JDynamicText 146516; " +
             "JDynamicText 135911/192316; DFObjectPool 95308; JSprite 192347; JAnimatedSprite 199; " +
@@ -395,13 +410,35 @@ public static partial class PlayerScenes
             "DFHeroPortrait 148277/148368/1820; JDynamicText 148277/148368/151359; " +
             "JDynamicText 148277/148368/151374; JDynamicText 148277/148368/9791; " +
             "JTimer 148277/148368/148444/95407; JObject 148277/148368/148444/9791; JObject 148467/148533/1938; " +
-            "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938" },
+            "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938; " +
+            "JDynamicText {147882|147913|147942}/9791; JDynamicText 146612/147086/{147113|147142|147165}/9791; " +
+            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-2}; " +
+            "DFGuildItem 147722/147794/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +
-            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam; DFButton2 Btn_Close" },
+            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam; DFButton2 Btn_Close; " +
+            "DFGuildBattleMemberItem MemberPool/UIScrollView/Panel/Item_{0-2}; DFGuildBattleHistoryItem HistoryPool/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattleGuildItem",
             "JDynamicText 123856; JDynamicText 124068; JDynamicText 134254; JSprite 134285; JDynamicText 134316; " +
             "JSlicedSprite 134347; JDynamicText 134376" },
+        { "DFGuildMemberItem",
+            "DFHeroPortrait 124039; JDynamicText 124068; JDynamicText 123856; JDynamicText 145255; DFButton2 145412; " +
+            "DFButton2 145475; DFButton2 145514; DFButton2 123926; DFRewardItem {145553|145578|145603}" },
+        { "DFGuildItem",
+            "JDynamicText Text_Level; JDynamicText Text_Quest; JDynamicText Text_Update; JSprite Image_Icon; DFButton2 Plate" },
+        { "DFFriendRequestItem",
+            "JDynamicText Name; DFButton2 FrdReqAllow; DFButton2 FrdReqDeny; DFButton2 FrdLstAidReq; DFHeroPortrait HeroPort; " +
+            "JDynamicText Caring; JObject InfoFriendReq; DFButton2 _OkButton; DFButton2 _CancelButton" },
+        { "DFMailItem",
+            "JObject 168550; JDynamicText 168583; JDynamicText 168624; JDynamicText 168675; JSprite 168736; JDynamicText 168783; " +
+            "DFButton2 111596; DFRewardItem 168820" },
+        { "DFGuildBattleMemberItem",
+            "DFHeroPortrait Img_HeroFace; JDynamicText Txt_Lv; JDynamicText Txt_GuildName; JDynamicText Txt_BattleState; " +
+            "JDynamicText Txt_CombatPower; JObject Img_BattleState; DFButton2 Btn_ViewMemberProfile; DFButton2 Btn_Unknown; " +
+            "JDynamicText Txt_LadderPoints; JSprite Img_Star{1-3}" },
+        { "DFGuildBattleHistoryItem",
+            "DFHeroPortrait 134712; DFHeroPortrait 134759; JDynamicText 134812; JDynamicText 134851; JDynamicText 134896; " +
+            "JDynamicText 134921; JSprite 134950; JObject 134973" },
         { "DFAccountStatsPanel",
             "JObject TopPanel; JDynamicText BottomPanel/AccumAPText; JDynamicText BottomPanel/Cost; " +
             "DFButton2 ButtonReset; DFButton2 ButtonBuy; JDynamicText ButtonBuy/Text; " +
@@ -582,7 +619,8 @@ public static partial class PlayerScenes
             "JObject 18357/18443; DFButton2 18357/18470; JDynamicText 18357/18515; DFButton2 18357/18566; " +
             "JDynamicText 18357/18611; DFButton2 18357/18662; JObject 18357/18662/17489; DFButton2 18357/18705; " +
             "JObject 18357/18705/17489; DFButton2 18357/18805; JDynamicText 18357/18805/18816; " +
-            "DFButton2 18357/18805/18837; JDynamicText 18357/18805/18837/9791; JObject 18357/19133" },
+            "DFButton2 18357/18805/18837; JDynamicText 18357/18805/18837/9791; JObject 18357/19133; " +
+            "JDynamicText 18386/UIScrollView/Panel/Item_{0-2}" },
     };
 
     // the panels that the lobby opens on demand are hidden in the scene
@@ -643,7 +681,11 @@ public static partial class PlayerScenes
         {
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
-            if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+            if (g.GetComponent<DFObjectPool>() != null)
+            {
+                g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+                g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled: the list's first row in view
+            }
         }
     }
 

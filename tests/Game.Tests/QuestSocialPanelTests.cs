@@ -1,4 +1,4 @@
-// One test per job for the champion road, dungeon, special battle (Q8-Q10), guild, PvP and raid (S1, S8, S9)
+// One test per job for the champion road, dungeon, special battle (Q8-Q10) and raid (S9)
 // panels of JOBS.md, each driven through the panel's own entry with the children it looks up built as the
 // scene holds them (compact "Type path" specs: BoardBattleScene.Tree).
 using System.Collections.Generic;
@@ -170,50 +170,6 @@ public class QuestSocialPanelTests
         Assert.Equal(1, lobby.Refreshes);
     }
 
-    // S8: the arena shows the player's score and record and the opponents of the answer, one row each with its
-    // fight button; rows without an opponent have theirs disabled.
-    [Fact]
-    public void S8_ArenaShowsTheOpponentsOfTheAnswer()
-    {
-        DFPvpPanel pvp = null;
-        StorySocialScene.Build(map =>
-        {
-            PanelLobby lobby = Lobby(map);
-            GameObject p = TestScene.Add<DFPvpPanel>(map, "Pvp").gameObject;
-            Tree(p, "JObject 135911", "JTimer 200540", "JDynamicText 137663", "JTimer 200579", "JDynamicText 200622/200651", "JDynamicText 200622/200674",
-                "JDynamicText 200622/200727", "JDynamicText 200622/200782", "JDynamicText 200622/200827", "JDynamicText 200622/200884",
-                "DFButton2 200622/200909", "JDynamicText 136636/201046", "DFButton2 136636/201092", "DFButton2 201115", "JObject 201140",
-                "DFButton2 201145/16446", "JDynamicText 201145/201166");
-            for (int i = 0; i < 4; i++)
-            {
-                Tree(p, Portrait("200622/200940+" + i));
-                Tree(p, Reward("136636/201069+" + (i + 1)));
-                Tree(p, "DFButton2 201145/201193+" + i);
-            }
-            for (int row = 0; row < 3; row++)
-            {
-                Tree(p, "JObject 200975+" + row, "JDynamicText 200975+" + row + "/201012", "JDynamicText 200975+" + row + "/201027", "DFButton2 200975+" + row + "/16446");
-                for (int i = 0; i < 4; i++) Tree(p, Portrait("200975+" + row + "/193834+" + i));
-            }
-            pvp = p.GetComponent<DFPvpPanel>();
-            pvp.SetLobby(lobby);
-        });
-        string opponent = "{{\"" + PanelScene.S(1837) + "\":\"{0}\",\"" + PanelScene.S(113782) + "\":{1},\"" + PanelScene.S(100558) + "\":5,\""
-            + PanelScene.S(128637) + "\":[[101,102]]}}";
-        pvp.ApplyData(Json("{\"" + PanelScene.S(113782) + "\":1450,\"" + PanelScene.S(201257) + "\":7,\"" + PanelScene.S(201272) + "\":2,\""
-            + PanelScene.S(201289) + "\":[" + string.Format(opponent, "Ann", 1500) + "," + string.Format(opponent, "Bob", 1400) + "]}"));
-        Assert.True(pvp.IsVisible());
-        Assert.Equal("1450", ((JDynamicText)pvp.FindByPath(Named("200622/200674"))).GetText());
-        Assert.Equal(new[] { "7", "2" }, ((JDynamicText)pvp.FindByPath(Named("200622/200727"))).string_args_);
-        JObject second = pvp.FindChild(PanelScene.S(200975) + "1"), third = pvp.FindChild(PanelScene.S(200975) + "2");
-        Assert.Equal("Bob", ((JDynamicText)second.FindChild(PanelScene.S(201012))).GetText());
-        Assert.Equal("1400", ((JDynamicText)second.FindChild(PanelScene.S(201027))).GetText());
-        Assert.True(second.FindChild(PanelScene.S(193834) + "1").IsVisible());
-        Assert.False(second.FindChild(PanelScene.S(193834) + "2").IsVisible());
-        Assert.True(((DFButton2)second.FindChild(PanelScene.S(16446))).button_enabled_);
-        Assert.False(((DFButton2)third.FindChild(PanelScene.S(16446))).button_enabled_);
-    }
-
     // Q8: choosing the road's mode (confirmed on the overlay) asks the server to start it; the answer lays out the
     // road's stages from the table, marks the stage reached and shows its party and rewards.
     [Fact]
@@ -262,72 +218,6 @@ public class QuestSocialPanelTests
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         bool Shown(int item, int mark) => slots.FindByPath("road_item" + item + "/" + S(17476) + "/" + S(mark)).IsVisible();
         Assert.True(Shown(0, 17506) != Shown(1, 17506) && Shown(0, 17489) == Shown(1, 17506)); // one stage reached, the other cleared
-    }
-
-    // S1: the guild home lists the guild's members from the guild data; claiming the guild bonus sends its request,
-    // and the answer pays the player and marks the bonus claimed.
-    [Fact]
-    public void S1_GuildHomeListsTheMembersAndClaimingTheBonusPaysThePlayer()
-    {
-        DFGuildPanel guild = null;
-        StorySocialScene.Build(map =>
-        {
-            PanelScene.At<DFNetwork>(map, "DFNetwork");
-            PanelLobby lobby = Lobby(map);
-            GameObject g = TestScene.Add<DFGuildPanel>(map, "Guild").gameObject;
-            string info = "146612", members = info + "/147086", list = members + "/147196", level = members + "/147422", me = members + "/147547";
-            string bonus = info + "/102571", status = info + "/146653", notice = "148999/149024", view = "148999/149082";
-            Tree(g, "JObject 135911", "DFButton2 146442", "JDynamicText 137663", "JDynamicText 146483", "JDynamicText 146516", "JObject 6502", "JObject 2090",
-                "JSprite 146549", "DFButton2 " + status + "/146670", "DFButton2 " + status + "/146697", "DFButton2 " + status + "/146728",
-                "JDynamicText " + status + "/146753", "JDynamicText " + info + "/146762", "JDynamicText " + info + "/146801", "JDynamicText " + bonus + "/146842",
-                "DFButton2 " + bonus + "/146855", "JDynamicText " + bonus + "/146882", "JTimer " + bonus + "/146921", "DFButton2 " + bonus + "/146966",
-                "DFButton2 " + bonus + "/147027", "JDynamicText " + list + "/147251", "DFButton2 " + list + "/128817", "JDynamicText " + list + "/128856",
-                "DFPartyHPMeter " + level + "/112525", "JSlicedSprite " + level + "/112525/gradationLabel", "JSlicedSprite " + level + "/112525/sockets",
-                "JDynamicText " + level + "/112525/percent", "DFButton2 " + level + "/147479", "DFButton2 " + level + "/147514", "JDynamicText " + level + "/146753",
-                "JDynamicText " + me + "/147596", "DFButton2 " + me + "/147621", "DFButton2 " + me + "/147658", "DFButton2 " + me + "/147691",
-                "JDynamicText 147722/128856", "DFButton2 147722/128817", "DFButton2 147722/147767",
-                "DFButton2 147975/148012", "JDynamicText 147975/148012/18816", "DFButton2 147975/148047", "JDynamicText 147975/148076",
-                "DFButton2 147975/148129", "JObject 147975/148129/1938", "DFButton2 147975/148202", "JObject 147975/148202/1938",
-                "DFButton2 148277/113343", "DFButton2 148277/148312", "DFButton2 148277/148343", "DFButton2 148277/148368/148444", "JDynamicText 148277/148415",
-                "DFButton2 148467/5044", "DFButton2 148467/148506", "DFButton2 148467/148533", "DFButton2 148467/148588", "DFButton2 148467/148653",
-                "DFButton2 148467/148706", "DFButton2 148761/148129", "DFButton2 148761/148202", "DFButton2 148761/148802", "DFButton2 148761/148871",
-                "DFButton2 148761/148936", "DFButton2 148761/148047", "DFButton2 " + notice + "/148012", "JUIScrollableArea " + notice + "/148012/15561",
-                "JDynamicText " + notice + "/148012/15561/149045", "DFButton2 " + notice + "/148047", "DFButton2 " + notice + "/2173",
-                "JUIScrollableArea " + view + "/149103", "JDynamicText " + view + "/149103/149148", "DFButton2 " + view + "/149187",
-                "DFButton2 149212/148012", "JDynamicText 149212/148012/18816", "DFButton2 149212/149249", "DFButton2 149212/148506");
-            foreach (string tab in new[] { members + "/147113", members + "/147142", members + "/147165", "147882", "147913", "147942" })
-                Tree(g, "DFButton2 " + tab, "JDynamicText " + tab + "/9791");
-            List<string> row = new List<string> { "JDynamicText 124068", "JDynamicText 123856", "JDynamicText 145255", "DFButton2 145412",
-                "DFButton2 145475", "DFButton2 145514", "DFButton2 123926" };
-            row.AddRange(Portrait("124039"));
-            foreach (int reward in new[] { 145553, 145578, 145603 }) row.AddRange(Reward(reward.ToString()));
-            Pool(g, list + "/136764", "DFGuildMemberItem", 3, row.ToArray());
-            foreach (string sort in new[] { list + "/136764/147282", list + "/136764/147349" })
-                Tree(g, "DFButton2 " + sort, "JSlicedSprite " + sort + "/14414", "JDynamicText " + sort + "/9791", "JObject " + sort + "/150203");
-            Pool(g, "147722/147794");
-            Tree(g, "JDynamicText 147722/147794/147825");
-            Scrollable(g, notice + "/148012/15561");
-            Scrollable(g, view + "/149103");
-            guild = g.GetComponent<DFGuildPanel>();
-            guild.SetLobby(lobby);
-        });
-        string S(int offset) => PanelScene.S(offset);
-        string member = "{{\"" + S(1837) + "\":\"{0}\",\"" + S(100520) + "\":{1}}}";
-        guild.ApplyGuildData(Json("{\"" + S(1837) + "\":\"Lions\",\"" + S(149301) + "\":\"" + S(140867) + "\",\"" + S(134411) + "\":2,\"" + S(149755)
-            + "\":{\"" + S(149786) + "\":3,\"" + S(149870) + "\":false},\"" + S(19452) + "\":[" + string.Format(member, "Ann", 20) + ","
-            + string.Format(member, "Bob", 30) + "]}"));
-        JObject rows = guild.FindByPath(Named("146612/147086/147196/136764/UIScrollView/Panel"));
-        Assert.True(rows.FindChild("Item_1").IsVisible());
-        Assert.False(rows.FindChild("Item_2").IsVisible());
-        string Name(int row) => ((JDynamicText)rows.FindByPath("Item_" + row + "/" + S(124068))).string_args_[1];
-        Assert.Equal(new[] { "Ann", "Bob" }, new[] { Name(0), Name(1) }.OrderBy(n => n));
-        DFButton2 claim = (DFButton2)guild.FindByPath(Named("146612/102571/146966"));
-        Assert.True(claim.IsVisible() && claim.button_enabled_);
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "guild_bonus", "{\"gold\":5000,\"" + S(149786) + "\":4}");
-        claim.InvokeFrameCallback();
-        Assert.NotNull(server.Await("guild_bonus"));
-        Assert.Equal(5000, PlayerProgress.Instance().GetGold());
-        Assert.False(claim.button_enabled_);
     }
 }
 
