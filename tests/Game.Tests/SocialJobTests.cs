@@ -1,7 +1,7 @@
 // One test per social job (S1-S9 of JOBS.md): the program started the player's way (StartHost: title, start,
 // game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed, and what the
 // player then sees (texts, rows) and the state that changed. The scene has no layout (every button sits at one
-// point), so a tap brings the button it means in front first, as the player's finger on it.
+// point), so a tap lifts the button it means in front first, as the player's finger on it.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -24,8 +24,11 @@ public class SocialJobTests
         return new StartHost(seedJson: StartHost.Seed(new[] { "tutorials", Tutorials }.Concat(keyValues).ToArray()));
     }
 
+    // the code lays some buttons out over each other (the footer's columns): the one tapped is lifted in front,
+    // as the lobby's tests do until the layout gives them places
     static void Press(StartHost host, JObject button)
     {
+        ((DFButton2)button).z_modifier_ = -20f;
         host.Tap(button);
     }
 
