@@ -109,12 +109,11 @@ public class SocialJobTests
             JObject battle = lobby.FindChild(S(161651));
             Press(host, guild.FindChild(S(147942)));
             Assert.True(battle.IsActiveAndVisible());
-            Assert.Equal("Red Lions", Arg(battle, "GuildItemLeft/" + S(124068), 1));
+            Assert.Equal("Dawn Blades", Arg(battle, "GuildItemLeft/" + S(124068), 1));
             JObject rows = battle.FindByPath("MemberPool/UIScrollView/Panel");
-            string first = Arg(rows, "Item_0/Txt_Lv", 1);
-            Assert.Equal("Finder", first);
+            Assert.Equal("Rival", Arg(rows, "Item_0/Txt_Lv", 1));
             Press(host, battle.FindChild("Btn_SwitchTeam"));
-            Assert.NotEqual(first, Arg(rows, "Item_0/Txt_Lv", 1));
+            Assert.Equal("Seeker", Arg(rows, "Item_0/Txt_Lv", 1));
             lobby.ProcessPendingCallbacks();
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
             Assert.True(guild.IsActiveAndVisible());
