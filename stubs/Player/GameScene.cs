@@ -104,6 +104,8 @@ public static partial class PlayerScenes
             "DFButton2 Scroll/SpecialDungeonButton; DFButton2 Scroll/ScuderyButton; " +
             "DFButton2 Scroll/InvasionButton; DFButton2 Scroll/SuicideBombButton; DFButton2 Scroll/RaidButton; " +
             "DFButton2 Scroll/GuildButton; DFButton2 Scroll/NCStudyButton; " +
+            "JSprite Scroll/{SpecialDungeonButton|ScuderyButton|InvasionButton|SuicideBombButton|RaidButton|GuildButton|NCStudyButton}/ServiceButton; " +
+            "JDynamicText Scroll/{SpecialDungeonButton|ScuderyButton|InvasionButton|SuicideBombButton|RaidButton|GuildButton|NCStudyButton}/ServiceButton/{title|desc|TimeText}; " +
             "DFSpecialDungeonPanel DFSpecialDungeonPanel; DFTower DFTemporalTower; DFRaidPanel DFRaidPanel; " +
             "DFGuildHuntPanel DFGuildHuntPanel" },
         { "DFSpecialDungeonPanel",

@@ -300,6 +300,7 @@ public partial class DFSpecialBattlePanel : JObject
 			_scroll.SetPosition(new Vector4(243, -27, 824, 100));
 			_scroll.ClearEffects();
 		}
+		_scroll.SetVisible(true);
 		_show_back = false;
 	}
 
