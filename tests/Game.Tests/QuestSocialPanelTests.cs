@@ -1,5 +1,5 @@
-// One test per job for the champion road, dungeon, special battle (Q8-Q10) and raid (S9)
-// panels of JOBS.md, each driven through the panel's own entry with the children it looks up built as the
+// One test per job for the champion road, dungeon and special battle (Q8-Q10) panels of JOBS.md (the raid, S9,
+// is SocialJobTests'), each driven through the panel's own entry with the children it looks up built as the
 // scene holds them (compact "Type path" specs: BoardBattleScene.Tree).
 using System.Collections.Generic;
 using System.Linq;
@@ -46,45 +46,6 @@ public class QuestSocialPanelTests
         typeof(DFLobbyMaster).GetField("miniPartyPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(lobby, party.GetComponent<DFMiniPartyPanel>()); // as its OnInitialize finds it
         return lobby;
-    }
-
-    // S9: the raid panel lists the raid's participants by level; a participant's select button asks the
-    // server for the battle it names.
-    [Fact]
-    public void S9_RaidListsItsParticipantsAndSelectingOneRequestsItsBattle()
-    {
-        DFRaidPanel raid = null;
-        StorySocialScene.Build(map =>
-        {
-            GameObject r = TestScene.Add<DFRaidPanel>(map, "Raid").gameObject;
-            string list = "PanelLighter/MapListWindow/ScrollableArea", row = list + "/Contents/MapListButton{i}";
-            Tree(r, "JUIScrollableArea " + list, "JObject " + list + "/Contents/Separator", "JDynamicText " + list + "/Contents/Separator/AreaNew",
-                "JDynamicText " + list + "/Contents/Separator/Possible", "DFPartyHPMeter PanelLighter/PartyHPMeter",
-                "JSlicedSprite PanelLighter/PartyHPMeter/gradationLabel", "JSlicedSprite PanelLighter/PartyHPMeter/sockets",
-                "JDynamicText PanelLighter/PartyHPMeter/percent", "JSprite PanelLighter/SelectWindow", "DFButton2 PanelLighter/SelectWindow/HeroTearBonusButton",
-                "JTimer PanelLighter/SelectTimer/DateTime", "JDynamicText PanelLighter/GageWindow/Name",
-                "DFButton2 PanelLighter/Close");
-            Tree(r, Each(5, "JObject " + row, "DFButton2 " + row + "/SelectButton", "JDynamicText " + row + "/NameText", "JDynamicText " + row + "/MenberText",
-                "JDynamicText " + row + "/AchieveText", "JSlicedSprite " + row + "/LevelSprite", "JDynamicText " + row + "/LevelSprite/LevelText"));
-            for (int b = 1; b <= 5; b++) Tree(r, Each(5, "JSprite " + row + "/Bonus" + b + "IconSmall"));
-            Tree(r, Each(3, "JObject " + list + "/Contents/RankButton{i}", "JDynamicText " + list + "/Contents/RankButton{i}/AreaText"));
-            for (int k = 0; k < 3; k++) for (int i = 0; i < 4; i++) Tree(r, Reward(list + "/Contents/RankButton" + k + "/RewardItem" + i));
-            Tree(r, "JDynamicText PanelLighter/SelectWindow/Gage/area");
-            Scrollable(r, list);
-            raid = r.GetComponent<DFRaidPanel>();
-        });
-        Dictionary<string, object> Entry(string unit, int battle, int level, int damage)
-        {
-            return new Dictionary<string, object> { { "endless", unit }, { "btl", new[] { battle } }, { "btl_lpl", level }, { "btl_mpl", damage } };
-        }
-        raid.Open("raid", new SessionRecord(null, 2, new[] { Entry("unit_tiger", 11, 3, 500), Entry("unit_tower", 12, 7, 900) }, 600));
-        JObject first = raid.FindByPath("PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton0");
-        Assert.Equal("7", ((JDynamicText)first.FindChild("NameText")).string_args_[0]);
-        Assert.Equal("900", ((JDynamicText)first.FindChild("AchieveText")).GetText());
-        Assert.False(raid.FindByPath("PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton2").IsVisible());
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "upFortress", "{}");
-        first.FindChild("SelectButton").InvokeFrameCallback();
-        Assert.Equal(12, server.Await("upFortress")["user_id"]);
     }
 
     // Q9: a chapter opened from the lobby lists its stages (the chapter read from its table row, as the game data

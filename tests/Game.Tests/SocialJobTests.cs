@@ -64,6 +64,15 @@ public class SocialJobTests
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
+    // the special battle hub, opened by the lobby's closeButton (161818); its modes are the player's unlocks
+    static JObject OpenHub(StartHost host, DFLobbyMaster lobby)
+    {
+        JObject hub = lobby.FindChild(S(160314));
+        Press(host, lobby.FindByPath(S(161818)));
+        Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
+        return hub;
+    }
+
     // S1: the lobby's guild button opens the guild home with its members; the level tab (a tab no one could tap
     // before) shows the guild's level; a donation typed on the keyboard and confirmed is sent and paid.
     [Fact]
@@ -92,6 +101,38 @@ public class SocialJobTests
             Press(host, confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 400, 15));
             Assert.Contains(host.Requests("guild_donate"), l => l.Contains("\"amount\":100") && l.Contains("-> 200"));
+        }
+    }
+
+    // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
+    // contractor's defenders, and one chosen and confirmed is sent (the hunt's battle starts from its answer).
+    [Fact]
+    public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
+    {
+        using (StartHost host = Start("flags", "[\"spec_gold\"]"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject hub = OpenHub(host, lobby);
+            JObject hunt = hub.FindChild(S(162188));
+            Press(host, hub.FindByPath("Scroll/RaidButton"));
+            Assert.True(host.Run(() => hunt.IsActiveAndVisible(), 20));
+            JObject select = hunt.FindChild(S(143637));
+            JObject guilds = select.FindByPath(S(143823) + "/UIScrollView/Panel");
+            Assert.Equal(new[] { "Dawn Blades", "Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Arg(guilds, "Item_" + i + "/" + S(124068), 1)));
+            Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
+            Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
+            Press(host, select.FindChild(S(135999)));
+            JObject progress = hunt.FindChild(S(144090));
+            Assert.True(progress.IsActiveAndVisible());
+            JObject slots = progress.FindByPath(S(110171) + "/UIScrollView/Panel");
+            Assert.Equal("2", Text(slots, "Item_0/" + S(111108)).GetText()); // Rival, Dawn Blades' master
+            Assert.False(slots.FindByPath("Item_1").IsActiveAndVisible());
+            Press(host, slots.FindByPath("Item_0/" + S(111216)));
+            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            Press(host, confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
+            Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
         }
     }
 
@@ -204,6 +245,32 @@ public class SocialJobTests
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
+        }
+    }
+
+    // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
+    // battle, which the server takes (400, the raid's success).
+    [Fact]
+    public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
+    {
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials, "flags", "[\"spec_tow\"]"));
+        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
+            "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject hub = OpenHub(host, lobby);
+            JObject raid = hub.FindChild("DFRaidPanel");
+            Press(host, hub.FindByPath("Scroll/SuicideBombButton"));
+            Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
+            JObject rows = raid.FindByPath("PanelLighter/MapListWindow/ScrollableArea/Contents");
+            Assert.Equal("7", Arg(rows, "MapListButton0/NameText", 0));
+            Assert.Equal("900", Text(rows, "MapListButton0/AchieveText").GetText());
+            Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
+            Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
+            Press(host, rows.FindByPath("MapListButton0/SelectButton"));
+            Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
+            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":12") && l.Contains("-> 400"));
         }
     }
 }
