@@ -1,10 +1,11 @@
 // The host's stand-in (the part of Unity that loads scenes): the game scene (SceneGame) as it holds its objects.
 // DFGame with every master it finds, each with every child that its code looks up, each panel with the children
-// it looks up, and so on down; the global overlay and the chat panel of both scenes. The table below is read from
+// it looks up, and so on down; the global overlay, the chat panel and the notice ticker. The table below is read from
 // each class's code (OnInitialize first, then the methods that look up children later): "Type path; ..." per
 // class, a path's segments pool offsets (names through SecondaryResourceLoader.bxs, as the code's FindChild/
 // FindByPath take them; "N+x" is bxs(N) + "x") or plain names; "{a-b}" in a segment stands for each index a..b, as
-// the code's loops look them up, and "{x|y}" for each of the names given. Missing parents are plain JObjects.
+// the code's loops look them up, and "{x|y}" for each of the names given; "@x,y" places a node. Missing parents are
+// plain JObjects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -53,7 +54,7 @@ public static partial class PlayerScenes
             "JObject 160262/160607/162815; JSprite 160262/160636/162994; JObject 160262/160636/9791; " +
             "JObject 160262/160636/162815; JObject 161818/150203" },
         { "DFAccountBar",
-            "DFButton2 1788; JObject 1813; DFHeroPortrait 1820; JDynamicText 1837; DFPartyHPMeter 1846; " +
+            "DFButton2 1788; JObject 1813; DFHeroPortrait 1820@80,980; JDynamicText 1837; DFPartyHPMeter 1846; " +
             "JSprite 1820/1861; JDynamicText 1788/1927; JObject 1788/1938" },
         { "DFHeroPortrait",
             "JSprite 1820; JSprite 154717; JSprite 97042; JSprite 154728; JSprite 17506; JSprite 100997; " +
@@ -96,7 +97,15 @@ public static partial class PlayerScenes
             "JDynamicText panel_included_top/panel_cutter_bot/boton_dificil/text; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_solomedio/onOff; " +
             "JDynamicText panel_included_top/panel_cutter_bot/boton_solomedio/text; " +
-            "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}" },
+            "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}; " +
+            "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}; " +
+            "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{txt_dungeon|number|txt_start}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}/text; " +
+            "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/boton_megahit/icon_superpower; " +
+            "JObject panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{btn_start|txt_tutorial|text_level}; " +
+            "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/restriction_{1-3}; " +
+            "DFRewardItem panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/anillo_{0-3}" },
         { "DFObjectPool",
             "JUIScrollableArea UIScrollView; JObject UIScrollView/Panel/Item" },
         { "DFSpecialBattlePanel",
@@ -170,12 +179,14 @@ public static partial class PlayerScenes
             "JDynamicText mainContainer/193755/packsContainer/editPartyButton/textLabel; " +
             "JUIScrollableArea mainContainer/193755/packsContainer/dynamicTextScrollableArea; " +
             "DFPartyStat mainContainer/193755/packsContainer/chargenContainer/agilityContainer; " +
-            "DFHeroPortrait mainContainer/193755/193973/premadePortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/defaultPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/randomPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/limitPortrait; " +
-            "DFHeroPortrait mainContainer/193755/193973/chargenPortrait; " +
+            "DFHeroPortrait mainContainer/193755/193973/premadePortrait@100,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/defaultPortrait@210,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/randomPortrait@320,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/limitPortrait@430,500; " +
+            "DFHeroPortrait mainContainer/193755/193973/chargenPortrait@540,500; " +
             "DFObjectPool mainContainer/193755/193973/partyPool; " +
+            "DFHeroPortrait mainContainer/193755/packsContainer/portrait{0-4}@100,700,110; " +
+            "DFHeroPortrait mainContainer/193755/193973/partyPool/UIScrollView/Panel/Item_{0-4}; " +
             "DFButton2 mainContainer/193755/193973/castButton; " +
             "JDynamicText mainContainer/193755/193973/luckAndSkillsContainer/textLabel" },
         { "DFPartyStat",
@@ -319,7 +330,11 @@ public static partial class PlayerScenes
             "DFButton2 160861/201979; DFButton2 160861/202004; DFObjectPool 160861/202043/202095; " +
             "DFObjectPool 160861/202062/202095; DFButton2 160861/202062/202116; " +
             "JDynamicText 160861/202062/202161; DFPartyHPMeter 160861/202043/112525; " +
-            "DFRewardItem 160861/202043/112615; JTimer 160861/202043/202190" },
+            "DFRewardItem 160861/202043/112615; JTimer 160861/202043/202190; " +
+            "DFQuestItem 160861/{202043|202062}/202095/UIScrollView/Panel/Item_{0-3}; JDynamicText 160861/{201979|202004}/9791" },
+        { "DFQuestItem",
+            "DFRewardItem reward_item; JDynamicText message_text; JDynamicText started_text; JDynamicText info_text; " +
+            "DFPartyHPMeter progress_meter; DFButton2 btn_action" },
         { "DFPreviewPanel",
             "JObject 160884/199376; JDynamicText 199321/199422; JObject 6502; JDynamicText 160884/16207; " +
             "JObject 199321/14414; JDynamicText 160884/146753; DFPartyStat 160884/164861; " +
@@ -472,7 +487,9 @@ public static partial class PlayerScenes
             "JObject RewardUI/CloseButton; JTimer RewardUI/LifeTimer; JDynamicText RewardUI/MonsterAppear; " +
             "DFButton2 UpButton; DFButton2 DownButton; JDynamicText RankUI/DayText; JDynamicText RankUI/16506; " +
             "DFButton2 RankUI/LoginButton; JSprite InfinityPool/MountainObstacle{0-3}; " +
-            "JSprite RankUI/Ranking{1-4}; DFRewardItem RankUI/Reward{1-5}" },
+            "JSprite RankUI/Ranking{1-4}; DFRewardItem RankUI/Reward{1-5}; " +
+            "DFButton2 InfinityPool/mask/content/_item{0-4}/17476; JSprite InfinityPool/mask/content/_item{0-4}/17476/{14414|17523}; " +
+            "JObject InfinityPool/mask/content/_item{0-4}/17476/{17489|17506}; JDynamicText InfinityPool/mask/content/_item{0-4}/17476/9791" },
         { "DFEventPanel",
             "JSprite IMG_BG; JSimpleSprite IMG_THUMB; JDynamicText LABEL_EVENT_NAME; JObject IMG_RED_DOT" },
         { "DFQuickQuestBar",
@@ -487,7 +504,7 @@ public static partial class PlayerScenes
             "JSprite 169758; JDynamicText 169787; JDynamicText 169814; DFButton2 169849; JDynamicText 169882; " +
             "DFButton2 169957; JDynamicText 169957/1927; JDynamicText 169957/169984; DFButton2 169987; " +
             "JDynamicText 169987/169984; DFButton2 170024; JDynamicText 170024/169984; JDynamicText 170024/1927; " +
-            "JDynamicText 170067/9791; JObject 170146; JObject 170163" },
+            "JDynamicText 170067/9791; JObject 170146; JObject 170163; DFHeroPortrait 169537+{0-4}@100,700,110" },
         { "DFPartySelectionPanel",
             "JDynamicText PartySelectionPanel/Title; DFButton2 PartySelectionPanel/ClearButton; " +
             "DFHeroPortrait PartySelectionPanel/HomeSlot; DFHeroPortrait PartySelectionPanel/HeroSlot; " +
@@ -555,7 +572,7 @@ public static partial class PlayerScenes
         { "DFCutScenes",
             "JSprite FlashTan; JSprite FlashBai; JRectangle DimHei; JSprite FlashN{0-15}; CutInEffect CutIn{0-9}" },
         { "CutInEffect",
-            "JObject 95652; JObject 95691; JRectangle 95724; JSprite 95749" },
+            "JObject 95652; JObject 95691; JRectangle 95724; JSprite 95749; JWrappingSprite 95623+{0-4}; JSprite 95770+{0-3}" },
         { "DFHeader",
             "JSprite 13283; JRectangle 6502; JDynamicText 9791" },
         { "DFGameOver",
@@ -616,6 +633,9 @@ public static partial class PlayerScenes
             "DFButton2 Button_Ok; JDynamicText Button_Ok/OldLabel_Dynamic" },
         { "DFQuestRewardPanel",
             "DFRewardItem 191531+{0-3}; JDynamicText 202297; JDynamicText 202328; JSprite 202375; DFButton2 191590" },
+        { "DFNoticePanel",
+            "JObject UINoticePanel; JSlicedSprite UINoticePanel/Line; JDynamicText UINoticePanel/Line/UINoticeText; " +
+            "JDynamicText UINoticePanel/NoticeText" },
         { "DFChattingPanel",
             "DFObjectPool 18386; JDynamicText 18386/18748; JObject 18386/19049; JObject 18386/19088; JObject 18357; " +
             "JObject 18357/18443; DFButton2 18357/18470; JDynamicText 18357/18515; DFButton2 18357/18566; " +
@@ -648,6 +668,7 @@ public static partial class PlayerScenes
         BuildOverlay(jmap);
         Node(jmap, "DFChattingPanel", "DFChattingPanel");
         Node(jmap, "DFFireWorks", "FireWorks");
+        ((JObject)Node(jmap, "DFNoticePanel", "DFNoticePanel")).visible_ = false; // the ticker, hidden until a notice
         DFGame game = (DFGame)Node(jmap, "DFGame", "DFGame");
         foreach (Transform child in game.transform.Find(S(131553)))
         {
@@ -745,14 +766,23 @@ public static partial class PlayerScenes
         return at.GetComponent(type);
     }
 
-    // the children that the table gives a node of the type
+    // the children that the table gives a node of the type; "path@x,y,dx": where the scene places them (the
+    // i-th of a range dx further right), so that a tap finds the one it aims at
     static void Parts(GameObject at, string typeName)
     {
         string specs;
         if (Children.TryGetValue(typeName, out specs))
             foreach (string spec in specs.Split(new[] { "; " }, StringSplitOptions.None))
-                foreach (string p in Expand(spec.Substring(spec.IndexOf(' ') + 1)))
-                    Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
+            {
+                string[] path = spec.Substring(spec.IndexOf(' ') + 1).Split('@');
+                int i = 0;
+                foreach (string p in Expand(path[0]))
+                {
+                    Component c = Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
+                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0").Split(','), float.Parse);
+                    if (xy != null) ((JObject)c).pos_ = new Vector4(0f, 0f, xy[0] + xy[2] * i++, xy[1]);
+                }
+            }
     }
 
     // the names of a spec's path: offsets through the pool, "{a-b}" ranges and "{x|y}" lists unrolled
