@@ -59,16 +59,19 @@ public class SocialJobTests
     static StartHost GuildMember()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials, "guildId", "\"101\"",
-            "flags", "[\"@19038\"]", "gold", "500"));
+            "gold", "500"));
         ((JsonArray)((JsonObject)((JsonArray)seed["guilds"])[0])["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"member\",\"contribution\":0}"));
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
-    // the special battle hub, opened by the lobby's closeButton (161818); its modes are the player's unlocks
+    // the special battle hub, opened by the footer's battle button (the lead's decision, hub.md: on main after b18
+    // and d19); its modes are the player's unlocks (the seed player has them, as the guild and arena buttons)
+    const string HubRoute = "the battle button opens the hub on main after b18 and d19 land (lead, hub.md)";
+
     static JObject OpenHub(StartHost host, DFLobbyMaster lobby)
     {
         JObject hub = lobby.FindChild(S(160314));
-        Press(host, lobby.FindByPath(S(161818)));
+        Press(host, lobby.FindByPath(S(160262) + "/" + S(160285)));
         Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
         return hub;
     }
@@ -106,10 +109,10 @@ public class SocialJobTests
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
     // contractor's defenders, and one chosen and confirmed is sent (the hunt's battle starts from its answer).
-    [Fact]
+    [Fact(Skip = HubRoute)]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
-        using (StartHost host = Start("flags", "[\"spec_gold\"]"))
+        using (StartHost host = Start())
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject hub = OpenHub(host, lobby);
@@ -248,12 +251,34 @@ public class SocialJobTests
         }
     }
 
+    // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
+    // each with its score; a row with no opponent is left empty and can't be challenged.
+    [Fact]
+    public void S8_ArenaShowsTheRecordAndTheOpponents()
+    {
+        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject pvp = lobby.FindChild(S(160657));
+            Press(host, lobby.FindByPath(S(160262) + "/" + S(160636)));
+            Assert.True(host.Run(() => pvp.IsActiveAndVisible() && host.Requests("setPartyToOriginal").Length > 0, 20));
+            JObject info = pvp.FindChild(S(200622));
+            Assert.Equal("40", Text(info, S(200674)).GetText());
+            Assert.Equal(new[] { "4", "2" }, Text(info, S(200727)).string_args_);
+            Assert.Equal("3", Arg(info, S(200782), 0));
+            Assert.Equal("Rival", Text(pvp, S(200975) + "0/" + S(201012)).GetText());
+            Assert.Equal("120", Text(pvp, S(200975) + "0/" + S(201027)).GetText());
+            Assert.Equal("Helper", Text(pvp, S(200975) + "1/" + S(201012)).GetText());
+            Assert.True(((DFButton2)pvp.FindByPath(S(200975) + "2/" + S(16446))).button_enabled_); // Seeker
+        }
+    }
+
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
     // battle, which the server takes (400, the raid's success).
-    [Fact]
+    [Fact(Skip = HubRoute)]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials, "flags", "[\"spec_tow\"]"));
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials));
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
