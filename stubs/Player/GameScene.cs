@@ -645,7 +645,7 @@ public static partial class PlayerScenes
             "JDynamicText 18386/UIScrollView/Panel/Item_{0-2}" },
     };
 
-    // the panels that the lobby opens on demand are hidden in the scene
+    // the panels that the lobby opens on demand are hidden in the scene, a layer in front of the lobby
     static readonly string[] HiddenPanels = { "DFDungeonPanel", "DFSpecialBattlePanel", "DFTeamHeroesPanel", "DFStorePanel", "DFMagiclabPanel",
         "DFSoulDetailPanel", "DFPvpPanel", "DFRewardTierPanel", "DFStatusPanel", "DFFusionPanel", "DFQuestPanel", "DFPreviewPanel",
         "DFLeaderboardPanel", "DFFriendsPanel", "DFSettingsPanel", "DFMailPanel", "DFPackagesPanel", "DFGuildPanel", "DFGuildBattlePanel",
@@ -673,7 +673,9 @@ public static partial class PlayerScenes
         foreach (Transform child in game.transform.Find(S(131553)))
         {
             JObject panel = child.GetComponent<JObject>();
-            if (panel != null && Array.IndexOf(HiddenPanels, panel.GetType().Name) >= 0) panel.visible_ = false;
+            if (panel == null || Array.IndexOf(HiddenPanels, panel.GetType().Name) < 0) continue;
+            panel.visible_ = false;
+            child.localPosition = new Vector3(0f, 0f, -10f); // a layer in front of the lobby's own buttons
         }
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636) }) Hide(game, hidden);
@@ -686,6 +688,7 @@ public static partial class PlayerScenes
     static void BuildOverlay(GameObject jmap)
     {
         Component overlay = Node(jmap, "DFOverlay", "DFOverlay");
+        overlay.transform.localPosition = new Vector3(0f, 0f, -50f); // the popups in front of every scene object
         foreach (int popup in new[] { 191321, 191370, 191407, 191483 }) Hide(overlay, S(popup));
     }
 

@@ -1,7 +1,6 @@
 // One test per social job (S1-S9 of JOBS.md): the program started the player's way (StartHost: title, start,
 // game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed, and what the
-// player then sees (texts, rows) and the state that changed. The scene has no layout (every button sits at one
-// point), so a tap lifts the button it means in front first, as the player's finger on it.
+// player then sees (texts, rows) and the state that changed.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -11,9 +10,6 @@ using Xunit;
 
 public class SocialJobTests
 {
-    // the seed player with the UI tutorials done (the lobby build runs the first one not done otherwise)
-    const string Tutorials = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]";
-
     static string S(int offset)
     {
         return StartHost.S(offset);
@@ -21,15 +17,7 @@ public class SocialJobTests
 
     static StartHost Start(params string[] keyValues)
     {
-        return new StartHost(seedJson: StartHost.Seed(new[] { "tutorials", Tutorials }.Concat(keyValues).ToArray()));
-    }
-
-    // the code lays some buttons out over each other (the footer's columns): the one tapped is lifted in front,
-    // as the lobby's tests do until the layout gives them places
-    static void Press(StartHost host, JObject button)
-    {
-        ((DFButton2)button).z_modifier_ = -20f;
-        host.Tap(button);
+        return new StartHost(seedJson: StartHost.Seed(new[] { "tutorials", StartHost.TutorialsDone }.Concat(keyValues).ToArray()));
     }
 
     static JDynamicText Text(JObject parent, string path)
@@ -58,20 +46,19 @@ public class SocialJobTests
     // the seed with its first player a member of the guild "Dawn Blades"
     static StartHost GuildMember()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials, "guildId", "\"101\"",
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", StartHost.TutorialsDone, "guildId", "\"101\"",
             "gold", "500"));
         ((JsonArray)((JsonObject)((JsonArray)seed["guilds"])[0])["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"member\",\"contribution\":0}"));
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
-    // the special battle hub, opened by the footer's battle button (the lead's decision, hub.md: on main after b18
-    // and d19); its modes are the player's unlocks (the seed player has them, as the guild and arena buttons)
-    const string HubRoute = "the battle button opens the hub on main after b18 and d19 land (lead, hub.md)";
+    // the special battle hub, opened by the lobby's closeButton (161818); its modes are the player's unlocks (the seed
+    // player has them, as the guild and arena buttons)
 
     static JObject OpenHub(StartHost host, DFLobbyMaster lobby)
     {
         JObject hub = lobby.FindChild(S(160314));
-        Press(host, lobby.FindByPath(S(160262) + "/" + S(160285)));
+        host.Tap(lobby.FindByPath(S(161818)));
         Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
         return hub;
     }
@@ -85,23 +72,23 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject guild = lobby.FindChild(S(161628));
-            Press(host, lobby.FindByPath(S(161306) + "/" + S(161603)));
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
             JObject members = guild.FindByPath(S(146612) + "/" + S(147086) + "/" + S(147196) + "/" + S(136764));
             Assert.True(host.Run(() => members.FindByPath(Row(2)).IsActiveAndVisible(), 20));
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
             JObject area = guild.FindByPath(S(146612) + "/" + S(147086));
-            Press(host, area.FindChild(S(147165)));
+            host.Tap(area.FindChild(S(147165)));
             JObject level = area.FindChild(S(147422));
             Assert.True(level.IsActiveAndVisible());
             Assert.False(((DFButton2)area.FindChild(S(147165))).button_enabled_);
             Assert.Equal("1500", Arg(level, S(146753), 2));
-            Press(host, level.FindChild(S(147514)));
-            Press(host, guild.FindByPath(S(149212) + "/" + S(148012)));
+            host.Tap(level.FindChild(S(147514)));
+            host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "100");
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
-            Press(host, confirm.FindChild(S(190485)));
+            host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 400, 15));
             Assert.Contains(host.Requests("guild_donate"), l => l.Contains("\"amount\":100") && l.Contains("-> 200"));
         }
@@ -109,7 +96,7 @@ public class SocialJobTests
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
     // contractor's defenders, and one chosen and confirmed is sent (the hunt's battle starts from its answer).
-    [Fact(Skip = HubRoute)]
+    [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
         using (StartHost host = Start())
@@ -117,23 +104,23 @@ public class SocialJobTests
             DFLobbyMaster lobby = host.Lobby();
             JObject hub = OpenHub(host, lobby);
             JObject hunt = hub.FindChild(S(162188));
-            Press(host, hub.FindByPath("Scroll/RaidButton"));
+            host.Tap(hub.FindByPath("Scroll/RaidButton"));
             Assert.True(host.Run(() => hunt.IsActiveAndVisible(), 20));
             JObject select = hunt.FindChild(S(143637));
             JObject guilds = select.FindByPath(S(143823) + "/UIScrollView/Panel");
             Assert.Equal(new[] { "Dawn Blades", "Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Arg(guilds, "Item_" + i + "/" + S(124068), 1)));
             Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
             Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
-            Press(host, select.FindChild(S(135999)));
+            host.Tap(select.FindChild(S(135999)));
             JObject progress = hunt.FindChild(S(144090));
             Assert.True(progress.IsActiveAndVisible());
             JObject slots = progress.FindByPath(S(110171) + "/UIScrollView/Panel");
             Assert.Equal("2", Text(slots, "Item_0/" + S(111108)).GetText()); // Rival, Dawn Blades' master
             Assert.False(slots.FindByPath("Item_1").IsActiveAndVisible());
-            Press(host, slots.FindByPath("Item_0/" + S(111216)));
+            host.Tap(slots.FindByPath("Item_0/" + S(111216)));
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
-            Press(host, confirm.FindChild(S(190485)));
+            host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
             Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
         }
@@ -148,15 +135,15 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject guild = lobby.FindChild(S(161628));
-            Press(host, lobby.FindByPath(S(161306) + "/" + S(161603)));
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
             Assert.True(host.Run(() => guild.IsActiveAndVisible(), 20));
             JObject battle = lobby.FindChild(S(161651));
-            Press(host, guild.FindChild(S(147942)));
+            host.Tap(guild.FindChild(S(147942)));
             Assert.True(battle.IsActiveAndVisible());
             Assert.Equal("Dawn Blades", Arg(battle, "GuildItemLeft/" + S(124068), 1));
             JObject rows = battle.FindByPath("MemberPool/UIScrollView/Panel");
             Assert.Equal("Rival", Arg(rows, "Item_0/Txt_Lv", 1));
-            Press(host, battle.FindChild("Btn_SwitchTeam"));
+            host.Tap(battle.FindChild("Btn_SwitchTeam"));
             Assert.Equal("Seeker", Arg(rows, "Item_0/Txt_Lv", 1));
             lobby.ProcessPendingCallbacks();
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
@@ -173,12 +160,12 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject friends = lobby.FindChild(S(124202));
-            Press(host, lobby.FindByPath(S(161323)));
+            host.Tap(lobby.FindByPath(S(161323)));
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 20));
             Assert.StartsWith("5.", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // Helper, level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
-            Press(host, friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
+            host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
             Assert.Empty(PlayerProgress.mbt().__nca358758f6d27e6cf4527293());
@@ -194,7 +181,7 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             DFChattingPanel chat = DFChattingPanel.GetInstance();
-            Press(host, lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18207)));
+            host.Tap(lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18207)));
             Assert.True(chat.IsOpen());
             Type(host, "hello guild");
             SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
@@ -216,15 +203,18 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             DFMailPanel mail = (DFMailPanel)lobby.FindChild(S(161448));
-            Press(host, lobby.FindByPath(S(161469)));
+            host.Tap(lobby.FindByPath(S(161469)));
             JObject rows = mail.FindByPath(S(169185) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => rows.FindByPath("Item_1").IsActiveAndVisible(), 20));
             Assert.Equal("welcome", Text(rows, "Item_0/" + S(168624)).GetText());
             Assert.True(rows.FindByPath("Item_0/" + S(111596)).IsActiveAndVisible());
-            Press(host, rows.FindByPath("Item_0/" + S(111596)));
+            host.Tap(rows.FindByPath("Item_0/" + S(111596)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 130, 15));
             Assert.False(rows.FindByPath("Item_0/" + S(111596)).IsActiveAndVisible());
-            Press(host, mail.FindChild(S(169102)));
+            JObject gained = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => gained.IsActiveAndVisible(), 5)); // what the mail gave, until its OK
+            host.Tap(gained.FindChild(S(16525)));
+            host.Tap(mail.FindChild(S(169102)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 5300, 15));
             Assert.False(rows.FindByPath("Item_1/" + S(111596)).IsActiveAndVisible());
         }
@@ -239,7 +229,7 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject board = lobby.FindChild(S(157710));
-            Press(host, lobby.FindByPath(S(161060)));
+            host.Tap(lobby.FindByPath(S(161060)));
             JObject rows = board.FindByPath(S(157855) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => rows.FindByPath("Item_2").IsActiveAndVisible(), 20));
             Assert.Equal(new[] { "Rival", "Helper", "Finder" }, Enumerable.Range(0, 3).Select(i => Text(rows, "Item_" + i + "/" + S(158734)).GetText()));
@@ -260,7 +250,7 @@ public class SocialJobTests
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject pvp = lobby.FindChild(S(160657));
-            Press(host, lobby.FindByPath(S(160262) + "/" + S(160636)));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160636)));
             Assert.True(host.Run(() => pvp.IsActiveAndVisible() && host.Requests("setPartyToOriginal").Length > 0, 20));
             JObject info = pvp.FindChild(S(200622));
             Assert.Equal("40", Text(info, S(200674)).GetText());
@@ -275,10 +265,10 @@ public class SocialJobTests
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
     // battle, which the server takes (400, the raid's success).
-    [Fact(Skip = HubRoute)]
+    [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", Tutorials));
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", StartHost.TutorialsDone));
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
@@ -286,14 +276,14 @@ public class SocialJobTests
             DFLobbyMaster lobby = host.Lobby();
             JObject hub = OpenHub(host, lobby);
             JObject raid = hub.FindChild("DFRaidPanel");
-            Press(host, hub.FindByPath("Scroll/SuicideBombButton"));
+            host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
             Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
             JObject rows = raid.FindByPath("PanelLighter/MapListWindow/ScrollableArea/Contents");
             Assert.Equal("7", Arg(rows, "MapListButton0/NameText", 0));
             Assert.Equal("900", Text(rows, "MapListButton0/AchieveText").GetText());
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
-            Press(host, rows.FindByPath("MapListButton0/SelectButton"));
+            host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
             Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":12") && l.Contains("-> 400"));
         }

@@ -1332,8 +1332,9 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadLobbyEffects), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshTeamHeroesPanel));
-				self_.teamHeroesPanel.ShowTab(SecondaryResourceLoader.bxs(110686));
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSpecialBattleData), new CompilerGenerated.AssetsLoadedCallable(self_.ShowSpecialBattlePanel));
+				self_.specialBattlePanel.RefreshView();
+				self_.specialBattlePanel.ShowPage(null);
 				return Yield(2, null);
 			resume2:
 				self_.SetCloseBadgeVisible(false);
