@@ -68,11 +68,12 @@ namespace Core
 
 		public static SpriteCache Instance() { return pub(); }
 
-		// placeholders for art that is not shipped: blank holders named after the asset
+		// placeholders for art that is not shipped: blank holders named after the asset, their sprites blank squares
 		private static tk2dSpriteCollectionData BlankCollection(string name)
 		{
 			tk2dSpriteCollectionData data = new GameObject(name).AddComponent<tk2dSpriteCollectionData>();
 			data.spriteCollectionName = name;
+			data.blankSize = new Vector2(80f, 80f);
 			return data;
 		}
 

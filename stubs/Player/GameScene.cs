@@ -730,6 +730,7 @@ public static partial class PlayerScenes
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
         tk2dSpriteCollectionData sprites = new GameObject("SpriteCollection").AddComponent<tk2dSpriteCollectionData>();
+        sprites.blankSize = new Vector2(80f, 80f); // the scene's art is not shipped either: blank placeholders
         foreach (GameObject g in PlayerLoop.Objects)
         {
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());

@@ -20,6 +20,9 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 
     public tk2dSpriteDefinition[] spriteDefinitions = new tk2dSpriteDefinition[0];
 
+    // A collection of missing art (a blank placeholder) answers every sprite name with a blank sprite of this size.
+    public Vector2 blankSize;
+
     // The index of the named sprite, or 0 when there is none (tk2d's default).
     public int GetSpriteIdByName(string name)
     {
@@ -29,6 +32,11 @@ public class tk2dSpriteCollectionData : MonoBehaviour
             {
                 return i;
             }
+        }
+        if (blankSize != Vector2.zero)
+        {
+            GetSpriteDefinition(name);
+            return spriteDefinitions.Length - 1;
         }
         return 0;
     }
@@ -42,7 +50,12 @@ public class tk2dSpriteCollectionData : MonoBehaviour
                 return spriteDefinitions[i];
             }
         }
-        return null;
+        if (blankSize == Vector2.zero) return null;
+        tk2dSpriteDefinition blank = new tk2dSpriteDefinition { name = name };
+        blank.boundsData[1] = blank.untrimmedBoundsData[1] = new Vector3(blankSize.x, blankSize.y, 0f);
+        Array.Resize(ref spriteDefinitions, spriteDefinitions.Length + 1);
+        spriteDefinitions[spriteDefinitions.Length - 1] = blank;
+        return blank;
     }
 }
 
