@@ -105,13 +105,14 @@ public static class PlayerHost
     // Runs frames in real time at the code's frame rate until the condition holds (checked before each
     // frame); taps the start button once when the title shows it, if asked to (and a new player's confirm button
     // once when the game scene shows it), and (as a player reading it)
-    // the button of the title's message dialog when it shows one. False when time ran out.
+    // the button of the title's message dialog when it shows one. False when time ran out (both the seconds of play
+    // and of the clock).
     public static bool RunUntil(Func<bool> done, double seconds, bool tapStart, bool answerDialogs)
     {
         Stopwatch clock = Stopwatch.StartNew();
         double next = 0;
         bool tapConfirm = tapStart;
-        while (clock.Elapsed.TotalSeconds < seconds)
+        while (clock.Elapsed.TotalSeconds < seconds || next < seconds) // a slow machine still plays the seconds
         {
             if (done()) return true;
             if (Application.QuitRequested) return done();

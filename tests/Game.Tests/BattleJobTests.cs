@@ -53,9 +53,7 @@ public class BattleJobTests
         host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
         JObject npc = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
         Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
-        // the chapter NPC's own callback, as its tap fires it: its button is sized from its sprite, 0x0 for missing
-        // art (scene-needs-board.md asks the lead for a placeholder size), so no tap can land on it yet
-        npc.InvokeFrameCallback();
+        host.Tap(npc);
         JObject dungeon = lobby.FindChild(S(109677));
         JObject stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
         Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
