@@ -47,12 +47,7 @@ namespace Core
         // ---- products and prices (the store's price list comes from Hive) ----
         public string __n9652595f37edd08c51dfa265(string productId)
         {
-            string price = HiveBinder.instance().get_product_price(productId);
-            if (price != null)
-            {
-                return price;
-            }
-            return "$" + __n8f11b05da785e43e713d0377(productId).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            return HiveBinder.instance().get_product_price(productId);
         }
 
         public float __n8f11b05da785e43e713d0377(string productId)
@@ -114,21 +109,20 @@ namespace Core
             PurchaseMission(DefaultOptions.cle(id), callback);
         }
 
-        // a package: always real money
+        // a package or a costume: real money when it has a product, else (gems) through the server
         public void __n01ba4719c80b6fe911b091a7(string packageId, string productId, Boo.Lang.ICallable callback)
-        {
-            BuyProduct(productId, packageId, callback);
-        }
-
-        // a costume: real money when it has a product, else through the server
-        public void __ndbc1b4c900ffe48d575b5da5(int costumeId, string productId, Boo.Lang.ICallable callback)
         {
             if (string.IsNullOrEmpty(productId))
             {
-                DFNetwork.GetInstance().RequestItemCoroutine(costumeId.ToString(), 1, DFNetwork.EXCEPTION_CB, callback);
+                DFNetwork.GetInstance().RequestItemCoroutine(packageId, 1, DFNetwork.EXCEPTION_CB, callback);
                 return;
             }
-            BuyProduct(productId, costumeId.ToString(), callback);
+            BuyProduct(productId, packageId, callback);
+        }
+
+        public void __ndbc1b4c900ffe48d575b5da5(int costumeId, string productId, Boo.Lang.ICallable callback)
+        {
+            __n01ba4719c80b6fe911b091a7(costumeId.ToString(), productId, callback);
         }
 
         private HiveBinder.HivePurchaseCallBack _mPaid;

@@ -853,7 +853,7 @@ public partial class DFPreviewPanel : JObject
             }
             else
             {
-                double price = HiveBinder.instance().get_usd_price(this.Context.Code);
+                double price = ProgressTracker.jpv().__n8f11b05da785e43e713d0377(this.Context.Code);
                 ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(155399), SecondaryResourceLoader.bxs(193671), string.Empty, (long)(DefaultOptions.cle((object)price) * EmbeddedResourceLoader.bxn(178692)));
                 DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
                 response.Count = PlayerProgress.mbt().__n1b696403d8982756c236afbc();
