@@ -428,6 +428,7 @@ public class PanelJobTests
             Tree(t, Portrait("222101/223685/203432"));
             Tree(t, Portrait("222101/223685/203453"));
             Tree(t, Reward("222702/222731"));
+            for (int i = 0; i < 5; i++) Tree(t, "JObject 221920+" + (i % 4), "JDynamicText 222702/187527+" + i + "/188653", "DFButton2 222702/187527+" + i + "/223971");
             for (int i = 0; i < 5; i++)
             {
                 string detail = "222101/detail_nodes" + i + "/";
