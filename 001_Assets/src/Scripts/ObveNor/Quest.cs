@@ -1447,7 +1447,7 @@ namespace Core
 
         public int GetPortraitId() { return __n77adfc95029e73b173f60e55(); }
 
-        public List<int> __n90921365237b891815d1bba3() { return new List<int>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "costumes"))); }
+        public List<int> __n90921365237b891815d1bba3() { object own = DefaultOptions.Get(_mSource, "costumes"); PlayerProfile kind = __n50d169ca173b4bf8b8660e31(); return new List<int>(own != null || kind == null ? DefaultOptions.stm(own) : kind.__n90921365237b891815d1bba3()); }
 
         public bool __n6f9c67eca1b461dd2b9d1d47() { return _mCostumeId != 0; }
 

@@ -506,6 +506,9 @@ namespace Core
 
 		// a costume other than the hero's own look
 		public bool __n7c755af07bf07d49e6e2361b() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "costume")); }
+
+		// the costumes made for this kind of hero
+		public int[] __n90921365237b891815d1bba3() { return DefaultOptions.stm(DefaultOptions.Get(source, "costumes")); }
 	}
 
 	[Serializable]
