@@ -61,7 +61,7 @@ public class DFCostumeBannerPanel : JObject {
 
         JSimpleSprite spriteObject = ((JSimpleSprite)(((JObject)(item.FindChild("Sprite"))) as JSimpleSprite));
 
-        ((JObject)(spriteObject)).SetVisible((((int)(0)) != 0));
+        ((JObject)(spriteObject)).SetVisible((((int)(1)) != 0));
 
         spriteObject.GetSpriteRenderer().sprite = sprite;
 
