@@ -189,7 +189,11 @@ public static partial class PlayerScenes
             "JDynamicText MainPanel/SCPanel/sfbOfflineText; JDynamicText MainPanel/SCPanel/sfbPerDayValue; " +
             "JDynamicText MainPanel/SCPanel/rlClaimableSeconds; JDynamicText MainPanel/BFPanel/sfbOfflineText; " +
             "JDynamicText MainPanel/BFPanel/sfbPerDayValue; JObject Selected; " +
-            "DFButton2 MainPanel/SubMenu{1-3}_btn; JObject MainPanel/SubMenu{1-3}_btn/Selected" },
+            "DFButton2 MainPanel/SubMenu{1-3}_btn; JObject MainPanel/SubMenu{1-3}_btn/Selected; " +
+            "JDynamicText MainPanel/SubMenu{1-3}_btn/BTN_TEXT_LABEL; DFShopItem MainPanel/ItemList/UIScrollView/Panel/Item_{0-3}" },
+        { "DFShopItem",
+            "JObject 220460; JDynamicText 220489; JSprite 220524; JDynamicText 220543; JObject 220560; JDynamicText 220589; " +
+            "JSprite 220624; JTimer 220661/9791" },
         { "DFMagiclabPanel",
             "DFButton2 160502/128769; DFButton2 160502/165135; JAnimatedSprite 160502/165135/161297; " +
             "JUIScrollableArea 160502/165108/15561; JObject 160502/165108/165188; JObject 160502/165108/94435; " +
@@ -316,7 +320,9 @@ public static partial class PlayerScenes
             "DFButton2 199321/199439; DFButton2 199321/95331; DFPartyStat 199321/199526; " +
             "JDynamicText 199321/199526/199559; DFObjectPool 160884/199399; JObject 199321/199526/15561; " +
             "JObject 199321/199526/199584; DFButton2 199321/199474; JSlicedSprite 199321/199474/162221; " +
-            "JDynamicText 199321/199474/1927; JDynamicText 199321/199474/2380" },
+            "JDynamicText 199321/199474/1927; JDynamicText 199321/199474/2380; DFCostumeItem 160884/199399/UIScrollView/Panel/Item_{0-3}" },
+        { "DFCostumeItem",
+            "DFHeroPortrait Icon; JObject Focus; JObject HP; JDynamicText Content Text" },
         { "DFLeaderboardPanel",
             "JObject 157710; JSlicedSprite 157745; JDynamicText 157800; DFObjectPool 157855; DFButton2 157930; " +
             "JObject 158025; JDynamicText 158098; JDynamicText 158177/158248; JDynamicText 158177/158267; " +
@@ -354,7 +360,13 @@ public static partial class PlayerScenes
         { "DFPackagesPanel",
             "JRectangle 14414; DFButton2 146442; JDynamicText 137663; JDynamicText 146483; JDynamicText 146516; " +
             "JDynamicText 135911/192316; DFObjectPool 95308; JSprite 192347; JAnimatedSprite 199; " +
-            "JDynamicText 192420; JAnimatedSprite 192441" },
+            "JDynamicText 192420; JAnimatedSprite 192441; " +
+            "JSimpleSprite 95308/UIScrollView/Panel/Item_{0-2}/192767/95360; JDynamicText 95308/UIScrollView/Panel/Item_{0-2}/192767/{95367|95378|95418|16207}; " +
+            "JTimer 95308/UIScrollView/Panel/Item_{0-2}/192767/95407; DFButton2 95308/UIScrollView/Panel/Item_{0-2}/192767/{95435|192835}; " +
+            "DFRewardItem 95308/UIScrollView/Panel/Item_{0-2}/192767/192862/9237+{0-4}; JSprite 95308/UIScrollView/Panel/Item_{0-2}/192767/192862/192888+{0-3}; " +
+            "DFButton2 95308/UIScrollView/Panel/Item_{0-2}/192800/{192835|193041}; JDynamicText 95308/UIScrollView/Panel/Item_{0-2}/192800/{112508|192975}; " +
+            "DFRewardItem 95308/UIScrollView/Panel/Item_{0-2}/192800/112606; JObject 95308/UIScrollView/Panel/Item_{0-2}/192800/193066; " +
+            "JTimer 95308/UIScrollView/Panel/Item_{0-2}/192800/193083" },
         { "DFGuildPanel",
             "JObject 135911; DFButton2 146442; JDynamicText 137663; JDynamicText 146483; JDynamicText 146516; " +
             "JObject 6502; JObject 2090; JSprite 146549; DFButton2 146612/146653/146670; " +
@@ -423,7 +435,11 @@ public static partial class PlayerScenes
             "JObject 222101/222547; DFButton2 222101/222610; JDynamicText 222101/222635; " +
             "JUIScrollableArea 222702/222128; DFRewardItem 222702/222731; JDynamicText 222702/222161; " +
             "DFHeroPortrait 222101/223685/203432; DFHeroPortrait 222101/223685/203453; " +
-            "JSprite 222101/223685/223774" },
+            "JSprite 222101/223685/223774; JObject 221920+{0-3}; JDynamicText 222702/187527+{0-4}/188653; " +
+            "DFButton2 222702/187527+{0-4}/223971; JDynamicText 222101/detail_nodes{0-4}/188653; DFButton2 222101/detail_nodes{0-4}/223603; " +
+            "DFRewardItem 222101/detail_nodes{0-4}/112554; DFButton2 221416/mask/content/_item{0-3}/14414; " +
+            "JSprite 221416/mask/content/_item{0-3}/{122332|122341|122362}; JDynamicText 221416/mask/content/_item{0-3}/{223132|223192}; " +
+            "DFRewardItem 221416/mask/content/_item{0-3}/{122317|223338|223365|223392}" },
         { "DFChampionRoadPanel",
             "DFCanvasPool InfinityPool; JSprite InfinityPool/MountainPool/MountainTile; " +
             "JWrappingSprite InfinityPool/MountainPool/MountainWrapper; " +
@@ -464,7 +480,10 @@ public static partial class PlayerScenes
             "JDynamicText NEXTLEVEL_CONDITION_TEXT; DFButton2 LEFTARROW; DFButton2 RIGHTARROW; " +
             "JDynamicText NEXTLEVEL_ANYTIME; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
         { "DFCostumeBannerPanel",
-            "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn" },
+            "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn; " +
+            "JSimpleSprite Content List/UIScrollView/Panel/Item_{0-2}/Sprite; DFButton2 Content List/UIScrollView/Panel/Item_{0-2}/Banner Btn; " +
+            "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/{Profile|Title|Desc} Panel/Value Text; " +
+            "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Value Text; JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Detail Panel/Detail Text" },
         // SceneGame: DFGame and the masters it finds, the dungeon master's parts
         { "DFGame",
             "DFDungeonMaster 93928; DFLobbyMaster 131553; DFNewAssetMaster 131564; DFWorldMap 131581; " +
@@ -631,7 +650,8 @@ public static partial class PlayerScenes
     }
 
     // What the scene's objects hold before any Awake (serialized references and values): each JAnimatedSprite's
-    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view.
+    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view and its content unscrolled (the list reads
+    // its content's y as the scroll).
     static void Serialized()
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -641,6 +661,7 @@ public static partial class PlayerScenes
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
             if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+            if (g.GetComponent<DFObjectPool>() != null) g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero;
         }
     }
 

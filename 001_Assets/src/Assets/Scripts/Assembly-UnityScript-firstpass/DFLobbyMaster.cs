@@ -964,10 +964,11 @@ public partial class DFLobbyMaster : JObject
 		mailPanel.HidePanel();
 	}
 
+	// the footer's costume button (RefreshLayout): the costume banners, closed by their own cancel (__n2bc88c94…)
 	public virtual void OpenEquipView()
 	{
-		List<TutorialStep> team = PlayerProgress.GetInstance().GetTeam();
-		if (team != null && team.Count > 0) OpenStatusPanel(team[0]);
+		costumeBannerPanel.SetVisible(true);
+		costumeBannerPanel.LoadBanners();
 	}
 
 	// the account bar

@@ -74,11 +74,11 @@ public class DFCostumeBannerPanel : JObject {
         float displayScale = banners[index].GetDisplayScale();
 
         if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(layout, null)) {
-            JDynamicText profileText = ((JDynamicText)(((JObject)(item.FindChild("Profile Panel/Value Text"))) as JDynamicText));
-            JDynamicText titleText = ((JDynamicText)(((JObject)(item.FindChild("Title Panel/Value Text"))) as JDynamicText));
-            JDynamicText descText = ((JDynamicText)(((JObject)(item.FindChild("Desc Panel/Value Text"))) as JDynamicText));
+            JDynamicText profileText = ((JDynamicText)(((JObject)(item.FindByPath("Profile Panel/Value Text"))) as JDynamicText));
+            JDynamicText titleText = ((JDynamicText)(((JObject)(item.FindByPath("Title Panel/Value Text"))) as JDynamicText));
+            JDynamicText descText = ((JDynamicText)(((JObject)(item.FindByPath("Desc Panel/Value Text"))) as JDynamicText));
             JDynamicText valueText = ((JDynamicText)(((JObject)(item.FindChild("Value Text"))) as JDynamicText));
-            JDynamicText detailText = ((JDynamicText)(((JObject)(item.FindChild("Detail Panel/Detail Text"))) as JDynamicText));
+            JDynamicText detailText = ((JDynamicText)(((JObject)(item.FindByPath("Detail Panel/Detail Text"))) as JDynamicText));
             DFButton2 bannerButton = ((DFButton2)(((JObject)(item.FindChild("Banner Btn"))) as DFButton2));
 
             UnityEngine.Vector4 infoRect = new UnityEngine.Vector4();

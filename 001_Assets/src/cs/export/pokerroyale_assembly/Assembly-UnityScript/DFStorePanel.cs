@@ -243,7 +243,7 @@ public partial class DFStorePanel : JObject
             {
                 scPanel.SetVisible(true);
                 bfPanel.SetVisible(false);
-                ((JObject)itemList).SetSize(new Vector4(42.5f, 268f, 499.5f, 85f));
+                ((JObject)itemList).SetSize(new Vector4(0f, 0f, 499.5f, 85f));
                 creditPerValueText.SetText(PlayerProgress.GetInstance().GetConfigValue("CreditPerValue").ToString());
                 anniversaryPerValueText.SetText(PlayerProgress.GetInstance().GetConfigValue("AnniversaryPerValue").ToString());
                 replenishSecondsText.SetText(PlayerProgress.GetInstance().GetConfigValue("Replenish").ToString());
@@ -259,7 +259,7 @@ public partial class DFStorePanel : JObject
             {
                 scPanel.SetVisible(false);
                 bfPanel.SetVisible(true);
-                ((JObject)itemList).SetSize(new Vector4(42.5f, 268f, 499.5f, 85f));
+                ((JObject)itemList).SetSize(new Vector4(0f, 0f, 499.5f, 85f));
                 bfOfflineText.SetText(PlayerProgress.GetInstance().GetOfflineAmount().ToString());
                 bfPerDayText.SetText(PlayerProgress.GetInstance().GetClaimableSeconds().ToString());
                 ((JObject)infoButton).SetVisible(true);
@@ -270,7 +270,7 @@ public partial class DFStorePanel : JObject
             {
                 scPanel.SetVisible(false);
                 bfPanel.SetVisible(false);
-                ((JObject)itemList).SetSize(new Vector4(233.5f, 270f, 898.5f, 303f));
+                ((JObject)itemList).SetSize(new Vector4(0f, 0f, 898.5f, 303f));
             }
             itemList.SetScroll(0f);
             ((JObject)itemList).SetVisible(true);
