@@ -200,14 +200,14 @@ public static partial class PlayerScenes
             "JDynamicText 160502/165108/165247; JObject 160502/165108/94527; JDynamicText 160502/165108/165284; " +
             "JObject 160502/165108/165319; JDynamicText 160502/165108/165340; JObject 160502/165108/165367; " +
             "JDynamicText 160502/165108/165394; DFButton2 160502/165108/165427; " +
-            "JObject 160502/165108/165478/166177; JObject 160502/165108/165478/166240; " +
-            "JObject 160502/165108/165942/166303; JObject 160502/165108/165942/166362; " +
-            "JObject 160502/165108/165541/166177; JObject 160502/165108/165541/166240; " +
-            "JObject 160502/165108/165618/166177; JObject 160502/165108/165618/166240; " +
-            "JObject 160502/165108/165867/166177; JObject 160502/165108/165867/166240; " +
-            "JObject 160502/165108/165701/166177; JObject 160502/165108/165701/166240; " +
-            "JObject 160502/165108/165786/166177; JObject 160502/165108/165786/166240; " +
-            "JObject 160502/165108/166005/166177; JObject 160502/165108/166092/166177; " +
+            "DFButton2 160502/165108/165478/166177; DFButton2 160502/165108/165478/166240; " +
+            "DFButton2 160502/165108/165942/166303; DFButton2 160502/165108/165942/166362; " +
+            "DFButton2 160502/165108/165541/166177; DFButton2 160502/165108/165541/166240; " +
+            "DFButton2 160502/165108/165618/166177; DFButton2 160502/165108/165618/166240; " +
+            "DFButton2 160502/165108/165867/166177; DFButton2 160502/165108/165867/166240; " +
+            "DFButton2 160502/165108/165701/166177; DFButton2 160502/165108/165701/166240; " +
+            "DFButton2 160502/165108/165786/166177; DFButton2 160502/165108/165786/166240; " +
+            "DFButton2 160502/165108/166005/166177; DFButton2 160502/165108/166092/166177; " +
             "JSprite 160502/165108/165942/166452; JObject 160502/165108/165942/166542; " +
             "JSprite 160502/165108/165478/166452; JSimpleSprite 160502/165108/165478/166452/122685; " +
             "JObject 160502/165108/165478/166542; JSprite 160502/165108/165541/166452; " +
@@ -624,6 +624,7 @@ public static partial class PlayerScenes
         BuildOverlay(jmap);
         Node(jmap, "DFChattingPanel", "DFChattingPanel");
         Node(jmap, "DFFireWorks", "FireWorks");
+        Node(jmap, "OnlineImageManager", "OnlineImageManager"); // the banners' and lists' downloaded images
         DFGame game = (DFGame)Node(jmap, "DFGame", "DFGame");
         foreach (Transform child in game.transform.Find(S(131553)))
         {

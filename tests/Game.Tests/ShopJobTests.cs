@@ -71,4 +71,123 @@ public class ShopJobTests
             Assert.Empty(host.Requests("pc_item_purchase"));
         }
     }
+
+    // an image as the image cache holds it (the persistent data folder): a PNG header, 640 x 320
+    static void CachedImage(string name)
+    {
+        byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 2, 128, 0, 0, 1, 64, 8, 6, 0, 0, 0 };
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, name), png);
+    }
+
+    // a package of the player's package table: its banner, its price in gems (num) or its store product, what it gives
+    static string Package(string uuid, string image, int no, int x, string price, string gives)
+    {
+        return "{\"" + S(99771) + "\":{\"en\":\"" + image + "\",\"" + S(99896) + "\":{\"" + S(95456) + "\":{\"" + S(95472) + "\":" + x + ",\""
+            + S(95475) + "\":160,\"" + S(3374) + "\":200,\"" + S(95478) + "\":60},\"" + S(95367) + "\":{\"" + S(95472) + "\":300,\"" + S(95475)
+            + "\":150}}},\"" + S(182953) + "\":\"" + uuid + "\",\"" + S(99784) + "\":" + no + "," + price + ",\"" + S(17266) + "\":" + gives + "}";
+    }
+
+    // P2: the header's claim button asks for the package table and opens the package shop, a row a package with its
+    // banner and price; a package priced in gems is confirmed and bought from the server (its gems taken, its gold
+    // given, the table asked for again); a real-money package stops at the billing stand-in, unpaid: its message, no
+    // request. (The two layouts differ: a row's buttons are hit at their place in the row.)
+    [Fact]
+    public void P2_PackageShopSellsAGemPackageThroughTheServerAndStopsARealMoneyOneUnpaid()
+    {
+        string packages = "{\"gems\":" + Package("uuid-gems", "pack1.png", 1, 320, "\"" + S(193159) + "\":20", "{\"gold\":500}")
+            + ",\"money\":" + Package("uuid-money", "pack2.png", 2, 100, "\"" + S(96990) + "\":\"df.pack2\"", "{\"gems\":100}") + "}";
+        using (StartHost host = Start("packages", packages, "packageLimits", "{\"gems\":{},\"money\":{}}", "nextClaim", "2100000000"))
+        {
+            CachedImage("pack1.png");
+            CachedImage("pack2.png");
+            DFLobbyMaster lobby = host.Lobby();
+            Press(host, lobby.FindByPath(S(161306) + "/" + S(161543)));
+            JObject shop = lobby.GetPackagesPanel();
+            JObject rows = shop.FindByPath(S(95308) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => shop.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
+            JObject gemRow = rows.FindByPath("Item_0/" + S(192767));
+            Assert.NotNull(((JSimpleSprite)gemRow.FindChild(S(95360))).GetSpriteRenderer().sprite); // its banner
+            Assert.Equal("20", Text(gemRow, S(95367)));
+            host.Tap(gemRow.FindChild(S(95435)));
+            Confirm(host);
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 100, 15));
+            Assert.Equal(5500, PlayerProgress.mbt().GetGold());
+            Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("uuid-gems") && l.Contains("-> 200"));
+            Assert.True(host.Run(() => host.Requests("fquest_demand_event").Length == 2, 15)); // the shop refreshed
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
+            Confirm(host);
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal(100, PlayerProgress.mbt().GetGems());
+            Assert.Single(host.Requests("pc_item_purchase"));
+        }
+    }
+
+    // P3: the footer's costume button opens the costume banners, a row a banner with its image; a banner opens the
+    // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
+    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned, worn: the
+    // button says so and is off); the real-money one stops at the billing stand-in, unpaid: its message, no request.
+    [Fact]
+    public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
+    {
+        using (StartHost host = Start())
+        {
+            CachedImage("banner101.png");
+            CachedImage("banner102.png");
+            DFLobbyMaster lobby = host.Lobby();
+            Press(host, lobby.FindByPath(S(160262) + "/" + S(160607)));
+            JObject banners = lobby.FindChild(S(162147));
+            JObject rows = banners.FindByPath("Content List/UIScrollView/Panel");
+            Assert.True(host.Run(() => banners.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            Assert.Equal(640f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width);
+            host.Tap(rows.FindByPath("Item_0/Banner Btn"));
+            JObject preview = lobby.FindChild(S(160884));
+            JObject frame = preview.FindChild(S(160884)), side = preview.FindChild(S(199321));
+            Assert.True(host.Run(() => preview.IsActiveAndVisible(), 5));
+            Assert.Equal("Red Knight", Text(frame, S(16207)));
+            host.Tap(side.FindChild(S(95331)));
+            JObject costumes = frame.FindByPath(S(199399) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => preview.IsActiveAndVisible() && costumes.FindChild("Item_1").IsVisible(), 5));
+            Assert.False(costumes.FindChild("Item_2").IsVisible()); // its own look and the other costume
+            DFButton2 buy = (DFButton2)side.FindChild(S(199474));
+            host.Tap(buy);
+            Confirm(host);
+            Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
+            Assert.Equal(90, PlayerProgress.mbt().GetGems());
+            Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
+            Assert.False(buy.button_enabled_); // worn
+            host.Tap(costumes.FindChild("Item_1"));
+            Assert.True(host.Run(() => buy.button_enabled_, 5));
+            host.Tap(buy);
+            Confirm(host);
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "purchase_failed", 10));
+            Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
+            Assert.Single(host.Requests("pc_item_purchase"));
+        }
+    }
+
+    // P4: the footer's magic lab button opens the lab, its gem count the player's; a pack is confirmed and bought from
+    // the server: the gems it costs go, the hero it gives joins the roster.
+    [Fact]
+    public void P4_MagicLabPackIsConfirmedBoughtAndItsHeroJoins()
+    {
+        using (StartHost host = Start())
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            Press(host, lobby.FindByPath(S(160262) + "/" + S(160471)));
+            JObject lab = lobby.FindChild(S(160502));
+            JObject content = lab.FindByPath(S(160502) + "/" + S(165108));
+            Assert.True(host.Run(() => lab.IsActiveAndVisible() && Text(content, S(165284)) == "120", 10));
+            Assert.Equal("10", Text(content, S(165478) + "/" + S(166753))); // the first pack's price
+            int heroes = PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count;
+            host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("pc_item_purchase").Any(l => l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
+            Assert.Equal(110, PlayerProgress.mbt().GetGems());
+        }
+    }
 }
