@@ -18,7 +18,8 @@ sealed class PlayerState
     public JsonObject Catalog = new JsonObject();
     public JsonArray Guilds = new JsonArray();
     // the game's data tables that the server reads too (001_Assets/src/Resources: data00 the stages, data07 the
-    // tower's floors, data09 the shop, data14 the costumes, data19 the skill trees; the config files merged), so that
+    // tower's floors, data09 the shop, data14 the costumes, data17 the event maps, data19 the skill trees; the
+    // config files merged), so that
     // prices, energies, rewards and waves are the client's
     public readonly Dictionary<string, JsonNode> Tables = new Dictionary<string, JsonNode>();
     public JsonObject Config = new JsonObject();
@@ -30,7 +31,7 @@ sealed class PlayerState
     public static readonly string[] Private =
     {
         "hive_vid", "hive_uid", "did", "userlang", "countrycode", "push", "volumeData", "packages", "packageLimits",
-        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "nextHeroId",
+        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "parties", "sessions", "started", "nextHeroId",
     };
 
     // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the
@@ -101,7 +102,7 @@ sealed class PlayerState
 
     public void LoadTables(string dir)
     {
-        foreach (string name in new[] { "data00", "data07", "data09", "data14", "data19", "config", "config_extra", "config_more" })
+        foreach (string name in new[] { "data00", "data07", "data09", "data14", "data17", "data19", "config", "config_extra", "config_more" })
         {
             string path = Path.Combine(dir, name + ".json");
             if (!File.Exists(path)) continue;
@@ -360,7 +361,8 @@ sealed class PlayerState
         return rows;
     }
 
-    // another player as a row of a list (friend, request, ranking, guild member): id, name, level, leader hero
+    // another player as a row of a list (friend, request, ranking, guild member): id, name, level, leader hero;
+    // "rewarded" (PlayerProgress.ParseFriends' flag, which the friends panel lists by)
     public JsonObject Row(JsonObject other)
     {
         JsonObject row = new JsonObject
@@ -370,6 +372,7 @@ sealed class PlayerState
             ["level"] = Int(other, "level"),
             ["points"] = Int(other, "points"),
             ["lastLogin"] = other["lastLogin"]?.DeepClone() ?? Now(),
+            ["rewarded"] = true,
         };
         if (other["heroes"] is JsonArray heroes && heroes.Count > 0) row["hero"] = heroes[0].DeepClone();
         return row;
@@ -463,10 +466,14 @@ sealed class PlayerState
         return Catalog.ContainsKey(key) ? Int(Catalog, key) : fallback;
     }
 
-    // what the title's account summary and the login read of a player
+    // what the title's account summary and the sign-in answers hold of a player: its view without the souls and
+    // the friend lists (the title has no game tables, and a soul (StepTarget) or a friend's hero (StepSchedule's
+    // StepWeights) looks its row up in them when it is made); the sync ("information") has them
     public JsonObject Summary(JsonObject player)
     {
         JsonObject summary = View(player);
+        foreach (string key in new[] { "souls", "friends", "friendRequests" }) summary.Remove(key);
+        if (summary["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) (h as JsonObject)?.Remove("bpt");
         summary["userkey"] = Str(player, "userkey");
         return summary;
     }
