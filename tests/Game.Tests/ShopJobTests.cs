@@ -23,11 +23,13 @@ public class ShopJobTests
         return new StartHost(seedJson: StartHost.Seed(seed.Concat(keyValues).ToArray()));
     }
 
-    // a lobby button tapped; lifted over the lobby's other buttons, which the scene puts at the same place
+    // a footer button tapped, lifted over the footer's others: RefreshLayout lays them out at its columns (pool
+    // 129091..), which are all 0 until the lobby's values land
     static void Press(StartHost host, JObject button)
     {
         ((DFButton2)button).z_modifier_ = -20f;
         host.Tap(button);
+        ((DFButton2)button).z_modifier_ = -10f;
     }
 
     // the overlay's confirm popup, once shown: its OK tapped
@@ -47,7 +49,7 @@ public class ShopJobTests
         using (StartHost host = Start())
         {
             DFLobbyMaster lobby = host.Lobby();
-            Press(host, lobby.FindByPath(S(135911) + "/" + S(160911)));
+            host.Tap(lobby.FindByPath(S(135911) + "/" + S(160911)));
             JObject store = lobby.FindChild(S(160448));
             Assert.True(host.Run(() => store.IsActiveAndVisible(), 10));
             JObject rows = store.FindByPath("MainPanel/ItemList/UIScrollView/Panel");
@@ -101,7 +103,7 @@ public class ShopJobTests
             CachedImage("pack1.png");
             CachedImage("pack2.png");
             DFLobbyMaster lobby = host.Lobby();
-            Press(host, lobby.FindByPath(S(161306) + "/" + S(161543)));
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161543)));
             JObject shop = lobby.GetPackagesPanel();
             JObject rows = shop.FindByPath(S(95308) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => shop.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
@@ -155,14 +157,16 @@ public class ShopJobTests
             host.Tap(buy);
             Confirm(host);
             Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
-            Assert.Equal(90, PlayerProgress.mbt().GetGems());
             Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
             Assert.False(buy.button_enabled_); // worn
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5)); // bought: its message
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 90, 5)); // then the answer's state
             host.Tap(costumes.FindChild("Item_1"));
             Assert.True(host.Run(() => buy.button_enabled_, 5));
             host.Tap(buy);
             Confirm(host);
-            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "purchase_failed", 10));
             Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
             Assert.Single(host.Requests("pc_item_purchase"));
@@ -199,10 +203,10 @@ public class ShopJobTests
         using (StartHost host = Start())
         {
             DFLobbyMaster lobby = host.Lobby();
-            Press(host, lobby.FindChild(S(161323)));
+            host.Tap(lobby.FindChild(S(161323)));
             JObject friends = lobby.FindChild(S(124202));
             Assert.True(host.Run(() => friends.IsActiveAndVisible(), 10));
-            Press(host, friends.FindChild("_SearchButton"));
+            host.Tap(friends.FindChild("_SearchButton"));
             JObject field = friends.FindChild("_SearchField");
             Assert.True(host.Run(() => field.IsActiveAndVisible(), 5));
             host.Tap(field);
