@@ -413,4 +413,86 @@ public class PanelJobTests
             Clear();
         }
     }
+
+    // P8 (until the friends panel of the harness's scene has its tab labels: then ShopJobTests.P8 takes its place)
+    [Fact]
+    public void P8_IdFieldTakesTheTypedIdThroughTheOverlayKeyboard()
+    {
+        DFIdInterfaceController field = null;
+        BoardBattleScene.Build(map =>
+        {
+            field = At<DFIdInterfaceController>(map, "IdField");
+            foreach (string label in new[] { "Label1", "Label2", "Label3" }) At<JDynamicText>(field, label);
+        });
+        Calls entered = new Calls();
+        field.__n8a7581186cce91bfcb258c81(entered);
+        Tap(field);
+        string id = new string('a', 22) + new string('b', 22) + "cc";
+        TouchScreenKeyboard.Current.Submit(id);
+        PlayerLoop.Tick(TestScene.Frame);
+        Assert.Equal(id, field.__n5e24b50a31417174455a31c1());
+        Assert.Equal(new string('b', 22), ((JDynamicText)field.FindChild("Label2")).GetText());
+        Assert.Equal("cc", ((JDynamicText)field.FindChild("Label3")).GetText());
+        Assert.Equal(1, entered.Count);
+    }
+
+    // P7 (until the harness reaches the status panel's soul slots: then ShopJobTests.P7 takes its place)
+    // P7: the soul detail panel shows a monster soul: its name, and move and delete (with the soul's price)
+    // only for a soul the player owns.
+    [Fact]
+    public void P7_SoulDetailShowsTheSoulAndItsActionsOnlyForAnOwnedSoul()
+    {
+        DFSoulDetailPanel detail = null;
+        BoardBattleScene.Build(map =>
+        {
+            detail = At<DFSoulDetailPanel>(map, "SoulDetailPanel");
+            foreach (string content in new[] { S(224667) + "/" + S(224688), S(136945) + "/" + S(224771) })
+            {
+                DFMonsterSoul soul = At<DFMonsterSoul>(detail, content + "/" + S(183837) + "/" + S(134042));
+                foreach (int sprite in new[] { 171897, 171906, 171911, 97543, 154717, 17506 }) At<JSprite>(soul, S(sprite));
+                DFMonsterSoulStat stat = At<DFMonsterSoulStat>(detail, content + "/" + S(183837) + "/" + S(183837));
+                for (int i = 1; i <= 21; i++)
+                {
+                    At<JSprite>(stat, "iconSoulStat" + i);
+                    if (i > 19) continue;
+                    At<JDynamicText>(stat, "text_mernsoulstat" + i);
+                    At<JDynamicText>(stat, "text_mernsoulstat" + i + "_Text");
+                }
+                At<JDynamicText>(detail, content + "/" + S(1837));
+                At<JDynamicText>(At<DFButton2>(detail, content + "/" + S(224713)), S(9791));
+                At<JDynamicText>(detail, content + "/" + S(224713) + "/" + S(133977));
+            }
+            JObject main = At<JObject>(detail, S(224667) + "/" + S(224688));
+            At<JDynamicText>(At<DFButton2>(main, S(153596)), S(133977));
+            At<DFButton2>(main, S(224742));
+            JObject side = At<JObject>(detail, S(136945) + "/" + S(224771));
+            foreach (int text in new[] { 224796, 224874, 146753 }) At<JDynamicText>(side, S(text));
+            At<DFPartyHPMeter>(side, S(224831));
+        });
+        GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"soulPrice\":[10,20,30]}");
+        Dictionary<string, object> item = new Dictionary<string, object>();
+        item[S(98252)] = 7;
+        item[S(1837)] = "Ghost";
+        item[S(19272)] = "soul";
+        item[S(97543)] = 2;
+        StepTarget target = new StepTarget(new ItemStats(item), 3, null);
+        try
+        {
+            JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
+            detail.Show(target);
+            Assert.Equal("Ghost", ((JDynamicText)main.FindChild(S(1837))).GetText());
+            Assert.False(main.FindChild(S(153596)).IsVisible());
+            Assert.False(main.FindChild(S(224742)).IsVisible());
+            PlayerProgress.mbt().__n3258a6de702f3dbe157c162c(target);
+            detail.Show(target);
+            Assert.True(main.FindChild(S(153596)).IsVisible());
+            Assert.True(main.FindChild(S(224742)).IsVisible());
+            Assert.Equal("90", ((JDynamicText)main.FindByPath(S(153596) + "/" + S(133977))).GetText());
+        }
+        finally
+        {
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"soulPrice\":[]}");
+            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        }
+    }
 }

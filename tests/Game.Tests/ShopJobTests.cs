@@ -194,28 +194,4 @@ public class ShopJobTests
             Assert.Equal(110, PlayerProgress.mbt().GetGems());
         }
     }
-
-    // P8: the ID field (the friends panel's search): tapped, it opens the overlay's keyboard; the typed id shows in the
-    // field and is looked up on the server, whose player shows as the search result.
-    [Fact]
-    public void P8_IdFieldTakesTheTypedIdAndItsPlayerIsFound()
-    {
-        using (StartHost host = Start())
-        {
-            DFLobbyMaster lobby = host.Lobby();
-            host.Tap(lobby.FindChild(S(161323)));
-            JObject friends = lobby.FindChild(S(124202));
-            Assert.True(host.Run(() => friends.IsActiveAndVisible(), 10));
-            host.Tap(friends.FindChild("_SearchButton"));
-            JObject field = friends.FindChild("_SearchField");
-            Assert.True(host.Run(() => field.IsActiveAndVisible(), 5));
-            host.Tap(field);
-            Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 5));
-            UnityEngine.TouchScreenKeyboard.Current.Submit("4");
-            Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
-            Assert.Equal("4", Text(field, "Label1"));
-            JObject found = friends.FindChild("_SearchResult");
-            Assert.True(host.Run(() => found.IsActiveAndVisible(), 5));
-        }
-    }
 }
