@@ -654,8 +654,7 @@ public static partial class PlayerScenes
     }
 
     // What the scene's objects hold before any Awake (serialized references and values): each JAnimatedSprite's
-    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view and its content unscrolled (the list reads
-    // its content's y as the scroll).
+    // tk2d sprite, each tk2d sprite's collection, each list's 400x400 view.
     static void Serialized()
     {
         FieldInfo animated = typeof(JAnimatedSprite).GetField("animatedSprite", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -664,8 +663,11 @@ public static partial class PlayerScenes
         {
             if (g.GetComponent<JAnimatedSprite>() != null) animated.SetValue(g.GetComponent<JAnimatedSprite>(), g.GetComponent<tk2dAnimatedSprite>());
             if (g.GetComponent<tk2dBaseSprite>() != null && g.GetComponent<tk2dBaseSprite>().Collection == null) g.GetComponent<tk2dBaseSprite>().Collection = sprites;
-            if (g.GetComponent<DFObjectPool>() != null) g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
-            if (g.GetComponent<DFObjectPool>() != null) g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero;
+            if (g.GetComponent<DFObjectPool>() != null)
+            {
+                g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
+                g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled: the list's first row in view
+            }
         }
     }
 
