@@ -173,8 +173,9 @@ public class ShopJobTests
         }
     }
 
-    // P4: the footer's magic lab button opens the lab, its gem count the player's; a pack is confirmed and bought from
-    // the server: the gems it costs go, the hero it gives joins the roster.
+    // P4: the footer's magic lab button opens the lab, its gem count the player's; an exchange the gems can't pay is
+    // refused with a message, no request; a pack is confirmed and bought from the server: the gems it costs go, the
+    // hero it gives joins the roster.
     [Fact]
     public void P4_MagicLabPackIsConfirmedBoughtAndItsHeroJoins()
     {
@@ -187,11 +188,16 @@ public class ShopJobTests
             Assert.True(host.Run(() => lab.IsActiveAndVisible() && Text(content, S(165284)) == "120", 10));
             Assert.Equal("10", Text(content, S(165478) + "/" + S(166753))); // the first pack's price
             int heroes = PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count;
+            host.Tap(content.FindByPath(S(165541) + "/" + S(166240))); // ten of the 50-gem exchange: too dear
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            host.Tap(message.FindChild(S(16525)));
             host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("pc_item_purchase").Any(l => l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
             Assert.Equal(110, PlayerProgress.mbt().GetGems());
+            Assert.Single(host.Requests("pc_item_purchase"));
         }
     }
 }
