@@ -40,9 +40,9 @@ public class ShopJobTests
         host.Tap(popup.FindChild(S(190485)));
     }
 
-    // P1: the header's first button opens the store on its first tab, a row an item with its price; an item sold for
-    // gold is confirmed and bought from the server, whose answer becomes the player's gems and gold; a real-money item
-    // stops at the billing stand-in, which answers unpaid: its message, no request, nothing given.
+    // P1: the header's first button opens the store on its first tab, a row an item with its price; an item priced in
+    // gold (10 gems for 50) is confirmed and bought from the server, whose answer becomes the player's gems and gold; a
+    // real-money item stops at the billing stand-in, which answers unpaid: its message, no request, nothing given.
     [Fact]
     public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
