@@ -279,6 +279,10 @@ public static partial class PlayerScenes
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_2; " +
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_3; " +
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_4; " +
+            "JObject party/party_main/monster_main/monster_{0-4}/{Active_Animation|monster_selected|monster_party|CommonCover}; " +
+            "JObject party/monster_expanded/monster_selection/monster_{0-4}/{Active_Animation|monster_selected|monster_party|CommonCover}; " +
+            "JDynamicText party/party_main/{Dungeon|Storyline|ShowHistory}/Cost; JSprite party/party_main/{Dungeon|Storyline|ShowHistory}/vartouch; " +
+            "JDynamicText party/party_main/monster_main/Heal/Text; JSprite party/party_main/monster_main/Heal/vartouch; " +
             "DFButton2 party/monster_expanded/ToggleAll; JDynamicText party/monster_expanded/Status/Text; " +
             "JDynamicText party/monster_expanded/Limit/Text; DFButton2 party/monster_expanded/btn_collapse; " +
             "DFButton2 party/monster_expanded/History; DFObjectPool party/monster_expanded/MonsterList; " +
@@ -307,7 +311,8 @@ public static partial class PlayerScenes
             "DFHeroPortrait 128727/128752/129305; DFHeroPortrait 128727/128752/129358; " +
             "DFPartyStat 128727/128752/129401; DFButton2 128727/128752/129456; " +
             "JDynamicText 128727/128752/129456/2380; JDynamicText 128727/128752/129515; " +
-            "DFButton2 128727/128752/129570; JDynamicText 128727/128752/129570/2380" },
+            "DFButton2 128727/128752/129570; JDynamicText 128727/128752/129570/2380; " +
+            "DFHeroPortrait 128727/128752/128794/UIScrollView/Panel/Item_{0-3}" },
         { "DFQuestPanel",
             "DFButton2 160861/201979; DFButton2 160861/202004; DFObjectPool 160861/202043/202095; " +
             "DFObjectPool 160861/202062/202095; DFButton2 160861/202062/202116; " +
