@@ -327,7 +327,7 @@ public static partial class PlayerScenes
             "JDynamicText 128727/128752/128856; JObject 128727/128752/128879; JObject 128727/128752/128896; " +
             "DFHeroPortrait 128727/128752/128923; DFHeroPortrait 128727/128752/128974; " +
             "DFHeroPortrait 128727/128752/129025; DFRewardItem 128727/128752/129066; " +
-            "DFButton2 128727/128752/129117; JDynamicText 128727/128752/129117/1927; " +
+            "DFButton2 128727/128752/129117@400,-800; JDynamicText 128727/128752/129117/1927; " +
             "JDynamicText 128727/128752/129117/2380; JDynamicText 128727/128752/129172; " +
             "JObject 128727/128752/129223; DFHeroPortrait 128727/128752/129252; " +
             "DFHeroPortrait 128727/128752/129305; DFHeroPortrait 128727/128752/129358; " +
