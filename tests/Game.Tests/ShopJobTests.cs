@@ -19,17 +19,8 @@ public class ShopJobTests
     // the seed player with the UI tutorials done (else the first one holds the lobby's focus), and its keys set
     static StartHost Start(params string[] keyValues)
     {
-        string[] seed = new[] { "tutorials", "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]" };
+        string[] seed = new[] { "tutorials", StartHost.TutorialsDone };
         return new StartHost(seedJson: StartHost.Seed(seed.Concat(keyValues).ToArray()));
-    }
-
-    // a footer button tapped, lifted over the footer's others: RefreshLayout lays them out at its columns (pool
-    // 129091..), which are all 0 until the lobby's values land
-    static void Press(StartHost host, JObject button)
-    {
-        ((DFButton2)button).z_modifier_ = -20f;
-        host.Tap(button);
-        ((DFButton2)button).z_modifier_ = -10f;
     }
 
     // the overlay's confirm popup, once shown: its OK tapped
@@ -91,8 +82,9 @@ public class ShopJobTests
 
     // P2: the header's claim button asks for the package table and opens the package shop, a row a package with its
     // banner and price; a package priced in gems is confirmed and bought from the server (its gems taken, its gold
-    // given, the table asked for again); a real-money package stops at the billing stand-in, unpaid: its message, no
-    // request. (The two layouts differ: a row's buttons are hit at their place in the row.)
+    // given and shown, the table asked for again once that is closed); a real-money package stops at the billing
+    // stand-in, unpaid: its message, no request. (The two layouts differ: a row's buttons are hit at their place in
+    // the row.)
     [Fact]
     public void P2_PackageShopSellsAGemPackageThroughTheServerAndStopsARealMoneyOneUnpaid()
     {
@@ -116,8 +108,11 @@ public class ShopJobTests
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 100, 15));
             Assert.Equal(5500, PlayerProgress.mbt().GetGold());
             Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("uuid-gems") && l.Contains("-> 200"));
-            Assert.True(host.Run(() => host.Requests("fquest_demand_event").Length == 2, 15)); // the shop refreshed
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+            Assert.Equal("500", message.FindByPath(S(190632) + "/" + S(212286)).GetComponent<tk2dTextMesh>().text); // what it gave
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => host.Requests("fquest_demand_event").Length == 2, 15)); // closed: the shop refreshed
             host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
             Confirm(host);
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
@@ -139,7 +134,7 @@ public class ShopJobTests
             CachedImage("banner101.png");
             CachedImage("banner102.png");
             DFLobbyMaster lobby = host.Lobby();
-            Press(host, lobby.FindByPath(S(160262) + "/" + S(160607)));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160607)));
             JObject banners = lobby.FindChild(S(162147));
             JObject rows = banners.FindByPath("Content List/UIScrollView/Panel");
             Assert.True(host.Run(() => banners.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
@@ -182,7 +177,7 @@ public class ShopJobTests
         using (StartHost host = Start())
         {
             DFLobbyMaster lobby = host.Lobby();
-            Press(host, lobby.FindByPath(S(160262) + "/" + S(160471)));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160471)));
             JObject lab = lobby.FindChild(S(160502));
             JObject content = lab.FindByPath(S(160502) + "/" + S(165108));
             Assert.True(host.Run(() => lab.IsActiveAndVisible() && Text(content, S(165284)) == "120", 10));
@@ -198,6 +193,134 @@ public class ShopJobTests
             Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
             Assert.Equal(110, PlayerProgress.mbt().GetGems());
             Assert.Single(host.Requests("pc_item_purchase"));
+        }
+    }
+
+    static System.Collections.Generic.List<TutorialStep> Roster()
+    {
+        return PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07();
+    }
+
+    // a hero's status panel as the player opens it: the team button, then the hero's portrait in the party view
+    static JObject Status(StartHost host, DFLobbyMaster lobby)
+    {
+        host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
+        JObject party = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+        Assert.True(host.Run(() => party.IsActiveAndVisible(), 15));
+        host.Tap(party.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+        JObject status = lobby.FindChild(S(160711));
+        Assert.True(host.Run(() => status.IsActiveAndVisible(), 15));
+        return status;
+    }
+
+    // P5: the status panel's merge button opens fusion in merge mode, a row a hero: only a hero of the same kind and
+    // grade can be picked; the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
+    // material's kind, a grade up) stays and its status shows.
+    [Fact]
+    public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
+    {
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\"]";
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            Assert.Equal("Knight & 3", Text(status, "party/party_main/Exp"));
+            host.Tap(status.FindByPath("party/party_main/Dungeon"));
+            JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
+            JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            Assert.True(((DFButton2)rows.FindChild("Item_0")).button_enabled_); // hero 4, a knight of grade 1
+            Assert.False(((DFButton2)rows.FindChild("Item_1")).button_enabled_); // an archer
+            Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // a mage
+            host.Tap(rows.FindChild("Item_0"));
+            host.Tap(menu.FindChild(S(129117)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => Roster().Count == 3, 15));
+            TutorialStep merged = Roster().Find(h => h.getId() == 4);
+            Assert.Equal(2, merged.__n4d7b3ef7300acf70c892d832());
+            Assert.DoesNotContain(Roster(), h => h.getId() == 1);
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight", 15)); // the new hero's status
+        }
+    }
+
+    // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
+    // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
+    // answer takes its gold, marks it learned and opens its child.
+    [Fact]
+    public void P6_SkillTreeLearnsThePickedSkillForTheHeroAndOpensItsChild()
+    {
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":8,\"pc\":3,\"ec\":0,\"costumes\":[101,102,103,104,105]},"
+            + "{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            host.Tap(status.FindByPath("party/party_main/monster_main/Skills"));
+            JObject tree = lobby.FindChild(S(161746));
+            JObject nodes = tree.FindByPath(S(221416) + "/mask/content");
+            Assert.True(host.Run(() => tree.IsActiveAndVisible() && nodes.FindChild("_item1").IsVisible(), 15));
+            Assert.Equal("1", Text(nodes, "_item0/" + S(223132)));
+            Assert.Equal("2", Text(nodes, "_item1/" + S(223132)));
+            DFButton2 first = (DFButton2)nodes.FindByPath("_item0/" + S(14414)), child = (DFButton2)nodes.FindByPath("_item1/" + S(14414));
+            Assert.True(first.button_enabled_);
+            Assert.False(child.button_enabled_);
+            host.Tap(first);
+            JObject detail = tree.FindChild(S(222101));
+            Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            host.Tap(detail.FindChild(S(222610)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("partner_summon").Any(l => l.Contains("\"content\":1,\"min_level\":41") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => child.button_enabled_, 15));
+            Assert.False(first.button_enabled_);
+            Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+        }
+    }
+
+    // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name and its stats; move and
+    // delete stay hidden (they are for the player's loose souls).
+    [Fact]
+    public void P7_SoulDetailShowsTheWornSoulWithItsStats()
+    {
+        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            host.Tap(status.FindByPath("party/party_main/monster_main/monster_0"));
+            JObject detail = lobby.FindChild(S(160572));
+            JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
+            Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            Assert.Equal("King Soul", Text(main, S(1837)));
+            Assert.Equal("+12", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1_Text"));
+            Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
+            Assert.False(main.FindChild(S(153596)).IsVisible());
+            Assert.False(main.FindChild(S(224742)).IsVisible());
+        }
+    }
+
+    // P8: the ID field (the friends panel's search): tapped, it opens the overlay's keyboard; the typed id shows in the
+    // field and is looked up on the server, whose player shows as the search result.
+    [Fact]
+    public void P8_IdFieldTakesTheTypedIdAndItsPlayerIsFound()
+    {
+        using (StartHost host = Start())
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindChild(S(161323)));
+            JObject friends = lobby.FindChild(S(124202));
+            Assert.True(host.Run(() => friends.IsActiveAndVisible(), 15));
+            host.Tap(friends.FindChild("_SearchButton"));
+            JObject field = friends.FindChild("_SearchField");
+            Assert.True(host.Run(() => field.IsActiveAndVisible(), 15));
+            host.Tap(field);
+            Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 15));
+            UnityEngine.TouchScreenKeyboard.Current.Submit("4");
+            Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
+            Assert.Equal("4", Text(field, "Label1"));
+            JObject found = friends.FindChild("_SearchResult");
+            Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
         }
     }
 }
