@@ -300,8 +300,9 @@ public class ShopJobTests
         }
     }
 
-    // P8: the ID field (the friends panel's search): tapped, it opens the overlay's keyboard; the typed id shows in the
-    // field and is looked up on the server, whose player shows as the search result.
+    // P8: the ID field (the friends panel's search): tapped, it opens the overlay's keyboard and the typed id is looked
+    // up on the server; an unknown id gets the server's message and no result; a known one shows in the field and its
+    // player (level and name) as the search result.
     [Fact]
     public void P8_IdFieldTakesTheTypedIdAndItsPlayerIsFound()
     {
@@ -312,15 +313,23 @@ public class ShopJobTests
             JObject friends = lobby.FindChild(S(124202));
             Assert.True(host.Run(() => friends.IsActiveAndVisible(), 15));
             host.Tap(friends.FindChild("_SearchButton"));
-            JObject field = friends.FindChild("_SearchField");
+            JObject field = friends.FindChild("_SearchField"), found = friends.FindChild("_SearchResult");
             Assert.True(host.Run(() => field.IsActiveAndVisible(), 15));
+            host.Tap(field);
+            Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 15));
+            UnityEngine.TouchScreenKeyboard.Current.Submit("99");
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
+            Assert.Equal("no_such_user", Text(message, S(190555)));
+            Assert.False(found.IsActiveAndVisible());
+            host.Tap(message.FindChild(S(16525)));
             host.Tap(field);
             Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 15));
             UnityEngine.TouchScreenKeyboard.Current.Submit("4");
             Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
             Assert.Equal("4", Text(field, "Label1"));
-            JObject found = friends.FindChild("_SearchResult");
             Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
+            Assert.Equal("1.Seeker", Text(found, "Caring"));
         }
     }
 }
