@@ -213,21 +213,25 @@ public static partial class PlayerScenes
             "JDynamicText MainPanel/SCPanel/sfbOfflineText; JDynamicText MainPanel/SCPanel/sfbPerDayValue; " +
             "JDynamicText MainPanel/SCPanel/rlClaimableSeconds; JDynamicText MainPanel/BFPanel/sfbOfflineText; " +
             "JDynamicText MainPanel/BFPanel/sfbPerDayValue; JObject Selected; " +
-            "DFButton2 MainPanel/SubMenu{1-3}_btn; JObject MainPanel/SubMenu{1-3}_btn/Selected" },
+            "DFButton2 MainPanel/SubMenu{1-3}_btn; JObject MainPanel/SubMenu{1-3}_btn/Selected; " +
+            "JDynamicText MainPanel/SubMenu{1-3}_btn/BTN_TEXT_LABEL; DFShopItem MainPanel/ItemList/UIScrollView/Panel/Item_{0-3}" },
+        { "DFShopItem",
+            "JObject 220460; JDynamicText 220489; JSprite 220524; JDynamicText 220543; JObject 220560; JDynamicText 220589; " +
+            "JSprite 220624; JTimer 220661/9791" },
         { "DFMagiclabPanel",
             "DFButton2 160502/128769; DFButton2 160502/165135; JAnimatedSprite 160502/165135/161297; " +
             "JUIScrollableArea 160502/165108/15561; JObject 160502/165108/165188; JObject 160502/165108/94435; " +
             "JDynamicText 160502/165108/165247; JObject 160502/165108/94527; JDynamicText 160502/165108/165284; " +
             "JObject 160502/165108/165319; JDynamicText 160502/165108/165340; JObject 160502/165108/165367; " +
             "JDynamicText 160502/165108/165394; DFButton2 160502/165108/165427; " +
-            "JObject 160502/165108/165478/166177; JObject 160502/165108/165478/166240; " +
-            "JObject 160502/165108/165942/166303; JObject 160502/165108/165942/166362; " +
-            "JObject 160502/165108/165541/166177; JObject 160502/165108/165541/166240; " +
-            "JObject 160502/165108/165618/166177; JObject 160502/165108/165618/166240; " +
-            "JObject 160502/165108/165867/166177; JObject 160502/165108/165867/166240; " +
-            "JObject 160502/165108/165701/166177; JObject 160502/165108/165701/166240; " +
-            "JObject 160502/165108/165786/166177; JObject 160502/165108/165786/166240; " +
-            "JObject 160502/165108/166005/166177; JObject 160502/165108/166092/166177; " +
+            "DFButton2 160502/165108/165478/166177; DFButton2 160502/165108/165478/166240; " +
+            "DFButton2 160502/165108/165942/166303; DFButton2 160502/165108/165942/166362; " +
+            "DFButton2 160502/165108/165541/166177; DFButton2 160502/165108/165541/166240; " +
+            "DFButton2 160502/165108/165618/166177; DFButton2 160502/165108/165618/166240; " +
+            "DFButton2 160502/165108/165867/166177; DFButton2 160502/165108/165867/166240; " +
+            "DFButton2 160502/165108/165701/166177; DFButton2 160502/165108/165701/166240; " +
+            "DFButton2 160502/165108/165786/166177; DFButton2 160502/165108/165786/166240; " +
+            "DFButton2 160502/165108/166005/166177; DFButton2 160502/165108/166092/166177; " +
             "JSprite 160502/165108/165942/166452; JObject 160502/165108/165942/166542; " +
             "JSprite 160502/165108/165478/166452; JSimpleSprite 160502/165108/165478/166452/122685; " +
             "JObject 160502/165108/165478/166542; JSprite 160502/165108/165541/166452; " +
@@ -301,6 +305,8 @@ public static partial class PlayerScenes
             "DFMonsterSoul party/monster_expanded/monster_selection/monster_4; " +
             "JObject party/party_main/monster_main/monster_{0-4}/{monster_selected|monster_party|CommonCover|Active_Animation}; " +
             "JObject party/monster_expanded/monster_selection/monster_{0-4}/{monster_selected|monster_party|CommonCover|Active_Animation}; " +
+            "JDynamicText party/party_main/{Dungeon|Storyline|ShowHistory}/Cost; JSprite party/party_main/{Dungeon|Storyline|ShowHistory}/vartouch; " +
+            "JDynamicText party/party_main/monster_main/Heal/Text; JSprite party/party_main/monster_main/Heal/vartouch; " +
             "DFButton2 party/monster_expanded/ToggleAll; JDynamicText party/monster_expanded/Status/Text; " +
             "JDynamicText party/monster_expanded/Limit/Text; DFButton2 party/monster_expanded/btn_collapse; " +
             "DFButton2 party/monster_expanded/History; DFObjectPool party/monster_expanded/MonsterList; " +
@@ -325,13 +331,14 @@ public static partial class PlayerScenes
             "JDynamicText 128727/128752/128856; JObject 128727/128752/128879; JObject 128727/128752/128896; " +
             "DFHeroPortrait 128727/128752/128923; DFHeroPortrait 128727/128752/128974; " +
             "DFHeroPortrait 128727/128752/129025; DFRewardItem 128727/128752/129066; " +
-            "DFButton2 128727/128752/129117; JDynamicText 128727/128752/129117/1927; " +
+            "DFButton2 128727/128752/129117@400,-800; JDynamicText 128727/128752/129117/1927; " +
             "JDynamicText 128727/128752/129117/2380; JDynamicText 128727/128752/129172; " +
             "JObject 128727/128752/129223; DFHeroPortrait 128727/128752/129252; " +
             "DFHeroPortrait 128727/128752/129305; DFHeroPortrait 128727/128752/129358; " +
             "DFPartyStat 128727/128752/129401; DFButton2 128727/128752/129456; " +
             "JDynamicText 128727/128752/129456/2380; JDynamicText 128727/128752/129515; " +
-            "DFButton2 128727/128752/129570; JDynamicText 128727/128752/129570/2380" },
+            "DFButton2 128727/128752/129570; JDynamicText 128727/128752/129570/2380; " +
+            "DFHeroPortrait 128727/128752/128794/UIScrollView/Panel/Item_{0-3}" },
         { "DFQuestPanel",
             "DFButton2 160861/201979; DFButton2 160861/202004; DFObjectPool 160861/202043/202095; " +
             "DFObjectPool 160861/202062/202095; DFButton2 160861/202062/202116; " +
@@ -348,7 +355,9 @@ public static partial class PlayerScenes
             "DFButton2 199321/199439; DFButton2 199321/95331; DFPartyStat 199321/199526; " +
             "JDynamicText 199321/199526/199559; DFObjectPool 160884/199399; JObject 199321/199526/15561; " +
             "JObject 199321/199526/199584; DFButton2 199321/199474; JSlicedSprite 199321/199474/162221; " +
-            "JDynamicText 199321/199474/1927; JDynamicText 199321/199474/2380" },
+            "JDynamicText 199321/199474/1927; JDynamicText 199321/199474/2380; DFCostumeItem 160884/199399/UIScrollView/Panel/Item_{0-3}" },
+        { "DFCostumeItem",
+            "DFHeroPortrait Icon; JObject Focus; JObject HP; JDynamicText Content Text" },
         { "DFLeaderboardPanel",
             "JObject 157710; JSlicedSprite 157745; JDynamicText 157800; DFObjectPool 157855; DFButton2 157930; " +
             "JObject 158025; JDynamicText 158098; JDynamicText 158177/158248; JDynamicText 158177/158267; " +
@@ -392,7 +401,13 @@ public static partial class PlayerScenes
         { "DFPackagesPanel",
             "JRectangle 14414; DFButton2 146442; JDynamicText 137663; JDynamicText 146483; JDynamicText 146516; " +
             "JDynamicText 135911/192316; DFObjectPool 95308; JSprite 192347; JAnimatedSprite 199; " +
-            "JDynamicText 192420; JAnimatedSprite 192441" },
+            "JDynamicText 192420; JAnimatedSprite 192441; " +
+            "JSimpleSprite 95308/UIScrollView/Panel/Item_{0-2}/192767/95360; JDynamicText 95308/UIScrollView/Panel/Item_{0-2}/192767/{95367|95378|95418|16207}; " +
+            "JTimer 95308/UIScrollView/Panel/Item_{0-2}/192767/95407; DFButton2 95308/UIScrollView/Panel/Item_{0-2}/192767/{95435|192835}; " +
+            "DFRewardItem 95308/UIScrollView/Panel/Item_{0-2}/192767/192862/9237+{0-4}; JSprite 95308/UIScrollView/Panel/Item_{0-2}/192767/192862/192888+{0-3}; " +
+            "DFButton2 95308/UIScrollView/Panel/Item_{0-2}/192800/{192835|193041}; JDynamicText 95308/UIScrollView/Panel/Item_{0-2}/192800/{112508|192975}; " +
+            "DFRewardItem 95308/UIScrollView/Panel/Item_{0-2}/192800/112606; JObject 95308/UIScrollView/Panel/Item_{0-2}/192800/193066; " +
+            "JTimer 95308/UIScrollView/Panel/Item_{0-2}/192800/193083" },
         { "DFGuildPanel",
             "JObject 135911; DFButton2 146442; JDynamicText 137663; JDynamicText 146483; JDynamicText 146516; " +
             "JObject 6502; JObject 2090; JSprite 146549; DFButton2 146612/146653/146670; " +
@@ -483,7 +498,11 @@ public static partial class PlayerScenes
             "JObject 222101/222547; DFButton2 222101/222610; JDynamicText 222101/222635; " +
             "JUIScrollableArea 222702/222128; DFRewardItem 222702/222731; JDynamicText 222702/222161; " +
             "DFHeroPortrait 222101/223685/203432; DFHeroPortrait 222101/223685/203453; " +
-            "JSprite 222101/223685/223774" },
+            "JSprite 222101/223685/223774; JObject 221920+{0-3}; JDynamicText 222702/187527+{0-4}/188653; " +
+            "DFButton2 222702/187527+{0-4}/223971; JDynamicText 222101/detail_nodes{0-4}/188653; DFButton2 222101/detail_nodes{0-4}/223603; " +
+            "DFRewardItem 222101/detail_nodes{0-4}/112554; DFButton2 221416/mask/content/_item{0-3}/14414; " +
+            "JSprite 221416/mask/content/_item{0-3}/{122332|122341|122362}; JDynamicText 221416/mask/content/_item{0-3}/{223132|223192}; " +
+            "DFRewardItem 221416/mask/content/_item{0-3}/{122317|223338|223365|223392}" },
         { "DFChampionRoadPanel",
             "DFCanvasPool InfinityPool; JSprite InfinityPool/MountainPool/MountainTile; " +
             "JWrappingSprite InfinityPool/MountainPool/MountainWrapper; " +
@@ -526,7 +545,10 @@ public static partial class PlayerScenes
             "JDynamicText NEXTLEVEL_CONDITION_TEXT; DFButton2 LEFTARROW; DFButton2 RIGHTARROW; " +
             "JDynamicText NEXTLEVEL_ANYTIME; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
         { "DFCostumeBannerPanel",
-            "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn" },
+            "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn; " +
+            "JSimpleSprite Content List/UIScrollView/Panel/Item_{0-2}/Sprite; DFButton2 Content List/UIScrollView/Panel/Item_{0-2}/Banner Btn; " +
+            "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/{Profile|Title|Desc} Panel/Value Text; " +
+            "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Value Text; JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Detail Panel/Detail Text" },
         // SceneGame: DFGame and the masters it finds, the dungeon master's parts
         { "DFGame",
             "DFDungeonMaster 93928; DFLobbyMaster 131553; DFNewAssetMaster 131564; DFWorldMap 131581; " +
@@ -680,6 +702,7 @@ public static partial class PlayerScenes
         BuildOverlay(jmap);
         Node(jmap, "DFChattingPanel", "DFChattingPanel");
         Node(jmap, "DFFireWorks", "FireWorks");
+        Node(jmap, "OnlineImageManager", "OnlineImageManager"); // the banners' and lists' downloaded images
         ((JObject)Node(jmap, "DFNoticePanel", "DFNoticePanel")).visible_ = false; // the ticker, hidden until a notice
         DFGame game = (DFGame)Node(jmap, "DFGame", "DFGame");
         foreach (Transform child in game.transform.Find(S(131553)))

@@ -1,206 +1,335 @@
-// One test a shop job (P1-P8 in JOBS.md), each through the project's own classes.
-using System.Collections.Generic;
+// One test a shop and growth job (P1-P8 in JOBS.md): the program started the player's way (StartHost: title,
+// game scene, lobby), the job's opener tapped, the stand-in server answering from its seed.
+using System.Linq;
 using Core;
-using UnityEngine;
 using Xunit;
-using static PanelScene;
 
 public class ShopJobTests
 {
-    private static Dictionary<string, object> Json(string text)
+    static string S(int offset)
     {
-        return JsonFx.Json.JsonReader.Deserialize(text) as Dictionary<string, object>;
+        return StartHost.S(offset);
     }
 
-    // DFStorePanel with the children its OnInitialize looks up; the item list as the scene sets it up
-    private static DFStorePanel Store(GameObject map)
+    static string Text(JObject parent, string path)
     {
-        GameObject analytics = new GameObject("ScreenTracker"); // the scene's analytics the shop reports to
-        analytics.AddComponent<ScreenTracker>().googleAnalytics = analytics.AddComponent<GoogleAnalyticsV3>();
-        DFStorePanel store = At<DFStorePanel>(map, "StorePanel");
-        At<JObject>(store, "FOP");
-        JObject main = At<JObject>(store, "MainPanel");
-        main.size_ = Vector4.zero; // a plain holder: the store sizes its list in screen units
-        At<DFButton2>(main, "btnBarBack");
-        DFObjectPool list = At<DFObjectPool>(main, "ItemList");
-        list.item_prefix_ = "ShopItem";
-        list.item_size_ = new Vector2(300f, 300f);
-        list.margin_ = new Vector2(10f, 10f);
-        At<JObject>(At<JUIScrollableArea>(list, "UIScrollView"), "Panel/Item");
-        At<JObject>(list, "UIScrollView/Panel").pos_ = Vector4.zero; // the scrolled content, unscrolled
-        for (int i = 0; i < 3; i++)
-        {
-            DFShopItem item = At<DFShopItem>(list, "UIScrollView/Panel/ShopItem_" + i);
-            item.size_ = new Vector4(0f, 0f, 280f, 280f);
-            foreach (int text in new[] { 220489, 220589 }) At<JDynamicText>(item, S(text));
-            foreach (int sprite in new[] { 220524, 220624 }) At<JSprite>(item, S(sprite));
-            foreach (int node in new[] { 220460, 220560 }) At<JObject>(item, S(node));
-            At<JTimer>(item, S(220661) + "/" + S(9791));
-        }
-        foreach (string text in new[] { "creditPerValue", "anniversaryPerValue", "sfbReplenishSeconds", "creditSaleValue", "sfbOfflineText", "sfbPerDayValue", "rlClaimableSeconds" })
-            At<JDynamicText>(main, "SCPanel/" + text);
-        foreach (string text in new[] { "sfbOfflineText", "sfbPerDayValue" }) At<JDynamicText>(main, "BFPanel/" + text);
-        for (int tab = 1; tab <= 3; tab++)
-        {
-            DFButton2 button = At<DFButton2>(main, "SubMenu" + tab + "_btn");
-            At<JObject>(button, "Selected");
-            At<JDynamicText>(button, "BTN_TEXT_LABEL");
-        }
-        return store;
+        return ((JDynamicText)parent.FindByPath(path)).GetText();
     }
 
-    // P1: in the store, a real-money item goes through the purchase manager to the billing stand-in, which
-    // answers unpaid: a message, no request, nothing granted; a gem item sends its purchase request.
+    // the seed player with the UI tutorials done (else the first one holds the lobby's focus), and its keys set
+    static StartHost Start(params string[] keyValues)
+    {
+        string[] seed = new[] { "tutorials", StartHost.TutorialsDone };
+        return new StartHost(seedJson: StartHost.Seed(seed.Concat(keyValues).ToArray()));
+    }
+
+    // the overlay's confirm popup, once shown: its OK tapped
+    static void Confirm(StartHost host)
+    {
+        JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        host.Tap(popup.FindChild(S(190485)));
+    }
+
+    // P1: the header's first button opens the store on its first tab, a row an item with its price; an item priced in
+    // gold (10 gems for 50) is confirmed and bought from the server, whose answer becomes the player's gems and gold; a
+    // real-money item stops at the billing stand-in, which answers unpaid: its message, no request, nothing given.
     [Fact]
-    public void P1_StoreSendsRealMoneyToTheUnpaidStoreAndGemItemsToTheServer()
+    public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
-        DFStorePanel store = null;
-        DFOverlay overlay = BoardBattleScene.Build(map => store = Store(map));
-        HiveBinder.instance(); // the title's start joins the billing SDK's answers to HiveBinder
-        // the gem purchase is answered with no object: its success path refreshes the lobby, not in this scene
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "hiveShowMsg", "[]");
-        PlayerProgress.mbt().ApplyResponse(Json("{\"gems\":5}"));
-        DataManager.fej().__nffe679bb831c95b67dc17819("[{\"id\":1,\"key\":\"GEMS_100\",\"amount\":100,\"productId\":\"df.gems100\",\"category\":\"CREDIT\",\"service\":true},"
-            + "{\"id\":2,\"key\":\"GEMS_10\",\"amount\":10,\"price\":50,\"currency\":\"gold\",\"category\":\"CREDIT\"}]");
-        try
+        using (StartHost host = Start())
         {
-            store.Show();
-            DFButton2 ok = (DFButton2)overlay.FindByPath(S(190462) + "/" + S(190485));
-            Tap((DFShopItem)store.FindByPath("MainPanel/ItemList/UIScrollView/Panel/ShopItem_0"));
-            Tap(ok);
-            TestScene.Run(0.2f);
-            Assert.True(overlay.FindChild(S(190538)).IsActiveAndVisible());
-            Assert.Empty(server.Requests);
-            Assert.Equal(5, PlayerProgress.mbt().GetGems());
-            overlay.CloseMessage();
-            Tap((DFShopItem)store.FindByPath("MainPanel/ItemList/UIScrollView/Panel/ShopItem_1"));
-            Tap(ok);
-            Assert.Equal(2, server.Await("hiveShowMsg")["id"]);
-        }
-        finally
-        {
-            DataManager.fej().__nffe679bb831c95b67dc17819("[]");
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(135911) + "/" + S(160911)));
+            JObject store = lobby.FindChild(S(160448));
+            Assert.True(host.Run(() => store.IsActiveAndVisible(), 10));
+            JObject rows = store.FindByPath("MainPanel/ItemList/UIScrollView/Panel");
+            Assert.True(rows.FindChild("Item_1").IsVisible());
+            Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows
+            Assert.Equal("50", Text(rows, "Item_1/" + S(220589)));
+            host.Tap(rows.FindChild("Item_1"));
+            Confirm(host);
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 130, 15));
+            Assert.Equal(4950, PlayerProgress.mbt().GetGold());
+            Assert.Contains(host.Requests("hiveShowMsg"), l => l.Contains("\"id\":2") && l.Contains("-> 200"));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(rows.FindChild("Item_0"));
+            Confirm(host);
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal(130, PlayerProgress.mbt().GetGems());
+            Assert.Empty(host.Requests("item_purchase"));
+            Assert.Empty(host.Requests("pc_item_purchase"));
         }
     }
 
-    // P4: in the magic lab a pack bought for gems is confirmed, sent to the server, and the answer's gems
-    // become the player's.
-    [Fact]
-    public void P4_MagicLabPackIsConfirmedSentAndItsAnswerChangesTheGems()
+    // an image as the image cache holds it (the persistent data folder): a PNG header, 640 x 320
+    static void CachedImage(string name)
     {
-        DFMagiclabPanel lab = null;
-        DFOverlay overlay = BoardBattleScene.Build(map =>
+        byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 2, 128, 0, 0, 1, 64, 8, 6, 0, 0, 0 };
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, name), png);
+    }
+
+    // a package of the player's package table: its banner, its price in gems (num) or its store product, what it gives
+    static string Package(string uuid, string image, int no, int x, string price, string gives)
+    {
+        return "{\"" + S(99771) + "\":{\"en\":\"" + image + "\",\"" + S(99896) + "\":{\"" + S(95456) + "\":{\"" + S(95472) + "\":" + x + ",\""
+            + S(95475) + "\":160,\"" + S(3374) + "\":200,\"" + S(95478) + "\":60},\"" + S(95367) + "\":{\"" + S(95472) + "\":300,\"" + S(95475)
+            + "\":150}}},\"" + S(182953) + "\":\"" + uuid + "\",\"" + S(99784) + "\":" + no + "," + price + ",\"" + S(17266) + "\":" + gives + "}";
+    }
+
+    // P2: the header's claim button asks for the package table and opens the package shop, a row a package with its
+    // banner and price; a package priced in gems is confirmed and bought from the server (its gems taken, its gold
+    // given and shown, the table asked for again once that is closed); a real-money package stops at the billing
+    // stand-in, unpaid: its message, no request. (The two layouts differ: a row's buttons are hit at their place in
+    // the row.)
+    [Fact]
+    public void P2_PackageShopSellsAGemPackageThroughTheServerAndStopsARealMoneyOneUnpaid()
+    {
+        string packages = "{\"gems\":" + Package("uuid-gems", "pack1.png", 1, 320, "\"" + S(193159) + "\":20", "{\"gold\":500}")
+            + ",\"money\":" + Package("uuid-money", "pack2.png", 2, 100, "\"" + S(96990) + "\":\"df.pack2\"", "{\"gems\":100}") + "}";
+        using (StartHost host = Start("packages", packages, "packageLimits", "{\"gems\":{},\"money\":{}}", "nextClaim", "2100000000"))
         {
-            lab = At<DFMagiclabPanel>(map, "MagiclabPanel");
-            JObject zone = At<JObject>(lab, S(160502));
-            At<DFButton2>(zone, S(128769));
-            At<JAnimatedSprite>(At<DFButton2>(zone, S(165135)), S(161297));
-            JObject content = At<JObject>(zone, S(165108));
-            At<JUIScrollableArea>(content, S(15561));
-            foreach (int node in new[] { 165188, 94435, 94527, 165319, 165367 }) At<JObject>(content, S(node));
-            foreach (int text in new[] { 165247, 165284, 165340, 165394 }) At<JDynamicText>(content, S(text));
-            At<DFButton2>(content, S(165427));
-            foreach (int row in new[] { 165478, 165541, 165618, 165701, 165786, 165867, 166005, 166092 }) At<DFButton2>(content, S(row) + "/" + S(166177));
-            foreach (int row in new[] { 165478, 165541, 165618, 165701, 165786, 165867 }) At<DFButton2>(content, S(row) + "/" + S(166240));
-            foreach (int button in new[] { 166303, 166362 }) At<DFButton2>(content, S(165942) + "/" + S(button));
-            At<DFButton2>(content, S(165478) + "/" + S(166177)).pos_ = new Vector4(0f, 0f, 600f, 50f);
-        });
-        using RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "pc_item_purchase", "{\"gems\":7}");
-        PlayerProgress.mbt().ApplyResponse(Json("{\"gems\":20}"));
-        try
-        {
-            Tap((DFButton2)lab.FindByPath(S(160502) + "/" + S(165108) + "/" + S(165478) + "/" + S(166177)));
-            Tap((DFButton2)overlay.FindByPath(S(190462) + "/" + S(190485)));
-            Dictionary<string, object> sent = server.Await("pc_item_purchase");
-            Assert.Equal(S(7129), sent["partner"]);
-            Assert.Equal(1, sent["choice"]);
-            Assert.Equal(7, PlayerProgress.mbt().GetGems());
-            Assert.True(overlay.FindChild(S(190538)).IsActiveAndVisible());
-        }
-        finally
-        {
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+            CachedImage("pack1.png");
+            CachedImage("pack2.png");
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161543)));
+            JObject shop = lobby.GetPackagesPanel();
+            JObject rows = shop.FindByPath(S(95308) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => shop.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
+            JObject gemRow = rows.FindByPath("Item_0/" + S(192767));
+            Assert.NotNull(((JSimpleSprite)gemRow.FindChild(S(95360))).GetSpriteRenderer().sprite); // its banner
+            Assert.Equal("20", Text(gemRow, S(95367)));
+            host.Tap(gemRow.FindChild(S(95435)));
+            Confirm(host);
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 100, 15));
+            Assert.Equal(5500, PlayerProgress.mbt().GetGold());
+            Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("uuid-gems") && l.Contains("-> 200"));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+            Assert.Equal("500", message.FindByPath(S(190632) + "/" + S(212286)).GetComponent<tk2dTextMesh>().text); // what it gave
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => host.Requests("fquest_demand_event").Length == 2, 15)); // closed: the shop refreshed
+            host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
+            Confirm(host);
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal(100, PlayerProgress.mbt().GetGems());
+            Assert.Single(host.Requests("pc_item_purchase"));
         }
     }
 
-    // P7: the soul detail panel shows a monster soul: its name, and move and delete (with the soul's price)
-    // only for a soul the player owns.
+    // P3: the footer's costume button opens the costume banners, a row a banner with its image; a banner opens the
+    // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
+    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned, worn: the
+    // button says so and is off); the real-money one stops at the billing stand-in, unpaid: its message, no request.
     [Fact]
-    public void P7_SoulDetailShowsTheSoulAndItsActionsOnlyForAnOwnedSoul()
+    public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
-        DFSoulDetailPanel detail = null;
-        BoardBattleScene.Build(map =>
+        using (StartHost host = Start())
         {
-            detail = At<DFSoulDetailPanel>(map, "SoulDetailPanel");
-            foreach (string content in new[] { S(224667) + "/" + S(224688), S(136945) + "/" + S(224771) })
-            {
-                DFMonsterSoul soul = At<DFMonsterSoul>(detail, content + "/" + S(183837) + "/" + S(134042));
-                foreach (int sprite in new[] { 171897, 171906, 171911, 97543, 154717, 17506 }) At<JSprite>(soul, S(sprite));
-                DFMonsterSoulStat stat = At<DFMonsterSoulStat>(detail, content + "/" + S(183837) + "/" + S(183837));
-                for (int i = 1; i <= 21; i++)
-                {
-                    At<JSprite>(stat, "iconSoulStat" + i);
-                    if (i > 19) continue;
-                    At<JDynamicText>(stat, "text_mernsoulstat" + i);
-                    At<JDynamicText>(stat, "text_mernsoulstat" + i + "_Text");
-                }
-                At<JDynamicText>(detail, content + "/" + S(1837));
-                At<JDynamicText>(At<DFButton2>(detail, content + "/" + S(224713)), S(9791));
-                At<JDynamicText>(detail, content + "/" + S(224713) + "/" + S(133977));
-            }
-            JObject main = At<JObject>(detail, S(224667) + "/" + S(224688));
-            At<JDynamicText>(At<DFButton2>(main, S(153596)), S(133977));
-            At<DFButton2>(main, S(224742));
-            JObject side = At<JObject>(detail, S(136945) + "/" + S(224771));
-            foreach (int text in new[] { 224796, 224874, 146753 }) At<JDynamicText>(side, S(text));
-            At<DFPartyHPMeter>(side, S(224831));
-        });
-        GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"soulPrice\":[10,20,30]}");
-        Dictionary<string, object> item = new Dictionary<string, object>();
-        item[S(98252)] = 7;
-        item[S(1837)] = "Ghost";
-        item[S(19272)] = "soul";
-        item[S(97543)] = 2;
-        StepTarget target = new StepTarget(new ItemStats(item), 3, null);
-        try
+            CachedImage("banner101.png");
+            CachedImage("banner102.png");
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160607)));
+            JObject banners = lobby.FindChild(S(162147));
+            JObject rows = banners.FindByPath("Content List/UIScrollView/Panel");
+            Assert.True(host.Run(() => banners.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            Assert.Equal(640f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width);
+            host.Tap(rows.FindByPath("Item_0/Banner Btn"));
+            JObject preview = lobby.FindChild(S(160884));
+            JObject frame = preview.FindChild(S(160884)), side = preview.FindChild(S(199321));
+            Assert.True(host.Run(() => preview.IsActiveAndVisible(), 5));
+            Assert.Equal("Red Knight", Text(frame, S(16207)));
+            host.Tap(side.FindChild(S(95331)));
+            JObject costumes = frame.FindByPath(S(199399) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => preview.IsActiveAndVisible() && costumes.FindChild("Item_1").IsVisible(), 5));
+            Assert.False(costumes.FindChild("Item_2").IsVisible()); // its own look and the other costume
+            DFButton2 buy = (DFButton2)side.FindChild(S(199474));
+            host.Tap(buy);
+            Confirm(host);
+            Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
+            Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
+            Assert.False(buy.button_enabled_); // worn
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5)); // bought: its message
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 90, 5)); // then the answer's state
+            host.Tap(costumes.FindChild("Item_1"));
+            Assert.True(host.Run(() => buy.button_enabled_, 5));
+            host.Tap(buy);
+            Confirm(host);
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "purchase_failed", 10));
+            Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
+            Assert.Single(host.Requests("pc_item_purchase"));
+        }
+    }
+
+    // P4: the footer's magic lab button opens the lab, its gem count the player's; an exchange the gems can't pay is
+    // refused with a message, no request; a pack is confirmed and bought from the server: the gems it costs go, the
+    // hero it gives joins the roster.
+    [Fact]
+    public void P4_MagicLabPackIsConfirmedBoughtAndItsHeroJoins()
+    {
+        using (StartHost host = Start())
         {
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160471)));
+            JObject lab = lobby.FindChild(S(160502));
+            JObject content = lab.FindByPath(S(160502) + "/" + S(165108));
+            Assert.True(host.Run(() => lab.IsActiveAndVisible() && Text(content, S(165284)) == "120", 10));
+            Assert.Equal("10", Text(content, S(165478) + "/" + S(166753))); // the first pack's price
+            int heroes = PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count;
+            host.Tap(content.FindByPath(S(165541) + "/" + S(166240))); // ten of the 50-gem exchange: too dear
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("pc_item_purchase").Any(l => l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
+            Assert.Equal(110, PlayerProgress.mbt().GetGems());
+            Assert.Single(host.Requests("pc_item_purchase"));
+        }
+    }
+
+    static System.Collections.Generic.List<TutorialStep> Roster()
+    {
+        return PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07();
+    }
+
+    // a hero's status panel as the player opens it: the team button, then the hero's portrait in the party view
+    static JObject Status(StartHost host, DFLobbyMaster lobby)
+    {
+        host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
+        JObject party = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+        Assert.True(host.Run(() => party.IsActiveAndVisible(), 15));
+        host.Tap(party.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+        JObject status = lobby.FindChild(S(160711));
+        Assert.True(host.Run(() => status.IsActiveAndVisible(), 15));
+        return status;
+    }
+
+    // P5: the status panel's merge button opens fusion in merge mode, a row a hero: only a hero of the same kind and
+    // grade can be picked; the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
+    // material's kind, a grade up) stays and its status shows.
+    [Fact]
+    public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
+    {
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\"]";
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            Assert.Equal("Knight & 3", Text(status, "party/party_main/Exp"));
+            host.Tap(status.FindByPath("party/party_main/Dungeon"));
+            JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
+            JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            Assert.True(((DFButton2)rows.FindChild("Item_0")).button_enabled_); // hero 4, a knight of grade 1
+            Assert.False(((DFButton2)rows.FindChild("Item_1")).button_enabled_); // an archer
+            Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // a mage
+            host.Tap(rows.FindChild("Item_0"));
+            host.Tap(menu.FindChild(S(129117)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => Roster().Count == 3, 15));
+            TutorialStep merged = Roster().Find(h => h.getId() == 4);
+            Assert.Equal(2, merged.__n4d7b3ef7300acf70c892d832());
+            Assert.DoesNotContain(Roster(), h => h.getId() == 1);
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight", 15)); // the new hero's status
+        }
+    }
+
+    // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
+    // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
+    // answer takes its gold, marks it learned and opens its child.
+    [Fact]
+    public void P6_SkillTreeLearnsThePickedSkillForTheHeroAndOpensItsChild()
+    {
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":8,\"pc\":3,\"ec\":0,\"costumes\":[101,102,103,104,105]},"
+            + "{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            host.Tap(status.FindByPath("party/party_main/monster_main/Skills"));
+            JObject tree = lobby.FindChild(S(161746));
+            JObject nodes = tree.FindByPath(S(221416) + "/mask/content");
+            Assert.True(host.Run(() => tree.IsActiveAndVisible() && nodes.FindChild("_item1").IsVisible(), 15));
+            Assert.Equal("1", Text(nodes, "_item0/" + S(223132)));
+            Assert.Equal("2", Text(nodes, "_item1/" + S(223132)));
+            DFButton2 first = (DFButton2)nodes.FindByPath("_item0/" + S(14414)), child = (DFButton2)nodes.FindByPath("_item1/" + S(14414));
+            Assert.True(first.button_enabled_);
+            Assert.False(child.button_enabled_);
+            host.Tap(first);
+            JObject detail = tree.FindChild(S(222101));
+            Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            host.Tap(detail.FindChild(S(222610)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("partner_summon").Any(l => l.Contains("\"content\":1,\"min_level\":41") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => child.button_enabled_, 15));
+            Assert.False(first.button_enabled_);
+            Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+        }
+    }
+
+    // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name and its stats; move and
+    // delete stay hidden (they are for the player's loose souls).
+    [Fact]
+    public void P7_SoulDetailShowsTheWornSoulWithItsStats()
+    {
+        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby);
+            host.Tap(status.FindByPath("party/party_main/monster_main/monster_0"));
+            JObject detail = lobby.FindChild(S(160572));
             JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
-            detail.Show(target);
-            Assert.Equal("Ghost", ((JDynamicText)main.FindChild(S(1837))).GetText());
+            Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            Assert.Equal("King Soul", Text(main, S(1837)));
+            Assert.Equal("+12", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1_Text"));
+            Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
             Assert.False(main.FindChild(S(153596)).IsVisible());
             Assert.False(main.FindChild(S(224742)).IsVisible());
-            PlayerProgress.mbt().__n3258a6de702f3dbe157c162c(target);
-            detail.Show(target);
-            Assert.True(main.FindChild(S(153596)).IsVisible());
-            Assert.True(main.FindChild(S(224742)).IsVisible());
-            Assert.Equal("90", ((JDynamicText)main.FindByPath(S(153596) + "/" + S(133977))).GetText());
-        }
-        finally
-        {
-            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"soulPrice\":[]}");
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
         }
     }
 
+    // P8: the ID field (the friends panel's search): tapped, it opens the overlay's keyboard and the typed id is looked
+    // up on the server; an unknown id gets the server's message and no result; a known one shows in the field and its
+    // player (level and name) as the search result.
     [Fact]
-    public void P8_IdFieldTakesTheTypedIdThroughTheOverlayKeyboard()
+    public void P8_IdFieldTakesTheTypedIdAndItsPlayerIsFound()
     {
-        DFIdInterfaceController field = null;
-        BoardBattleScene.Build(map =>
+        using (StartHost host = Start())
         {
-            field = At<DFIdInterfaceController>(map, "IdField");
-            foreach (string label in new[] { "Label1", "Label2", "Label3" }) At<JDynamicText>(field, label);
-        });
-        Calls entered = new Calls();
-        field.__n8a7581186cce91bfcb258c81(entered);
-        Tap(field);
-        string id = new string('a', 22) + new string('b', 22) + "cc";
-        TouchScreenKeyboard.Current.Submit(id);
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.Equal(id, field.__n5e24b50a31417174455a31c1());
-        Assert.Equal(new string('b', 22), ((JDynamicText)field.FindChild("Label2")).GetText());
-        Assert.Equal("cc", ((JDynamicText)field.FindChild("Label3")).GetText());
-        Assert.Equal(1, entered.Count);
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindChild(S(161323)));
+            JObject friends = lobby.FindChild(S(124202));
+            Assert.True(host.Run(() => friends.IsActiveAndVisible(), 15));
+            host.Tap(friends.FindChild("_SearchButton"));
+            JObject field = friends.FindChild("_SearchField"), found = friends.FindChild("_SearchResult");
+            Assert.True(host.Run(() => field.IsActiveAndVisible(), 15));
+            host.Tap(field);
+            Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 15));
+            UnityEngine.TouchScreenKeyboard.Current.Submit("99");
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
+            Assert.Equal("no_such_user", Text(message, S(190555)));
+            Assert.False(found.IsActiveAndVisible());
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(field);
+            Assert.True(host.Run(() => UnityEngine.TouchScreenKeyboard.Current != null, 15));
+            UnityEngine.TouchScreenKeyboard.Current.Submit("4");
+            Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
+            Assert.Equal("4", Text(field, "Label1"));
+            Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
+            Assert.Equal("1.Seeker", Text(found, "Caring"));
+        }
     }
 }
