@@ -92,6 +92,7 @@ public partial class DFBoardMaster : JObject
 					board.IsWaiting = false;
 					return YieldDefault(1);
 				}
+				if (startIndex < board.characters.Length) cell.UseSkill(startIndex);
 				board.dungeonMaster.AnimateBottom();
 				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 1f)));
 			resume2:
