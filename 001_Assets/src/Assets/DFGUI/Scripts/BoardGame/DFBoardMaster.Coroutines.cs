@@ -1399,6 +1399,7 @@ public partial class DFBoardMaster : JObject
 				points = new System.Collections.Generic.List<Vector2>();
 				for (index = 0; index < board.startPositions.Length; index++)
 				{
+					if (board.TileBlocked[index]) continue;
 					points.Add(board.startPositions[index]);
 					if (index < board.endPositions.Length && board.endPositions[index] != board.startPositions[index])
 					{
