@@ -692,7 +692,10 @@ namespace Core
                     if ( monsters [ m ] == null ) continue;
                     LevelConfig level = DataManager.fej ( ).GetLevel ( DefaultOptions.Get ( monsters [ m ] , "level" ) );
                     if ( level == null ) continue;
-                    wave.Add ( new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w ) );
+                    StepTrigger monster = new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w );
+                    Dictionary<string , object> drops = DefaultOptions.Get ( monsters [ m ] , "drops" ) as Dictionary<string , object>;
+                    if ( drops != null ) foreach ( KeyValuePair<string , object> drop in drops ) monster.GetStateData ( ) [ drop.Key ] = drop.Value;
+                    wave.Add ( monster );
                 }
                 steps.Add ( wave.ToArray ( ) );
                 cleared.Add ( false );
