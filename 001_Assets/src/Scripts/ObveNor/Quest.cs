@@ -103,7 +103,8 @@ namespace Core
 
         public int __n58f7b0780592032e4d8602a3() { return _mQuestSchemeID; }
 
-        public int GetStepIndex() { return _mQuestSchemeID; }
+        // the stage id: the index its event script is kept under (BeginEvent loads it by the stage id)
+        public int GetStepIndex() { return __n7cb7c4547cf2653590d7a9ac(); }
 
         public int __ne77b9a9ae9e30b0dbdb6f510() { return _mQuestSchemeID; }
 

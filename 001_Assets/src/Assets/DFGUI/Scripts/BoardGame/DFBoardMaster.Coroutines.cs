@@ -2364,6 +2364,8 @@ public partial class DFBoardMaster : JObject
 				}
 				board.IsBoardReady = true;
 				board.board.EnableCursor();
+				// the stage's event (begun at the entry, DFDungeonMaster.EnterDungeon) plays on the board after its delay
+				board.eventController.StartCoroutine_Auto(board.eventController.RunEventAsync());
 				return Yield(4, board.StartCoroutine_Auto(board.TurnRoutine()));
 			resume4:
 				return YieldDefault(1);
