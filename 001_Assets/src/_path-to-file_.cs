@@ -289,6 +289,7 @@ public partial class DFLobbyMaster : JObject
 			{
 				EventNpc.SetPosition(new UnityEngine.Vector4(EmbeddedResourceLoader.GetInt(128275), EmbeddedResourceLoader.GetInt(128279), EmbeddedResourceLoader.GetInt(128283), EmbeddedResourceLoader.GetInt(128287)) * scale);
 				EventNpc.LoadEvent(eventName, DataManager.GetInstance().GetEventData());
+				eventPanel.RefreshPanel();
 				EventNpc.SetVisible(EmbeddedResourceLoader.GetInt(128291) != 0);
 			}
 			else

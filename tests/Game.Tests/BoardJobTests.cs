@@ -69,7 +69,7 @@ public class BoardJobTests
     {
         DFEventBoost badge = null;
         DFOverlay overlay = Build(map => badge = Panel<DFEventBoost>(map, "EventBoost", "JDynamicText 114313", "JDynamicText 114324", "JSprite 1938").GetComponent<DFEventBoost>());
-        DataManager.fej().__ndbc1b4c900ffe48d575b5da5("[{\"key\":\"ev1\",\"start\":\"2000-01-01\",\"end\":\"2100-01-01\",\"boost\":1.5,\"members\":[]}]", "[]");
+        DataManager.fej().__ndbc1b4c900ffe48d575b5da5("[{\"key\":\"ev1\",\"start\":\"2000-01-01\",\"end\":\"2100-01-01\",\"boost\":1.5,\"members\":[0]}]", "[]");
         try
         {
             var hero = new TutorialStep(new Dictionary<string, object> { { "qs", 0 }, { "boost", SecondaryResourceLoader.bxs(11021) } });

@@ -539,7 +539,8 @@ namespace Core
 
         public List<int> GetEventProfileIds ( string key ) { return GetEventMemberIds ( key ); }
 
-        public float GetBoostValue ( int eventId ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( eventId ) , "boost" ) ); }
+        // the running event's boost for a hero that is one of its members (by the hero's template id), else 0
+        public float GetBoostValue ( int eventId ) { string key = GetCurrentEventKey ( ); return key != null && GetEventMemberIds ( key ).Contains ( eventId ) ? DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( key ) , "boost" ) ) : 0f; }
 
         public List<string> __nd841846d6188b78e06fc16db ( )
         {
