@@ -375,6 +375,7 @@ public class PanelJobTests
             Tree(w, Meter(sprite + "123447/112525"));
             for (int m = 0; m < 3; m++) Tree(w, "JSprite " + sprite + "123447/7955+" + m);
             Tree(w, "DFButton2 " + sprite + "251416", "JSprite " + sprite + "251416/13283", "JSprite " + sprite + "251416/251638");
+            for (int r = 0; r < 8; r++) Tree(w, "JSprite " + sprite + "251416/251688+" + r);
             ScrollParts(PanelScene.At<JUIScrollableArea>(w, Named("15561")));
         });
         DataManager.fej().__n9652595f37edd08c51dfa265("[{\"key\":\"" + S(6708) + "\"},{\"key\":\"" + S(102226) + "\"}]", "[" + Kind(5, "knight") + "]", "[]", "[]", "[]", "[]", "[]");
