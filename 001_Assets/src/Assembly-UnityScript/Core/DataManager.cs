@@ -519,7 +519,8 @@ namespace Core
 
         public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "type" ); }
 
-        public string GetEventData ( ) { return GetCurrentEventKey ( ); }
+        // the running event's image (the event NPC shows it through OnlineImageManager, as the banner does)
+        public string GetEventData ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "image" ); }
 
         public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "imageUrl" ); }
 
