@@ -1008,6 +1008,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __n39683ac8c67cfb38c4500bd2(int[] removedIndices)
 	{
+		DFOverlay.GetInstance().CloseMessage();
 		roulette.SetVisible(false);
 		RebuildEntryList();
 		RefreshLobby();
@@ -1016,6 +1017,7 @@ public partial class DFLobbyMaster : JObject
 	// the first NPC's answer: the roulette's rewards, the won index and the answer: the roulette spins to it
 	public virtual void ShowFriendRewards(Dictionary<string, object>[] friends, int friendCount, Dictionary<string, object> result)
 	{
+		DFOverlay.GetInstance().DeleteOverlay();
 		roulette.SetVisible(true);
 		roulette.StartSpin(friends, friendCount, result);
 	}
@@ -1148,7 +1150,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void __n5ced918db4058273981bf7ae(TutorialStep hero) { BeginLeave(hero); }
 	public virtual void __nd243d708714f4b44c7bcd4db() { ConnectLobby(); }
 	public virtual void __nbbd1748549b34a7a5d455ebf() { ProcessPendingCallbacks(); }
-	public virtual void __nd7fc808ff16cc2c88d1d4116() { roulette.SetVisible(false); RefreshLobby(); }
+	public virtual void __nd7fc808ff16cc2c88d1d4116() { DFOverlay.GetInstance().CloseMessage(); roulette.SetVisible(false); RefreshLobby(); }
 	public virtual void __n845865ec5b63c2631b312794(bool hasUnread) { FilterButton.FindChild(SecondaryResourceLoader.bxs(150203)).SetVisible(hasUnread); }
 	public virtual void __n0a958ab6cf3ee6df451fd2db(string item, string key) { __n9b72cde5046c103643401df8(item); }
 	public virtual DFChampionRoadPanel __n4a492b8bd19e97f4e8bc667f() { return GetChampionRoadPanel(); }
