@@ -35,7 +35,11 @@ static partial class Program
             ["Points"] = PlayerState.Int(road, "points"),
             ["TimeRemaining"] = (double)(7 * 86400 - PlayerState.Now() % (7 * 86400)),
         };
-        if (!road.ContainsKey("Stage")) return view;
+        if (!road.ContainsKey("Stage"))
+        {
+            view["TimeRemaining"] = 3600.0 * state.CatalogInt("roadHours", 24); // the season is open: a mode can be chosen
+            return view;
+        }
         view["Stage"] = PlayerState.Int(road, "Stage");
         view[bxs(16677)] = new JsonObject
         {
