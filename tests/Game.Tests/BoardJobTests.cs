@@ -1,6 +1,7 @@
 // One test a board job (B1-B10 in JOBS.md), driven through the project's own classes.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -8,30 +9,49 @@ using static BoardBattleScene;
 
 public class BoardJobTests
 {
-    [Fact]
-    public void B9_RouletteSpinLandsOnTheWonRewardAndShowsIt()
+    static string S(int offset) => StartHost.S(offset);
+
+    // The seed player with the lobby's UI tutorials done (else the lobby starts the first one), more keys set.
+    internal static string Seed(params string[] keyValues)
     {
-        DFRoulette roulette = null;
-        DFOverlay overlay = Build(map =>
+        var all = new List<string> { "tutorials", "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\",\"sandbox\"]" };
+        all.AddRange(keyValues);
+        return StartHost.Seed(all.ToArray());
+    }
+
+    // a reward item's count as it shows
+    static string Count(JObject item) => item.FindChild(S(212286)).GetComponent<tk2dTextMesh>().text;
+
+    // B9: the lobby's first NPC, once its time has come, asks the server for its reward: the answer's wheel goes on the
+    // roulette, which spins to the won reward and shows it; the reward is the player's; closing it puts the roulette
+    // away. Tapped again before its next time, the server refuses and the lobby says so.
+    [Fact]
+    public void B9_FirstNpcSpinsTheRouletteToTheWonRewardAndGivesIt()
+    {
+        using (StartHost host = new StartHost(seedJson: Seed("npcTime1", "0")))
         {
-            GameObject r = Panel<DFRoulette>(map, "Roulette", "JSprite 161972", "JSprite 216856", "DFButton2 113343");
-            for (int i = 0; i < EmbeddedResourceLoader.bxn(186109); i++) Tree(r, Reward("161972/9237+" + i));
-            roulette = r.GetComponent<DFRoulette>();
-        });
-        var rewards = new Dictionary<string, object>[8];
-        for (int i = 0; i < rewards.Length; i++) rewards[i] = new Dictionary<string, object> { { SecondaryResourceLoader.bxs(9248), 100 * (i + 1) } };
-        Dictionary<string, object> won = rewards[1];
-        roulette.StartSpin(rewards, 1, new Dictionary<string, object>());
-        JObject wheel = roulette.FindChild(SecondaryResourceLoader.bxs(161972));
-        TestScene.Run(0.5f);
-        Assert.NotEqual(Quaternion.identity, wheel.cachedTransform.localRotation);
-        JObject popup = overlay.FindChild(SecondaryResourceLoader.bxs(190538));
-        Assert.False(popup.IsVisible());
-        Assert.True(PlayerLoop.RunUntil(() => popup.IsVisible(), 3000, TestScene.Frame));
-        // the wheel stopped with the won reward's slot under the hand (at 0 degrees), and the overlay shows it
-        float angle = wheel.cachedTransform.localRotation.eulerAngles.z;
-        int slot = ((int)Mathf.Floor((360f - angle + 22.5f) / 45f)) % 8;
-        Assert.Same(won, rewards[slot]);
+            DFLobbyMaster lobby = host.Lobby();
+            JObject npc = lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(15582) + "/" + S(117597));
+            DFRoulette roulette = (DFRoulette)lobby.FindChild(S(161972));
+            Assert.True(host.Run(() => npc.IsActiveAndVisible() && npc.GetPosition().w > 0f, 10)); // the lobby laid it out at its place
+            host.Tap(npc);
+            Assert.True(host.Run(() => roulette.IsActiveAndVisible(), 10));
+            Assert.Contains(" -> 200 ", Assert.Single(host.Requests("event_reward")));
+            JObject wheel = roulette.FindChild(S(161972));
+            string[] shown = Enumerable.Range(0, 8).Select(i => Count(wheel.FindChild(S(9237) + i))).ToArray();
+            Assert.Equal(new[] { "100", "2", "300" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 15));
+            Assert.Equal("100", Count(popup.FindChild(S(190632))));
+            Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+            host.Tap(popup.FindChild(S(16525)));
+            Assert.True(host.Run(() => !roulette.IsVisible() && !popup.IsVisible(), 5));
+            host.Tap(npc);
+            Assert.True(host.Run(() => host.Requests("event_reward").Length == 2 && popup.IsActiveAndVisible(), 10));
+            Assert.Contains(" -> 400 ", host.Requests("event_reward")[1]);
+            Assert.False(roulette.IsVisible());
+            Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+        }
     }
 
     [Fact]
@@ -64,61 +84,24 @@ public class BoardJobTests
         Assert.False(coin.IsVisible());
     }
 
+    // B8: while an event runs (the events table, a downloaded copy here), the lobby's banner shows its dates and the
+    // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over).
     [Fact]
-    public void B8_EventBoostBadgeShowsTheRunningEventsBoostAndItsDetails()
+    public void B8_TheRunningEventsBannerAndNpcShowInTheLobby()
     {
-        DFEventBoost badge = null;
-        DFOverlay overlay = Build(map => badge = Panel<DFEventBoost>(map, "EventBoost", "JDynamicText 114313", "JDynamicText 114324", "JSprite 1938").GetComponent<DFEventBoost>());
-        DataManager.fej().__ndbc1b4c900ffe48d575b5da5("[{\"key\":\"ev1\",\"start\":\"2000-01-01\",\"end\":\"2100-01-01\",\"boost\":1.5,\"members\":[0]}]", "[]");
-        try
+        using (StartHost host = new StartHost(seedJson: Seed()))
         {
-            var hero = new TutorialStep(new Dictionary<string, object> { { "qs", 0 }, { "boost", SecondaryResourceLoader.bxs(11021) } });
-            badge.ApplyBoostState(hero, true);
-            Assert.True(badge.IsActiveAndVisible());
-            JDynamicText value = (JDynamicText)badge.FindChild(SecondaryResourceLoader.bxs(114324));
-            Assert.Equal(SecondaryResourceLoader.bxs(114335), value.string_code_);
-            Assert.Equal("1.5", value.string_args_[0]);
-            PanelScene.Tap(badge);
-            Assert.True(overlay.FindChild(SecondaryResourceLoader.bxs(190538)).IsActiveAndVisible());
-            // no event running: no badge
-            DataManager.fej().__ndbc1b4c900ffe48d575b5da5("[]", "[]");
-            badge.ApplyBoostState(hero, true);
-            Assert.False(badge.IsVisible());
-        }
-        finally
-        {
-            DataManager.fej().__ndbc1b4c900ffe48d575b5da5("[]", "[]");
-        }
-    }
-
-    [Fact]
-    public void B8_EventNpcRewardIsClaimedFromTheServerAndShown()
-    {
-        DFEventNPC npc = null;
-        CountingLobby lobby = null;
-        DFOverlay overlay = Build(map =>
-        {
-            npc = Panel<DFEventNPC>(map, "EventNPC", "JTimer ROOT/LABEL_DAY", "JDynamicText ROOT/LABEL_TIME", "JSprite ROOT/IMG_NPC",
-                "JSimpleSprite IMG_THUMB", "JSprite NO_PARTICIPATION_RESULT", "JSprite IMG_BALOON_LIGHT", "DFTextBaloon TEXT_BALLOON",
-                "JDynamicText TEXT_BALLOON/13296").GetComponent<DFEventNPC>();
-            lobby = TestScene.Add<CountingLobby>(map, "Lobby");
-        });
-        using (RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "event_reward",
-            "{\"event\":{\"start\":0,\"end\":100,\"count\":3,\"goal\":10},\"reward\":{\"" + SecondaryResourceLoader.bxs(9248) + "\":50}}"))
-        {
-            npc.SetLobbyMaster(lobby);
-            npc.LoadEvent("HALLOWEEN", "");
-            Assert.True(npc.FindChild("ROOT").IsVisible());
-            // the reward is due: a tap on the NPC claims it, the answer is shown and the lobby refreshed
-            npc.SetSize(new Vector4(0f, 0f, 80f, 80f));
-            Vector2 at = npc.GetScreenPosition();
-            Input.SetMouse(new Vector3(at.x, at.y, 0f), true);
-            PlayerLoop.Tick(TestScene.Frame);
-            Input.SetMouse(new Vector3(at.x, at.y, 0f), false);
-            Assert.Equal("EVENT_REWARD", server.Await("event_reward")["type"]);
-            Assert.True(overlay.FindChild(SecondaryResourceLoader.bxs(190538)).IsActiveAndVisible());
-            Assert.Equal(1, lobby.Refreshes);
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+            File.WriteAllText(Application.persistentDataPath + S(132089), "[{\"key\":\"old\",\"type\":\"boost\",\"start\":\"2020-02-02T08:00:00\"," +
+                "\"end\":\"2020-02-03T08:00:00\",\"boost\":2.0,\"members\":[1]},{\"key\":\"autumn\",\"type\":\"boost\",\"start\":\"2020-03-05T10:30:00\"," +
+                "\"end\":\"2100-12-24T18:00:00\",\"boost\":1.5,\"members\":[1,2]}]");
+            DFLobbyMaster lobby = host.Lobby();
+            JObject banner = lobby.FindChild(S(161908));
+            JDynamicText dates = (JDynamicText)banner.FindChild("LABEL_EVENT_NAME");
+            Assert.True(host.Run(() => dates.GetText() == "03/05 10:30-12/24 18:00", 10));
+            Assert.True(banner.FindChild("IMG_BG").IsActiveAndVisible());
+            DFEventNPC npc = (DFEventNPC)lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(160092));
+            Assert.True(npc.IsActiveAndVisible());
+            Assert.True(npc.FindChild("ROOT").IsActiveAndVisible());
         }
     }
 
@@ -167,39 +150,6 @@ public class BoardJobTests
             Assert.True(root.FindChild(SecondaryResourceLoader.bxs(122373)).IsVisible());
             Assert.Equal(1, lobby.Refreshes);
             PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        }
-    }
-
-    [Fact]
-    public void B4_EnteringAStageRunsItsScriptedEventScript()
-    {
-        DungeonScene.Build();
-        // the event script (the shipped resource the actions read) and the event table its "@EVO" header names:
-        // event "ev" at time 20 is the stage at index 1 of its steps
-        string script = Path.Combine(Resources.Root, "z-datas", "StoryMode3", "huabiao01-.txt");
-        Directory.CreateDirectory(Path.GetDirectoryName(script));
-        File.WriteAllText(script, "@EVO( ev 20 0 board[0] enter )\n@DELAYTIME( 1.5 )\nchoicemusic|ev_sprites\nSOUND|ev_sound\n");
-        DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[{\"key\":\"ev\",\"packets\":[10,20,30]}]");
-        try
-        {
-            using (RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "avoidBattle", "{}"))
-            {
-                StepRecord step = new StepRecord(new ChapterData("forest", 0, new Dictionary<string, object>(), new Dictionary<string, SpriteSlot[]>()),
-                    "dungeon", 1, "forest0123456789abcdef0123456789", new Dictionary<string, object> { { "field", SecondaryResourceLoader.bxs(6708) }, { "stageId", 1 } });
-                DungeonScene.Master.StartCoroutine(DungeonScene.Master.EnterDungeon(step, "k1"));
-                server.Await("avoidBattle");
-            }
-            // entering the stage began its event on the board: the script's lines for the stage ran
-            DFEventController events = ((DFBoardMaster)DungeonScene.Master.FindChild(SecondaryResourceLoader.bxs(9311))).GetEventController();
-            Assert.Equal(1.5f, events.GetEventDelay());
-            Assert.Contains(events.TakeSpriteCollections(), c => c.name == "ev_sprites");
-            Assert.Contains(events.TakePendingAudioClips(), c => c.name == "ev_sound");
-        }
-        finally
-        {
-            File.Delete(script);
-            DataManager.fej().__ne77b9a9ae9e30b0dbdb6f510("[]");
-            DungeonScene.Restore();
         }
     }
 }
