@@ -519,7 +519,8 @@ namespace Core
 
         public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "type" ); }
 
-        public string GetEventData ( ) { return GetCurrentEventKey ( ); }
+        // the running event's image (the event NPC shows it through OnlineImageManager, as the banner does)
+        public string GetEventData ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "image" ); }
 
         public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "imageUrl" ); }
 
@@ -539,7 +540,8 @@ namespace Core
 
         public List<int> GetEventProfileIds ( string key ) { return GetEventMemberIds ( key ); }
 
-        public float GetBoostValue ( int eventId ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( eventId ) , "boost" ) ); }
+        // the running event's boost for a hero that is one of its members (by the hero's template id), else 0
+        public float GetBoostValue ( int eventId ) { string key = GetCurrentEventKey ( ); return key != null && GetEventMemberIds ( key ).Contains ( eventId ) ? DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( key ) , "boost" ) ) : 0f; }
 
         public List<string> __nd841846d6188b78e06fc16db ( )
         {
@@ -692,7 +694,10 @@ namespace Core
                     if ( monsters [ m ] == null ) continue;
                     LevelConfig level = DataManager.fej ( ).GetLevel ( DefaultOptions.Get ( monsters [ m ] , "level" ) );
                     if ( level == null ) continue;
-                    wave.Add ( new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w ) );
+                    StepTrigger monster = new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w );
+                    Dictionary<string , object> drops = DefaultOptions.Get ( monsters [ m ] , "drops" ) as Dictionary<string , object>;
+                    if ( drops != null ) foreach ( KeyValuePair<string , object> drop in drops ) monster.GetStateData ( ) [ drop.Key ] = drop.Value;
+                    wave.Add ( monster );
                 }
                 steps.Add ( wave.ToArray ( ) );
                 cleared.Add ( false );

@@ -92,6 +92,7 @@ public partial class DFBoardMaster : JObject
 					board.IsWaiting = false;
 					return YieldDefault(1);
 				}
+				if (startIndex < board.characters.Length) cell.UseSkill(startIndex);
 				board.dungeonMaster.AnimateBottom();
 				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 1f)));
 			resume2:
@@ -1398,6 +1399,7 @@ public partial class DFBoardMaster : JObject
 				points = new System.Collections.Generic.List<Vector2>();
 				for (index = 0; index < board.startPositions.Length; index++)
 				{
+					if (board.TileBlocked[index]) continue;
 					points.Add(board.startPositions[index]);
 					if (index < board.endPositions.Length && board.endPositions[index] != board.startPositions[index])
 					{
@@ -2362,6 +2364,8 @@ public partial class DFBoardMaster : JObject
 				}
 				board.IsBoardReady = true;
 				board.board.EnableCursor();
+				// the stage's event (begun at the entry, DFDungeonMaster.EnterDungeon) plays on the board after its delay
+				board.eventController.StartCoroutine_Auto(board.eventController.RunEventAsync());
 				return Yield(4, board.StartCoroutine_Auto(board.TurnRoutine()));
 			resume4:
 				return YieldDefault(1);
