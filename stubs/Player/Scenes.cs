@@ -99,7 +99,7 @@ public static partial class PlayerScenes
     }
 
     // The roots of every scene: the Main Camera with JApplication, and Init with JMap (and its BlackPanel).
-    static GameObject BuildRoots()
+    public static GameObject BuildRoots()
     {
         buttons = 0;
         GameObject camera = new GameObject("Main Camera");
@@ -115,7 +115,7 @@ public static partial class PlayerScenes
     }
 
     // The audio player of the scene, with the sources that its Awake looks up by name.
-    static void BuildAudio()
+    public static void BuildAudio()
     {
         GameObject audio = new GameObject("DFAudioPlayer");
         Child(audio, "Sound_Music_Source").AddComponent<AudioSource>();

@@ -6,10 +6,12 @@ using System.Linq;
 using Core;
 using UnityEngine;
 using Xunit;
-using static PanelScene;
+using static TestScene;
 
 public class AlignJobTests
 {
+    static string S(int offset) => StartHost.S(offset);
+
     static KeyCode Key(string name)
     {
         return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);

@@ -13,7 +13,7 @@ public class FrameworkTests
         {
             panel = TestScene.Add<JObject>(map, "Panel");
             button = TestScene.Add<JObject>(panel.gameObject, "Button");
-            TestScene.Add<Transform>(panel.gameObject, "NotAJObject");
+            new GameObject("NotAJObject").transform.parent = panel.transform;
         });
         Assert.Same(panel, TestScene.Map.FindChild("Panel"));
         Assert.Same(button, TestScene.Map.FindByPath("Panel/Button"));

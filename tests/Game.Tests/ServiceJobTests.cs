@@ -29,15 +29,6 @@ public class ServiceJobTests : IDisposable
         return parent.FindByPath(path).GetComponent<T>();
     }
 
-    // The audio player with the sources its Awake looks for.
-    static DFAudioPlayer Audio()
-    {
-        GameObject audio = new GameObject("Audio");
-        foreach (string s in new[] { "Sound_Music_Source", "Sound_Effect_Source_0", "Sound_Loop_Source_0" })
-            PanelScene.At<AudioSource>(audio, s);
-        return audio.AddComponent<DFAudioPlayer>();
-    }
-
     // A sprite collection holding the named sprites, given to the sprites under a panel.
     static void GiveSprites(JObject panel, params string[] names)
     {
@@ -69,15 +60,15 @@ public class ServiceJobTests : IDisposable
         using StartHost host = new StartHost();
         try
         {
-            File.WriteAllText(Application.persistentDataPath + PanelScene.S(131785), "{\"partySize\":4}");
-            File.WriteAllText(Application.persistentDataPath + PanelScene.S(132048), "[{\"id\":7,\"key\":\"gems_100\",\"amount\":100}]");
+            File.WriteAllText(Application.persistentDataPath + StartHost.S(131785), "{\"partySize\":4}");
+            File.WriteAllText(Application.persistentDataPath + StartHost.S(132048), "[{\"id\":7,\"key\":\"gems_100\",\"amount\":100}]");
             DFLobbyMaster lobby = host.Lobby();
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("information")));
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("get_my_data")));
             Assert.Equal(4, GameConfig.PartySize);
             Assert.Equal("gems_100", Assert.Single(DataManager.fej().GetShopItems()).GetKey());
             Assert.Same(lobby, PlayerScenes.Game.GetLobbyMaster());
-            Assert.False(PlayerScenes.Game.FindChild(PanelScene.S(131564)).visible_);
+            Assert.False(PlayerScenes.Game.FindChild(StartHost.S(131564)).visible_);
         }
         finally
         {
@@ -148,7 +139,7 @@ public class ServiceJobTests : IDisposable
         PlayerPrefs.SetInt("MusicSetting", 0);
         PlayerPrefs.SetInt("SoundSetting", 1);
         PlayerPrefs.Save();
-        TestScene.Build(map => Audio());
+        TestScene.Build(map => PlayerScenes.BuildAudio());
         DFAudioPlayer audio = DFAudioPlayer.GetInstance();
         AudioSource music = GameObject.Find("Sound_Music_Source").GetComponent<AudioSource>();
         AudioSource effects = GameObject.Find("Sound_Effect_Source_0").GetComponent<AudioSource>();
@@ -181,7 +172,7 @@ public class ServiceJobTests : IDisposable
         TestScene.Build(map =>
         {
             timer = TestScene.Add<DFTimer>(map, "Timer");
-            foreach (string digit in new[] { "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "point" }) PanelScene.At<JSprite>(timer, digit);
+            foreach (string digit in new[] { "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "point" }) TestScene.At<JSprite>(timer, digit);
         });
         GiveSprites(timer, "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "q8", "q9", "point");
         Calls done = new Calls();
@@ -208,9 +199,9 @@ public class ServiceJobTests : IDisposable
         Scene(map =>
         {
             bar = TestScene.Add<DFLoadingBar>(map, "LoadingBar");
-            PanelScene.At<JSlicedSprite>(bar, PanelScene.S(159407));
-            PanelScene.At<JSlicedSprite>(bar, PanelScene.S(14414));
-            PanelScene.At<JDynamicText>(bar, PanelScene.S(9791));
+            TestScene.At<JSlicedSprite>(bar, StartHost.S(159407));
+            TestScene.At<JSlicedSprite>(bar, StartHost.S(14414));
+            TestScene.At<JDynamicText>(bar, StartHost.S(9791));
         });
         Transform front = bar.FindChild(SecondaryResourceLoader.bxs(159407)).transform;
         JDynamicText label = (JDynamicText)bar.FindChild(SecondaryResourceLoader.bxs(9791));

@@ -1,6 +1,6 @@
-// Builds a scene as the title scene holds it: "Main Camera" with JApplication (and its tk2dCamera), the
-// "Init" root and "JMap" under it, the children as GameObjects with JObject components; then runs the
-// engine stand-in's player loop.
+// Builds a scene on the roots that the player's scenes stand on (PlayerScenes.BuildRoots: "Main Camera" with
+// JApplication, "Init" and "JMap"), the children as the player's scene makes them; then runs the engine
+// stand-in's player loop.
 using System;
 using Boo.Lang;
 using UnityEngine;
@@ -19,23 +19,21 @@ public static class TestScene
         PlayerLoop.Reset();
         PlayerLoop.ThrowExceptions = true;
         PlayerLoop.BeginScene();
-        GameObject camera = new GameObject("Main Camera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<tk2dCamera>();
-        camera.AddComponent<JApplication>();
-        GameObject init = new GameObject("Init");
-        init.AddComponent<JObject>();
-        Map = Add<JObject>(init, "JMap");
+        Map = PlayerScenes.BuildRoots().GetComponent<JObject>();
         addChildren(Map.gameObject);
         PlayerLoop.EndScene();
         PlayerLoop.Tick(Frame);
     }
 
-    public static T Add<T>(GameObject parent, string name) where T : Component
+    // the node at a '/'-separated path under parent as the player's scene makes it (PlayerScenes.Node), the last one a T
+    public static T Add<T>(GameObject parent, string path) where T : Component
     {
-        GameObject g = new GameObject(name);
-        g.transform.parent = parent.transform;
-        return g.AddComponent<T>();
+        return (T)PlayerScenes.Node(parent, typeof(T).Name, path);
+    }
+
+    public static T At<T>(Component parent, string path) where T : Component
+    {
+        return Add<T>(parent.gameObject, path);
     }
 
     public static void Run(float seconds)
