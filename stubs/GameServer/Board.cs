@@ -220,7 +220,7 @@ static partial class Program
     static (int, JsonObject) SpecialGrade(Request r)
     {
         JsonObject answer = PlayerState.Pick(r.Player, "energy");
-        answer["grade"] = (int)System.DateTime.UtcNow.DayOfWeek;
+        answer["grade"] = (int)System.DateTime.UtcNow.DayOfWeek + 1;
         answer["time"] = (double)(86400 - PlayerState.Now() % 86400);
         return Ok(answer);
     }

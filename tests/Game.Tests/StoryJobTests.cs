@@ -160,4 +160,55 @@ public class StoryJobTests
         Assert.False(popup.IsActiveAndVisible());
         Assert.Equal("500", Count(message.FindChild(S(190632))));
     }
+
+    // Q9: the world map's first chapter tapped opens the dungeon panel in the mode the lobby passes: a player who cleared
+    // its first stage sees the chapter's stages, the newest first, each with its number and energy; a stage's start shows
+    // the helper list, and the list closed (no helper) sends that stage to the server.
+    [Fact]
+    public void Q9_AChapterTappedListsItsStagesAndStartingOneSendsIt()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        DFLobbyMaster lobby = host.Lobby();
+        host.Tap(Lobby(160262, 160285));
+        JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
+        Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
+        host.Tap(chapter);
+        JObject dungeon = lobby.FindChild(S(109677)), rows = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
+        Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
+        Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
+        Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
+        Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
+        host.Tap(rows.FindByPath("Item_0/boton_superpower"));
+        JObject helpers = dungeon.FindChild("panel_minipartylist");
+        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
+        host.Tap(helpers.FindChild("boton_close"));
+        Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":3") && l.Contains("-> 200")), 10));
+    }
+
+    // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the
+    // weekday's chapter, whose reward shows (the logo on that day's reward slot); fighting with the party sends the
+    // chapter's stage.
+    [Fact]
+    public void Q10_TheSpecialDungeonOfTheDayShowsItsRewardAndFightingSendsItsStage()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
+        DFLobbyMaster lobby = host.Lobby();
+        JObject hub = lobby.FindChild(S(160314)), special = hub.FindChild("DFSpecialDungeonPanel"), clipper = special.FindChild(S(2090));
+        host.Tap(Lobby(161818));
+        Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 10));
+        host.Tap(hub.FindByPath("Scroll/SpecialDungeonButton"));
+        Assert.True(host.Run(() => special.IsActiveAndVisible(), 10));
+        int day = (int)System.DateTime.UtcNow.DayOfWeek;
+        Assert.Contains(host.Requests("unUpFortress"), l => l.Contains("\"grade\":" + (day + 1)));
+        Assert.Equal(clipper.FindChild(S(227002) + day).GetPosition(), clipper.FindChild(S(227027)).GetPosition());
+        JDynamicText reward = (JDynamicText)clipper.FindChild(S(227087));
+        JObject chosen = clipper.FindChild(S(227058));
+        Assert.True(Icon(chosen) && chosen.FindChild(S(127677)).IsActiveAndVisible()); // the chapter's hero reward (id 2), its portrait
+        Assert.Equal(new[] { "Archer", "{\"gold\":100}" }, reward.string_args_); // the hero and the gold, to the reward text
+        host.Tap(clipper.FindChild(S(227112)));
+        JObject start = lobby.GetMiniPartyPanel().FindByPath(S(169849));
+        Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
+        host.Tap(start);
+        Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":" + (301 + day)) && l.Contains("-> 200")), 10));
+    }
 }
