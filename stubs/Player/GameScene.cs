@@ -282,7 +282,9 @@ public static partial class PlayerScenes
         { "DFRewardTierPanel",
             "JObject info; DFObjectPool item_pool; JUIScrollableArea item_pool/scrollable_area; " +
             "JDynamicText item_pool/display_text; JObject item_pool/display_bg; DFButton2 buy_wnd; " +
-            "DFButton2 claim_wnd; JDynamicText claim_wnd/cost; JDynamicText item_pool/tier_txt_{1-3}" },
+            "DFButton2 claim_wnd; JDynamicText claim_wnd/cost; JDynamicText item_pool/tier_txt_{1-3}; " +
+            "JTimer item_pool/UIScrollView/Panel/Item_{0-2}/cost; JObject item_pool/UIScrollView/Panel/Item_{0-2}/{cost_bg|timer_bg|claim_bg}; " +
+            "DFRewardItem item_pool/UIScrollView/Panel/Item_{0-2}/reward_item_{0-3}" },
         { "DFStatusPanel",
             "JDynamicText party/party_main/Level; JDynamicText party/party_main/Exp; " +
             "DFPartyHPMeter party/party_main/hp_meter; JDynamicText party/party_main/hp_meter/Text; " +

@@ -211,4 +211,23 @@ public class StoryJobTests
         host.Tap(start);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":" + (301 + day)) && l.Contains("-> 200")), 10));
     }
+
+    // Q7: the arena's reward button (the lobby's preview button opens the arena) shows the reward tiers popup: a row
+    // per tier of the config's cash rewards (two), each tier's gems with their icon and count.
+    [Fact]
+    public void Q7_TheArenasRewardTiersShowEachTiersRewardsWithIconAndCount()
+    {
+        using StartHost host = new StartHost(seedJson: Seed());
+        DFLobbyMaster lobby = host.Lobby();
+        JObject pvp = Lobby(160657), tiers = Lobby(160676), rows = tiers.FindByPath("item_pool/UIScrollView/Panel");
+        host.Tap(Lobby(160262, 160636));
+        Assert.True(host.Run(() => pvp.IsActiveAndVisible(), 10));
+        host.Tap(pvp.FindByPath(S(136636) + "/" + S(201092)));
+        Assert.True(host.Run(() => tiers.IsActiveAndVisible(), 10));
+        System.Func<int, JObject[]> counted = r => Enumerable.Range(0, 4).Select(i => rows.FindByPath("Item_" + r + "/reward_item_" + i))
+            .Where(it => it.IsActiveAndVisible() && Count(it) != null).ToArray();
+        Assert.Equal(new[] { "60", "200" }, new[] { 0, 1 }.Select(r => string.Join(",", counted(r).Select(Count))));
+        Assert.True(counted(0).Concat(counted(1)).All(Icon));
+        Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
+    }
 }
