@@ -230,4 +230,20 @@ public class StoryJobTests
         Assert.True(counted(0).Concat(counted(1)).All(Icon));
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
+
+    // Q2: a title cut-in in a stage (no first-commit line starts DFCutScenes' routines: the dungeon master's cut-in
+    // part is started here as a stage's script would): the title's word shows in the first cut-in, the unused word
+    // slots stay hidden, and the cut-in is gone when the title is over.
+    [Fact]
+    public void Q2_ATitleCutInInAStageShowsTheTitlesWord()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
+        BattleJobTests.EnterStage(host);
+        DFDungeonMaster master = BattleJobTests.Master();
+        JObject cutIn = master.GetCutScenes().FindChild("CutIn0");
+        master.StartCoroutine(master.GetCutScenes().ShowTitle("boss"));
+        Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 5));
+        Assert.False(cutIn.FindChild(S(95623) + "1").IsActiveAndVisible());
+        Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
+    }
 }
