@@ -716,6 +716,7 @@ public static partial class PlayerScenes
         }
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
+        game.transform.Find(S(93928) + "/" + S(102748)).localPosition = new Vector3(0f, 0f, -10f); // the story dialogue in front of the board it talks over
         Serialized();
         SegmentParts();
         Game = game;

@@ -246,4 +246,29 @@ public class StoryJobTests
         Assert.False(cutIn.FindChild(S(95623) + "1").IsActiveAndVisible());
         Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
     }
+
+    // Q1: a stage's story turn (no first-commit line starts the dungeon master's story routines: started here as a
+    // stage's script would) plays its conversation from the story script: each line shows in the dialogue's balloon,
+    // a tap goes on to the next, and the choice set on the last line is taken before the dialogue closes.
+    [Fact]
+    public void Q1_AStoryTurnShowsItsLinesTapByTapAndTakesItsChoice()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
+        BattleJobTests.EnterStage(host);
+        File.WriteAllText(Application.persistentDataPath + "DFEConversationStoryScript_" + LocaleSettings.GetInstance().GetLanguageKey() + ".txt",
+            "[BALLOON]\n[hero] Welcome to the cave.\n[hero] Which way now?\n");
+        DFDungeonMaster master = BattleJobTests.Master();
+        DFStoryConversation story = master.GetStoryConversation();
+        JDynamicText line = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
+        bool chosen = false;
+        System.Collections.IEnumerator Choice() { chosen = true; yield break; }
+        master.StartCoroutine(master.RunTurnSequence("Balloon", 0, 1, new System.Collections.Generic.Dictionary<int, ChoiceOption> { { 1, new ChoiceOption(Choice) } }));
+        DFTextBaloon balloon = (DFTextBaloon)story.FindChild("DFStoryConversation_Label");
+        Assert.True(host.Run(() => line.GetText() == "Welcome to the cave." && !balloon.IsPlaying(), 10));
+        host.Tap(story);
+        Assert.True(host.Run(() => line.GetText() == "Which way now?" && !balloon.IsPlaying(), 10));
+        Assert.False(chosen);
+        host.Tap(story);
+        Assert.True(host.Run(() => chosen && !story.IsActiveAndVisible(), 10));
+    }
 }
