@@ -454,7 +454,7 @@ public static partial class PlayerScenes
             "DFGuildItem 147722/147794/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +
-            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam; DFButton2 Btn_Close; " +
+            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam; " +
             "DFGuildBattleMemberItem MemberPool/UIScrollView/Panel/Item_{0-2}; DFGuildBattleHistoryItem HistoryPool/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattleGuildItem",
             "JDynamicText 123856; JDynamicText 124068; JDynamicText 134254; JSprite 134285; JDynamicText 134316; " +

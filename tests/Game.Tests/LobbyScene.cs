@@ -396,7 +396,7 @@ public static class LobbyScene
             "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +
-            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam; DFButton2 Btn_Close" },
+            "DFObjectPool MemberPool; DFObjectPool HistoryPool; DFButton2 Btn_SwitchTeam" },
         { "DFGuildBattleGuildItem",
             "JDynamicText 123856; JDynamicText 124068; JDynamicText 134254; JSprite 134285; JDynamicText 134316; " +
             "JSlicedSprite 134347; JDynamicText 134376" },

@@ -617,8 +617,6 @@ namespace Core
 		// battle effects switched on for a board (kept while it plays)
 		public void __n080b7f877def42fe90731289(bool value) { flag1 = value; }
 
-		public bool IsBattleEffectOn() { return flag1; }
-
 		public bool __n1b696403d8982756c236afbc() { return CBool("soulLimitCheck"); }
 
 		public bool __n3bcd568bf4e0fbd910b39710() { return CBool("stageTutorial"); }

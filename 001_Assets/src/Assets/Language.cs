@@ -81,10 +81,6 @@ public sealed class Language
 			string country = Country.ToLower();
 			return Array.IndexOf(servers, country) >= 0 ? country : servers[0];
 		}
-		set
-		{
-			ServerNameFromServer = value;
-		}
 	}
 
 	public static string ServerNameFromServer

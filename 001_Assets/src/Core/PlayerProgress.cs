@@ -965,8 +965,6 @@ namespace Core
 
 		public AccountInfo GetSession() { return GetAccount(); }
 
-		public List<TutorialStep> ParseHeroList(object raw) { return ParseHeroes(raw, false); }
-
 		// ---- currencies and counters ----
 		public int GetCurrency() { return Int("gems"); }
 
@@ -1428,8 +1426,6 @@ namespace Core
 			State["npcRewardCooldown"] = until;
 		}
 
-		public DateTime GetRewardCooldown() { return Time("npcRewardCooldown"); }
-
 		// the hero class picked in the party selection, and the heroes of each class
 		public void setCurrentSaveGame(string className) { State["saveGame"] = className; }
 
@@ -1475,8 +1471,6 @@ namespace Core
 			public void Lock(int index) { SetActiveParty(index); }
 
 			public void setUsingIndex(int index) { SetActiveParty(index); }
-
-			public int GetActiveParty() { return activeIndex; }
 
 			public int GetTotalLevel()
 			{

@@ -20,8 +20,6 @@ public class DFGuildBattlePanel : JObject
 
 	private DFButton2 teamButton;
 
-	private DFButton2 closeButton;
-
 	private bool leftTeam = true;
 
 	private Dictionary<string, object> selectedMember;
@@ -41,8 +39,6 @@ public class DFGuildBattlePanel : JObject
 		historyPool = (DFObjectPool)this.FindByPath("HistoryPool");
 		teamButton = (DFButton2)this.FindByPath("Btn_SwitchTeam");
 		teamButton.SetTouchUpEvent(new VoidCallback(SwitchTeam));
-		closeButton = (DFButton2)this.FindByPath("Btn_Close");
-		closeButton.SetTouchUpEvent(new VoidCallback(Close));
 		for (int i = 0; i < guildItems.Length; i++)
 		{
 			guildItems[i].SetPanel(this);

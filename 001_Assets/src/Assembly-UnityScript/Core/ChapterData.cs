@@ -425,17 +425,9 @@ namespace Core
 
         public string getTargetQuestId ( ) { return DefaultOptions.ToStr ( _data , "target" ); }
 
-        public string GetDestination ( ) { return _destination; }
-
-        public string GetMoveMode ( ) { return _moveMode; }
-
         public int GetDistance ( ) { return _distance; }
 
         public int GetSpeed ( ) { return _speed; }
-
-        public int GetCutsceneId ( ) { return _cutsceneId; }
-
-        public int GetAnimationId ( ) { return _animationId; }
     }
     [System.Serializable()]
 	public sealed class StageGroup
@@ -477,8 +469,6 @@ namespace Core
         public int GetNumber ( ) { return _mapDataNames == null ? 0 : _mapDataNames.Count; }
 
         public List<ItemCell [ ] > GetRewards ( ) { return _metaDataList ?? new List<ItemCell [ ] > ( ); }
-
-        public List<string> GetMapNames ( ) { return _mapDataNames; }
     }
     [System.Serializable()]
 	public sealed class ItemCell

@@ -111,10 +111,5 @@ namespace Core {
 		protected float GetLifetime() {
 			return lifetime_;
 		}
-
-		// The time the effect has run.
-		protected float GetElapsed() {
-			return fElapsed_;
-		}
     }
 }

@@ -96,8 +96,6 @@ namespace Core
 
         public void SetSolo(bool solo) { _mGameContext["solo"] = solo; }
 
-        public bool IsSolo() { return CtxBool("solo"); }
-
         // ids: the run's code, its stage index and the stage's id
         public string __n2f0fd1e89b8de1d57292742e() { return _mOidString; }
 
@@ -166,13 +164,6 @@ namespace Core
             if (_mStepOn + 1 >= _mQuestSteps.Count) return null;
             _mStepOn++;
             return _mQuestSteps[_mStepOn];
-        }
-
-        public void ClearWave(bool success)
-        {
-            if (_mStepOn >= 0 && _mStepOn < _mStepClearedWithSuccess.Count) _mStepClearedWithSuccess[_mStepOn] = success;
-            _mStepsClearedInThisUpdateIndices.Add(_mStepOn);
-            _mCurrentStepCleared = (ObscuredBool)success;
         }
 
         public int __nc24025b9242182ff1ca35ba5() { int count = 0; for (int i = 0; i < _mQuestSteps.Count; i++) count += _mQuestSteps[i].Length; return count; }
@@ -915,8 +906,6 @@ namespace Core
         public float __nf28d714f2fcaedaf89eea0b3(int grade) { return 1f + 0.1f * grade; }
 
         // ---- buffs: seconds left for each ----
-        public void SetBuffTime(string key, float seconds) { _mBuffTimes[key] = seconds; }
-
         public float GetStatusTime(string key) { float v; return key != null && _mBuffTimes.TryGetValue(key, out v) ? v : 0f; }
 
         public float GetFirstBuffTime() { return GetStatusTime("buff1"); }
@@ -1708,8 +1697,6 @@ namespace Core
 
         public void SetDirection(UnityEngine.Vector2 direction) { _mDirection = direction; }
 
-        public UnityEngine.Vector2 GetDirection() { return _mDirection; }
-
         // hit points: the max (from the config at this step) and the current
         public int GetMaxHp() { return _mIsAllocated; }
 
@@ -1752,8 +1739,6 @@ namespace Core
             _mStunTurns = Mathf.Max(_mStunTurns, turns);
             return true;
         }
-
-        public bool IsStunned() { return _mStunTurns > 0; }
 
         public Dictionary<string, object> GetStateData()
         {
@@ -1851,8 +1836,6 @@ namespace Core
         }
 
         // ---- a monster soul: its item (kind), level, uid and the stats it gives ----
-        public ItemStats GetItem() { return _mTargetEntity; }
-
         public int GetId() { return _mTargetEntity == null ? 0 : _mTargetEntity.GetId(); }
 
         public int __nffe679bb831c95b67dc17819() { return GetId(); }

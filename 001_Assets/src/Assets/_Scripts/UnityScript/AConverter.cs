@@ -490,11 +490,7 @@ namespace Core
 
 		public static void Select(object value) { selection_ = value ; }
 
-		public static object GetSelection() { return selection_ ; }
-
 		public static void sti(string key) { selectedKey_ = key ; }
-
-		public static string GetSelectedKey() { return selectedKey_ ; }
 
 		public static void cle() { selection_ = null ; }
 

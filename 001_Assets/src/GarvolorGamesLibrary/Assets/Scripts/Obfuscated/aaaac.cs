@@ -451,8 +451,6 @@ namespace Core
 		// a supporting kind (its turn heals rather than hits)
 		public bool __n67586e98fad27da0b9968bc0() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "support")); }
 
-		public string GetSkillKey() { return Text("skill"); }
-
 		// the template's figures as the party stat panel lists them
 		public float __nf0d945d170deefb36bf8b325() { return speed; }
 
@@ -849,10 +847,6 @@ namespace Core
 		public List<string[]> GetPatterns() { return waves ?? new List<string[]>(); }
 
 		public List<float> GetPatternWeights() { return waveDelays ?? new List<float>(); }
-
-		public int[] GetStarThresholds() { return starThresholds; }
-
-		public int[] GetRewardIds() { return rewardIds; }
 	}
 
 	[Serializable]
@@ -939,12 +933,5 @@ namespace Core
 		public int __nc555eab45d08845ae9f10d45() { return level; }
 
 		public float GetStat(string key) { ObscuredFloat v; return stats != null && stats.TryGetValue(key, out v) ? (float)v : 0f; }
-
-		public Dictionary<string, float> GetStats()
-		{
-			Dictionary<string, float> result = new Dictionary<string, float>();
-			if (stats != null) foreach (KeyValuePair<string, ObscuredFloat> pair in stats) result[pair.Key] = pair.Value;
-			return result;
-		}
 	}
 }
