@@ -24,11 +24,9 @@ namespace UnityEngine
 
         public static string loadedLevelName { get; private set; } = string.Empty;
         public static int loadedLevel { get; private set; }
-        public static bool isLoadingLevel { get { return pendingLevel != null; } }
         public static bool QuitRequested { get; private set; }
         public static readonly List<string> OpenedURLs = new List<string>();
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         // Env UNITY_PERSISTENT_DATA_PATH, else a folder under the system temp dir; settable by the host.
         public static string persistentDataPath
@@ -55,8 +53,6 @@ namespace UnityEngine
             pendingLoads.Add(op);
             return op;
         }
-
-        public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(LevelName(index)); }
 
         private static string LevelName(int index)
         {
@@ -154,19 +150,17 @@ namespace UnityEngine
     }
 
     // No device. The host feeds it: SetMouse for the pointer and button 0 (a tap is a frame down, then a frame
-    // up), PressKey for a key down during the next frame, HoldKey for a key held, TypeText for inputString.
+    // up), PressKey for a key down during the next frame, HoldKey for a key held.
     public static class Input
     {
         private static Vector3 mouse;
-        private static bool mouseDown, mouseWasDown, mouseDownThisFrame, mouseUpThisFrame;
+        private static bool mouseDown;
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> pressedThisFrame = new HashSet<KeyCode>();
-        private static string typed = string.Empty;
 
         public static Vector3 mousePosition { get { return mouse; } }
         public static string inputString { get; private set; } = string.Empty;
-        public static int touchCount { get { return 0; } }
 
         public static void SetMouse(Vector3 position, bool buttonDown)
         {
@@ -182,11 +176,7 @@ namespace UnityEngine
             else held.Remove(key);
         }
 
-        public static void TypeText(string text) { typed += text; }
-
         public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDownThisFrame; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUpThisFrame; }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key) || pressedThisFrame.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return pressedThisFrame.Contains(key); }
@@ -216,14 +206,9 @@ namespace UnityEngine
 
         internal static void BeginFrame()
         {
-            mouseDownThisFrame = mouseDown && !mouseWasDown;
-            mouseUpThisFrame = !mouseDown && mouseWasDown;
-            mouseWasDown = mouseDown;
             pressedThisFrame.Clear();
             pressedThisFrame.UnionWith(pressed);
             pressed.Clear();
-            inputString = typed;
-            typed = string.Empty;
         }
 
         internal static void EndFrame()
@@ -235,11 +220,10 @@ namespace UnityEngine
         internal static void ResetState()
         {
             mouse = Vector3.zero;
-            mouseDown = mouseWasDown = mouseDownThisFrame = mouseUpThisFrame = false;
+            mouseDown = false;
             held.Clear();
             pressed.Clear();
             pressedThisFrame.Clear();
-            typed = string.Empty;
             inputString = string.Empty;
         }
     }
@@ -253,11 +237,8 @@ namespace UnityEngine
         public static event Action<LogType, string> Logged;
 
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception e) { Write(LogType.Exception, e); }
 
         private static void Write(LogType type, object message)

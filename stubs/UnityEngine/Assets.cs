@@ -21,8 +21,6 @@ namespace UnityEngine
     {
         private Color32[] pixels;
 
-        internal Texture2D() : this(2, 2) { }   // a blank placeholder (Resources.Load)
-
         public Texture2D(int width, int height)
         {
             this.width = width;
@@ -60,29 +58,12 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-        internal Material() { }   // a blank placeholder (Resources.Load)
-
         public Material(Shader shader) { this.shader = shader; }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            textures = new Dictionary<string, Texture>(source.textures);
-        }
 
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
 
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
         public void SetTexture(string property, Texture texture) { textures[property] = texture; }
-
-        public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
     }
 
     public class Mesh : Object
@@ -103,24 +84,11 @@ namespace UnityEngine
 
         public void MarkDynamic() { }
         public void Optimize() { }
-
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0)
-            {
-                bounds = new Bounds();
-                return;
-            }
-            Bounds b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
     }
 
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public class Renderer : Component
@@ -201,7 +169,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     // Play sets isPlaying (and rewinds); nothing is heard and time does not advance.
@@ -210,9 +177,7 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public float time { get; set; }
         public float spatialBlend { get; set; }
         public float reverbZoneMix { get; set; } = 1f;
@@ -226,7 +191,6 @@ namespace UnityEngine
 
         public void Play(ulong delay) { Play(); }
         public void PlayDelayed(float delay) { Play(); }
-        public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { LastOneShot = c; }
 
         public void Stop()
@@ -239,16 +203,7 @@ namespace UnityEngine
     // Camera.main: the first live, enabled camera on an active object tagged "MainCamera" or named "Main Camera".
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; } = Color.black;
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-        public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
-        public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
 
         public static Camera main
         {
@@ -268,7 +223,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
@@ -295,14 +249,10 @@ namespace UnityEngine
     // Nothing is packed in bundles here; the type is only held in a list.
     public class AssetBundle : Object
     {
-        public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
@@ -314,7 +264,5 @@ namespace UnityEngine
         internal readonly Type[] types;
 
         public RequireComponent(Type type) { types = new[] { type }; }
-        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
-        public RequireComponent(Type type, Type type2, Type type3) { types = new[] { type, type2, type3 }; }
     }
 }

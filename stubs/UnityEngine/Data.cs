@@ -43,28 +43,11 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
 
         private static void Set(string key, object value)
         {
@@ -96,8 +79,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly byte[] data;
-
-        public TextAsset() : this(new byte[0]) { }
 
         internal TextAsset(byte[] data) { this.data = data; }
 
@@ -191,8 +172,6 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, null, null) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -267,11 +246,6 @@ namespace UnityEngine
         public static string EscapeURL(string s)
         {
             return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+");
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return s == null ? null : Uri.UnescapeDataString(s.Replace("+", " "));
         }
 
         public void Dispose() { }

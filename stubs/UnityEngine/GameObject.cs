@@ -18,14 +18,7 @@ namespace UnityEngine
 
         public int layer;
 
-        public GameObject() : this("New Game Object", false) { }
-
         public GameObject(string name) : this(name, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool asset)
         {
@@ -45,10 +38,6 @@ namespace UnityEngine
             get { return tagName; }
             set { tagName = string.IsNullOrEmpty(value) ? "Untagged" : value; }
         }
-
-        public bool CompareTag(string t) { return tagName == t; }
-
-        public bool activeSelf { get { return activeSelfFlag; } }
 
         public bool activeInHierarchy
         {
@@ -145,8 +134,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
-
         // Depth first from this object; inactive objects are skipped unless asked for, as in Unity.
         public Component GetComponentInChildren(Type type)
         {
@@ -198,12 +185,9 @@ namespace UnityEngine
             set { if (go != null) go.tag = value; }
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public Component GetComponent(Type type) { return go != null ? go.GetComponent(type) : null; }
         public T GetComponent<T>() { return go != null ? go.GetComponent<T>() : default(T); }
         public Component[] GetComponents(Type type) { return go != null ? go.GetComponents(type) : new Component[0]; }
-        public T[] GetComponents<T>() { return go != null ? go.GetComponents<T>() : new T[0]; }
         public Component GetComponentInChildren(Type type) { return go != null ? go.GetComponentInChildren(type) : null; }
         public T GetComponentInChildren<T>() { return go != null ? go.GetComponentInChildren<T>() : default(T); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -226,8 +210,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) PlayerLoop.EnabledChanged(mb);
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -243,13 +225,5 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
-
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => c == routine); }
-
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => c.routine == routine); }
-
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

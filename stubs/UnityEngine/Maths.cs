@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Color, Color32, Rect, Bounds, Mathf, Random (seedable),
+// Stand-in for the Unity engine (UnityEngine): Color, Color32, Rect, Bounds, Mathf, Random,
 // AnimationCurve and Keyframe (Hermite evaluation as Unity does), real maths with Unity's semantics.
 using System;
 
@@ -17,11 +17,7 @@ namespace UnityEngine
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-        public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-        public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -30,10 +26,8 @@ namespace UnityEngine
         }
 
         public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-        public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
         public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
         public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-        public static Color operator *(float d, Color a) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
         public static Color operator /(Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
         public static bool operator ==(Color a, Color b) { return (Vector4)a == (Vector4)b; }
         public static bool operator !=(Color a, Color b) { return !(a == b); }
@@ -54,15 +48,6 @@ namespace UnityEngine
 
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
-        public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-        private static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp01(f) * 255f); }
-
         public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
 
@@ -75,14 +60,8 @@ namespace UnityEngine
 
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-        public float xMin { get { return x; } }
-        public float yMin { get { return y; } }
-        public float xMax { get { return x + width; } }
-        public float yMax { get { return y + height; } }
         public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
         public Vector2 size { get { return new Vector2(width, height); } }
-
-        public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
 
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
     }
@@ -95,21 +74,6 @@ namespace UnityEngine
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
         public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
-
-        public bool Contains(Vector3 p)
-        {
-            return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        }
-
-        public void Encapsulate(Vector3 p)
-        {
-            Vector3 lo = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-            Vector3 hi = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
-            center = (lo + hi) * 0.5f;
-            extents = (hi - lo) * 0.5f;
-        }
     }
 
     public static class Mathf
@@ -117,17 +81,12 @@ namespace UnityEngine
         public const float PI = 3.14159274f;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float Epsilon = 1.401298E-45f;
 
         public static float Abs(float a) { return Math.Abs(a); }
         public static int Abs(int a) { return Math.Abs(a); }
         public static float Sin(float a) { return (float)Math.Sin(a); }
         public static float Cos(float a) { return (float)Math.Cos(a); }
-        public static float Tan(float a) { return (float)Math.Tan(a); }
         public static float Acos(float a) { return (float)Math.Acos(a); }
-        public static float Asin(float a) { return (float)Math.Asin(a); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float a) { return (float)Math.Sqrt(a); }
         public static float Pow(float a, float p) { return (float)Math.Pow(a, p); }
         public static float Min(float a, float b) { return a < b ? a : b; }
@@ -141,40 +100,23 @@ namespace UnityEngine
         public static int FloorToInt(float a) { return (int)Math.Floor(a); }
         public static int CeilToInt(float a) { return (int)Math.Ceiling(a); }
         public static int RoundToInt(float a) { return (int)Math.Round(a); }
-        public static float Sign(float a) { return a >= 0f ? 1f : -1f; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float MoveTowards(float a, float b, float d) { return Math.Abs(b - a) <= d ? b : a + Sign(b - a) * d; }
         public static bool Approximately(float a, float b)
         {
             return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.121039E-44f);
         }
     }
 
-    // UnityEngine.Random: one seedable generator for the whole engine, as in Unity.
+    // UnityEngine.Random: one generator for the whole engine, as in Unity.
     public static class Random
     {
         private static System.Random rng = new System.Random();
-        private static int currentSeed;
-
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { InitState(value); }
-        }
-
-        public static void InitState(int s)
-        {
-            currentSeed = s;
-            rng = new System.Random(s);
-        }
 
         // [0, 1], both ends inclusive as in Unity
         public static float value { get { return (float)(rng.Next(0, 0x1000001) / (double)0x1000000); } }
-
-        public static float Range(float min, float max) { return min + (max - min) * value; }
 
         // max exclusive; when max <= min, min is returned as Unity does
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
@@ -187,7 +129,6 @@ namespace UnityEngine
         public float inTangent;
         public float outTangent;
 
-        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
@@ -209,8 +150,6 @@ namespace UnityEngine
                 Array.Sort(keyFrames, (a, b) => a.time.CompareTo(b.time));
             }
         }
-
-        public int length { get { return keyFrames.Length; } }
 
         // Cubic Hermite between neighbouring keys, clamped outside the first and last key.
         public float Evaluate(float t)

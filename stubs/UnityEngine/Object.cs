@@ -20,8 +20,6 @@ namespace UnityEngine
             set { objectName = value ?? string.Empty; }
         }
 
-        public int GetInstanceID() { return instanceId; }
-
         internal static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -69,12 +67,6 @@ namespace UnityEngine
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             return Clone(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            return Clone(original, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public string text;
 
-        public GUIContent() : this(string.Empty) { }
         public GUIContent(string text) { this.text = text; }
     }
 
@@ -47,7 +46,6 @@ namespace UnityEngine
     public class GUISkin : Object
     {
         public GUIStyle label = new GUIStyle();
-        public GUIStyle button = new GUIStyle();
     }
 
     // Only called from OnGUI, which the stand-in loop does not call: it draws nothing and no button is pressed.
@@ -60,7 +58,6 @@ namespace UnityEngine
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static bool Button(Rect position, string text) { return false; }
-        public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode mode, bool alphaBlend, float imageAspect) { }
     }
 
@@ -69,7 +66,7 @@ namespace UnityEngine
         Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress
     }
 
-    // The host plays the user: TouchScreenKeyboard.Current is the last one opened; Submit or Cancel close it.
+    // The host plays the user: TouchScreenKeyboard.Current is the last one opened; Submit closes it.
     public class TouchScreenKeyboard
     {
         public static TouchScreenKeyboard Current { get; private set; }
@@ -97,13 +94,6 @@ namespace UnityEngine
         public void Submit(string typed)
         {
             text = typed;
-            done = true;
-            active = false;
-        }
-
-        public void Cancel()
-        {
-            wasCanceled = true;
             done = true;
             active = false;
         }
@@ -154,7 +144,6 @@ namespace UnityEngine
         }
 
         public T Call<T>(string method, params object[] args) { return Answer<T>(method, args); }
-        public void Call(string method, params object[] args) { Answer<object>(method, args); }
         public T CallStatic<T>(string method, params object[] args) { return Answer<T>(method, args); }
         public void CallStatic(string method, params object[] args) { Answer<object>(method, args); }
         public T Get<T>(string field) { return Answer<T>(field, null); }

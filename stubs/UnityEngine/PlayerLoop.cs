@@ -26,8 +26,6 @@ namespace UnityEngine
         // The live scene objects, in creation order.
         public static IList<GameObject> Objects { get { return objects.AsReadOnly(); } }
 
-        public static bool BuildingScene { get { return sceneQueue != null; } }
-
         // One frame: time, Start of new components, Update, coroutines, LateUpdate, end-of-frame destroys,
         // then a level load that the code asked for (Application.LoadLevel).
         public static void Tick(float deltaTime)
@@ -450,8 +448,6 @@ namespace UnityEngine
 
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : progressValue; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
         internal void SetProgress(float p) { progressValue = p; }
         internal void Complete() { progressValue = 1f; done = true; }

@@ -42,10 +42,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public int GetSiblingIndex() { return parentT != null ? parentT.children.IndexOf(this) : 0; }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (IsNull(p)) p = null;
@@ -103,8 +99,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string path) { return Find(path); }
-
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 position
@@ -123,12 +117,6 @@ namespace UnityEngine
         {
             get { return rotation.eulerAngles; }
             set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -157,13 +145,6 @@ namespace UnityEngine
             return new Vector3(Div(p.x, s.x), Div(p.y, s.y), Div(p.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-        public void Translate(Vector3 d) { position = position + TransformDirection(d); }
-
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
