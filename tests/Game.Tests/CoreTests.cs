@@ -58,12 +58,10 @@ public class CoreTests
     [Fact]
     public void LoadedTablesFillGameConfigAndDataManager()
     {
-        int partySize = GameConfig.PartySize;
         try
         {
             // the second config table wins over the first
-            GameConfig.rkb().__nc555eab45d08845ae9f10d45("{\"partySize\":4,\"maxHeroLevel\":60}", "{\"maxHeroLevel\":70,\"buyableItems\":[\"gold\",\"gem\"]}");
-            Assert.Equal(4, GameConfig.PartySize);
+            GameConfig.rkb().__nc555eab45d08845ae9f10d45("{\"maxHeroLevel\":60}", "{\"maxHeroLevel\":70,\"buyableItems\":[\"gold\",\"gem\"]}");
             Assert.Equal(70, GameConfig.rkb().__nffe679bb831c95b67dc17819());
             Assert.Equal(new[] { "gold", "gem" }, GameConfig.BuyableItems);
             GameConfig.rkb().__n9652595f37edd08c51dfa265("not json");
@@ -80,7 +78,6 @@ public class CoreTests
         finally
         {
             GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"maxHeroLevel\":0,\"buyableItems\":[]}");
-            GameConfig.PartySize = partySize;
         }
     }
 

@@ -7,23 +7,8 @@ using Core;
 using UnityEngine;
 using Xunit;
 
-public class ServiceJobTests : IDisposable
+public class ServiceJobTests
 {
-    // a device of its own for each test (PlayerPrefs in a fresh folder)
-    readonly string device = Path.Combine(Path.GetTempPath(), "tserv-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-
-    public ServiceJobTests()
-    {
-        Application.persistentDataPath = device;
-    }
-
-    public void Dispose()
-    {
-        PlayerLoop.Reset();
-        Application.persistentDataPath = null;
-        if (Directory.Exists(device)) Directory.Delete(device, true);
-    }
-
     static T Child<T>(JObject parent, string path) where T : Component
     {
         return parent.FindByPath(path).GetComponent<T>();

@@ -2,11 +2,35 @@
 // "Init" root and "JMap" under it, the children as GameObjects with JObject components; then runs the
 // engine stand-in's player loop.
 using System;
+using System.IO;
+using System.Reflection;
 using Boo.Lang;
 using UnityEngine;
 using Xunit;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: OwnDevice]
+
+// Each test a device of its own: persistentDataPath (PlayerPrefs, the tables it keeps) in a fresh folder, which
+// goes with the test's scene once it ends (StartHost and CoreTests set one of their own on top of it).
+public sealed class OwnDevice : BeforeAfterTestAttribute
+{
+    string dir;
+
+    public override void Before(MethodInfo test)
+    {
+        dir = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = dir + Path.DirectorySeparatorChar;
+    }
+
+    public override void After(MethodInfo test)
+    {
+        PlayerLoop.Reset();
+        Application.persistentDataPath = null;
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+}
 
 public static class TestScene
 {
