@@ -1455,8 +1455,8 @@ public class DFOverlay:JObject
 
 	public virtual void ShowPurchaseResult(string item,string message,Boo.Lang.ICallable onClose)
 	{
-		string[] args=new string[1];
-		args[0]=item;
+		string[] args=new string[EmbeddedResourceLoader.bxn(153040)];
+		args[EmbeddedResourceLoader.bxn(153044)]=item;
 		PlayFireworks();
 		ShowMessage(message,args,onClose);
 	}
@@ -1474,49 +1474,49 @@ public class DFOverlay:JObject
 
 	public virtual void ShowResult(string text,string title,Boo.Lang.ICallable onClose)
 	{
-		string[] args=new string[1];
-		args[0]=text;
+		string[] args=new string[EmbeddedResourceLoader.bxn(153040)];
+		args[EmbeddedResourceLoader.bxn(153044)]=text;
 		ShowMessage(title,args,onClose);
 	}
 
 	public virtual void ShowNotEnoughCurrency()
 	{
-		ShowResourceMessage("gold");
+		ShowResourceMessage(SecondaryResourceLoader.bxs(9248));
 	}
 
 	public virtual void ShowNotEnoughMaterial()
 	{
-		ShowResourceMessage("soulStones");
+		ShowResourceMessage(SecondaryResourceLoader.bxs(192264));
 	}
 
 	public virtual void ShowNotEnoughEnergy()
 	{
-		ShowResourceMessage("energy");
+		ShowResourceMessage(SecondaryResourceLoader.bxs(192272));
 	}
 
 	public virtual void ShowInventoryFull()
 	{
-		ShowMessage("MSG_INVENTORY_FULL",new string[0],null);
+		ShowMessage(SecondaryResourceLoader.bxs(192280),new string[EmbeddedResourceLoader.bxn(153048)],null);
 	}
 
 	public virtual void ShowUpdateRequired()
 	{
-		ShowMessage("MSG_UPDATE_REQUIRED",new string[0],null);
+		ShowMessage(SecondaryResourceLoader.bxs(192288),new string[EmbeddedResourceLoader.bxn(153048)],null);
 	}
 
 	public virtual void ShowRedirect()
 	{
-		ShowMessage("MSG_STORE_REDIRECT",new string[0],null);
+		ShowMessage(SecondaryResourceLoader.bxs(192296),new string[EmbeddedResourceLoader.bxn(153048)],null);
 	}
 
 	public virtual void ShowGuestOptions()
 	{
-		ShowDualConfirmPopup("MSG_GUEST_LINK_ACCOUNT",new string[0],(Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OpenGuestSettings),null);
+		ShowDualConfirmPopup(SecondaryResourceLoader.bxs(192304),new string[EmbeddedResourceLoader.bxn(153048)],(Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OpenGuestSettings),null);
 	}
 
 	public virtual void ExitSandboxTutorial()
 	{
-		ShowDualConfirmPopup("MSG_SANDBOX_TUTORIAL_EXIT",new string[0],(Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(RunLobbyAction),null);
+		ShowDualConfirmPopup(SecondaryResourceLoader.bxs(192312),new string[EmbeddedResourceLoader.bxn(153048)],(Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(RunLobbyAction),null);
 	}
 
 	public virtual void RefreshResources()
