@@ -75,7 +75,7 @@ public class PanelJobTests
     }
 
     // the lobby with the mini party panel it finds in the scene (only its OnInitialize lookups), as QuestSocialPanelTests builds it
-    static PanelLobby LobbyWithParty(GameObject map)
+    internal static PanelLobby LobbyWithParty(GameObject map)
     {
         PanelLobby lobby = TestScene.Add<PanelLobby>(map, "Lobby");
         GameObject party = Panel<DFMiniPartyPanel>(lobby.gameObject, "MiniParty", "JObject 2090", "DFButton2 169602", "DFButton2 169643",

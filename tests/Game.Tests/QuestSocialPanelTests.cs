@@ -26,19 +26,7 @@ public class QuestSocialPanelTests
     }
 
     // the lobby that owns the panels, with the mini party panel it finds in the scene (only its OnInitialize lookups)
-    static PanelLobby Lobby(GameObject map)
-    {
-        PanelLobby lobby = TestScene.Add<PanelLobby>(map, "Lobby");
-        GameObject party = Panel<DFMiniPartyPanel>(lobby.gameObject, "MiniParty", "JObject 2090", "DFButton2 169602", "DFButton2 169643",
-            "JDynamicText 169686", "DFButton2 169735", "JSprite 169758", "JDynamicText 169787", "JDynamicText 169814", "DFButton2 169849",
-            "JDynamicText 169882", "DFButton2 169957", "JDynamicText 169957/1927", "JDynamicText 169957/169984", "DFButton2 169987",
-            "JDynamicText 169987/169984", "DFButton2 170024", "JDynamicText 170024/169984", "JDynamicText 170024/1927", "JObject 170067",
-            "JDynamicText 170067/9791", "JObject 170146", "JObject 170163");
-        for (int i = 0; i < 5; i++) BoardBattleScene.Tree(party, StorySocialScene.Portrait("169537+" + i)); // its portraits
-        typeof(DFLobbyMaster).GetField("miniPartyPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(lobby, party.GetComponent<DFMiniPartyPanel>()); // as its OnInitialize finds it
-        return lobby;
-    }
+    static PanelLobby Lobby(GameObject map) { return PanelJobTests.LobbyWithParty(map); }
 
     // Q9: a chapter opened from the lobby lists its stages (the chapter read from its table row, as the game data
     // loads it); a stage's start button asks the server for the friends to bring along.

@@ -55,36 +55,23 @@ public class StartTests
         }
     }
 
-    // A3: the SDK's init failure -> dialog -> RetryInitialize signs in again and logs in.
-    [Fact]
-    public void A3_InitFailureRetries()
+    // A3: the SDK's init or login failure -> dialog -> its button: the init failure's RetryInitialize signs in again,
+    // the login failure's LogoutAndHandle signs out, then in.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void A3_InitOrLoginFailureDialogSignsInAgain(bool init)
     {
         using (StartHost host = new StartHost())
         {
             DFTitleScreen title = host.TitleMenu();
-            title.OnInitializeFailed();
+            if (init) title.OnInitializeFailed(); else title.OnHiveLoginFailed();
             JObject dialog = title.FindChild(StartHost.S(190538));
             Assert.True(StartHost.Shown(dialog));
             host.Log.Clear();
             host.Tap(dialog.FindChild(StartHost.S(16525)));
             Assert.False(StartHost.Shown(dialog));
-            Assert.True(host.Run(() => host.Logged("Social_Initialize") && host.Logged("Sns_Login"), 5));
-        }
-    }
-
-    // A3: the SDK's login failure -> dialog -> LogoutAndHandle: sign out, then sign in again.
-    [Fact]
-    public void A3_LoginFailureLogsOutAndSignsIn()
-    {
-        using (StartHost host = new StartHost())
-        {
-            DFTitleScreen title = host.TitleMenu();
-            title.OnHiveLoginFailed();
-            JObject dialog = title.FindChild(StartHost.S(190538));
-            Assert.True(StartHost.Shown(dialog));
-            host.Log.Clear();
-            host.Tap(dialog.FindChild(StartHost.S(16525)));
-            Assert.True(host.Run(() => host.Logged("Sns_Logout") && host.Logged("Sns_Login"), 5));
+            Assert.True(host.Run(() => host.Logged(init ? "Social_Initialize" : "Sns_Logout") && host.Logged("Sns_Login"), 5));
         }
     }
 
