@@ -99,7 +99,7 @@ public static partial class PlayerScenes
     }
 
     // The roots of every scene: the Main Camera with JApplication, and Init with JMap (and its BlackPanel).
-    static GameObject BuildRoots()
+    public static GameObject BuildRoots()
     {
         buttons = 0;
         GameObject camera = new GameObject("Main Camera");

@@ -1,5 +1,5 @@
-// Builds a scene as the title scene holds it: "Main Camera" with JApplication (and its tk2dCamera), the
-// "Init" root and "JMap" under it, the children as GameObjects with JObject components; then runs the
+// Builds a scene on the roots that the player gives every scene (PlayerScenes.BuildRoots: "Main Camera" with
+// JApplication, "Init" with "JMap"), the children as GameObjects with JObject components; then runs the
 // engine stand-in's player loop.
 using System;
 using System.IO;
@@ -43,13 +43,7 @@ public static class TestScene
         PlayerLoop.Reset();
         PlayerLoop.ThrowExceptions = true;
         PlayerLoop.BeginScene();
-        GameObject camera = new GameObject("Main Camera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<tk2dCamera>();
-        camera.AddComponent<JApplication>();
-        GameObject init = new GameObject("Init");
-        init.AddComponent<JObject>();
-        Map = Add<JObject>(init, "JMap");
+        Map = PlayerScenes.BuildRoots().GetComponent<JObject>();
         addChildren(Map.gameObject);
         PlayerLoop.EndScene();
         PlayerLoop.Tick(Frame);
