@@ -135,7 +135,9 @@ public static partial class PlayerScenes
             "JDynamicText Floor Label/Label; DFAccountBar Account Bar; " +
             "JDynamicText Floor Carousel/Notifications (For Reference)/Label; JSprite Floor Background {1-3}; " +
             "DFRewardItem Floor Reward {0-5}; JSprite Floor Carousel/Group {1-3}; " +
-            "JSprite Floor Carousel/Group {1-3}/Shiso" },
+            "JSprite Floor Carousel/Group {1-3}/Shiso; DFButton2 Floor Carousel/UIScrollView/Panel/Item_{0-4}; " +
+            "JDynamicText Floor Carousel/UIScrollView/Panel/Item_{0-4}/Text; DFRewardItem Floor Carousel/UIScrollView/Panel/Item_{0-4}/Pip; " +
+            "JSprite Floor Carousel/UIScrollView/Panel/Item_{0-4}/{Background|Main_Reward|Reset}" },
         { "DFRaidPanel",
             "JUIScrollableArea PanelLighter/MapListWindow/ScrollableArea; " +
             "DFPartyHPMeter PanelLighter/PartyHPMeter; JSprite PanelLighter/SelectWindow; " +
