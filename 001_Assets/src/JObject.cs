@@ -1053,7 +1053,7 @@ public class JObject : MonoBehaviour
     public virtual void AddCallback(ICallable callback) { SetClickCallback(callback); }
     public virtual void AddClickHandler(ICallable callback) { SetClickCallback(callback); }
     public virtual void AddEventHandler(ICallable callback) { SetClickCallback(callback); }
-    public virtual void AddRelease(ICallable callback) { SetClickCallback(callback); }
+    public virtual void AddRelease(ICallable callback) { SetBoundingBoxClickable(callback != null); SetClickCallback(callback); } // a touch-up handler: the object takes touches
     public virtual void SetTouchUpEvent(ICallable callback) { SetClickCallback(callback); }
     public virtual void Clicked(ICallable callback) { SetClickCallback(callback); }
     public virtual void Connect(ICallable callback) { SetClickCallback(callback); }

@@ -60,4 +60,31 @@ public class PanelJobTests
             Assert.False(PlayerScenes.Game.GetWorldMap().IsVisible());
         }
     }
+
+    // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
+    // achieved level's reward slot, confirmed, is asked of the server (loginAppEvent) and its reward shows.
+    [Fact]
+    public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
+    {
+        string seed = BattleJobTests.Seed("level", "1", "masteryExp", "150", "masteryRewards", "{\"" + S(174309) + "bronze\":1}");
+        using (StartHost host = new StartHost(seedJson: seed))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject store = lobby.FindChild(S(160448)), vip = lobby.GetVipPanel();
+            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462)), message = DFOverlay.GetInstance().FindChild(S(190538));
+            host.Tap(lobby.FindByPath(S(135911) + "/" + S(160911)));
+            Assert.True(host.Run(() => store.IsActiveAndVisible(), 10));
+            host.Tap(store.FindByPath("MainPanel/SubMenu3_btn"));
+            Assert.True(host.Run(() => vip.IsActiveAndVisible(), 5));
+            Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
+            Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
+            host.Tap(vip.FindChild("REWARDITEM0")); // bronze: achieved once
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            host.Tap(confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => host.Requests("loginAppEvent").Any() && message.IsActiveAndVisible(), 15));
+            Assert.Contains("\"userkey\":\"bronze\"", host.Requests("loginAppEvent").Single());
+            Assert.Equal(0, PlayerProgress.GetInstance().GetMasteryLevelAchivementList()[S(174309) + "bronze"]);
+            Assert.Equal(125, PlayerProgress.GetInstance().GetGems()); // the level's reward: 5 gems
+        }
+    }
 }

@@ -42,7 +42,7 @@ public class DFVipPanel : JObject
 			rewardSlots [ i ].SetPosition ( new Vector4 ( ( float ) 230 / ( float ) rewardSlots.Length * ( float ) ( i + 2 ) - ( float ) 195, ( float ) 80, ( float ) 245.0 * zoomRatio * ( float ) ( i + 1 ) / ( float ) rewardSlots.Length + zoomRatio, ( float ) -1 ) );
 			rewardSlots [ i ].size_scale_ = ( float ) 0.9;
 			rewardSlots [ i ].SetDepth ( ( float ) -2 );
-			rewardSlots [ i ].SetVisible ( ( bool ) false );
+			rewardSlots [ i ].SetActive ( ( bool ) false );
 		}
 		anytimeText = ( JDynamicText ) FindByPath ( "NEXTLEVEL_ANYTIME" ) ;
 		limitTimer = ( JTimer ) FindByPath ( "TIMER" ) ;
@@ -147,7 +147,7 @@ public class DFVipPanel : JObject
 		{
 			ActiveListReward ( rewardSlots [ i ], i );
 			rewardSlots [ i ].SetDepth ( ( float ) -2 );
-			rewardSlots [ i ].SetVisible ( ( bool ) false );
+			rewardSlots [ i ].SetActive ( ( bool ) false );
 		}
 	}
 

@@ -226,12 +226,12 @@ public partial class DFStorePanel : JObject
         {
             if (a == tab)
             {
-                tabButtons[tab].SetEnabled(true);
+                tabButtons[tab].SetEnabled(false);
                 ((JObject)tabButtons[tab]).SetOffset(new Vector2((float)141.5, (float)52));
             }
             else
             {
-                tabButtons[tab].SetEnabled(false);
+                tabButtons[tab].SetEnabled(true);
                 ((JObject)tabButtons[tab]).SetOffset(new Vector2((float)155, (float)51.5));
             }
         }
