@@ -804,7 +804,7 @@ namespace Core
             if (hits != null) for (int h = 0; h < hits.Length; h++) total += hits[h];
             if (elements != null) foreach (int value in elements.Values) total += value;
             __n36137e914a7dc19b93434096(total, i);
-            if (counts) AddSp(i, 10f + (boss ? 5f : 0f));
+            AddSp(i, 10f + (boss ? 5f : 0f));
             if (finishing) _mTotalBountyValue += total;
             return total;
         }
