@@ -487,7 +487,9 @@ public static partial class PlayerScenes
             "DFCanvasPool 121753; JDynamicText 121772; JSprite 121795; JDynamicText 121818; DFButton2 121847; " +
             "JSprite 121753/121921/121988; JSimpleSprite 121753/121921/122011; " +
             "JDynamicText 121753/121921/122044; JObject 121753/122065; JObject 121753/121921/14414; " +
-            "JObject 121753/121870+{0-5}" },
+            "JObject 121753/121870+{0-5}; DFButton2 121753/mask/content/_item{0-2}/14414; " +
+            "JSprite 121753/mask/content/_item{0-2}/{122332|122341|122362|122373}; JDynamicText 121753/mask/content/_item{0-2}/122044; " +
+            "DFRewardItem 121753/mask/content/_item{0-2}/122317" },
         { "DFCanvasPool",
             "JUIScrollableArea mask; JObject mask/content/template" },
         { "DFSkillTreePanel",

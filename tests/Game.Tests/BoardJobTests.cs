@@ -5,7 +5,6 @@ using System.Linq;
 using Core;
 using UnityEngine;
 using Xunit;
-using static BoardBattleScene;
 
 public class BoardJobTests
 {
@@ -54,34 +53,21 @@ public class BoardJobTests
         }
     }
 
+    // B5: stage 1's slime (data00: drops {"u":12}) beaten by the first path drops its coins, which fly to the top bar's
+    // count, which ticks up to 12.
     [Fact]
-    public void B5_LootFliesFromTheBoardToTheTopBarAndCountsThere()
+    public void B5_ABeatenMonstersLootFliesToTheTopBarsCount()
     {
-        DFBoardItemManager items = null;
-        DFTop top = null;
-        Build(map =>
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
         {
-            top = Panel<DFTop>(map, SecondaryResourceLoader.bxs(102571), "JText 242220", "JDynamicText 9248/113238",
-                "JDynamicText 99716/113257", "JDynamicText 134042/242243", "JDynamicText 242262", "JDynamicText 242283",
-                "DFButton2 242306", "JSprite 242306/242329", "DFButton2 121847", "DFChattingMiniPanel 18182",
-                "DFButton2 18182/18155/18182", "JDynamicText 18182/18155/18182/9791", "DFButton2 18182/18155/18207").GetComponent<DFTop>();
-            GameObject m = Panel<DFBoardItemManager>(map, SecondaryResourceLoader.bxs(9371), "DFMonsterSeal m0", "DFMonsterSeal m1", "DFMonsterSeal m2");
-            for (int i = 0; i < 6; i++) Tree(m, Reward("li" + i));
-            for (int i = 0; i < 6; i++) Tree(m, "JSprite linl" + i);
-            items = m.GetComponent<DFBoardItemManager>();
-        });
-        items.SetSource(top);
-        items.ResetItems();
-        // a monster drops 7 coins: the item shows at the monster, flies up and the top bar's count goes up by 7
-        items.__n6d7b54f0ec7443b5090dc85a(new Vector2(10f, 20f), new Dictionary<string, object> { { "0", new Dictionary<string, object> { { "l", 7 } } } });
-        JObject coin = items.FindChild("li0");
-        TestScene.Run(0.3f);
-        Assert.True(coin.IsActiveAndVisible());
-        JDynamicText count = (JDynamicText)top.FindByPath(SecondaryResourceLoader.bxs(99716) + "/" + SecondaryResourceLoader.bxs(113257));
-        Assert.NotEqual("7", count.GetText());
-        TestScene.Run(2f);
-        Assert.Equal("7", count.GetText());
-        Assert.False(coin.IsVisible());
+            BattleJobTests.Monsters(10, 1);
+            DFBoardMaster board = BattleJobTests.EnterStage(host);
+            JDynamicText count = (JDynamicText)BattleJobTests.Master().GetTop().FindByPath(S(99716) + "/" + S(113257));
+            Assert.True(count.IsActiveAndVisible());
+            Assert.NotEqual("12", count.GetText());
+            BattleJobTests.Drag(board, BattleJobTests.Row(0));
+            Assert.True(host.Run(() => count.GetText() == "12", 15));
+        }
     }
 
     // B8: while an event runs (the events table, a downloaded copy here), the lobby's banner shows its dates and the
@@ -105,51 +91,33 @@ public class BoardJobTests
         }
     }
 
+    // B7: the special battle hub's guild button (the hub from the lobby's closeButton) opens the event map: the
+    // player's event points (100) and the map's root node (data17: 10 points), not claimed; the node tapped and the
+    // overlay's confirm claim it through the server (persist_favorite, the node's id): the points shown drop by its
+    // cost and its reward shows.
     [Fact]
-    public void B7_EventMapNodeIsClaimedForEventPointsAndTheMapRebuilt()
+    public void B7_TheEventMapFromTheHubClaimsANodeForItsPoints()
     {
-        DFEventMap map = null;
-        CountingLobby lobby = null;
-        DFOverlay overlay = Build(scene =>
+        using (StartHost host = new StartHost(seedJson: Seed()))
         {
-            GameObject m = Panel<DFEventMap>(scene, "EventMap", "JDynamicText 121772", "JSprite 121795", "JDynamicText 121818", "DFButton2 121847",
-                "DFCanvasPool 121753", "JUIScrollableArea 121753/mask", "JObject 121753/mask/content/template",
-                "JObject 121753/121921", "JSprite 121753/121921/121988", "JSimpleSprite 121753/121921/122011",
-                "JDynamicText 121753/121921/122044", "DFButton2 121753/121921/14414", "JObject 121753/122065");
-            for (int i = 0; i < EmbeddedResourceLoader.bxn(96145); i++) Tree(m, "JObject 121753/121870+" + i);
-            for (int i = 0; i < 3; i++)
-            {
-                string node = "121753/mask/content/node_item" + i;
-                Tree(m, "JObject " + node, "DFButton2 " + node + "/14414", "JSprite " + node + "/122332", "JSprite " + node + "/122341",
-                    "JSprite " + node + "/122362", "JDynamicText " + node + "/122044", "JSprite " + node + "/122373");
-                Tree(m, Reward(node + "/122317"));
-            }
-            m.GetComponentInChildren<DFCanvasPool>().item_prefix_ = "node";
-            map = m.GetComponent<DFEventMap>();
-            lobby = TestScene.Add<CountingLobby>(scene, "Lobby");
-        });
-        DFCanvasPool pool = (DFCanvasPool)map.FindChild(SecondaryResourceLoader.bxs(121753));
-        pool.SetSize(new Vector4(0f, 0f, 2000f, 2000f));
-        pool.FindByPath("mask/content").SetPosition(Vector4.zero); // the scroll content at the pool's origin, as the scene holds it
-        string id = SecondaryResourceLoader.bxs(122122), cost = SecondaryResourceLoader.bxs(100407), children = SecondaryResourceLoader.bxs(122308);
-        DataManager.fej().__ne52d9c508c502347344d8c07("{\"first\":0,\"available\":0,\"0\":{\"nodes\":[{\"" + id + "\":1,\"" + cost + "\":10,\"" + children
-            + "\":[2,3]},{\"" + id + "\":2,\"" + cost + "\":5},{\"" + id + "\":3,\"" + cost + "\":5}]}}");
-        PlayerProgress.mbt().ApplyResponse(new Dictionary<string, object> { { "items", new Dictionary<string, object> { { "event_0", 20 } } } });
-        using (RecordingServer server = new RecordingServer(TestScene.Map.gameObject, "persist_favorite",
-            "{\"items\":{\"event_0\":10},\"eventClaims\":[\"0:1\"]}"))
-        {
-            map.SetLobbyMaster(lobby);
-            map.RebuildMap();
-            JObject root = map.FindByPath(SecondaryResourceLoader.bxs(121753) + "/mask/content/node_item0");
-            Assert.True(root.IsActiveAndVisible());
-            Assert.Equal("20", ((JDynamicText)map.FindChild(SecondaryResourceLoader.bxs(121772))).GetText());
-            PanelScene.Tap((DFButton2)root.FindChild(SecondaryResourceLoader.bxs(14414)));
-            PanelScene.Tap((DFButton2)overlay.FindByPath(SecondaryResourceLoader.bxs(190462) + "/" + SecondaryResourceLoader.bxs(190485)));
-            Assert.Equal(1, server.Await("persist_favorite")["devildom"]);
-            Assert.Equal("10", ((JDynamicText)map.FindChild(SecondaryResourceLoader.bxs(121772))).GetText());
-            Assert.True(root.FindChild(SecondaryResourceLoader.bxs(122373)).IsVisible());
-            Assert.Equal(1, lobby.Refreshes);
-            PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+            DFLobbyMaster lobby = host.Lobby();
+            JObject hub = lobby.FindChild(S(160314));
+            host.Tap(lobby.FindByPath(S(161818)));
+            Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
+            host.Tap(hub.FindByPath("Scroll/GuildButton"));
+            DFEventMap map = (DFEventMap)lobby.FindChild(S(161727));
+            JDynamicText points = (JDynamicText)map.FindChild(S(121772));
+            JObject root = map.FindByPath(S(121753) + "/mask/content/_item0");
+            Assert.True(host.Run(() => map.IsActiveAndVisible() && root.IsActiveAndVisible(), 10));
+            Assert.Equal("100", points.GetText());
+            Assert.False(root.FindChild(S(122373)).IsVisible());
+            host.Tap(root.FindChild(S(14414)));
+            JObject confirm = DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            host.Tap(confirm);
+            Assert.True(host.Run(() => points.GetText() == "90", 10));
+            Assert.Contains("\"devildom\":1", Assert.Single(host.Requests("persist_favorite"), l => l.Contains(" -> 200 ")));
+            Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible(), 5)); // the node's reward
         }
     }
 }
