@@ -100,4 +100,17 @@ public class DungeonJobTests
             Assert.Equal(after, monster.GetMonsterData().GetHp());
         }
     }
+
+    // B4: stage 1's scripted event (z-datas/StoryMode3/huabiao01-.txt: ev1's time 20 is stage 1) plays on the board the
+    // player was given: after its delay the heroes vanish (setCharacterVisible|false) and a second later show again.
+    [Fact]
+    public void B4_AStagesScriptedEventPlaysOnTheBoard()
+    {
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
+        {
+            DFBoardCharacter hero = BattleJobTests.EnterStage(host).GetAliveCharacters()[0];
+            Assert.True(host.Run(() => !hero.IsVisible(), 5));
+            Assert.True(host.Run(() => hero.IsVisible(), 5));
+        }
+    }
 }
