@@ -765,6 +765,7 @@ public static partial class PlayerScenes
                 g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
                 g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled: the list's first row in view
             }
+            if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
             if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
         }

@@ -94,7 +94,7 @@ public class BoardJobTests
     // B7: the special battle hub's guild button (the hub from the lobby's closeButton) opens the event map: the
     // player's event points (100) and the map's root node (data17: 10 points), not claimed; the node tapped and the
     // overlay's confirm claim it through the server (persist_favorite, the node's id): the points shown drop by its
-    // cost and its reward shows.
+    // cost, the map rebuilt shows the node's claimed mark and its reward (data17: gold 100) shows.
     [Fact]
     public void B7_TheEventMapFromTheHubClaimsANodeForItsPoints()
     {
@@ -117,7 +117,9 @@ public class BoardJobTests
             host.Tap(confirm);
             Assert.True(host.Run(() => points.GetText() == "90", 10));
             Assert.Contains("\"devildom\":1", Assert.Single(host.Requests("persist_favorite"), l => l.Contains(" -> 200 ")));
-            Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible(), 5)); // the node's reward
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible() && root.FindChild(S(122373)).IsVisible(), 10));
+            Assert.Equal("100", Count(popup.FindChild(S(190632))));
         }
     }
 }
