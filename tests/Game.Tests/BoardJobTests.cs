@@ -122,4 +122,25 @@ public class BoardJobTests
             Assert.Equal("100", Count(popup.FindChild(S(190632))));
         }
     }
+
+    // B10: the lobby's battle button shows the world map with the chapters open to the player (the first ten; the next
+    // waits for the tenth's clear); the first tapped hands its chapter to the lobby, whose dungeon panel lists its open
+    // stages (data00's first chapter: stage 1-1, the next after its clear).
+    [Fact]
+    public void B10_TheWorldMapShowsTheOpenChaptersAndATappedOneListsItsStages()
+    {
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
+            JObject chapters = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360));
+            Assert.True(host.Run(() => chapters.FindChild(S(251403) + 0).IsActiveAndVisible(), 10));
+            Assert.Equal(Enumerable.Range(0, 14).Select(i => i < 10).ToArray(), Enumerable.Range(0, 14).Select(i => chapters.FindChild(S(251403) + i).IsActiveAndVisible()).ToArray());
+            host.Tap(chapters.FindChild(S(251403) + 0));
+            JObject rows = lobby.FindByPath(S(109677) + "/panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
+            Assert.True(host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 10));
+            Assert.Equal("1-1", ((JDynamicText)rows.FindByPath("Item_0/number")).GetText());
+            Assert.False(rows.FindChild("Item_1").IsVisible()); // stage 2 waits for stage 1's clear
+        }
+    }
 }

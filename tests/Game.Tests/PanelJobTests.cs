@@ -1,4 +1,4 @@
-// One test a panel job (B6 tower, B10 world map of JOBS.md), each through the panel's
+// One test a panel job (B6 tower of JOBS.md), each through the panel's
 // own entry with the children it looks up built as the scene holds them (names from the pool: BoardBattleScene.Tree).
 using System.Collections;
 using System.Collections.Generic;
@@ -152,78 +152,5 @@ public class PanelJobTests
             DataManager.fej().__n4bf5122f344554c53bde2ebb("{}", "[]", "[]");
             Clear();
         }
-    }
-
-    // a callback as the code passes them (an ICallable) that keeps the arguments of its last call
-    sealed class Args : Boo.Lang.ICallable
-    {
-        public object[] Last;
-
-        public object Call(object[] args)
-        {
-            Last = args;
-            return null;
-        }
-    }
-
-    // a DFPartyHPMeter at path with the parts it looks up
-    static string[] Meter(string path)
-    {
-        return new[] { "DFPartyHPMeter " + path, "JSlicedSprite " + path + "/gradationLabel", "JSlicedSprite " + path + "/sockets", "JDynamicText " + path + "/percent" };
-    }
-
-    // B10: the world map shows the NPCs open to the player (the first always, the next once the one before is cleared);
-    // picking an NPC hands its chapter to the caller (the lobby's chapter picker).
-    [Fact]
-    public void B10_WorldMapShowsTheOpenNpcsAndPickingOneHandsOverItsChapter()
-    {
-        DFWorldMap worldMap = null;
-        StorySocialScene.Build(map =>
-        {
-            Tree(map, "DFUITutorial 131675");
-            worldMap = At<DFWorldMap>(map, "WorldMap");
-            GameObject w = worldMap.gameObject;
-            string sprite = "15561/251360/";
-            Tree(w, "JUIScrollableArea 15561", "JObject 15561/251325", "JSprite 15561/251360", "JObject 6502", "DFButton2 251429", "JDynamicText 251429/1927");
-            Tree(w, DungeonScene.Character(sprite + "3186"));
-            for (int i = 0; i < 14; i++)
-            {
-                string npc = sprite + "251403+" + i;
-                Tree(w, "DFButton2 " + npc, "JSprite " + npc + "/251560", "JDynamicText " + npc + "/9791", "JObject " + npc + "/14414");
-                Tree(w, Meter(npc + "/112525"));
-                for (int m = 0; m < 3; m++) Tree(w, "JSprite " + npc + "/7955+" + m);
-            }
-            Tree(w, "DFButton2 " + sprite + "123447", "JSprite " + sprite + "123447/13283", "JDynamicText " + sprite + "123447/9791", "JObject " + sprite + "123447/14414");
-            Tree(w, Meter(sprite + "123447/112525"));
-            for (int m = 0; m < 3; m++) Tree(w, "JSprite " + sprite + "123447/7955+" + m);
-            Tree(w, "DFButton2 " + sprite + "251416", "JSprite " + sprite + "251416/13283", "JSprite " + sprite + "251416/251638");
-            for (int r = 0; r < 8; r++) Tree(w, "JSprite " + sprite + "251416/251688+" + r);
-            ScrollParts(PanelScene.At<JUIScrollableArea>(w, Named("15561")));
-        });
-        DataManager.fej().__n9652595f37edd08c51dfa265("[{\"key\":\"" + S(6708) + "\"},{\"key\":\"" + S(102226) + "\"}]", "[" + Kind(5, "knight") + "]", "[]", "[]", "[]", "[]", "[]");
-        PlayerProgress.mbt().ApplyResponse(Json("{\"heroes\":[{\"oc\":11,\"qs\":5,\"rc\":1}]}"));
-        for (int slot = 0; slot < 10; slot++) PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().SetSlotOrder(slot, new[] { 11 });
-        Args picked = new Args();
-        try
-        {
-            worldMap.__nc04b5bb1a5b2eb3e9cd48054(picked, 0);
-            string npcs = S(15561) + "/" + S(251360) + "/" + S(251403);
-            Assert.True(worldMap.FindByPath(npcs + 0).IsVisible());
-            Assert.True(worldMap.FindByPath(npcs + 9).IsVisible());
-            Assert.False(worldMap.FindByPath(npcs + 10).IsVisible()); // after the tenth: not before its clear
-            worldMap.FindByPath(npcs + 0).InvokeFrameCallback();
-            Assert.Same(DataManager.fej().__n83891d7fe85c33e52c8b4e58(S(6708)), picked.Last[0]);
-            Assert.Equal(0, picked.Last[1]);
-        }
-        finally
-        {
-            Clear();
-        }
-    }
-
-    // a scroll view's tk2d parts, as the scene's scroll views carry them
-    static void ScrollParts(Component view)
-    {
-        foreach (System.Type part in new[] { typeof(tk2dUIItem), typeof(tk2dUIScrollableArea), typeof(BoxCollider) }) view.gameObject.AddComponent(part);
     }
 }
