@@ -491,7 +491,9 @@ public static partial class PlayerScenes
             "DFCanvasPool 121753; JDynamicText 121772; JSprite 121795; JDynamicText 121818; DFButton2 121847; " +
             "JSprite 121753/121921/121988; JSimpleSprite 121753/121921/122011; " +
             "JDynamicText 121753/121921/122044; JObject 121753/122065; JObject 121753/121921/14414; " +
-            "JObject 121753/121870+{0-5}" },
+            "JObject 121753/121870+{0-5}; DFButton2 121753/mask/content/_item{0-2}/14414; " +
+            "JSprite 121753/mask/content/_item{0-2}/{122332|122341|122362|122373}; JDynamicText 121753/mask/content/_item{0-2}/122044; " +
+            "DFRewardItem 121753/mask/content/_item{0-2}/122317" },
         { "DFCanvasPool",
             "JUIScrollableArea mask; JObject mask/content/template" },
         { "DFSkillTreePanel",
@@ -768,6 +770,7 @@ public static partial class PlayerScenes
                 g.GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 400f, 400f);
                 g.transform.Find("UIScrollView/Panel").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled: the list's first row in view
             }
+            if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
             if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
         }
