@@ -14,12 +14,10 @@ public class BattleJobTests
         return StartHost.S(offset);
     }
 
-    // the seed player with its UI tutorials done (else the lobby runs the first one), its party presets (its three
-    // heroes in the first), and keys of its own
+    // the seed player with its party presets (its three heroes in the first), and keys of its own
     internal static string Seed(params string[] keyValues)
     {
-        string done = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\",\"sandbox\"]";
-        return StartHost.Seed(new[] { "tutorials", done, "parties", "[[1,2,3],[1],[1]]" }.Concat(keyValues).ToArray());
+        return StartHost.Seed(new[] { "parties", "[[1,2,3],[1],[1]]" }.Concat(keyValues).ToArray());
     }
 
     // the monsters' table (data02) as the device downloaded it, every monster with these hit points and attack

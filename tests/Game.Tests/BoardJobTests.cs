@@ -10,14 +10,6 @@ public class BoardJobTests
 {
     static string S(int offset) => StartHost.S(offset);
 
-    // The seed player with the lobby's UI tutorials done (else the lobby starts the first one), more keys set.
-    internal static string Seed(params string[] keyValues)
-    {
-        var all = new List<string> { "tutorials", "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\",\"sandbox\"]" };
-        all.AddRange(keyValues);
-        return StartHost.Seed(all.ToArray());
-    }
-
     // a reward item's count as it shows
     static string Count(JObject item) => item.FindChild(S(212286)).GetComponent<tk2dTextMesh>().text;
 
@@ -27,7 +19,7 @@ public class BoardJobTests
     [Fact]
     public void B9_FirstNpcSpinsTheRouletteToTheWonRewardAndGivesIt()
     {
-        using (StartHost host = new StartHost(seedJson: Seed("npcTime1", "0")))
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed("npcTime1", "0")))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject npc = lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(15582) + "/" + S(117597));
@@ -75,7 +67,7 @@ public class BoardJobTests
     [Fact]
     public void B8_TheRunningEventsBannerAndNpcShowInTheLobby()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed()))
         {
             File.WriteAllText(Application.persistentDataPath + S(132089), "[{\"key\":\"old\",\"type\":\"boost\",\"start\":\"2020-02-02T08:00:00\"," +
                 "\"end\":\"2020-02-03T08:00:00\",\"boost\":2.0,\"members\":[1]},{\"key\":\"autumn\",\"type\":\"boost\",\"start\":\"2020-03-05T10:30:00\"," +
@@ -98,7 +90,7 @@ public class BoardJobTests
     [Fact]
     public void B7_TheEventMapFromTheHubClaimsANodeForItsPoints()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed()))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject hub = lobby.FindChild(S(160314));

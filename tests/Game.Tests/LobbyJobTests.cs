@@ -7,13 +7,6 @@ using static StartHost;
 
 public class LobbyJobTests
 {
-    // the seed player with the keys given and the UI tutorials done (else "intro" runs over the lobby, with popups of
-    // its own)
-    private static string Player(params string[] keyValues)
-    {
-        return Seed(keyValues.Concat(new[] { "tutorials", "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]" }).ToArray());
-    }
-
     private static JObject At(JObject parent, params int[] path)
     {
         return parent.FindByPath(string.Join("/", path.Select(S)));
@@ -29,7 +22,7 @@ public class LobbyJobTests
     [Fact]
     public void L1_LobbyShowsThePlayersStateAndBackClosesThePanelOpened()
     {
-        using StartHost host = new StartHost(seedJson: Player("nickname", "\"Aria\"", "energy", "12"));
+        using StartHost host = new StartHost(seedJson: Seed("nickname", "\"Aria\"", "energy", "12"));
         DFLobbyMaster lobby = host.Lobby();
         Assert.Equal("Aria", PlayerHost.LobbyLabel(160911, 160934));
         Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
@@ -50,7 +43,7 @@ public class LobbyJobTests
     [Fact]
     public void L2_DailyClaimRefillsTheEnergyAndOpensThePackages()
     {
-        using StartHost host = new StartHost(seedJson: Player("energy", "12"));
+        using StartHost host = new StartHost(seedJson: Seed("energy", "12"));
         DFLobbyMaster lobby = host.Lobby();
         JObject packages = At(lobby, 161574);
         Assert.True(At(lobby, 161306, 161543, 150203).IsActiveAndVisible());
@@ -69,7 +62,7 @@ public class LobbyJobTests
     [Fact]
     public void L3_StatPointsPlannedAndSubmittedBecomeThePlayersAllocation()
     {
-        using StartHost host = new StartHost(seedJson: Player());
+        using StartHost host = new StartHost(seedJson: Seed());
         DFLobbyMaster lobby = host.Lobby();
         JObject stats = At(lobby, 161688), gold = stats.FindByPath("BottomPanel/ItemIcongold"), gems = stats.FindByPath("BottomPanel/ItemIcongems");
         host.Tap(At(lobby, 159848, 1788));
@@ -98,7 +91,7 @@ public class LobbyJobTests
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
-        using StartHost host = new StartHost(seedJson: Player());
+        using StartHost host = new StartHost(seedJson: Seed());
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));
@@ -125,7 +118,7 @@ public class LobbyJobTests
     [Fact]
     public void L6_PartyPickerShowsThePresetsAndRemembersTheOneChosen()
     {
-        using StartHost host = new StartHost(seedJson: Player("parties", "[[1,2],[3],[]]"));
+        using StartHost host = new StartHost(seedJson: Seed("parties", "[[1,2],[3],[]]"));
         DFLobbyMaster lobby = host.Lobby();
         JObject pvp = At(lobby, 160657);
         DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
@@ -147,7 +140,7 @@ public class LobbyJobTests
     [Fact]
     public void L7_ConfirmPopupCancelSendsNothingAndOkShowsTheAnswersMessage()
     {
-        using StartHost host = new StartHost(seedJson: Player("ActionPoints", "{\"gold\":1}"));
+        using StartHost host = new StartHost(seedJson: Seed("ActionPoints", "{\"gold\":1}"));
         DFLobbyMaster lobby = host.Lobby();
         DFOverlay overlay = DFOverlay.GetInstance();
         JObject stats = At(lobby, 161688), confirm = overlay.FindChild(S(190462)), message = overlay.FindChild(S(190538));

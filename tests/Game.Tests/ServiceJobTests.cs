@@ -69,7 +69,7 @@ public class ServiceJobTests
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
         List<string> languages = LocaleSettings.ens().ene;
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", StartHost.TutorialsDone));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
         try
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -106,7 +106,7 @@ public class ServiceJobTests
     [Fact]
     public void A8_SocketCarriesTheGuildContextAndShowsTickerNotices()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", StartHost.TutorialsDone, "guildId", "\"101\""));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\""));
         host.Lobby();
         SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
         Assert.True(socket.Ready);

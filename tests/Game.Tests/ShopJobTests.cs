@@ -16,11 +16,10 @@ public class ShopJobTests
         return ((JDynamicText)parent.FindByPath(path)).GetText();
     }
 
-    // the seed player with the UI tutorials done (else the first one holds the lobby's focus), and its keys set
+    // the seed player with its keys set
     static StartHost Start(params string[] keyValues)
     {
-        string[] seed = new[] { "tutorials", StartHost.TutorialsDone };
-        return new StartHost(seedJson: StartHost.Seed(seed.Concat(keyValues).ToArray()));
+        return new StartHost(seedJson: StartHost.Seed(keyValues));
     }
 
     // the overlay's confirm popup, once shown: its OK tapped

@@ -17,7 +17,7 @@ public class SocialJobTests
 
     static StartHost Start(params string[] keyValues)
     {
-        return new StartHost(seedJson: StartHost.Seed(new[] { "tutorials", StartHost.TutorialsDone }.Concat(keyValues).ToArray()));
+        return new StartHost(seedJson: StartHost.Seed(keyValues));
     }
 
     static JDynamicText Text(JObject parent, string path)
@@ -46,7 +46,7 @@ public class SocialJobTests
     // the seed with its first player a member of the guild "Dawn Blades"
     static StartHost GuildMember()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", StartHost.TutorialsDone, "guildId", "\"101\"",
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("guildId", "\"101\"",
             "gold", "500"));
         ((JsonArray)((JsonObject)((JsonArray)seed["guilds"])[0])["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"member\",\"contribution\":0}"));
         return new StartHost(seedJson: seed.ToJsonString());
@@ -268,7 +268,7 @@ public class SocialJobTests
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("tutorials", StartHost.TutorialsDone));
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))

@@ -90,15 +90,14 @@ public sealed class StartHost : IDisposable
         return PlayerScenes.Lobby;
     }
 
-    // The UI tutorials that the lobby runs until they are done (DFUITutorial.RunPendingSequence), all done: a seed's
-    // "tutorials" for a player past them.
-    public const string TutorialsDone = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]";
-
-    // The shipped seed (stubs/GameServer/seed.json) with its first player's keys set to JSON values: "gems", "10", ...
+    // The shipped seed (stubs/GameServer/seed.json) with its first player past the UI tutorials that the lobby runs
+    // until they are done (DFUITutorial.RunPendingSequence; else the first holds the lobby's focus) and its keys set
+    // to JSON values: "gems", "10", ...
     public static string Seed(params string[] keyValues)
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
         JsonObject player = (JsonObject)((JsonArray)seed["players"])[0];
+        player["tutorials"] = JsonNode.Parse("[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\",\"sandbox\"]");
         for (int i = 0; i + 1 < keyValues.Length; i += 2) player[keyValues[i]] = JsonNode.Parse(keyValues[i + 1]);
         return seed.ToJsonString();
     }

@@ -13,13 +13,6 @@ public class StoryJobTests
         return StartHost.S(offset);
     }
 
-    // the seed's player with the UI tutorials seen (else the lobby's build starts the first one over the job)
-    static string Seed(params string[] keyValues)
-    {
-        string seen = "[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\",\"pvp\",\"spec_tow\"]";
-        return StartHost.Seed(new[] { "tutorials", seen }.Concat(keyValues).ToArray());
-    }
-
     // a node of the lobby by its path of pool offsets
     static JObject Lobby(params int[] path)
     {
@@ -63,7 +56,7 @@ public class StoryJobTests
     [Fact]
     public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
     {
-        using StartHost host = new StartHost(seedJson: Seed("npcTime1", "\"2099-01-01 00:00:00\"", "npcTime2", "\"2001-01-01 00:00:00\""));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("npcTime1", "\"2099-01-01 00:00:00\"", "npcTime2", "\"2001-01-01 00:00:00\""));
         host.Lobby();
         JObject waiting = Lobby(159871, 9300, 159921, 15582, 117597), ready = Lobby(159871, 9300, 159921, 15582, 160049);
         JObject readyTimer = ready.FindByPath(S(122669) + "/" + S(95407)), balloon = waiting.FindChild(S(7764));
@@ -83,7 +76,7 @@ public class StoryJobTests
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
         File.WriteAllText(Application.persistentDataPath + S(131952), "[{\"cid\":1,\"groupData\":{\"target\":3,\"count\":3,\"reward\":{\"gold\":100}},"
             + "\"resultParam4\":\"daily\",\"order\":1},{\"cid\":2,\"groupData\":{\"target\":5,\"count\":1,\"reward\":{\"gems\":2}},\"resultParam4\":\"daily\","
             + "\"order\":2},{\"cid\":3,\"groupData\":{\"gold\":300},\"resultParam4\":\"xp\",\"order\":0}]");
@@ -112,7 +105,7 @@ public class StoryJobTests
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
         host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
         host.Tap(Lobby(161859));
@@ -141,7 +134,7 @@ public class StoryJobTests
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
     {
-        using StartHost host = new StartHost(seedJson: Seed("quest_guild", "\"q_hunt\""));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("quest_guild", "\"q_hunt\""));
         File.WriteAllText(Application.persistentDataPath + S(131785), "{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
             + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}");
         host.Lobby();
@@ -217,7 +210,7 @@ public class StoryJobTests
     [Fact]
     public void Q7_TheArenasRewardTiersShowEachTiersRewardsWithIconAndCount()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
         DFLobbyMaster lobby = host.Lobby();
         JObject pvp = Lobby(160657), tiers = Lobby(160676), rows = tiers.FindByPath("item_pool/UIScrollView/Panel");
         host.Tap(Lobby(160262, 160636));
