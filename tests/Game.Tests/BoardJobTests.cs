@@ -54,7 +54,8 @@ public class BoardJobTests
     }
 
     // B5: stage 1's slime (data00: drops {"u":12}) beaten by the first path drops its coins, which fly to the top bar's
-    // count, which ticks up to 12.
+    // count, which ticks up to 12. B8: the bottom bar's plates show the running event's boost badge (data10's ev1: 1.5)
+    // on its members' plates (heroes 1 and 2), none on hero 3's.
     [Fact]
     public void B5_ABeatenMonstersLootFliesToTheTopBarsCount()
     {
@@ -62,6 +63,9 @@ public class BoardJobTests
         {
             BattleJobTests.Monsters(10, 1);
             DFBoardMaster board = BattleJobTests.EnterStage(host);
+            JObject[] badges = new[] { 13700, 13711, 13722 }.Select(n => BattleJobTests.Master().FindByPath(S(102558) + "/" + S(n) + "/" + S(13859))).ToArray();
+            Assert.Equal(new[] { true, true, false }, badges.Select(b => b.IsActiveAndVisible()).ToArray());
+            Assert.Equal(new[] { "1.5" }, ((JDynamicText)badges[1].FindChild(S(114324))).string_args_);
             JDynamicText count = (JDynamicText)BattleJobTests.Master().GetTop().FindByPath(S(99716) + "/" + S(113257));
             Assert.True(count.IsActiveAndVisible());
             Assert.NotEqual("12", count.GetText());

@@ -1414,7 +1414,8 @@ namespace Core
 
         public int getGearID() { return DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "gearId")); }
 
-        public string GetBoostType() { return Text("boost"); }
+        // the type of the event that boosts the hero (the running event's "type"; the badge shows only for its members)
+        public string GetBoostType() { return DataManager.GetInstance().GetEventName(); }
 
         public float GetRank() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0f : p.GetRarity(); }
 
