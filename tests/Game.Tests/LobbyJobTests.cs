@@ -144,7 +144,9 @@ public class LobbyJobTests
         DFLobbyMaster lobby = host.Lobby();
         DFOverlay overlay = DFOverlay.GetInstance();
         JObject stats = At(lobby, 161688), confirm = overlay.FindChild(S(190462)), message = overlay.FindChild(S(190538));
-        host.Tap(At(lobby, 159848, 1788));
+        JObject account = At(lobby, 159848, 1788);
+        Assert.True(host.Run(() => account.IsActiveAndVisible(), 10)); // the account bar laid out (a loaded machine is slow)
+        host.Tap(account);
         Assert.True(host.Run(() => stats.IsActiveAndVisible(), 5));
         host.Tap(stats.FindChild("ButtonBuy"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
