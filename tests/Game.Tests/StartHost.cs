@@ -1,5 +1,5 @@
-// A fresh start of the program for a test: the engine reset, a device of its own (persistentDataPath in a
-// temporary folder: PlayerPrefs and the project's default.serverinfo pointing at a free 127.0.0.1 port),
+// A fresh start of the program for a test: the engine reset, on the test's own device (OwnDevice's folder:
+// PlayerPrefs and the project's default.serverinfo pointing at a free 127.0.0.1 port),
 // the stand-in game server started as a process on that port (or not: a stopped server), and the player's
 // own scene building (PlayerScenes) and frame loop (PlayerHost).
 using System;
@@ -15,7 +15,6 @@ public sealed class StartHost : IDisposable
     public readonly int Port;
     public GameServerProcess Server;
     public readonly List<string> Log = new List<string>();
-    private readonly string dir;
 
     public StartHost(bool startServer = true, bool newDevice = false, string seedJson = null)
     {
@@ -26,9 +25,6 @@ public sealed class StartHost : IDisposable
         SpriteCache.pub().__nc555eab45d08845ae9f10d45();
         DataManager.fej().__nc555eab45d08845ae9f10d45();
         PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        dir = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        Application.persistentDataPath = dir + Path.DirectorySeparatorChar;
         DFTitleScreen.json_data_downloaded_ = false;
         Port = GameServerProcess.FreePort();
         PlayerHost.UseServerPort(Port);
@@ -37,7 +33,7 @@ public sealed class StartHost : IDisposable
         Debug.Logged += OnLog;
         if (seedJson != null)
         {
-            string seed = Path.Combine(dir, "seed.json");
+            string seed = Application.persistentDataPath + "seed.json";
             File.WriteAllText(seed, seedJson);
             Server = GameServerProcess.Start(Port, Debug.Echo, "--seed", seed);
         }
@@ -134,7 +130,5 @@ public sealed class StartHost : IDisposable
         DataManager.fej().__nc555eab45d08845ae9f10d45();
         PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
         Debug.Echo = true;
-        Application.persistentDataPath = null;
-        try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 }

@@ -13,7 +13,7 @@ using Xunit.Sdk;
 [assembly: OwnDevice]
 
 // Each test a device of its own: persistentDataPath (PlayerPrefs, the tables it keeps) in a fresh folder, which
-// goes with the test's scene once it ends (StartHost and CoreTests set one of their own on top of it).
+// goes with the test's scene once it ends (StartHost starts the program on it; CoreTests' locale test sets one of its own).
 public sealed class OwnDevice : BeforeAfterTestAttribute
 {
     string dir;
@@ -21,6 +21,7 @@ public sealed class OwnDevice : BeforeAfterTestAttribute
     public override void Before(MethodInfo test)
     {
         dir = Path.Combine(Path.GetTempPath(), "df-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
         Application.persistentDataPath = dir + Path.DirectorySeparatorChar;
     }
 
