@@ -58,6 +58,7 @@ public class CoreTests
     [Fact]
     public void LoadedTablesFillGameConfigAndDataManager()
     {
+        string[] buyable = GameConfig.BuyableItems;
         try
         {
             // the second config table wins over the first
@@ -77,7 +78,9 @@ public class CoreTests
         }
         finally
         {
-            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"maxHeroLevel\":0,\"buyableItems\":[]}");
+            // the next test's game scene makes the stats panel's rows before its config is read
+            GameConfig.rkb().__n9652595f37edd08c51dfa265("{\"maxHeroLevel\":0}");
+            GameConfig.BuyableItems = buyable;
         }
     }
 

@@ -145,7 +145,7 @@ public class LobbyJobTests
         DFOverlay overlay = DFOverlay.GetInstance();
         JObject stats = At(lobby, 161688), confirm = overlay.FindChild(S(190462)), message = overlay.FindChild(S(190538));
         JObject account = At(lobby, 159848, 1788);
-        Assert.True(host.Run(() => account.IsActiveAndVisible(), 10)); // the account bar laid out (a loaded machine is slow)
+        Assert.True(host.Run(() => account.IsActiveAndVisible(), 10));
         host.Tap(account);
         Assert.True(host.Run(() => stats.IsActiveAndVisible(), 5));
         host.Tap(stats.FindChild("ButtonBuy"));
