@@ -228,7 +228,20 @@ public class JObject : MonoBehaviour
 
     public virtual bool HitTest(Vector3 a)
     {
-        return (bounding_box_clickable_ ? 1 : 0) != 0;
+        return (bounding_box_clickable_ ? 1 : 0) != 0 && IsHit(a);
+    }
+
+    public virtual bool IsHit(Vector3 point)
+    {
+        Vector2 position = (Vector2)cachedTransform.position;
+        Vector2 size = GetScaledSize();
+        Vector2 local = (Vector2)(point - (Vector3)(position - size / 2f));
+        if (bounding_box_origin_ != Vector4.zero)
+        {
+            local.x = local.x + (size.x * bounding_box_origin_.x + bounding_box_origin_.z);
+            local.y = local.y + (size.y * bounding_box_origin_.y + bounding_box_origin_.w);
+        }
+        return !(local.x < 0f || local.x >= size.x || local.y < 0f || local.y >= size.y);
     }
 
     public virtual void OnPressed()

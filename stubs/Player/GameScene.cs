@@ -773,6 +773,9 @@ public static partial class PlayerScenes
             if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
             if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
+            // and the bottom bar's plates their taps (DFBottom.BindSlot's handler)
+            if (g.GetComponent<DFBottom>() != null)
+                foreach (int plate in new[] { 13700, 13711, 13722, 13733, 13744 }) g.transform.Find(S(plate)).GetComponent<JObject>().bounding_box_clickable_ = true;
         }
     }
 
@@ -820,6 +823,7 @@ public static partial class PlayerScenes
                 ((DFButton2)added).pos_ = new Vector4(0f, 0f, 40f * (buttons % 16), -40f * (buttons / 16));
                 buttons++;
             }
+            if (added is NpcActor || added is DFEventNPC) ((JObject)added).size_ = new Vector4(0f, 0f, 160f, 200f); // a character's box, not its parent's
             if (added is DFObjectPool)
             {
                 ((DFObjectPool)added).item_prefix_ = "Item";

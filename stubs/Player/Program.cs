@@ -75,10 +75,21 @@ public static class PlayerHost
         return button != null && button.IsActiveAndVisible() && button.button_enabled_ && button.GetFrameCallback() != null ? button : null;
     }
 
-    // A tap: the pointer down on the button for a frame, then up.
+    // A tap: the pointer down on the middle of the object's box at its place on the screen (JObject.IsHit) for a
+    // frame, then up.
     public static void Tap(JObject target)
     {
-        Vector2 p = target.GetScreenPosition();
+        // as a player waits for what slides in to stand still: the frames run until it hasn't moved for a few (10 s
+        // at most)
+        for (int still = 0, frames = 0; still < 5 && frames < 300; still++, frames++)
+        {
+            Vector3 at = target.transform.position;
+            PlayerLoop.Tick(FrameTime);
+            if ((target.transform.position - at).sqrMagnitude > 0f) still = -1;
+        }
+        Vector2 size = target.GetScaledSize();
+        Vector4 o = target.bounding_box_origin_;
+        Vector2 p = (Vector2)target.transform.position - new Vector2(size.x * o.x + o.z, size.y * o.y + o.w);
         Console.WriteLine("[player] tap " + target.name + " at (" + p.x + ", " + p.y + ")");
         Input.SetMouse(new Vector3(p.x, p.y, 0f), true);
         PlayerLoop.Tick(FrameTime);

@@ -41,15 +41,6 @@ public class DungeonJobTests
         }
     }
 
-    // a plate pressed: its own frame callback (DFBottom.BindSlot's), what a tap on it calls. A tap can't reach it: a plate
-    // is a JSprite, whose HitTest (JObject's, first commit) is its bounding_box_clickable_ flag alone, and a plate made
-    // clickable would take every touch of the board too.
-    static void Press(JObject plate)
-    {
-        plate.InvokeFrameCallback();
-        PlayerLoop.Tick(PlayerHost.FrameTime);
-    }
-
     // where a hero stands on the board
     static Vector2 Place(DFBoardCharacter hero)
     {
@@ -77,7 +68,7 @@ public class DungeonJobTests
             JMeter hp = (JMeter)plate.FindChild(S(13826));
             Assert.Equal(party.__ne422890f83df8359158dde7b(0), hp.GetCurrentValue());
             Assert.False(ring.IsVisible());
-            Press(plate);
+            host.Tap(plate);
             host.Run(() => false, 1);
             Assert.Equal(100000, monster.GetMonsterData().GetHp());
             for (int round = 0; round < 30 && !ring.IsVisible(); round++)
@@ -91,11 +82,11 @@ public class DungeonJobTests
             }
             Assert.True(host.Run(() => ring.IsActiveAndVisible() && board.__nc3c2c3dcff3b4badbcd94162(false), 20));
             int before = monster.GetMonsterData().GetHp();
-            Press(plate);
+            host.Tap(plate);
             Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
             Assert.True(host.Run(() => !ring.IsVisible() && board.__nc3c2c3dcff3b4badbcd94162(false), 20));
             int after = monster.GetMonsterData().GetHp();
-            Press(plate);
+            host.Tap(plate);
             host.Run(() => false, 2);
             Assert.Equal(after, monster.GetMonsterData().GetHp());
         }

@@ -72,14 +72,7 @@ public override bool HitTest(Vector3 point){
 if (!button_enabled_) {
 return false;
 }
-Vector2 position = GetScreenPosition();
-Vector2 size = GetScaledSize();
-Vector2 local = (Vector2)(point - (Vector3)(position - size / 2f));
-if (bounding_box_origin_ != Vector4.zero) {
-local.x = local.x + (size.x * bounding_box_origin_.x + bounding_box_origin_.z);
-local.y = local.y + (size.y * bounding_box_origin_.y + bounding_box_origin_.w);
-}
-return !(local.x < 0f || local.x >= size.x || local.y < 0f || local.y >= size.y);
+return IsHit(point);
 }
 public override void SetClickCallback(Boo.Lang.ICallable callback){
 DFButton2.CallbackHolder holder;
