@@ -1255,7 +1255,7 @@ namespace Core
 
         public PlayerProfile GetProfile() { return __n50d169ca173b4bf8b8660e31(); }
 
-        public PlayerProfile GetStatus() { return __n50d169ca173b4bf8b8660e31(); }
+        public StepStatus GetStatus() { return new StepStatus(_mQuestSchemeInternalID == 0 ? string.Empty : _mQuestSchemeInternalID.ToString()); }
 
         public PlayerProfile getHeroClass() { return __n50d169ca173b4bf8b8660e31(); }
 
@@ -1598,6 +1598,17 @@ namespace Core
 
         // the event boost that the hero brings
         public BoostDetails GetBoostDetails() { return new BoostDetails(DefaultOptions.Get(_mSource, "boost") as Dictionary<string, object>); }
+
+        // the hero's state by name ("" when free)
+        [Serializable]
+        public sealed class StepStatus
+        {
+            private string name;
+
+            public StepStatus(string name) { this.name = name; }
+
+            public string GetName() { return name; }
+        }
 
         [Serializable]
         public sealed class BoostDetails
