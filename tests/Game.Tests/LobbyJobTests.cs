@@ -114,7 +114,7 @@ public class LobbyJobTests
 
     // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset
     // the server keeps: its heroes in the portraits, the other slots empty; the arrow turns to the next preset, which
-    // the picker remembers for the arena.
+    // the picker remembers for the arena: back in the arena, its label and portraits show that preset.
     [Fact]
     public void L6_PartyPickerShowsThePresetsAndRemembersTheOneChosen()
     {
@@ -125,6 +125,7 @@ public class LobbyJobTests
         System.Func<int, bool> shown = i => picker.FindChild(S(169537) + i).FindChild(S(154745)).IsActiveAndVisible();
         host.Tap(At(lobby, 160262, 160636));
         Assert.True(host.Run(() => pvp.IsActiveAndVisible(), 10));
+        Assert.Equal("Party 1", Text(pvp, S(200622) + "/" + S(200884)));
         host.Tap(At(pvp, 200622, 200909));
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         Assert.Equal("Party 1", Text(picker, S(169686)));
@@ -133,6 +134,11 @@ public class LobbyJobTests
         Assert.Equal("Party 2", Text(picker, S(169686)));
         Assert.True(shown(0) && !shown(1));
         Assert.Equal(1, picker.GetSavedValue(S(6495)));
+        host.Tap(At(lobby, 135928));
+        JObject info = At(pvp, 200622);
+        Assert.True(host.Run(() => info.FindChild(S(200940) + 0).IsActiveAndVisible(), 5));
+        Assert.Equal("Party 2", Text(info, S(200884)));
+        Assert.False(info.FindChild(S(200940) + 1).IsActiveAndVisible());
     }
 
     // L7: the overlay's confirm popup: the stats panel's paid reset asks first; Cancel closes it without a request, OK
