@@ -80,11 +80,17 @@ public class PanelJobTests
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
             host.Tap(vip.FindChild("REWARDITEM0")); // bronze: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            Assert.Equal("Claim the Bronze reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("loginAppEvent").Any() && message.IsActiveAndVisible(), 15));
             Assert.Contains("\"userkey\":\"bronze\"", host.Requests("loginAppEvent").Single());
+            Assert.Equal("You received the Bronze reward.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             Assert.Equal(0, PlayerProgress.GetInstance().GetMasteryLevelAchivementList()[S(174309) + "bronze"]);
             Assert.Equal(125, PlayerProgress.GetInstance().GetGems()); // the level's reward: 5 gems
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(vip.FindChild("REWARDITEM0")); // none left: refused
+            Assert.Equal("There is no reward of this level left to claim.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            Assert.Single(host.Requests("loginAppEvent"));
         }
     }
 }
