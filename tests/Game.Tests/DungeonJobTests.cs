@@ -57,7 +57,8 @@ public class DungeonJobTests
         return new Vector2(p.z, p.w);
     }
 
-    // B3, L8: the bottom bar's plates show the party (the circles of three of five, its hit points full, no ring); a plate tapped
+    // B3, L8: the top bar shows the stage's title, its info and its counters at 0; the bottom bar's plates show the
+    // party (the circles of three of five, its hit points full, no ring); a plate tapped
     // before its hero is charged does nothing. The monster's hits charge the first hero: its plate rings. Tapped then,
     // its skill hits the monster and spends the charge (the ring goes); tapped again, nothing hits.
     [Fact]
@@ -70,6 +71,12 @@ public class DungeonJobTests
             TutorialTrack party = BattleJobTests.Party();
             DFMonster monster = Assert.Single(board.GetMonsters(), m => m.IsActive2());
             JObject bottom = BattleJobTests.Master().FindChild(S(102558));
+            DFTop top = BattleJobTests.Master().GetTop();
+            JDynamicText header = (JDynamicText)top.FindChild(S(242262));
+            Assert.True(header.IsActiveAndVisible());
+            Assert.Equal("Stage 1", header.GetText());
+            Assert.Equal("Waves cleared: 0", ((JDynamicText)top.FindChild(S(242283))).GetText());
+            Assert.Equal("0", ((JDynamicText)top.FindByPath(S(9248) + "/" + S(113238))).GetText());
             JObject[] plates = new[] { 13700, 13711, 13722, 13733, 13744 }.Select(n => bottom.FindChild(S(n))).ToArray();
             Assert.Equal(new[] { true, true, true, false, false }, plates.Select(p => p.FindChild(S(13755)).IsActiveAndVisible()).ToArray());
             JObject plate = plates[0];
