@@ -38,22 +38,26 @@ public class LobbyJobTests
         Assert.True(battle.button_enabled_ && team.IsActiveAndVisible());
     }
 
-    // L2: the header's claim button (the daily reward) sends the claim; the answer refills the energy and opens the
-    // package shop over the lobby; back to the lobby, the header shows the energy refilled.
+    // L2: the header's claim button (the daily reward, due: its badge on, "Claim") sends the claim; the answer refills
+    // the energy and opens the package shop over the lobby; back to the lobby, the header shows the energy refilled
+    // and the claim button the time to the next claim, its badge off.
     [Fact]
     public void L2_DailyClaimRefillsTheEnergyAndOpensThePackages()
     {
-        using StartHost host = new StartHost(seedJson: Seed("energy", "12"));
+        using StartHost host = new StartHost(seedJson: Seed("energy", "12", "nextClaim", "0"));
         DFLobbyMaster lobby = host.Lobby();
-        JObject packages = At(lobby, 161574);
-        Assert.True(At(lobby, 161306, 161543, 150203).IsActiveAndVisible());
-        host.Tap(At(lobby, 161306, 161543));
+        JObject packages = At(lobby, 161574), claim = At(lobby, 161306, 161543);
+        Assert.True(claim.FindChild(S(150203)).IsActiveAndVisible());
+        Assert.Equal("Claim", Text(claim, S(162286)));
+        host.Tap(claim);
         Assert.True(host.Run(() => packages.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
         Assert.Equal(30, PlayerProgress.GetInstance().GetEnergy());
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !packages.IsActiveAndVisible(), 5));
         Assert.Equal("30/30", PlayerHost.LobbyLabel(161012, 161037));
+        Assert.False(claim.FindChild(S(150203)).IsActiveAndVisible());
+        Assert.StartsWith("23:59:", Text(claim, S(162286)));
     }
 
     // L3: the account bar's button opens the stats panel on the player's points; two points planned on gold, one on

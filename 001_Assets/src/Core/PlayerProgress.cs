@@ -1362,7 +1362,7 @@ namespace Core
 
 		public DateTime __n57919815ac602d27936064c4() { return Time("nextRefill"); }
 
-		public bool HasDailyReward() { return GetNextClaimTime() <= DateTime.Now; }
+		public bool HasDailyReward() { return Raw("nextClaim") != null; }
 
 		public bool HasNewEvent() { return GetNextEventTime() <= DateTime.Now && Raw("event") != null; }
 
