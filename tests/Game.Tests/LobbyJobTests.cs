@@ -90,29 +90,38 @@ public class LobbyJobTests
     }
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
-    // slot (and refused for the second, being in the party already); back sends the three presets and the panel
-    // shows the hero in the preset.
+    // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
+    // sends the three presets and the panel shows the heroes in the preset.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        using StartHost host = new StartHost(seedJson: Seed("heroes", heroes, "parties", "[[],[3],[]]"));
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));
-        JObject edit = main.FindChild(S(193973)), slot = main.FindByPath("packsContainer/portrait0");
+        JObject edit = main.FindChild(S(193973)), slot = main.FindByPath("packsContainer/portrait1");
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        System.Func<int, JObject> item = i => edit.FindByPath("partyPool/UIScrollView/Panel/Item_" + i);
         Assert.True(host.Run(() => party.IsActiveAndVisible(), 5));
         Assert.Equal("Party 1", Text(main, S(193778) + "/textLabel"));
         host.Tap(main.FindByPath("packsContainer/editPartyButton"));
         Assert.True(host.Run(() => edit.IsActiveAndVisible(), 5));
         host.Tap(edit.FindChild("premadePortrait"));
-        host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
-        host.Tap(edit.FindChild("defaultPortrait")); // the same hero for the second slot: refused
-        host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
+        host.Tap(item(0));
+        host.Tap(edit.FindChild("defaultPortrait"));
+        host.Tap(item(3)); // a second knight: refused
+        Assert.True(message.IsActiveAndVisible());
+        Assert.Equal("Knight is of the same kind and is in the party already.", Text(message, S(190555)));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(edit.FindChild("defaultPortrait"));
+        host.Tap(item(1));
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => host.Requests("updateNetMasterMetricScale").Any(l => l.Contains("-> 200")), 10));
-        Assert.Contains("\"param\":[[2],[],[]]", host.Requests("updateNetMasterMetricScale")[0]);
+        Assert.Contains("\"param\":[[1,2],[3],[]]", host.Requests("updateNetMasterMetricScale")[0]);
         Assert.True(host.Run(() => !edit.IsActiveAndVisible() && main.FindChild("packsContainer").IsActiveAndVisible(), 5));
-        Assert.Equal(new[] { 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
+        Assert.Equal(new[] { 1, 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
         Assert.True(slot.FindChild(S(154745)).IsActiveAndVisible());
     }
 
