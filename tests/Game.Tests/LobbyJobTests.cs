@@ -176,7 +176,7 @@ public class LobbyJobTests
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
         Assert.Single(host.Requests("hello_push"));
-        Assert.Equal("rGui.ASP.SA.RSStringKey", Text(message, S(190555)));
+        Assert.Equal("Your stat points are back to spend again.", Text(message, S(190555)));
         Assert.Empty(PlayerProgress.GetInstance().GetAccount().GetAllocations());
         host.Tap(message.FindChild(S(16525)));
         Assert.False(message.IsActiveAndVisible());
