@@ -142,6 +142,7 @@ public class LobbyJobTests
         host.Tap(At(pvp, 200622, 200909));
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         Assert.Equal("Party 1", Text(picker, S(169686)));
+        Assert.Equal("Choose the party to fight with.", Text(picker, S(169814)));
         Assert.True(shown(0) && shown(1) && !shown(2));
         host.Tap(picker.FindChild(S(169643)));
         Assert.Equal("Party 2", Text(picker, S(169686)));
