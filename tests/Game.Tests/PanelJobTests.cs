@@ -88,7 +88,7 @@ public class PanelJobTests
             Assert.Equal(0, PlayerProgress.GetInstance().GetMasteryLevelAchivementList()[S(174309) + "bronze"]);
             Assert.Equal(125, PlayerProgress.GetInstance().GetGems()); // the level's reward: 5 gems
             host.Tap(message.FindChild(S(16525)));
-            host.Tap(vip.FindChild("REWARDITEM0")); // none left: refused
+            host.Tap(vip.FindChild("REWARDITEM2")); // gold: not achieved, refused
             Assert.Equal("There is no reward of this level left to claim.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             Assert.Single(host.Requests("loginAppEvent"));
         }
