@@ -148,7 +148,7 @@ public class LobbyJobTests
         Assert.Equal("Party 2", Text(picker, S(169686)));
         Assert.True(shown(0) && !shown(1));
         Assert.Equal(1, picker.GetSavedValue(S(6495)));
-        host.Tap(At(lobby, 135928));
+        host.Tap(picker.FindChild(S(169735)));
         JObject info = At(pvp, 200622);
         Assert.True(host.Run(() => info.FindChild(S(200940) + 0).IsActiveAndVisible(), 5));
         Assert.Equal("Party 2", Text(info, S(200884)));

@@ -66,7 +66,7 @@ public class PanelJobTests
     [Fact]
     public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
     {
-        string seed = BattleJobTests.Seed("level", "1", "masteryExp", "150", "masteryRewards", "{\"" + S(174309) + "bronze\":1}");
+        string seed = BattleJobTests.Seed("level", "1", "masteryExp", "150", "masteryRewards", "{\"" + S(174309) + "silver\":1}");
         using (StartHost host = new StartHost(seedJson: seed))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -78,17 +78,17 @@ public class PanelJobTests
             Assert.True(host.Run(() => vip.IsActiveAndVisible(), 5));
             Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
-            host.Tap(vip.FindChild("REWARDITEM0")); // bronze: achieved once
+            host.Tap(vip.FindChild("REWARDITEM1")); // silver: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
-            Assert.Equal("Claim the Bronze reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            Assert.Equal("Claim the Silver reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("loginAppEvent").Any() && message.IsActiveAndVisible(), 15));
-            Assert.Contains("\"userkey\":\"bronze\"", host.Requests("loginAppEvent").Single());
-            Assert.Equal("You received the Bronze reward.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
-            Assert.Equal(0, PlayerProgress.GetInstance().GetMasteryLevelAchivementList()[S(174309) + "bronze"]);
+            Assert.Contains("\"userkey\":\"silver\"", host.Requests("loginAppEvent").Single());
+            Assert.Equal("You received the Silver reward.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            Assert.Equal(0, PlayerProgress.GetInstance().GetMasteryLevelAchivementList()[S(174309) + "silver"]);
             Assert.Equal(125, PlayerProgress.GetInstance().GetGems()); // the level's reward: 5 gems
             host.Tap(message.FindChild(S(16525)));
-            host.Tap(vip.FindChild("REWARDITEM2")); // gold: not achieved, refused
+            host.Tap(vip.FindChild("REWARDITEM0")); // bronze: not achieved, refused
             Assert.Equal("There is no reward of this level left to claim.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             Assert.Single(host.Requests("loginAppEvent"));
         }

@@ -171,11 +171,11 @@ public class StoryJobTests
         Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
         Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
         Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
-        host.Tap(rows.FindByPath("Item_0/boton_superpower"));
+        host.Tap(rows.FindByPath("Item_1/boton_superpower"));
         JObject helpers = dungeon.FindChild("panel_minipartylist");
         Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
         host.Tap(helpers.FindChild("boton_close"));
-        Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":3") && l.Contains("-> 200")), 10));
+        Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":2") && l.Contains("-> 200")), 10));
     }
 
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the
