@@ -126,7 +126,7 @@ public static partial class PlayerScenes
             "JDynamicText 2090/227216; JDynamicText 2090/227245; JDynamicText 2090/227272; JTimer 2090/227307; " +
             "JSlicedSprite 2090/109731/14414; JDynamicText 2090/109731/9791; JSlicedSprite 2090/109766/14414; " +
             "JDynamicText 2090/109766/9791; JSlicedSprite 2090/109807/14414; JDynamicText 2090/109807/9791; " +
-            "DFRewardItem 2090/227002+{0-6}" },
+            "DFRewardItem 2090/227002+{0-6}@80,300,80" },
         { "DFRewardItem",
             "JSprite 127677; JSprite 127765; JDynamicText 212279; JText 212286; JAnimatedSprite 212297" },
         { "DFTower",
@@ -147,6 +147,7 @@ public static partial class PlayerScenes
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/AreaNew; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/Possible; " +
             "JDynamicText PanelLighter/GageWindow/Name; " +
+            "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}@0,0,0,20,20; " +
             "DFButton2 PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/SelectButton; " +
             "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/{NameText|MenberText|AchieveText}; " +
@@ -552,6 +553,7 @@ public static partial class PlayerScenes
             "JDynamicText NEXTLEVEL_ANYTIME; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
         { "DFCostumeBannerPanel",
             "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn; " +
+            "JObject Content List/UIScrollView/Panel/Item_{0-2}@0,0,0,1,1; " +
             "JSimpleSprite Content List/UIScrollView/Panel/Item_{0-2}/Sprite; DFButton2 Content List/UIScrollView/Panel/Item_{0-2}/Banner Btn; " +
             "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/{Profile|Title|Desc} Panel/Value Text; " +
             "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Value Text; JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Detail Panel/Detail Text" },
@@ -834,8 +836,8 @@ public static partial class PlayerScenes
         return at.GetComponent(type);
     }
 
-    // the children that the table gives a node of the type; "path@x,y,dx": where the scene places them (the
-    // i-th of a range dx further right), so that a tap finds the one it aims at
+    // the children that the table gives a node of the type; "path@x,y,dx,w,h": where the scene places them (the
+    // i-th of a range dx further right) and their size, so that a tap finds the one it aims at
     static void Parts(GameObject at, string typeName)
     {
         string specs;
@@ -847,8 +849,9 @@ public static partial class PlayerScenes
                 foreach (string p in Expand(path[0]))
                 {
                     Component c = Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
-                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0").Split(','), float.Parse);
+                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0,0,0").Split(','), float.Parse);
                     if (xy != null) ((JObject)c).pos_ = new Vector4(0f, 0f, xy[0] + xy[2] * i++, xy[1]);
+                    if (xy != null && xy[3] > 0f) ((JObject)c).size_ = new Vector4(0f, 0f, xy[3], xy[4]);
                 }
             }
     }

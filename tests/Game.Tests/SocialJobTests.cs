@@ -283,9 +283,9 @@ public class SocialJobTests
             Assert.Equal("900", Text(rows, "MapListButton0/AchieveText").GetText());
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
-            host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
+            host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
-            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":12") && l.Contains("-> 400"));
+            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":11") && l.Contains("-> 400"));
         }
     }
 }

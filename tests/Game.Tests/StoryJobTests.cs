@@ -51,7 +51,8 @@ public class StoryJobTests
     }
 
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
-    // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent.
+    // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent;
+    // tapping the one whose time has come asks for its reward.
     // (The first NPC's claim, a roulette spin, is B9's.)
     [Fact]
     public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
@@ -69,6 +70,8 @@ public class StoryJobTests
         Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
         Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
         Assert.Empty(host.Requests("event_reward"));
+        host.Tap(ready); // the second NPC, its time come: its reward asked
+        Assert.True(host.Run(() => host.Requests("event_reward").Any(l => l.Contains("\"type\":\"" + S(160049) + "\"") && l.Contains("-> 200")), 10));
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the messages table, the finished one with its
