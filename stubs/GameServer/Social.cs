@@ -130,8 +130,9 @@ static partial class Program
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
     // of a guild ("upFortress", user_id the id). The raid panel sends a raid tier's deck here and tests 400 for its
-    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with an empty party
-    // and a code, which the raid takes and the others show as an error.
+    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with the asking
+    // player's own party (the deck the raid is fought with) and a code, which the raid takes and the others show as
+    // an error.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
@@ -141,7 +142,7 @@ static partial class Program
         if (other == null)
         {
             (int status, JsonObject none) = Fail(400, "no_such_user");
-            none["heroes"] = new JsonArray();
+            none["heroes"] = (r.Player["heroes"] ?? new JsonArray()).DeepClone();
             return (status, none);
         }
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });

@@ -63,6 +63,14 @@ public class SocialJobTests
         return hub;
     }
 
+    // the battle that a mode's answer starts: the lobby gone, the board's first turn
+    static void Board(StartHost host, DFLobbyMaster lobby)
+    {
+        DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.False(lobby.IsVisible());
+    }
+
     // S1: the lobby's guild button opens the guild home with its members; the level tab (a tab no one could tap
     // before) shows the guild's level; a donation typed on the keyboard and confirmed is sent and paid.
     [Fact]
@@ -95,7 +103,7 @@ public class SocialJobTests
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent (the hunt's battle starts from its answer).
+    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
@@ -123,6 +131,7 @@ public class SocialJobTests
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
             Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
+            Board(host, lobby);
         }
     }
 
@@ -162,7 +171,7 @@ public class SocialJobTests
             JObject friends = lobby.FindChild(S(124202));
             host.Tap(lobby.FindByPath(S(161323)));
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 20));
-            Assert.StartsWith("5.", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // Helper, level 4
+            Assert.Equal("5.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
@@ -264,7 +273,7 @@ public class SocialJobTests
     }
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
-    // battle, which the server takes (400, the raid's success).
+    // battle, which the server takes (400, the raid's success), and the raid's battle starts.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
@@ -286,6 +295,7 @@ public class SocialJobTests
             host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
             Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":12") && l.Contains("-> 400"));
+            Board(host, lobby);
         }
     }
 }

@@ -704,6 +704,7 @@ namespace Core
 					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "lastLogin")), DefaultOptions.ToTime(DefaultOptions.Get(items[i], "sentAt")),
 					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")), TimeSpan.Zero,
 					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "points")), 0));
+				DataDFWorldMapList[DataDFWorldMapList.Count - 1].SetAdditionalData(items[i]);
 			}
 			time1 = DateTime.Now;
 		}

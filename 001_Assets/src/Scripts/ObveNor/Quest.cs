@@ -941,7 +941,9 @@ namespace Core
 
         public string __n39cc92c170c478c2de707cba() { return Ctx("key"); }
 
-        public string __n17564af7f02d007fde572f14() { return Ctx("collection") ?? Ctx("key"); }
+        public string __n17564af7f02d007fde572f14() { return Ctx("collection"); }
+
+        public void SetCollection(string name) { _mContext["collection"] = name; }
 
         public int __nad9ae260ecf269e84d4fa79c() { return DefaultOptions.ToInt(Ctx("level")); }
 
@@ -2083,7 +2085,9 @@ namespace Core
 
         public int __nffe679bb831c95b67dc17819() { return DefaultOptions.ToInt(_mOwnerID); }
 
-        public string GetName() { return _mQuestStep == null ? _mOwnerID : _mQuestStep.GetName(); }
+        public string GetName() { return _mAdditionalData != null ? DefaultOptions.ToStr(_mAdditionalData, "name") : _mQuestStep == null ? _mOwnerID : _mQuestStep.GetName(); }
+
+        public void SetAdditionalData(Dictionary<string, object> data) { _mAdditionalData = data; }
 
         public string __n01ba4719c80b6fe911b091a7() { return GetName(); }
 

@@ -1954,11 +1954,11 @@ public class DFGame : JObject
 					case 1: return false;
 				}
 				DFOverlay.GetInstance().HideLoading();
-				if (!string.IsNullOrEmpty(Name))
-				{
-					DFOverlay.GetInstance().ShowMessage(Name, new string[0], null);
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(null)));
+				Asset.SetCollection(Name);
+				Owner.lobby_master_.HideSecondaryPanels();
+				Owner.lobby_master_.SetVisible(false);
+				Owner.monster_master_.SetVisible(true);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterFromGuildHunt(Asset, new List<string>())));
 			resume2:
 				return YieldDefault(1);
 			}
