@@ -231,15 +231,16 @@ static partial class Program
     }
 
     // a skill learned (DFSkillTreePanel.SendSkillLearnRequest, "partner_summon": content the hero's uid, min_level
-    // the skill; reads "data" bxs 156383 {skill: level}, then ApplyResponse): its price in gold (the skill tree
-    // node's bxs(223215) in data19, else the catalog's "skillCost"), the hero's skill a level up
+    // the skill; reads "data" bxs 156383 {skill: level}, then ApplyResponse): its cost in gold (the skill tree
+    // node's bxs(100407) in data19, the cost that the tree shows and checks, else the catalog's "skillCost"), the
+    // hero's skill a level up
     [Action("partner_summon")]
     static (int, JsonObject) LearnSkill(Request r)
     {
         JsonObject hero = PlayerState.Find(PlayerState.List(r.Player, "heroes"), "oc", PlayerState.Int(r.Body, "content"));
         if (hero == null) return Fail(400, "no_such_hero");
         JsonObject node = state.Row(PlayerState.Int(r.Body, "min_level").ToString(), bxs(100276), bxs(223215), "data19");
-        int price = node != null ? PlayerState.Int(node, bxs(223215)) : state.CatalogInt("skillCost", 100);
+        int price = node != null ? PlayerState.Int(node, bxs(100407)) : state.CatalogInt("skillCost", 100);
         if (!PlayerState.Spend(r.Player, "gold", price)) return Fail(400, "not_enough_gold");
         JsonObject skills = PlayerState.Map(hero, "skills");
         PlayerState.Grant(skills, PlayerState.Int(r.Body, "min_level").ToString(), 1);

@@ -261,14 +261,15 @@ public class ShopJobTests
             JObject tree = lobby.FindChild(S(161746));
             JObject nodes = tree.FindByPath(S(221416) + "/mask/content");
             Assert.True(host.Run(() => tree.IsActiveAndVisible() && nodes.FindChild("_item1").IsVisible(), 15));
-            Assert.Equal("1", Text(nodes, "_item0/" + S(223132)));
-            Assert.Equal("2", Text(nodes, "_item1/" + S(223132)));
+            Assert.Equal("100", Text(nodes, "_item0/" + S(223132))); // the gold each costs
+            Assert.Equal("200", Text(nodes, "_item1/" + S(223132)));
             DFButton2 first = (DFButton2)nodes.FindByPath("_item0/" + S(14414)), child = (DFButton2)nodes.FindByPath("_item1/" + S(14414));
             Assert.True(first.button_enabled_);
             Assert.False(child.button_enabled_);
             host.Tap(first);
             JObject detail = tree.FindChild(S(222101));
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            Assert.Equal("Gold +5", Text(detail, S(222161)));
             host.Tap(detail.FindChild(S(222610)));
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("partner_summon").Any(l => l.Contains("\"content\":1,\"min_level\":41") && l.Contains("-> 200")), 15));
@@ -292,6 +293,8 @@ public class ShopJobTests
             JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
             Assert.Equal("King Soul", Text(main, S(1837)));
+            Assert.Equal("Attack", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1"));
+            Assert.Equal("HP", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2"));
             Assert.Equal("+12", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1_Text"));
             Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
             Assert.False(main.FindChild(S(153596)).IsVisible());
