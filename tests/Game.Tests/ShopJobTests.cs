@@ -185,8 +185,12 @@ public class ShopJobTests
             host.Tap(content.FindByPath(S(165541) + "/" + S(166240))); // ten of the 50-gem exchange: too dear
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("Not enough gems.", Text(message, S(190555)));
             host.Tap(message.FindChild(S(16525)));
             host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Buy 1 for 10 gems?", Text(popup, "confirmText/scrollBackground"));
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("pc_item_purchase").Any(l => l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));

@@ -1481,7 +1481,7 @@ public class DFOverlay:JObject
 
 	public virtual void ShowNotEnoughCurrency()
 	{
-		ShowResourceMessage(SecondaryResourceLoader.bxs(9248));
+		ShowResourceMessage(SecondaryResourceLoader.bxs(14782));
 	}
 
 	public virtual void ShowNotEnoughMaterial()
