@@ -461,6 +461,14 @@ sealed class PlayerState
         return id != null && Catalog[section] is JsonObject table && table.ContainsKey(id);
     }
 
+    // a player's level as the exp that the client reads it from (GameConfig.GetLevelForExp: the config's "levelExp",
+    // the exp that each level from 2 on starts at): the least exp of the player's level
+    public int LevelExp(JsonObject player)
+    {
+        int level = Int(player, "level");
+        return level < 2 || Config["levelExp"] is not JsonArray table ? 0 : Int(table[Math.Min(level - 2, table.Count - 1)]);
+    }
+
     public int CatalogInt(string key, int fallback)
     {
         return Catalog.ContainsKey(key) ? Int(Catalog, key) : fallback;

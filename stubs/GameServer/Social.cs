@@ -104,7 +104,7 @@ static partial class Program
             ["Data"] = new JsonObject
             {
                 ["teams"] = new JsonArray(Team(other)),
-                ["banner"] = PlayerState.Int(other, "level"),
+                ["banner"] = state.LevelExp(other),
                 ["since"] = (double)(other.ContainsKey("joined") ? PlayerState.Now() - PlayerState.Int(other, "joined") : 0),
                 ["title"] = PlayerState.Str(other, "nickname") ?? "",
             },
@@ -217,7 +217,7 @@ static partial class Program
             rows.Add(new JsonObject
             {
                 [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(158721)] = i + 1, [bxs(140296)] = PlayerState.Int(p, "points"),
-                [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = PlayerState.Int(p, "level"), ["id"] = PlayerState.Int(p, "uid"),
+                [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = state.LevelExp(p), ["id"] = PlayerState.Int(p, "uid"),
             });
             entries.Add(new JsonObject
             {
@@ -387,7 +387,7 @@ static partial class Program
     }
 
     // a guild member (or requester) as the member list shows it (DFGuildMemberItem: infoText, myRank, contribution,
-    // userRank the id, banner the level)
+    // userRank the id, banner the level as its exp)
     static JsonObject MemberRow(JsonObject member, string rank)
     {
         JsonObject p = state.ByUid(PlayerState.Int(member, "uid"));
@@ -395,7 +395,7 @@ static partial class Program
         {
             [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
             [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid"),
-            [bxs(100520)] = PlayerState.Int(p, "level"), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
+            [bxs(100520)] = state.LevelExp(p), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
         };
     }
 

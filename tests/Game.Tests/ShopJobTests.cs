@@ -326,7 +326,7 @@ public class ShopJobTests
             UnityEngine.TouchScreenKeyboard.Current.Submit("99");
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
-            Assert.Equal("no_such_user", Text(message, S(190555)));
+            Assert.Equal("No player has that ID.", Text(message, S(190555)));
             Assert.False(found.IsActiveAndVisible());
             host.Tap(message.FindChild(S(16525)));
             host.Tap(field);
@@ -335,7 +335,7 @@ public class ShopJobTests
             Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
             Assert.Equal("4", Text(field, "Label1"));
             Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
-            Assert.Equal("1.Seeker", Text(found, "Caring"));
+            Assert.Equal("2.Seeker", Text(found, "Caring")); // level 2
         }
     }
 }

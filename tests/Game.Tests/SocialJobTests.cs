@@ -85,6 +85,7 @@ public class SocialJobTests
             Assert.True(host.Run(() => members.FindByPath(Row(2)).IsActiveAndVisible(), 20));
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
+            Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
             JObject area = guild.FindByPath(S(146612) + "/" + S(147086));
             host.Tap(area.FindChild(S(147165)));
             JObject level = area.FindChild(S(147422));

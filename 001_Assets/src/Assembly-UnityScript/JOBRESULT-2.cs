@@ -775,7 +775,7 @@ namespace Core
 
 		public int GetLevelForExp(int exp)
 		{
-			int[] table = CInts("guildExp");
+			int[] table = CInts("levelExp");
 			int level = 0;
 			while (level < table.Length && exp >= table[level]) level++;
 			return level;
