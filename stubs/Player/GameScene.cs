@@ -280,7 +280,9 @@ public static partial class PlayerScenes
             "DFButton2 201145/16446; JDynamicText 201145/201166; DFHeroPortrait 200622/200940+{0-3}; " +
             "JObject 200975+{0-2}; JDynamicText 200975+{0-2}/201012; JDynamicText 200975+{0-2}/201027; " +
             "DFButton2 200975+{0-2}/16446; DFHeroPortrait 200975+{0-2}/193834+{0-3}; " +
-            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}" },
+            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}; JSprite 201145/201193+{0-3}/17489; " +
+            "JSlicedSprite 201145/201193+{0-3}/14414; JDynamicText 201145/201193+{0-3}/201216; JSprite 201145/201193+{0-3}/201231; " +
+            "JDynamicText 201145/201193+{0-3}/188653" },
         { "DFRewardTierPanel",
             "JObject info; DFObjectPool item_pool; JUIScrollableArea item_pool/scrollable_area; " +
             "JDynamicText item_pool/display_text; JObject item_pool/display_bg; DFButton2 buy_wnd; " +

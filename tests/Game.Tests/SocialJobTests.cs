@@ -252,11 +252,12 @@ public class SocialJobTests
     }
 
     // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
-    // each with its score; a row with no opponent is left empty and can't be challenged.
+    // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
+    // items listed and confirmed, the battle starts.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
-        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}"))
+        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject pvp = lobby.FindChild(S(160657));
@@ -270,6 +271,13 @@ public class SocialJobTests
             Assert.Equal("120", Text(pvp, S(200975) + "0/" + S(201027)).GetText());
             Assert.Equal("Helper", Text(pvp, S(200975) + "1/" + S(201012)).GetText());
             Assert.True(((DFButton2)pvp.FindByPath(S(200975) + "2/" + S(16446))).button_enabled_); // Seeker
+            host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
+            JObject items = pvp.FindChild(S(201145));
+            Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
+            Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
+            host.Tap(items.FindChild(S(16446)));
+            Assert.True(host.Run(() => host.Requests("setParty").Any(l => l.Contains("-> 200")), 15));
+            Board(host, lobby);
         }
     }
 
