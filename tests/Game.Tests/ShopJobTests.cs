@@ -123,8 +123,9 @@ public class ShopJobTests
 
     // P3: the footer's costume button opens the costume banners, a row a banner with its image; a banner opens the
     // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
-    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned, worn: the
-    // button says so and is off); the real-money one stops at the billing stand-in, unpaid: its message, no request.
+    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned), then worn by the
+    // player's knights (confirmed, sent); the real-money one stops at the billing stand-in, unpaid: its message, no
+    // request.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -146,18 +147,26 @@ public class ShopJobTests
             host.Tap(side.FindChild(S(95331)));
             JObject costumes = frame.FindByPath(S(199399) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => preview.IsActiveAndVisible() && costumes.FindChild("Item_1").IsVisible(), 5));
-            Assert.False(costumes.FindChild("Item_2").IsVisible()); // its own look and the other costume
+            Assert.False(costumes.FindChild("Item_3").IsVisible()); // its hero's own look and the kind's two costumes
             DFButton2 buy = (DFButton2)side.FindChild(S(199474));
+            Assert.Equal("Buy", Text(buy, S(1927)));
             host.Tap(buy);
             Confirm(host);
             Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
             Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
-            Assert.False(buy.button_enabled_); // worn
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
-            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5)); // bought: its message
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("You bought Red Knight!", Text(message, S(190555)));
             host.Tap(message.FindChild(S(16525)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 90, 5)); // then the answer's state
-            host.Tap(costumes.FindChild("Item_1"));
+            Assert.Equal("Wear", Text(buy, S(1927))); // owned: worn by the player's knights
+            host.Tap(buy);
+            Confirm(host);
+            Assert.True(host.Run(() => Roster().Find(h => h.getId() == 1).__n77adfc95029e73b173f60e55() == 101, 15));
+            Assert.Contains(host.Requests("resignReference"), l => l.Contains("\"param\":[1],\"state\":101") && l.Contains("-> 200"));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(costumes.FindChild("Item_2"));
             Assert.True(host.Run(() => buy.button_enabled_, 5));
             host.Tap(buy);
             Confirm(host);

@@ -208,10 +208,15 @@ namespace Core
 			return Interpolate((aspect - 4f / 3f) / (16f / 9f - 4f / 3f), 0, 1) * (wide - narrow) + narrow;
 		}
 
-		// portrait codes: a costume's code is its id (codes past 100000 carry the hero too)
-		public static int rkl(int code) { return code >= 100000 ? code % 100000 : code; }
+		// portrait codes: a look's hero (a costume's is the hero of its kind, a hero's its own), and a look's code
+		public static int rkl(int code)
+		{
+			PlayerProfile look = DataManager.fej().__n58f7b0780592032e4d8602a3(code);
+			PlayerProfile hero = look == null || string.IsNullOrEmpty(look.GetKind()) ? null : DataManager.fej().GetHero(look.GetKind());
+			return hero == null ? code : hero.GetId();
+		}
 
-		public static int rkm(object code) { return rkl(DefaultOptions.ToInt(code)); }
+		public static int rkm(object code) { return DefaultOptions.ToInt(code); }
 
 		// the frame of a hero template's portrait: its rarity
 		public static int rkk(int templateId)
