@@ -47,6 +47,9 @@ public class ShopJobTests
             Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows
             Assert.Equal("50", Text(rows, "Item_1/" + S(220589)));
             host.Tap(rows.FindChild("Item_1"));
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Buy 10 gems?", Text(popup, "confirmText/scrollBackground"));
             Confirm(host);
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 130, 15));
             Assert.Equal(4950, PlayerProgress.mbt().GetGold());
@@ -57,7 +60,7 @@ public class ShopJobTests
             host.Tap(rows.FindChild("Item_0"));
             Confirm(host);
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
-            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal("The purchase could not be completed.", Text(message, S(190555)));
             Assert.Equal(130, PlayerProgress.mbt().GetGems());
             Assert.Empty(host.Requests("item_purchase"));
             Assert.Empty(host.Requests("pc_item_purchase"));
@@ -115,7 +118,7 @@ public class ShopJobTests
             host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
             Confirm(host);
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
-            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal("The purchase could not be completed.", Text(message, S(190555)));
             Assert.Equal(100, PlayerProgress.mbt().GetGems());
             Assert.Single(host.Requests("pc_item_purchase"));
         }
@@ -170,7 +173,7 @@ public class ShopJobTests
             Assert.True(host.Run(() => buy.button_enabled_, 5));
             host.Tap(buy);
             Confirm(host);
-            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "purchase_failed", 10));
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "The purchase could not be completed.", 10));
             Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
             Assert.Single(host.Requests("pc_item_purchase"));
         }
