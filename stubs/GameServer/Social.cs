@@ -387,14 +387,14 @@ static partial class Program
     }
 
     // a guild member (or requester) as the member list shows it (DFGuildMemberItem: infoText, myRank, contribution,
-    // userRank the id, banner the level as its exp)
+    // userRank the id (a string, as DFGuildPanel reads it), banner the level as its exp)
     static JsonObject MemberRow(JsonObject member, string rank)
     {
         JsonObject p = state.ByUid(PlayerState.Int(member, "uid"));
         return new JsonObject
         {
             [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
-            [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid"),
+            [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid").ToString(),
             [bxs(100520)] = state.LevelExp(p), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
         };
     }

@@ -456,7 +456,7 @@ public static partial class PlayerScenes
             "JTimer 148277/148368/148444/95407; JObject 148277/148368/148444/9791; JObject 148467/148533/1938; " +
             "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938; " +
             "JDynamicText {147882|147913|147942}/9791; JDynamicText 146612/147086/{147113|147142|147165}/9791; " +
-            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-2}; " +
+            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-3}; " +
             "DFGuildItem 147722/147794/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +

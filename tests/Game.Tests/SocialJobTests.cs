@@ -43,12 +43,14 @@ public class SocialJobTests
         host.Run(() => false, 0.1);
     }
 
-    // the seed with its first player a member of the guild "Dawn Blades"
+    // the seed with its first player a master of the guild "Dawn Blades", which Seeker asks to join
     static StartHost GuildMember()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("guildId", "\"101\"",
             "gold", "500"));
-        ((JsonArray)((JsonObject)((JsonArray)seed["guilds"])[0])["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"member\",\"contribution\":0}"));
+        JsonObject guild = (JsonObject)((JsonArray)seed["guilds"])[0];
+        ((JsonArray)guild["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"master\",\"contribution\":0}"));
+        guild["requests"] = JsonNode.Parse("[4]");
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
@@ -71,8 +73,9 @@ public class SocialJobTests
         Assert.False(lobby.IsVisible());
     }
 
-    // S1: the lobby's guild button opens the guild home with its members; the level tab (a tab no one could tap
-    // before) shows the guild's level; a donation typed on the keyboard and confirmed is sent and paid.
+    // S1: the lobby's guild button opens the guild home with its members; the join requests list Seeker, who is
+    // accepted; the level tab (a tab no one could tap before) shows the guild's level; a donation typed on the
+    // keyboard and confirmed is sent and paid.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
@@ -86,6 +89,17 @@ public class SocialJobTests
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
             Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
+            host.Tap(members.FindChild(S(147349))); // the join requests
+            Assert.Equal("Lv.2 Seeker", Text(members, Row(0) + "/" + S(124068)).GetText());
+            host.Tap(members.FindByPath(Row(0) + "/" + S(145475)));
+            Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190462)).IsActiveAndVisible(), 5));
+            host.Tap(DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485)));
+            Assert.True(host.Run(() => members.FindByPath(Row(3)).IsActiveAndVisible(), 15)); // Seeker a member
+            Assert.Contains(host.Requests("guild_accept_member"), l => l.Contains("\"targetClientUID\":\"4\"") && l.Contains("-> 200"));
+            JObject joined = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => joined.IsActiveAndVisible(), 5));
+            Assert.Equal("Seeker joined the guild.", Text(joined, S(190555)).GetText());
+            host.Tap(joined.FindChild(S(16525)));
             JObject area = guild.FindByPath(S(146612) + "/" + S(147086));
             host.Tap(area.FindChild(S(147165)));
             JObject level = area.FindChild(S(147422));
