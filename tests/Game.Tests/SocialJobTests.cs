@@ -169,7 +169,7 @@ public class SocialJobTests
             Assert.Equal("Rival", Arg(rows, "Item_0/Txt_Lv", 1));
             host.Tap(battle.FindChild("Btn_SwitchTeam"));
             Assert.Equal("Seeker", Arg(rows, "Item_0/Txt_Lv", 1));
-            lobby.ProcessPendingCallbacks();
+            host.Tap(lobby.FindChild(S(135928))); // the lobby's back button
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
             Assert.True(guild.IsActiveAndVisible());
         }
