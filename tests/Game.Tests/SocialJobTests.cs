@@ -86,6 +86,10 @@ public class SocialJobTests
             host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
             JObject members = guild.FindByPath(S(146612) + "/" + S(147086) + "/" + S(147196) + "/" + S(136764));
             Assert.True(host.Run(() => members.FindByPath(Row(2)).IsActiveAndVisible(), 20));
+            JObject notice = guild.FindChild(S(148999)); // the guild's notice, shown on the first visit until closed
+            Assert.True(notice.IsActiveAndVisible());
+            host.Tap(notice.FindByPath(S(149082) + "/" + S(149187)));
+            Assert.True(host.Run(() => !notice.IsActiveAndVisible(), 5));
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
             Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
