@@ -179,20 +179,24 @@ public class SocialJobTests
         }
     }
 
-    // S4: the friends button lists the friends and the friend requests of the server's answer; a declined request
-    // leaves the list and the server's state.
+    // S4: the friends button lists the friends (level and name) and the friend requests of the server's answer; the
+    // second request accepted makes its player a friend; the first declined leaves the list and the server's state.
     [Fact]
     public void S4_FriendsListTheFriendsAndADeclinedRequestLeaves()
     {
-        using (StartHost host = Start())
+        using (StartHost host = Start("requestIds", "[4,2]"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject friends = lobby.FindChild(S(124202));
             host.Tap(lobby.FindByPath(S(161323)));
-            Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 20));
-            Assert.Equal("5.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
+            Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
+            Assert.Equal("4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
+            host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
+            Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
+            Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
+            Assert.Contains("5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));

@@ -702,7 +702,7 @@ namespace Core
 				DataDFWorldMapList.Add(new StepSchedule(hero != null ? new TutorialStep(hero) : null,
 					DefaultOptions.ToStr(items[i], "id"), DefaultOptions.ToBool(DefaultOptions.Get(items[i], "rewarded")),
 					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "lastLogin")), DefaultOptions.ToTime(DefaultOptions.Get(items[i], "sentAt")),
-					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")), TimeSpan.Zero,
+					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")) - 1, TimeSpan.Zero,
 					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "points")), 0));
 				DataDFWorldMapList[DataDFWorldMapList.Count - 1].SetAdditionalData(items[i]);
 			}
@@ -721,7 +721,7 @@ namespace Core
 				}
 				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
 				events.Add(new StepEvent(hero != null ? new TutorialStep(hero) : null, DefaultOptions.ToStr(items[i], "id"),
-					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "expires")), DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")), 0, 0));
+					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "expires")), DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")) - 1, 0, 0));
 			}
 		}
 
