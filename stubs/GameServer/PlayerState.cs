@@ -462,7 +462,8 @@ sealed class PlayerState
     }
 
     // a player's level as the exp that the client reads it from (GameConfig.GetLevelForExp: the config's "levelExp",
-    // the exp that each level from 2 on starts at): the least exp of the player's level
+    // the exp that each level from 2 on starts at): the least exp of the player's level (or a guild's, in the hunt's
+    // rows that the same member item shows)
     public int LevelExp(JsonObject player)
     {
         int level = Int(player, "level");

@@ -263,9 +263,9 @@ static partial class Program
 
     // ---- guild hunt ----
     // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
-    // rows bxs(19452) [{id, name, attempts, banner}], the contractor (the first other guild's master) with its
-    // defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the pool's keys; the
-    // dungeon master's fallbacks ApplyStartData and hand it to the road panel)
+    // rows bxs(19452) [{id, name, attempts, banner the level as its exp}], the contractor (the first other guild's
+    // master) with its defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the
+    // pool's keys; the dungeon master's fallbacks ApplyStartData and hand it to the road panel)
     [Action("visitReward")]
     static (int, JsonObject) HuntStatus(Request r)
     {
@@ -279,7 +279,7 @@ static partial class Program
             rows.Add(new JsonObject
             {
                 [bxs(100558)] = PlayerState.Str(g, "id"), [bxs(1837)] = PlayerState.Str(g, "name") ?? "",
-                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = PlayerState.Int(g, "level"),
+                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = state.LevelExp(g),
             });
             JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
             if (master == null || master == r.Player || defenders.Count > 0) continue;

@@ -135,7 +135,7 @@ public class SocialJobTests
             Assert.True(host.Run(() => hunt.IsActiveAndVisible(), 20));
             JObject select = hunt.FindChild(S(143637));
             JObject guilds = select.FindByPath(S(143823) + "/UIScrollView/Panel");
-            Assert.Equal(new[] { "Dawn Blades", "Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Arg(guilds, "Item_" + i + "/" + S(124068), 1)));
+            Assert.Equal(new[] { "Lv.2 Dawn Blades", "Lv.1 Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Text(guilds, "Item_" + i + "/" + S(124068)).GetText()));
             Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
             Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
             host.Tap(select.FindChild(S(135999)));
@@ -322,6 +322,7 @@ public class SocialJobTests
             Assert.Equal("7", Arg(rows, "MapListButton0/NameText", 0));
             Assert.Equal("900", Text(rows, "MapListButton0/AchieveText").GetText());
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
+            Assert.Equal("Raids left today: 1", Text(rows, "Separator/Possible").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
             host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
