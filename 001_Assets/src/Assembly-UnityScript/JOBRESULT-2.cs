@@ -771,7 +771,13 @@ namespace Core
 		// ---- guild ----
 		public int GetCreateCost() { return CInt("guildCreateCost"); }
 
-		public int GetLevel(int exp) { return GetLevelForExp(exp); }
+		public int GetLevel(int exp)
+		{
+			int[] table = CInts("guildExp");
+			int level = 0;
+			while (level < table.Length && exp >= table[level]) level++;
+			return level;
+		}
 
 		public int GetLevelForExp(int exp)
 		{
