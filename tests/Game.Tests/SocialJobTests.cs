@@ -193,6 +193,7 @@ public class SocialJobTests
             Assert.Equal("4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
+            Assert.Equal("2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
             host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
             Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));

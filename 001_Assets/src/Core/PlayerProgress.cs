@@ -722,6 +722,7 @@ namespace Core
 				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
 				events.Add(new StepEvent(hero != null ? new TutorialStep(hero) : null, DefaultOptions.ToStr(items[i], "id"),
 					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "expires")), DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")) - 1, 0, 0));
+				events[events.Count - 1].SetName(DefaultOptions.ToStr(items[i], "name"));
 			}
 		}
 

@@ -2179,7 +2179,11 @@ namespace Core
 
         public string __n36a9e7f1c95b82ffb99743e0() { return _mFailedStep == null ? _mOwnerID : _mFailedStep.GetName(); }
 
-        public string __nffe679bb831c95b67dc17819() { return __n36a9e7f1c95b82ffb99743e0(); }
+        private string _mName;
+
+        public void SetName(string name) { _mName = name; }
+
+        public string __nffe679bb831c95b67dc17819() { return _mName != null ? _mName : __n36a9e7f1c95b82ffb99743e0(); }
 
         public bool __n2b4c342f5433ebe591a1da77() { return _mSelected; }
 
