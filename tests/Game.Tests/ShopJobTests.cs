@@ -263,13 +263,13 @@ public class ShopJobTests
 
     // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
     // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
-    // answer takes its gold, marks it learned and opens its child.
+    // answer takes its gold, marks it learned and opens its child, which costs more gold than is left: refused.
     [Fact]
     public void P6_SkillTreeLearnsThePickedSkillForTheHeroAndOpensItsChild()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":8,\"pc\":3,\"ec\":0,\"costumes\":[101,102,103,104,105]},"
             + "{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0}]";
-        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]"))
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "gold", "250"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
@@ -291,7 +291,10 @@ public class ShopJobTests
             Assert.True(host.Run(() => host.Requests("partner_summon").Any(l => l.Contains("\"content\":1,\"min_level\":41") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => child.button_enabled_, 15));
             Assert.False(first.button_enabled_);
-            Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+            Assert.Equal(150, PlayerProgress.mbt().GetGold());
+            host.Tap(child); // 200 gold: the tree itself refuses it
+            Assert.True(host.Run(() => Text(detail, S(222161)) == "Gold +10\nNot enough gold.", 15));
+            Assert.False(((DFButton2)detail.FindChild(S(222610))).button_enabled_);
         }
     }
 
