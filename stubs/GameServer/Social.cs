@@ -104,7 +104,7 @@ static partial class Program
             ["Data"] = new JsonObject
             {
                 ["teams"] = new JsonArray(Team(other)),
-                ["banner"] = PlayerState.Int(other, "level"),
+                ["banner"] = state.LevelExp(other),
                 ["since"] = (double)(other.ContainsKey("joined") ? PlayerState.Now() - PlayerState.Int(other, "joined") : 0),
                 ["title"] = PlayerState.Str(other, "nickname") ?? "",
             },
@@ -130,8 +130,9 @@ static partial class Program
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
     // of a guild ("upFortress", user_id the id). The raid panel sends a raid tier's deck here and tests 400 for its
-    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with an empty party
-    // and a code, which the raid takes and the others show as an error.
+    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with the asking
+    // player's own party (the deck the raid is fought with) and a code, which the raid takes and the others show as
+    // an error.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
@@ -141,7 +142,7 @@ static partial class Program
         if (other == null)
         {
             (int status, JsonObject none) = Fail(400, "no_such_user");
-            none["heroes"] = new JsonArray();
+            none["heroes"] = (r.Player["heroes"] ?? new JsonArray()).DeepClone();
             return (status, none);
         }
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
@@ -216,7 +217,7 @@ static partial class Program
             rows.Add(new JsonObject
             {
                 [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(158721)] = i + 1, [bxs(140296)] = PlayerState.Int(p, "points"),
-                [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = PlayerState.Int(p, "level"), ["id"] = PlayerState.Int(p, "uid"),
+                [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = state.LevelExp(p), ["id"] = PlayerState.Int(p, "uid"),
             });
             entries.Add(new JsonObject
             {
@@ -262,9 +263,9 @@ static partial class Program
 
     // ---- guild hunt ----
     // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
-    // rows bxs(19452) [{id, name, attempts, banner}], the contractor (the first other guild's master) with its
-    // defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the pool's keys; the
-    // dungeon master's fallbacks ApplyStartData and hand it to the road panel)
+    // rows bxs(19452) [{id, name, attempts, banner the level as its exp}], the contractor (the first other guild's
+    // master) with its defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the
+    // pool's keys; the dungeon master's fallbacks ApplyStartData and hand it to the road panel)
     [Action("visitReward")]
     static (int, JsonObject) HuntStatus(Request r)
     {
@@ -278,7 +279,7 @@ static partial class Program
             rows.Add(new JsonObject
             {
                 [bxs(100558)] = PlayerState.Str(g, "id"), [bxs(1837)] = PlayerState.Str(g, "name") ?? "",
-                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = PlayerState.Int(g, "level"),
+                [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = state.LevelExp(g),
             });
             JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
             if (master == null || master == r.Player || defenders.Count > 0) continue;
@@ -386,15 +387,15 @@ static partial class Program
     }
 
     // a guild member (or requester) as the member list shows it (DFGuildMemberItem: infoText, myRank, contribution,
-    // userRank the id, banner the level)
+    // userRank the id (a string, as DFGuildPanel reads it), banner the level as its exp)
     static JsonObject MemberRow(JsonObject member, string rank)
     {
         JsonObject p = state.ByUid(PlayerState.Int(member, "uid"));
         return new JsonObject
         {
             [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
-            [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid"),
-            [bxs(100520)] = PlayerState.Int(p, "level"), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
+            [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid").ToString(),
+            [bxs(100520)] = state.LevelExp(p), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
         };
     }
 

@@ -281,7 +281,9 @@ public static partial class PlayerScenes
             "DFButton2 201145/16446; JDynamicText 201145/201166; DFHeroPortrait 200622/200940+{0-3}; " +
             "JObject 200975+{0-2}; JDynamicText 200975+{0-2}/201012; JDynamicText 200975+{0-2}/201027; " +
             "DFButton2 200975+{0-2}/16446; DFHeroPortrait 200975+{0-2}/193834+{0-3}; " +
-            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}" },
+            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}; JSprite 201145/201193+{0-3}/17489; " +
+            "JSlicedSprite 201145/201193+{0-3}/14414; JDynamicText 201145/201193+{0-3}/201216; JSprite 201145/201193+{0-3}/201231; " +
+            "JDynamicText 201145/201193+{0-3}/188653" },
         { "DFRewardTierPanel",
             "JObject info; DFObjectPool item_pool; JUIScrollableArea item_pool/scrollable_area; " +
             "JDynamicText item_pool/display_text; JObject item_pool/display_bg; DFButton2 buy_wnd; " +
@@ -455,7 +457,7 @@ public static partial class PlayerScenes
             "JTimer 148277/148368/148444/95407; JObject 148277/148368/148444/9791; JObject 148467/148533/1938; " +
             "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938; " +
             "JDynamicText {147882|147913|147942}/9791; JDynamicText 146612/147086/{147113|147142|147165}/9791; " +
-            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-2}; " +
+            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-3}; " +
             "DFGuildItem 147722/147794/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +
@@ -596,7 +598,7 @@ public static partial class PlayerScenes
             "DFEventControllerActions 9287/9322/9696/DFEventControllerActions; " +
             "JRectangle 9287/9322/9696/JRectangleForEventController; JObject 9287/9322/textParticleDamage; " +
             "JDynamicText 9287/9322/textParticleDamage/labelParticleDamage; JSprite 9287/9311/6671+{0-24}; " +
-            "DFBoardCharacter 9287/9266/3186+{0-5}; DFMonster 9287/9322/9429+0; " +
+            "DFBoardCharacter 9287/9266/3186+{0-5}; DFBoardCharacter 9287/9322/9464+{0-5}; DFMonster 9287/9322/9429+0; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite{0-1}; JSprite 9287/9322/9696/akJSprite{0-8}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite_Location{0-1}; DFMonsterSeal 9287/9371/m{0-2}; " +
             "JSprite 9287/9371/linl{0-5}; DFRewardItem 9287/9371/li{0-5}" },
