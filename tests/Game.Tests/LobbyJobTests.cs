@@ -56,7 +56,7 @@ public class LobbyJobTests
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !packages.IsActiveAndVisible(), 5));
         Assert.Equal("30/30", PlayerHost.LobbyLabel(161012, 161037));
-        Assert.False(claim.FindChild(S(150203)).IsActiveAndVisible());
+        Assert.True(host.Run(() => !claim.FindChild(S(150203)).IsActiveAndVisible(), 5));
         Assert.StartsWith("23:59:", Text(claim, S(162286)));
     }
 
