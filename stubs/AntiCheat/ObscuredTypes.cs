@@ -45,16 +45,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.GetDecrypted();
         }
 
-        public static ObscuredInt operator ++(ObscuredInt input)
-        {
-            return new ObscuredInt(input.GetDecrypted() + 1);
-        }
-
-        public static ObscuredInt operator --(ObscuredInt input)
-        {
-            return new ObscuredInt(input.GetDecrypted() - 1);
-        }
-
         public bool Equals(ObscuredInt other)
         {
             return GetDecrypted() == other.GetDecrypted();
@@ -104,16 +94,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.GetDecrypted();
         }
 
-        public static ObscuredFloat operator ++(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.GetDecrypted() + 1f);
-        }
-
-        public static ObscuredFloat operator --(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.GetDecrypted() - 1f);
-        }
-
         public bool Equals(ObscuredFloat other)
         {
             return GetDecrypted().Equals(other.GetDecrypted());
@@ -156,11 +136,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator ObscuredBool(bool value)
         {
             return new ObscuredBool(value);
-        }
-
-        public static implicit operator bool(ObscuredBool value)
-        {
-            return value.GetDecrypted();
         }
 
         public bool Equals(ObscuredBool other)

@@ -63,11 +63,6 @@ namespace HTTP
         {
             get { return Encoding.UTF8.GetString(bytes); }
         }
-
-        public string GetHeader(string name)
-        {
-            return headers.Get(name);
-        }
     }
 
     public class Request

@@ -29,11 +29,6 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     private MEDIAPLAYER_STATE state = MEDIAPLAYER_STATE.NOT_READY;
 
-    public MEDIAPLAYER_STATE GetCurrentState()
-    {
-        return state;
-    }
-
     public void Load(string fileName)
     {
         m_strFileName = fileName;
@@ -49,14 +44,6 @@ public class MediaPlayerCtrl : MonoBehaviour
         if (state != MEDIAPLAYER_STATE.NOT_READY && state != MEDIAPLAYER_STATE.ERROR)
         {
             state = MEDIAPLAYER_STATE.PLAYING;
-        }
-    }
-
-    public void Pause()
-    {
-        if (state == MEDIAPLAYER_STATE.PLAYING)
-        {
-            state = MEDIAPLAYER_STATE.PAUSED;
         }
     }
 

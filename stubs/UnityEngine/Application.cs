@@ -112,14 +112,12 @@ namespace UnityEngine
 
         public static int width { get; set; } = DefaultWidth;
         public static int height { get; set; } = DefaultHeight;
-        public static float dpi { get; set; } = 326f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         internal static void ResetState()
         {
             width = DefaultWidth;
             height = DefaultHeight;
-            dpi = 326f;
             sleepTimeout = SleepTimeout.SystemSetting;
         }
     }

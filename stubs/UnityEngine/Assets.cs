@@ -139,12 +139,10 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class Font : Object
     {
-        public Material material { get; set; }
     }
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
@@ -203,7 +201,6 @@ namespace UnityEngine
     // Camera.main: the first live, enabled camera on an active object tagged "MainCamera" or named "Main Camera".
     public class Camera : Behaviour
     {
-        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         public static Camera main
         {
@@ -222,7 +219,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
     }
 
     public class BoxCollider : Collider
@@ -233,7 +229,6 @@ namespace UnityEngine
 
     public class ParticleEmitter : Component
     {
-        public bool enabled { get; set; } = true;
         public bool emit { get; set; } = true;
         public float minEnergy { get; set; } = 3f;
         public float maxEnergy { get; set; } = 3f;

@@ -83,7 +83,6 @@ namespace UnityEngine
         internal TextAsset(byte[] data) { this.data = data; }
 
         public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
 
         public override string ToString() { return text; }
     }
@@ -225,10 +224,8 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? failure : null; } }
         public byte[] bytes { get { return done ? result : new byte[0]; } }
-        public string text { get { return done ? new UTF8Encoding(false).GetString(result) : string.Empty; } }
 
         public Texture2D texture
         {

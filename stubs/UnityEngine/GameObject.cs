@@ -31,7 +31,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return tr; } }
-        public GameObject gameObject { get { return this; } }
 
         public string tag
         {
@@ -134,15 +133,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // Depth first from this object; inactive objects are skipped unless asked for, as in Unity.
-        public Component GetComponentInChildren(Type type)
-        {
-            Component[] all = GetComponentsInChildren(type, false);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> found = new List<Component>();
@@ -179,17 +169,8 @@ namespace UnityEngine
             set { if (go != null) go.name = value; else base.name = value; }
         }
 
-        public string tag
-        {
-            get { return go != null ? go.tag : "Untagged"; }
-            set { if (go != null) go.tag = value; }
-        }
-
         public Component GetComponent(Type type) { return go != null ? go.GetComponent(type) : null; }
         public T GetComponent<T>() { return go != null ? go.GetComponent<T>() : default(T); }
-        public Component[] GetComponents(Type type) { return go != null ? go.GetComponents(type) : new Component[0]; }
-        public Component GetComponentInChildren(Type type) { return go != null ? go.GetComponentInChildren(type) : null; }
-        public T GetComponentInChildren<T>() { return go != null ? go.GetComponentInChildren<T>() : default(T); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return go != null ? go.GetComponentsInChildren<T>(includeInactive) : new T[0];

@@ -46,19 +46,6 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Tick(deltaTime);
         }
 
-        // Ticks until the condition holds (checked before each frame); false when maxFrames ran out first.
-        // Waits a millisecond of real time between frames, so that background work (HTTP) can land.
-        public static bool RunUntil(Func<bool> condition, int maxFrames, float deltaTime)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                if (condition()) return true;
-                Tick(deltaTime);
-                System.Threading.Thread.Sleep(1);
-            }
-            return condition();
-        }
-
         public static void BeginScene()
         {
             if (sceneQueue == null) sceneQueue = new List<MonoBehaviour>();

@@ -81,11 +81,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         get { return currentFrame; }
     }
 
-    public bool IsPlaying
-    {
-        get { return playing; }
-    }
-
     // The fps the current clip plays at (its own unless overridden; a new clip resets the override).
     public float ClipFps
     {

@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 
 // Text is measured with a nominal font: a line is LineHeight units tall, a character half as wide
-// (full width for CJK and other wide characters). Commit() makes the set values the displayed ones.
+// (full width for CJK and other wide characters).
 [RequireComponent(typeof(MeshRenderer))]
 [RequireComponent(typeof(MeshFilter))]
 public class tk2dTextMesh : MonoBehaviour
@@ -17,16 +17,8 @@ public class tk2dTextMesh : MonoBehaviour
 
     public Vector3 scale = new Vector3(1f, 1f, 1f);
 
-    private string displayedText = string.Empty;
-
-    public string DisplayedText
-    {
-        get { return displayedText; }
-    }
-
     public void Commit()
     {
-        displayedText = text ?? string.Empty;
     }
 
     // Width and height of the string's mesh at the current scale; the height is negative (lines go down).
