@@ -48,7 +48,5 @@ namespace Core
 			}
 			return lines;
 		}
-
-		public DFTextBaloon GetBalloon() { return balloon; }
 	}
 }

@@ -411,8 +411,6 @@ public class DFStatusPanel : JObject
 		}
 	}
 
-	public virtual void __neda563dc67296b3286dea99a (List<tk2dSpriteCollectionData> spriteCollections, List<tk2dSpriteAnimation> spriteAnimations) => OnAssetsLoaded (spriteCollections, spriteAnimations);
-
 	public virtual void OnAssetsLoaded (List<tk2dSpriteCollectionData> spriteCollections, List<tk2dSpriteAnimation> spriteAnimations)
 	{
 		ClearEffectsTree ();

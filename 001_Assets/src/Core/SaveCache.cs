@@ -25,7 +25,5 @@ namespace Core
 			formatCache["level"] = level;
 		}
 
-		public static Dictionary<string, object> Load() { return formatCache; }
-
 	}
 }

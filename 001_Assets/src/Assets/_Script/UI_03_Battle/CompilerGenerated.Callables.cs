@@ -79,11 +79,6 @@ namespace CompilerGenerated
 			this.handler = handler;
 		}
 
-		internal AssetsLoadedCallable(Action handler)
-			: this((collections, animations) => handler())
-		{
-		}
-
 		public object Call(object[] args)
 		{
 			handler((List<tk2dSpriteCollectionData>)args[0], (List<tk2dSpriteAnimation>)args[1]);

@@ -401,7 +401,6 @@ public class DFRewardItem : JObject
     public virtual void SetRewards(Dictionary<string, object> information) { SetReward(information); }
     public virtual void setModel(Dictionary<string, object> information) { SetReward(information); }
     public virtual void setEntryStandalone(Dictionary<string, object> information) { SetReward(information); }
-    public virtual void __n6d813fc94939e89b6323f71c(Dictionary<string, object> information, Core.TutorialStep owner) { SetReward(information, owner); }
     public virtual void SetRewardId(int id) { ShowPlayer(id); }
 
     public virtual void SetItem(string item_str, int count, bool br)

@@ -805,8 +805,6 @@ namespace Core
 
 		public Vector2 GetGridSize() { return mapPosition; }
 
-		public Vector2 GetOffset() { return new Vector2(offsetX, offsetY); }
-
 		// the hit points of the monster at a step of its stage: the base grown by the stage's rate
 		public int __n9652595f37edd08c51dfa265(int step, int kind)
 		{
@@ -926,8 +924,6 @@ namespace Core
 		public string __n8f11b05da785e43e713d0377() { return name; }
 
 		public string GetName() { return name; }
-
-		public string GetKind() { return type; }
 
 		// the item's level (its grade: the holding limit is per grade)
 		public int __nc555eab45d08845ae9f10d45() { return level; }
