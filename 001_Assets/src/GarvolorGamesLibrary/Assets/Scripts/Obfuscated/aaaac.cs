@@ -273,46 +273,44 @@ namespace Core
 			ReadExtras(original);
 		}
 
-		// the template's source row: the fields the constructor does not keep are read from it
 		private Dictionary<string, object> source;
 
 		private string Text(string key) { return DefaultOptions.ToStr(source, key); }
 
-		// the optional extras of a row: counts, rates, tags, skills and the lock
 		private void ReadExtras(Dictionary<string, object> original)
 		{
 			source = original;
-			extraCount1 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count1"));
-			extraCount2 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count2"));
-			extraCount3 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count3"));
-			extraCount4 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count4"));
-			extraCount5 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count5"));
-			extraRate1 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate1"));
-			extraRate2 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate2"));
-			extraRate3 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate3"));
-			extraRate4 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate4"));
-			extraRate5 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate5"));
-			extraRate6 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate6"));
-			extraRate7 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate7"));
-			extraRate8 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate8"));
-			extraRate9 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate9"));
-			extraRate10 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate10"));
-			extraRate11 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate11"));
-			extraName = Text("extraName");
-			extraNote = Text("note");
-			locked = DefaultOptions.ToBool(DefaultOptions.Get(original, "locked"));
+			extraCount1 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96950)));
+			extraCount2 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96951)));
+			extraCount3 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96952)));
+			extraCount4 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96954)));
+			extraCount5 = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96955)));
+			extraRate1 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96956)));
+			extraRate2 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96958)));
+			extraRate3 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96959)));
+			extraRate4 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96960)));
+			extraRate5 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96962)));
+			extraRate6 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96963)));
+			extraRate7 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96964)));
+			extraRate8 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96966)));
+			extraRate9 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96968)));
+			extraRate10 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96970)));
+			extraRate11 = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96971)));
+			extraName = Text(SecondaryResourceLoader.GetString(96972));
+			extraNote = Text(SecondaryResourceLoader.GetString(96974));
+			locked = DefaultOptions.ToBool(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96975)));
 			extraCountByKey = new Dictionary<string, ObscuredInt>();
 			extraRateByKey = new Dictionary<string, ObscuredFloat>();
 			for (int i = 0; i < GameConfig.OutKeys.Length; i++)
 			{
-				extraCountByKey[GameConfig.OutKeys[i]] = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, "count_" + GameConfig.OutKeys[i]));
-				extraRateByKey[GameConfig.OutKeys[i]] = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, "rate_" + GameConfig.OutKeys[i]));
+				extraCountByKey[GameConfig.OutKeys[i]] = (ObscuredInt)DefaultOptions.ToInt(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96976) + GameConfig.OutKeys[i]));
+				extraRateByKey[GameConfig.OutKeys[i]] = (ObscuredFloat)DefaultOptions.ToFloat(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96978) + GameConfig.OutKeys[i]));
 			}
 			tags = new List<string>();
-			object rawTags = DefaultOptions.Get(original, "tags");
+			object rawTags = DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96979));
 			if (rawTags is string[]) tags.AddRange((string[])rawTags);
 			else if (rawTags is object[]) foreach (object tag in (object[])rawTags) tags.Add(Convert.ToString(tag));
-			skillIds = new List<int>(DefaultOptions.stm(DefaultOptions.Get(original, "requirements")));
+			skillIds = new List<int>(DefaultOptions.stm(DefaultOptions.Get(original, SecondaryResourceLoader.GetString(96980))));
 		}
 
 		public int GetId() { return grade; }
@@ -365,7 +363,6 @@ namespace Core
 
 		public float GetExtraRate(string key) { ObscuredFloat v; return extraRateByKey != null && extraRateByKey.TryGetValue(key, out v) ? (float)v : 0f; }
 
-		// a stat of the template at a level: base plus growth per level past the first
 		public int GetStat(string key, int atLevel) { return GetBase(key) + GetGrowth(key) * Math.Max(0, atLevel - 1); }
 
 		public string GetPrefabName() { return prefabName; }
@@ -378,7 +375,7 @@ namespace Core
 
 		public string __n01ba4719c80b6fe911b091a7() { return iconName; }
 
-		public string __n79c2a5503350b435a0038d95() { return Text("frame") ?? iconName; }
+		public string __n79c2a5503350b435a0038d95() { return Text(SecondaryResourceLoader.GetString(96982)) != null ? Text(SecondaryResourceLoader.GetString(96982)) : iconName; }
 
 		public string GetElement() { return element; }
 
@@ -434,24 +431,22 @@ namespace Core
 
 		public string GetExtraName() { return extraName; }
 
-		public List<string> GetTags() { return tags ?? new List<string>(); }
+		public List<string> GetTags() { return tags != null ? tags : new List<string>(); }
 
 		public string[] __n835870d4c625c7e60f9122c4() { return GetTags().ToArray(); }
 
 		public string GetExtraNote() { return extraNote; }
 
-		public string GetKind() { return Text("kind"); }
+		public string GetKind() { return Text(SecondaryResourceLoader.GetString(96983)); }
 
 		public string __n4d7b3ef7300acf70c892d832() { return GetKind(); }
 
-		public string GetClassName() { return Text("class"); }
+		public string GetClassName() { return Text(SecondaryResourceLoader.GetString(96984)); }
 
 		public string getClass() { return GetClassName(); }
 
-		// a supporting kind (its turn heals rather than hits)
-		public bool __n67586e98fad27da0b9968bc0() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "support")); }
+		public bool __n67586e98fad27da0b9968bc0() { return DefaultOptions.ToBool(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96986))); }
 
-		// the template's figures as the party stat panel lists them
 		public float __nf0d945d170deefb36bf8b325() { return speed; }
 
 		public float __n07589b8f4ca8f3637634d614() { return attackDelay; }
@@ -486,7 +481,6 @@ namespace Core
 
 		public int __n0b427acd4088d248408e38b3(string key) { return GetGrowth(key); }
 
-		// its passive bonus: a stat name and a value
 		public string __ne7cf46a078fed4fafd0b5e3a() { return extraName; }
 
 		public float __n77adfc95029e73b173f60e55() { return extraRate1; }
@@ -497,16 +491,13 @@ namespace Core
 
 		public bool IsAvailable() { return !locked && (unlockKey == null || PlayerProgress.mbt().IsUnlocked(unlockKey)); }
 
-		// the store product of a costume, when it is sold for money
-		public string __n356b8eaab7a7e25e347266a8() { return Text("productId"); }
+		public string __n356b8eaab7a7e25e347266a8() { return Text(SecondaryResourceLoader.GetString(96987)); }
 
 		public bool __nb78167cb0250ed250cfae441() { return !string.IsNullOrEmpty(__n356b8eaab7a7e25e347266a8()); }
 
-		// a costume other than the hero's own look
-		public bool __n7c755af07bf07d49e6e2361b() { return DefaultOptions.ToBool(DefaultOptions.Get(source, "costume")); }
+		public bool __n7c755af07bf07d49e6e2361b() { return DefaultOptions.ToBool(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96988))); }
 
-		// the costumes made for this kind of hero
-		public int[] __n90921365237b891815d1bba3() { return DefaultOptions.stm(DefaultOptions.Get(source, "costumes")); }
+		public int[] __n90921365237b891815d1bba3() { return DefaultOptions.stm(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96991))); }
 	}
 
 	[Serializable]
@@ -772,12 +763,11 @@ namespace Core
 			isBoss = EmbeddedResourceLoader.GetInt(57681) != 0;
 		}
 
-		// the row the monster config was read from (the fields it does not keep are read from it)
 		private Dictionary<string, object> source;
 
 		public string GetName() { return name; }
 
-		public string GetNameKey() { return title ?? name; }
+		public string GetNameKey() { return title != null ? title : name; }
 
 		public string __ndbc1b4c900ffe48d575b5da5() { return name; }
 
@@ -785,27 +775,24 @@ namespace Core
 
 		public string __ne52d9c508c502347344d8c07() { return effectName; }
 
-		public string GetElement() { return DefaultOptions.ToStr(source, "element"); }
+		public string GetElement() { return DefaultOptions.ToStr(source, SecondaryResourceLoader.GetString(96992)); }
 
-		public float GetResistance() { return DefaultOptions.ToFloat(DefaultOptions.Get(source, "resistance")); }
+		public float GetResistance() { return DefaultOptions.ToFloat(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96994))); }
 
-		public float GetScale() { object v = DefaultOptions.Get(source, "scale"); return v == null ? 1f : DefaultOptions.ToFloat(v); }
+		public float GetScale() { object v = DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96995)); return v == null ? 1f : DefaultOptions.ToFloat(v); }
 
 		public bool IsBoss() { return isBoss; }
 
-		public string GetSkillId() { return DefaultOptions.ToStr(source, "skill"); }
+		public string GetSkillId() { return DefaultOptions.ToStr(source, SecondaryResourceLoader.GetString(96996)); }
 
-		// the monster's plain hit on a hero
-		public int GetAttack() { return DefaultOptions.ToInt(DefaultOptions.Get(source, "attack")); }
+		public int GetAttack() { return DefaultOptions.ToInt(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96998))); }
 
-		// the markers a monster shows: first and second kind
 		public int __nab897fbdedfa502b2d839b6a() { return bonusCount; }
 
 		public int __n4a64a107f0cb32536e5bce6c() { return waveCount; }
 
 		public Vector2 GetGridSize() { return mapPosition; }
 
-		// the hit points of the monster at a step of its stage: the base grown by the stage's rate
 		public int __n9652595f37edd08c51dfa265(int step, int kind)
 		{
 			float hp = number * (1f + rewardRate * Math.Max(0, step));
@@ -813,7 +800,6 @@ namespace Core
 			return Math.Max(1, (int)Math.Round(hp));
 		}
 
-		// its actions: how many a turn, their weights and values, the turn patterns
 		public int GetActionCount() { return waveCount; }
 
 		public int GetEffectTurns() { return bonusCount; }
@@ -842,9 +828,9 @@ namespace Core
 
 		public bool HasPatterns() { return waves != null && waves.Count > 0; }
 
-		public List<string[]> GetPatterns() { return waves ?? new List<string[]>(); }
+		public List<string[]> GetPatterns() { return waves != null ? waves : new List<string[]>(); }
 
-		public List<float> GetPatternWeights() { return waveDelays ?? new List<float>(); }
+		public List<float> GetPatternWeights() { return waveDelays != null ? waveDelays : new List<float>(); }
 	}
 
 	[Serializable]
@@ -925,7 +911,6 @@ namespace Core
 
 		public string GetName() { return name; }
 
-		// the item's level (its grade: the holding limit is per grade)
 		public int __nc555eab45d08845ae9f10d45() { return level; }
 
 		public float GetStat(string key) { ObscuredFloat v; return stats != null && stats.TryGetValue(key, out v) ? (float)v : 0f; }
