@@ -54,7 +54,6 @@ namespace Core
 
 		public static LocaleSettings getInstance() { return ens(); }
 
-		// the languages offered and the one in use (saved in the player's prefs)
 		public List<string> ene { get { return languages; } set { languages = value; } }
 
 		public string eng { get { return currentLanguage; } set { currentLanguage = value; } }
@@ -71,28 +70,25 @@ namespace Core
 
 		public string GetLanguageKey() { return currentLanguage; }
 
-		public string GetLanguageSuffix() { return "_" + currentLanguage; }
+		public string GetLanguageSuffix() { return SecondaryResourceLoader.GetString(95236) + currentLanguage; }
 
-		// languages written without spaces break lines anywhere
 		public bool IsCharacterBreak()
 		{
-			return currentLanguage == "ja" || currentLanguage == "ko" || currentLanguage == "zh" || currentLanguage == "zh-TW" || currentLanguage == "zh-CN";
+			return currentLanguage == SecondaryResourceLoader.GetString(95238) || currentLanguage == SecondaryResourceLoader.GetString(95239) || currentLanguage == SecondaryResourceLoader.GetString(95240) || currentLanguage == SecondaryResourceLoader.GetString(95242) || currentLanguage == SecondaryResourceLoader.GetString(95243);
 		}
 
-		// the regional group of the player's language
 		public string GetGroup()
 		{
 			object group;
-			return strings != null && strings.TryGetValue("__group", out group) ? group as string : null;
+			return strings != null && strings.TryGetValue(SecondaryResourceLoader.GetString(95244), out group) ? group as string : null;
 		}
 
-		// reads the language from the prefs and the string tables from the resources ("strings_<lang>")
 		public void LoadSettings()
 		{
 			if (languages == null)
 			{
 				languages = new List<string>();
-				TextAsset list = Resources.Load("languages", typeof(TextAsset)) as TextAsset;
+				TextAsset list = Resources.Load(SecondaryResourceLoader.GetString(95246), typeof(TextAsset)) as TextAsset;
 				if (list != null)
 				{
 					string[] lines = list.text.Split('\n');
@@ -103,7 +99,7 @@ namespace Core
 				}
 				if (!languages.Contains(fallbackLanguage)) languages.Insert(0, fallbackLanguage);
 			}
-			currentLanguage = PlayerPrefs.GetString("language", currentLanguage);
+			currentLanguage = PlayerPrefs.GetString(SecondaryResourceLoader.GetString(95247), currentLanguage);
 			strings = LoadTable(currentLanguage);
 			fallbackStrings = currentLanguage == fallbackLanguage ? strings : LoadTable(fallbackLanguage);
 			useFallback = fallbackStrings != strings;
@@ -114,21 +110,20 @@ namespace Core
 
 		private static Dictionary<string, object> LoadTable(string language)
 		{
-			TextAsset asset = Resources.Load("strings_" + language, typeof(TextAsset)) as TextAsset;
+			TextAsset asset = Resources.Load(SecondaryResourceLoader.GetString(95248) + language, typeof(TextAsset)) as TextAsset;
 			Dictionary<string, object> table = asset == null ? null : JsonFx.Json.JsonReader.Deserialize(asset.text) as Dictionary<string, object>;
-			return table ?? new Dictionary<string, object>();
+			return table != null ? table : new Dictionary<string, object>();
 		}
 
-		// the fonts of the language, from the Fonts object of the scene (fields named like enUS_M_)
 		private void ApplyFonts()
 		{
 			if (fonts == null || !useCustomFont) return;
 			string prefix = FontPrefix(currentLanguage);
 			System.Type type = fonts.GetType();
-			System.Reflection.FieldInfo regular = type.GetField(prefix + "_M_");
-			System.Reflection.FieldInfo regularMat = type.GetField(prefix + "_M_mat_");
-			System.Reflection.FieldInfo bold = type.GetField(prefix + "_B_");
-			System.Reflection.FieldInfo boldMat = type.GetField(prefix + "_B_mat_");
+			System.Reflection.FieldInfo regular = type.GetField(prefix + SecondaryResourceLoader.GetString(95250));
+			System.Reflection.FieldInfo regularMat = type.GetField(prefix + SecondaryResourceLoader.GetString(95251));
+			System.Reflection.FieldInfo bold = type.GetField(prefix + SecondaryResourceLoader.GetString(95252));
+			System.Reflection.FieldInfo boldMat = type.GetField(prefix + SecondaryResourceLoader.GetString(95254));
 			if (regular != null) primaryFont = regular.GetValue(fonts) as Font;
 			if (regularMat != null) primaryFontMaterial = regularMat.GetValue(fonts) as Material;
 			if (bold != null) secondaryFont = bold.GetValue(fonts) as Font;
@@ -137,49 +132,43 @@ namespace Core
 
 		private static string FontPrefix(string language)
 		{
-			switch (language)
-			{
-				case "ko": return "koKR";
-				case "zh": case "zh-CN": return "zhCN";
-				case "zh-TW": return "zhTW";
-				case "ja": return "jaJP";
-				case "es": return "esES";
-				case "pt": return "ptPT";
-				case "de": return "deDE";
-				default: return "enUS";
-			}
+			if (language == SecondaryResourceLoader.GetString(95255)) return SecondaryResourceLoader.GetString(95256);
+			if (language == SecondaryResourceLoader.GetString(95258) || language == SecondaryResourceLoader.GetString(95259)) return SecondaryResourceLoader.GetString(95260);
+			if (language == SecondaryResourceLoader.GetString(95262)) return SecondaryResourceLoader.GetString(95263);
+			if (language == SecondaryResourceLoader.GetString(95264)) return SecondaryResourceLoader.GetString(95266);
+			if (language == SecondaryResourceLoader.GetString(95267)) return SecondaryResourceLoader.GetString(95268);
+			if (language == SecondaryResourceLoader.GetString(95270)) return SecondaryResourceLoader.GetString(95271);
+			if (language == SecondaryResourceLoader.GetString(95272)) return SecondaryResourceLoader.GetString(95274);
+			return SecondaryResourceLoader.GetString(95275);
 		}
 
 		public Font font { get { return primaryFont; } set { primaryFont = value; } }
 
 		public Material fontMaterial { get { return primaryFontMaterial; } set { primaryFontMaterial = value; } }
 
-		public Font boldFont { get { return secondaryFont ?? primaryFont; } set { secondaryFont = value; } }
+		public Font boldFont { get { return secondaryFont != null ? secondaryFont : primaryFont; } set { secondaryFont = value; } }
 
-		public Material boldFontMaterial { get { return secondaryFontMaterial ?? primaryFontMaterial; } set { secondaryFontMaterial = value; } }
+		public Material boldFontMaterial { get { return secondaryFontMaterial != null ? secondaryFontMaterial : primaryFontMaterial; } set { secondaryFontMaterial = value; } }
 
 		public void Reload() { LoadSettings(); }
 
-		// reloads the tables (after a server or language change)
 		public void __n4d7b3ef7300acf70c892d832() { LoadSettings(); }
 
 		public void __ne52d9c508c502347344d8c07(string language)
 		{
 			if (string.IsNullOrEmpty(language)) return;
-			PlayerPrefs.SetString("language", language);
+			PlayerPrefs.SetString(SecondaryResourceLoader.GetString(95276), language);
 			PlayerPrefs.Save();
 			LoadSettings();
 		}
 
-		// keeps the current choice
 		public void __n9652595f37edd08c51dfa265()
 		{
-			PlayerPrefs.SetString("language", currentLanguage);
+			PlayerPrefs.SetString(SecondaryResourceLoader.GetString(95278), currentLanguage);
 			PlayerPrefs.Save();
 			isDirty = false;
 		}
 
-		// ---- the one text lookup behind every name ----
 		public string GetString(string key)
 		{
 			if (key == null) return string.Empty;
@@ -198,15 +187,13 @@ namespace Core
 
 		public string GetSentence(string key) { return GetString(key); }
 
-		// "$(key)" stands for the key's text; other values are looked up as they are
 		public string Translate(object key)
 		{
-			string text = key as string ?? System.Convert.ToString(key);
-			if (text != null && text.StartsWith("$(")) text = text.Substring(2).TrimEnd(')');
+			string text = (key as string) != null ? (key as string) : System.Convert.ToString(key);
+			if (text != null && text.StartsWith(SecondaryResourceLoader.GetString(95279))) text = text.Substring(2).TrimEnd(')');
 			return GetString(text);
 		}
 
-		// replaces every "$(key)" inside a text with the key's text
 		public string Interpret(string text)
 		{
 			if (string.IsNullOrEmpty(text)) return text;
@@ -214,7 +201,7 @@ namespace Core
 			int i = 0;
 			while (i < text.Length)
 			{
-				int start = text.IndexOf("$(", i);
+				int start = text.IndexOf(SecondaryResourceLoader.GetString(95280), i);
 				if (start < 0) break;
 				int end = text.IndexOf(')', start + 2);
 				if (end < 0) break;

@@ -347,7 +347,7 @@ public partial class DFChest : JObject
 				chest.bounceTrajectory = new Core.TrajectoryCalculator(chest.bounceDuration, 40f);
 				chest.isBouncing = true;
 				((JObject)chest).SetForcedUpdate(true);
-				DFAudioPlayer.GetInstance().PlaySfx("dropOrb");
+				DFAudioPlayer.GetInstance().PlaySfx(Core.SecondaryResourceLoader.GetString(94160));
 				state = 0;
 			resume2:
 				if (chest.isBouncing)
