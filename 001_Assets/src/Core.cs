@@ -54,7 +54,6 @@ namespace Core
 
 		private bool busy;
 
-		// the one cache behind every name the callers use
 		public static SpriteCache pub()
 		{
 			if (instance == null)
@@ -68,7 +67,6 @@ namespace Core
 
 		public static SpriteCache Instance() { return pub(); }
 
-		// placeholders for art that is not shipped: blank holders named after the asset, their sprites blank squares
 		private static tk2dSpriteCollectionData BlankCollection(string name)
 		{
 			tk2dSpriteCollectionData data = new GameObject(name).AddComponent<tk2dSpriteCollectionData>();
@@ -82,10 +80,9 @@ namespace Core
 			return new GameObject(name).AddComponent<tk2dSpriteAnimation>();
 		}
 
-		// collections
 		public tk2dSpriteCollectionData LoadSpriteCollection(string name)
 		{
-			name = name ?? string.Empty;
+			name = name != null ? name : string.Empty;
 			tk2dSpriteCollectionData data;
 			if (!collectionsByName.TryGetValue(name, out data) || data == null)
 			{
@@ -129,7 +126,7 @@ namespace Core
 
 		public tk2dSpriteCollectionData GetCollection(object name)
 		{
-			return LoadSpriteCollection(name as string ?? Convert.ToString(name));
+			return LoadSpriteCollection((name as string) != null ? (name as string) : Convert.ToString(name));
 		}
 
 		public tk2dSpriteCollectionData GetCollection() { return GetDefaultCollection(); }
@@ -148,10 +145,9 @@ namespace Core
 
 		public tk2dSpriteCollectionData __nef6cbd2161eaea7943ce8693(string name) { return LoadSpriteCollection(name); }
 
-		// the character table that story scenes switch between
 		public void ChangeCharacterTable(string name)
 		{
-			characterTable = name ?? string.Empty;
+			characterTable = name != null ? name : string.Empty;
 			LoadSpriteCollection(characterTable);
 		}
 
@@ -166,7 +162,6 @@ namespace Core
 			return characterTable.Length != 0 ? LoadSpriteCollection(characterTable) : GetDefaultCollection();
 		}
 
-		// the base collections that DFGame hands over at start
 		public void __n9652595f37edd08c51dfa265(tk2dSpriteCollectionData baseCollection, tk2dSpriteCollectionData extraCollection, tk2dSpriteAnimation baseAnimation)
 		{
 			collectionData = baseCollection;
@@ -179,7 +174,7 @@ namespace Core
 		{
 			if (collectionData == null)
 			{
-				collectionData = LoadSpriteCollection("base_sprite_collection");
+				collectionData = LoadSpriteCollection(SecondaryResourceLoader.bxs(212262));
 			}
 			return collectionData;
 		}
@@ -188,7 +183,7 @@ namespace Core
 		{
 			if (secondaryCollectionData == null)
 			{
-				secondaryCollectionData = LoadSpriteCollection("base_extra_sprite_collection");
+				secondaryCollectionData = LoadSpriteCollection(SecondaryResourceLoader.bxs(212263));
 			}
 			return secondaryCollectionData;
 		}
@@ -218,10 +213,9 @@ namespace Core
 			}
 		}
 
-		// animations
 		public tk2dSpriteAnimation LoadAnimation(object key)
 		{
-			string name = key as string ?? Convert.ToString(key) ?? string.Empty;
+			string name = (key as string) != null ? (key as string) : Convert.ToString(key) != null ? Convert.ToString(key) : string.Empty;
 			tk2dSpriteAnimation anim;
 			if (!animationsByName.TryGetValue(name, out anim) || anim == null)
 			{
@@ -273,7 +267,7 @@ namespace Core
 		{
 			if (spriteAnimation == null)
 			{
-				spriteAnimation = LoadAnimation("base_sprite_animation");
+				spriteAnimation = LoadAnimation(SecondaryResourceLoader.bxs(212264));
 			}
 			return spriteAnimation;
 		}
@@ -288,7 +282,7 @@ namespace Core
 			GetAnimationLibrary();
 		}
 
-		public tk2dSpriteAnimation GetEffectAnimation() { return LoadAnimation("effect_animation"); }
+		public tk2dSpriteAnimation GetEffectAnimation() { return LoadAnimation(SecondaryResourceLoader.bxs(212266)); }
 
 		public tk2dSpriteAnimation __n5df7504bc193ee4c3deadede() { return GetEffectAnimation(); }
 
@@ -309,10 +303,9 @@ namespace Core
 			}
 		}
 
-		// sounds and music
 		public AudioClip LoadSoundResource(string name)
 		{
-			name = name ?? string.Empty;
+			name = name != null ? name : string.Empty;
 			AudioClip clip;
 			if (!audioClips.TryGetValue(name, out clip) || clip == null)
 			{
@@ -339,7 +332,7 @@ namespace Core
 
 		public void AddKey(string name) { LoadSoundResource(name); }
 
-		public void Preload(object name) { LoadSoundResource(name as string ?? Convert.ToString(name)); }
+		public void Preload(object name) { LoadSoundResource((name as string) != null ? (name as string) : Convert.ToString(name)); }
 
 		public void GetFontAssets(string name) { LoadSoundResource(name); }
 
@@ -369,13 +362,12 @@ namespace Core
 
 		public AudioClip LoadMusicResource(string name) { return LoadSoundResource(name); }
 
-		public AudioClip GetClip(object name) { return LoadSoundResource(name as string ?? Convert.ToString(name)); }
+		public AudioClip GetClip(object name) { return LoadSoundResource((name as string) != null ? (name as string) : Convert.ToString(name)); }
 
 		public AudioClip __n12200e3db252eac7e87be072(string name) { return LoadSoundResource(name); }
 
 		public AudioClip __nd841846d6188b78e06fc16db(string name) { return LoadSoundResource(name); }
 
-		// the sounds a screen keeps while it is open: everything else is let go
 		public void __n4d0ee73ed74e8041e76e8998(List<AudioClip> keep)
 		{
 			List<string> names = new List<string>(audioClips.Keys);
@@ -388,10 +380,9 @@ namespace Core
 			}
 		}
 
-		// pooled objects
 		public void LoadPrefab(string name)
 		{
-			name = name ?? string.Empty;
+			name = name != null ? name : string.Empty;
 			if (!prefabs.ContainsKey(name))
 			{
 				prefabs[name] = Resources.Load(name, typeof(GameObject)) as GameObject;
@@ -412,7 +403,7 @@ namespace Core
 
 		public GameObject Spawn(string name, Transform parent)
 		{
-			name = name ?? string.Empty;
+			name = name != null ? name : string.Empty;
 			LoadPrefab(name);
 			GameObject obj = null;
 			List<GameObject> free;
@@ -454,8 +445,7 @@ namespace Core
 
 		public GameObject __ne422890f83df8359158dde7b(string name, Transform parent) { return Spawn(name, parent); }
 
-		// the character pack that a board character carries
-		public GameObject __n7bbf3d30ce40a6175e078d7e(Transform parent) { return Spawn("CharacterPack", parent); }
+		public GameObject __n7bbf3d30ce40a6175e078d7e(Transform parent) { return Spawn(SecondaryResourceLoader.bxs(212267), parent); }
 
 		public void Release(GameObject obj, Transform parent)
 		{
@@ -488,12 +478,10 @@ namespace Core
 
 		public void __n843c31b0edd6b40adaecd13c(GameObject obj, Transform parent) { Release(obj, parent); }
 
-		// set while a scene loads its resources
 		public void __ne227583c5361db25dfb8999e(bool value) { busy = value; }
 
 		public bool IsBusy() { return busy; }
 
-		// lets go of everything loaded (a screen change or a return to the title)
 		public void Reset()
 		{
 			for (int i = 0; i < loadedObjects.Count; i++)
@@ -600,7 +588,6 @@ namespace Core
 					this.cache = cache;
 				}
 
-				// registers the collections and animations that a screen loaded, one a frame
 				public override bool MoveNext()
 				{
 					switch (_state)
@@ -618,7 +605,7 @@ namespace Core
 					}
 					if (collectionList[spriteIndex] != null)
 					{
-						collectionName = collectionList[spriteIndex].spriteCollectionName ?? collectionList[spriteIndex].name;
+						collectionName = collectionList[spriteIndex].spriteCollectionName != null ? collectionList[spriteIndex].spriteCollectionName : collectionList[spriteIndex].name;
 						cache.collectionsByName[collectionName] = collectionList[spriteIndex];
 					}
 					return Yield(2, null);
