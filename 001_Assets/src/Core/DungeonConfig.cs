@@ -55,33 +55,29 @@ namespace Core
 			return instance;
 		}
 
-		// milestones reported to the analytics once: a stage cleared the first time, a hero count reached
 		private void Report(int category, int entry, long value)
 		{
 			string categoryKey = categoryKeys[Mathf.Clamp(category, 0, categoryKeys.Length - 1)];
 			string entryKey = entryKeys[Mathf.Clamp(entry, 0, entryKeys.Length - 1)];
-			string seen = "DungeonConfig." + categoryKey + "." + entryKey + "." + value;
+			string seen = SecondaryResourceLoader.GetString(133276) + categoryKey + SecondaryResourceLoader.GetString(133278) + entryKey + SecondaryResourceLoader.GetString(133279) + value;
 			if (PlayerPrefs.GetInt(seen, 0) != 0) return;
 			PlayerPrefs.SetInt(seen, 1);
 			PlayerPrefs.Save();
 			ScreenTracker.GetInstance().SendEvent(title, categoryKey, entryKey, value);
 		}
 
-		// a stage cleared for the first time (the stages the table names)
 		public void __n01ba4719c80b6fe911b091a7(int stage)
 		{
 			int entry = Array.IndexOf(values, stage);
 			if (entry >= 0) Report(0, entry, stage);
 		}
 
-		// the party grew to a size
 		public void __n4bf5122f344554c53bde2ebb(int count)
 		{
 			int entry = Array.IndexOf(values, count);
 			if (entry >= 0) Report(1, entry, count);
 		}
 
-		// the promotion banner opened
 		public void __nc555eab45d08845ae9f10d45() { Report(2, 0, 1); }
 	}
 }
