@@ -875,7 +875,6 @@ public partial class DFLobbyMaster : JObject
 		lobby.ShowIntro();
 	}
 
-	// back navigation: one push, under every name the callers use
 	public virtual void PushPanel(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void __ncba92ea7a343d28b3b27c89c(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void LoadPanelAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
@@ -883,7 +882,6 @@ public partial class DFLobbyMaster : JObject
 	public virtual void LoadPartyAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void PushBackHandler(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 
-	// footer and header buttons (OnInitialize) joined to the firstpass openers, in their order
 	internal void khf() { OpenTeamHeroes(); }
 	internal void khg() { OpenReconnect(); }
 	internal void khh() { OpenFirstPanel(); }
@@ -893,14 +891,12 @@ public partial class DFLobbyMaster : JObject
 	internal void ShowGuildReward() { RequestTimedStatus(); }
 	public virtual void OpenVipPanel() { __n6bd92ceb13f2f8646af0b964(); }
 
-	// the store, opened on one of its tabs
 	public virtual void __n9b72cde5046c103643401df8(string tab)
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(RefreshDungeonData), new CompilerGenerated.AssetsLoadedCallable(ShowStorePanel));
 		storePanel.Show(tab);
 	}
 
-	// the battle button: the world map
 	public virtual void __n926b874b23287bf3dd1d8c10()
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(OpenDungeonPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshDungeonPanel));
@@ -908,7 +904,6 @@ public partial class DFLobbyMaster : JObject
 		game.GetWorldMap().__nc04b5bb1a5b2eb3e9cd48054(new CompilerGenerated.ChapterCallback(ShowChapterDungeon), game.GetWorldMap().__n3deb0e33e8e4040a4da06320());
 	}
 
-	// champion road: its state asked for ("memoryGold", the road's twin of the mode choice "setMemoryGold"), then shown
 	internal void kgz()
 	{
 		__n69987d9dbeb0371cd9e95af4();
@@ -920,7 +915,6 @@ public partial class DFLobbyMaster : JObject
 		Coroutine request = DFNetwork.GetInstance().RequestLookupCoroutine(SecondaryResourceLoader.bxs(158947), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(HandleLeaderboardRequest));
 	}
 
-	// the guild panel's third tab: the guild battle
 	public virtual void OpenGuildRanking()
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(OpenStepSix), new CompilerGenerated.AssetsLoadedCallable(OnGuildBattleAssetsLoaded));
@@ -962,14 +956,12 @@ public partial class DFLobbyMaster : JObject
 		mailPanel.HidePanel();
 	}
 
-	// the footer's costume button (RefreshLayout): the costume banners, closed by their own cancel (__n2bc88c94…)
 	public virtual void OpenEquipView()
 	{
 		costumeBannerPanel.SetVisible(true);
 		costumeBannerPanel.LoadBanners();
 	}
 
-	// the account bar
 	public virtual void ShowAccountDetails()
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(LoadSpecialEventData), new CompilerGenerated.AssetsLoadedCallable(ShowAccountStatsPanel));
@@ -985,7 +977,6 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void ShowHeroList() { OpenTeamHeroes(); }
 
-	// heroes other panels show
 	public virtual void ShowHeroDetails(TutorialStep hero) { OpenStatusPanel(hero); }
 	public virtual void ShowProgressHero(TutorialStep hero) { OpenStatusPanel(hero); }
 	public virtual void ShowReserveHero(TutorialStep hero) { OpenSoulPanel(hero); }
@@ -1013,7 +1004,6 @@ public partial class DFLobbyMaster : JObject
 		RefreshLobby();
 	}
 
-	// the first NPC's answer: the roulette's rewards, the won index and the answer: the roulette spins to it
 	public virtual void ShowFriendRewards(Dictionary<string, object>[] friends, int friendCount, Dictionary<string, object> result)
 	{
 		DFOverlay.GetInstance().DeleteOverlay();
@@ -1028,7 +1018,7 @@ public partial class DFLobbyMaster : JObject
 		for (int i = 0; i < chestIds.Length; i++)
 		{
 			rewards[i] = new Dictionary<string, object>();
-			rewards[i]["chest"] = chestIds[i];
+			rewards[i][SecondaryResourceLoader.bxs(109139)] = chestIds[i];
 		}
 		DFOverlay.GetInstance().ShowRewardList(SecondaryResourceLoader.bxs(109138), rewards, null);
 	}
@@ -1066,7 +1056,6 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual DFDungeonQuestPanel GetQuestPanel() { return game.GetDungeonQuestPanel(); }
 
-	// quests from the quick quest bar
 	public virtual void startQuest(TutorialStep quest) { CheckPendingCallbacks(); }
 	public virtual void openQuest(TutorialStep quest) { ShowQuestPanel(); }
 	public virtual void startNextQuest(RewardRule quest)
@@ -1081,7 +1070,6 @@ public partial class DFLobbyMaster : JObject
 		dungeonPanel.ShowStatus(mode);
 	}
 
-	// routine starters the response handlers and the back callbacks call
 	private IEnumerator PvpBattleRoutine(Dictionary<string, object> data) { return DictionarySaveRoutine(data); }
 	private IEnumerator ItemUseRoutine(Dictionary<string, object> data) { return DictionaryUpdateRoutine(data); }
 	private IEnumerator PurchaseRoutine(Dictionary<string, object> data) { return DictionaryRefreshRoutine(data); }
@@ -1115,7 +1103,6 @@ public partial class DFLobbyMaster : JObject
 		RefreshLobby();
 	}
 
-	// hero actions the lobby's nested handlers call, joined to the hero routines
 	private IEnumerator RefreshLobbyRoutine(TutorialStep hero) { return HeroSelectCoroutine(hero); }
 	private IEnumerator HandleMessageRoutine(TutorialStep hero) { return HeroMoveCoroutine(hero); }
 	private void StartSyncRoutine(TutorialStep hero) { SelectHero(hero); }
@@ -1131,7 +1118,6 @@ public partial class DFLobbyMaster : JObject
 		ShowHeroPreview(hero);
 	}
 
-	// the forms the panels call the lobby's members by
 	public virtual void __n34d0caaccc2f57751c275225(bool visible) { SetLeadCharacterVisible(visible); }
 	public virtual void __n2f3be435f659b303d0a05914(string sprite) { SetLeadCharacter(sprite); }
 	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero)
