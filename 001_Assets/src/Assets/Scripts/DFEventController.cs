@@ -683,34 +683,27 @@ public partial class DFEventController : JObject {
 	}
 
 	[System.Serializable]
-	internal sealed class CounterCoroutine : Boo.Lang.GenericGenerator<Coroutine>
-	{
+	internal sealed class CounterCoroutine : Boo.Lang.GenericGenerator<Coroutine> {
 		internal DFEventController C;
 
-		public CounterCoroutine(DFEventController controller)
-		{
+		public CounterCoroutine(DFEventController controller) {
 			C = controller;
 		}
 
-		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
-		{
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
 			return new CounterCoroutineEnumerator(C);
 		}
 
 		[System.Serializable]
-		internal sealed class CounterCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
-		{
+		internal sealed class CounterCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal DFEventController C;
 
-			public CounterCoroutineEnumerator(DFEventController controller)
-			{
+			public CounterCoroutineEnumerator(DFEventController controller) {
 				C = controller;
 			}
 
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
+			public override bool MoveNext() {
+				switch (_state) {
 					case 2: goto resume2;
 					case 1: return false;
 				}
@@ -726,35 +719,28 @@ public partial class DFEventController : JObject {
 	}
 
 	[System.Serializable]
-	internal sealed class IndexCoroutine : Boo.Lang.GenericGenerator<Coroutine>
-	{
+	internal sealed class IndexCoroutine : Boo.Lang.GenericGenerator<Coroutine> {
 		internal DFEventController C;
 
-		public IndexCoroutine(DFEventController controller)
-		{
+		public IndexCoroutine(DFEventController controller) {
 			C = controller;
 		}
 
-		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
-		{
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
 			return new IndexCoroutineEnumerator(C);
 		}
 
 		[System.Serializable]
-		internal sealed class IndexCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
-		{
+		internal sealed class IndexCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal float swap;
 			internal DFEventController C;
 
-			public IndexCoroutineEnumerator(DFEventController controller)
-			{
+			public IndexCoroutineEnumerator(DFEventController controller) {
 				C = controller;
 			}
 
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
+			public override bool MoveNext() {
+				switch (_state) {
 					case 2: goto resume2;
 					case 1: return false;
 				}
@@ -776,42 +762,35 @@ public partial class DFEventController : JObject {
 	}
 
 	[System.Serializable]
-	internal sealed class SpriteAnimationCoroutine : Boo.Lang.GenericGenerator<Coroutine>
-	{
+	internal sealed class SpriteAnimationCoroutine : Boo.Lang.GenericGenerator<Coroutine> {
 		internal float duration;
 		internal int index;
 		internal DFEventController C;
 
-		public SpriteAnimationCoroutine(float duration, int index, DFEventController controller)
-		{
+		public SpriteAnimationCoroutine(float duration, int index, DFEventController controller) {
 			this.duration = duration;
 			this.index = index;
 			C = controller;
 		}
 
-		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
-		{
+		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
 			return new SpriteAnimationCoroutineEnumerator(duration, index, C);
 		}
 
 		[System.Serializable]
-		internal sealed class SpriteAnimationCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator
-		{
+		internal sealed class SpriteAnimationCoroutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal float duration;
 			internal int index;
 			internal DFEventController C;
 
-			public SpriteAnimationCoroutineEnumerator(float duration, int index, DFEventController controller)
-			{
+			public SpriteAnimationCoroutineEnumerator(float duration, int index, DFEventController controller) {
 				this.duration = duration;
 				this.index = index;
 				C = controller;
 			}
 
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
+			public override bool MoveNext() {
+				switch (_state) {
 					case 2: goto resume2;
 					case 1: return false;
 				}
