@@ -492,7 +492,6 @@ public partial class DFEventController : JObject
 		return eventData != null && !string.IsNullOrEmpty(eventData.GetAnimationName());
 	}
 
-	// The event carries a common asset set of its own (sprites, animation and sound named after it).
 	private bool fyf()
 	{
 		return eventData != null && !string.IsNullOrEmpty(eventData.__n084fed08b978af4d7d196a74());
@@ -508,7 +507,6 @@ public partial class DFEventController : JObject
 		LoadActiveObject(name, index);
 	}
 
-	// The scene the scripted actions address (players, monsters, worlds, HUD): the board.
 	public virtual DFBoardMaster getScene()
 	{
 		return boardMaster;
@@ -527,7 +525,7 @@ public partial class DFEventController : JObject
 	{
 		if (eventData != null)
 		{
-			Debug.Log("event trigger: " + eventData.GetName() + " step " + eventData.GetStepIndex());
+			Debug.Log(SecondaryResourceLoader.GetString(102111) + eventData.GetName() + SecondaryResourceLoader.GetString(102112) + eventData.GetStepIndex());
 			PlayerProgress.mbt().__nc04b5bb1a5b2eb3e9cd48054(eventData.GetName());
 		}
 	}

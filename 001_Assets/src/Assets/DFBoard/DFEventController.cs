@@ -1207,7 +1207,7 @@ public partial class DFEventController : JObject
 				if (Index < Characters.Length)
 				{
 					Character = Characters[Index];
-					Character.PlayActionEffect("In");
+					Character.PlayActionEffect(SecondaryResourceLoader.bxs(116687));
 					Character.StartHop();
 					Index++;
 					Step++;

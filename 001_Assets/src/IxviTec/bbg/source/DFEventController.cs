@@ -529,7 +529,7 @@ public partial class DFEventController : JObject
 			resume2:
 				if (index < characters.Length)
 				{
-					characters[index].PlayActionEffect("In");
+					characters[index].PlayActionEffect(SecondaryResourceLoader.ReadString(116595));
 					characters[index].StartHop();
 					index++;
 					return Yield(2, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.1f)));
@@ -682,7 +682,7 @@ public partial class DFEventController : JObject
 				DFBoardCharacter[] characters = C.boardMaster.GetAliveCharacters();
 				if (characterIndex < 0 || characterIndex >= characters.Length) return YieldDefault(1);
 				character = characters[characterIndex];
-				character.PlayActionEffect("In");
+				character.PlayActionEffect(SecondaryResourceLoader.ReadString(116596));
 				character.StartHopping();
 				return Yield(3, C.StartCoroutine_Auto(C.CreateStepSequence(0, 0.5f)));
 			resume3:
