@@ -280,7 +280,7 @@ public class DFMonsterRunningSkill : JObject
 				Origin = ((JObject)Owner.monster).GetScreenPosition();
 				Points = new List<Vector2>();
 				Indices = new List<int>();
-				for (int i = 0; Targets != null && i < Targets.Length; i += 1)
+				for (int i = EmbeddedResourceLoader.bxn(141584); Targets != null && i < Targets.Length; i += EmbeddedResourceLoader.bxn(141588))
 				{
 					if (Targets[i] == null || !((JObject)Targets[i]).IsActiveAndVisible())
 					{
@@ -290,33 +290,33 @@ public class DFMonsterRunningSkill : JObject
 					Indices.Add(i);
 				}
 				Count = Points.Count;
-				if (Count == 0 || Owner.effectObject == null)
+				if (Count == EmbeddedResourceLoader.bxn(141592) || Owner.effectObject == null)
 				{
 					return YieldDefault(1);
 				}
-				Owner.effectObject.SetActive(true);
-				Owner.SetEmitting(true);
-				Speed = 600f;
-				Index = 0;
+				Owner.effectObject.SetActive(EmbeddedResourceLoader.bxn(141628) != 0);
+				Owner.SetEmitting(EmbeddedResourceLoader.bxn(141632) != 0);
+				Speed = EmbeddedResourceLoader.ste(141596);
+				Index = EmbeddedResourceLoader.bxn(141600);
 			nextTarget:
 				if (Index < Count)
 				{
-					Duration = Mathf.Max(0.1f, (Points[Index] - Origin).magnitude / Speed);
-					Elapsed = 0f;
+					Duration = Mathf.Max(EmbeddedResourceLoader.ste(141604), (Points[Index] - Origin).magnitude / Speed);
+					Elapsed = EmbeddedResourceLoader.ste(141608);
 					goto move;
 				}
-				Owner.SetEmitting(false);
-				return Yield(3, Owner.StartCoroutine(Owner.TimedEffect(Level, 0.5f)));
+				Owner.SetEmitting(EmbeddedResourceLoader.bxn(141636) != 0);
+				return Yield(3, Owner.StartCoroutine(Owner.TimedEffect(Level, EmbeddedResourceLoader.ste(141612))));
 			move:
-				Position = Vector2.Lerp(Origin, Points[Index], Mathf.Min(1f, Elapsed / Duration));
+				Position = Vector2.Lerp(Origin, Points[Index], Mathf.Min(EmbeddedResourceLoader.ste(141616), Elapsed / Duration));
 				Owner.effectObject.transform.position = new Vector3(Position.x, Position.y, Owner.effectObject.transform.position.z);
 				if (Elapsed < Duration)
 				{
 					return Yield(2, null);
 				}
-				Owner.StartCoroutine(Owner.TargetEffect(Level, 0f, Targets[Indices[Index]]));
+				Owner.StartCoroutine(Owner.TargetEffect(Level, EmbeddedResourceLoader.ste(141620), Targets[Indices[Index]]));
 				Origin = Points[Index];
-				Index += 1;
+				Index += EmbeddedResourceLoader.bxn(141624);
 				goto nextTarget;
 			resume2:
 				if (Owner.IsBeforeTickLimit(Step))
