@@ -124,44 +124,43 @@ public partial class DFTextBaloon : global::JObject
 
 	public virtual void __na5b4ea356459799e7a686f0e(string text, string[] arguments, float delay) => this.StartLine(text, arguments, delay);
 
-	// starts one line: localised, formatted with its arguments, wrapped to the width, then revealed character by character
 	public virtual void StartLine(string text, string[] arguments, float delay)
 	{
 		string localized = global::Core.LocaleSettings.GetInstance().GetString(text);
-		if (arguments != null && arguments.Length > 0)
+		if (arguments != null && arguments.Length > global::Core.EmbeddedResourceLoader.bxn(200589))
 			localized = string.Format(localized, (object[])arguments);
-		float wrapWidth = this.maxTextWidth > 0f ? this.maxTextWidth : this.speed;
-		if (wrapWidth > 0f)
+		float wrapWidth = this.maxTextWidth > global::Core.EmbeddedResourceLoader.ste(200593) ? this.maxTextWidth : this.speed;
+		if (wrapWidth > global::Core.EmbeddedResourceLoader.ste(200597))
 			localized = this.WrapText(localized, wrapWidth);
-		this.characterDelay = delay > 0f ? delay : 0.01f;
-		this.elapsed = 0f;
+		this.characterDelay = delay > global::Core.EmbeddedResourceLoader.ste(200601) ? delay : global::Core.EmbeddedResourceLoader.ste(200605);
+		this.elapsed = global::Core.EmbeddedResourceLoader.ste(200609);
 		global::System.Collections.Generic.List<int> visible = new global::System.Collections.Generic.List<int>();
 		this.characterFlags = new bool[localized.Length];
-		bool inTag = false;
-		for (int i = 0; i < localized.Length; i++)
+		bool inTag = global::Core.EmbeddedResourceLoader.bxn(200637) != 0;
+		for (int i = global::Core.EmbeddedResourceLoader.bxn(200613); i < localized.Length; i++)
 		{
 			char c = localized[i];
 			if (c == '[' || c == '<')
-				inTag = true;
+				inTag = global::Core.EmbeddedResourceLoader.bxn(200641) != 0;
 			this.characterFlags[i] = inTag;
 			if (!inTag && !char.IsWhiteSpace(c))
 				visible.Add(i);
 			if (c == ']' || c == '>')
-				inTag = false;
+				inTag = global::Core.EmbeddedResourceLoader.bxn(200645) != 0;
 		}
-		if (visible.Count == 0 && localized.Length > 0)
-			visible.Add(localized.Length - 1);
+		if (visible.Count == global::Core.EmbeddedResourceLoader.bxn(200617) && localized.Length > global::Core.EmbeddedResourceLoader.bxn(200621))
+			visible.Add(localized.Length - global::Core.EmbeddedResourceLoader.bxn(200625));
 		this.characterIndices = visible.ToArray();
 		this.currentText = localized;
-		if (localized.Length == 0)
+		if (localized.Length == global::Core.EmbeddedResourceLoader.bxn(200629))
 		{
 			this.textLabel.SetText(string.Empty);
 			if (this.lines != null)
-				this.lineIndex = this.lineIndex + 1;
+				this.lineIndex = this.lineIndex + global::Core.EmbeddedResourceLoader.bxn(200633);
 		}
 		else
 			this.FitToText(this.textLabel.StripTags(localized));
-		((global::JObject)this).SetForcedUpdate(true);
+		((global::JObject)this).SetForcedUpdate(global::Core.EmbeddedResourceLoader.bxn(200649) != 0);
 	}
 
 	public override void OnTick(float delta)
