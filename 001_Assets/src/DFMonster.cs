@@ -2088,7 +2088,6 @@ public partial class DFMonster : DFTarget
 			resume3:
 				if (targets != null)
 				{
-					// the hit lands on the first living heroes in reach: their own hit (DFBoardCharacter.Apply) hurts the party member
 					int hit = 0;
 					for (int i = 0; i < targets.Length && hit < Mathf.Max(1, range); i += 1)
 					{

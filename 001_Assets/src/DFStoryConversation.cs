@@ -470,7 +470,6 @@ public partial class DFStoryConversation : JObject
 		SetBoundingBoxClickable(callback != null);
 		SetClickCallback(callback);
 	}
-	// the current part's line in the speaker's colours, revealed in the balloon
 	internal void ShowSpeakerLine(string speakerId)
 	{
 		Dictionary<string, string> part = _initialStoryParts[_storyPartIndex];

@@ -1058,7 +1058,7 @@ public class JObject : MonoBehaviour
     }
 
     public virtual void __n1e41fa5a397c649fafed65ef(ICallable callback) { SetClickCallback(callback); }
-    public virtual void __nddab094fcd1ca5f66239f6c3(ICallable callback) { SetOnLongPress(callback); } // the second callback beside the click (settings: device info on a held button)
+    public virtual void __nddab094fcd1ca5f66239f6c3(ICallable callback) { SetOnLongPress(callback); }
     public virtual void SetOnClick(ICallable callback) { SetClickCallback(callback); }
     public virtual void setOnClick(ICallable callback) { SetClickCallback(callback); }
     public virtual void SetCallback(ICallable callback) { SetClickCallback(callback); }
@@ -1066,7 +1066,7 @@ public class JObject : MonoBehaviour
     public virtual void AddCallback(ICallable callback) { SetClickCallback(callback); }
     public virtual void AddClickHandler(ICallable callback) { SetClickCallback(callback); }
     public virtual void AddEventHandler(ICallable callback) { SetClickCallback(callback); }
-    public virtual void AddRelease(ICallable callback) { SetBoundingBoxClickable(callback != null); SetClickCallback(callback); } // a touch-up handler: the object takes touches
+    public virtual void AddRelease(ICallable callback) { SetBoundingBoxClickable(callback != null); SetClickCallback(callback); }
     public virtual void SetTouchUpEvent(ICallable callback) { SetClickCallback(callback); }
     public virtual void Clicked(ICallable callback) { SetClickCallback(callback); }
     public virtual void Connect(ICallable callback) { SetClickCallback(callback); }

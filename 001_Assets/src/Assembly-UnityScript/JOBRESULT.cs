@@ -17,7 +17,6 @@ namespace Core
 			entries = new Dictionary<string, Dictionary<string, string>[]>();
 		}
 
-		// the lines of a conversation: speaker, text, balloon and command of each
 		public Dictionary<string, string>[] LoadStoryPart(string name)
 		{
 			Dictionary<string, string>[] lines;

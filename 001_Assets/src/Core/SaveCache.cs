@@ -13,7 +13,6 @@ namespace Core
 
 		[NonSerialized] private static Dictionary<string, object> formatCache;
 
-		// the guild data last shown (and its level), kept for the dialogs that format it
 		public static void Store(Dictionary<string, object> data)
 		{
 			formatCache = data == null ? null : new Dictionary<string, object>(data);

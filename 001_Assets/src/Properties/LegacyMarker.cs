@@ -3,7 +3,6 @@ using System;
 namespace Core {
 	[Serializable]
 	public sealed class LegacyMarker {
-		// the ease-out curve of a hop: 0 at 0, 1 at 1, rising fast and settling
 		public static float bxp(float t) {
 			if (t <= 0f) return 0f;
 			if (t >= 1f) return 1f;

@@ -1339,7 +1339,6 @@ public class DFBoard : JObject {
 		return cellSize;
 	}
 
-	// Tutorial focus: mode 0 hides the highlight, any other mode shows it on the cell and dims the rest of the board.
 	public virtual void FocusCell(int mode, Vector2 cell) {
 		if (mode == 0) {
 			highlightObject.SetActive(false);
@@ -1358,7 +1357,6 @@ public class DFBoard : JObject {
 		MarkCells(others);
 	}
 
-	// Hint mode: 0 ends the hint (cursor, highlight and marks cleared), otherwise the low cells are marked for the player.
 	public virtual void SetMode(int mode) {
 		if (mode == 0) {
 			HideCursor();
@@ -1379,7 +1377,6 @@ public class DFBoard : JObject {
 		return ToLocalPoint(cell);
 	}
 
-	// Input handler of the board: drops the drag in progress (cursor, hot cells, marks).
 	public virtual void Reset() {
 		HideCursor();
 		MarkAllCold();

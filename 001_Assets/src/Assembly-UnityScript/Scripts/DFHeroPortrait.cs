@@ -461,7 +461,6 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(120326), EmbeddedResourceLoader.bxn(120330)) * scale);
     }
 
-    // the forms the party and hero panels call these members by
     public virtual void Reset() { RefreshVisuals(); }
     public virtual void ResetButton() { ResetPressedState(); }
     public virtual void SetHoverCallback(Boo.Lang.ICallable callback) { SetLayoutCallback(callback); }

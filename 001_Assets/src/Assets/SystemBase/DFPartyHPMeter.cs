@@ -138,8 +138,6 @@ namespace Core
             this.meterColor = argColor;
         }
 
-        // The meter's contents flash between its colour and a lighter tint (one flash a second) until the
-        // effect ends; then (isEnd) the contents go back to the meter's colour.
         protected override void OnAttach()
         {
             this.contentsContainer = this.target.FindChild("contentsContainer") as JSlicedSprite;
@@ -162,7 +160,6 @@ namespace Core
             this.effectComplete = true;
         }
 
-        // Ends the tint and takes it off the meter (DFPartyHPMeter.Dispose).
         public void Release()
         {
             JObject owner = this.target;

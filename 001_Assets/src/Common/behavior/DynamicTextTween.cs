@@ -39,7 +39,6 @@ namespace Core {
 			nTo_ = nFrom_;
 		}
 
-		// The shown number counts from nFrom_ to nDurationFrame_ over fTimeScaler_ seconds (nTo_: the one shown).
 		public override void OnUpdate(float _ftime, float _dt) {
 			fTimeScale_ = _ftime;
 			float fProgress = Progress(fTimeScale_, fTimeScaler_);
@@ -54,7 +53,6 @@ namespace Core {
 			ShowValue(nTo_);
 		}
 
-		// The text: sText_ with the number in place of {0} (or after it); is_number_ groups the digits.
 		void ShowValue(int _nValue) {
 			string sNumber = is_number_ ? _nValue.ToString("N0") : _nValue.ToString();
 			string sShown;

@@ -32,8 +32,6 @@ namespace Core {
 			is_loop_ = _bLoop;
 		}
 
-		// The callers hand it scales (e.g. GetScaleX() to a zoom): the target's uniform scale runs from -> to
-		// over the duration; with reverse it comes back (from -> to -> from), with loop it starts over.
 		public override void OnUpdate(float _ftime, float _dt) {
 			if (is_first_) {
 				is_first_ = false;

@@ -20,8 +20,6 @@ namespace Core {
 			fStartRotation_ = target.GetRotation();
 		}
 
-		// A stepped spin (the callers set it where no fixed z rotation is wanted): every nFrame_ frames the
-		// target turns by fDuration_ degrees, until the effect ends; finishing puts its rotation back.
 		public override void OnUpdate(float _ftime, float _dt) {
 			nTicks_ += 1;
 			if (nFrame_ > 1 && nTicks_ % nFrame_ != 0)

@@ -18,8 +18,6 @@ namespace Core {
 			vStart_ = target.offset3;
 		}
 
-		// A shake of the target's offset around where it stood, fDistance_ pixels at first and dying out
-		// over the duration (the callers shake harder for bigger hits); it ends where it started.
 		public override void OnUpdate(float _ftime, float _dt) {
 			float fProgress = Progress(_ftime, fDuration_);
 			if (!(fProgress < 1)) {

@@ -20,12 +20,10 @@ namespace Core {
 			btInterpolator_ = new TrajectoryCalculator(_fDurationTime, _fDelayTime);
 		}
 
-		// Reverse: the path is run backwards (from its end back to its start).
 		public void Reverse() {
 			btInterpolator_.SetReverse(1);
 		}
 
-		// The target's vertical offset follows the trajectory's height.
 		public override void OnUpdate(float _ftime, float _dt) {
 			btInterpolator_.Advance(_dt);
 			Vector2 vOffset = target.offset3;

@@ -18,8 +18,6 @@ namespace Core {
 			fRate_ = _fRate;
 		}
 
-		// The callers hand it alphas (GetAlpha() to 0 to hide a button): after the delay, the target's alpha
-		// runs from -> to over the duration, eased by the rate (progress ^ rate).
 		public override void OnUpdate(float _ftime, float _dt) {
 			if (_ftime < fDelay_)
 				return;

@@ -22,8 +22,6 @@ namespace Core {
 			first_time = _bFirstTime;
 		}
 
-		// The callers hand it (alpha from, alpha to, duration), e.g. (GetAlpha(), 0, FADE_OUT_DURATION): the
-		// target's alpha runs from fA_ to fPeriod_ over fIntercept_ seconds; first_time sets fA_ at once.
 		public override void OnUpdate(float _ftime, float _dt) {
 			if (first_time) {
 				first_time = false;

@@ -40,8 +40,6 @@ namespace Core {
 			is_started_ = false;
 		}
 
-		// The target's dock moves from where it stands to the given dock (or by it, when relative) over
-		// the duration, easing out, refreshed in steps of the interval.
 		public override void OnUpdate(float _ftime, float _dt) {
 			if (!is_started_) {
 				is_started_ = true;

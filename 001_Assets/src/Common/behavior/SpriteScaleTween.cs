@@ -42,7 +42,6 @@ namespace Core {
 				is_first_ = false;
 				ApplyScale(fFrom_);
 			}
-			// With reverse, one cycle runs from -> to -> from (twice the duration).
 			float fCycle = is_reverse_ ? fDuration_ * 2 : fDuration_;
 			float fTime = _ftime;
 			if (is_loop_ && fCycle > 0)

@@ -64,8 +64,6 @@ namespace Core {
 			is_done_ = false;
 		}
 
-		// After the delay, the target's alpha moves from fFrom_ to fTo_ (by default 0 to 1: a fade-in) over
-		// the duration, eased by the rate (progress ^ rate); loops when asked.
 		public override void OnUpdate(float _ftime, float _dt) {
 			fElapsed_ = _ftime;
 			float fCycle = fDelay_ + fDuration_;

@@ -13,7 +13,6 @@ namespace Core {
 		public DelayedTextQueue() {
 		}
 
-		// The one queue (readable names GetInstance and Instance, hashed byb).
 		public static DelayedTextQueue GetInstance() {
 			if (instance_ == null) {
 				instance_ = new DelayedTextQueue();
@@ -30,29 +29,27 @@ namespace Core {
 			return GetInstance();
 		}
 
-		// Queues a text to be shown for _fDuration seconds; _bReplace first drops the same text already queued.
 		public void Enqueue(float _fDuration, string _sText, bool _bReplace) {
 			if (_bReplace)
 				__n9652595f37edd08c51dfa265(_sText);
 			texts_.Add(new TimedText(_fDuration, _sText));
 		}
 
-		// Enqueue (hashed name).
 		public void __nc555eab45d08845ae9f10d45(float _fDuration, string _sText, bool _bReplace) {
 			Enqueue(_fDuration, _sText, _bReplace);
 		}
 
-		// Remove: drops every queued entry of that text.
 		public void __n9652595f37edd08c51dfa265(string _sText) {
-			texts_.RemoveAll(t => t.text == _sText);
+			for (int i = texts_.Count - 1; i >= 0; i--) {
+				if (texts_[i].text == _sText)
+					texts_.RemoveAt(i);
+			}
 		}
 
-		// Empties the queue.
 		public void Clear() {
 			texts_.Clear();
 		}
 
-		// Clear (hashed name).
 		public void __n8f11b05da785e43e713d0377() {
 			Clear();
 		}

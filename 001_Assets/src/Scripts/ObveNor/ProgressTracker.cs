@@ -44,7 +44,6 @@ namespace Core
 
         public static ProgressTracker GetInstance() { return jpv(); }
 
-        // ---- products and prices (the store's price list comes from Hive) ----
         public string __n9652595f37edd08c51dfa265(string productId)
         {
             return HiveBinder.instance().get_product_price(productId);
@@ -55,7 +54,6 @@ namespace Core
             return string.IsNullOrEmpty(productId) ? 0f : (float)HiveBinder.instance().get_usd_price(productId);
         }
 
-        // the dollar price of a price tier (the tiers are the store's products in order)
         public float __n4bf5122f344554c53bde2ebb(int tier)
         {
             if (tier < 0 || tier >= HiveBinder.android_products.Count)
@@ -84,8 +82,6 @@ namespace Core
             return mission == null ? string.Empty : LocaleSettings.ens().GetString(mission.GetName());
         }
 
-        // ---- buying ----
-        // shop items: real-money ones through the store, the others for gems through the server
         public void PurchaseMission(int id, Boo.Lang.ICallable callback)
         {
             MissionData mission = GetMission(id);
@@ -109,7 +105,6 @@ namespace Core
             PurchaseMission(DefaultOptions.cle(id), callback);
         }
 
-        // a package or a costume: real money when it has a product, else (gems) through the server
         public void __n01ba4719c80b6fe911b091a7(string packageId, string productId, Boo.Lang.ICallable callback)
         {
             if (string.IsNullOrEmpty(productId))
@@ -129,7 +124,6 @@ namespace Core
 
         private HiveBinder.HiveLogoutCallBack _mUnpaid;
 
-        // asks the store; only a paid answer (a receipt) goes on to the server, which checks it and grants the goods
         private void BuyProduct(string productId, string itemKey, Boo.Lang.ICallable callback)
         {
             if (string.IsNullOrEmpty(productId))

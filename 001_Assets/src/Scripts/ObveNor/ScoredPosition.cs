@@ -27,13 +27,9 @@ namespace Core
         protected override void OnAttach()
         {
             _mStartOffset = target.offset3;
-            // the rest scale: the one given, else the one the score already has
             _mRestScale = _mPosition.sqrMagnitude > 0 ? _mPosition : target.cachedTransform.localScale;
         }
 
-        // A score popping up: over the effect's lifetime it rises by _mOffset; its scale starts at
-        // _mScore times the rest scale (_mPosition) and settles to it in the first quarter; it fades out
-        // over the second half.
         public override void OnUpdate(float time, float dt)
         {
             float lifetime = GetLifetime();

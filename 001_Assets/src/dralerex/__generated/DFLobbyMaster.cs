@@ -347,7 +347,7 @@ public partial class DFLobbyMaster : JObject
                 return Yield(3, self_.StartCoroutine_Auto(self_.LoadSpriteAnimations()));
             resume3:
                 self_.AnimateBoardThenShowQuest();
-                if (self_.PlayerList == null) self_.PlayerList = new List<Core.TutorialStep>(); // no channel joined: no players beside the NPCs
+                if (self_.PlayerList == null) self_.PlayerList = new List<Core.TutorialStep>();
                 self_.LayoutCharacters(false, false, false, false);
                 return YieldDefault(1);
             }

@@ -130,7 +130,6 @@ public class JSprite : JObject {
 		return ((tk2dBaseSprite)sprite_).Collection.spriteCollectionName;
 	}
 
-	// Sets the horizontal scale of the object (the counterpart of JObject.GetScaleX).
 	public virtual void SetScaleX(float scale_x) {
 		UnityEngine.Vector3 scale = cachedTransform.localScale;
 		scale.x = scale_x;

@@ -13,7 +13,6 @@ namespace Core {
       origin = target.offset3;
     }
 
-    // The text rises by the distance over the effect's lifetime.
     public override void OnUpdate(float time, float dt) {
       float progress = Progress(time, GetLifetime());
       target.SetOffset(new Vector2(origin.x, origin.y + distance * progress));
@@ -41,7 +40,6 @@ namespace Core {
       started = false;
     }
 
-    // The offset moves from (start + from) to (start + to) over the duration.
     public override void OnUpdate(float time, float dt) {
       if (!started) {
         started = true;
@@ -82,7 +80,6 @@ namespace Core {
       this.delay = delay;
     }
 
-    // Jumps to a point of the drop (0: its start, 1: its end).
     public void SetProgress(float progress) {
       elapsed = delay + Mathf.Clamp01(progress) * duration;
       running = progress > 0;
@@ -92,7 +89,6 @@ namespace Core {
       if (!running) elapsed = 0;
     }
 
-    // After the delay, the vertical offset drops from `offset` to 0 over the duration (easing in).
     public override void OnUpdate(float time, float dt) {
       elapsed += dt;
       if (elapsed < delay) {
@@ -126,11 +122,7 @@ namespace Core {
     private string paletteName;
     public ColorPalette(string name) => paletteName = name;
 
-    // A named panel transition run over the effect's lifetime: "s_r", "s_l", "s_t", "s_b" slide the target in
-    // from the right/left/top/bottom edge of the screen; "o_r", "o_l", "o_t", "o_b" slide it out to that edge;
-    // "f_i" fades it in, "f_o" fades it out. Any other name (or none) only waits out the lifetime.
     private Vector2 restOffset;
-    // The length of a transition added without a lifetime (AddEffect).
     private const float DefaultTransitionTime = 0.3f;
 
     protected override void OnAttach() {
@@ -196,7 +188,6 @@ namespace Core {
       started = false;
     }
 
-    // The label moves by the offset over the duration.
     public override void OnUpdate(float time, float dt) {
       if (!started) {
         started = true;

@@ -387,7 +387,7 @@ public partial class DFLobbyMaster : JObject
 
 	private void ShowQuestPanel ()
 	{
-		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStoreData), new CompilerGenerated.AssetsLoadedCallable ((collections, animations) => this.ShowQuestPanel (collections, animations)));
+		PushPanel (new CompilerGenerated.VoidCallback (this.LoadStoreData), new CompilerGenerated.AssetsLoadedCallable (this.ShowQuestPanel));
 		questPanel.ShowPage (SecondaryResourceLoader.GetString (110686));
 	}
 
@@ -1587,7 +1587,6 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				// the UI tutorial the player hasn't finished yet, over the lobby (built, refreshed and animated just before)
 				sequence = DFUITutorial.GetInstance() == null || DFUITutorial.GetInstance().GetTitle() != null ? null : DFUITutorial.GetInstance().RunPendingSequence();
 				if (sequence == null)
 					return YieldDefault(1);

@@ -129,7 +129,7 @@ namespace CompilerGenerated
 
 		public object Call(object[] args)
 		{
-			handler(RuntimeServices.UnboxInt32(args[0]), (JObject)args[1], (ICallable)args[2], args.Length > 3 ? (string)args[3] : null); // the argument is left out when there is none
+			handler(RuntimeServices.UnboxInt32(args[0]), (JObject)args[1], (ICallable)args[2], args.Length > 3 ? (string)args[3] : null);
 			return null;
 		}
 	}

@@ -412,7 +412,6 @@ public partial class DFSpecialBattlePanel : JObject
 		}
 	}
 
-	// the special tower step of the "spec_tow" tutorial: its lines first, then the tower request as usual
 	System.Collections.IEnumerator	_ProgressScuderyTutorial()
 	{
 		_spotInfo.DisableSwipe();

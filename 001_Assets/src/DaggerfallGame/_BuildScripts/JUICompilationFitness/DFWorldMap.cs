@@ -1516,7 +1516,6 @@ public partial class DFWorldMap : JObject
 		return new TouchHandler(this);
 	}
 
-	// The map's touch input as the lobby drives it: switch it on or off, drop a scroll in progress.
 	public class TouchHandler
 	{
 		private DFWorldMap owner;

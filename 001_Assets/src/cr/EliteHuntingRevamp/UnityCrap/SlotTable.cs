@@ -14,7 +14,6 @@ namespace Core
         private Dictionary<string, PathSet[]> pathsByName;
         private Dictionary<string, PathSet[]> alternatePathsByName;
 
-        // the board layouts (the "slot_table" resource): per layout name, the board size and the slots of each count
         private Dictionary<string, object> layouts;
 
         private string currentName;
@@ -59,14 +58,12 @@ namespace Core
             return result;
         }
 
-        // picks the layout for a field (and the party's level)
         public void __nc555eab45d08845ae9f10d45(string name, object level)
         {
             currentName = name;
             currentLevel = DefaultOptions.ToInt(level);
         }
 
-        // the size of the board of the layout
         public Vector2 __n9652595f37edd08c51dfa265()
         {
             return ToVector(DefaultOptions.Get(Current, "size"), new Vector2(GameConfig.reg, GameConfig.reg));
@@ -77,7 +74,6 @@ namespace Core
             return DefaultOptions.Get(DefaultOptions.Get(Current, "counts") as Dictionary<string, object>, count.ToString()) as Dictionary<string, object>;
         }
 
-        // for a number of monsters: the board size, where each stands, and where each stands when mirrored
         public Vector2 __n8f11b05da785e43e713d0377(int count) { return ToVector(DefaultOptions.Get(ForCount(count), "size"), __n9652595f37edd08c51dfa265()); }
 
         public Vector2[] __n4bf5122f344554c53bde2ebb(int count) { return ToVectors(DefaultOptions.Get(ForCount(count), "slots")); }

@@ -214,7 +214,6 @@ public class DFEventNPC : JObject
 		LoadEvent(type, key);
 		textBaloon.SetVisible(false);
 	}
-	// The NPC banner answers a tap anywhere on it.
 	private void SetOnTouch(Boo.Lang.ICallable callback)
 	{
 		SetBoundingBoxClickable(callback != null);

@@ -476,7 +476,7 @@ public class DFRewardItem : JObject
     }
 
     public virtual void SetHighlighted(bool show) { ShowEffect(show); }
-    public virtual void SetActive(bool show) { ShowEffect(show); } // the slot's active (highlighted) look: DFVipPanel resets it after wiring its tap
+    public virtual void SetActive(bool show) { ShowEffect(show); }
     public virtual void __na476fc5d8cc94ceba942340b() { ShowPresetA(); }
     public virtual void __ne8bad7881c93417c59fdaeff(Color color) { SetCountColor(color); }
     public virtual void __n10615499a77aed8633d54609(Color color) { SetSpriteColor(color); }

@@ -3,7 +3,6 @@ using UnityEngine;
 using Core;
 
 public partial class DFBoardMaster : JObject {
-    // The board's input: press on a hero's cell starts a path, dragging extends it (ExpandPath), release attacks (AdvanceTurn).
     private void SelectTile(Vector2 position) {
         if (!__nc3c2c3dcff3b4badbcd94162(true) || !IsInsideBoard(position)) return;
         int tile = TileIds[(int)position.x, (int)position.y];
@@ -35,7 +34,6 @@ public partial class DFBoardMaster : JObject {
         return position.x >= 0 && position.y >= 0 && position.x < Mathf.Min(size.x, TileIds.GetLength(0)) && position.y < Mathf.Min(size.y, TileIds.GetLength(1));
     }
 
-    // True while the player may act on the board (allowAuto: also while the board plays itself).
     public virtual bool __nc3c2c3dcff3b4badbcd94162(bool allowAuto) {
         bool flag = IsBoardReady && IsPlayerTurn && !IsWaiting && !IsFinished && !CanMove && characters != null;
         if (flag && !allowAuto) flag = !IsCleared;
@@ -48,7 +46,6 @@ public partial class DFBoardMaster : JObject {
         }
     }
 
-    // Builds the tile tables (heroes' start and end cells, acted flags) from the board state.
     public virtual void __n10d76ebde09e23d3c615f5d7() {
         TutorialStep[] entries = GetTileMap().__n3dae53a9e8006ebb10e79532();
         int alive = 0;
@@ -122,7 +119,6 @@ public partial class DFBoardMaster : JObject {
         return false;
     }
 
-    // Can the path of colour colorIndex step onto p?
     private bool dkd(int colorIndex, Vector2 p, Vector2[] rpath) {
         if (!IsInsideBoard(p) || BlockedGrid[(int)p.x, (int)p.y] >= 0) return false;
         int score = TileScores[(int)p.x, (int)p.y];
@@ -143,7 +139,6 @@ public partial class DFBoardMaster : JObject {
 
     private static readonly Vector2[] Steps = new Vector2[] { new Vector2(1f, 0f), new Vector2(-1f, 0f), new Vector2(0f, 1f), new Vector2(0f, -1f) };
 
-    // Breadth-first search over the cells passable for colour limit; fills path with the route found.
     private bool SearchPath(Vector2 pos, List<Vector2> path, ICollection<Vector2> goals, int limit, bool throughTargets, bool anyOfLimit) {
         Dictionary<Vector2, Vector2> from = new Dictionary<Vector2, Vector2>();
         Queue<Vector2> open = new Queue<Vector2>();
@@ -178,7 +173,6 @@ public partial class DFBoardMaster : JObject {
         return SearchPath(pos, path, null, limit, throughTargets, true);
     }
 
-    // A route for hero index from its start cell to its end cell, the drag the player would make (used when the board plays itself).
     private List<Vector2> FindRoute(int index) {
         if (index < 0 || index >= startPositions.Length || !IsInsideBoard(startPositions[index]) || !IsInsideBoard(endPositions[index])) return null;
         if (startPositions[index] == endPositions[index]) return null;
@@ -220,7 +214,6 @@ public partial class DFBoardMaster : JObject {
     public virtual DFEventController __n9eefa461c6e7babd740914c9() { return GetEventController(); }
     public virtual bool __nb4094beb6bc464fe59fe3204(int idx) { return TryMoveCharacter(idx); }
 
-    // Runs the next stage or story step that a board event leads to.
     public class TutorialRunner {
         private DFBoardMaster master;
 
@@ -240,7 +233,6 @@ public partial class DFBoardMaster : JObject {
             return RunSequence(key);
         }
     }
-    // The board as the scene that scripted event actions address.
     public virtual DFBoardCharacter[] getPlayers() { return characters; }
     public virtual DFBoardCharacter[] getPartyCharacters() { return GetAliveCharacters(); }
     public virtual DFMonster[] getMonsters() { return Monsters; }
@@ -249,7 +241,6 @@ public partial class DFBoardMaster : JObject {
     public virtual BoardHud getHUD() { return new BoardHud(this); }
     public virtual BoardHud getDFGameHUD() { return new BoardHud(this); }
 
-    // The battle HUD below and above the board, as the event scripts drive it.
     public class BoardHud {
         private DFBoardMaster master;
 

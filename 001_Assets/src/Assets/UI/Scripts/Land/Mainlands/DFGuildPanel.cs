@@ -2591,16 +2591,13 @@ public partial class DFGuildPanel : JObject
         lobby.ProcessPendingCallbacks();
     }
 
-    // the member row's manage button
     public virtual void __nd1bcdeacc49f8a09eef56ce1(Dictionary<string, object> member) { ShowMemberDetail(member); }
 
-    // shows the guild answered by the server (null: no guild) a frame later and ends the loading its request began; keepSubTab returns to the sub tab shown before
     private System.Collections.IEnumerator ShowGuildRoutine(Dictionary<string, object> response, bool keepSubTab)
     {
         return new ShowGuildGenerator(response, keepSubTab, this).GetEnumerator();
     }
 
-    // after a donation: bring the level tab up and let the exp meter run to the new value
     private System.Collections.IEnumerator AnimateLevelUp()
     {
         return new AnimateLevelUpGenerator(this).GetEnumerator();

@@ -509,7 +509,6 @@ public class DFBottom : JObject
         if(this.flg_dic_m) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14289), new string[Core.EmbeddedResourceLoader.bxn(26793)], (Boo.Lang.ICallable)null); else if(this.flg_dic_sm) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14322), new string[Core.EmbeddedResourceLoader.bxn(26797)], (Boo.Lang.ICallable)null); else if(!Core.PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(Core.SecondaryResourceLoader.bxs(12194))) DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(Core.SecondaryResourceLoader.bxs(12194)); else if(Core.GameConfig.rkb().__n3bcd568bf4e0fbd910b39710() && this.fingerpprt) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14369), new string[Core.EmbeddedResourceLoader.bxn(26801)], (Boo.Lang.ICallable)null); else this.master.ToggleLock();
     }
 
-    // the forms the dungeon master and the board call these members by
     public virtual void __n8cbe9b40a9caad8751f0d148() { this.UpdateLeader(); }
     public virtual void __n2ecc640698d4b261e06ed01d() { this.ResetLeader(); }
     public virtual void __n67df21b268fabeed13b2f2e4(bool bool_) { this.SetFlags(bool_); }
