@@ -62,6 +62,7 @@ public class StoryJobTests
         JObject readyTimer = ready.FindByPath(S(122669) + "/" + S(95407)), balloon = waiting.FindChild(S(7764));
         Assert.True(host.Run(() => !readyTimer.IsVisible(), 20)); // laid out by the lobby's build
         Assert.True(ready.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
+        Assert.Equal("Tap me! A gift is ready.", ((JDynamicText)ready.FindByPath(S(122669) + "/" + S(122676))).GetText());
         Assert.True(waiting.FindByPath(S(122669) + "/" + S(95407)).IsActiveAndVisible());
         Assert.False(waiting.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
         Assert.False(balloon.IsActiveAndVisible());
