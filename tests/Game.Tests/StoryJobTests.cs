@@ -72,15 +72,12 @@ public class StoryJobTests
         Assert.Empty(host.Requests("event_reward"));
     }
 
-    // Q5: the quest log from the lobby's quest button: its goals from the messages table, the finished one with its
+    // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
     // claim button; claiming sends its type, the reward shows and is paid, the button goes.
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
         using StartHost host = new StartHost(seedJson: StartHost.Seed());
-        File.WriteAllText(Application.persistentDataPath + S(131952), "[{\"cid\":1,\"groupData\":{\"target\":3,\"count\":3,\"reward\":{\"gold\":100}},"
-            + "\"resultParam4\":\"daily\",\"order\":1},{\"cid\":2,\"groupData\":{\"target\":5,\"count\":1,\"reward\":{\"gems\":2}},\"resultParam4\":\"daily\","
-            + "\"order\":2},{\"cid\":3,\"groupData\":{\"gold\":300},\"resultParam4\":\"xp\",\"order\":0}]");
         host.Lobby();
         host.Tap(Lobby(161192));
         JObject log = Lobby(160861, 160861, 202043), rows = log.FindByPath(S(202095) + "/UIScrollView/Panel");
