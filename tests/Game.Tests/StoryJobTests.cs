@@ -204,7 +204,7 @@ public class StoryJobTests
     }
 
     // Q7: the arena's reward button (the lobby's preview button opens the arena) shows the reward tiers popup: a row
-    // per tier of the config's cash rewards (two), each tier's gems with their icon and count.
+    // per tier of the config's cash rewards (two), each tier's gems with their icon and count (and no other item), its price.
     [Fact]
     public void Q7_TheArenasRewardTiersShowEachTiersRewardsWithIconAndCount()
     {
@@ -216,9 +216,10 @@ public class StoryJobTests
         host.Tap(pvp.FindByPath(S(136636) + "/" + S(201092)));
         Assert.True(host.Run(() => tiers.IsActiveAndVisible(), 10));
         System.Func<int, JObject[]> counted = r => Enumerable.Range(0, 4).Select(i => rows.FindByPath("Item_" + r + "/reward_item_" + i))
-            .Where(it => it.IsActiveAndVisible() && Count(it) != null).ToArray();
+            .Where(it => it.IsActiveAndVisible()).ToArray();
         Assert.Equal(new[] { "60", "200" }, new[] { 0, 1 }.Select(r => string.Join(",", counted(r).Select(Count))));
         Assert.True(counted(0).Concat(counted(1)).All(Icon));
+        Assert.Equal("$4.99", ((JDynamicText)rows.FindByPath("Item_1/cost")).GetText());
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
 

@@ -96,7 +96,16 @@ namespace Core
 			return entries.ToArray();
 		}
 
-		public static System.Collections.Generic.Dictionary<string, object>[] ToDictArray(object rewards) { return rkj(rewards); }
+		// a tier row of the config (DFRewardTierPanel reads its "cost" and "duration_sec" apart): its rewards
+		public static System.Collections.Generic.Dictionary<string, object>[] ToDictArray(object rewards)
+		{
+			System.Collections.Generic.Dictionary<string, object> row = rewards as System.Collections.Generic.Dictionary<string, object>;
+			if (row == null) return rkj(rewards);
+			row = new System.Collections.Generic.Dictionary<string, object>(row);
+			row.Remove("cost");
+			row.Remove("duration_sec");
+			return rkj(row);
+		}
 
 		public static System.Collections.Generic.Dictionary<string, object>[] ToDictionaryArray(object rewards) { return rkj(rewards); }
 
