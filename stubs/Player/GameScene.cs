@@ -511,6 +511,7 @@ public static partial class PlayerScenes
             "DFRewardItem 221416/mask/content/_item{0-3}/{122317|223338|223365|223392}" },
         { "DFChampionRoadPanel",
             "DFCanvasPool InfinityPool; JSprite InfinityPool/MountainPool/MountainTile; " +
+            "JObject InfinityPool/17439; " +
             "JWrappingSprite InfinityPool/MountainPool/MountainWrapper; " +
             "JSprite InfinityPool/MountainPool/Player; JObject RoadUI; JDynamicText RoadNameText; " +
             "JObject RulesButton; JDynamicText DayText; JDynamicText RewardUI/DayText; " +

@@ -98,25 +98,30 @@ public class StoryJobTests
         Assert.False(claim.IsActiveAndVisible());
     }
 
-    // Q8: the champion button: the road's state is asked for and the road opens on its mode menu; the first mode,
-    // confirmed, starts a road of that type: its stages are laid out, the one reached shows its monsters and reward.
+    // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
+    // of three entries used); the first mode, confirmed, starts a road of that type: its stages are laid out, the one
+    // reached shows its monsters and reward. Back on the menu the harder modes are shut, and the first, chosen again, is
+    // refused with its message (the entries used up).
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("road", "{\"entries\":2}"));
         host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(Lobby(161859));
         Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
         Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
+        Assert.True(new[] { "BaseButton", "ProperButton", "VictoryButton" }.All(b => ((DFButton2)road.FindByPath("RewardUI/" + b)).button_enabled_));
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        Assert.Equal("Set out on the Easy Road? It takes one of your entries.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
-        Assert.Equal(S(7116), ((JDynamicText)road.FindChild("RoadNameText")).GetText());
+        Assert.Equal("Easy Road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
         Assert.False(rank.FindChild("Ranking2").IsActiveAndVisible());
         Assert.True(Icon(rank.FindChild("Reward1")));
@@ -124,6 +129,13 @@ public class StoryJobTests
         Assert.False(rank.FindChild("Reward2").IsActiveAndVisible());
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
+        host.Tap(road.FindChild("UpButton"));
+        Assert.True(host.Run(() => !((DFButton2)road.FindByPath("RewardUI/ProperButton")).button_enabled_, 5));
+        host.Tap(road.FindByPath("RewardUI/BaseButton"));
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        host.Tap(confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+        Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, bound to the player's current guild quest (its own

@@ -114,6 +114,7 @@ public partial class DFChampionRoadPanel : JObject {
 
 		if(championRoadData == null || !championRoadData.ContainsKey("Stage") || championRoadData["Stage"] == null ){
 			BuildEmptyRoadView();
+			timeInitiated = championRoadData != null && championRoadData.ContainsKey("TimeRemaining") && DefaultOptions.stj(championRoadData["TimeRemaining"]) > 0;
 			ShowRoadMenu(false);
 			return;
 		}
