@@ -215,11 +215,15 @@ static partial class Program
     }
 
     // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade", the weekday's
-    // chapter 0..6, and "time", then ApplyResponse): today's weekday and the seconds left of the day
+    // chapter 0..6, and "time", then ApplyResponse): today's weekday and the seconds left of the day, and the
+    // catalog's "specialEnemy" stats that the special dungeon panel shows (health, attack, defense, variability, level)
     [Action("unUpFortress")]
     static (int, JsonObject) SpecialGrade(Request r)
     {
         JsonObject answer = PlayerState.Pick(r.Player, "energy");
+        JsonArray enemy = state.Catalog["specialEnemy"] as JsonArray ?? new JsonArray();
+        int[] stats = { 213445, 213519, 213597, 213673, 213749 };
+        for (int i = 0; i < stats.Length && i < enemy.Count; i++) answer[bxs(stats[i])] = enemy[i].DeepClone();
         answer["grade"] = (int)System.DateTime.UtcNow.DayOfWeek + 1;
         answer["time"] = (double)(86400 - PlayerState.Now() % 86400);
         return Ok(answer);

@@ -208,6 +208,8 @@ public class StoryJobTests
         JObject chosen = clipper.FindChild(S(227058));
         Assert.True(Icon(chosen) && chosen.FindChild(S(127677)).IsActiveAndVisible()); // the chapter's hero reward (id 2), its portrait
         Assert.Equal(new[] { "Archer", "{\"gold\":100}" }, reward.string_args_); // the hero and the gold, to the reward text
+        Assert.Equal("Today's reward: Archer", reward.GetText());
+        Assert.Equal(new[] { "1200", "150", "80", "10", "20" }, new[] { 227156, 227185, 227216, 227245, 227272 }.Select(o => ((JDynamicText)clipper.FindByPath(S(o))).GetText()));
         host.Tap(clipper.FindChild(S(227112)));
         JObject start = lobby.GetMiniPartyPanel().FindByPath(S(169849));
         Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
