@@ -463,6 +463,10 @@ public class DFQuickQuestBar : JObject
         {
             this.UpdateRewards(this.quest);
         }
+        else if (PlayerProgress.Instance().getCurrentQuestId("guild") != null)
+        {
+            this.BindQuestById("guild");
+        }
     }
 
     public virtual void OnSkipQuest()

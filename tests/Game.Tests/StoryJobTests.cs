@@ -138,8 +138,8 @@ public class StoryJobTests
         Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
-    // Q6 (and Q7's quest reward popup): the guild quick-quest bar, bound to the player's current guild quest (its own
-    // entry: no first-commit line binds it), lists the mode's rewards; its button opens that quest's reward popup, whose
+    // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild
+    // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, whose
     // accept shows the reward.
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
@@ -149,8 +149,8 @@ public class StoryJobTests
             + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}");
         host.Lobby();
         DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
-        bar.BindQuestById("guild");
-        Assert.True(bar.IsActiveAndVisible());
+        Assert.True(host.Run(() => bar.IsActiveAndVisible(), 5));
+        Assert.Equal("Guild Quests", ((JDynamicText)bar.FindChild("Title")).GetText());
         string[] shown = Enumerable.Range(0, 8).Select(i => bar.FindChild("RewardItem_" + i)).Where(r => r.IsActiveAndVisible()).Select(Count).ToArray();
         Assert.Equal(new[] { "200", "3" }, shown);
         JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
