@@ -139,7 +139,7 @@ static partial class Program
     // - the fusion's upgrade (DFFusionPanel, msg bxs(6658)): a hero of the template, as an entry of the result;
     // - a page of the UI tutorial or of a board event (DFUITutorial, DFEventController: msg the page): the first
     //   request gets a codekey (bxs 116646) that the page's confirm sends back; that second request records the
-    //   page as seen and gives the page's reward (catalog "pages").
+    //   page as seen (under "tutorials", which the login brings back) and gives the page's reward (catalog "pages").
     [Action("req_character_favorite")]
     static (int, JsonObject) CharacterChoice(Request r)
     {
@@ -176,7 +176,7 @@ static partial class Program
         }
         if (PlayerState.Str(codekeys, codekey) != (page ?? "")) return Fail(400, "invalid_codekey");
         codekeys.Remove(codekey);
-        PlayerState.AddName(r.Player, "eventsSeen", page ?? "");
+        PlayerState.AddName(r.Player, "tutorials", page ?? "");
         JsonObject reward = state.Entry("pages", page);
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = (JsonObject)(reward ?? new JsonObject()).DeepClone(); // shown as the page's reward (DFOverlay.ShowStateChanges)

@@ -18,14 +18,7 @@ public sealed class StartHost : IDisposable
 
     public StartHost(bool startServer = true, bool newDevice = false, string seedJson = null)
     {
-        PlayerLoop.Reset();
-        PlayerLoop.ThrowExceptions = false;
-        // the game's caches and the player's state as a new process has them (the resets the code makes when it
-        // goes back to the title, DFNetwork.OnOverlayConfirmed)
-        SpriteCache.pub().__nc555eab45d08845ae9f10d45();
-        DataManager.fej().__nc555eab45d08845ae9f10d45();
-        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        DFTitleScreen.json_data_downloaded_ = false;
+        NewProcess();
         Port = GameServerProcess.FreePort();
         PlayerHost.UseServerPort(Port);
         if (!newDevice) PlayerHost.UseSeedDevice();
@@ -41,6 +34,25 @@ public sealed class StartHost : IDisposable
         {
             Server = GameServerProcess.Start(Port, Debug.Echo);
         }
+    }
+
+    private static void NewProcess()
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.ThrowExceptions = false;
+        // the game's caches and the player's state as a new process has them (the resets the code makes when it
+        // goes back to the title, DFNetwork.OnOverlayConfirmed)
+        SpriteCache.pub().__nc555eab45d08845ae9f10d45();
+        DataManager.fej().__nc555eab45d08845ae9f10d45();
+        PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
+        DFTitleScreen.json_data_downloaded_ = false;
+    }
+
+    // The program started again (a new process) on the same device, with the same server, into the lobby.
+    public DFLobbyMaster Restart()
+    {
+        NewProcess();
+        return Lobby();
     }
 
     private void OnLog(LogType type, string text)

@@ -32,7 +32,7 @@ public class StoryJobTests
     }
 
     // Q3: a player who hasn't seen the intro: the built lobby runs it, its page is asked for (a codekey comes back),
-    // its confirm sends the codekey and the page's reward shows; then the intro is done.
+    // its confirm sends the codekey and the page's reward shows; then the intro is done, and a second start doesn't run it.
     [Fact]
     public void Q3_TheLobbyRunsTheIntroTutorialWhosePageGivesItsReward()
     {
@@ -48,6 +48,10 @@ public class StoryJobTests
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == null, 10));
         Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
+        host.Restart(); // a second start: the login brings it back
+        Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
+        Assert.False(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "intro", 3));
+        Assert.Single(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\""));
     }
 
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
