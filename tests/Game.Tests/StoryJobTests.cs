@@ -241,44 +241,57 @@ public class StoryJobTests
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
 
-    // Q2: a title cut-in in a stage (no first-commit line starts DFCutScenes' routines: the dungeon master's cut-in
-    // part is started here as a stage's script would): the title's word shows in the first cut-in, the unused word
-    // slots stay hidden, and the cut-in is gone when the title is over.
-    [Fact]
-    public void Q2_ATitleCutInInAStageShowsTheTitlesWord()
+    // A stage of the first chapter entered the player's way (the battle button, the chapter, the newest stage's row, no
+    // helper) by a player who cleared the stages before it: the dungeon master, before the board starts.
+    static DFDungeonMaster EnterNewestStage(StartHost host)
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
-        BattleJobTests.EnterStage(host);
-        DFDungeonMaster master = BattleJobTests.Master();
+        DFLobbyMaster lobby = host.Lobby();
+        host.Tap(Lobby(160262, 160285));
+        JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
+        Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
+        host.Tap(chapter);
+        JObject dungeon = lobby.FindChild(S(109677)), stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
+        Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+        host.Tap(stage.FindChild("boton_superpower"));
+        JObject helpers = dungeon.FindChild("panel_minipartylist");
+        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
+        host.Tap(helpers.FindChild("boton_close"));
+        return BattleJobTests.Master();
+    }
+
+    // Q2: entering the chapter's boss stage (1-3) plays its cut-scene (the scripts table's "cutscene3") before the board:
+    // the title's word shows in the first cut-in, the unused word slots stay hidden, and the cut-in is gone when the
+    // title is over.
+    [Fact]
+    public void Q2_EnteringTheBossStageShowsItsTitleCutIn()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        DFDungeonMaster master = EnterNewestStage(host);
         JObject cutIn = master.GetCutScenes().FindChild("CutIn0");
-        master.StartCoroutine(master.GetCutScenes().ShowTitle("boss"));
-        Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 5));
+        Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 15));
+        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":3") && l.Contains("-> 200"));
         Assert.False(cutIn.FindChild(S(95623) + "1").IsActiveAndVisible());
+        Assert.False(((DFBoardMaster)master.FindChild(S(9311))).__nc3c2c3dcff3b4badbcd94162(false));
         Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
     }
 
-    // Q1: a stage's story turn (no first-commit line starts the dungeon master's story routines: started here as a
-    // stage's script would) plays its conversation from the story script: each line shows in the dialogue's balloon,
-    // a tap goes on to the next, and the choice set on the last line is taken before the dialogue closes.
+    // Q1: after its title the boss stage's story plays (the story script's lines 2 and 3): each line shows in the
+    // dialogue's balloon, a tap goes on to the next, the dialogue closes after the last and the board starts.
     [Fact]
-    public void Q1_AStoryTurnShowsItsLinesTapByTapAndTakesItsChoice()
+    public void Q1_EnteringAStageWithAStoryShowsItsLinesTapByTap()
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
-        BattleJobTests.EnterStage(host);
-        File.WriteAllText(Application.persistentDataPath + "DFEConversationStoryScript_" + LocaleSettings.GetInstance().GetLanguageKey() + ".txt",
-            "[BALLOON]\n[hero] Welcome to the cave.\n[hero] Which way now?\n");
-        DFDungeonMaster master = BattleJobTests.Master();
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        DFDungeonMaster master = EnterNewestStage(host);
         DFStoryConversation story = master.GetStoryConversation();
         JDynamicText line = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
-        bool chosen = false;
-        System.Collections.IEnumerator Choice() { chosen = true; yield break; }
-        master.StartCoroutine(master.RunTurnSequence("Balloon", 0, 1, new System.Collections.Generic.Dictionary<int, ChoiceOption> { { 1, new ChoiceOption(Choice) } }));
         DFTextBaloon balloon = (DFTextBaloon)story.FindChild("DFStoryConversation_Label");
-        Assert.True(host.Run(() => line.GetText() == "Welcome to the cave." && !balloon.IsPlaying(), 10));
+        DFBoardMaster board = (DFBoardMaster)master.FindChild(S(9311));
+        Assert.True(host.Run(() => line.GetText() == "The Slime King guards the exit!" && !balloon.IsPlaying(), 20));
         host.Tap(story);
-        Assert.True(host.Run(() => line.GetText() == "Which way now?" && !balloon.IsPlaying(), 10));
-        Assert.False(chosen);
+        Assert.True(host.Run(() => line.GetText() == "Bring it down, everyone!" && !balloon.IsPlaying(), 10));
+        Assert.False(board.__nc3c2c3dcff3b4badbcd94162(false));
         host.Tap(story);
-        Assert.True(host.Run(() => chosen && !story.IsActiveAndVisible(), 10));
+        Assert.True(host.Run(() => !story.IsActiveAndVisible(), 10));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
     }
 }

@@ -407,6 +407,10 @@ namespace Core
 
         public string GetId ( ) { return _command; }
 
+        public int GetCutsceneId ( ) { return _cutsceneId; }
+
+        public object GetOption ( string key ) { return Get ( key ); }
+
         public string getCode ( ) { return _motionType; }
 
         public string __nc555eab45d08845ae9f10d45 ( ) { return _motionType; }

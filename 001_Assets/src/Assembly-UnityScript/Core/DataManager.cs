@@ -439,6 +439,13 @@ namespace Core
 
         public List<ExtraRecord> __n79c2a5503350b435a0038d95 ( ) { return _triggers ?? new List<ExtraRecord> ( ); }
 
+        // the scripts table's cut-scene of a stage (its command "cutscene" and the stage id): its title and story lines
+        public RewardRule GetCutscene ( int stageId )
+        {
+            if ( _scripts != null ) foreach ( RewardRule script in _scripts ) if ( script.getCode ( ) == SecondaryResourceLoader.bxs ( 10274 ) && script.GetCutsceneId ( ) == stageId ) return script;
+            return null;
+        }
+
         public List<ExtraRecord> GetExtraRecords ( ) { return __n79c2a5503350b435a0038d95 ( ); }
 
         public WaveData GetEvent ( string key ) { return GetTimer ( key ); }

@@ -3792,6 +3792,7 @@ public partial class DFDungeonMaster : JObject
             internal string message;
             internal string key;
             internal DFDungeonMaster owner;
+            internal RewardRule script;
             
             public QuestLineEnumerator(string key, DFDungeonMaster owner)
             {
@@ -3804,6 +3805,8 @@ public partial class DFDungeonMaster : JObject
                 switch (_state)
                 {
                     case 2: goto resume2;
+                    case 3: goto resume3;
+                    case 4: goto resume4;
                     case 1: return false;
                 }
                 state = owner.NextTickId();
@@ -3823,6 +3826,15 @@ public partial class DFDungeonMaster : JObject
                     return Yield(2, null);
                 }
                 ((JObject)questPanel).SetVisible(false);
+                script = owner.currentStep == null ? null : DataManager.fej().GetCutscene(owner.currentStep.__n7cb7c4547cf2653590d7a9ac());
+                if (script == null || script.GetOption("title") == null) goto story;
+                return Yield(3, owner.StartCoroutine(owner.boardMaster.GetCutScenes().ShowTitle(script.GetOption("title") as string)));
+            resume3:
+            story:
+                if (script == null) goto board;
+                return Yield(4, owner.StartCoroutine(owner.RunTurnSequence(script.GetOption("story") as string, DefaultOptions.ToInt(script.GetOption("from")), DefaultOptions.ToInt(script.GetOption("to")), null)));
+            resume4:
+            board:
                 owner.StartCoroutine_Auto(owner.boardMaster.__n89878109b6afc3b0948dea24());
                 return YieldDefault(1);
             resume2:
