@@ -88,7 +88,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => log.IsActiveAndVisible(), 10));
         Assert.False(Lobby(160861, 160861, 202062).IsActiveAndVisible());
         Assert.Equal("300", Count(log.FindChild(S(112615))));
-        Assert.Equal("quests.v2.start.1", ((JDynamicText)rows.FindByPath("Item_0/message_text")).GetText());
+        Assert.Equal("Clear dungeon stages", ((JDynamicText)rows.FindByPath("Item_0/message_text")).GetText());
         Assert.Equal("100", Count(rows.FindByPath("Item_0/reward_item")));
         Assert.Equal("2", Count(rows.FindByPath("Item_1/reward_item")));
         Assert.False(rows.FindByPath("Item_1/btn_action").IsActiveAndVisible());
@@ -98,6 +98,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("turn_on_battle"), l => l.Contains("\"myhiveid\":1") && l.Contains("-> 200"));
         Assert.Equal("50", Count(popup.FindChild(S(190632))));
+        Assert.Equal("Quest complete! You received Gold x50.", ((JDynamicText)popup.FindChild(S(190555))).GetText());
         Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
         Assert.False(claim.IsActiveAndVisible());
     }
