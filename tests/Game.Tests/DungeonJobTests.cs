@@ -41,15 +41,6 @@ public class DungeonJobTests
         }
     }
 
-    // a plate pressed: its own frame callback (DFBottom.BindSlot's), what a tap on it calls. A tap can't reach it: a plate
-    // is a JSprite, whose HitTest (JObject's, first commit) is its bounding_box_clickable_ flag alone, and a plate made
-    // clickable would take every touch of the board too.
-    static void Press(JObject plate)
-    {
-        plate.InvokeFrameCallback();
-        PlayerLoop.Tick(PlayerHost.FrameTime);
-    }
-
     // where a hero stands on the board
     static Vector2 Place(DFBoardCharacter hero)
     {
@@ -57,7 +48,8 @@ public class DungeonJobTests
         return new Vector2(p.z, p.w);
     }
 
-    // B3, L8: the bottom bar's plates show the party (the circles of three of five, its hit points full, no ring); a plate tapped
+    // B3, L8: the top bar shows the stage's title, its info and its counters at 0; the bottom bar's plates show the
+    // party (the circles of three of five, its hit points full, no ring); a plate tapped
     // before its hero is charged does nothing. The monster's hits charge the first hero: its plate rings. Tapped then,
     // its skill hits the monster and spends the charge (the ring goes); tapped again, nothing hits.
     [Fact]
@@ -70,6 +62,12 @@ public class DungeonJobTests
             TutorialTrack party = BattleJobTests.Party();
             DFMonster monster = Assert.Single(board.GetMonsters(), m => m.IsActive2());
             JObject bottom = BattleJobTests.Master().FindChild(S(102558));
+            DFTop top = BattleJobTests.Master().GetTop();
+            JDynamicText header = (JDynamicText)top.FindChild(S(242262));
+            Assert.True(header.IsActiveAndVisible());
+            Assert.Equal("Stage 1", header.GetText());
+            Assert.Equal("Waves cleared: 0", ((JDynamicText)top.FindChild(S(242283))).GetText());
+            Assert.Equal("0", ((JDynamicText)top.FindByPath(S(9248) + "/" + S(113238))).GetText());
             JObject[] plates = new[] { 13700, 13711, 13722, 13733, 13744 }.Select(n => bottom.FindChild(S(n))).ToArray();
             Assert.Equal(new[] { true, true, true, false, false }, plates.Select(p => p.FindChild(S(13755)).IsActiveAndVisible()).ToArray());
             JObject plate = plates[0];
@@ -77,7 +75,7 @@ public class DungeonJobTests
             JMeter hp = (JMeter)plate.FindChild(S(13826));
             Assert.Equal(party.__ne422890f83df8359158dde7b(0), hp.GetCurrentValue());
             Assert.False(ring.IsVisible());
-            Press(plate);
+            host.Tap(plate);
             host.Run(() => false, 1);
             Assert.Equal(100000, monster.GetMonsterData().GetHp());
             for (int round = 0; round < 30 && !ring.IsVisible(); round++)
@@ -91,11 +89,11 @@ public class DungeonJobTests
             }
             Assert.True(host.Run(() => ring.IsActiveAndVisible() && board.__nc3c2c3dcff3b4badbcd94162(false), 20));
             int before = monster.GetMonsterData().GetHp();
-            Press(plate);
+            host.Tap(plate);
             Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
             Assert.True(host.Run(() => !ring.IsVisible() && board.__nc3c2c3dcff3b4badbcd94162(false), 20));
             int after = monster.GetMonsterData().GetHp();
-            Press(plate);
+            host.Tap(plate);
             host.Run(() => false, 2);
             Assert.Equal(after, monster.GetMonsterData().GetHp());
         }
