@@ -260,6 +260,26 @@ public class StoryJobTests
         return BattleJobTests.Master();
     }
 
+    // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
+    // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid.
+    [Fact]
+    public void Q7_TheTrustNpcOpensTheAttendanceRewards()
+    {
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("unlocks", "[\"" + S(11724) + "\"]"));
+        host.Lobby();
+        JObject npc = Lobby(159871, 9300, 159921, 160211), popup = DFOverlay.GetInstance().FindChild(S(191321));
+        Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
+        JDynamicText call = (JDynamicText)npc.FindByPath(S(122669) + "/" + S(122676));
+        Assert.True(host.Run(() => call.GetText() == "A trust reward is ready: tap to collect.", 5));
+        host.Tap(npc);
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("get_world_channel_highlight"), l => l.Contains("-> 200"));
+        Assert.Equal(new[] { "100", "5", "300" }, Enumerable.Range(0, 3).Select(i => Count(popup.FindChild("Panel_RewardItem" + i))));
+        Assert.False(popup.FindChild("Panel_RewardItem3").IsActiveAndVisible());
+        Assert.True(popup.FindChild("Sprite_Check_01").IsActiveAndVisible());
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+    }
+
     // Q2: entering the chapter's boss stage (1-3) plays its cut-scene (the scripts table's "cutscene3") before the board:
     // the title's word shows in the first cut-in, the unused word slots stay hidden, and the cut-in is gone when the
     // title is over.
