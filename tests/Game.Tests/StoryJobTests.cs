@@ -55,7 +55,8 @@ public class StoryJobTests
     }
 
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
-    // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent.
+    // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent;
+    // tapping the one whose time has come claims its reward, which shows.
     // (The first NPC's claim, a roulette spin, is B9's.)
     [Fact]
     public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
@@ -74,6 +75,11 @@ public class StoryJobTests
         Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
         Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
         Assert.Empty(host.Requests("event_reward"));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        host.Tap(ready);
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("event_reward"), l => l.Contains("-> 200"));
+        Assert.Equal("You received Gold x100!", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
