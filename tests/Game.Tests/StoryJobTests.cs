@@ -248,16 +248,16 @@ public class StoryJobTests
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
 
-    // A stage of the first chapter entered the player's way (the battle button, the chapter, the newest stage's row, no
-    // helper) by a player who cleared the stages before it: the dungeon master, before the board starts.
-    static DFDungeonMaster EnterNewestStage(StartHost host)
+    // A stage of the first chapter entered the player's way (the battle button, the chapter, the stage's row, no helper)
+    // by a player who cleared 1-1 (rows 1-3, 1-2, 1-1): the dungeon master, before the board starts.
+    static DFDungeonMaster EnterStage(StartHost host, int row)
     {
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(Lobby(160262, 160285));
         JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
         Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
         host.Tap(chapter);
-        JObject dungeon = lobby.FindChild(S(109677)), stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
+        JObject dungeon = lobby.FindChild(S(109677)), stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_" + row);
         Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
         host.Tap(stage.FindChild("boton_superpower"));
         JObject helpers = dungeon.FindChild("panel_minipartylist");
@@ -293,7 +293,7 @@ public class StoryJobTests
     public void Q2_EnteringTheBossStageShowsItsTitleCutIn()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
-        DFDungeonMaster master = EnterNewestStage(host);
+        DFDungeonMaster master = EnterStage(host, 0);
         JObject cutIn = master.GetCutScenes().FindChild("CutIn0");
         Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 15));
         Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":3") && l.Contains("-> 200"));
@@ -302,20 +302,22 @@ public class StoryJobTests
         Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
     }
 
-    // Q1: after its title the boss stage's story plays (the story script's lines 2 and 3): each line shows in the
-    // dialogue's balloon, a tap goes on to the next, the dialogue closes after the last and the board starts.
+    // Q1: entering stage 1-2 plays its story before the board (the scripts table's "cutscene2": the story script's lines
+    // 0 and 1): each line shows in the dialogue's balloon, a tap goes on to the next, the dialogue closes after the last
+    // and the board starts.
     [Fact]
     public void Q1_EnteringAStageWithAStoryShowsItsLinesTapByTap()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
-        DFDungeonMaster master = EnterNewestStage(host);
+        DFDungeonMaster master = EnterStage(host, 1);
         DFStoryConversation story = master.GetStoryConversation();
         JDynamicText line = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
         DFTextBaloon balloon = (DFTextBaloon)story.FindChild("DFStoryConversation_Label");
         DFBoardMaster board = (DFBoardMaster)master.FindChild(S(9311));
-        Assert.True(host.Run(() => line.GetText() == "The Slime King guards the exit!" && !balloon.IsPlaying(), 20));
+        Assert.True(host.Run(() => line.GetText() == "So this is the Slime Cave." && !balloon.IsPlaying(), 20));
+        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":2") && l.Contains("-> 200"));
         host.Tap(story);
-        Assert.True(host.Run(() => line.GetText() == "Bring it down, everyone!" && !balloon.IsPlaying(), 10));
+        Assert.True(host.Run(() => line.GetText() == "Slimes ahead! Draw a path." && !balloon.IsPlaying(), 10));
         Assert.False(board.__nc3c2c3dcff3b4badbcd94162(false));
         host.Tap(story);
         Assert.True(host.Run(() => !story.IsActiveAndVisible(), 10));
