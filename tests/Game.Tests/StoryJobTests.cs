@@ -168,6 +168,7 @@ public class StoryJobTests
         host.Tap(bar.FindChild("Button_1"));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));
         Assert.Equal("500", Count(popup.FindChild(S(191531) + "0")));
+        Assert.Equal("Guild quests: 0", ((JDynamicText)bar.FindChild("Description")).GetText());
         Assert.False(popup.FindChild(S(191531) + "1").IsActiveAndVisible());
         host.Tap(popup.FindChild(S(191590)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
@@ -210,6 +211,7 @@ public class StoryJobTests
         JObject hub = lobby.FindChild(S(160314)), special = hub.FindChild("DFSpecialDungeonPanel"), clipper = special.FindChild(S(2090));
         host.Tap(Lobby(161818));
         Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 10));
+        Assert.Equal("Special Dungeon", ((JDynamicText)hub.FindByPath("Scroll/SpecialDungeonButton/ServiceButton/title")).GetText());
         host.Tap(hub.FindByPath("Scroll/SpecialDungeonButton"));
         Assert.True(host.Run(() => special.IsActiveAndVisible(), 10));
         int day = (int)System.DateTime.UtcNow.DayOfWeek;
