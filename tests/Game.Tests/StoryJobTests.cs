@@ -31,7 +31,8 @@ public class StoryJobTests
         return reward.FindChild(S(127765)).IsActiveAndVisible();
     }
 
-    // Q3: a player who hasn't seen the intro: the built lobby runs it, its page is asked for (a codekey comes back),
+    // Q3: a player who hasn't seen the intro: the built lobby runs it, its balloon points at the party, battle and quest
+    // buttons in turn, its page is asked for (a codekey comes back),
     // its confirm sends the codekey and the page's reward shows; then the intro is done, and a second start doesn't run it.
     [Fact]
     public void Q3_TheLobbyRunsTheIntroTutorialWhosePageGivesItsReward()
@@ -39,8 +40,12 @@ public class StoryJobTests
         using StartHost host = new StartHost();
         host.Lobby();
         JObject confirm = DFOverlay.GetInstance().FindChild(S(190462)), popup = DFOverlay.GetInstance().FindChild(S(190538));
-        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 15));
+        JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(); // the guided steps' balloon, at the lobby's buttons
+        Assert.True(host.Run(() => { if (line.IsActiveAndVisible() && line.GetText().EndsWith(".") && !lines.Contains(line.GetText())) lines.Add(line.GetText()); return confirm.IsActiveAndVisible(); }, 30));
+        Assert.Equal(new[] { "Your party: choose the heroes who fight with you here.", "Battle: pick a dungeon on the world map and fight.", "Quests: finish goals and claim their rewards here." }, lines);
         Assert.Equal("intro", DFUITutorial.GetInstance().GetTitle());
+        Assert.StartsWith("Welcome to Dungeon Finder!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\"") && l.Contains("-> 200"));

@@ -51,7 +51,7 @@ public class DFUITutorial : JObject
     // the lobby's child that a tutorial step points at (null where the scene lacks it)
     private JObject FindTarget(DFLobbyMaster lobby, string name)
     {
-        return lobby == null ? null : lobby.FindChild(name);
+        return lobby == null ? null : lobby.FindByPath(name);
     }
 
     private void BeginTutorial(string key)
@@ -1960,33 +1960,30 @@ public class DFUITutorial : JObject
                 tutorial.BeginTutorial("intro");
                 partyPanel = tutorial.FindTarget(lobby, "DFPartyPanel") as DFPartyPanel;
                 dungeonPanel = tutorial.FindTarget(lobby, "DFDungeonPanel") as DFDungeonPanel;
-                actor = tutorial.FindTarget(lobby, "PartyButton");
+                actor = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + "/" + SecondaryResourceLoader.GetString(160355));
                 if (actor == null) goto skip0;
                 position = tutorial.GetOffset(actor);
                 return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
-                return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor2 = tutorial.FindTarget(lobby, "DungeonButton");
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + "/" + SecondaryResourceLoader.GetString(160285));
                 if (actor2 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor2);
                 return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
-                return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume5:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip1:
-                actor4 = tutorial.FindTarget(lobby, "QuestButton");
+                actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(161192));
                 if (actor4 == null) goto skip2;
                 position3 = tutorial.GetOffset(actor4);
                 return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
             resume6:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
-                return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
             resume7:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip2:
