@@ -771,11 +771,17 @@ namespace Core
 		// ---- guild ----
 		public int GetCreateCost() { return CInt("guildCreateCost"); }
 
-		public int GetLevel(int exp) { return GetLevelForExp(exp); }
+		public int GetLevel(int exp)
+		{
+			int[] table = CInts("guildExp");
+			int level = 0;
+			while (level < table.Length && exp >= table[level]) level++;
+			return level;
+		}
 
 		public int GetLevelForExp(int exp)
 		{
-			int[] table = CInts("guildExp");
+			int[] table = CInts("levelExp");
 			int level = 0;
 			while (level < table.Length && exp >= table[level]) level++;
 			return level;

@@ -941,7 +941,9 @@ namespace Core
 
         public string __n39cc92c170c478c2de707cba() { return Ctx("key"); }
 
-        public string __n17564af7f02d007fde572f14() { return Ctx("collection") ?? Ctx("key"); }
+        public string __n17564af7f02d007fde572f14() { return Ctx("collection"); }
+
+        public void SetCollection(string name) { _mContext["collection"] = name; }
 
         public int __nad9ae260ecf269e84d4fa79c() { return DefaultOptions.ToInt(Ctx("level")); }
 
@@ -2094,7 +2096,9 @@ namespace Core
 
         public int __nffe679bb831c95b67dc17819() { return DefaultOptions.ToInt(_mOwnerID); }
 
-        public string GetName() { return _mQuestStep == null ? _mOwnerID : _mQuestStep.GetName(); }
+        public string GetName() { return _mAdditionalData != null ? DefaultOptions.ToStr(_mAdditionalData, "name") : _mQuestStep == null ? _mOwnerID : _mQuestStep.GetName(); }
+
+        public void SetAdditionalData(Dictionary<string, object> data) { _mAdditionalData = data; }
 
         public string __n01ba4719c80b6fe911b091a7() { return GetName(); }
 
@@ -2175,7 +2179,11 @@ namespace Core
 
         public string __n36a9e7f1c95b82ffb99743e0() { return _mFailedStep == null ? _mOwnerID : _mFailedStep.GetName(); }
 
-        public string __nffe679bb831c95b67dc17819() { return __n36a9e7f1c95b82ffb99743e0(); }
+        private string _mName;
+
+        public void SetName(string name) { _mName = name; }
+
+        public string __nffe679bb831c95b67dc17819() { return _mName != null ? _mName : __n36a9e7f1c95b82ffb99743e0(); }
 
         public bool __n2b4c342f5433ebe591a1da77() { return _mSelected; }
 
