@@ -31,16 +31,21 @@ public class StoryJobTests
         return reward.FindChild(S(127765)).IsActiveAndVisible();
     }
 
-    // Q3: a player who hasn't seen the intro: the built lobby runs it, its page is asked for (a codekey comes back),
-    // its confirm sends the codekey and the page's reward shows; then the intro is done.
+    // Q3: a player who hasn't seen the intro: the built lobby runs it, its balloon points at the party, battle and quest
+    // buttons in turn, its page is asked for (a codekey comes back),
+    // its confirm sends the codekey and the page's reward shows; then the intro is done, and a second start doesn't run it.
     [Fact]
     public void Q3_TheLobbyRunsTheIntroTutorialWhosePageGivesItsReward()
     {
         using StartHost host = new StartHost();
         host.Lobby();
         JObject confirm = DFOverlay.GetInstance().FindChild(S(190462)), popup = DFOverlay.GetInstance().FindChild(S(190538));
-        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 15));
+        JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(); // the guided steps' balloon, at the lobby's buttons
+        Assert.True(host.Run(() => { if (line.IsActiveAndVisible() && line.GetText().EndsWith(".") && !lines.Contains(line.GetText())) lines.Add(line.GetText()); return confirm.IsActiveAndVisible(); }, 30));
+        Assert.Equal(new[] { "Your party: choose the heroes who fight with you here.", "Battle: pick a dungeon on the world map and fight.", "Quests: finish goals and claim their rewards here." }, lines);
         Assert.Equal("intro", DFUITutorial.GetInstance().GetTitle());
+        Assert.StartsWith("Welcome to Dungeon Finder!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\"") && l.Contains("-> 200"));
@@ -48,11 +53,15 @@ public class StoryJobTests
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == null, 10));
         Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
+        host.Restart(); // a second start: the login brings it back
+        Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
+        Assert.False(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "intro", 3));
+        Assert.Single(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\""));
     }
 
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
     // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent;
-    // tapping the one whose time has come asks for its reward.
+    // tapping the one whose time has come asks for its reward, which shows.
     // (The first NPC's claim, a roulette spin, is B9's.)
     [Fact]
     public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
@@ -63,6 +72,7 @@ public class StoryJobTests
         JObject readyTimer = ready.FindByPath(S(122669) + "/" + S(95407)), balloon = waiting.FindChild(S(7764));
         Assert.True(host.Run(() => !readyTimer.IsVisible(), 20)); // laid out by the lobby's build
         Assert.True(ready.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
+        Assert.Equal("Tap me! A gift is ready.", ((JDynamicText)ready.FindByPath(S(122669) + "/" + S(122676))).GetText());
         Assert.True(waiting.FindByPath(S(122669) + "/" + S(95407)).IsActiveAndVisible());
         Assert.False(waiting.FindByPath(S(122669) + "/" + S(122676)).IsActiveAndVisible());
         Assert.False(balloon.IsActiveAndVisible());
@@ -70,26 +80,26 @@ public class StoryJobTests
         Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
         Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
         Assert.Empty(host.Requests("event_reward"));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(ready); // the second NPC, its time come: its reward asked
-        Assert.True(host.Run(() => host.Requests("event_reward").Any(l => l.Contains("\"type\":\"" + S(160049) + "\"") && l.Contains("-> 200")), 10));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("event_reward"), l => l.Contains("\"type\":\"" + S(160049) + "\"") && l.Contains("-> 200"));
+        Assert.Equal("You received Gold x100!", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
-    // Q5: the quest log from the lobby's quest button: its goals from the messages table, the finished one with its
+    // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
     // claim button; claiming sends its type, the reward shows and is paid, the button goes.
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
         using StartHost host = new StartHost(seedJson: StartHost.Seed());
-        File.WriteAllText(Application.persistentDataPath + S(131952), "[{\"cid\":1,\"groupData\":{\"target\":3,\"count\":3,\"reward\":{\"gold\":100}},"
-            + "\"resultParam4\":\"daily\",\"order\":1},{\"cid\":2,\"groupData\":{\"target\":5,\"count\":1,\"reward\":{\"gems\":2}},\"resultParam4\":\"daily\","
-            + "\"order\":2},{\"cid\":3,\"groupData\":{\"gold\":300},\"resultParam4\":\"xp\",\"order\":0}]");
         host.Lobby();
         host.Tap(Lobby(161192));
         JObject log = Lobby(160861, 160861, 202043), rows = log.FindByPath(S(202095) + "/UIScrollView/Panel");
         Assert.True(host.Run(() => log.IsActiveAndVisible(), 10));
         Assert.False(Lobby(160861, 160861, 202062).IsActiveAndVisible());
         Assert.Equal("300", Count(log.FindChild(S(112615))));
-        Assert.Equal("quests.v2.start.1", ((JDynamicText)rows.FindByPath("Item_0/message_text")).GetText());
+        Assert.Equal("Clear dungeon stages", ((JDynamicText)rows.FindByPath("Item_0/message_text")).GetText());
         Assert.Equal("100", Count(rows.FindByPath("Item_0/reward_item")));
         Assert.Equal("2", Count(rows.FindByPath("Item_1/reward_item")));
         Assert.False(rows.FindByPath("Item_1/btn_action").IsActiveAndVisible());
@@ -99,29 +109,35 @@ public class StoryJobTests
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("turn_on_battle"), l => l.Contains("\"myhiveid\":1") && l.Contains("-> 200"));
         Assert.Equal("50", Count(popup.FindChild(S(190632))));
+        Assert.Equal("Quest complete! You received Gold x50.", ((JDynamicText)popup.FindChild(S(190555))).GetText());
         Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
         Assert.False(claim.IsActiveAndVisible());
     }
 
-    // Q8: the champion button: the road's state is asked for and the road opens on its mode menu; the first mode,
-    // confirmed, starts a road of that type: its stages are laid out, the one reached shows its monsters and reward.
+    // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
+    // of three entries used); the first mode, confirmed, starts a road of that type: its stages are laid out, the one
+    // reached shows its monsters and reward. Back on the menu the harder modes are shut, and the first, chosen again, is
+    // refused with its message (the entries used up).
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("road", "{\"entries\":2}"));
         host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(Lobby(161859));
         Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
         Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
+        Assert.True(new[] { "BaseButton", "ProperButton", "VictoryButton" }.All(b => ((DFButton2)road.FindByPath("RewardUI/" + b)).button_enabled_));
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        Assert.Equal("Set out on the Easy Road? It takes one of your entries.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
-        Assert.Equal(S(7116), ((JDynamicText)road.FindChild("RoadNameText")).GetText());
+        Assert.Equal("Easy Road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
         Assert.False(rank.FindChild("Ranking2").IsActiveAndVisible());
         Assert.True(Icon(rank.FindChild("Reward1")));
@@ -129,10 +145,17 @@ public class StoryJobTests
         Assert.False(rank.FindChild("Reward2").IsActiveAndVisible());
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
+        host.Tap(road.FindChild("UpButton"));
+        Assert.True(host.Run(() => !((DFButton2)road.FindByPath("RewardUI/ProperButton")).button_enabled_, 5));
+        host.Tap(road.FindByPath("RewardUI/BaseButton"));
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        host.Tap(confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+        Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
-    // Q6 (and Q7's quest reward popup): the guild quick-quest bar, bound to the player's current guild quest (its own
-    // entry: no first-commit line binds it), lists the mode's rewards; its button opens that quest's reward popup, whose
+    // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild
+    // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, whose
     // accept shows the reward.
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
@@ -142,14 +165,15 @@ public class StoryJobTests
             + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}");
         host.Lobby();
         DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
-        bar.BindQuestById("guild");
-        Assert.True(bar.IsActiveAndVisible());
+        Assert.True(host.Run(() => bar.IsActiveAndVisible(), 5));
+        Assert.Equal("Guild Quests", ((JDynamicText)bar.FindChild("Title")).GetText());
         string[] shown = Enumerable.Range(0, 8).Select(i => bar.FindChild("RewardItem_" + i)).Where(r => r.IsActiveAndVisible()).Select(Count).ToArray();
         Assert.Equal(new[] { "200", "3" }, shown);
         JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(bar.FindChild("Button_1"));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));
         Assert.Equal("500", Count(popup.FindChild(S(191531) + "0")));
+        Assert.Equal("Guild quests: 0", ((JDynamicText)bar.FindChild("Description")).GetText());
         Assert.False(popup.FindChild(S(191531) + "1").IsActiveAndVisible());
         host.Tap(popup.FindChild(S(191590)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
@@ -192,6 +216,7 @@ public class StoryJobTests
         JObject hub = lobby.FindChild(S(160314)), special = hub.FindChild("DFSpecialDungeonPanel"), clipper = special.FindChild(S(2090));
         host.Tap(Lobby(161818));
         Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 10));
+        Assert.Equal("Special Dungeon", ((JDynamicText)hub.FindByPath("Scroll/SpecialDungeonButton/ServiceButton/title")).GetText());
         host.Tap(hub.FindByPath("Scroll/SpecialDungeonButton"));
         Assert.True(host.Run(() => special.IsActiveAndVisible(), 10));
         int day = (int)System.DateTime.UtcNow.DayOfWeek;
@@ -201,6 +226,8 @@ public class StoryJobTests
         JObject chosen = clipper.FindChild(S(227058));
         Assert.True(Icon(chosen) && chosen.FindChild(S(127677)).IsActiveAndVisible()); // the chapter's hero reward (id 2), its portrait
         Assert.Equal(new[] { "Archer", "{\"gold\":100}" }, reward.string_args_); // the hero and the gold, to the reward text
+        Assert.Equal("Today's reward: Archer", reward.GetText());
+        Assert.Equal(new[] { "1200", "150", "80", "10", "20" }, new[] { 227156, 227185, 227216, 227245, 227272 }.Select(o => ((JDynamicText)clipper.FindByPath(S(o))).GetText()));
         host.Tap(clipper.FindChild(S(227112)));
         JObject start = lobby.GetMiniPartyPanel().FindByPath(S(169849));
         Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
@@ -209,7 +236,7 @@ public class StoryJobTests
     }
 
     // Q7: the arena's reward button (the lobby's preview button opens the arena) shows the reward tiers popup: a row
-    // per tier of the config's cash rewards (two), each tier's gems with their icon and count.
+    // per tier of the config's cash rewards (two), each tier's gems with their icon and count (and no other item), its price.
     [Fact]
     public void Q7_TheArenasRewardTiersShowEachTiersRewardsWithIconAndCount()
     {
@@ -221,50 +248,86 @@ public class StoryJobTests
         host.Tap(pvp.FindByPath(S(136636) + "/" + S(201092)));
         Assert.True(host.Run(() => tiers.IsActiveAndVisible(), 10));
         System.Func<int, JObject[]> counted = r => Enumerable.Range(0, 4).Select(i => rows.FindByPath("Item_" + r + "/reward_item_" + i))
-            .Where(it => it.IsActiveAndVisible() && Count(it) != null).ToArray();
+            .Where(it => it.IsActiveAndVisible()).ToArray();
         Assert.Equal(new[] { "60", "200" }, new[] { 0, 1 }.Select(r => string.Join(",", counted(r).Select(Count))));
         Assert.True(counted(0).Concat(counted(1)).All(Icon));
+        Assert.Equal("$4.99", ((JDynamicText)rows.FindByPath("Item_1/cost")).GetText());
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
 
-    // Q2: a title cut-in in a stage (no first-commit line starts DFCutScenes' routines: the dungeon master's cut-in
-    // part is started here as a stage's script would): the title's word shows in the first cut-in, the unused word
-    // slots stay hidden, and the cut-in is gone when the title is over.
-    [Fact]
-    public void Q2_ATitleCutInInAStageShowsTheTitlesWord()
+    // A stage of the first chapter entered the player's way (the battle button, the chapter, the stage's row, no helper)
+    // by a player who cleared 1-1 (rows 1-3, 1-2, 1-1): the dungeon master, before the board starts.
+    static DFDungeonMaster EnterStage(StartHost host, int row)
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
-        BattleJobTests.EnterStage(host);
-        DFDungeonMaster master = BattleJobTests.Master();
+        DFLobbyMaster lobby = host.Lobby();
+        host.Tap(Lobby(160262, 160285));
+        JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
+        Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
+        host.Tap(chapter);
+        JObject dungeon = lobby.FindChild(S(109677)), stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_" + row);
+        Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+        host.Tap(stage.FindChild("boton_superpower"));
+        JObject helpers = dungeon.FindChild("panel_minipartylist");
+        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
+        host.Tap(helpers.FindChild("boton_close"));
+        return BattleJobTests.Master();
+    }
+
+    // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
+    // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid.
+    [Fact]
+    public void Q7_TheTrustNpcOpensTheAttendanceRewards()
+    {
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("unlocks", "[\"" + S(11724) + "\"]"));
+        host.Lobby();
+        JObject npc = Lobby(159871, 9300, 159921, 160211), popup = DFOverlay.GetInstance().FindChild(S(191321));
+        Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
+        JDynamicText call = (JDynamicText)npc.FindByPath(S(122669) + "/" + S(122676));
+        Assert.True(host.Run(() => call.GetText() == "A trust reward is ready: tap to collect.", 5));
+        host.Tap(npc);
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.Contains(host.Requests("get_world_channel_highlight"), l => l.Contains("-> 200"));
+        Assert.Equal(new[] { "100", "5", "300" }, Enumerable.Range(0, 3).Select(i => Count(popup.FindChild("Panel_RewardItem" + i))));
+        Assert.False(popup.FindChild("Panel_RewardItem3").IsActiveAndVisible());
+        Assert.True(popup.FindChild("Sprite_Check_01").IsActiveAndVisible());
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+    }
+
+    // Q2: entering the chapter's boss stage (1-3) plays its cut-scene (the scripts table's "cutscene3") before the board:
+    // the title's word shows in the first cut-in, the unused word slots stay hidden, and the cut-in is gone when the
+    // title is over.
+    [Fact]
+    public void Q2_EnteringTheBossStageShowsItsTitleCutIn()
+    {
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        DFDungeonMaster master = EnterStage(host, 0);
         JObject cutIn = master.GetCutScenes().FindChild("CutIn0");
-        master.StartCoroutine(master.GetCutScenes().ShowTitle("boss"));
-        Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 5));
+        Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 15));
+        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":3") && l.Contains("-> 200"));
         Assert.False(cutIn.FindChild(S(95623) + "1").IsActiveAndVisible());
+        Assert.False(((DFBoardMaster)master.FindChild(S(9311))).__nc3c2c3dcff3b4badbcd94162(false));
         Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
     }
 
-    // Q1: a stage's story turn (no first-commit line starts the dungeon master's story routines: started here as a
-    // stage's script would) plays its conversation from the story script: each line shows in the dialogue's balloon,
-    // a tap goes on to the next, and the choice set on the last line is taken before the dialogue closes.
+    // Q1: entering stage 1-2 plays its story before the board (the scripts table's "cutscene2": the story script's lines
+    // 0 and 1): each line shows in the dialogue's balloon, a tap goes on to the next, the dialogue closes after the last
+    // and the board starts.
     [Fact]
-    public void Q1_AStoryTurnShowsItsLinesTapByTapAndTakesItsChoice()
+    public void Q1_EnteringAStageWithAStoryShowsItsLinesTapByTap()
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
-        BattleJobTests.EnterStage(host);
-        File.WriteAllText(Application.persistentDataPath + "DFEConversationStoryScript_" + LocaleSettings.GetInstance().GetLanguageKey() + ".txt",
-            "[BALLOON]\n[hero] Welcome to the cave.\n[hero] Which way now?\n");
-        DFDungeonMaster master = BattleJobTests.Master();
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        DFDungeonMaster master = EnterStage(host, 1);
         DFStoryConversation story = master.GetStoryConversation();
         JDynamicText line = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
-        bool chosen = false;
-        System.Collections.IEnumerator Choice() { chosen = true; yield break; }
-        master.StartCoroutine(master.RunTurnSequence("Balloon", 0, 1, new System.Collections.Generic.Dictionary<int, ChoiceOption> { { 1, new ChoiceOption(Choice) } }));
         DFTextBaloon balloon = (DFTextBaloon)story.FindChild("DFStoryConversation_Label");
-        Assert.True(host.Run(() => line.GetText() == "Welcome to the cave." && !balloon.IsPlaying(), 10));
+        DFBoardMaster board = (DFBoardMaster)master.FindChild(S(9311));
+        Assert.True(host.Run(() => line.GetText() == "So this is the Slime Cave." && !balloon.IsPlaying(), 20));
+        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":2") && l.Contains("-> 200"));
         host.Tap(story);
-        Assert.True(host.Run(() => line.GetText() == "Which way now?" && !balloon.IsPlaying(), 10));
-        Assert.False(chosen);
+        Assert.True(host.Run(() => line.GetText() == "Slimes ahead! Draw a path." && !balloon.IsPlaying(), 10));
+        Assert.False(board.__nc3c2c3dcff3b4badbcd94162(false));
         host.Tap(story);
-        Assert.True(host.Run(() => chosen && !story.IsActiveAndVisible(), 10));
+        Assert.True(host.Run(() => !story.IsActiveAndVisible(), 10));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
     }
 }
