@@ -7,9 +7,9 @@ static partial class Program
 {
     // "avoidBattle" is three requests of the client:
     // - a run's start (DFDungeonMaster.RequestStart, StartLevel → ApplyStartData: ApplyResponse; challengeeId the
-    //   run of calculateBattle), then its leave (SendUnitAction → UnitActionHandler: ApplyResponse): the first
-    //   request of a run starts it, the next leaves it and gives the stage's reward, the run recorded as cleared
-    //   (the client's leave after a defeat is the same request: the server can't tell it from a clear's);
+    //   run of calculateBattle), then its leave (SendUnitAction → UnitActionHandler, or StartLevel's next or retry:
+    //   ApplyResponse): the first request of a run starts it, the next leaves it, and gives the stage's reward with
+    //   the run recorded as cleared when the run's report shows it cleared (Cleared);
     // - the dungeon panel's sweep (RequestFlaggedCountCoroutine: attackerDeckIdx the times, isRevenge the tickets;
     //   reads "data" with the rewards): the times' energy (or tickets) spent, the stage's reward given that many
     //   times;
@@ -32,6 +32,7 @@ static partial class Program
             string cleared = PlayerState.Str(sessions, run);
             sessions.Remove(run);
             started.Remove(run);
+            if (!Cleared(run, cleared, PlayerState.Str(r.Body, "codekey"))) return Ok(PlayerState.Pick(r.Player, "energy", "clearedStages"));
             JsonObject won = StageReward(cleared);
             PlayerState.Grant(r.Player, won);
             PlayerState.AddName(r.Player, "clearedStages", cleared);
@@ -53,6 +54,29 @@ static partial class Program
         foreach (string key in new[] { "energy", "tickets", "clearCounts" }) answer[key] = (r.Player[key] ?? 0).DeepClone();
         answer["data"] = given;
         return Ok(answer);
+    }
+
+    // the run's report in its leave (DFNetwork's codekey: DFDungeonMaster.BuildStatsReport, AES-256-CBC with the
+    // run's key and the key's first 16 bytes as the vector): max, min, average and count of each kind of damage the
+    // party dealt (a monster takes no more than the hit points it has left), then the misses, guards and evades, then
+    // the other kind; the run cleared its stage when that damage covers its waves' monsters (data02's "baseMax" each,
+    // within the averages' rounding)
+    static bool Cleared(string run, string stage, string report)
+    {
+        long dealt = 0, hp = 0;
+        try
+        {
+            byte[] key = System.Text.Encoding.UTF8.GetBytes(run);
+            using System.Security.Cryptography.Aes aes = System.Security.Cryptography.Aes.Create();
+            aes.Key = key[..32];
+            string[] v = System.Text.Encoding.UTF8.GetString(aes.DecryptCbc(System.Convert.FromBase64String(report), key[..16])).Split(',');
+            foreach (int i in new[] { 0, 4, 8, 12, 19 }) dealt += (long.Parse(v[i + 2]) + 1) * long.Parse(v[i + 3]);
+        }
+        catch (System.Exception) { return false; }
+        foreach (JsonNode wave in state.Stage(stage)?["waves"] as JsonArray ?? new JsonArray())
+            foreach (JsonNode m in wave?["monsters"] as JsonArray ?? new JsonArray())
+                hp += (long)PlayerState.Int(state.Row(PlayerState.Str((JsonObject)m, "level"), "key", "baseMax", "data02"), "baseMax") * System.Math.Max(1, PlayerState.Int(m["count"]));
+        return dealt >= hp;
     }
 
     // a stage's sync (DFDungeonMaster's SyncResponseHandler: ApplyResponse): challengeeId the session,

@@ -288,7 +288,7 @@ public static partial class PlayerScenes
             "JTimer item_pool/UIScrollView/Panel/Item_{0-2}/cost; JObject item_pool/UIScrollView/Panel/Item_{0-2}/{cost_bg|timer_bg|claim_bg}; " +
             "DFRewardItem item_pool/UIScrollView/Panel/Item_{0-2}/reward_item_{0-3}" },
         { "DFStatusPanel",
-            "JDynamicText party/party_main/Level; JDynamicText party/party_main/Exp; " +
+            "JDynamicText party/party_main/Level=STATUS_LEVEL; JDynamicText party/party_main/Exp; " +
             "DFPartyHPMeter party/party_main/hp_meter; JDynamicText party/party_main/hp_meter/Text; " +
             "JSprite party/party_main/monster_main/Image; JSprite party/party_main/monster_main/Name; " +
             "JSprite party/party_main/monster_main/SoulLevel; JDynamicText party/party_main/summons; " +
@@ -613,11 +613,11 @@ public static partial class PlayerScenes
             "JSprite 13112; DFButton2 133935; JDynamicText 133935/133960/133977; DFButton2 133994; JDynamicText 134023" },
         { "DFDungeonResultPanel",
             "JDynamicText 2077/9791; JDynamicText 109677/113159/1927; JObject 109677/113178; " +
-            "JDynamicText 109677/101950/113221; JDynamicText 109677/9248/113238; JDynamicText 109677/99716/113257; " +
+            "JDynamicText 109677/101950/113221=RESULT_EXP; JDynamicText 109677/9248/113238; JDynamicText 109677/99716/113257; " +
             "JDynamicText 109677/113191/113274; JDynamicText 109677/113208/113301; JDynamicText 109677/97543/113324; " +
             "DFButton2 109677/113343; DFButton2 109677/113362; DFButton2 109677/113393; DFButton2 109677/113424; " +
             "DFRewardItem 109677/113159/9237+{0-4}; DFBoardCharacter 109677/113178/3186+{0-4}; " +
-            "JDynamicText 109677/113178/101950+{0-4}; JDynamicText 109677/113178/2143+{0-4}" },
+            "JDynamicText 109677/113178/101950+{0-4}=RESULT_HERO_EXP; JDynamicText 109677/113178/2143+{0-4}" },
         { "DFGuildHuntResultPanel",
             "DFButton2 Plate; JDynamicText Text_Hunter; JDynamicText Text_Quest; JSprite Image_Win" },
         { "DFTimer",
@@ -831,18 +831,20 @@ public static partial class PlayerScenes
     }
 
     // the children that the table gives a node of the type; "path@x,y,dx": where the scene places them (the
-    // i-th of a range dx further right), so that a tap finds the one it aims at
+    // i-th of a range dx further right), so that a tap finds the one it aims at; "path=CODE": a label's text code
     static void Parts(GameObject at, string typeName)
     {
         string specs;
         if (Children.TryGetValue(typeName, out specs))
             foreach (string spec in specs.Split(new[] { "; " }, StringSplitOptions.None))
             {
-                string[] path = spec.Substring(spec.IndexOf(' ') + 1).Split('@');
+                string[] code = spec.Substring(spec.IndexOf(' ') + 1).Split('=');
+                string[] path = code[0].Split('@');
                 int i = 0;
                 foreach (string p in Expand(path[0]))
                 {
                     Component c = Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
+                    if (code.Length > 1) ((JDynamicText)c).string_code_ = code[1];
                     float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0").Split(','), float.Parse);
                     if (xy != null) ((JObject)c).pos_ = new Vector4(0f, 0f, xy[0] + xy[2] * i++, xy[1]);
                 }

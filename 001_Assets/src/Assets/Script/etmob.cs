@@ -3617,6 +3617,7 @@ public partial class DFDungeonMaster : JObject
                 owner.overlay.SetVisible(false);
                 owner.SnapPanelPositions();
                 owner.hasEntered = false;
+                PlayerProgress.mbt().ClearRescue(SecondaryResourceLoader.bxs(13204)); // the run is over: its party is free again (DFDungeonPanel's SetActiveParty)
                 owner.StartCoroutine_Auto(owner.RunCleanupRoutine());
                 return YieldDefault(1);
             }
