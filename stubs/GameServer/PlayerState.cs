@@ -35,7 +35,8 @@ sealed class PlayerState
     };
 
     // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the
-    // pool), "@N|text" that string followed by the text
+    // pool), "@N|text" that string followed by the text; its "tables" are data tables the server reads in place of
+    // the files' (the tables a device downloaded)
     public static PlayerState Load(string path, Func<int, string> pool)
     {
         PlayerState state = new PlayerState();
@@ -46,6 +47,7 @@ sealed class PlayerState
         if (seed["newPlayer"] is JsonObject np) state.newPlayer = np;
         if (seed["catalog"] is JsonObject catalog) state.Catalog = (JsonObject)catalog.DeepClone();
         if (seed["guilds"] is JsonArray guilds) state.Guilds = (JsonArray)guilds.DeepClone();
+        if (seed["tables"] is JsonObject tables) foreach (KeyValuePair<string, JsonNode> t in tables) state.Tables[t.Key] = t.Value?.DeepClone();
         if (seed["players"] is JsonArray players)
         {
             foreach (JsonNode p in players)
@@ -105,7 +107,7 @@ sealed class PlayerState
         foreach (string name in new[] { "data00", "data02", "data07", "data09", "data14", "data17", "data19", "config", "config_extra", "config_more" })
         {
             string path = Path.Combine(dir, name + ".json");
-            if (!File.Exists(path)) continue;
+            if (!File.Exists(path) || Tables.ContainsKey(name)) continue;
             try { Tables[name] = JsonNode.Parse(File.ReadAllText(path)); } catch (System.Text.Json.JsonException) { }
             if (name.StartsWith("config") && Tables.GetValueOrDefault(name) is JsonObject config)
             {

@@ -657,7 +657,7 @@ public static partial class PlayerScenes
             "DFRewardItem ResultsBackground/PaneContainer/Pane{0-11}/Item" },
         // the global overlay (both scenes) and the chat panel
         { "DFOverlay",
-            "JObject 6502; DFButton2 190462/190485; JDynamicText 190462/190485/9791; " +
+            "JObject 6502; DFButton2 190462/190485; JDynamicText 190462/190485/9791=ui_ok; " +
             "JDynamicText 190462/190485/190492/133977; DFButton2 190462/16373; JDynamicText 190462/190515/15582; " +
             "DFRewardItem 190462/190515/112606; JAnimatedSprite 190462/190515/13283; DFButton2 190538/16525; " +
             "JDynamicText 190538/190555; DFRewardItem 190538/190632; JAnimatedSprite 190538/190703; " +

@@ -21,7 +21,7 @@ public class BattleJobTests
     }
 
     // the monsters' table (data02) as the device downloaded it, every monster with these hit points and attack
-    internal static void Monsters(int hp, int attack)
+    internal static JsonArray Monsters(int hp, int attack)
     {
         JsonArray rows = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data02.json")));
         foreach (JsonNode row in rows)
@@ -30,6 +30,15 @@ public class BattleJobTests
             row["attack"] = attack;
         }
         File.WriteAllText(Application.persistentDataPath + S(131871), rows.ToJsonString());
+        return rows;
+    }
+
+    // the seed with that table on the device and at the server
+    internal static string Seed(int hp, int attack, params string[] keyValues)
+    {
+        JsonObject seed = (JsonObject)JsonNode.Parse(Seed(keyValues));
+        seed["tables"] = new JsonObject { ["data02"] = Monsters(hp, attack) };
+        return seed.ToJsonString();
     }
 
     internal static DFDungeonMaster Master()
@@ -47,14 +56,17 @@ public class BattleJobTests
     // board's first turn.
     internal static DFBoardMaster EnterStage(StartHost host)
     {
-        DFLobbyMaster lobby = host.Lobby();
-        host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
-        JObject npc = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
-        Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
-        host.Tap(npc);
+        DFLobbyMaster lobby = PlayerHost.InLobby() ? PlayerScenes.Lobby : host.Lobby();
         JObject dungeon = lobby.FindChild(S(109677));
         JObject stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
-        Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+        if (!host.Run(() => stage.IsActiveAndVisible(), 1)) // back from a run the stage list shows again
+        {
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
+            JObject npc = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
+            Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
+            host.Tap(npc);
+            Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+        }
         host.Tap(stage.FindChild("boton_superpower"));
         JObject helpers = dungeon.FindChild("panel_minipartylist");
         Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
@@ -101,9 +113,8 @@ public class BattleJobTests
     [Fact]
     public void D1_EachHerosPathStrikesTheMonsterWithADamageNumberThenTheMonstersHitLandsOnTheParty()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed(1000, 30)))
         {
-            Monsters(1000, 30);
             DFBoardMaster board = EnterStage(host);
             DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
             int heroes = board.GetAliveCharacters().Length;
@@ -144,15 +155,15 @@ public class BattleJobTests
         return o != null && o.IsActiveAndVisible();
     }
 
-    // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows the run's
-    // score and time (the server's answer to the stage's start), the party's heroes and the next button;
-    // next asks the server for the chapter's next stage (its id, not its energy).
+    // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows its title, the
+    // run's score, time and experience (the server's answer to the stage's start), the party's heroes with their
+    // experience and the next button; next reports the clear (its reward comes) and asks the server for the chapter's
+    // next stage (its id, not its energy).
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed(10, 1)))
         {
-            Monsters(10, 1);
             DFBoardMaster board = EnterStage(host);
             Drag(board, Row(0));
             DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));
@@ -162,8 +173,12 @@ public class BattleJobTests
             // the score is the run's gold: the server leaves the key out when it names the player's own counter
             Assert.Equal(run[S(9248)]?.ToString() ?? "0", ((JDynamicText)content.FindByPath(S(9248) + "/" + S(113238))).GetText());
             Assert.Equal(run[S(9257)].ToString(), ((JDynamicText)content.FindByPath(S(99716) + "/" + S(113257))).GetText());
+            Assert.Equal("Stage Clear!", ((JDynamicText)result.FindByPath(S(2077) + "/" + S(9791))).GetText());
+            Assert.Equal("EXP +" + run[S(101950)], ((JDynamicText)content.FindByPath(S(101950) + "/" + S(113221))).GetText());
             JObject heroes = content.FindChild(S(113178));
             Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, Enumerable.Range(0, 5).Count(i => Shown(heroes.FindChild(S(3186) + i))));
+            Assert.Equal("EXP +0%", ((JDynamicText)heroes.FindChild(S(101950) + 0)).GetText());
+            int gold = PlayerProgress.mbt().GetGold();
             host.Tap(content.FindChild(S(113424)));
             Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 20));
             // the next row of the chapter's normal stages (the world map's first chapter, data00)
@@ -171,38 +186,24 @@ public class BattleJobTests
             int played = (int)Sent(host, "calculateBattle", 0)["did"];
             int index = stages.ToList().FindIndex(r => (int)r["id"] == played);
             Assert.Equal((int)stages[index + 1]["id"], (int)Sent(host, "calculateBattle", 1)["did"]);
+            // the clear that next took was reported first: its reward came
+            Assert.Equal(gold + (int)stages[index]["rewards"][0]["gold"], PlayerProgress.mbt().GetGold());
         }
     }
 
     // D3: the party beaten (every hero felled by the monster's hits) shows the game over with its paid continue; the
     // continue (the player has the gems) asks the server, and the party stands again at full health, the board the
-    // player's.
+    // player's. Beaten again with the gems short, the continue offers a gem pack (real money: the billing stand-in
+    // answers unpaid); exit leaves the run unrewarded.
     [Fact]
     public void D3_ThePartyBeatenShowsTheGameOverAndAPaidContinueRevivesItOnTheBoard()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed(100000, 100000, "gems", "41")))
         {
-            Monsters(100000, 100000);
             DFBoardMaster board = EnterStage(host);
             DFGameOver gameOver = (DFGameOver)Master().FindChild(S(13112));
-            DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
-            while (!Shown(gameOver))
-            {
-                int alive = board.GetAliveCharacters().Length;
-                for (int hero = 0; hero < Party().__n3dae53a9e8006ebb10e79532().Length; hero++)
-                {
-                    if (Party().__n02f4d0509942c6181f37f081(hero)) continue; // a fallen hero has no path
-                    Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
-                    int before = monster.GetMonsterData().GetHp();
-                    Drag(board, Row(hero));
-                    Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
-                }
-                Assert.True(host.Run(() => board.GetAliveCharacters().Length < alive, 20));
-                Assert.True(host.Run(() => Shown(gameOver) || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
-            }
-            Assert.Empty(board.GetAliveCharacters());
             DFButton2 retry = (DFButton2)gameOver.FindChild(S(133935));
-            Assert.True(host.Run(() => Shown(retry), 10));
+            Beaten(host, board, gameOver);
             int gems = PlayerProgress.mbt().GetGems();
             host.Tap(retry);
             Assert.True(host.Run(() => host.Requests("continue_battle").Length == 1 && !Shown(gameOver), 20));
@@ -212,7 +213,45 @@ public class BattleJobTests
             Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, board.GetAliveCharacters().Length);
             for (int i = 0; i < board.GetAliveCharacters().Length; i++)
                 Assert.Equal(Party().__ne422890f83df8359158dde7b(i), (int)Party().__n843c31b0edd6b40adaecd13c(i));
+            Beaten(host, board, gameOver);
+            host.Tap(retry);
+            JObject prompt = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => Shown(prompt), 5));
+            Assert.Equal("Not enough gems to continue. Buy 100 gems?", ((JDynamicText)prompt.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            host.Tap(prompt.FindChild(S(190485)));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => Shown(message), 5));
+            Assert.Equal("The purchase could not be completed.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            host.Tap(message.FindChild(S(16525)));
+            int gold = PlayerProgress.mbt().GetGold();
+            host.Tap(gameOver.FindChild(S(133994)));
+            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
+            Assert.Equal(gold, PlayerProgress.mbt().GetGold());
+            Assert.Single(host.Requests("continue_battle"));
         }
+    }
+
+    // every living hero's path strikes the monster, until the monster's hits fell the party: the game over shows
+    static void Beaten(StartHost host, DFBoardMaster board, DFGameOver gameOver)
+    {
+        DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
+        while (!Shown(gameOver))
+        {
+            int alive = board.GetAliveCharacters().Length;
+            for (int hero = 0; hero < Party().__n3dae53a9e8006ebb10e79532().Length; hero++)
+            {
+                if (Party().__n02f4d0509942c6181f37f081(hero)) continue; // a fallen hero has no path
+                Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+                int before = monster.GetMonsterData().GetHp();
+                Drag(board, Row(hero));
+                Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
+            }
+            Assert.True(host.Run(() => board.GetAliveCharacters().Length < alive, 20));
+            Assert.True(host.Run(() => Shown(gameOver) || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+        }
+        Assert.Empty(board.GetAliveCharacters());
+        Assert.True(host.Run(() => Shown(gameOver.FindChild(S(133935))), 10));
+        host.Run(() => false, 1); // the buttons grow in
     }
 
     // D4: a hero's portrait in the team panel opens its status: its name and experience, its soul slots (as many as
@@ -243,28 +282,36 @@ public class BattleJobTests
     }
 
     // D5: in battle the back key is the top bar's button: the leave prompt; pressed again it closes that prompt
-    // (no second prompt, nothing sent); on a cleared stage's result it is the continue: the run is left.
+    // (no second prompt, nothing sent); the prompt confirmed leaves the run unbeaten (no reward). The party is free
+    // for the next start; on a cleared stage's result back is the continue: the run is left with its reward.
     [Fact]
     public void D5_BackInBattleOpensTheLeavePromptBackAgainClosesItAndOnTheResultLeavesTheRun()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed(10, 1)))
         {
-            Monsters(10, 1);
             DFBoardMaster board = EnterStage(host);
             DFOverlay overlay = DFOverlay.GetInstance();
             JObject prompt = overlay.FindChild(S(190462));
-            DFTop topBar = Master().GetTop();
             Back();
             Assert.True(Shown(prompt));
+            Assert.Equal("OK", ((JDynamicText)prompt.FindByPath(S(190485) + "/" + S(9791))).GetText());
             Back();
             Assert.True(host.Run(() => !Shown(prompt), 5));
             Assert.False(overlay.HasSteps());
             Assert.Single(host.Requests("avoidBattle"));
+            Back();
+            Assert.StartsWith("Leave the battle?", ((JDynamicText)prompt.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            int gold = PlayerProgress.mbt().GetGold();
+            host.Tap(prompt.FindChild(S(190485)));
+            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
+            Assert.Equal(gold, PlayerProgress.mbt().GetGold());
+            board = EnterStage(host);
             Drag(board, Row(0));
             DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));
             Assert.True(host.Run(() => Shown(result.GetContinueButton()), 20));
             Back();
-            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
+            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 4 && PlayerHost.InLobby(), 30));
+            Assert.True(PlayerProgress.mbt().GetGold() > gold);
         }
     }
 

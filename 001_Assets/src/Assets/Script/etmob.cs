@@ -3663,6 +3663,7 @@ public partial class DFDungeonMaster : JObject
                 owner.overlay.SetVisible(false);
                 owner.SetLocked(false);
                 owner.gameOver.ResetState();
+                DFOverlay.GetInstance().HideLoading(); // the continue's request (DFGameOver.SendRetry's loading) is answered
                 PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n6f9c67eca1b461dd2b9d1d47(); // the continue revives the party
                 owner.bottom.UpdateAllSlots();
                 owner.bottom.UpdateSlotMeters();

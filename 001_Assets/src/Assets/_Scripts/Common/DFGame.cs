@@ -815,6 +815,7 @@ public class DFGame : JObject
 				}
 			resume2:
 				Owner.monster_master_.SetVisible(false);
+				DFOverlay.GetInstance().HideLoading(); // the run's leave (DFDungeonMaster.SendUnitAction's loading) is over
 				Owner.lobby_master_.SetVisible(true);
 				return Yield(3, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Path, Path != null, null, null, false)));
 			resume3:
