@@ -44,6 +44,7 @@ static partial class Program
     static (int, JsonObject) EnterStage(Request r)
     {
         string stage = PlayerState.Str(r.Body, "did") ?? "";
+        if (state.Stage(stage) == null) return Fail(400, "ERROR_NOSTAGE"); // no such stage (next on a chapter's last: did -1)
         if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage)))
         {
             (int status, JsonObject error) = Fail(400, "ERROR_NOPARTY");
