@@ -254,8 +254,9 @@ public class BattleJobTests
         host.Run(() => false, 1); // the buttons grow in
     }
 
-    // D4: a hero's portrait in the team panel opens its status: its name and experience, its soul slots (as many as
-    // the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped opens its detail.
+    // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels,
+    // its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
+    // opens its detail with its stats' names.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
     {
@@ -271,6 +272,8 @@ public class BattleJobTests
             TutorialStep hero = Party().__n3dae53a9e8006ebb10e79532()[0];
             JObject main = status.FindByPath("party/party_main");
             Assert.StartsWith(hero.GetName() + " & ", ((JDynamicText)main.FindChild("Exp")).GetText());
+            Assert.StartsWith("Lv.", ((JDynamicText)main.FindChild("Level")).GetText());
+            Assert.Equal("Add Soul", ((JDynamicText)main.FindByPath("Dungeon/Cost")).GetText());
             Assert.Equal((int)(hero.__n843c31b0edd6b40adaecd13c() * 100 + 0.01f) + "%", ((JDynamicText)main.FindByPath("hp_meter/Text")).GetText());
             JObject[] slots = Enumerable.Range(0, 5).Select(i => main.FindByPath("monster_main/monster_" + i)).ToArray();
             Assert.Equal(hero.__n4d0ee73ed74e8041e76e8998(), slots.Count(Shown));
@@ -278,6 +281,8 @@ public class BattleJobTests
             Assert.True(((JObject)slots[0].FindChild(S(171906))).IsVisible());
             host.Tap(slots[0]);
             Assert.True(host.Run(() => Shown(lobby.FindChild(S(160572))), 5));
+            // the soul's stats by name
+            Assert.Contains("Attack", lobby.FindChild(S(160572)).GetComponentsInChildren<JDynamicText>().Where(Shown).Select(t => t.GetText()));
         }
     }
 
