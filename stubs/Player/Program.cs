@@ -2,12 +2,14 @@
 // loads SceneTitle, runs the engine's player loop at the code's frame rate, taps the start button when the
 // title shows it, builds the scenes that the code loads, and prints what happens: the engine's Debug output,
 // the server's line per request (action, body, status, answer) and the scene changes.
-// Usage: Player [--no-server] [--new] [--port N] [--seconds S]
+// Usage: Player [--no-server] [--new] [--port N] [--seconds S] [--scene NAME]
 //   --no-server  do not start the game server (the title's network error path)
 //   --new        a new device: forget the saved PlayerPrefs (the server does not know the player)
 //                (else a device without a saved userkey is the device of the seed's first player)
 //   --port N     start the server on port N and point the client at it (default: server_info's port)
 //   --seconds S  give up after S seconds of play (default 60)
+//   --scene NAME load that scene instead of the title and run it for the seconds given (SceneAligner: the
+//                alignment tools, which the start path never loads)
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -176,6 +178,7 @@ static class Program
         bool startServer = true, fresh = false;
         int port = GameServerProcess.DefaultPort;
         double seconds = 60;
+        string scene = null;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -184,8 +187,9 @@ static class Program
                 case "--new": fresh = true; break;
                 case "--port": port = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
                 case "--seconds": seconds = double.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                case "--scene": scene = args[++i]; break;
                 default:
-                    Console.Error.WriteLine("usage: Player [--no-server] [--new] [--port N] [--seconds S]");
+                    Console.Error.WriteLine("usage: Player [--no-server] [--new] [--port N] [--seconds S] [--scene NAME]");
                     return 2;
             }
         }
@@ -197,7 +201,13 @@ static class Program
         if (server != null) Console.CancelKeyPress += (sender, e) => server.Dispose();
         try
         {
-            Console.WriteLine("[player] scene " + PlayerScenes.TitleScene);
+            Console.WriteLine("[player] scene " + (scene ?? PlayerScenes.TitleScene));
+            if (scene != null)
+            {
+                PlayerScenes.Load(scene);
+                PlayerHost.RunUntil(() => false, seconds, false);
+                return 0;
+            }
             PlayerScenes.Start();
             bool reached = PlayerHost.RunUntil(PlayerHost.InLobby, seconds, true, true);
             if (reached)

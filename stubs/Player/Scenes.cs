@@ -10,6 +10,7 @@ public static partial class PlayerScenes
 {
     public const string TitleScene = "SceneTitle";
     public const string GameScene = "SceneGame";
+    public const string AlignerScene = "SceneAligner";
 
     // The scripts of the scene last loaded.
     public static DFTitleScreen Title;
@@ -36,6 +37,7 @@ public static partial class PlayerScenes
         {
             if (level == TitleScene) BuildTitle();
             else if (level == GameScene) BuildGame();
+            else if (level == AlignerScene) BuildAligner();
             else Debug.LogWarning("Player: the scene " + level + " is not built by the player");
         }
         finally
@@ -96,6 +98,47 @@ public static partial class PlayerScenes
         JRectangle localize = Add<JRectangle>(t, S(240274));
         Add<JSprite>(localize.gameObject, S(240153));
         Title = title;
+    }
+
+    // ---- SceneAligner (the alignment tools, loaded on request: Player --scene SceneAligner) ----
+
+    // DFAligner with its character, its buttons and its save label; DFAlignPortrait; DFAlignAccesory with its face,
+    // accessory and tab texts. The art is not shipped: each character's animation resource gets blank clips (its idle
+    // and an attack), each race's face atlas blank faces (two a texture), the accessory atlas its default.
+    static void BuildAligner()
+    {
+        GameObject jmap = BuildRoots();
+        GameObject aligner = Node(jmap, "DFAligner", "Aligner").gameObject;
+        Node(aligner, "JText", S(5044));
+        Node(aligner, "DFAlignerCharacter", S(3186));
+        int[] characters = { 5161, 5174, 5193 };
+        for (int i = 0; i < characters.Length; i++)
+        {
+            Node(aligner, "JText", S(3328) + i);
+            tk2dSpriteAnimation clips = (tk2dSpriteAnimation)Resources.Load(S(2873) + S(characters[i]), typeof(tk2dSpriteAnimation));
+            clips.clips = new[] { new tk2dSpriteAnimationClip { name = S(characters[i]) + S(5067) }, new tk2dSpriteAnimationClip { name = S(characters[i]) + "_attack" } };
+        }
+        for (int i = 0; i < EmbeddedResourceLoader.bxn(6061); i++) Node(aligner, "JText", S(3351) + i);
+        GameObject portrait = Node(jmap, "DFAlignPortrait", "Portrait").gameObject;
+        Node(portrait, "JSprite", S(4601));
+        Node(portrait, "JSprite", S(1820));
+        GameObject accessory = Node(jmap, "DFAlignAccesory", "Accessory").gameObject;
+        string[] textures = { "Texture1", "Texture2", "Texture3", "Texture4", "Texture5", "Texture6", "Full" };
+        foreach (string race in new[] { "Race1", "Race2", "Race3" })
+        {
+            tk2dSpriteCollectionData atlas = (tk2dSpriteCollectionData)Resources.Load("Atlas/Atlas_" + race + "/atlas_" + race, typeof(tk2dSpriteCollectionData));
+            atlas.spriteDefinitions = Array.ConvertAll(new string[textures.Length * 2], n => new tk2dSpriteDefinition());
+            for (int i = 0; i < atlas.spriteDefinitions.Length; i++) atlas.spriteDefinitions[i].name = race + "_" + textures[i / 2] + "_" + (i % 2 + 1);
+        }
+        tk2dSpriteCollectionData face = new GameObject("face").AddComponent<tk2dSpriteCollectionData>();
+        face.spriteDefinitions = new tk2dSpriteDefinition[0];
+        ((JSprite)Node(accessory, "JSprite", "AvatarFace")).GetComponent<tk2dSprite>().Collection = face;
+        Node(accessory, "DFAlignerCharacter", "AvatarAccesory");
+        tk2dSpriteCollectionData acc = new GameObject("acc").AddComponent<tk2dSpriteCollectionData>();
+        acc.spriteDefinitions = new[] { new tk2dSpriteDefinition { name = "Accessory_Default" } };
+        ((JSprite)Node(accessory, "JSprite", "AvatarAccAlign")).GetComponent<tk2dSprite>().Collection = acc;
+        for (int i = 0; i < 3; i++) Node(accessory, "JText", "AccesoryTabAlignerText" + i);
+        for (int i = 0; i < 9; i++) Node(accessory, "JText", "AccesoryAlignerText" + i);
     }
 
     // The roots of every scene: the Main Camera with JApplication, and Init with JMap (and its BlackPanel).

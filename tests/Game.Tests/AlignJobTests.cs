@@ -1,5 +1,6 @@
 // The alignment tools (D6 of JOBS.md): DFAligner with its DFAlignerCharacter, DFAlignPortrait and DFAlignAccesory, as the
-// host runs them on the alignment scene (Start, then each frame's keys; the text buttons' clicks), with the children they look up.
+// player loads their scene on request (PlayerScenes' SceneAligner) and runs them (Start, then each frame's keys; the
+// text buttons' clicks).
 using System;
 using System.IO;
 using System.Linq;
@@ -22,27 +23,6 @@ public class AlignJobTests
         return character.GetComponent<tk2dAnimatedSprite>().Animator.CurrentClip.name;
     }
 
-    static tk2dSpriteCollectionData Sprites(tk2dSpriteCollectionData collection, params string[] names)
-    {
-        collection.spriteDefinitions = names.Select(n => new tk2dSpriteDefinition { name = n }).ToArray();
-        return collection;
-    }
-
-    // the accessory aligner with its children; each race's face atlas with two faces a texture, as the resources hold them
-    static DFAlignAccesory Accessory(GameObject map)
-    {
-        DFAlignAccesory accessory = TestScene.Add<DFAlignAccesory>(map, "Accessory");
-        foreach (string race in new[] { "Race1", "Race2", "Race3" })
-            Sprites((tk2dSpriteCollectionData)Resources.Load("Atlas/Atlas_" + race + "/atlas_" + race, typeof(tk2dSpriteCollectionData)),
-                new[] { "Texture1", "Texture2", "Texture3", "Texture4", "Texture5", "Texture6", "Full" }.SelectMany(t => new[] { race + "_" + t + "_1", race + "_" + t + "_2" }).ToArray());
-        At<JSprite>(accessory, "AvatarFace").GetComponent<tk2dSprite>().Collection = Sprites(new GameObject("face").AddComponent<tk2dSpriteCollectionData>());
-        At<DFAlignerCharacter>(accessory, "AvatarAccesory");
-        At<JSprite>(accessory, "AvatarAccAlign").GetComponent<tk2dSprite>().Collection = Sprites(new GameObject("acc").AddComponent<tk2dSpriteCollectionData>(), "Accessory_Default");
-        for (int i = 0; i < 3; i++) At<JText>(accessory, "AccesoryTabAlignerText" + i);
-        for (int i = 0; i < 9; i++) At<JText>(accessory, "AccesoryAlignerText" + i);
-        return accessory;
-    }
-
     [Fact]
     public void D6_TheAlignerPlaysEachClipAtItsSavedOffsetAndSavesTheOffsetTheKeysMove()
     {
@@ -51,29 +31,15 @@ public class AlignJobTests
         File.WriteAllText(file, first + "," + first + "_attack,3,4\n");
         try
         {
-            DFAligner aligner = null;
-            DFAlignerCharacter character = null;
-            JSprite portrait = null;
-            DFAlignAccesory accessory = null;
-            TestScene.Build(map =>
-            {
-                aligner = TestScene.Add<DFAligner>(map, "Aligner");
-                At<JText>(aligner, S(5044));
-                character = At<DFAlignerCharacter>(aligner, S(3186));
-                for (int i = 0; i < 3; i++)
-                {
-                    At<JText>(aligner, S(3328) + i);
-                    // the character's clips, as its animation resource holds them
-                    string name = S(new[] { 5161, 5174, 5193 }[i]);
-                    tk2dSpriteAnimation clips = (tk2dSpriteAnimation)Resources.Load(S(2873) + name, typeof(tk2dSpriteAnimation));
-                    clips.clips = new[] { new tk2dSpriteAnimationClip { name = name + S(5067) }, new tk2dSpriteAnimationClip { name = name + "_attack" } };
-                }
-                for (int i = 0; i < EmbeddedResourceLoader.bxn(6061); i++) At<JText>(aligner, S(3351) + i);
-                DFAlignPortrait portraits = TestScene.Add<DFAlignPortrait>(map, "Portrait");
-                portrait = At<JSprite>(portraits, S(4601));
-                At<JSprite>(portraits, S(1820));
-                accessory = Accessory(map);
-            });
+            // the player loads the alignment scene as it is asked to (Player --scene SceneAligner)
+            PlayerLoop.Reset();
+            PlayerLoop.ThrowExceptions = true;
+            PlayerScenes.Load(PlayerScenes.AlignerScene);
+            PlayerLoop.Tick(TestScene.Frame);
+            DFAligner aligner = GameObject.Find("Aligner").GetComponent<DFAligner>();
+            DFAlignerCharacter character = (DFAlignerCharacter)aligner.FindChild(S(3186));
+            JSprite portrait = (JSprite)GameObject.Find("Portrait").GetComponent<JObject>().FindChild(S(4601));
+            DFAlignAccesory accessory = GameObject.Find("Accessory").GetComponent<DFAlignAccesory>();
             JObject slot = accessory.FindChild("AvatarAccAlign");
             JObject attack = aligner.FindChild(S(3351) + 1);
             Assert.Equal(first + S(5067), Clip(character));
