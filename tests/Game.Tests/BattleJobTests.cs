@@ -127,6 +127,7 @@ public class BattleJobTests
                 Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
                 int hit = before - monster.GetMonsterData().GetHp();
                 Assert.Contains(hit.ToString().Length, Numbers(board));
+                Assert.DoesNotContain(1, Numbers(board)); // one hit shows no combo count (the hits here have more digits)
             }
             Assert.True(host.Run(() => Party().__n843c31b0edd6b40adaecd13c(0) < full, 20));
             int attack = Mathf.Max(1, monster.GetMonsterData().GetConfig().GetAttack());

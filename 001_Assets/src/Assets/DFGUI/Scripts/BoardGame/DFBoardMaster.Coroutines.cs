@@ -1067,6 +1067,13 @@ public partial class DFBoardMaster : JObject
 			resume2:
 				endTime = Time.time;
 				progress = 0f;
+				if (count > 1 && count == board.GetAliveCharacters().Length && board.FindNearestTarget() != null)
+				{
+					// every living hero linked: the party's perfect round on the target (their hits as one)
+					for (index = 0; index < count; index++) board.ActedFlags[segmentIndices[index]] = true;
+					board.ClearPath(startIndex);
+					return Yield(3, board.StartCoroutine_Auto(board.GetPerfectController().RunPerfectRound(board.FindNearestTarget())));
+				}
 				for (index = 0; index < count; index++)
 				{
 					start = segmentIndices[index];
