@@ -38,22 +38,26 @@ public class LobbyJobTests
         Assert.True(battle.button_enabled_ && team.IsActiveAndVisible());
     }
 
-    // L2: the header's claim button (the daily reward) sends the claim; the answer refills the energy and opens the
-    // package shop over the lobby; back to the lobby, the header shows the energy refilled.
+    // L2: the header's claim button (the daily reward, due: its badge on, "Claim") sends the claim; the answer refills
+    // the energy and opens the package shop over the lobby; back to the lobby, the header shows the energy refilled
+    // and the claim button the time to the next claim, its badge off.
     [Fact]
     public void L2_DailyClaimRefillsTheEnergyAndOpensThePackages()
     {
-        using StartHost host = new StartHost(seedJson: Seed("energy", "12"));
+        using StartHost host = new StartHost(seedJson: Seed("energy", "12", "nextClaim", "0"));
         DFLobbyMaster lobby = host.Lobby();
-        JObject packages = At(lobby, 161574);
-        Assert.True(At(lobby, 161306, 161543, 150203).IsActiveAndVisible());
-        host.Tap(At(lobby, 161306, 161543));
+        JObject packages = At(lobby, 161574), claim = At(lobby, 161306, 161543);
+        Assert.True(claim.FindChild(S(150203)).IsActiveAndVisible());
+        Assert.Equal("Claim", Text(claim, S(162286)));
+        host.Tap(claim);
         Assert.True(host.Run(() => packages.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
         Assert.Equal(30, PlayerProgress.GetInstance().GetEnergy());
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !packages.IsActiveAndVisible(), 5));
         Assert.Equal("30/30", PlayerHost.LobbyLabel(161012, 161037));
+        Assert.False(claim.FindChild(S(150203)).IsActiveAndVisible());
+        Assert.StartsWith("23:59:", Text(claim, S(162286)));
     }
 
     // L3: the account bar's button opens the stats panel on the player's points; two points planned on gold, one on
@@ -86,35 +90,44 @@ public class LobbyJobTests
     }
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
-    // slot (and refused for the second, being in the party already); back sends the three presets and the panel
-    // shows the hero in the preset.
+    // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
+    // sends the three presets and the panel shows the heroes in the preset.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        using StartHost host = new StartHost(seedJson: Seed("heroes", heroes, "parties", "[[],[3],[]]"));
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));
-        JObject edit = main.FindChild(S(193973)), slot = main.FindByPath("packsContainer/portrait0");
+        JObject edit = main.FindChild(S(193973)), slot = main.FindByPath("packsContainer/portrait1");
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        System.Func<int, JObject> item = i => edit.FindByPath("partyPool/UIScrollView/Panel/Item_" + i);
         Assert.True(host.Run(() => party.IsActiveAndVisible(), 5));
         Assert.Equal("Party 1", Text(main, S(193778) + "/textLabel"));
         host.Tap(main.FindByPath("packsContainer/editPartyButton"));
         Assert.True(host.Run(() => edit.IsActiveAndVisible(), 5));
         host.Tap(edit.FindChild("premadePortrait"));
-        host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
-        host.Tap(edit.FindChild("defaultPortrait")); // the same hero for the second slot: refused
-        host.Tap(edit.FindByPath("partyPool/UIScrollView/Panel/Item_1"));
+        host.Tap(item(0));
+        host.Tap(edit.FindChild("defaultPortrait"));
+        host.Tap(item(3)); // a second knight: refused
+        Assert.True(message.IsActiveAndVisible());
+        Assert.Equal("Knight is of the same kind and is in the party already.", Text(message, S(190555)));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(edit.FindChild("defaultPortrait"));
+        host.Tap(item(1));
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => host.Requests("updateNetMasterMetricScale").Any(l => l.Contains("-> 200")), 10));
-        Assert.Contains("\"param\":[[2],[],[]]", host.Requests("updateNetMasterMetricScale")[0]);
+        Assert.Contains("\"param\":[[1,2],[3],[]]", host.Requests("updateNetMasterMetricScale")[0]);
         Assert.True(host.Run(() => !edit.IsActiveAndVisible() && main.FindChild("packsContainer").IsActiveAndVisible(), 5));
-        Assert.Equal(new[] { 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
+        Assert.Equal(new[] { 1, 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
         Assert.True(slot.FindChild(S(154745)).IsActiveAndVisible());
     }
 
     // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset
     // the server keeps: its heroes in the portraits, the other slots empty; the arrow turns to the next preset, which
-    // the picker remembers for the arena.
+    // the picker remembers for the arena: back in the arena, its label and portraits show that preset.
     [Fact]
     public void L6_PartyPickerShowsThePresetsAndRemembersTheOneChosen()
     {
@@ -125,14 +138,21 @@ public class LobbyJobTests
         System.Func<int, bool> shown = i => picker.FindChild(S(169537) + i).FindChild(S(154745)).IsActiveAndVisible();
         host.Tap(At(lobby, 160262, 160636));
         Assert.True(host.Run(() => pvp.IsActiveAndVisible(), 10));
+        Assert.Equal("Party 1", Text(pvp, S(200622) + "/" + S(200884)));
         host.Tap(At(pvp, 200622, 200909));
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         Assert.Equal("Party 1", Text(picker, S(169686)));
+        Assert.Equal("Choose the party to fight with.", Text(picker, S(169814)));
         Assert.True(shown(0) && shown(1) && !shown(2));
         host.Tap(picker.FindChild(S(169643)));
         Assert.Equal("Party 2", Text(picker, S(169686)));
         Assert.True(shown(0) && !shown(1));
         Assert.Equal(1, picker.GetSavedValue(S(6495)));
+        host.Tap(picker.FindChild(S(169735)));
+        JObject info = At(pvp, 200622);
+        Assert.True(host.Run(() => info.FindChild(S(200940) + 0).IsActiveAndVisible(), 5));
+        Assert.Equal("Party 2", Text(info, S(200884)));
+        Assert.False(info.FindChild(S(200940) + 1).IsActiveAndVisible());
     }
 
     // L7: the overlay's confirm popup: the stats panel's paid reset asks first; Cancel closes it without a request, OK
@@ -157,7 +177,7 @@ public class LobbyJobTests
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
         Assert.Single(host.Requests("hello_push"));
-        Assert.Equal("rGui.ASP.SA.RSStringKey", Text(message, S(190555)));
+        Assert.Equal("Your stat points are back to spend again.", Text(message, S(190555)));
         Assert.Empty(PlayerProgress.GetInstance().GetAccount().GetAllocations());
         host.Tap(message.FindChild(S(16525)));
         Assert.False(message.IsActiveAndVisible());
