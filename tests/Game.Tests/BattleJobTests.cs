@@ -252,7 +252,6 @@ public class BattleJobTests
         }
         Assert.Empty(board.GetAliveCharacters());
         Assert.True(host.Run(() => Shown(gameOver.FindChild(S(133935))), 10));
-        host.Run(() => false, 1); // the buttons grow in
     }
 
     // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels,
