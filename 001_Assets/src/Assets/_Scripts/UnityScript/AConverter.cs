@@ -242,7 +242,7 @@ namespace Core
 			{
 				ICallable done = callback_ ;
 				callback_ = null ;
-				done.Call(new object[0]) ;
+				done.Call(new object[] { state_ }) ;
 			}
 		}
 
