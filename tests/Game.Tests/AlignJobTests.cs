@@ -46,7 +46,7 @@ public class AlignJobTests
             Assert.True(attack.IsActiveAndVisible());
             Assert.False(aligner.FindChild(S(3351) + 2).IsActiveAndVisible());
             // the second clip's button: that clip plays at the offset read from the file
-            attack.InvokeFrameCallback();
+            PlayerHost.Tap(attack);
             Assert.Equal(first + "_attack", Clip(character));
             Assert.Equal(new Vector2(3f, 4f), character.offset3);
             // the up key held half a second moves the character (and the portrait) up, 100 a second
@@ -61,19 +61,19 @@ public class AlignJobTests
             Assert.InRange(slot.offset3.y, 46f, 54f);
             // the accessory's second race tab shows that race's face with its own (unset) alignment; back on the
             // first race, the slot stands where the keys left it
-            accessory.FindChild("AccesoryTabAlignerText1").InvokeFrameCallback();
+            accessory.FindChild("AccesoryTabAlignerText1").InvokeFrameCallback(); // the accessory's texts have no box to tap yet (the taps issue)
             Assert.Equal("Race2_Texture1_1", accessory.FindChild("AvatarFace").GetComponent<tk2dSprite>().CurrentSprite.name);
             Assert.Equal(Vector2.zero, slot.offset3);
             accessory.FindChild("AccesoryTabAlignerText0").InvokeFrameCallback();
             Assert.InRange(slot.offset3.y, 46f, 54f);
             // back to the first clip: the moved offset is kept for the second one and saved to the file
-            aligner.FindChild(S(3351) + 0).InvokeFrameCallback();
+            PlayerHost.Tap(aligner.FindChild(S(3351) + 0));
             Assert.Equal(Vector2.zero, character.offset3);
             string[] saved = File.ReadAllLines(file).Single(l => l.StartsWith(first + "," + first + "_attack,")).Split(',');
             Assert.Equal(3f, float.Parse(saved[2]));
             Assert.InRange(float.Parse(saved[3]), 50f, 58f);
             // another character's button: its own clips play
-            aligner.FindChild(S(3328) + 1).InvokeFrameCallback();
+            PlayerHost.Tap(aligner.FindChild(S(3328) + 1));
             Assert.Equal(S(5174) + S(5067), Clip(character));
         }
         finally
