@@ -107,17 +107,20 @@ public class BattleJobTests
             .Select(n => Enumerable.Range(0, 6).Count(d => n.FindChild(S(96105) + d).IsVisible())).ToArray();
     }
 
-    // D1: each hero's path strikes the wave's monster (its HP drops by the hero's hit, a damage number with the hit's
-    // digits shows); once every hero acted the monster strikes back (the first hero's HP drops by the monster's
-    // attack, its plate's meter follows) and the board is the player's again.
+    // D1: the active preset's heroes (two of the three) take the board; each hero's path strikes the wave's monster
+    // (its HP drops by the hero's hit, a damage number with the hit's digits shows); once every hero acted the monster
+    // strikes back (the first hero's HP drops by the monster's attack, its plate's meter follows) and the board is the
+    // player's again.
     [Fact]
     public void D1_EachHerosPathStrikesTheMonsterWithADamageNumberThenTheMonstersHitLandsOnTheParty()
     {
-        using (StartHost host = new StartHost(seedJson: Seed(1000, 30)))
+        using (StartHost host = new StartHost(seedJson: Seed(1000, 30, "parties", "[[3,1],[1],[1]]")))
         {
             DFBoardMaster board = EnterStage(host);
             DFMonster monster = board.GetMonsters().First(m => m.IsActive2());
             int heroes = board.GetAliveCharacters().Length;
+            Assert.Equal(new[] { 3, 1 }, Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()).ToArray());
+            Assert.Equal(2, heroes);
             int full = (int)Party().__n843c31b0edd6b40adaecd13c(0);
             for (int row = 0; row < heroes && !monster.IsReady(); row++)
             {

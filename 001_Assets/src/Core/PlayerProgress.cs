@@ -21,6 +21,8 @@ namespace Core
 
 		private TutorialTrack DataDFWorldMap;
 
+		private TutorialTrack runParty; // the party preset a stage was started with (DFDungeonPanel's SetActiveParty), until the run ends
+
 		private bool isFirstEnterWorldMap;
 
 		private StepSchedule lastSelectedMap;
@@ -879,8 +881,8 @@ namespace Core
 			return lastTrack;
 		}
 
-		// the party in play: the one the player chose, else the roster
-		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap ?? GetRoster(); }
+		// the party in play: the one the run brought, else the preset the player started it with, else the roster
+		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap ?? runParty ?? GetRoster(); }
 
 		public TutorialTrack GetTrack() { return __n4bf5122f344554c53bde2ebb(); }
 
@@ -1128,6 +1130,7 @@ namespace Core
 			roster = null;
 			lastTrack = null;
 			DataDFWorldMap = null;
+			runParty = null;
 			DataDFWorldMapList = null;
 			events = null;
 			DataDFAbyssIndex = null;
@@ -1406,6 +1409,7 @@ namespace Core
 		{
 			State.Remove("rescue");
 			State.Remove("busyParties");
+			runParty = null;
 			AddName("rescued", key);
 		}
 
@@ -1466,6 +1470,12 @@ namespace Core
 			{
 				activeIndex = index;
 				owner.AddName("busyParties", index.ToString());
+				// the run's party: the preset's heroes, a party of their own (their hit points kept apart from the roster's)
+				TutorialTrack roster = owner.GetRoster();
+				List<TutorialStep> heroes = new List<TutorialStep>();
+				foreach (int id in roster.GetSlotOrder(index)) if (roster.GetStepById(id) != null) heroes.Add(roster.GetStepById(id));
+				owner.runParty = heroes.Count == 0 ? null : new TutorialTrack(heroes);
+				if (owner.runParty != null) owner.runParty.SetCurrentSlot(index);
 			}
 
 			public void Lock(int index) { SetActiveParty(index); }
