@@ -126,7 +126,7 @@ public static partial class PlayerScenes
             "JDynamicText 2090/227216; JDynamicText 2090/227245; JDynamicText 2090/227272; JTimer 2090/227307; " +
             "JSlicedSprite 2090/109731/14414; JDynamicText 2090/109731/9791; JSlicedSprite 2090/109766/14414; " +
             "JDynamicText 2090/109766/9791; JSlicedSprite 2090/109807/14414; JDynamicText 2090/109807/9791; " +
-            "DFRewardItem 2090/227002+{0-6}" },
+            "DFRewardItem 2090/227002+{0-6}@80,300,80" },
         { "DFRewardItem",
             "JSprite 127677; JSprite 127765; JDynamicText 212279; JText 212286; JAnimatedSprite 212297" },
         { "DFTower",
@@ -147,6 +147,7 @@ public static partial class PlayerScenes
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/AreaNew; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/Possible; " +
             "JDynamicText PanelLighter/GageWindow/Name; " +
+            "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}@0,0,0,20,20; " +
             "DFButton2 PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/SelectButton; " +
             "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/{NameText|MenberText|AchieveText}; " +
@@ -280,7 +281,9 @@ public static partial class PlayerScenes
             "DFButton2 201145/16446; JDynamicText 201145/201166; DFHeroPortrait 200622/200940+{0-3}; " +
             "JObject 200975+{0-2}; JDynamicText 200975+{0-2}/201012; JDynamicText 200975+{0-2}/201027; " +
             "DFButton2 200975+{0-2}/16446; DFHeroPortrait 200975+{0-2}/193834+{0-3}; " +
-            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}" },
+            "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}; JSprite 201145/201193+{0-3}/17489; " +
+            "JSlicedSprite 201145/201193+{0-3}/14414; JDynamicText 201145/201193+{0-3}/201216; JSprite 201145/201193+{0-3}/201231; " +
+            "JDynamicText 201145/201193+{0-3}/188653" },
         { "DFRewardTierPanel",
             "JObject info; DFObjectPool item_pool; JUIScrollableArea item_pool/scrollable_area; " +
             "JDynamicText item_pool/display_text; JObject item_pool/display_bg; DFButton2 buy_wnd; " +
@@ -454,7 +457,7 @@ public static partial class PlayerScenes
             "JTimer 148277/148368/148444/95407; JObject 148277/148368/148444/9791; JObject 148467/148533/1938; " +
             "JObject 148467/148588/1938; JObject 148467/148653/1938; JObject 148467/148706/1938; " +
             "JDynamicText {147882|147913|147942}/9791; JDynamicText 146612/147086/{147113|147142|147165}/9791; " +
-            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-2}; " +
+            "DFGuildMemberItem 146612/147086/147196/136764/UIScrollView/Panel/Item_{0-3}; " +
             "DFGuildItem 147722/147794/UIScrollView/Panel/Item_{0-2}" },
         { "DFGuildBattlePanel",
             "DFGuildBattleGuildItem GuildItemLeft; DFGuildBattleGuildItem GuildItemRight; " +
@@ -552,6 +555,7 @@ public static partial class PlayerScenes
             "JDynamicText NEXTLEVEL_ANYTIME; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
         { "DFCostumeBannerPanel",
             "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn; " +
+            "JObject Content List/UIScrollView/Panel/Item_{0-2}@0,0,0,1,1; " +
             "JSimpleSprite Content List/UIScrollView/Panel/Item_{0-2}/Sprite; DFButton2 Content List/UIScrollView/Panel/Item_{0-2}/Banner Btn; " +
             "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/{Profile|Title|Desc} Panel/Value Text; " +
             "JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Value Text; JDynamicText Content List/UIScrollView/Panel/Item_{0-2}/Detail Panel/Detail Text" },
@@ -594,7 +598,7 @@ public static partial class PlayerScenes
             "DFEventControllerActions 9287/9322/9696/DFEventControllerActions; " +
             "JRectangle 9287/9322/9696/JRectangleForEventController; JObject 9287/9322/textParticleDamage; " +
             "JDynamicText 9287/9322/textParticleDamage/labelParticleDamage; JSprite 9287/9311/6671+{0-24}; " +
-            "DFBoardCharacter 9287/9266/3186+{0-5}; DFMonster 9287/9322/9429+0; " +
+            "DFBoardCharacter 9287/9266/3186+{0-5}; DFBoardCharacter 9287/9322/9464+{0-5}; DFMonster 9287/9322/9429+0; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite{0-1}; JSprite 9287/9322/9696/akJSprite{0-8}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite_Location{0-1}; DFMonsterSeal 9287/9371/m{0-2}; " +
             "JSprite 9287/9371/linl{0-5}; DFRewardItem 9287/9371/li{0-5}" },
@@ -834,8 +838,9 @@ public static partial class PlayerScenes
         return at.GetComponent(type);
     }
 
-    // the children that the table gives a node of the type; "path@x,y,dx": where the scene places them (the
-    // i-th of a range dx further right), so that a tap finds the one it aims at; "path=CODE": a label's text code
+    // the children that the table gives a node of the type; "path@x,y,dx,w,h": where the scene places them (the
+    // i-th of a range dx further right) and their size, so that a tap finds the one it aims at; "path=CODE": a
+    // label's text code
     static void Parts(GameObject at, string typeName)
     {
         string specs;
@@ -849,8 +854,9 @@ public static partial class PlayerScenes
                 {
                     Component c = Node(at, spec.Substring(0, spec.IndexOf(' ')), p);
                     if (code.Length > 1) ((JDynamicText)c).string_code_ = code[1];
-                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0").Split(','), float.Parse);
+                    float[] xy = path.Length < 2 ? null : Array.ConvertAll((path[1] + ",0,0,0").Split(','), float.Parse);
                     if (xy != null) ((JObject)c).pos_ = new Vector4(0f, 0f, xy[0] + xy[2] * i++, xy[1]);
+                    if (xy != null && xy[3] > 0f) ((JObject)c).size_ = new Vector4(0f, 0f, xy[3], xy[4]);
                 }
             }
     }
