@@ -404,7 +404,7 @@ sealed class PlayerState
         return ranked;
     }
 
-    // a new player: the seed's new-player values, a fresh userkey, the device's sign-in ids
+    // a new player: the seed's new-player values, a fresh userkey, the device's sign-in ids, a plain name
     public JsonObject Register(JsonObject request)
     {
         JsonObject p = (JsonObject)newPlayer.DeepClone();
@@ -417,6 +417,7 @@ sealed class PlayerState
         int uid = 0;
         foreach (JsonObject other in Players) uid = Math.Max(uid, Int(other, "uid"));
         p["uid"] = uid + 1;
+        if (string.IsNullOrEmpty(Str(p, "nickname"))) p["nickname"] = "Player" + (uid + 1); // named plainly: the request carries no name
         List(p, "heroes");
         Map(p, "packages");
         Map(p, "packageLimits");

@@ -80,7 +80,7 @@ static partial class Program
         }
         LoadPool(poolPath);
         state = PlayerState.Load(seedPath, bxs);
-        string tables = Find("data00.json", Path.Combine("001_Assets", "src", "Resources", "data00.json"));
+        string tables = Find(Path.Combine("Resources", "data00.json"), Path.Combine("001_Assets", "src", "Resources", "data00.json"));
         if (tables != null) state.LoadTables(Path.GetDirectoryName(tables));
 
         HttpListener listener = new HttpListener();

@@ -725,6 +725,10 @@ public static partial class PlayerScenes
         SegmentParts();
         Game = game;
         Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();
+        // the labels that the code gives only their arguments hold their text code in the scene
+        Transform settings = Lobby.transform.Find(S(161370) + "/" + S(217413));
+        settings.Find(S(217556)).GetComponent<JDynamicText>().string_code_ = "SETTING_PLAYER_ID";
+        settings.Find(S(217581)).GetComponent<JDynamicText>().string_code_ = "SETTING_PLAYER_NAME";
     }
 
     // The board's path segments (DFBoard's segment pool, one prefab a layer: pool 7116, 7129, 7140, 7151, 7160) are
