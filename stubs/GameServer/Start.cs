@@ -7,12 +7,13 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // the player signed in: its whole state (SessionStore.StoreResult hands it to PlayerProgress) and its userkey
+    // the player signed in: its whole state, its userkey and a new session id (SessionStore.StoreResult keeps both)
     static (int, JsonObject) Session(JsonObject player)
     {
         state.Current = player;
         JsonObject answer = state.Summary(player);
         answer[Userkey] = PlayerState.Str(player, "userkey");
+        answer["session"] = System.Guid.NewGuid().ToString(); // the sign-in's session id (DFNetwork.SessionStore keeps it)
         return Ok(answer);
     }
 

@@ -62,33 +62,46 @@ public class ServiceJobTests
         }
     }
 
-    // A6: the lobby's settings button opens the settings; the music button mutes the music (prefs, the audio player,
-    // the server's sync), the next-language button switches to Korean, and the lobby's back button closes the panel,
-    // which tells the server the new language.
+    // A6: the lobby's settings button opens the settings, showing the player's id and name; the music button mutes
+    // the music (prefs, the audio player, its label, the server's sync); the event push button flips its own pref
+    // only; the next-language button switches to the shipped second language, and the lobby's back button closes
+    // the panel, which tells the server the new language.
     [Fact]
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
-        List<string> languages = LocaleSettings.ens().ene;
         using StartHost host = new StartHost(seedJson: StartHost.Seed());
         try
         {
             DFLobbyMaster lobby = host.Lobby();
-            LocaleSettings.ens().ene = new List<string> { "en", "ko" };
             host.Tap(lobby.FindByPath(StartHost.S(161399)));
             JObject settings = lobby.FindChild(StartHost.S(161370));
             Assert.True(settings.IsActiveAndVisible());
             Assert.False(DFAudioPlayer.GetInstance().IsMusicMuted());
-
             string content = StartHost.S(217413) + "/";
+            Assert.Equal("Name: Finder", Text(settings, content + StartHost.S(217581)));
+            Assert.Equal("Player ID: " + HiveBinder.instance().hive_vid, Text(settings, content + StartHost.S(217556)));
+            Assert.Equal("On", Text(settings, content + StartHost.S(217831)));
+
             host.Tap(settings.FindByPath(content + StartHost.S(217806)));
             Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
             Assert.True(DFAudioPlayer.GetInstance().IsMusicMuted());
+            Assert.Equal("Off", Text(settings, content + StartHost.S(217831)));
             Assert.True(host.Run(() => host.Requests("information").Length == 2, 10));
             Assert.Contains(" -> 200 ", host.Requests("information")[1]);
 
+            Assert.Equal("English", Text(settings, content + StartHost.S(217715)));
             host.Tap(settings.FindByPath(content + StartHost.S(217674)));
-            Assert.Equal("ko", LocaleSettings.ens().eng);
             Assert.Equal("ko", PlayerPrefs.GetString("language", ""));
+            Assert.Equal("한국어", Text(settings, content + StartHost.S(217715)));
+
+            host.Tap(settings.FindByPath(content + StartHost.S(217748)));
+            JObject push = settings.FindChild(StartHost.S(217358));
+            Assert.True(host.Run(() => push.IsActiveAndVisible(), 5));
+            host.Tap(push.FindChild(StartHost.S(217748)));
+            Assert.Equal(0, PlayerPrefs.GetInt(StartHost.S(175968), 1));
+            Assert.Equal(1, PlayerPrefs.GetInt(StartHost.S(172894), 1));
+            host.Tap(lobby.FindChild(StartHost.S(135928)));
+            Assert.True(host.Run(() => !push.IsActiveAndVisible(), 10));
             host.Tap(lobby.FindChild(StartHost.S(135928)));
             Assert.True(host.Run(() => !settings.IsActiveAndVisible(), 10));
             Assert.True(host.Run(() => host.Requests("hiveAppEvent").Length > 0, 10));
@@ -96,9 +109,13 @@ public class ServiceJobTests
         }
         finally
         {
-            LocaleSettings.ens().ene = languages;
             LocaleSettings.ens().__ne52d9c508c502347344d8c07("en");
         }
+    }
+
+    static string Text(JObject parent, string path)
+    {
+        return ((JDynamicText)parent.FindByPath(path)).GetText();
     }
 
     // A8: the lobby joins the guild's chat context on the socket; a notice that the chat server pushes shows on the

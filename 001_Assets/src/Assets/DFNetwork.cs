@@ -2772,6 +2772,7 @@ public partial class DFNetwork : MonoBehaviour
 					if (d.ContainsKey(Key) && d[Key] is string)
 					{
 						Network.SetPlayerId(d[Key] as string);
+						PlayerProgress.mbt().__n51b05cecae8a29507731d305(d["session"] as string);
 						PlayerPrefs.SetString(Key, d[Key] as string);
 						PlayerPrefs.Save();
 					}
