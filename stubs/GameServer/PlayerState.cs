@@ -14,6 +14,7 @@ sealed class PlayerState
     public string ServerName = "global";
     public string RequiredVersion = "";
     public string UpdateUrl = "";
+    public string Notice = ""; // the notice that the chat server pushes to a connection that opens
     public readonly List<JsonObject> Players = new List<JsonObject>();
     public JsonObject Catalog = new JsonObject();
     public JsonArray Guilds = new JsonArray();
@@ -43,6 +44,7 @@ sealed class PlayerState
         state.ServerName = Str(seed, "serverName") ?? state.ServerName;
         state.RequiredVersion = Str(seed, "requiredVersion") ?? "";
         state.UpdateUrl = Str(seed, "updateUrl") ?? "";
+        state.Notice = Str(seed, "notice") ?? "";
         if (seed["newPlayer"] is JsonObject np) state.newPlayer = np;
         if (seed["catalog"] is JsonObject catalog) state.Catalog = (JsonObject)catalog.DeepClone();
         if (seed["guilds"] is JsonArray guilds) state.Guilds = (JsonArray)guilds.DeepClone();

@@ -161,7 +161,12 @@ static partial class Program
         string action = path.StartsWith("/API/") ? path.Substring(5) : null;
         JsonObject request = null;
         try { request = JsonNode.Parse(text) as JsonObject; } catch (JsonException) { }
-        if (ctx.Request.HttpMethod != "POST" || action == null)
+        if (ctx.Request.HttpMethod == "GET" && path == "/socket.io/")
+        {
+            // the chat server (stubs/SocketIO): the name of the player signed in and the notice of the state
+            (status, answer) = Ok(new JsonObject { ["name"] = PlayerState.Str(state.Current, "nickname") ?? "", ["notice"] = state.Notice });
+        }
+        else if (ctx.Request.HttpMethod != "POST" || action == null)
         {
             (status, answer) = Fail(405, "POST /API/<action> only");
         }

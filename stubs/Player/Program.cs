@@ -27,7 +27,7 @@ public static class PlayerHost
             if (File.Exists(path)) File.Delete(path);
             return;
         }
-        File.WriteAllText(path, "{\"host\":\"127.0.0.1\",\"port\":" + port + ",\"game_port\":" + port + "}");
+        File.WriteAllText(path, "{\"host\":\"127.0.0.1\",\"port\":" + port + ",\"game_port\":" + port + ",\"reader\":\"127.0.0.1\",\"reader_port\":" + port + "}");
     }
 
     // The device of the stand-in server's first seeded player: its saved userkey (PlayerPrefs "userkey"),

@@ -1,9 +1,15 @@
 // Stand-in for the socket.io client plug-in (SocketIOConnection, a component, and SocketIOMessage) that the
-// game's chat uses. It never connects to a remote: Connect() opens a local loop that is Ready at once and
-// tells the "connect" handlers; Send/Emit record what the game sends (Sent); Close() tells "disconnect".
+// game's chat uses, and for the chat server at its url (the game server's stand-in, whose state holds the notice and
+// who is signed in: GET <url>/socket.io/). Connect() asks it: reached, the connection is Ready at once, tells the
+// "connect" handlers and hands the server's notice, if any, to "notice" (sender, "", text); not reached, it tells
+// "connect_failed". Send/Emit record what the game sends (Sent); a "context" emit joins that context, and a line
+// emitted as "_conmsg" comes back as "conmsg" (the sender's name, "0", the line) to every open connection to the
+// same server in the sender's context, the sender included. Close() tells "disconnect".
 // Handlers are registered per event name with On(name, handler); Dispatch hands an incoming event to them.
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.Json;
 using UnityEngine;
 
 public class SocketIOMessage
@@ -35,6 +41,11 @@ public class SocketIOConnection : MonoBehaviour
 
     private bool ready;
 
+    // the open connections (the chat server's view of them), this one's context and signed-in name
+    private static readonly List<SocketIOConnection> open = new List<SocketIOConnection>();
+    private string context;
+    private string name;
+
     public bool Ready
     {
         get { return ready; }
@@ -57,8 +68,25 @@ public class SocketIOConnection : MonoBehaviour
         {
             return;
         }
+        string notice;
+        try
+        {
+            using (HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
+            using (JsonDocument chat = JsonDocument.Parse(http.GetStringAsync(url + "/socket.io/").Result))
+            {
+                name = chat.RootElement.GetProperty("name").GetString();
+                notice = chat.RootElement.GetProperty("notice").GetString();
+            }
+        }
+        catch (Exception)
+        {
+            Dispatch("connect_failed");
+            return;
+        }
         ready = true;
+        open.Add(this);
         Dispatch("connect");
+        if (!string.IsNullOrEmpty(notice)) Dispatch("notice", "system", "", notice);
     }
 
     public void Close()
@@ -68,6 +96,7 @@ public class SocketIOConnection : MonoBehaviour
             return;
         }
         ready = false;
+        open.Remove(this);
         Dispatch("disconnect");
     }
 
@@ -89,6 +118,16 @@ public class SocketIOConnection : MonoBehaviour
             return -1;
         }
         Sent.Add(message);
+        string[] first = message.args.Length > 0 ? message.args[0] as string[] : null;
+        if (message.eventName == "context" && first != null) context = first[0];
+        if (message.eventName == "_conmsg" && first != null)
+        {
+            open.RemoveAll(c => !c);
+            foreach (SocketIOConnection c in open.ToArray())
+            {
+                if (c.ready && c.url == url && c.context == context) c.Dispatch("conmsg", name, "0", first[0]);
+            }
+        }
         return Sent.Count;
     }
 

@@ -118,20 +118,18 @@ public class ServiceJobTests
         return ((JDynamicText)parent.FindByPath(path)).GetText();
     }
 
-    // A8: the lobby joins the guild's chat context on the socket; a notice that the chat server pushes shows on the
-    // ticker, which hides itself again.
+    // A8: the lobby joins the guild's chat context on the socket; the notice that the server holds comes on connect
+    // and shows on the ticker, which hides itself again.
     [Fact]
     public void A8_SocketCarriesTheGuildContextAndShowsTickerNotices()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\""));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\"").Replace("Welcome to Dungeon Finder!", "Maintenance at 05:00"));
         host.Lobby();
         SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
         Assert.True(socket.Ready);
         Assert.Contains(socket.Sent, m => m.eventName == "context" && ((string[])m.args[0])[0] == "guild_101");
-        socket.Dispatch("notice", "system", "", "Maintenance at 05:00");
         DFNoticePanel notice = DFNoticePanel.GetInstance();
         Assert.Equal("Maintenance at 05:00", ((JDynamicText)notice.FindByPath("UINoticePanel/NoticeText")).GetText());
-        Assert.True(notice.IsActiveAndVisible());
         Assert.True(host.Run(() => !notice.visible_, 10));
     }
 

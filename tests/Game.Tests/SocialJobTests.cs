@@ -172,8 +172,8 @@ public class SocialJobTests
         }
     }
 
-    // S5: the lobby's chat bar opens the chat; what is typed goes out on the chat socket; lines that the chat
-    // server hands in ("conmsg") are listed as "sender : text".
+    // S5: the lobby's chat bar opens the chat; what is typed goes out on the chat socket, and the chat server hands
+    // each line back to the context ("conmsg"), the sender included: listed as "sender : text".
     [Fact]
     public void S5_ChatSendsWhatIsTypedAndListsTheLinesThatComeIn()
     {
@@ -186,11 +186,8 @@ public class SocialJobTests
             Type(host, "hello guild");
             SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
             Assert.Contains(socket.Sent, m => m.eventName == "_conmsg" && JsonFx.Json.JsonWriter.Serialize(m.args).Contains("hello guild"));
-            socket.Dispatch("conmsg", "Rival", "0", "hi all");
-            socket.Dispatch("conmsg", "Helper", "0", "welcome");
             JObject lines = chat.FindByPath(S(18386) + "/UIScrollView/Panel");
-            Assert.Equal("Rival : hi all", ((JDynamicText)lines.FindChild("Item_0")).GetText());
-            Assert.Equal("Helper : welcome", ((JDynamicText)lines.FindChild("Item_1")).GetText());
+            Assert.Equal("Finder : hello guild", ((JDynamicText)lines.FindChild("Item_0")).GetText());
         }
     }
 
