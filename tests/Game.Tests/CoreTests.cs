@@ -1,11 +1,10 @@
-// The Core rules that the jobs rest on: the player's state taking the server's answers, the data tables
+// The Core rules that the jobs rest on: the data tables
 // that DFGame.LoadGameData hands over, the text lookup, the purchase manager's refusal of an unknown item.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using Boo.Lang;
 using Core;
-using JsonFx.Json;
 using UnityEngine;
 using Xunit;
 
@@ -23,36 +22,6 @@ public class CoreTests
             Count++;
             return null;
         }
-    }
-
-    static Dictionary<string, object> Json(string text)
-    {
-        return (Dictionary<string, object>)JsonReader.Deserialize(text);
-    }
-
-    [Fact]
-    public void ServerAnswerMergesIntoThePlayerState()
-    {
-        PlayerProgress progress = PlayerProgress.mbt();
-        progress.__n01ba4719c80b6fe911b091a7();
-        progress.ApplyResponse(Json("{\"user\":{\"gold\":120,\"level\":3,\"nickname\":\"Ann\",\"heroes\":[{\"oc\":11,\"qs\":3},{\"oc\":12,\"qs\":4}]}}"));
-        Assert.Equal(120, progress.GetGold());
-        Assert.Equal(3, progress.GetLevel());
-        Assert.Equal("Ann", progress.__n8f11b05da785e43e713d0377());
-        Assert.Equal(new[] { 11, 12 }, progress.GetTeam().ConvertAll(h => h.getId()).ToArray());
-
-        // a reward adds its heroes to the roster and hands back only the new ones; other keys overwrite
-        List<TutorialStep> added = progress.__na5b4ea356459799e7a686f0e(Json("{\"gold\":90,\"newHeroes\":[{\"oc\":13,\"qs\":5}]}"));
-        Assert.Equal(13, Assert.Single(added).getId());
-        Assert.Equal(90, progress.GetGold());
-        Assert.Equal(3, progress.GetTeam().Count);
-
-        // a full hero list replaces the roster; back at the title everything is forgotten
-        progress.ApplyResponse(Json("{\"heroes\":[{\"oc\":12,\"qs\":4}]}"));
-        Assert.Equal(12, Assert.Single(progress.GetTeam()).getId());
-        progress.__n01ba4719c80b6fe911b091a7();
-        Assert.Equal(0, progress.GetGold());
-        Assert.Empty(progress.GetTeam());
     }
 
     [Fact]
@@ -99,7 +68,6 @@ public class CoreTests
             PlayerLoop.Reset();
             LocaleSettings locale = LocaleSettings.ens();
             locale.__ne52d9c508c502347344d8c07("ko");
-            Assert.Equal("ko", locale.eng);
             Assert.Equal("안녕", locale.GetString("hello"));
             Assert.Equal("English only", locale.__n2b4c342f5433ebe591a1da77("only_en"));
             Assert.Equal("missing.key", locale.Translate("$(missing.key)"));

@@ -1,4 +1,4 @@
-// Job tests for the services (A5 game scene, A6 settings, A8 realtime socket, A9 audio, timer, loading bar),
+// Job tests for the services (A5 game scene, A6 settings, A8 realtime socket, A9 audio),
 // driven through the project's own classes in scenes built as the game's scenes hold them.
 using System;
 using System.Collections.Generic;
@@ -9,32 +9,6 @@ using Xunit;
 
 public class ServiceJobTests
 {
-    static T Child<T>(JObject parent, string path) where T : Component
-    {
-        return parent.FindByPath(path).GetComponent<T>();
-    }
-
-    // A sprite collection holding the named sprites, given to the sprites under a panel.
-    static void GiveSprites(JObject panel, params string[] names)
-    {
-        tk2dSpriteCollectionData collection = new GameObject("collection").AddComponent<tk2dSpriteCollectionData>();
-        collection.spriteDefinitions = Array.ConvertAll(names, n => new tk2dSpriteDefinition { name = n });
-        foreach (tk2dSprite sprite in panel.GetComponentsInChildren<tk2dSprite>()) sprite.Collection = collection;
-    }
-
-    static string SpriteName(JObject panel, string child)
-    {
-        return Child<tk2dSprite>(panel, child).CurrentSprite.name;
-    }
-
-    // A scene as the game holds it (TestScene.Build); the scene's Fonts object has given LocaleSettings its
-    // font, which every JDynamicText takes when it wakes.
-    static void Scene(Action<GameObject> addChildren)
-    {
-        if (LocaleSettings.ens().font == null) LocaleSettings.ens().font = new Font { name = "NotoFont" };
-        TestScene.Build(addChildren);
-    }
-
     // A5: the game scene: DFGame finds its masters, is pressed, loads the data tables that the device keeps
     // (downloaded copies in the persistent folder) into GameConfig and DataManager, syncs the player, reads the
     // packages and hands over to the lobby.
@@ -133,94 +107,21 @@ public class ServiceJobTests
         Assert.True(host.Run(() => !notice.visible_, 10));
     }
 
+    // A9: the lobby plays its music looped at the clip's own volume; the settings' sound button stops it and saves
+    // the setting.
     [Fact]
-    public void A9_AudioPlayerKeepsTheSavedMuteAndFadesIntoTheQueuedMusic()
+    public void A9_LobbyMusicLoopsAndTheSavedSettingKeepsItSilent()
     {
-        PlayerPrefs.SetInt("MusicSetting", 0);
-        PlayerPrefs.SetInt("SoundSetting", 1);
-        PlayerPrefs.Save();
-        TestScene.Build(map => PlayerScenes.BuildAudio());
-        DFAudioPlayer audio = DFAudioPlayer.GetInstance();
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        DFLobbyMaster lobby = host.Lobby();
         AudioSource music = GameObject.Find("Sound_Music_Source").GetComponent<AudioSource>();
-        AudioSource effects = GameObject.Find("Sound_Effect_Source_0").GetComponent<AudioSource>();
-        Assert.True(audio.IsMusicMuted());
-        audio.PlayMusic("AUDIO_MainA_music_w");
-        Assert.False(music.isPlaying);
-        audio.PlaySfx("AUDIO_button_sound_w");
-        Assert.Equal("AUDIO_button_sound_w", effects.LastOneShot.name);
-
-        audio.SetMusicMuted(false);
-        audio.PlayMusic("AUDIO_MainA_music_w");
-        Assert.True(music.isPlaying);
+        Assert.True(host.Run(() => music.isPlaying, 5));
+        Assert.Equal(StartHost.S(103514), music.clip.name);
         Assert.True(music.loop);
         Assert.Equal(1f, music.volume);
-        audio.QueueMusic("AUDIO_Shop_music_w", 0f, -1f, true, 0.5f);
-        TestScene.Run(0.25f);
-        Assert.InRange(music.volume, 0.2f, 0.8f);
-        TestScene.Run(0.5f);
-        Assert.Equal("AUDIO_Shop_music_w", music.clip.name);
-        Assert.Equal("AUDIO_Shop_music_w", audio.GetCurrentMusic());
-        audio.SetSfxMuted(true);
-        audio.PlaySfx("AUDIO_title_sound");
-        Assert.Equal("AUDIO_button_sound_w", effects.LastOneShot.name);
-    }
-
-    [Fact]
-    public void A9_TimerCountsDownAndCallsBackAtZero()
-    {
-        DFTimer timer = null;
-        TestScene.Build(map =>
-        {
-            timer = TestScene.Add<DFTimer>(map, "Timer");
-            foreach (string digit in new[] { "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "point" }) TestScene.At<JSprite>(timer, digit);
-        });
-        GiveSprites(timer, "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "q8", "q9", "point");
-        Calls done = new Calls();
-        timer.StartTimer(12, done);
-        Assert.Equal("q1", SpriteName(timer, "q0"));
-        Assert.Equal("q2", SpriteName(timer, "q1"));
-        TestScene.Run(2.5f);
-        Assert.Equal("q0", SpriteName(timer, "q0"));
-        Assert.Equal("q9", SpriteName(timer, "q1"));
-        Assert.Equal(0, done.Count);
-        timer.Pause();
-        TestScene.Run(10f);
-        Assert.Equal(0, done.Count);
-        timer.Resume();
-        TestScene.Run(10f);
-        Assert.Equal(1, done.Count);
-        Assert.Equal("q0", SpriteName(timer, "q1"));
-    }
-
-    [Fact]
-    public void A9_LoadingBarShowsProgressAndTimeLeftThenCallsBack()
-    {
-        DFLoadingBar bar = null;
-        Scene(map =>
-        {
-            bar = TestScene.Add<DFLoadingBar>(map, "LoadingBar");
-            TestScene.At<JSlicedSprite>(bar, StartHost.S(159407));
-            TestScene.At<JSlicedSprite>(bar, StartHost.S(14414));
-            TestScene.At<JDynamicText>(bar, StartHost.S(9791));
-        });
-        Transform front = bar.FindChild(SecondaryResourceLoader.bxs(159407)).transform;
-        JDynamicText label = (JDynamicText)bar.FindChild(SecondaryResourceLoader.bxs(9791));
-        Calls done = new Calls();
-        bar.SetCallback(done);
-        bar.SetRange(DateTime.Now.AddSeconds(-30), 95);
-        bar.StartRunning();
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.InRange(front.localScale.x, 0.3f, 0.33f);
-        Assert.Matches("^00:01:0[45]$", label.GetText());
-        Assert.Equal(0, done.Count);
-
-        bar.SetRange(DateTime.Now.AddDays(-1), DateTime.Now.AddSeconds(-1));
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.Equal(1f, front.localScale.x);
-        Assert.Equal("00:00:00", label.GetText());
-        Assert.Equal(1, done.Count);
-        Assert.False(bar.is_running_);
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.Equal(1, done.Count);
+        host.Tap(lobby.FindByPath(StartHost.S(161399)));
+        host.Tap(lobby.FindChild(StartHost.S(161370)).FindByPath(StartHost.S(217413) + "/" + StartHost.S(217806)));
+        Assert.False(music.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
     }
 }

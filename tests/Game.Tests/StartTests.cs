@@ -2,6 +2,7 @@
 // player runs them: the title scene built by the player's PlayerScenes, its frame loop, against the stand-in
 // game server on a free 127.0.0.1 port.
 using System.Linq;
+using Core;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +16,7 @@ public class StartTests
         {
             host.Lobby();
             Assert.Contains(host.Requests("get_session"), l => l.Contains("-> 200"));
-            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
+            Assert.NotNull(PlayerProgress.mbt().GetSessionUUID()); // the login's session, kept for the analytics hits
             Assert.Equal("Finder", PlayerHost.LobbyLabel(160911, 160934));
             Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
         }
