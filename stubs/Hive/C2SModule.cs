@@ -2,7 +2,12 @@
 // HiveBinder drives. Every call answers true ("request accepted") and its result reaches the delegate set
 // with Social.SetCommonResultDelegate later, as the SDK's callbacks do: from a callback receiver object's
 // Update in the player loop (or DeliverPending()).
-// Sign-in signs in a local guest: GuestVid/GuestUid are generated once for the run. The guest has no
+// Sign-in signs the game in with its account on the device: the one it chose last (the device's prefs
+// "hive.game_vid"/"hive.game_uid"), else a local guest (GuestVid/GuestUid, generated once for the run). Where the
+// device is signed in to a Hive account of its own (the device's setting "hive.device_vid"/"hive.device_uid") that
+// differs from the game's, sign-in offers the choice: type "select" with the device's account as the used vid and
+// the game's as the current one; the game hands both back (type "select", usedVidData/currentVidData) and the
+// player takes the used one, which answers as signed in and becomes the game's account. The guest has no
 // Facebook account, so SNS user/friends/invite requests answer with an error. There is no offerwall.
 // Billing answers unpaid: a purchase fails unless a test's own code sets Inapp.PurchasesPaid = true
 // (a static switch, false by default, with no setting or environment variable behind it).
@@ -145,7 +150,24 @@ public static class C2SModule
         {
             error = null;
             signedIn = true;
-            Post(Api.Sns_Login, Make("vid", GuestVid, "uid", GuestUid, "sessionToken", sessionToken, "type", "guest"), null);
+            string vid = PlayerPrefs.GetString("hive.game_vid", GuestVid), uid = PlayerPrefs.GetString("hive.game_uid", GuestUid);
+            string deviceVid = PlayerPrefs.GetString("hive.device_vid", ""), deviceUid = PlayerPrefs.GetString("hive.device_uid", "");
+            if (arg != null && arg.ContainsKey("usedVidData") && (string)((Parameter)arg["usedVidData"])["vid"] == deviceVid)
+            {
+                // the choice: the used account (the device's) is taken
+                PlayerPrefs.SetString("hive.game_vid", deviceVid);
+                PlayerPrefs.SetString("hive.game_uid", deviceUid);
+                PlayerPrefs.Save();
+                Post(Api.Sns_Login, Make("vid", deviceVid, "uid", deviceUid, "sessionToken", sessionToken, "type", "sns"), null);
+            }
+            else if (deviceVid != "" && deviceVid != vid)
+            {
+                Post(Api.Sns_Login, Make("sessionToken", sessionToken, "type", "select", "usedVid", deviceVid, "currentVid", vid), null);
+            }
+            else
+            {
+                Post(Api.Sns_Login, Make("vid", vid, "uid", uid, "sessionToken", sessionToken, "type", vid == GuestVid ? "guest" : "sns"), null);
+            }
             return true;
         }
 

@@ -22,22 +22,23 @@ public class StartTests
         }
     }
 
-    // A2: the SDK offers two accounts (its login_select answer calls StartConnect): the title checks both
-    // (ConnectRoutine, "DFF_MEMBER_CHECK"), the player picks the used one (the SDK's transfer answer calls
-    // ConnectToServer) and the title switches to it ("forcibleUserEscape").
+    // A2: a new device signed in to Ysolde's Hive account: the SDK offers both accounts (the device's, used, and the
+    // game's guest); the title checks both ("DFF_MEMBER_CHECK"), the player takes the used one and the title switches
+    // to it ("forcibleUserEscape"): the lobby shows Ysolde.
     [Fact]
     public void A2_TwoAccountsSwitchToTheChosenOne()
     {
-        using (StartHost host = new StartHost(newDevice: true))
+        string seed = StartHost.Seed("nickname", "\"Ysolde\"", "level", "7", "hive_vid", "\"1000000007\"", "hive_uid", "\"2000000007\"");
+        using (StartHost host = new StartHost(newDevice: true, seedJson: seed))
         {
-            DFTitleScreen title = host.TitleMenu();
-            string used = "1000000001", current = HiveBinder.instance().hive_vid;
-            title.StartConnect(used, current);
-            Assert.True(host.Run(() => title.vidToUuidMap != null, 5));
-            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains(used) && l.Contains("-> 200"));
-            title.ConnectToServer(used, "2000000001");
-            Assert.True(host.Run(() => PlayerPrefs.GetString("userkey") == "a1b2c3d4e5f60718293a4b5c", 5));
-            Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("-> 200"));
+            PlayerPrefs.SetString("hive.device_vid", "1000000007");
+            PlayerPrefs.SetString("hive.device_uid", "2000000007");
+            host.Lobby();
+            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains("1000000007") && l.Contains("-> 200"));
+            Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007") && l.Contains("-> 200"));
+            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
+            Assert.Equal("Ysolde", PlayerHost.LobbyLabel(160911, 160934));
+            Assert.Equal("7", PlayerHost.LobbyLabel(160968, 160991));
         }
     }
 
