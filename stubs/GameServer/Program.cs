@@ -158,6 +158,17 @@ static partial class Program
         string text = Encoding.UTF8.GetString(body);
         int status;
         JsonObject answer;
+        if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/cdn/"))
+        {
+            // the CDN (configs.json's cdn_url): every image the same blank placeholder, a 1x1 PNG
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+            Console.WriteLine(path + " -> 200 (placeholder image)");
+            ctx.Response.ContentType = "image/png";
+            ctx.Response.ContentLength64 = png.Length;
+            ctx.Response.OutputStream.Write(png, 0, png.Length);
+            ctx.Response.Close();
+            return;
+        }
         string action = path.StartsWith("/API/") ? path.Substring(5) : null;
         JsonObject request = null;
         try { request = JsonNode.Parse(text) as JsonObject; } catch (JsonException) { }

@@ -22,12 +22,30 @@ public static class PlayerHost
     public static void UseServerPort(int port)
     {
         string path = Application.persistentDataPath + "default.serverinfo";
+        Resources.Root = BuiltResources(port);
         if (port == GameServerProcess.DefaultPort)
         {
             if (File.Exists(path)) File.Delete(path);
             return;
         }
         File.WriteAllText(path, "{\"host\":\"127.0.0.1\",\"port\":" + port + ",\"game_port\":" + port + ",\"reader\":\"127.0.0.1\",\"reader_port\":" + port + "}");
+    }
+
+    // The client's resources as built for a server on that port: the shipped ones, with the CDN that configs.json
+    // names (the game server's, on server_info's port) on that port instead (the build's copy, in the temp folder).
+    static readonly string shipped = Resources.Root;
+
+    static string BuiltResources(int port)
+    {
+        if (port == GameServerProcess.DefaultPort) return shipped;
+        string built = Path.Combine(Path.GetTempPath(), "DungeonFinder-build-" + port);
+        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(built, Path.GetRelativePath(shipped, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(file).Replace("127.0.0.1:" + GameServerProcess.DefaultPort + "/", "127.0.0.1:" + port + "/"));
+        }
+        return built;
     }
 
     // The device of the stand-in server's first seeded player: its saved userkey (PlayerPrefs "userkey"),

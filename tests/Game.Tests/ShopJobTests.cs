@@ -121,7 +121,7 @@ public class ShopJobTests
         }
     }
 
-    // P3: the footer's costume button opens the costume banners, a row a banner with its image; a banner opens the
+    // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN; a banner opens the
     // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
     // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned, worn: the
     // button says so and is off); the real-money one stops at the billing stand-in, unpaid: its message, no request.
@@ -130,14 +130,14 @@ public class ShopJobTests
     {
         using (StartHost host = Start())
         {
-            CachedImage("banner101.png");
-            CachedImage("banner102.png");
             DFLobbyMaster lobby = host.Lobby();
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160607)));
             JObject banners = lobby.FindChild(S(162147));
             JObject rows = banners.FindByPath("Content List/UIScrollView/Panel");
             Assert.True(host.Run(() => banners.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
-            Assert.Equal(640f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width);
+            Assert.True(host.Run(() => ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite != null, 5));
+            Assert.Equal(1f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width); // the CDN's placeholder
+            Assert.Single(host.Requests("/cdn/banner101.png"));
             host.Tap(rows.FindByPath("Item_0/Banner Btn"));
             JObject preview = lobby.FindChild(S(160884));
             JObject frame = preview.FindChild(S(160884)), side = preview.FindChild(S(199321));

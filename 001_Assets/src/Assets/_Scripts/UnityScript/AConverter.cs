@@ -84,7 +84,7 @@ namespace Core
 			return null ; // none: the caller reads its shipped resource
 		}
 
-		// fetches a url into the cache folder and reports (error, code, path) to the callback
+		// fetches a file from the CDN (AndroidPatcher.cdnAddr) into the cache folder and reports (error, code, path) to the callback
 		public static System.Collections.IEnumerator DownloadTexture(string url, bool flat, float timeout, object callback)
 		{
 			string path = MakeFullPath(url, flat) ;
@@ -94,7 +94,7 @@ namespace Core
 			object error = null ;
 			try
 			{
-				task = client.GetByteArrayAsync(url) ;
+				task = client.GetByteArrayAsync(AndroidPatcher.cdnAddr + url) ;
 			}
 			catch (System.Exception ex)
 			{
