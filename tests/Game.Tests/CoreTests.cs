@@ -80,6 +80,7 @@ public class CoreTests
             Resources.Root = root;
             Application.persistentDataPath = saved;
             PlayerLoop.Reset();
+            LocaleSettings.ens().ene = null; // the languages list read again from the shipped resources
             LocaleSettings.ens().LoadSettings();
             Directory.Delete(dir, true);
         }
