@@ -38,8 +38,8 @@ public class ServiceJobTests
 
     // A6: the lobby's settings button opens the settings, showing the player's id and name; the music button mutes
     // the music (prefs, the audio player, its label, the server's sync); the event push button flips its own pref
-    // only; the next-language button switches to the shipped second language, and the lobby's back button closes
-    // the panel, which tells the server the new language.
+    // only; the next-language button switches to the shipped second language, whose community page the community
+    // button opens, and the lobby's back button closes the panel, which tells the server the new language.
     [Fact]
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
@@ -67,6 +67,8 @@ public class ServiceJobTests
             host.Tap(settings.FindByPath(content + StartHost.S(217674)));
             Assert.Equal("ko", PlayerPrefs.GetString("language", ""));
             Assert.Equal("한국어", Text(settings, content + StartHost.S(217715)));
+            host.Tap(settings.FindByPath(content + StartHost.S(217951)));
+            Assert.Contains("http://dungeonfinder.example/community/ko", Application.OpenedURLs);
 
             host.Tap(settings.FindByPath(content + StartHost.S(217748)));
             JObject push = settings.FindChild(StartHost.S(217358));
