@@ -14,6 +14,7 @@ sealed class PlayerState
     public string ServerName = "global";
     public string RequiredVersion = "";
     public string UpdateUrl = "";
+    public string Notice = ""; // the notice that the chat server pushes to a connection that opens
     public readonly List<JsonObject> Players = new List<JsonObject>();
     public JsonObject Catalog = new JsonObject();
     public JsonArray Guilds = new JsonArray();
@@ -44,6 +45,7 @@ sealed class PlayerState
         state.ServerName = Str(seed, "serverName") ?? state.ServerName;
         state.RequiredVersion = Str(seed, "requiredVersion") ?? "";
         state.UpdateUrl = Str(seed, "updateUrl") ?? "";
+        state.Notice = Str(seed, "notice") ?? "";
         if (seed["newPlayer"] is JsonObject np) state.newPlayer = np;
         if (seed["catalog"] is JsonObject catalog) state.Catalog = (JsonObject)catalog.DeepClone();
         if (seed["guilds"] is JsonArray guilds) state.Guilds = (JsonArray)guilds.DeepClone();
@@ -406,7 +408,7 @@ sealed class PlayerState
         return ranked;
     }
 
-    // a new player: the seed's new-player values, a fresh userkey, the device's sign-in ids
+    // a new player: the seed's new-player values, a fresh userkey, the device's sign-in ids, a plain name
     public JsonObject Register(JsonObject request)
     {
         JsonObject p = (JsonObject)newPlayer.DeepClone();
@@ -419,6 +421,7 @@ sealed class PlayerState
         int uid = 0;
         foreach (JsonObject other in Players) uid = Math.Max(uid, Int(other, "uid"));
         p["uid"] = uid + 1;
+        if (string.IsNullOrEmpty(Str(p, "nickname"))) p["nickname"] = "Player" + (uid + 1); // named plainly: the request carries no name
         List(p, "heroes");
         Map(p, "packages");
         Map(p, "packageLimits");

@@ -80,7 +80,7 @@ static partial class Program
         }
         LoadPool(poolPath);
         state = PlayerState.Load(seedPath, bxs);
-        string tables = Find("data00.json", Path.Combine("001_Assets", "src", "Resources", "data00.json"));
+        string tables = Find(Path.Combine("Resources", "data00.json"), Path.Combine("001_Assets", "src", "Resources", "data00.json"));
         if (tables != null) state.LoadTables(Path.GetDirectoryName(tables));
 
         HttpListener listener = new HttpListener();
@@ -158,10 +158,26 @@ static partial class Program
         string text = Encoding.UTF8.GetString(body);
         int status;
         JsonObject answer;
+        if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/cdn/"))
+        {
+            // the CDN (configs.json's cdn_url): every image the same blank placeholder, a 1x1 PNG
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+            Console.WriteLine(path + " -> 200 (placeholder image)");
+            ctx.Response.ContentType = "image/png";
+            ctx.Response.ContentLength64 = png.Length;
+            ctx.Response.OutputStream.Write(png, 0, png.Length);
+            ctx.Response.Close();
+            return;
+        }
         string action = path.StartsWith("/API/") ? path.Substring(5) : null;
         JsonObject request = null;
         try { request = JsonNode.Parse(text) as JsonObject; } catch (JsonException) { }
-        if (ctx.Request.HttpMethod != "POST" || action == null)
+        if (ctx.Request.HttpMethod == "GET" && path == "/socket.io/")
+        {
+            // the chat server (stubs/SocketIO): the name of the player signed in and the notice of the state
+            (status, answer) = Ok(new JsonObject { ["name"] = PlayerState.Str(state.Current, "nickname") ?? "", ["notice"] = state.Notice });
+        }
+        else if (ctx.Request.HttpMethod != "POST" || action == null)
         {
             (status, answer) = Fail(405, "POST /API/<action> only");
         }

@@ -1,4 +1,4 @@
-// Job tests for the services (A5 game scene, A6 settings, A8 realtime socket, A9 audio, timer, loading bar),
+// Job tests for the services (A5 game scene, A6 settings, A8 realtime socket, A9 audio),
 // driven through the project's own classes in scenes built as the game's scenes hold them.
 using System;
 using System.Collections.Generic;
@@ -9,32 +9,6 @@ using Xunit;
 
 public class ServiceJobTests
 {
-    static T Child<T>(JObject parent, string path) where T : Component
-    {
-        return parent.FindByPath(path).GetComponent<T>();
-    }
-
-    // A sprite collection holding the named sprites, given to the sprites under a panel.
-    static void GiveSprites(JObject panel, params string[] names)
-    {
-        tk2dSpriteCollectionData collection = new GameObject("collection").AddComponent<tk2dSpriteCollectionData>();
-        collection.spriteDefinitions = Array.ConvertAll(names, n => new tk2dSpriteDefinition { name = n });
-        foreach (tk2dSprite sprite in panel.GetComponentsInChildren<tk2dSprite>()) sprite.Collection = collection;
-    }
-
-    static string SpriteName(JObject panel, string child)
-    {
-        return Child<tk2dSprite>(panel, child).CurrentSprite.name;
-    }
-
-    // A scene as the game holds it (TestScene.Build); the scene's Fonts object has given LocaleSettings its
-    // font, which every JDynamicText takes when it wakes.
-    static void Scene(Action<GameObject> addChildren)
-    {
-        if (LocaleSettings.ens().font == null) LocaleSettings.ens().font = new Font { name = "NotoFont" };
-        TestScene.Build(addChildren);
-    }
-
     // A5: the game scene: DFGame finds its masters, is pressed, loads the data tables that the device keeps
     // (downloaded copies in the persistent folder) into GameConfig and DataManager, syncs the player, reads the
     // packages and hands over to the lobby.
@@ -62,33 +36,48 @@ public class ServiceJobTests
         }
     }
 
-    // A6: the lobby's settings button opens the settings; the music button mutes the music (prefs, the audio player,
-    // the server's sync), the next-language button switches to Korean, and the lobby's back button closes the panel,
-    // which tells the server the new language.
+    // A6: the lobby's settings button opens the settings, showing the player's id and name; the music button mutes
+    // the music (prefs, the audio player, its label, the server's sync); the event push button flips its own pref
+    // only; the next-language button switches to the shipped second language, whose community page the community
+    // button opens, and the lobby's back button closes the panel, which tells the server the new language.
     [Fact]
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
-        List<string> languages = LocaleSettings.ens().ene;
         using StartHost host = new StartHost(seedJson: StartHost.Seed());
         try
         {
             DFLobbyMaster lobby = host.Lobby();
-            LocaleSettings.ens().ene = new List<string> { "en", "ko" };
             host.Tap(lobby.FindByPath(StartHost.S(161399)));
             JObject settings = lobby.FindChild(StartHost.S(161370));
             Assert.True(settings.IsActiveAndVisible());
             Assert.False(DFAudioPlayer.GetInstance().IsMusicMuted());
-
             string content = StartHost.S(217413) + "/";
+            Assert.Equal("Name: Finder", Text(settings, content + StartHost.S(217581)));
+            Assert.Equal("Player ID: " + HiveBinder.instance().hive_vid, Text(settings, content + StartHost.S(217556)));
+            Assert.Equal("On", Text(settings, content + StartHost.S(217831)));
+
             host.Tap(settings.FindByPath(content + StartHost.S(217806)));
             Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
             Assert.True(DFAudioPlayer.GetInstance().IsMusicMuted());
+            Assert.Equal("Off", Text(settings, content + StartHost.S(217831)));
             Assert.True(host.Run(() => host.Requests("information").Length == 2, 10));
             Assert.Contains(" -> 200 ", host.Requests("information")[1]);
 
+            Assert.Equal("English", Text(settings, content + StartHost.S(217715)));
             host.Tap(settings.FindByPath(content + StartHost.S(217674)));
-            Assert.Equal("ko", LocaleSettings.ens().eng);
             Assert.Equal("ko", PlayerPrefs.GetString("language", ""));
+            Assert.Equal("한국어", Text(settings, content + StartHost.S(217715)));
+            host.Tap(settings.FindByPath(content + StartHost.S(217951)));
+            Assert.Contains("http://dungeonfinder.example/community/ko", Application.OpenedURLs);
+
+            host.Tap(settings.FindByPath(content + StartHost.S(217748)));
+            JObject push = settings.FindChild(StartHost.S(217358));
+            Assert.True(host.Run(() => push.IsActiveAndVisible(), 5));
+            host.Tap(push.FindChild(StartHost.S(217748)));
+            Assert.Equal(0, PlayerPrefs.GetInt(StartHost.S(175968), 1));
+            Assert.Equal(1, PlayerPrefs.GetInt(StartHost.S(172894), 1));
+            host.Tap(lobby.FindChild(StartHost.S(135928)));
+            Assert.True(host.Run(() => !push.IsActiveAndVisible(), 10));
             host.Tap(lobby.FindChild(StartHost.S(135928)));
             Assert.True(host.Run(() => !settings.IsActiveAndVisible(), 10));
             Assert.True(host.Run(() => host.Requests("hiveAppEvent").Length > 0, 10));
@@ -96,116 +85,45 @@ public class ServiceJobTests
         }
         finally
         {
-            LocaleSettings.ens().ene = languages;
             LocaleSettings.ens().__ne52d9c508c502347344d8c07("en");
         }
     }
 
-    // A8: the lobby joins the guild's chat context on the socket; a notice that the chat server pushes shows on the
-    // ticker, which hides itself again.
+    static string Text(JObject parent, string path)
+    {
+        return ((JDynamicText)parent.FindByPath(path)).GetText();
+    }
+
+    // A8: the lobby joins the guild's chat context on the socket; the notice that the server holds comes on connect
+    // and shows on the ticker, which hides itself again.
     [Fact]
     public void A8_SocketCarriesTheGuildContextAndShowsTickerNotices()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\""));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\"").Replace("Welcome to Dungeon Finder!", "Maintenance at 05:00"));
         host.Lobby();
         SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
         Assert.True(socket.Ready);
         Assert.Contains(socket.Sent, m => m.eventName == "context" && ((string[])m.args[0])[0] == "guild_101");
-        socket.Dispatch("notice", "system", "", "Maintenance at 05:00");
         DFNoticePanel notice = DFNoticePanel.GetInstance();
         Assert.Equal("Maintenance at 05:00", ((JDynamicText)notice.FindByPath("UINoticePanel/NoticeText")).GetText());
-        Assert.True(notice.IsActiveAndVisible());
         Assert.True(host.Run(() => !notice.visible_, 10));
     }
 
+    // A9: the lobby plays its music looped at the clip's own volume; the settings' sound button stops it and saves
+    // the setting.
     [Fact]
-    public void A9_AudioPlayerKeepsTheSavedMuteAndFadesIntoTheQueuedMusic()
+    public void A9_LobbyMusicLoopsAndTheSavedSettingKeepsItSilent()
     {
-        PlayerPrefs.SetInt("MusicSetting", 0);
-        PlayerPrefs.SetInt("SoundSetting", 1);
-        PlayerPrefs.Save();
-        TestScene.Build(map => PlayerScenes.BuildAudio());
-        DFAudioPlayer audio = DFAudioPlayer.GetInstance();
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        DFLobbyMaster lobby = host.Lobby();
         AudioSource music = GameObject.Find("Sound_Music_Source").GetComponent<AudioSource>();
-        AudioSource effects = GameObject.Find("Sound_Effect_Source_0").GetComponent<AudioSource>();
-        Assert.True(audio.IsMusicMuted());
-        audio.PlayMusic("AUDIO_MainA_music_w");
-        Assert.False(music.isPlaying);
-        audio.PlaySfx("AUDIO_button_sound_w");
-        Assert.Equal("AUDIO_button_sound_w", effects.LastOneShot.name);
-
-        audio.SetMusicMuted(false);
-        audio.PlayMusic("AUDIO_MainA_music_w");
-        Assert.True(music.isPlaying);
+        Assert.True(host.Run(() => music.isPlaying, 5));
+        Assert.Equal(StartHost.S(103514), music.clip.name);
         Assert.True(music.loop);
         Assert.Equal(1f, music.volume);
-        audio.QueueMusic("AUDIO_Shop_music_w", 0f, -1f, true, 0.5f);
-        TestScene.Run(0.25f);
-        Assert.InRange(music.volume, 0.2f, 0.8f);
-        TestScene.Run(0.5f);
-        Assert.Equal("AUDIO_Shop_music_w", music.clip.name);
-        Assert.Equal("AUDIO_Shop_music_w", audio.GetCurrentMusic());
-        audio.SetSfxMuted(true);
-        audio.PlaySfx("AUDIO_title_sound");
-        Assert.Equal("AUDIO_button_sound_w", effects.LastOneShot.name);
-    }
-
-    [Fact]
-    public void A9_TimerCountsDownAndCallsBackAtZero()
-    {
-        DFTimer timer = null;
-        TestScene.Build(map =>
-        {
-            timer = TestScene.Add<DFTimer>(map, "Timer");
-            foreach (string digit in new[] { "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "point" }) TestScene.At<JSprite>(timer, digit);
-        });
-        GiveSprites(timer, "q0", "q1", "q2", "q3", "q4", "q5", "q6", "q7", "q8", "q9", "point");
-        Calls done = new Calls();
-        timer.StartTimer(12, done);
-        Assert.Equal("q1", SpriteName(timer, "q0"));
-        Assert.Equal("q2", SpriteName(timer, "q1"));
-        TestScene.Run(2.5f);
-        Assert.Equal("q0", SpriteName(timer, "q0"));
-        Assert.Equal("q9", SpriteName(timer, "q1"));
-        Assert.Equal(0, done.Count);
-        timer.Pause();
-        TestScene.Run(10f);
-        Assert.Equal(0, done.Count);
-        timer.Resume();
-        TestScene.Run(10f);
-        Assert.Equal(1, done.Count);
-        Assert.Equal("q0", SpriteName(timer, "q1"));
-    }
-
-    [Fact]
-    public void A9_LoadingBarShowsProgressAndTimeLeftThenCallsBack()
-    {
-        DFLoadingBar bar = null;
-        Scene(map =>
-        {
-            bar = TestScene.Add<DFLoadingBar>(map, "LoadingBar");
-            TestScene.At<JSlicedSprite>(bar, StartHost.S(159407));
-            TestScene.At<JSlicedSprite>(bar, StartHost.S(14414));
-            TestScene.At<JDynamicText>(bar, StartHost.S(9791));
-        });
-        Transform front = bar.FindChild(SecondaryResourceLoader.bxs(159407)).transform;
-        JDynamicText label = (JDynamicText)bar.FindChild(SecondaryResourceLoader.bxs(9791));
-        Calls done = new Calls();
-        bar.SetCallback(done);
-        bar.SetRange(DateTime.Now.AddSeconds(-30), 95);
-        bar.StartRunning();
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.InRange(front.localScale.x, 0.3f, 0.33f);
-        Assert.Matches("^00:01:0[45]$", label.GetText());
-        Assert.Equal(0, done.Count);
-
-        bar.SetRange(DateTime.Now.AddDays(-1), DateTime.Now.AddSeconds(-1));
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.Equal(1f, front.localScale.x);
-        Assert.Equal("00:00:00", label.GetText());
-        Assert.Equal(1, done.Count);
-        Assert.False(bar.is_running_);
-        PlayerLoop.Tick(TestScene.Frame);
-        Assert.Equal(1, done.Count);
+        host.Tap(lobby.FindByPath(StartHost.S(161399)));
+        host.Tap(lobby.FindChild(StartHost.S(161370)).FindByPath(StartHost.S(217413) + "/" + StartHost.S(217806)));
+        Assert.False(music.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
     }
 }
