@@ -571,33 +571,35 @@ namespace Core
 					added.AddRange(ApplyResponse(inner));
 					continue;
 				}
-				switch (pair.Key)
+				if (pair.Key == "heroes" || pair.Key == "characters")
 				{
-					case "heroes":
-					case "characters":
-						added.AddRange(ParseHeroes(pair.Value, true));
-						break;
-					case "newHeroes":
-					case "rewards":
-						added.AddRange(ParseHeroes(pair.Value, false));
-						State[pair.Key] = pair.Value;
-						break;
-					case "friends":
-						ParseFriends(pair.Value);
-						break;
-					case "friendRequests":
-						ParseRequests(pair.Value);
-						break;
-					case "souls":
-						ParseSouls(pair.Value);
-						break;
-					case "ActionPoints":
-						State[pair.Key] = pair.Value;
-						State.Remove("allocationsView");
-						break;
-					default:
-						State[pair.Key] = pair.Value;
-						break;
+					added.AddRange(ParseHeroes(pair.Value, true));
+				}
+				else if (pair.Key == "newHeroes" || pair.Key == "rewards")
+				{
+					added.AddRange(ParseHeroes(pair.Value, false));
+					State[pair.Key] = pair.Value;
+				}
+				else if (pair.Key == "friends")
+				{
+					ParseFriends(pair.Value);
+				}
+				else if (pair.Key == "friendRequests")
+				{
+					ParseRequests(pair.Value);
+				}
+				else if (pair.Key == "souls")
+				{
+					ParseSouls(pair.Value);
+				}
+				else if (pair.Key == "ActionPoints")
+				{
+					State[pair.Key] = pair.Value;
+					State.Remove("allocationsView");
+				}
+				else
+				{
+					State[pair.Key] = pair.Value;
 				}
 			}
 			// the party presets the server keeps (updateNetMasterMetricScale), after the heroes they name
@@ -635,7 +637,7 @@ namespace Core
 				object[] objects = raw as object[];
 				if (objects != null)
 				{
-					items = Array.ConvertAll(objects, o => o as Dictionary<string, object>);
+					items = Array.ConvertAll(objects, new Converter<object, Dictionary<string, object>>(AsRecord));
 				}
 			}
 			if (items == null)
@@ -663,14 +665,14 @@ namespace Core
 				roster = new List<TutorialStep>(parsed);
 				if (old != null)
 				{
-					parsed.RemoveAll(step => old.Exists(o => o.getId() == step.getId()));
+					RemoveById(parsed, old);
 				}
 			}
 			else
 			{
 				for (int i = 0; i < parsed.Count; i++)
 				{
-					roster.RemoveAll(o => o.getId() == parsed[i].getId());
+					RemoveById(roster, parsed.GetRange(i, 1));
 					roster.Add(parsed[i]);
 				}
 			}
@@ -685,9 +687,29 @@ namespace Core
 			Dictionary<string, object>[] items = raw as Dictionary<string, object>[];
 			if (items == null && raw is object[])
 			{
-				items = Array.ConvertAll((object[])raw, o => o as Dictionary<string, object>);
+				items = Array.ConvertAll((object[])raw, new Converter<object, Dictionary<string, object>>(AsRecord));
 			}
-			return items ?? new Dictionary<string, object>[0];
+			return items != null ? items : new Dictionary<string, object>[0];
+		}
+
+		private static Dictionary<string, object> AsRecord(object o)
+		{
+			return o as Dictionary<string, object>;
+		}
+
+		private static void RemoveById(List<TutorialStep> list, List<TutorialStep> others)
+		{
+			for (int i = list.Count - 1; i >= 0; i--)
+			{
+				for (int j = 0; j < others.Count; j++)
+				{
+					if (others[j].getId() == list[i].getId())
+					{
+						list.RemoveAt(i);
+						break;
+					}
+				}
+			}
 		}
 
 		private void ParseFriends(object raw)
@@ -884,7 +906,7 @@ namespace Core
 		}
 
 		// the party in play: the one the run brought, else the preset the player started it with, else the roster
-		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap ?? runParty ?? GetRoster(); }
+		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap != null ? DataDFWorldMap : (runParty != null ? runParty : GetRoster()); }
 
 		public TutorialTrack GetTrack() { return __n4bf5122f344554c53bde2ebb(); }
 
@@ -1028,11 +1050,11 @@ namespace Core
 
 		public int GetOfflineAmount() { return Int("offlineAmount"); }
 
-		public object GetConfigValue(string key) { return Raw(key) ?? 0; }
+		public object GetConfigValue(string key) { return Raw(key) != null ? Raw(key) : 0; }
 
-		public object LookupValue(string key) { return Raw(key) ?? 0; }
+		public object LookupValue(string key) { return Raw(key) != null ? Raw(key) : 0; }
 
-		public object LookupTitle(string key) { return Raw(key + "_title") ?? key; }
+		public object LookupTitle(string key) { return Raw(key + "_title") != null ? Raw(key + "_title") : key; }
 
 		public int GetRewardIndex() { return Int("npcRewardIndex"); }
 
@@ -1053,7 +1075,7 @@ namespace Core
 		}
 
 		// the count of an item the player holds
-		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts("items").TryGetValue(key ?? string.Empty, out v) ? v : 0; }
+		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts("items").TryGetValue(key != null ? key : string.Empty, out v) ? v : 0; }
 
 		public int __ncf9727309c457cc9ea76b82f(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
 
@@ -1105,7 +1127,7 @@ namespace Core
 
 		public object GetName() { return Str("nickname"); }
 
-		public object getUserName() { return Str("nickname") ?? string.Empty; }
+		public object getUserName() { return Str("nickname") != null ? Str("nickname") : string.Empty; }
 
 		public string __n8f11b05da785e43e713d0377() { return Str("nickname"); }
 
@@ -1123,7 +1145,7 @@ namespace Core
 
 		public void SetPendingKey(object key) { State["pendingKey"] = key; }
 
-		public string __n537587babf76979b6002f99f(string key) { return Str(key) ?? key; }
+		public string __n537587babf76979b6002f99f(string key) { return Str(key) != null ? Str(key) : key; }
 
 		// forgets everything on a return to the title
 		public void __n01ba4719c80b6fe911b091a7()
@@ -1183,8 +1205,21 @@ namespace Core
 			SortTrack(key, roster);
 			if (callback == null || roster == null) return;
 			List<TutorialStep> heroes = roster.__ne52d9c508c502347344d8c07();
-			List<TutorialStep> pickable = heroes.FindAll(h => RuntimeServices.ToBool(callback.Call(new object[] { h })));
-			heroes.RemoveAll(h => pickable.Contains(h));
+			List<TutorialStep> pickable = new List<TutorialStep>();
+			for (int i = 0; i < heroes.Count; i++)
+			{
+				if (RuntimeServices.ToBool(callback.Call(new object[] { heroes[i] })))
+				{
+					pickable.Add(heroes[i]);
+				}
+			}
+			for (int i = heroes.Count - 1; i >= 0; i--)
+			{
+				if (pickable.Contains(heroes[i]))
+				{
+					heroes.RemoveAt(i);
+				}
+			}
 			heroes.InsertRange(0, pickable);
 		}
 
@@ -1214,7 +1249,7 @@ namespace Core
 
 		public void __ne0ec44159694d9370ff9a0b5(int costumeId) { AddName("costumes", costumeId.ToString()); }
 
-		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind ?? "flags").Contains(key); }
+		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind != null ? kind : "flags").Contains(key); }
 
 		// what changed locally and must be fetched again
 		public void Invalidate(string key) { AddName("dirty", key); }
@@ -1317,7 +1352,7 @@ namespace Core
 
 		public object GetQuestStatus() { return Raw("questStatus"); }
 
-		public object GetQuestName(string questId) { return Raw("questName_" + questId) ?? questId; }
+		public object GetQuestName(string questId) { return Raw("questName_" + questId) != null ? Raw("questName_" + questId) : questId; }
 
 		public int[] GetCompletedQuestTypes() { return DefaultOptions.stm(Raw("completedQuests")); }
 
