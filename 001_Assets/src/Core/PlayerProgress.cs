@@ -21,7 +21,7 @@ namespace Core
 
 		private TutorialTrack DataDFWorldMap;
 
-		private TutorialTrack runParty; // the party preset a stage was started with (DFDungeonPanel's SetActiveParty), until the run ends
+		private TutorialTrack runParty;
 
 		private bool isFirstEnterWorldMap;
 
@@ -387,7 +387,6 @@ namespace Core
 					targetKey = b;
 				}
 
-				// hands out the state's values under the two keys, one a step, caching what it read
 				public override bool MoveNext()
 				{
 					switch (_state)
@@ -418,7 +417,6 @@ namespace Core
 		}
 	}
 
-	// The player's state as the server sends it, and the views the screens read of it.
 	public sealed partial class PlayerProgress
 	{
 		private List<TutorialStep> roster;
@@ -450,7 +448,6 @@ namespace Core
 
 		public static PlayerProgress instance() { return mbt(); }
 
-		// ---- raw state ----
 		private Dictionary<string, object> State
 		{
 			get
@@ -493,7 +490,6 @@ namespace Core
 			return value != null && DefaultOptions.stl(value);
 		}
 
-		// times come as seconds since the epoch (or a date string)
 		private DateTime Time(string key)
 		{
 			return DefaultOptions.ToTime(Raw(key));
@@ -554,8 +550,6 @@ namespace Core
 			return value;
 		}
 
-		// ---- applying the server's answers ----
-		// merges an answer into the state; returns the heroes that it brought
 		public List<TutorialStep> ApplyResponse(Dictionary<string, object> data)
 		{
 			List<TutorialStep> added = new List<TutorialStep>();
@@ -602,7 +596,6 @@ namespace Core
 					State[pair.Key] = pair.Value;
 				}
 			}
-			// the party presets the server keeps (updateNetMasterMetricScale), after the heroes they name
 			if (data.ContainsKey("parties")) GetRoster().__neb276f7a3082b165e4ebb968(data["parties"] as object[]);
 			return added;
 		}
@@ -621,7 +614,6 @@ namespace Core
 
 		public void UpdateSteps(Dictionary<string, object> data) { ApplyResponse(data); }
 
-		// the package table that the package shop keeps
 		public void __n7bbf3d30ce40a6175e078d7e(Dictionary<string, object> data)
 		{
 			State["packages"] = data;
@@ -763,7 +755,6 @@ namespace Core
 			}
 		}
 
-		// ---- friends, requests, souls ----
 		public void ApplyFriends(Dictionary<string, object> data, bool replace)
 		{
 			if (data == null)
@@ -840,7 +831,6 @@ namespace Core
 
 		public void __ne52d9c508c502347344d8c07(StepSchedule friend) { selectedFriend = friend; }
 
-		// the sns friend that a request went to: no longer offered
 		public void __n5809addc9f6926fc5c4e20cf(string snsUserId) { AddName("invitedSns", snsUserId); }
 
 		public string __nf1260ec16554becc64eb1176() { return Str("snsUserId"); }
@@ -866,7 +856,6 @@ namespace Core
 
 		public void __ndbe99992560260fee220d8e5(StepTarget soul) { __nc6ec5f2115913eda9ab851d9().Remove(soul); }
 
-		// soul slots: "used/limit"
 		public string __n6f9c67eca1b461dd2b9d1d47() { return Int("soulLimit").ToString(); }
 
 		public bool __n9ddee67f21f22b7d7795f6f6() { return __nc6ec5f2115913eda9ab851d9().Count >= Int("soulLimit"); }
@@ -886,7 +875,6 @@ namespace Core
 			return counts;
 		}
 
-		// ---- heroes and parties ----
 		public List<TutorialStep> GetTeam()
 		{
 			if (roster == null)
@@ -905,7 +893,6 @@ namespace Core
 			return lastTrack;
 		}
 
-		// the party in play: the one the run brought, else the preset the player started it with, else the roster
 		public TutorialTrack __n4bf5122f344554c53bde2ebb() { return DataDFWorldMap != null ? DataDFWorldMap : (runParty != null ? runParty : GetRoster()); }
 
 		public TutorialTrack GetTrack() { return __n4bf5122f344554c53bde2ebb(); }
@@ -941,7 +928,6 @@ namespace Core
 
 		public string GetSortName() { return selectedName; }
 
-		// the leader / guest member of the party in play
 		public TutorialStep __n2b4c342f5433ebe591a1da77() { return currentStep; }
 
 		public TutorialStep __nf36a1756634f1e6665ec124d()
@@ -950,7 +936,7 @@ namespace Core
 			return team.Count > 0 ? team[0] : null;
 		}
 
-		public int __n1b696403d8982756c236afbc() { return GetTeamLevel(); } // the team (VIP) level: the purchase coroutines compare it before and after and open DFVipPanel when it rose
+		public int __n1b696403d8982756c236afbc() { return GetTeamLevel(); }
 
 		public int GetHeroLimit() { return Int("heroLimit"); }
 
@@ -991,7 +977,6 @@ namespace Core
 
 		public AccountInfo GetSession() { return GetAccount(); }
 
-		// ---- currencies and counters ----
 		public int GetCurrency() { return Int("gems"); }
 
 		public int GetGems() { return Int("gems"); }
@@ -1074,7 +1059,6 @@ namespace Core
 			return Int("dailyClears") - (Counts("clearCounts").TryGetValue(dungeonId.ToString(), out used) ? used : 0);
 		}
 
-		// the count of an item the player holds
 		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts("items").TryGetValue(key != null ? key : string.Empty, out v) ? v : 0; }
 
 		public int __ncf9727309c457cc9ea76b82f(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
@@ -1111,12 +1095,10 @@ namespace Core
 
 		public object __n7c755af07bf07d49e6e2361b() { return Int("towerFloor"); }
 
-		// the tower: the floor reached and the floors there are
 		public int __nc9fa0f374b0817113c811bd1() { return Int("towerFloor"); }
 
 		public int __nf28d714f2fcaedaf89eea0b3() { return Int("towerFloors"); }
 
-		// ---- identity ----
 		public object GetUserUUID() { return Raw("userkey"); }
 
 		public object GetSessionUUID() { return Raw("session"); }
@@ -1147,7 +1129,6 @@ namespace Core
 
 		public string __n537587babf76979b6002f99f(string key) { return Str(key) != null ? Str(key) : key; }
 
-		// forgets everything on a return to the title
 		public void __n01ba4719c80b6fe911b091a7()
 		{
 			values = null;
@@ -1166,7 +1147,6 @@ namespace Core
 			account = null;
 		}
 
-		// ---- guild ----
 		public string GetGuildId() { return Str("guildId"); }
 
 		public void SetGuildId(string id) { State["guildId"] = id; }
@@ -1183,7 +1163,6 @@ namespace Core
 
 		public int numberActiveGuildQuestsFromGuild(object guild) { int v; return Counts("guildQuests").TryGetValue(Convert.ToString(guild), out v) ? v : 0; }
 
-		// ---- flags, unlocks, tutorials, purchases ----
 		public bool HasFlag(string key) { return IsUnlocked(key); }
 
 		public bool __n168ecebe5a48f35a3e7490a6(string key) { return HasFlag(key); }
@@ -1198,7 +1177,6 @@ namespace Core
 
 		public void __n067ed4c6df693296a14bf61f(string key) { State["fusionTarget"] = key; }
 
-		// the roster sorted by the picked order (key), the heroes that the callback can pick first
 		public void __nddab094fcd1ca5f66239f6c3(string key, ICallable callback)
 		{
 			TutorialTrack roster = __n4bf5122f344554c53bde2ebb();
@@ -1251,7 +1229,6 @@ namespace Core
 
 		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind != null ? kind : "flags").Contains(key); }
 
-		// what changed locally and must be fetched again
 		public void Invalidate(string key) { AddName("dirty", key); }
 
 		public void MarkChanged(string key) { AddName("dirty", key); }
@@ -1272,7 +1249,6 @@ namespace Core
 
 		public void SetLocation(string location) { State["location"] = location; }
 
-		// ---- stages and dungeons ----
 		public bool HasCleared(string chapter, string mode) { return Names("cleared").Contains(chapter + ":" + mode); }
 
 		public bool IsModeCleared(string chapter, string mode) { return HasCleared(chapter, mode); }
@@ -1315,7 +1291,6 @@ namespace Core
 
 		public bool __nc09dd51e98f807bbf4e1608c() { return Bool("boostActive"); }
 
-		// clears what one battle left behind
 		public void __ndc0e9c3658a1a3ed1ec94274()
 		{
 			currentStep = null;
@@ -1341,7 +1316,6 @@ namespace Core
 
 		public bool HasNotification() { return GetPendingCount() + GetUnreadCount() > 0; }
 
-		// ---- quests ----
 		public Dictionary<string, int> GetUniqueQuestProgress() { return Counts("uniqueQuests"); }
 
 		public Dictionary<string, int> GetExtraProgress() { return Counts("questProgress"); }
@@ -1369,7 +1343,6 @@ namespace Core
 			}
 		}
 
-		// ---- timers ----
 		public DateTime GetFirstNpcTime() { return Time("npcTime1"); }
 
 		public DateTime GetSecondNpcTime() { return Time("npcTime2"); }
@@ -1438,10 +1411,8 @@ namespace Core
 			rate = eventRate;
 		}
 
-		// ---- rescues, queued stages, cooldowns, save slots ----
 		public void ApplyRescueData(Dictionary<string, object> rescue) { State["rescue"] = rescue; }
 
-		// the rescue is over: the parties that were out are free again
 		public void ClearRescue(string key)
 		{
 			State.Remove("rescue");
@@ -1450,7 +1421,6 @@ namespace Core
 			AddName("rescued", key);
 		}
 
-		// a stage to run once the tutorial that goes first is over
 		public void QueueStep(StepRecord record, string key)
 		{
 			currentRecord = record;
@@ -1467,7 +1437,6 @@ namespace Core
 			State["npcRewardCooldown"] = until;
 		}
 
-		// the hero class picked in the party selection, and the heroes of each class
 		public void setCurrentSaveGame(string className) { State["saveGame"] = className; }
 
 		public string getCurrentSaveGame() { return Str("saveGame"); }
@@ -1484,7 +1453,6 @@ namespace Core
 			return false;
 		}
 
-		// ---- views handed to the screens ----
 		[Serializable]
 		public sealed class PartySet
 		{
@@ -1507,7 +1475,6 @@ namespace Core
 			{
 				activeIndex = index;
 				owner.AddName("busyParties", index.ToString());
-				// the run's party: the preset's heroes, a party of their own (their hit points kept apart from the roster's)
 				TutorialTrack roster = owner.GetRoster();
 				List<TutorialStep> heroes = new List<TutorialStep>();
 				foreach (int id in roster.GetSlotOrder(index)) if (roster.GetStepById(id) != null) heroes.Add(roster.GetStepById(id));
