@@ -560,43 +560,43 @@ namespace Core
 			foreach (KeyValuePair<string, object> pair in data)
 			{
 				Dictionary<string, object> inner = pair.Value as Dictionary<string, object>;
-				if ((pair.Key == "user" || pair.Key == "player" || pair.Key == "userData" || pair.Key == "data") && inner != null)
+				if ((pair.Key == SecondaryResourceLoader.GetString(142668) || pair.Key == SecondaryResourceLoader.GetString(142672) || pair.Key == SecondaryResourceLoader.GetString(142676) || pair.Key == SecondaryResourceLoader.GetString(142680)) && inner != null)
 				{
 					added.AddRange(ApplyResponse(inner));
 					continue;
 				}
-				if (pair.Key == "heroes" || pair.Key == "characters")
+				if (pair.Key == SecondaryResourceLoader.GetString(142684) || pair.Key == SecondaryResourceLoader.GetString(142688))
 				{
 					added.AddRange(ParseHeroes(pair.Value, true));
 				}
-				else if (pair.Key == "newHeroes" || pair.Key == "rewards")
+				else if (pair.Key == SecondaryResourceLoader.GetString(142692) || pair.Key == SecondaryResourceLoader.GetString(142696))
 				{
 					added.AddRange(ParseHeroes(pair.Value, false));
 					State[pair.Key] = pair.Value;
 				}
-				else if (pair.Key == "friends")
+				else if (pair.Key == SecondaryResourceLoader.GetString(142700))
 				{
 					ParseFriends(pair.Value);
 				}
-				else if (pair.Key == "friendRequests")
+				else if (pair.Key == SecondaryResourceLoader.GetString(142704))
 				{
 					ParseRequests(pair.Value);
 				}
-				else if (pair.Key == "souls")
+				else if (pair.Key == SecondaryResourceLoader.GetString(142708))
 				{
 					ParseSouls(pair.Value);
 				}
-				else if (pair.Key == "ActionPoints")
+				else if (pair.Key == SecondaryResourceLoader.GetString(142712))
 				{
 					State[pair.Key] = pair.Value;
-					State.Remove("allocationsView");
+					State.Remove(SecondaryResourceLoader.GetString(142716));
 				}
 				else
 				{
 					State[pair.Key] = pair.Value;
 				}
 			}
-			if (data.ContainsKey("parties")) GetRoster().__neb276f7a3082b165e4ebb968(data["parties"] as object[]);
+			if (data.ContainsKey(SecondaryResourceLoader.GetString(142720))) GetRoster().__neb276f7a3082b165e4ebb968(data[SecondaryResourceLoader.GetString(142720)] as object[]);
 			return added;
 		}
 
@@ -616,8 +616,8 @@ namespace Core
 
 		public void __n7bbf3d30ce40a6175e078d7e(Dictionary<string, object> data)
 		{
-			State["packages"] = data;
-			State["packagesSeen"] = false;
+			State[SecondaryResourceLoader.GetString(142724)] = data;
+			State[SecondaryResourceLoader.GetString(142728)] = false;
 		}
 
 		private List<TutorialStep> ParseHeroes(object raw, bool replace)
@@ -648,7 +648,7 @@ namespace Core
 				}
 				catch (Exception e)
 				{
-					Debug.LogError("hero record skipped: " + e.Message);
+					Debug.LogError(SecondaryResourceLoader.GetString(142732) + e.Message);
 				}
 			}
 			if (roster == null || replace)
@@ -714,12 +714,12 @@ namespace Core
 				{
 					continue;
 				}
-				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
+				Dictionary<string, object> hero = items[i].ContainsKey(SecondaryResourceLoader.GetString(142736)) ? items[i][SecondaryResourceLoader.GetString(142736)] as Dictionary<string, object> : null;
 				DataDFWorldMapList.Add(new StepSchedule(hero != null ? new TutorialStep(hero) : null,
-					DefaultOptions.ToStr(items[i], "id"), DefaultOptions.ToBool(DefaultOptions.Get(items[i], "rewarded")),
-					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "lastLogin")), DefaultOptions.ToTime(DefaultOptions.Get(items[i], "sentAt")),
-					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")) - 1, TimeSpan.Zero,
-					DefaultOptions.ToInt(DefaultOptions.Get(items[i], "points")), 0));
+					DefaultOptions.ToStr(items[i], SecondaryResourceLoader.GetString(142740)), DefaultOptions.ToBool(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142744))),
+					DefaultOptions.ToTime(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142748))), DefaultOptions.ToTime(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142752))),
+					DefaultOptions.ToInt(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142756))) - 1, TimeSpan.Zero,
+					DefaultOptions.ToInt(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142760))), 0));
 				DataDFWorldMapList[DataDFWorldMapList.Count - 1].SetAdditionalData(items[i]);
 			}
 			time1 = DateTime.Now;
@@ -735,10 +735,10 @@ namespace Core
 				{
 					continue;
 				}
-				Dictionary<string, object> hero = items[i].ContainsKey("hero") ? items[i]["hero"] as Dictionary<string, object> : null;
-				events.Add(new StepEvent(hero != null ? new TutorialStep(hero) : null, DefaultOptions.ToStr(items[i], "id"),
-					DefaultOptions.ToTime(DefaultOptions.Get(items[i], "expires")), DefaultOptions.ToInt(DefaultOptions.Get(items[i], "level")) - 1, 0, 0));
-				events[events.Count - 1].SetName(DefaultOptions.ToStr(items[i], "name"));
+				Dictionary<string, object> hero = items[i].ContainsKey(SecondaryResourceLoader.GetString(142736)) ? items[i][SecondaryResourceLoader.GetString(142736)] as Dictionary<string, object> : null;
+				events.Add(new StepEvent(hero != null ? new TutorialStep(hero) : null, DefaultOptions.ToStr(items[i], SecondaryResourceLoader.GetString(142740)),
+					DefaultOptions.ToTime(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142764))), DefaultOptions.ToInt(DefaultOptions.Get(items[i], SecondaryResourceLoader.GetString(142756))) - 1, 0, 0));
+				events[events.Count - 1].SetName(DefaultOptions.ToStr(items[i], SecondaryResourceLoader.GetString(142768)));
 			}
 		}
 
@@ -761,30 +761,30 @@ namespace Core
 			{
 				return;
 			}
-			object raw = data.ContainsKey("friends") ? data["friends"] : null;
+			object raw = data.ContainsKey(SecondaryResourceLoader.GetString(142700)) ? data[SecondaryResourceLoader.GetString(142700)] : null;
 			if (raw != null || replace)
 			{
 				ParseFriends(raw);
 			}
-			if (data.ContainsKey("friendRequests"))
+			if (data.ContainsKey(SecondaryResourceLoader.GetString(142704)))
 			{
-				ParseRequests(data["friendRequests"]);
+				ParseRequests(data[SecondaryResourceLoader.GetString(142704)]);
 			}
 		}
 
 		public bool __n1f18d650d205d71d934c3646(Dictionary<string, object> data)
 		{
-			if (data == null || !data.ContainsKey("friendRequests"))
+			if (data == null || !data.ContainsKey(SecondaryResourceLoader.GetString(142704)))
 			{
 				return false;
 			}
-			ParseRequests(data["friendRequests"]);
+			ParseRequests(data[SecondaryResourceLoader.GetString(142704)]);
 			return true;
 		}
 
 		public bool __n68aa2e2ee5dff96e3355e6c7(Dictionary<string, object> data, bool replace)
 		{
-			if (data == null || !data.ContainsKey("friends"))
+			if (data == null || !data.ContainsKey(SecondaryResourceLoader.GetString(142700)))
 			{
 				if (replace)
 				{
@@ -792,7 +792,7 @@ namespace Core
 				}
 				return false;
 			}
-			ParseFriends(data["friends"]);
+			ParseFriends(data[SecondaryResourceLoader.GetString(142700)]);
 			return true;
 		}
 
@@ -831,9 +831,9 @@ namespace Core
 
 		public void __ne52d9c508c502347344d8c07(StepSchedule friend) { selectedFriend = friend; }
 
-		public void __n5809addc9f6926fc5c4e20cf(string snsUserId) { AddName("invitedSns", snsUserId); }
+		public void __n5809addc9f6926fc5c4e20cf(string snsUserId) { AddName(SecondaryResourceLoader.GetString(142772), snsUserId); }
 
-		public string __nf1260ec16554becc64eb1176() { return Str("snsUserId"); }
+		public string __nf1260ec16554becc64eb1176() { return Str(SecondaryResourceLoader.GetString(142776)); }
 
 		public List<StepTarget> __nc6ec5f2115913eda9ab851d9()
 		{
@@ -856,9 +856,9 @@ namespace Core
 
 		public void __ndbe99992560260fee220d8e5(StepTarget soul) { __nc6ec5f2115913eda9ab851d9().Remove(soul); }
 
-		public string __n6f9c67eca1b461dd2b9d1d47() { return Int("soulLimit").ToString(); }
+		public string __n6f9c67eca1b461dd2b9d1d47() { return Int(SecondaryResourceLoader.GetString(142780)).ToString(); }
 
-		public bool __n9ddee67f21f22b7d7795f6f6() { return __nc6ec5f2115913eda9ab851d9().Count >= Int("soulLimit"); }
+		public bool __n9ddee67f21f22b7d7795f6f6() { return __nc6ec5f2115913eda9ab851d9().Count >= Int(SecondaryResourceLoader.GetString(142780)); }
 
 		public int[] __n1461062d09a9bc56513c0dcc()
 		{
@@ -938,16 +938,16 @@ namespace Core
 
 		public int __n1b696403d8982756c236afbc() { return GetTeamLevel(); }
 
-		public int GetHeroLimit() { return Int("heroLimit"); }
+		public int GetHeroLimit() { return Int(SecondaryResourceLoader.GetString(142784)); }
 
 		public bool CanJoinDungeon(object heroId)
 		{
-			return !Names("busyHeroes").Contains(Convert.ToString(heroId));
+			return !Names(SecondaryResourceLoader.GetString(142788)).Contains(Convert.ToString(heroId));
 		}
 
-		public void GetStepCount(int heroId) { AddName("seen", heroId.ToString()); }
+		public void GetStepCount(int heroId) { AddName(SecondaryResourceLoader.GetString(142792), heroId.ToString()); }
 
-		public bool HasSeen(object key) { return Names("seen").Contains(Convert.ToString(key)); }
+		public bool HasSeen(object key) { return Names(SecondaryResourceLoader.GetString(142792)).Contains(Convert.ToString(key)); }
 
 		public PartySet GetParties()
 		{
@@ -977,155 +977,155 @@ namespace Core
 
 		public AccountInfo GetSession() { return GetAccount(); }
 
-		public int GetCurrency() { return Int("gems"); }
+		public int GetCurrency() { return Int(SecondaryResourceLoader.GetString(142796)); }
 
-		public int GetGems() { return Int("gems"); }
+		public int GetGems() { return Int(SecondaryResourceLoader.GetString(142796)); }
 
-		public int GetBalance() { return Int("actionPoints"); }
+		public int GetBalance() { return Int(SecondaryResourceLoader.GetString(142800)); }
 
-		public int GetCash() { return Int("cash"); }
+		public int GetCash() { return Int(SecondaryResourceLoader.GetString(142804)); }
 
-		public int GetGold() { return Int("gold"); }
+		public int GetGold() { return Int(SecondaryResourceLoader.GetString(142808)); }
 
-		public int __n58f7b0780592032e4d8602a3() { return Int("gold"); }
+		public int __n58f7b0780592032e4d8602a3() { return Int(SecondaryResourceLoader.GetString(142808)); }
 
-		public int GetPoints() { return Int("points"); }
+		public int GetPoints() { return Int(SecondaryResourceLoader.GetString(142760)); }
 
-		public int GetFirstTokens() { return Int("gold"); }
+		public int GetFirstTokens() { return Int(SecondaryResourceLoader.GetString(142808)); }
 
-		public int GetSecondTokens() { return Int("gems"); }
+		public int GetSecondTokens() { return Int(SecondaryResourceLoader.GetString(142796)); }
 
-		public int GetThirdTokens() { return Int("victoryTokens"); }
+		public int GetThirdTokens() { return Int(SecondaryResourceLoader.GetString(142812)); }
 
-		public int __n2f0fd1e89b8de1d57292742e() { return Int("soulStones"); }
+		public int __n2f0fd1e89b8de1d57292742e() { return Int(SecondaryResourceLoader.GetString(142816)); }
 
-		public int GetEnergy() { return Int("energy"); }
+		public int GetEnergy() { return Int(SecondaryResourceLoader.GetString(142820)); }
 
-		public int GetMaxEnergy() { return Int("maxEnergy"); }
+		public int GetMaxEnergy() { return Int(SecondaryResourceLoader.GetString(142824)); }
 
-		public int __naebd54197f941f2940dc67e5() { return Int("energy"); }
+		public int __naebd54197f941f2940dc67e5() { return Int(SecondaryResourceLoader.GetString(142820)); }
 
-		public int __nb66a097e998ed718a95d7da0() { return Int("maxEnergy"); }
+		public int __nb66a097e998ed718a95d7da0() { return Int(SecondaryResourceLoader.GetString(142824)); }
 
-		public int GetStamina() { return Int("stamina"); }
+		public int GetStamina() { return Int(SecondaryResourceLoader.GetString(142828)); }
 
-		public int GetMaxStamina() { return Int("maxStamina"); }
+		public int GetMaxStamina() { return Int(SecondaryResourceLoader.GetString(142832)); }
 
-		public int GetTicketCount() { return Int("tickets"); }
+		public int GetTicketCount() { return Int(SecondaryResourceLoader.GetString(142836)); }
 
-		public int GetBonusTickets() { return Int("bonusTickets"); }
+		public int GetBonusTickets() { return Int(SecondaryResourceLoader.GetString(142840)); }
 
-		public int __n7b04aa5d13ef647e8dc57637() { return Int("bonusTickets"); }
+		public int __n7b04aa5d13ef647e8dc57637() { return Int(SecondaryResourceLoader.GetString(142840)); }
 
-		public int GetLevel() { return Int("level"); }
+		public int GetLevel() { return Int(SecondaryResourceLoader.GetString(142756)); }
 
-		public int GetTeamLevel() { return Int("level"); }
+		public int GetTeamLevel() { return Int(SecondaryResourceLoader.GetString(142756)); }
 
-		public int GetMasteryExp() { return Int("masteryExp"); }
+		public int GetMasteryExp() { return Int(SecondaryResourceLoader.GetString(142844)); }
 
-		public int GetRankIndex() { return Int("rank"); }
+		public int GetRankIndex() { return Int(SecondaryResourceLoader.GetString(142848)); }
 
-		public int GetCompletionGold() { return Int("completionGold"); }
+		public int GetCompletionGold() { return Int(SecondaryResourceLoader.GetString(142852)); }
 
-		public int GetDeclineGold() { return Int("declineGold"); }
+		public int GetDeclineGold() { return Int(SecondaryResourceLoader.GetString(142856)); }
 
-		public int GetClaimableSeconds() { return Int("claimableSeconds"); }
+		public int GetClaimableSeconds() { return Int(SecondaryResourceLoader.GetString(142860)); }
 
-		public int GetDailyAmount(int day) { return Int("dailyAmount" + day); }
+		public int GetDailyAmount(int day) { return Int(SecondaryResourceLoader.GetString(142864) + day); }
 
-		public int GetOfflineAmount() { return Int("offlineAmount"); }
+		public int GetOfflineAmount() { return Int(SecondaryResourceLoader.GetString(142868)); }
 
 		public object GetConfigValue(string key) { return Raw(key) != null ? Raw(key) : 0; }
 
 		public object LookupValue(string key) { return Raw(key) != null ? Raw(key) : 0; }
 
-		public object LookupTitle(string key) { return Raw(key + "_title") != null ? Raw(key + "_title") : key; }
+		public object LookupTitle(string key) { return Raw(key + SecondaryResourceLoader.GetString(142872)) != null ? Raw(key + SecondaryResourceLoader.GetString(142872)) : key; }
 
-		public int GetRewardIndex() { return Int("npcRewardIndex"); }
+		public int GetRewardIndex() { return Int(SecondaryResourceLoader.GetString(142876)); }
 
-		public int GetRewardAllowance() { return Int("npcRewardAllowance"); }
+		public int GetRewardAllowance() { return Int(SecondaryResourceLoader.GetString(142880)); }
 
-		public int GetRewardLevel() { return Int("npcRewardLevel"); }
+		public int GetRewardLevel() { return Int(SecondaryResourceLoader.GetString(142884)); }
 
-		public int GetFreeResetCount() { return Int("freeResets"); }
+		public int GetFreeResetCount() { return Int(SecondaryResourceLoader.GetString(142888)); }
 
-		public int GetResetLevel() { return Int("resetLevel"); }
+		public int GetResetLevel() { return Int(SecondaryResourceLoader.GetString(142892)); }
 
-		public int GetResetCount(int stageId) { int v; return Counts("resets").TryGetValue(stageId.ToString(), out v) ? v : 0; }
+		public int GetResetCount(int stageId) { int v; return Counts(SecondaryResourceLoader.GetString(142896)).TryGetValue(stageId.ToString(), out v) ? v : 0; }
 
 		public int GetRemainingClears(int dungeonId)
 		{
 			int used;
-			return Int("dailyClears") - (Counts("clearCounts").TryGetValue(dungeonId.ToString(), out used) ? used : 0);
+			return Int(SecondaryResourceLoader.GetString(142900)) - (Counts(SecondaryResourceLoader.GetString(142904)).TryGetValue(dungeonId.ToString(), out used) ? used : 0);
 		}
 
-		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts("items").TryGetValue(key != null ? key : string.Empty, out v) ? v : 0; }
+		public int __nfe5cf5195cdb009f63dc7c78(string key) { int v; return Counts(SecondaryResourceLoader.GetString(142908)).TryGetValue(key != null ? key : string.Empty, out v) ? v : 0; }
 
 		public int __ncf9727309c457cc9ea76b82f(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
 
 		public int __n13001c8b44cc1650b12027f4(string key) { return __nfe5cf5195cdb009f63dc7c78(key); }
 
-		public int __n23262ad17bb267f2cdb7101d(int eventIndex) { return __nfe5cf5195cdb009f63dc7c78("event_" + eventIndex); }
+		public int __n23262ad17bb267f2cdb7101d(int eventIndex) { return __nfe5cf5195cdb009f63dc7c78(SecondaryResourceLoader.GetString(142912) + eventIndex); }
 
-		public int __nc1d7ee327f42fac60c033cf6(int skillId) { return __nfe5cf5195cdb009f63dc7c78("honor_" + skillId); }
+		public int __nc1d7ee327f42fac60c033cf6(int skillId) { return __nfe5cf5195cdb009f63dc7c78(SecondaryResourceLoader.GetString(142916) + skillId); }
 
-		public bool __n2943c8f670f74549e133ab0a(int eventIndex, int nodeId) { return Names("eventClaims").Contains(eventIndex + ":" + nodeId); }
+		public bool __n2943c8f670f74549e133ab0a(int eventIndex, int nodeId) { return Names(SecondaryResourceLoader.GetString(142920)).Contains(eventIndex + SecondaryResourceLoader.GetString(142924) + nodeId); }
 
-		public int __n080b7f877def42fe90731289() { return Int("invasionState"); }
+		public int __n080b7f877def42fe90731289() { return Int(SecondaryResourceLoader.GetString(142928)); }
 
-		public int __n12200e3db252eac7e87be072() { return Int("pvpState"); }
+		public int __n12200e3db252eac7e87be072() { return Int(SecondaryResourceLoader.GetString(142932)); }
 
-		public int __n6e61200f6320e9f257233a7b() { return Int("questResets"); }
+		public int __n6e61200f6320e9f257233a7b() { return Int(SecondaryResourceLoader.GetString(142936)); }
 
-		public int __n5d9ae980408df9325fbc46da() { return Int("questCount"); }
+		public int __n5d9ae980408df9325fbc46da() { return Int(SecondaryResourceLoader.GetString(142940)); }
 
-		public int __n843c31b0edd6b40adaecd13c() { return Int("questLimit"); }
+		public int __n843c31b0edd6b40adaecd13c() { return Int(SecondaryResourceLoader.GetString(142944)); }
 
 		public float __na21b15937d09462bef92a1f7() { return rate; }
 
 		public void __n9d1e0e2d9459d06523ad13e2(float value) { rate = value; }
 
-		public float __nab897fbdedfa502b2d839b6a() { return Float("boostRate"); }
+		public float __nab897fbdedfa502b2d839b6a() { return Float(SecondaryResourceLoader.GetString(142948)); }
 
 		public void __ne227583c5361db25dfb8999e(int stage, float progress)
 		{
-			State["towerFloor"] = stage;
-			State["towerProgress"] = progress;
+			State[SecondaryResourceLoader.GetString(142952)] = stage;
+			State[SecondaryResourceLoader.GetString(142956)] = progress;
 		}
 
-		public object __n7c755af07bf07d49e6e2361b() { return Int("towerFloor"); }
+		public object __n7c755af07bf07d49e6e2361b() { return Int(SecondaryResourceLoader.GetString(142952)); }
 
-		public int __nc9fa0f374b0817113c811bd1() { return Int("towerFloor"); }
+		public int __nc9fa0f374b0817113c811bd1() { return Int(SecondaryResourceLoader.GetString(142952)); }
 
-		public int __nf28d714f2fcaedaf89eea0b3() { return Int("towerFloors"); }
+		public int __nf28d714f2fcaedaf89eea0b3() { return Int(SecondaryResourceLoader.GetString(142960)); }
 
-		public object GetUserUUID() { return Raw("userkey"); }
+		public object GetUserUUID() { return Raw(SecondaryResourceLoader.GetString(142964)); }
 
-		public object GetSessionUUID() { return Raw("session"); }
+		public object GetSessionUUID() { return Raw(SecondaryResourceLoader.GetString(142968)); }
 
-		public string __ndbc1b4c900ffe48d575b5da5() { return Str("userkey"); }
+		public string __ndbc1b4c900ffe48d575b5da5() { return Str(SecondaryResourceLoader.GetString(142964)); }
 
-		public string GetNickname() { return Str("nickname"); }
+		public string GetNickname() { return Str(SecondaryResourceLoader.GetString(142972)); }
 
-		public object GetName() { return Str("nickname"); }
+		public object GetName() { return Str(SecondaryResourceLoader.GetString(142972)); }
 
-		public object getUserName() { return Str("nickname") != null ? Str("nickname") : string.Empty; }
+		public object getUserName() { return Str(SecondaryResourceLoader.GetString(142972)) != null ? Str(SecondaryResourceLoader.GetString(142972)) : string.Empty; }
 
-		public string __n8f11b05da785e43e713d0377() { return Str("nickname"); }
+		public string __n8f11b05da785e43e713d0377() { return Str(SecondaryResourceLoader.GetString(142972)); }
 
-		public string __nfb8da7eb5b1b399e7321179d() { return Str("nickname"); }
+		public string __nfb8da7eb5b1b399e7321179d() { return Str(SecondaryResourceLoader.GetString(142972)); }
 
-		public bool IsGuest() { return Bool("guest"); }
+		public bool IsGuest() { return Bool(SecondaryResourceLoader.GetString(142976)); }
 
-		public bool IsUpdateRequired() { return Bool("updateRequired"); }
+		public bool IsUpdateRequired() { return Bool(SecondaryResourceLoader.GetString(142980)); }
 
-		public void __n51b05cecae8a29507731d305(string session) { State["session"] = session; }
+		public void __n51b05cecae8a29507731d305(string session) { State[SecondaryResourceLoader.GetString(142968)] = session; }
 
-		public void __nde02a9e3b3e97b411fae5869(string userkey) { State["userkey"] = userkey; }
+		public void __nde02a9e3b3e97b411fae5869(string userkey) { State[SecondaryResourceLoader.GetString(142964)] = userkey; }
 
-		public void __n75a11da44c802486bc6f6564(string key) { State["userkey"] = key; }
+		public void __n75a11da44c802486bc6f6564(string key) { State[SecondaryResourceLoader.GetString(142964)] = key; }
 
-		public void SetPendingKey(object key) { State["pendingKey"] = key; }
+		public void SetPendingKey(object key) { State[SecondaryResourceLoader.GetString(142984)] = key; }
 
 		public string __n537587babf76979b6002f99f(string key) { return Str(key) != null ? Str(key) : key; }
 
@@ -1147,21 +1147,21 @@ namespace Core
 			account = null;
 		}
 
-		public string GetGuildId() { return Str("guildId"); }
+		public string GetGuildId() { return Str(SecondaryResourceLoader.GetString(142988)); }
 
-		public void SetGuildId(string id) { State["guildId"] = id; }
+		public void SetGuildId(string id) { State[SecondaryResourceLoader.GetString(142988)] = id; }
 
-		public void SetGuildRank(string rank) { State["guildRank"] = rank; }
+		public void SetGuildRank(string rank) { State[SecondaryResourceLoader.GetString(142992)] = rank; }
 
-		public string GetGuildChannel() { return Str("guildId") == null ? null : "guild_" + Str("guildId"); }
+		public string GetGuildChannel() { return Str(SecondaryResourceLoader.GetString(142988)) == null ? null : SecondaryResourceLoader.GetString(142996) + Str(SecondaryResourceLoader.GetString(142988)); }
 
-		public object GetGroupName() { return Raw("guildName"); }
+		public object GetGroupName() { return Raw(SecondaryResourceLoader.GetString(143000)); }
 
-		public string __n323b730f87b4e7cc0948351a() { return Str("invasion"); }
+		public string __n323b730f87b4e7cc0948351a() { return Str(SecondaryResourceLoader.GetString(143004)); }
 
-		public void SetGuildBonusAvailable(bool value) { State["guildBonus"] = value; }
+		public void SetGuildBonusAvailable(bool value) { State[SecondaryResourceLoader.GetString(143008)] = value; }
 
-		public int numberActiveGuildQuestsFromGuild(object guild) { int v; return Counts("guildQuests").TryGetValue(Convert.ToString(guild), out v) ? v : 0; }
+		public int numberActiveGuildQuestsFromGuild(object guild) { int v; return Counts(SecondaryResourceLoader.GetString(143012)).TryGetValue(Convert.ToString(guild), out v) ? v : 0; }
 
 		public bool HasFlag(string key) { return IsUnlocked(key); }
 
@@ -1169,13 +1169,13 @@ namespace Core
 
 		public bool __n9c7ab60687139eb2964970da(string key) { return HasFlag(key); }
 
-		public void __necb43e37e6d9a1fe4ea61cb8(string key) { AddName("unlocks", key); }
+		public void __necb43e37e6d9a1fe4ea61cb8(string key) { AddName(SecondaryResourceLoader.GetString(143016), key); }
 
-		public void __ne3e334b9572c1ffaa6f92aee(string key) { AddName("unlocks", key); }
+		public void __ne3e334b9572c1ffaa6f92aee(string key) { AddName(SecondaryResourceLoader.GetString(143016), key); }
 
-		public void __n38b8bc5c86db41a80615b2f4(string key) { AddName("unlocks", key); }
+		public void __n38b8bc5c86db41a80615b2f4(string key) { AddName(SecondaryResourceLoader.GetString(143016), key); }
 
-		public void __n067ed4c6df693296a14bf61f(string key) { State["fusionTarget"] = key; }
+		public void __n067ed4c6df693296a14bf61f(string key) { State[SecondaryResourceLoader.GetString(143020)] = key; }
 
 		public void __nddab094fcd1ca5f66239f6c3(string key, ICallable callback)
 		{
@@ -1201,95 +1201,95 @@ namespace Core
 			heroes.InsertRange(0, pickable);
 		}
 
-		public void __ne16f1596201850fd4a63680b(int value) { State["fusionResult"] = value; }
+		public void __ne16f1596201850fd4a63680b(int value) { State[SecondaryResourceLoader.GetString(143024)] = value; }
 
-		public bool IsUnlocked(string key) { return Names("unlocks").Contains(key); }
+		public bool IsUnlocked(string key) { return Names(SecondaryResourceLoader.GetString(143016)).Contains(key); }
 
 		public bool IsFeatureUnlocked(string key) { return IsUnlocked(key); }
 
 		public bool HasUnlocked(string key) { return IsUnlocked(key); }
 
-		public void CompleteTutorialPage(string url) { AddName("tutorials", url); }
+		public void CompleteTutorialPage(string url) { AddName(SecondaryResourceLoader.GetString(143028), url); }
 
-		public void CompleteTutorialRule(string key) { AddName("tutorials", key); }
+		public void CompleteTutorialRule(string key) { AddName(SecondaryResourceLoader.GetString(143028), key); }
 
-		public bool IsTutorialRuleComplete(string key) { return Names("tutorials").Contains(key); }
+		public bool IsTutorialRuleComplete(string key) { return Names(SecondaryResourceLoader.GetString(143028)).Contains(key); }
 
-		public bool IsInSandboxTutorial() { return !Names("tutorials").Contains("sandbox"); }
+		public bool IsInSandboxTutorial() { return !Names(SecondaryResourceLoader.GetString(143028)).Contains(SecondaryResourceLoader.GetString(143032)); }
 
-		public bool HasBoughtItem(string key) { return Names("purchases").Contains(key); }
+		public bool HasBoughtItem(string key) { return Names(SecondaryResourceLoader.GetString(143036)).Contains(key); }
 
 		public bool HasPurchased(string key) { return HasBoughtItem(key); }
 
-		public void MarkPurchased(string key) { AddName("purchases", key); }
+		public void MarkPurchased(string key) { AddName(SecondaryResourceLoader.GetString(143036), key); }
 
-		public bool __n27c24fcb8474773e2af799d0(int costumeId) { return Names("costumes").Contains(costumeId.ToString()); }
+		public bool __n27c24fcb8474773e2af799d0(int costumeId) { return Names(SecondaryResourceLoader.GetString(143040)).Contains(costumeId.ToString()); }
 
-		public void __ne0ec44159694d9370ff9a0b5(int costumeId) { AddName("costumes", costumeId.ToString()); }
+		public void __ne0ec44159694d9370ff9a0b5(int costumeId) { AddName(SecondaryResourceLoader.GetString(143040), costumeId.ToString()); }
 
-		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind != null ? kind : "flags").Contains(key); }
+		public bool __necf588d27e7d26b5a05e4eef(string key, string kind) { return Names(kind != null ? kind : SecondaryResourceLoader.GetString(143044)).Contains(key); }
 
-		public void Invalidate(string key) { AddName("dirty", key); }
+		public void Invalidate(string key) { AddName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void MarkChanged(string key) { AddName("dirty", key); }
+		public void MarkChanged(string key) { AddName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void MarkDirty(string key) { AddName("dirty", key); }
+		public void MarkDirty(string key) { AddName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void MarkRefreshed(string key) { RemoveName("dirty", key); }
+		public void MarkRefreshed(string key) { RemoveName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void MarkUpdated(string key) { RemoveName("dirty", key); }
+		public void MarkUpdated(string key) { RemoveName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void Refresh(string key) { RemoveName("dirty", key); }
+		public void Refresh(string key) { RemoveName(SecondaryResourceLoader.GetString(143048), key); }
 
-		public void LogAction(string action) { AddInt("action_" + action, 1); }
+		public void LogAction(string action) { AddInt(SecondaryResourceLoader.GetString(143052) + action, 1); }
 
 		public void __nb9540e7f07b10cab6fdfd23c(string action) { LogAction(action); }
 
-		public void __nc04b5bb1a5b2eb3e9cd48054(string key) { AddName("eventsSeen", key); }
+		public void __nc04b5bb1a5b2eb3e9cd48054(string key) { AddName(SecondaryResourceLoader.GetString(143056), key); }
 
-		public void SetLocation(string location) { State["location"] = location; }
+		public void SetLocation(string location) { State[SecondaryResourceLoader.GetString(143060)] = location; }
 
-		public bool HasCleared(string chapter, string mode) { return Names("cleared").Contains(chapter + ":" + mode); }
+		public bool HasCleared(string chapter, string mode) { return Names(SecondaryResourceLoader.GetString(143064)).Contains(chapter + SecondaryResourceLoader.GetString(142924) + mode); }
 
 		public bool IsModeCleared(string chapter, string mode) { return HasCleared(chapter, mode); }
 
-		public int GetClearCount(string chapter, string mode) { int v; return Counts("clearCounts").TryGetValue(chapter + ":" + mode, out v) ? v : 0; }
+		public int GetClearCount(string chapter, string mode) { int v; return Counts(SecondaryResourceLoader.GetString(142904)).TryGetValue(chapter + SecondaryResourceLoader.GetString(142924) + mode, out v) ? v : 0; }
 
-		public int GetClearedIndex(string chapter, string mode) { int v; return Counts("clearedIndex").TryGetValue(chapter + ":" + mode, out v) ? v : -1; }
+		public int GetClearedIndex(string chapter, string mode) { int v; return Counts(SecondaryResourceLoader.GetString(143068)).TryGetValue(chapter + SecondaryResourceLoader.GetString(142924) + mode, out v) ? v : -1; }
 
-		public bool IsStageCleared(int stageId) { return Names("clearedStages").Contains(stageId.ToString()); }
+		public bool IsStageCleared(int stageId) { return Names(SecondaryResourceLoader.GetString(143072)).Contains(stageId.ToString()); }
 
 		public bool __n9685b267886e548abf58b64a(int stageId) { return IsStageCleared(stageId); }
 
-		public void __nff86c77e8ead00caf9bc3d3d(int stageId) { AddName("clearedStages", stageId.ToString()); }
+		public void __nff86c77e8ead00caf9bc3d3d(int stageId) { AddName(SecondaryResourceLoader.GetString(143072), stageId.ToString()); }
 
-		public void __n8411fbeb6f7a0d0cba9595af(int stageId) { AddName("enteredStages", stageId.ToString()); }
+		public void __n8411fbeb6f7a0d0cba9595af(int stageId) { AddName(SecondaryResourceLoader.GetString(143076), stageId.ToString()); }
 
 		public object __n5ec139605eb9fcef51721f0f(bool take)
 		{
-			object tutorial = Raw("stageTutorial");
+			object tutorial = Raw(SecondaryResourceLoader.GetString(143080));
 			if (take)
 			{
-				State.Remove("stageTutorial");
+				State.Remove(SecondaryResourceLoader.GetString(143080));
 			}
 			return tutorial;
 		}
 
-		public RewardRule __n35ca2478f67de0b2fee087ba() { return Raw("stageReward") as RewardRule; }
+		public RewardRule __n35ca2478f67de0b2fee087ba() { return Raw(SecondaryResourceLoader.GetString(143084)) as RewardRule; }
 
 		public void __n2347f5a2b07e8617c56ff8a8(StepRecord record) { currentRecord = record; }
 
 		public StepRecord GetPendingStep() { return currentRecord; }
 
-		public string GetPendingStepKey() { return Str("pendingStepKey"); }
+		public string GetPendingStepKey() { return Str(SecondaryResourceLoader.GetString(143088)); }
 
-		public string GetPendingScript() { return Str("pendingScript"); }
+		public string GetPendingScript() { return Str(SecondaryResourceLoader.GetString(143092)); }
 
 		public bool __n67586e98fad27da0b9968bc0() { return currentRecord != null; }
 
-		public bool __n7cb7c4547cf2653590d7a9ac() { return Raw("invasion") != null; }
+		public bool __n7cb7c4547cf2653590d7a9ac() { return Raw(SecondaryResourceLoader.GetString(143004)) != null; }
 
-		public bool __nc09dd51e98f807bbf4e1608c() { return Bool("boostActive"); }
+		public bool __nc09dd51e98f807bbf4e1608c() { return Bool(SecondaryResourceLoader.GetString(143096)); }
 
 		public void __ndc0e9c3658a1a3ed1ec94274()
 		{
@@ -1306,82 +1306,82 @@ namespace Core
 			return result;
 		}
 
-		public Dictionary<string, object> GetPendingReward() { return Raw("pendingReward") as Dictionary<string, object>; }
+		public Dictionary<string, object> GetPendingReward() { return Raw(SecondaryResourceLoader.GetString(143100)) as Dictionary<string, object>; }
 
-		public bool HasPendingRequest() { return Int("pendingRequests") > 0; }
+		public bool HasPendingRequest() { return Int(SecondaryResourceLoader.GetString(143104)) > 0; }
 
-		public int GetPendingCount() { return Int("pendingRequests"); }
+		public int GetPendingCount() { return Int(SecondaryResourceLoader.GetString(143104)); }
 
-		public int GetUnreadCount() { return Int("unreadMail"); }
+		public int GetUnreadCount() { return Int(SecondaryResourceLoader.GetString(143108)); }
 
 		public bool HasNotification() { return GetPendingCount() + GetUnreadCount() > 0; }
 
-		public Dictionary<string, int> GetUniqueQuestProgress() { return Counts("uniqueQuests"); }
+		public Dictionary<string, int> GetUniqueQuestProgress() { return Counts(SecondaryResourceLoader.GetString(143112)); }
 
-		public Dictionary<string, int> GetExtraProgress() { return Counts("questProgress"); }
+		public Dictionary<string, int> GetExtraProgress() { return Counts(SecondaryResourceLoader.GetString(143116)); }
 
-		public Dictionary<string, int> __nd0e0ac21f98f0adaa987fd20() { return Counts("questProgress"); }
+		public Dictionary<string, int> __nd0e0ac21f98f0adaa987fd20() { return Counts(SecondaryResourceLoader.GetString(143116)); }
 
-		public Dictionary<string, int> GetMasteryLevelAchivementList() { return Counts("masteryRewards"); }
+		public Dictionary<string, int> GetMasteryLevelAchivementList() { return Counts(SecondaryResourceLoader.GetString(143120)); }
 
-		public object GetQuestStatus() { return Raw("questStatus"); }
+		public object GetQuestStatus() { return Raw(SecondaryResourceLoader.GetString(143124)); }
 
-		public object GetQuestName(string questId) { return Raw("questName_" + questId) != null ? Raw("questName_" + questId) : questId; }
+		public object GetQuestName(string questId) { return Raw(SecondaryResourceLoader.GetString(143128) + questId) != null ? Raw(SecondaryResourceLoader.GetString(143128) + questId) : questId; }
 
-		public int[] GetCompletedQuestTypes() { return DefaultOptions.stm(Raw("completedQuests")); }
+		public int[] GetCompletedQuestTypes() { return DefaultOptions.stm(Raw(SecondaryResourceLoader.GetString(143132))); }
 
-		public int[] __n36137e914a7dc19b93434096() { return DefaultOptions.stm(Raw("claimedQuests")); }
+		public int[] __n36137e914a7dc19b93434096() { return DefaultOptions.stm(Raw(SecondaryResourceLoader.GetString(143136))); }
 
-		public string getCurrentQuestId(string mode) { return Str("quest_" + mode); }
+		public string getCurrentQuestId(string mode) { return Str(SecondaryResourceLoader.GetString(143140) + mode); }
 
 		public void UpdateQuestProgress(object progress)
 		{
 			Dictionary<string, object> data = progress as Dictionary<string, object>;
 			if (data != null)
 			{
-				State["questProgress"] = data;
+				State[SecondaryResourceLoader.GetString(143116)] = data;
 			}
 		}
 
-		public DateTime GetFirstNpcTime() { return Time("npcTime1"); }
+		public DateTime GetFirstNpcTime() { return Time(SecondaryResourceLoader.GetString(143144)); }
 
-		public DateTime GetSecondNpcTime() { return Time("npcTime2"); }
+		public DateTime GetSecondNpcTime() { return Time(SecondaryResourceLoader.GetString(143148)); }
 
-		public DateTime GetThirdNpcTime() { return Time("npcTime3"); }
+		public DateTime GetThirdNpcTime() { return Time(SecondaryResourceLoader.GetString(143152)); }
 
-		public DateTime GetFourthNpcTime() { return Time("npcTime4"); }
+		public DateTime GetFourthNpcTime() { return Time(SecondaryResourceLoader.GetString(143156)); }
 
-		public DateTime GetItemNpcDate() { return Time("npcItem"); }
+		public DateTime GetItemNpcDate() { return Time(SecondaryResourceLoader.GetString(143160)); }
 
-		public DateTime GetTicketNpcDate() { return Time("npcTicket"); }
+		public DateTime GetTicketNpcDate() { return Time(SecondaryResourceLoader.GetString(143164)); }
 
-		public DateTime GetGiftNpcDate() { return Time("npcGift"); }
+		public DateTime GetGiftNpcDate() { return Time(SecondaryResourceLoader.GetString(143168)); }
 
-		public DateTime GetFriendNpcDate() { return Time("npcFriend"); }
+		public DateTime GetFriendNpcDate() { return Time(SecondaryResourceLoader.GetString(143172)); }
 
-		public DateTime GetNextEventTime() { return Time("nextEvent"); }
+		public DateTime GetNextEventTime() { return Time(SecondaryResourceLoader.GetString(143176)); }
 
-		public DateTime GetNextRefillTime() { return Time("nextRefill"); }
+		public DateTime GetNextRefillTime() { return Time(SecondaryResourceLoader.GetString(143180)); }
 
-		public DateTime GetNextClaimTime() { return Time("nextClaim"); }
+		public DateTime GetNextClaimTime() { return Time(SecondaryResourceLoader.GetString(143184)); }
 
-		public DateTime GetBoostEndTime() { return Time("boostEnd"); }
+		public DateTime GetBoostEndTime() { return Time(SecondaryResourceLoader.GetString(143188)); }
 
-		public DateTime GetLimitTime() { return Time("vipLimit"); }
+		public DateTime GetLimitTime() { return Time(SecondaryResourceLoader.GetString(143192)); }
 
-		public DateTime __n87cf0485a965650b3ff1c6f5() { return Time("questReset"); }
+		public DateTime __n87cf0485a965650b3ff1c6f5() { return Time(SecondaryResourceLoader.GetString(143196)); }
 
-		public DateTime __ne422890f83df8359158dde7b() { return Time("towerReset"); }
+		public DateTime __ne422890f83df8359158dde7b() { return Time(SecondaryResourceLoader.GetString(143200)); }
 
-		public DateTime __n57919815ac602d27936064c4() { return Time("nextRefill"); }
+		public DateTime __n57919815ac602d27936064c4() { return Time(SecondaryResourceLoader.GetString(143180)); }
 
-		public bool HasDailyReward() { return Raw("nextClaim") != null; }
+		public bool HasDailyReward() { return Raw(SecondaryResourceLoader.GetString(143184)) != null; }
 
-		public bool HasNewEvent() { return GetNextEventTime() <= DateTime.Now && Raw("event") != null; }
+		public bool HasNewEvent() { return GetNextEventTime() <= DateTime.Now && Raw(SecondaryResourceLoader.GetString(143204)) != null; }
 
-		public bool HasNewPackages() { return Raw("packages") != null && !Bool("packagesSeen"); }
+		public bool HasNewPackages() { return Raw(SecondaryResourceLoader.GetString(142724)) != null && !Bool(SecondaryResourceLoader.GetString(142728)); }
 
-		public bool HasPackageOffer() { return Raw("packageOffer") != null; }
+		public bool HasPackageOffer() { return Raw(SecondaryResourceLoader.GetString(143208)) != null; }
 
 		public bool IsInventoryFull()
 		{
@@ -1395,51 +1395,51 @@ namespace Core
 
 		public void UpdateResources(float gold, float gems, float energy, float tickets, float bonus)
 		{
-			State["gold"] = (int)gold;
-			State["gems"] = (int)gems;
-			State["energy"] = (int)energy;
-			State["tickets"] = (int)tickets;
-			State["npcRewardBonus"] = bonus;
+			State[SecondaryResourceLoader.GetString(142808)] = (int)gold;
+			State[SecondaryResourceLoader.GetString(142796)] = (int)gems;
+			State[SecondaryResourceLoader.GetString(142820)] = (int)energy;
+			State[SecondaryResourceLoader.GetString(142836)] = (int)tickets;
+			State[SecondaryResourceLoader.GetString(143212)] = bonus;
 		}
 
 		public void UpdateEventProgress(float start, float end, float count, float goal, float eventRate)
 		{
-			State["eventStart"] = start;
-			State["eventEnd"] = end;
-			State["eventCount"] = count;
-			State["eventGoal"] = goal;
+			State[SecondaryResourceLoader.GetString(143216)] = start;
+			State[SecondaryResourceLoader.GetString(143220)] = end;
+			State[SecondaryResourceLoader.GetString(143224)] = count;
+			State[SecondaryResourceLoader.GetString(143228)] = goal;
 			rate = eventRate;
 		}
 
-		public void ApplyRescueData(Dictionary<string, object> rescue) { State["rescue"] = rescue; }
+		public void ApplyRescueData(Dictionary<string, object> rescue) { State[SecondaryResourceLoader.GetString(143232)] = rescue; }
 
 		public void ClearRescue(string key)
 		{
-			State.Remove("rescue");
-			State.Remove("busyParties");
+			State.Remove(SecondaryResourceLoader.GetString(143232));
+			State.Remove(SecondaryResourceLoader.GetString(143236));
 			runParty = null;
-			AddName("rescued", key);
+			AddName(SecondaryResourceLoader.GetString(143240), key);
 		}
 
 		public void QueueStep(StepRecord record, string key)
 		{
 			currentRecord = record;
-			State["pendingStepKey"] = key;
+			State[SecondaryResourceLoader.GetString(143088)] = key;
 		}
 
 		public void __nb80d00ff2021d295c1d7ac48(StepRecord record, string key) { QueueStep(record, key); }
 
-		public void SetHasRequests(bool value) { State["pendingRequests"] = value ? Math.Max(1, Int("pendingRequests")) : 0; }
+		public void SetHasRequests(bool value) { State[SecondaryResourceLoader.GetString(143104)] = value ? Math.Max(1, Int(SecondaryResourceLoader.GetString(143104))) : 0; }
 
 		public void SetRewardCooldown(int count, DateTime until)
 		{
-			State["npcRewardIndex"] = count;
-			State["npcRewardCooldown"] = until;
+			State[SecondaryResourceLoader.GetString(142876)] = count;
+			State[SecondaryResourceLoader.GetString(143244)] = until;
 		}
 
-		public void setCurrentSaveGame(string className) { State["saveGame"] = className; }
+		public void setCurrentSaveGame(string className) { State[SecondaryResourceLoader.GetString(143248)] = className; }
 
-		public string getCurrentSaveGame() { return Str("saveGame"); }
+		public string getCurrentSaveGame() { return Str(SecondaryResourceLoader.GetString(143248)); }
 
 		public TutorialTrack getDataSource() { return GetRoster(); }
 
@@ -1465,7 +1465,7 @@ namespace Core
 				this.owner = owner;
 			}
 
-			public bool IsPartyBusy(int index) { return owner.Names("busyParties").Contains(index.ToString()); }
+			public bool IsPartyBusy(int index) { return owner.Names(SecondaryResourceLoader.GetString(143236)).Contains(index.ToString()); }
 
 			public bool IsLocked(int index) { return IsPartyBusy(index); }
 
@@ -1474,7 +1474,7 @@ namespace Core
 			public void SetActiveParty(int index)
 			{
 				activeIndex = index;
-				owner.AddName("busyParties", index.ToString());
+				owner.AddName(SecondaryResourceLoader.GetString(143236), index.ToString());
 				TutorialTrack roster = owner.GetRoster();
 				List<TutorialStep> heroes = new List<TutorialStep>();
 				foreach (int id in roster.GetSlotOrder(index)) if (roster.GetStepById(id) != null) heroes.Add(roster.GetStepById(id));
@@ -1522,30 +1522,30 @@ namespace Core
 				this.owner = owner;
 			}
 
-			public int GetLevel() { return owner.Int("level"); }
+			public int GetLevel() { return owner.Int(SecondaryResourceLoader.GetString(142756)); }
 
-			public string GetName() { return owner.Str("nickname"); }
+			public string GetName() { return owner.Str(SecondaryResourceLoader.GetString(142972)); }
 
-			public int GetBonusPoints() { return owner.Int("bonusActionPoints"); }
+			public int GetBonusPoints() { return owner.Int(SecondaryResourceLoader.GetString(143252)); }
 
-			public int GetBonusSlots() { return owner.Int("bonusSlots"); }
+			public int GetBonusSlots() { return owner.Int(SecondaryResourceLoader.GetString(143256)); }
 
-			public Dictionary<string, int> GetItemCounts() { return owner.Counts("items"); }
+			public Dictionary<string, int> GetItemCounts() { return owner.Counts(SecondaryResourceLoader.GetString(142908)); }
 
 			public Dictionary<string, int> GetAllocations()
 			{
-				Dictionary<string, int> allocations = owner.Raw("allocationsView") as Dictionary<string, int>;
+				Dictionary<string, int> allocations = owner.Raw(SecondaryResourceLoader.GetString(142716)) as Dictionary<string, int>;
 				if (allocations == null)
 				{
-					allocations = owner.Counts("ActionPoints");
-					owner.State["allocationsView"] = allocations;
+					allocations = owner.Counts(SecondaryResourceLoader.GetString(142712));
+					owner.State[SecondaryResourceLoader.GetString(142716)] = allocations;
 				}
 				return allocations;
 			}
 
-			public void SetAllocations(Dictionary<string, int> allocations) { owner.State["allocationsView"] = allocations; }
+			public void SetAllocations(Dictionary<string, int> allocations) { owner.State[SecondaryResourceLoader.GetString(142716)] = allocations; }
 
-			public void SetState(int state) { owner.State["sessionState"] = state; }
+			public void SetState(int state) { owner.State[SecondaryResourceLoader.GetString(143260)] = state; }
 		}
 	}
 }
