@@ -58,6 +58,7 @@ static partial class Program
         answer["BattleKey"] = key;
         JsonObject reward = StageReward(stage);
         answer["waves"] = (state.Stage(stage)?["waves"] ?? new JsonArray()).DeepClone();
+        answer["field"] = state.Stage(stage)?["field"]?.DeepClone(); // the board's field where the row names one (StepRecord's "field")
         answer["rewards"] = reward.DeepClone();
         // what the result panel (DFDungeonResultPanel.ApplyResult) reads of the run: the experience and gold it
         // gives, its time, the heroes and reward ids it gives, its buttons; a key the pool names like one of the

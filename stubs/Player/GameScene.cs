@@ -594,7 +594,7 @@ public static partial class PlayerScenes
             "DFEventControllerActions 9287/9322/9696/DFEventControllerActions; " +
             "JRectangle 9287/9322/9696/JRectangleForEventController; JObject 9287/9322/textParticleDamage; " +
             "JDynamicText 9287/9322/textParticleDamage/labelParticleDamage; JSprite 9287/9311/6671+{0-24}; " +
-            "DFBoardCharacter 9287/9266/3186+{0-5}; DFMonster 9287/9322/9429+0; " +
+            "DFBoardCharacter 9287/9266/3186+{0-5}; DFMonster 9287/9322/9429+{0-2}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite{0-1}; JSprite 9287/9322/9696/akJSprite{0-8}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite_Location{0-1}; DFMonsterSeal 9287/9371/m{0-2}; " +
             "JSprite 9287/9371/linl{0-5}; DFRewardItem 9287/9371/li{0-5}" },

@@ -203,6 +203,10 @@ public class StoryJobTests
         Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
         host.Tap(start);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":" + (301 + day)) && l.Contains("-> 200")), 10));
+        // B1: the stage's board is set up with its wave's two monsters (data00) shown
+        DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.Equal(2, board.GetMonsters().Count(m => m.IsActive2() && m.IsActiveAndVisible()));
     }
 
     // Q7: the arena's reward button (the lobby's preview button opens the arena) shows the reward tiers popup: a row
