@@ -57,7 +57,7 @@ public class BoardJobTests
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             JObject[] badges = new[] { 13700, 13711, 13722 }.Select(n => BattleJobTests.Master().FindByPath(S(102558) + "/" + S(n) + "/" + S(13859))).ToArray();
             Assert.Equal(new[] { true, true, false }, badges.Select(b => b.IsActiveAndVisible()).ToArray());
-            Assert.Equal(new[] { "1.5" }, ((JDynamicText)badges[1].FindChild(S(114324))).string_args_);
+            Assert.Equal("x1.5", ((JDynamicText)badges[1].FindChild(S(114324))).GetText());
             JDynamicText count = (JDynamicText)BattleJobTests.Master().GetTop().FindByPath(S(99716) + "/" + S(113257));
             Assert.True(count.IsActiveAndVisible());
             Assert.NotEqual("12", count.GetText());
@@ -83,6 +83,7 @@ public class BoardJobTests
             Assert.True(banner.FindChild("IMG_BG").IsActiveAndVisible());
             DFEventNPC npc = (DFEventNPC)lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(160092));
             Assert.True(npc.IsActiveAndVisible());
+            Assert.True(npc.GetPosition().z > 0f && npc.GetPosition().w > 0f); // its place in the lobby, beside the other NPCs
             Assert.True(npc.FindChild("ROOT").IsActiveAndVisible());
         }
     }
@@ -110,6 +111,7 @@ public class BoardJobTests
             host.Tap(root.FindChild(S(14414)));
             JObject confirm = DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            Assert.Equal("Spend 10 event points?", ((JDynamicText)DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190515) + "/" + S(15582))).GetText());
             host.Tap(confirm);
             Assert.True(host.Run(() => points.GetText() == "90", 10));
             Assert.Contains("\"devildom\":1", Assert.Single(host.Requests("persist_favorite"), l => l.Contains(" -> 200 ")));
