@@ -85,13 +85,13 @@ public class LobbyJobTests
         Assert.Equal("2/5", Text(gold, "Left"));
     }
 
-    // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
+    // L5: the team panel shows the first party preset (the three empty); in its edit page a hero of the roster is put in the first
     // slot (and refused for the second, being in the party already); back sends the three presets and the panel
     // shows the hero in the preset.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        using StartHost host = new StartHost(seedJson: Seed("parties", "[[],[],[]]"));
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));

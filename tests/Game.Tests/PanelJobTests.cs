@@ -39,12 +39,12 @@ public class PanelJobTests
     }
 
     // B10: the lobby's battle button shows the world map with the NPCs open to the player (the first ten shown, the
-    // first always enabled, the next once the one before is cleared); a tapped NPC hands its chapter over: the dungeon
-    // panel opens on its first stage.
+    // first always enabled and captioned with its chapter, the next once the one before is cleared); a tapped NPC hands
+    // its chapter over: the dungeon panel opens on its first stage. The shipped seed's player, its saved party presets.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed("dg1", "[\"" + S(6708) + "\"]")))
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed("dg1", "[\"" + S(6708) + "\"]")))
         {
             DFLobbyMaster lobby = host.Lobby();
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
@@ -53,6 +53,7 @@ public class PanelJobTests
             Assert.True(host.Run(() => npc(0).IsActiveAndVisible(), 10));
             Assert.True(npc(9).IsActiveAndVisible() && !npc(10).IsActiveAndVisible());
             Assert.True(npc(1).button_enabled_ && !npc(2).button_enabled_); // the second chapter open, the third not yet
+            Assert.Equal(new[] { "Chapter 1", "Chapter 2" }, new[] { 0, 1 }.Select(i => ((JDynamicText)npc(i).FindChild(S(9791))).GetText()));
             host.Tap(npc(1));
             JObject rows = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
             Assert.True(host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 10));

@@ -143,7 +143,7 @@ namespace Core
         // the whole progress of a faction, 0..1
         public float __n465a2bc90d4b81f7bbea3071 ( ) { return Mathf.Clamp01 ( ( GetFirstProgress ( ) + GetSecondProgress ( ) + GetThirdProgress ( ) ) / 60f ); }
 
-        public int __nc555eab45d08845ae9f10d45 ( ) { return _param; }
+        public int __nc555eab45d08845ae9f10d45 ( ) { return GetIndex ( ); }
 
         public string __n9652595f37edd08c51dfa265 ( ) { return Text ( "reward" ) ?? _key; }
 
