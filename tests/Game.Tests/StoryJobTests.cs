@@ -101,12 +101,13 @@ public class StoryJobTests
     }
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu; the first mode,
-    // confirmed, starts a road of that type: its stages are laid out, the one reached shows its monsters and reward.
+    // confirmed, starts a road of that type: its stages are laid out (each slot labelled with its stage), the one reached
+    // shows its monsters and reward.
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
         using StartHost host = new StartHost(seedJson: StartHost.Seed());
-        host.Lobby();
+        DFLobbyMaster lobbyMaster = host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
         host.Tap(Lobby(161859));
         Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
@@ -126,6 +127,16 @@ public class StoryJobTests
         Assert.False(rank.FindChild("Reward2").IsActiveAndVisible());
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
+        Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
+        // B1: the stage's party picker opens (a new road: no party yet); start with none picked is refused, nothing sent
+        host.Tap(rank.FindChild("LoginButton"));
+        JObject picker = lobbyMaster.GetPartySelectionPanel();
+        Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        host.Tap(road.FindChild("DownButton"));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+        Assert.Equal("Choose the heroes for the road first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+        Assert.Empty(host.Requests("reqBackgroundInfo"));
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, bound to the player's current guild quest (its own
