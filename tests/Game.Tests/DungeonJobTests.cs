@@ -93,6 +93,7 @@ public class DungeonJobTests
             int before = monster.GetMonsterData().GetHp();
             Press(plate);
             Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
+            Assert.False(host.Logged("Error: knight")); // the knight's own skill, not the fallback for an unknown skill type
             Assert.True(host.Run(() => !ring.IsVisible() && board.__nc3c2c3dcff3b4badbcd94162(false), 20));
             int after = monster.GetMonsterData().GetHp();
             Press(plate);
