@@ -113,6 +113,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
         Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
+        Assert.Equal("Choose a road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
