@@ -67,7 +67,8 @@ public class BoardJobTests
     }
 
     // B8: while an event runs (the events table, a downloaded copy here), the lobby's banner shows its dates and the
-    // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over).
+    // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over); tapped, it
+    // asks the server for its reward, which shows and is the player's.
     [Fact]
     public void B8_TheRunningEventsBannerAndNpcShowInTheLobby()
     {
@@ -85,6 +86,13 @@ public class BoardJobTests
             Assert.True(npc.IsActiveAndVisible());
             Assert.True(npc.GetPosition().z > 0f && npc.GetPosition().w > 0f); // its place in the lobby, beside the other NPCs
             Assert.True(npc.FindChild("ROOT").IsActiveAndVisible());
+            host.Tap(npc);
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Contains(" -> 200 ", Assert.Single(host.Requests("event_reward")));
+            Assert.Equal("Event reward", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
+            Assert.Equal("2", Count(popup.FindChild(S(190632))));
+            Assert.Equal(122, PlayerProgress.GetInstance().GetGems());
         }
     }
 
