@@ -40,6 +40,7 @@ public class BoardJobTests
             host.Tap(npc);
             Assert.True(host.Run(() => host.Requests("event_reward").Length == 2 && popup.IsActiveAndVisible(), 10));
             Assert.Contains(" -> 400 ", host.Requests("event_reward")[1]);
+            Assert.Equal("It isn't time yet. Come back later.", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
             Assert.False(roulette.IsVisible());
             Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
         }
