@@ -117,10 +117,11 @@ public class StoryJobTests
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        Assert.Equal("Start the Normal road?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
-        Assert.Equal(S(7116), ((JDynamicText)road.FindChild("RoadNameText")).GetText());
+        Assert.Equal("Normal", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
         Assert.False(rank.FindChild("Ranking2").IsActiveAndVisible());
         Assert.True(Icon(rank.FindChild("Reward1")));
