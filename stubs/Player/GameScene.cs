@@ -774,6 +774,8 @@ public static partial class PlayerScenes
             if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
             if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
+            // the party picker's rows sit in pixels (DFPartySelectionPanel.SetPartyData: the portrait list 960x380): no share of the screen
+            if (g.GetComponent<DFPartySelectionPanel>() != null) g.transform.Find("PartySelectionPanel").GetComponent<JObject>().size_ = Vector4.zero;
             // and the bottom bar's plates their taps (DFBottom.BindSlot's handler)
             if (g.GetComponent<DFBottom>() != null)
                 foreach (int plate in new[] { 13700, 13711, 13722, 13733, 13744 }) g.transform.Find(S(plate)).GetComponent<JObject>().bounding_box_clickable_ = true;

@@ -130,10 +130,13 @@ public class StoryJobTests
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.Equal(1, Enumerable.Range(0, 3).Count(i => slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(17506)).IsVisible()));
         Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
-        // B1: the stage's party picker opens (a new road: no party yet); start with none picked is refused, nothing sent
+        // B1: the stage's party picker lists the player's three heroes (a new road: no party yet); start with none picked is
+        // refused, nothing sent
         host.Tap(rank.FindChild("LoginButton"));
         JObject picker = lobbyMaster.GetPartySelectionPanel();
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        JObject portraits = picker.FindByPath("PartySelectionPanel/PortraitScrollView/UIScrollView/Panel");
+        Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => portraits.FindChild("Item_" + i).IsActiveAndVisible()));
         host.Tap(road.FindChild("DownButton"));
         JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
