@@ -47,6 +47,9 @@ public class ShopJobTests
             Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows
             Assert.Equal("50", Text(rows, "Item_1/" + S(220589)));
             host.Tap(rows.FindChild("Item_1"));
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Buy 10 gems?", Text(popup, "confirmText/scrollBackground"));
             Confirm(host);
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 130, 15));
             Assert.Equal(4950, PlayerProgress.mbt().GetGold());
@@ -57,7 +60,7 @@ public class ShopJobTests
             host.Tap(rows.FindChild("Item_0"));
             Confirm(host);
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
-            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal("The purchase could not be completed.", Text(message, S(190555)));
             Assert.Equal(130, PlayerProgress.mbt().GetGems());
             Assert.Empty(host.Requests("item_purchase"));
             Assert.Empty(host.Requests("pc_item_purchase"));
@@ -115,7 +118,7 @@ public class ShopJobTests
             host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
             Confirm(host);
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
-            Assert.Equal("purchase_failed", Text(message, S(190555)));
+            Assert.Equal("The purchase could not be completed.", Text(message, S(190555)));
             Assert.Equal(100, PlayerProgress.mbt().GetGems());
             Assert.Single(host.Requests("pc_item_purchase"));
         }
@@ -123,8 +126,9 @@ public class ShopJobTests
 
     // P3: the footer's costume button opens the costume banners, a row a banner with its image; a banner opens the
     // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
-    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned, worn: the
-    // button says so and is off); the real-money one stops at the billing stand-in, unpaid: its message, no request.
+    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned), then worn by the
+    // player's knights (confirmed, sent); the real-money one stops at the billing stand-in, unpaid: its message, no
+    // request.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -146,22 +150,30 @@ public class ShopJobTests
             host.Tap(side.FindChild(S(95331)));
             JObject costumes = frame.FindByPath(S(199399) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => preview.IsActiveAndVisible() && costumes.FindChild("Item_1").IsVisible(), 5));
-            Assert.False(costumes.FindChild("Item_2").IsVisible()); // its own look and the other costume
+            Assert.False(costumes.FindChild("Item_3").IsVisible()); // its hero's own look and the kind's two costumes
             DFButton2 buy = (DFButton2)side.FindChild(S(199474));
+            Assert.Equal("Buy", Text(buy, S(1927)));
             host.Tap(buy);
             Confirm(host);
             Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
             Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
-            Assert.False(buy.button_enabled_); // worn
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
-            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5)); // bought: its message
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("You bought Red Knight!", Text(message, S(190555)));
             host.Tap(message.FindChild(S(16525)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 90, 5)); // then the answer's state
-            host.Tap(costumes.FindChild("Item_1"));
+            Assert.Equal("Wear", Text(buy, S(1927))); // owned: worn by the player's knights
+            host.Tap(buy);
+            Confirm(host);
+            Assert.True(host.Run(() => Roster().Find(h => h.getId() == 1).__n77adfc95029e73b173f60e55() == 101, 15));
+            Assert.Contains(host.Requests("resignReference"), l => l.Contains("\"param\":[1],\"state\":101") && l.Contains("-> 200"));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(costumes.FindChild("Item_2"));
             Assert.True(host.Run(() => buy.button_enabled_, 5));
             host.Tap(buy);
             Confirm(host);
-            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "purchase_failed", 10));
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "The purchase could not be completed.", 10));
             Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
             Assert.Single(host.Requests("pc_item_purchase"));
         }
@@ -185,8 +197,12 @@ public class ShopJobTests
             host.Tap(content.FindByPath(S(165541) + "/" + S(166240))); // ten of the 50-gem exchange: too dear
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("Not enough gems.", Text(message, S(190555)));
             host.Tap(message.FindChild(S(16525)));
             host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Buy 1 for 10 gems?", Text(popup, "confirmText/scrollBackground"));
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("pc_item_purchase").Any(l => l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
@@ -247,13 +263,13 @@ public class ShopJobTests
 
     // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
     // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
-    // answer takes its gold, marks it learned and opens its child.
+    // answer takes its gold, marks it learned and opens its child, which costs more gold than is left: refused.
     [Fact]
     public void P6_SkillTreeLearnsThePickedSkillForTheHeroAndOpensItsChild()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":8,\"pc\":3,\"ec\":0,\"costumes\":[101,102,103,104,105]},"
             + "{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0}]";
-        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]"))
+        using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "gold", "250"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
@@ -261,20 +277,24 @@ public class ShopJobTests
             JObject tree = lobby.FindChild(S(161746));
             JObject nodes = tree.FindByPath(S(221416) + "/mask/content");
             Assert.True(host.Run(() => tree.IsActiveAndVisible() && nodes.FindChild("_item1").IsVisible(), 15));
-            Assert.Equal("1", Text(nodes, "_item0/" + S(223132)));
-            Assert.Equal("2", Text(nodes, "_item1/" + S(223132)));
+            Assert.Equal("100", Text(nodes, "_item0/" + S(223132))); // the gold each costs
+            Assert.Equal("200", Text(nodes, "_item1/" + S(223132)));
             DFButton2 first = (DFButton2)nodes.FindByPath("_item0/" + S(14414)), child = (DFButton2)nodes.FindByPath("_item1/" + S(14414));
             Assert.True(first.button_enabled_);
             Assert.False(child.button_enabled_);
             host.Tap(first);
             JObject detail = tree.FindChild(S(222101));
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            Assert.Equal("Gold +5", Text(detail, S(222161)));
             host.Tap(detail.FindChild(S(222610)));
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("partner_summon").Any(l => l.Contains("\"content\":1,\"min_level\":41") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => child.button_enabled_, 15));
             Assert.False(first.button_enabled_);
-            Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+            Assert.Equal(150, PlayerProgress.mbt().GetGold());
+            host.Tap(child); // 200 gold: the tree itself refuses it
+            Assert.True(host.Run(() => Text(detail, S(222161)) == "Gold +10\nNot enough gold.", 15));
+            Assert.False(((DFButton2)detail.FindChild(S(222610))).button_enabled_);
         }
     }
 
@@ -292,6 +312,8 @@ public class ShopJobTests
             JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
             Assert.Equal("King Soul", Text(main, S(1837)));
+            Assert.Equal("Attack", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1"));
+            Assert.Equal("HP", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2"));
             Assert.Equal("+12", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1_Text"));
             Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
             Assert.False(main.FindChild(S(153596)).IsVisible());
@@ -319,7 +341,7 @@ public class ShopJobTests
             UnityEngine.TouchScreenKeyboard.Current.Submit("99");
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
-            Assert.Equal("no_such_user", Text(message, S(190555)));
+            Assert.Equal("No player has that ID.", Text(message, S(190555)));
             Assert.False(found.IsActiveAndVisible());
             host.Tap(message.FindChild(S(16525)));
             host.Tap(field);
@@ -328,7 +350,7 @@ public class ShopJobTests
             Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
             Assert.Equal("4", Text(field, "Label1"));
             Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
-            Assert.Equal("1.Seeker", Text(found, "Caring"));
+            Assert.Equal("2.Seeker", Text(found, "Caring")); // level 2
         }
     }
 }

@@ -43,12 +43,14 @@ public class SocialJobTests
         host.Run(() => false, 0.1);
     }
 
-    // the seed with its first player a member of the guild "Dawn Blades"
+    // the seed with its first player a master of the guild "Dawn Blades", which Seeker asks to join
     static StartHost GuildMember()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("guildId", "\"101\"",
             "gold", "500"));
-        ((JsonArray)((JsonObject)((JsonArray)seed["guilds"])[0])["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"member\",\"contribution\":0}"));
+        JsonObject guild = (JsonObject)((JsonArray)seed["guilds"])[0];
+        ((JsonArray)guild["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"master\",\"contribution\":0}"));
+        guild["requests"] = JsonNode.Parse("[4]");
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
@@ -63,8 +65,17 @@ public class SocialJobTests
         return hub;
     }
 
-    // S1: the lobby's guild button opens the guild home with its members; the level tab (a tab no one could tap
-    // before) shows the guild's level; a donation typed on the keyboard and confirmed is sent and paid.
+    // the battle that a mode's answer starts: the lobby gone, the board's first turn
+    static void Board(StartHost host, DFLobbyMaster lobby)
+    {
+        DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.False(lobby.IsVisible());
+    }
+
+    // S1: the lobby's guild button opens the guild home with its members; the join requests list Seeker, who is
+    // accepted; the level tab (a tab no one could tap before) shows the guild's level; a donation typed on the
+    // keyboard and confirmed is sent and paid.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
@@ -75,8 +86,24 @@ public class SocialJobTests
             host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
             JObject members = guild.FindByPath(S(146612) + "/" + S(147086) + "/" + S(147196) + "/" + S(136764));
             Assert.True(host.Run(() => members.FindByPath(Row(2)).IsActiveAndVisible(), 20));
+            JObject notice = guild.FindChild(S(148999)); // the guild's notice, shown on the first visit until closed
+            Assert.True(notice.IsActiveAndVisible());
+            host.Tap(notice.FindByPath(S(149082) + "/" + S(149187)));
+            Assert.True(host.Run(() => !notice.IsActiveAndVisible(), 5));
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
+            Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
+            host.Tap(members.FindChild(S(147349))); // the join requests
+            Assert.Equal("Lv.2 Seeker", Text(members, Row(0) + "/" + S(124068)).GetText());
+            host.Tap(members.FindByPath(Row(0) + "/" + S(145475)));
+            Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190462)).IsActiveAndVisible(), 5));
+            host.Tap(DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485)));
+            Assert.True(host.Run(() => members.FindByPath(Row(3)).IsActiveAndVisible(), 15)); // Seeker a member
+            Assert.Contains(host.Requests("guild_accept_member"), l => l.Contains("\"targetClientUID\":\"4\"") && l.Contains("-> 200"));
+            JObject joined = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => joined.IsActiveAndVisible(), 5));
+            Assert.Equal("Seeker joined the guild.", Text(joined, S(190555)).GetText());
+            host.Tap(joined.FindChild(S(16525)));
             JObject area = guild.FindByPath(S(146612) + "/" + S(147086));
             host.Tap(area.FindChild(S(147165)));
             JObject level = area.FindChild(S(147422));
@@ -95,7 +122,7 @@ public class SocialJobTests
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent (the hunt's battle starts from its answer).
+    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
@@ -108,7 +135,7 @@ public class SocialJobTests
             Assert.True(host.Run(() => hunt.IsActiveAndVisible(), 20));
             JObject select = hunt.FindChild(S(143637));
             JObject guilds = select.FindByPath(S(143823) + "/UIScrollView/Panel");
-            Assert.Equal(new[] { "Dawn Blades", "Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Arg(guilds, "Item_" + i + "/" + S(124068), 1)));
+            Assert.Equal(new[] { "Lv.2 Dawn Blades", "Lv.1 Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Text(guilds, "Item_" + i + "/" + S(124068)).GetText()));
             Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
             Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
             host.Tap(select.FindChild(S(135999)));
@@ -123,6 +150,7 @@ public class SocialJobTests
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
             Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
+            Board(host, lobby);
         }
     }
 
@@ -145,26 +173,31 @@ public class SocialJobTests
             Assert.Equal("Rival", Arg(rows, "Item_0/Txt_Lv", 1));
             host.Tap(battle.FindChild("Btn_SwitchTeam"));
             Assert.Equal("Seeker", Arg(rows, "Item_0/Txt_Lv", 1));
-            lobby.ProcessPendingCallbacks();
+            host.Tap(lobby.FindChild(S(135928))); // the lobby's back button
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
             Assert.True(guild.IsActiveAndVisible());
         }
     }
 
-    // S4: the friends button lists the friends and the friend requests of the server's answer; a declined request
-    // leaves the list and the server's state.
+    // S4: the friends button lists the friends (level and name) and the friend requests of the server's answer; the
+    // second request accepted makes its player a friend; the first declined leaves the list and the server's state.
     [Fact]
     public void S4_FriendsListTheFriendsAndADeclinedRequestLeaves()
     {
-        using (StartHost host = Start())
+        using (StartHost host = Start("requestIds", "[4,2]"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject friends = lobby.FindChild(S(124202));
             host.Tap(lobby.FindByPath(S(161323)));
-            Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 20));
-            Assert.StartsWith("5.", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // Helper, level 4
+            Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
+            Assert.Equal("4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
+            Assert.Equal("2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
+            host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
+            Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
+            Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
+            Assert.Contains("5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
@@ -242,11 +275,12 @@ public class SocialJobTests
     }
 
     // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
-    // each with its score; a row with no opponent is left empty and can't be challenged.
+    // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
+    // items listed and confirmed, the battle starts.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
-        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}"))
+        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject pvp = lobby.FindChild(S(160657));
@@ -260,11 +294,18 @@ public class SocialJobTests
             Assert.Equal("120", Text(pvp, S(200975) + "0/" + S(201027)).GetText());
             Assert.Equal("Helper", Text(pvp, S(200975) + "1/" + S(201012)).GetText());
             Assert.True(((DFButton2)pvp.FindByPath(S(200975) + "2/" + S(16446))).button_enabled_); // Seeker
+            host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
+            JObject items = pvp.FindChild(S(201145));
+            Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
+            Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
+            host.Tap(items.FindChild(S(16446)));
+            Assert.True(host.Run(() => host.Requests("setParty").Any(l => l.Contains("-> 200")), 15));
+            Board(host, lobby);
         }
     }
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
-    // battle, which the server takes (400, the raid's success).
+    // battle, which the server takes (400, the raid's success), and the raid's battle starts.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
@@ -282,10 +323,12 @@ public class SocialJobTests
             Assert.Equal("7", Arg(rows, "MapListButton0/NameText", 0));
             Assert.Equal("900", Text(rows, "MapListButton0/AchieveText").GetText());
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
+            Assert.Equal("Raids left today: 1", Text(rows, "Separator/Possible").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
-            host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
+            host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
-            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":12") && l.Contains("-> 400"));
+            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":11") && l.Contains("-> 400"));
+            Board(host, lobby);
         }
     }
 }
