@@ -97,6 +97,33 @@ public class BoardJobTests
         }
     }
 
+    // the event map from the special battle hub's guild button (the hub from the lobby's closeButton), its root node shown
+    static DFEventMap EventMap(StartHost host)
+    {
+        DFLobbyMaster lobby = host.Lobby();
+        JObject hub = lobby.FindChild(S(160314));
+        host.Tap(lobby.FindByPath(S(161818)));
+        Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
+        host.Tap(hub.FindByPath("Scroll/GuildButton"));
+        DFEventMap map = (DFEventMap)lobby.FindChild(S(161727));
+        Assert.True(host.Run(() => map.IsActiveAndVisible() && map.FindByPath(S(121753) + "/mask/content/_item0").IsActiveAndVisible(), 10));
+        return map;
+    }
+
+    // B7: with 5 event points, the root node (10) tapped is refused with its message; nothing is sent.
+    [Fact]
+    public void B7_ANodeCostingMoreThanThePlayersPointsIsRefused()
+    {
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed("items", "{\"event_0\":5}")))
+        {
+            host.Tap(EventMap(host).FindByPath(S(121753) + "/mask/content/_item0/" + S(14414)));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("You don't have enough event points.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            Assert.Empty(host.Requests("persist_favorite"));
+        }
+    }
+
     // B7: the special battle hub's guild button (the hub from the lobby's closeButton) opens the event map: the
     // player's event points (100) and the map's root node (data17: 10 points), not claimed; the node tapped and the
     // overlay's confirm claim it through the server (persist_favorite, the node's id): the points shown drop by its
@@ -106,15 +133,9 @@ public class BoardJobTests
     {
         using (StartHost host = new StartHost(seedJson: StartHost.Seed()))
         {
-            DFLobbyMaster lobby = host.Lobby();
-            JObject hub = lobby.FindChild(S(160314));
-            host.Tap(lobby.FindByPath(S(161818)));
-            Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
-            host.Tap(hub.FindByPath("Scroll/GuildButton"));
-            DFEventMap map = (DFEventMap)lobby.FindChild(S(161727));
+            DFEventMap map = EventMap(host);
             JDynamicText points = (JDynamicText)map.FindChild(S(121772));
             JObject root = map.FindByPath(S(121753) + "/mask/content/_item0");
-            Assert.True(host.Run(() => map.IsActiveAndVisible() && root.IsActiveAndVisible(), 10));
             Assert.Equal("100", points.GetText());
             Assert.False(root.FindChild(S(122373)).IsVisible());
             host.Tap(root.FindChild(S(14414)));
