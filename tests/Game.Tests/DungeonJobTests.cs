@@ -15,7 +15,7 @@ public class DungeonJobTests
     // B1, B2: the stage's start asks the server for the run of the stage tapped (its id); the board is set up: the
     // wave's monster shown with its table's hit points, the party's three heroes on their start cells (column 0). A path
     // dragged from the first hero along its row and let go walks the hero to its end cell, and its hit lands on the
-    // monster. A path linking two heroes shows the link badge while it is drawn.
+    // monster. A path linking two heroes shows the link badge while it is drawn, and both strike.
     [Fact]
     public void B1_B2_AStageEnteredSetsUpTheBoardAndAPathDraggedFromAHeroWalksItAndHits()
     {
@@ -38,8 +38,11 @@ public class DungeonJobTests
             Vector2 end = cells.GetTilePosition(new Vector2(4f, 0f));
             Assert.True(host.Run(() => Vector2.Distance(end, Place(heroes[0])) < 1f, 5));
             Assert.Equal(cells.GetTilePosition(new Vector2(0f, 1f)), Place(heroes[1]));
-            // B2: the second hero's path carried on through the third's end cell links them: while held, the link badge shows
+            // B2: the second hero's path carried on through the third's end cell links them: while held, the link badge shows;
+            // let go, they strike
             Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+            host.Run(() => false, 4); // the stage's scripted event played out (it resets the turn it interrupts: B4)
+            int before = monster.GetMonsterData().GetHp();
             Vector2 step = DFBoard.GetCellSpacing();
             Vector3 origin = cells.cachedTransform.position;
             foreach (Vector2 cell in BattleJobTests.Row(1).Concat(BattleJobTests.Row(2).Reverse()))
@@ -48,8 +51,9 @@ public class DungeonJobTests
                 PlayerLoop.Tick(PlayerHost.FrameTime);
             }
             Assert.True(cells.cachedTransform.Find("link2").gameObject.activeInHierarchy);
-            Input.SetMouse(origin, false);
+            Input.SetMouse(new Vector3(origin.x + 0.5f * step.x, origin.y + 2.5f * step.y, 0f), false);
             PlayerLoop.Tick(PlayerHost.FrameTime);
+            Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10)); // the linked heroes strike
         }
     }
 
