@@ -547,6 +547,7 @@ public static partial class PlayerScenes
             "DFHeroPortrait PartySelectionPanel/Companion2Slot; " +
             "DFHeroPortrait PartySelectionPanel/Companion3Slot; " +
             "DFObjectPool PartySelectionPanel/PortraitScrollView; DFButton2 PartySelectionPanel/ResetOverlay; " +
+            "DFHeroPortrait PartySelectionPanel/PortraitScrollView/UIScrollView/Panel/Item_{0-11}; " +
             "JDynamicText PartySelectionPanel/IdBox/Text; JDynamicText PartySelectionPanel/ShopBox/Text; " +
             "DFButton2 PartySelectionPanel/ShopBox/PawnButton" },
         { "DFVipPanel",
@@ -599,7 +600,7 @@ public static partial class PlayerScenes
             "DFEventControllerActions 9287/9322/9696/DFEventControllerActions; " +
             "JRectangle 9287/9322/9696/JRectangleForEventController; JObject 9287/9322/textParticleDamage; " +
             "JDynamicText 9287/9322/textParticleDamage/labelParticleDamage; JSprite 9287/9311/6671+{0-24}; " +
-            "DFBoardCharacter 9287/9266/3186+{0-5}; DFBoardCharacter 9287/9322/9464+{0-5}; DFMonster 9287/9322/9429+0; " +
+            "DFBoardCharacter 9287/9266/3186+{0-5}; DFBoardCharacter 9287/9322/9464+{0-5}; DFMonster 9287/9322/9429+{0-2}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite{0-1}; JSprite 9287/9322/9696/akJSprite{0-8}; " +
             "JAnimatedSprite 9287/9322/9696/akJAnimatedSprite_Location{0-1}; DFMonsterSeal 9287/9371/m{0-2}; " +
             "JSprite 9287/9371/linl{0-5}; DFRewardItem 9287/9371/li{0-5}" },
@@ -782,6 +783,8 @@ public static partial class PlayerScenes
             if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
             if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
+            // the party picker's rows sit in pixels (DFPartySelectionPanel.SetPartyData: the portrait list 960x380): no share of the screen
+            if (g.GetComponent<DFPartySelectionPanel>() != null) g.transform.Find("PartySelectionPanel").GetComponent<JObject>().size_ = Vector4.zero;
             // and the bottom bar's plates their taps (DFBottom.BindSlot's handler)
             if (g.GetComponent<DFBottom>() != null)
                 foreach (int plate in new[] { 13700, 13711, 13722, 13733, 13744 }) g.transform.Find(S(plate)).GetComponent<JObject>().bounding_box_clickable_ = true;

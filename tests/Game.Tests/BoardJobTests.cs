@@ -30,7 +30,7 @@ public class BoardJobTests
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("event_reward")));
             JObject wheel = roulette.FindChild(S(161972));
             string[] shown = Enumerable.Range(0, 8).Select(i => Count(wheel.FindChild(S(9237) + i))).ToArray();
-            Assert.Equal(new[] { "100", "2", "300" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
+            Assert.Equal(new[] { "100", "2", "300", "50" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
             JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 15));
             Assert.Equal("100", Count(popup.FindChild(S(190632))));
@@ -40,6 +40,7 @@ public class BoardJobTests
             host.Tap(npc);
             Assert.True(host.Run(() => host.Requests("event_reward").Length == 2 && popup.IsActiveAndVisible(), 10));
             Assert.Contains(" -> 400 ", host.Requests("event_reward")[1]);
+            Assert.Equal("It isn't time yet. Come back later.", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
             Assert.False(roulette.IsVisible());
             Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
         }
@@ -57,7 +58,7 @@ public class BoardJobTests
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             JObject[] badges = new[] { 13700, 13711, 13722 }.Select(n => BattleJobTests.Master().FindByPath(S(102558) + "/" + S(n) + "/" + S(13859))).ToArray();
             Assert.Equal(new[] { true, true, false }, badges.Select(b => b.IsActiveAndVisible()).ToArray());
-            Assert.Equal(new[] { "1.5" }, ((JDynamicText)badges[1].FindChild(S(114324))).string_args_);
+            Assert.Equal("x1.5", ((JDynamicText)badges[1].FindChild(S(114324))).GetText());
             JDynamicText count = (JDynamicText)BattleJobTests.Master().GetTop().FindByPath(S(99716) + "/" + S(113257));
             Assert.True(count.IsActiveAndVisible());
             Assert.NotEqual("12", count.GetText());
@@ -67,7 +68,8 @@ public class BoardJobTests
     }
 
     // B8: while an event runs (the events table, a downloaded copy here), the lobby's banner shows its dates and the
-    // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over).
+    // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over); tapped, it
+    // asks the server for its reward, which shows and is the player's.
     [Fact]
     public void B8_TheRunningEventsBannerAndNpcShowInTheLobby()
     {
@@ -83,7 +85,42 @@ public class BoardJobTests
             Assert.True(banner.FindChild("IMG_BG").IsActiveAndVisible());
             DFEventNPC npc = (DFEventNPC)lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(160092));
             Assert.True(npc.IsActiveAndVisible());
+            Assert.True(npc.GetPosition().z > 0f && npc.GetPosition().w > 0f); // its place in the lobby, beside the other NPCs
             Assert.True(npc.FindChild("ROOT").IsActiveAndVisible());
+            host.Tap(npc);
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Contains(" -> 200 ", Assert.Single(host.Requests("event_reward")));
+            Assert.Equal("Event reward", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
+            Assert.Equal("2", Count(popup.FindChild(S(190632))));
+            Assert.Equal(122, PlayerProgress.GetInstance().GetGems());
+        }
+    }
+
+    // the event map from the special battle hub's guild button (the hub from the lobby's closeButton), its root node shown
+    static DFEventMap EventMap(StartHost host)
+    {
+        DFLobbyMaster lobby = host.Lobby();
+        JObject hub = lobby.FindChild(S(160314));
+        host.Tap(lobby.FindByPath(S(161818)));
+        Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
+        host.Tap(hub.FindByPath("Scroll/GuildButton"));
+        DFEventMap map = (DFEventMap)lobby.FindChild(S(161727));
+        Assert.True(host.Run(() => map.IsActiveAndVisible() && map.FindByPath(S(121753) + "/mask/content/_item0").IsActiveAndVisible(), 10));
+        return map;
+    }
+
+    // B7: with 5 event points, the root node (10) tapped is refused with its message; nothing is sent.
+    [Fact]
+    public void B7_ANodeCostingMoreThanThePlayersPointsIsRefused()
+    {
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed("items", "{\"event_0\":5}")))
+        {
+            host.Tap(EventMap(host).FindByPath(S(121753) + "/mask/content/_item0/" + S(14414)));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("You don't have enough event points.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            Assert.Empty(host.Requests("persist_favorite"));
         }
     }
 
@@ -96,20 +133,15 @@ public class BoardJobTests
     {
         using (StartHost host = new StartHost(seedJson: StartHost.Seed()))
         {
-            DFLobbyMaster lobby = host.Lobby();
-            JObject hub = lobby.FindChild(S(160314));
-            host.Tap(lobby.FindByPath(S(161818)));
-            Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 5));
-            host.Tap(hub.FindByPath("Scroll/GuildButton"));
-            DFEventMap map = (DFEventMap)lobby.FindChild(S(161727));
+            DFEventMap map = EventMap(host);
             JDynamicText points = (JDynamicText)map.FindChild(S(121772));
             JObject root = map.FindByPath(S(121753) + "/mask/content/_item0");
-            Assert.True(host.Run(() => map.IsActiveAndVisible() && root.IsActiveAndVisible(), 10));
             Assert.Equal("100", points.GetText());
             Assert.False(root.FindChild(S(122373)).IsVisible());
             host.Tap(root.FindChild(S(14414)));
             JObject confirm = DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            Assert.Equal("Spend 10 event points?", ((JDynamicText)DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190515) + "/" + S(15582))).GetText());
             host.Tap(confirm);
             Assert.True(host.Run(() => points.GetText() == "90", 10));
             Assert.Contains("\"devildom\":1", Assert.Single(host.Requests("persist_favorite"), l => l.Contains(" -> 200 ")));

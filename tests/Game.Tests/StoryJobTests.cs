@@ -154,6 +154,35 @@ public class StoryJobTests
         Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
+    // B1 (the champion road's start): a road begun lays out its stage slots, each labelled with its stage; the stage's
+    // party picker lists the player's three heroes (a new road: no party yet); start with none picked is refused, nothing
+    // sent.
+    [Fact]
+    public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
+    {
+        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        DFLobbyMaster lobbyMaster = host.Lobby();
+        JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+        host.Tap(Lobby(161859));
+        Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
+        host.Tap(road.FindByPath("RewardUI/BaseButton"));
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        host.Tap(confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
+        JObject slots = road.FindByPath("InfinityPool/mask/content");
+        Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
+        host.Tap(rank.FindChild("LoginButton"));
+        JObject picker = lobbyMaster.GetPartySelectionPanel();
+        Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        JObject portraits = picker.FindByPath("PartySelectionPanel/PortraitScrollView/UIScrollView/Panel");
+        Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => portraits.FindChild("Item_" + i).IsActiveAndVisible()));
+        host.Tap(road.FindChild("DownButton"));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+        Assert.Equal("Choose the heroes for the road first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+        Assert.Empty(host.Requests("reqBackgroundInfo"));
+    }
+
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild
     // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, whose
     // accept shows the reward.
@@ -233,6 +262,10 @@ public class StoryJobTests
         Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
         host.Tap(start);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":" + (301 + day)) && l.Contains("-> 200")), 10));
+        // B1: the stage's board is set up with its wave's two monsters (data00) shown
+        DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.Equal(2, board.GetMonsters().Count(m => m.IsActive2() && m.IsActiveAndVisible()));
     }
 
     // Q7: the arena's reward button (the lobby's preview button opens the arena) shows the reward tiers popup: a row
