@@ -599,7 +599,7 @@ public class DFGame : JObject
 				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.BuildLobby()));
 			resume2:
 				Owner.lobby_master_.RefreshLobby();
-				DFGA.GetInstance().PushScreen("Lobby");
+				DFGA.GetInstance().PushScreen(SecondaryResourceLoader.bxs(131528));
 				return YieldDefault(1);
 			}
 		}
@@ -653,7 +653,7 @@ public class DFGame : JObject
 				{
 					if (Keys[Index] != null && string.IsNullOrEmpty(Owner.ResolvePath(Keys[Index])))
 					{
-						Debug.LogWarning("missing game data: " + Keys[Index]);
+						Debug.LogWarning(SecondaryResourceLoader.bxs(131536) + Keys[Index]);
 						Flag = false;
 					}
 				}
@@ -815,7 +815,7 @@ public class DFGame : JObject
 				}
 			resume2:
 				Owner.monster_master_.SetVisible(false);
-				DFOverlay.GetInstance().HideLoading(); // the run's leave (DFDungeonMaster.SendUnitAction's loading) is over
+				DFOverlay.GetInstance().HideLoading();
 				Owner.lobby_master_.SetVisible(true);
 				return Yield(3, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Path, Path != null, null, null, false)));
 			resume3:
@@ -1203,7 +1203,7 @@ public class DFGame : JObject
 				{
 					DFLoadingScreen.GetInstance().ShowNext();
 				}
-				DFOverlay.GetInstance().HideLoading(); // the lobby panel's request (its loading) is over: the stage is entered
+				DFOverlay.GetInstance().HideLoading();
 				Owner.monster_master_.SetVisible(true);
 				Owner.monster_master_.SetStoryActive(Flag);
 				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.EnterDungeon(Asset, Name)));
@@ -2439,7 +2439,7 @@ public class DFGame : JObject
 				DFTitleScreen.json_data_downloaded_ = false;
 				return Yield(2, Owner.StartCoroutine_Auto(Owner.SaveRoutine()));
 			resume2:
-				Application.LoadLevel("SceneTitle");
+				Application.LoadLevel(SecondaryResourceLoader.bxs(178353));
 				return YieldDefault(1);
 			}
 		}
