@@ -48,7 +48,6 @@ public class DFUITutorial : JObject
         state.target.SetFrameCallback((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(new DFUITutorial.StepCallbackBinder(state).RunCallback));
     }
 
-    // the lobby's child that a tutorial step points at (null where the scene lacks it)
     private JObject FindTarget(DFLobbyMaster lobby, string name)
     {
         return lobby == null ? null : lobby.FindByPath(name);
@@ -156,18 +155,17 @@ public class DFUITutorial : JObject
         return new DFUITutorial.BattleSequence(this).GetEnumerator();
     }
 
-    // the first of the guided tutorials above that the player hasn't finished, in their order here (null when all are)
     public virtual IEnumerator RunPendingSequence()
     {
         PlayerProgress progress = PlayerProgress.GetInstance();
-        if (!progress.IsTutorialRuleComplete("intro")) return RunIntroSequence();
-        if (!progress.IsTutorialRuleComplete("party")) return RunLobbySequence();
-        if (!progress.IsTutorialRuleComplete("magiclab")) return RunBoardSequence();
-        if (!progress.IsTutorialRuleComplete("fusion")) return RunPartySequence();
-        if (!progress.IsTutorialRuleComplete("userelease")) return RunDungeonSequence();
-        if (!progress.IsTutorialRuleComplete("fusion_board")) return RunFusionBoardSequence();
-        if (!progress.IsTutorialRuleComplete("pvp")) return RunMagiclabSequence();
-        if (!progress.IsTutorialRuleComplete("spec_tow")) return RunBattleSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117776))) return RunIntroSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117784))) return RunLobbySequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117792))) return RunBoardSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117800))) return RunPartySequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117808))) return RunDungeonSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117816))) return RunFusionBoardSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117824))) return RunMagiclabSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117832))) return RunBattleSequence();
         return null;
     }
 
@@ -1957,22 +1955,22 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("intro");
-                partyPanel = tutorial.FindTarget(lobby, "DFPartyPanel") as DFPartyPanel;
-                dungeonPanel = tutorial.FindTarget(lobby, "DFDungeonPanel") as DFDungeonPanel;
-                actor = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + "/" + SecondaryResourceLoader.GetString(160355));
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117776));
+                partyPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117840)) as DFPartyPanel;
+                dungeonPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117848)) as DFDungeonPanel;
+                actor = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + SecondaryResourceLoader.GetString(117856) + SecondaryResourceLoader.GetString(160355));
                 if (actor == null) goto skip0;
                 position = tutorial.GetOffset(actor);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + "/" + SecondaryResourceLoader.GetString(160285));
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(160262) + SecondaryResourceLoader.GetString(117856) + SecondaryResourceLoader.GetString(160285));
                 if (actor2 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor2);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             resume5:
@@ -1981,7 +1979,7 @@ public class DFUITutorial : JObject
                 actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(161192));
                 if (actor4 == null) goto skip2;
                 position3 = tutorial.GetOffset(actor4);
-                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117880) }, null, position3, position3.y < 0f)));
             resume6:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             resume7:
@@ -2068,22 +2066,22 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("party");
-                magiclabPanel = tutorial.FindTarget(lobby, "DFMagiclabPanel") as DFMagiclabPanel;
-                actor2 = tutorial.FindTarget(lobby, "MagiclabButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117784));
+                magiclabPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117888)) as DFMagiclabPanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117896));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor4 = tutorial.FindTarget(lobby, "MagiclabStartButton");
+                actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117904));
                 if (actor4 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor4);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
@@ -2142,11 +2140,11 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("magiclab");
-                actor2 = tutorial.FindTarget(lobby, "MagiclabButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117792));
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117896));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -2244,32 +2242,32 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("fusion");
-                fusionPanel = tutorial.FindTarget(lobby, "DFFusionPanel") as DFFusionPanel;
-                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117800));
+                fusionPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117912)) as DFFusionPanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117920));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor3 = tutorial.FindTarget(lobby, "FusionSlotButton");
+                actor3 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117928));
                 if (actor3 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor3);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
             resume5:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip1:
-                actor4 = tutorial.FindTarget(lobby, "FusionStartButton");
+                actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117936));
                 if (actor4 == null) goto skip2;
                 position3 = tutorial.GetOffset(actor4);
-                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117880) }, null, position3, position3.y < 0f)));
             resume6:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
@@ -2375,32 +2373,32 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("userelease");
-                statusPanel = tutorial.FindTarget(lobby, "DFStatusPanel") as DFStatusPanel;
-                actor2 = tutorial.FindTarget(lobby, "HeroButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117808));
+                statusPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117944)) as DFStatusPanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117952));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor3 = tutorial.FindTarget(lobby, "StatusButton");
+                actor3 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117960));
                 if (actor3 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor3);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
             resume5:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip1:
-                actor4 = tutorial.FindTarget(lobby, "ReleaseButton");
+                actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117968));
                 if (actor4 == null) goto skip2;
                 position3 = tutorial.GetOffset(actor4);
-                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position3, position3.y < 0f)));
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117880) }, null, position3, position3.y < 0f)));
             resume6:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
@@ -2491,32 +2489,32 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("fusion_board");
-                fusionPanel = tutorial.FindTarget(lobby, "DFFusionPanel") as DFFusionPanel;
-                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117816));
+                fusionPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117912)) as DFFusionPanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117920));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor3 = tutorial.FindTarget(lobby, "FusionSlotButton");
+                actor3 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117928));
                 if (actor3 == null) goto skip1;
                 position2 = tutorial.GetOffset(actor3);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position2, position2.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position2, position2.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor3)));
             resume5:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip1:
-                actor5 = tutorial.FindTarget(lobby, "FusionStartButton");
+                actor5 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117936));
                 if (actor5 == null) goto skip2;
                 position4 = tutorial.GetOffset(actor5);
-                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_3" }, null, position4, position4.y < 0f)));
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117880) }, null, position4, position4.y < 0f)));
             resume6:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(7, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor5)));
@@ -2578,11 +2576,11 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("pvp");
-                actor2 = tutorial.FindTarget(lobby, "PvpButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117824));
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117976));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -2673,22 +2671,22 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
-                tutorial.BeginTutorial("spec_tow");
-                specialPanel = tutorial.FindTarget(lobby, "DFSpecialBattlePanel") as DFSpecialBattlePanel;
-                actor2 = tutorial.FindTarget(lobby, "SpecialBattleButton");
+                tutorial.BeginTutorial(SecondaryResourceLoader.GetString(117832));
+                specialPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117984)) as DFSpecialBattlePanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117992));
                 if (actor2 == null) goto skip0;
                 position2 = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position2, position2.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position2, position2.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                actor4 = tutorial.FindTarget(lobby, "SpecialTowerButton");
+                actor4 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(118000));
                 if (actor4 == null) goto skip1;
                 position3 = tutorial.GetOffset(actor4);
-                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_2" }, null, position3, position3.y < 0f)));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117872) }, null, position3, position3.y < 0f)));
             resume4:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(5, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor4)));
@@ -2792,11 +2790,11 @@ public class DFUITutorial : JObject
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
                 tutorial.BeginTutorial(actor.GetId());
-                specialPanel = tutorial.FindTarget(lobby, "DFSpecialBattlePanel") as DFSpecialBattlePanel;
-                actor2 = tutorial.FindTarget(lobby, "PartyButton");
+                specialPanel = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117984)) as DFSpecialBattlePanel;
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(118008));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -2905,10 +2903,10 @@ public class DFUITutorial : JObject
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
                 tutorial.BeginTutorial(actor.GetId());
                 pvpPanel = lobby == null ? null : lobby.GetPvpPanel();
-                actor2 = tutorial.FindTarget(lobby, "PvpButton");
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117976));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -3004,10 +3002,10 @@ public class DFUITutorial : JObject
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
                 tutorial.BeginTutorial(actor.GetId());
-                actor2 = tutorial.FindTarget(lobby, "ArenaButton");
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(118016));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -3101,10 +3099,10 @@ public class DFUITutorial : JObject
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
                 tutorial.BeginTutorial(actor.GetId());
-                actor2 = tutorial.FindTarget(lobby, "FusionButton");
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(117920));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
@@ -3198,10 +3196,10 @@ public class DFUITutorial : JObject
                 step = tutorial.NextTickId();
                 lobby = tutorial.game == null ? null : tutorial.game.GetLobbyMaster();
                 tutorial.BeginTutorial(actor.GetId());
-                actor2 = tutorial.FindTarget(lobby, "BattleButton");
+                actor2 = tutorial.FindTarget(lobby, SecondaryResourceLoader.GetString(118024));
                 if (actor2 == null) goto skip0;
                 position = tutorial.GetOffset(actor2);
-                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + "_1" }, null, position, position.y < 0f)));
+                return Yield(2, tutorial.StartCoroutine(tutorial.ShowLayout(new string[] { tutorial.GetTitle() + SecondaryResourceLoader.GetString(117864) }, null, position, position.y < 0f)));
             resume2:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
                 return Yield(3, tutorial.StartCoroutine(tutorial.ShowIntroStep(actor2)));
