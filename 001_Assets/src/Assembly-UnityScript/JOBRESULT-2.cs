@@ -418,7 +418,6 @@ namespace Core
 			Mode = EmbeddedResourceLoader.bxn(198593);
 		}
 
-		// ---- one configuration behind every name the callers use ----
 		public static GameConfig rkb()
 		{
 			if (instance == null)
@@ -434,7 +433,6 @@ namespace Core
 
 		public static GameConfig gameInstance() { return rkb(); }
 
-		// heroes in a party (board lanes, party slots; the battle HUD holds five plates, DFBottom)
 		[NonSerialized]
 		private static int partySize = 5;
 
@@ -444,12 +442,9 @@ namespace Core
 
 		public static int PartySize { get { return partySize; } set { partySize = value; } }
 
-		// the account-point items that the stats panel sells (its rows are made in its OnInitialize, at the game
-		// scene's load, before any config is read; the config's "buyableItems" names the same)
 		[NonSerialized]
-		public static string[] BuyableItems = new string[] { "gold", "gems" };
+		public static string[] BuyableItems = new string[] { SecondaryResourceLoader.bxs(205024), SecondaryResourceLoader.bxs(205032) };
 
-		// ---- the tables DFGame.LoadGameData hands over (JSON text) ----
 		private Dictionary<string, object> Config
 		{
 			get
@@ -475,7 +470,7 @@ namespace Core
 			}
 			catch (Exception e)
 			{
-				UnityEngine.Debug.LogError("config unreadable: " + e.Message);
+				UnityEngine.Debug.LogError(SecondaryResourceLoader.bxs(205040) + e.Message);
 			}
 			if (table == null)
 			{
@@ -485,14 +480,14 @@ namespace Core
 			{
 				Config[pair.Key] = pair.Value;
 			}
-			if (table.ContainsKey("partySize"))
+			if (table.ContainsKey(SecondaryResourceLoader.bxs(205048)))
 			{
-				partySize = DefaultOptions.cle(table["partySize"]);
+				partySize = DefaultOptions.cle(table[SecondaryResourceLoader.bxs(205048)]);
 			}
-			if (table.ContainsKey("buyableItems"))
+			if (table.ContainsKey(SecondaryResourceLoader.bxs(205056)))
 			{
-				object[] items = table["buyableItems"] as object[];
-				BuyableItems = table["buyableItems"] as string[] ?? (items != null ? Array.ConvertAll(items, o => Convert.ToString(o)) : BuyableItems);
+				object[] items = table[SecondaryResourceLoader.bxs(205056)] as object[];
+				BuyableItems = table[SecondaryResourceLoader.bxs(205056)] as string[] != null ? (string[])table[SecondaryResourceLoader.bxs(205056)] : (items != null ? Array.ConvertAll<object, string>(items, Convert.ToString) : BuyableItems);
 			}
 		}
 
@@ -530,12 +525,13 @@ namespace Core
 			Dictionary<string, object>[] records = raw as Dictionary<string, object>[];
 			if (records == null && raw is object[])
 			{
-				records = Array.ConvertAll((object[])raw, o => o as Dictionary<string, object>);
+				records = Array.ConvertAll<object, Dictionary<string, object>>((object[])raw, AsRecord);
 			}
-			return records ?? new Dictionary<string, object>[0];
+			return records != null ? records : new Dictionary<string, object>[0];
 		}
 
-		// the entry of a per-level (per-type) table; past its end, its last entry
+		private static Dictionary<string, object> AsRecord(object o) { return o as Dictionary<string, object>; }
+
 		private static int At(int[] table, int index)
 		{
 			if (table == null || table.Length == 0) return 0;
@@ -554,92 +550,88 @@ namespace Core
 
 		private float KeyedFloat(string table, object key) { Dictionary<string, object> map = CMap(table); return map != null && key != null && map.ContainsKey(key.ToString()) ? DefaultOptions.stj(map[key.ToString()]) : 0f; }
 
-		// ---- hero levels, inventory, account points ----
-		public int __nffe679bb831c95b67dc17819() { return CInt("maxHeroLevel"); }
+		public int __nffe679bb831c95b67dc17819() { return CInt(SecondaryResourceLoader.bxs(205064)); }
 
-		public int GetId() { return CInt("maxHeroLevel"); }
+		public int GetId() { return CInt(SecondaryResourceLoader.bxs(205064)); }
 
-		public int GetCapacity(int level) { return At(CInts("inventoryCapacity"), level); }
+		public int GetCapacity(int level) { return At(CInts(SecondaryResourceLoader.bxs(205072)), level); }
 
-		public int GetMaxCount(object item) { return Keyed("apMaxCount", item); }
+		public int GetMaxCount(object item) { return Keyed(SecondaryResourceLoader.bxs(205080), item); }
 
-		public int GetValuePerPoint(object item) { return Keyed("apValuePerPoint", item); }
+		public int GetValuePerPoint(object item) { return Keyed(SecondaryResourceLoader.bxs(205088), item); }
 
-		public int GetPointsForLevel(object level) { return At(CInts("apPerLevel"), DefaultOptions.cle(level)); }
+		public int GetPointsForLevel(object level) { return At(CInts(SecondaryResourceLoader.bxs(205096)), DefaultOptions.cle(level)); }
 
-		public int GetResetCost() { return CInt("apResetCost"); }
+		public int GetResetCost() { return CInt(SecondaryResourceLoader.bxs(205104)); }
 
-		public int GetResetCost(int count) { return CInt("apResetCost") * Math.Max(1, count); }
+		public int GetResetCost(int count) { return CInt(SecondaryResourceLoader.bxs(205104)) * Math.Max(1, count); }
 
-		public bool IsInventoryLimitEnabled() { return CBool("inventoryLimit"); }
+		public bool IsInventoryLimitEnabled() { return CBool(SecondaryResourceLoader.bxs(205112)); }
 
-		public bool IsRankBadgeEnabled() { return CBool("rankBadge"); }
+		public bool IsRankBadgeEnabled() { return CBool(SecondaryResourceLoader.bxs(205120)); }
 
-		public bool IsPartyActive() { return CBool("partyActive"); }
+		public bool IsPartyActive() { return CBool(SecondaryResourceLoader.bxs(205128)); }
 
-		public bool IsSandbox() { return CBool("sandbox"); }
+		public bool IsSandbox() { return CBool(SecondaryResourceLoader.bxs(205136)); }
 
-		public bool UseHiveLogin() { return CBool("hiveLogin"); }
+		public bool UseHiveLogin() { return CBool(SecondaryResourceLoader.bxs(205144)); }
 
-		public bool isCount() { return CBool("timerCount"); }
+		public bool isCount() { return CBool(SecondaryResourceLoader.bxs(205152)); }
 
-		public Dictionary<string, object> GetFeatureData() { return CMap("feature"); }
+		public Dictionary<string, object> GetFeatureData() { return CMap(SecondaryResourceLoader.bxs(205160)); }
 
-		public bool IsFeatureEnabled() { return CBool("featureEnabled"); }
+		public bool IsFeatureEnabled() { return CBool(SecondaryResourceLoader.bxs(205168)); }
 
 		public Dictionary<string, object> GetSection(string key) { return CMap(key); }
 
-		public bool IsBonusSectionEnabled() { return CBool("bonusSection"); }
+		public bool IsBonusSectionEnabled() { return CBool(SecondaryResourceLoader.bxs(205176)); }
 
-		// ---- dungeons ----
-		public int GetSoloEnergyMultiplier() { return Math.Max(1, CInt("soloEnergyMultiplier")); }
+		public int GetSoloEnergyMultiplier() { return Math.Max(1, CInt(SecondaryResourceLoader.bxs(205184))); }
 
 		public int __nf0d945d170deefb36bf8b325() { return GetSoloEnergyMultiplier(); }
 
-		public int GetMaxRepeat() { return CInt("maxRepeat"); }
+		public int GetMaxRepeat() { return CInt(SecondaryResourceLoader.bxs(205192)); }
 
-		public int GetSoloMaxRepeat() { return CInt("soloMaxRepeat"); }
+		public int GetSoloMaxRepeat() { return CInt(SecondaryResourceLoader.bxs(205200)); }
 
-		public int GetDailySoloLimit() { return CInt("dailySoloLimit"); }
+		public int GetDailySoloLimit() { return CInt(SecondaryResourceLoader.bxs(205208)); }
 
-		public int GetEntryCost(string dungeonKey) { return Keyed("entryCost", dungeonKey); }
+		public int GetEntryCost(string dungeonKey) { return Keyed(SecondaryResourceLoader.bxs(205216), dungeonKey); }
 
-		public int GetRetryCost() { return CInt("retryCost"); }
+		public int GetRetryCost() { return CInt(SecondaryResourceLoader.bxs(205224)); }
 
-		public int GetMaxSlotID(object heroId) { return Keyed("maxSlot", heroId); }
+		public int GetMaxSlotID(object heroId) { return Keyed(SecondaryResourceLoader.bxs(205232), heroId); }
 
-		public int GetRaidCost() { return CInt("raidCost"); }
+		public int GetRaidCost() { return CInt(SecondaryResourceLoader.bxs(205240)); }
 
-		public int GetRaidSize() { return CInt("raidSize"); }
+		public int GetRaidSize() { return CInt(SecondaryResourceLoader.bxs(205248)); }
 
-		public float GetCriticalRate() { float rate = CFloat("criticalRate"); return rate > 0f ? rate : 1f; }
+		public float GetCriticalRate() { float rate = CFloat(SecondaryResourceLoader.bxs(205256)); return rate > 0f ? rate : 1f; }
 
-		// battle effects switched on for a board (kept while it plays)
 		public void __n080b7f877def42fe90731289(bool value) { flag1 = value; }
 
-		public bool __n1b696403d8982756c236afbc() { return CBool("soulLimitCheck"); }
+		public bool __n1b696403d8982756c236afbc() { return CBool(SecondaryResourceLoader.bxs(205264)); }
 
-		public bool __n3bcd568bf4e0fbd910b39710() { return CBool("stageTutorial"); }
+		public bool __n3bcd568bf4e0fbd910b39710() { return CBool(SecondaryResourceLoader.bxs(205272)); }
 
-		public bool __n8155675d252720b1ca30eca6() { return CBool("specialBattle"); }
+		public bool __n8155675d252720b1ca30eca6() { return CBool(SecondaryResourceLoader.bxs(205280)); }
 
-		public int __nc24025b9242182ff1ca35ba5() { return CInt("specialBattleKeys"); }
+		public int __nc24025b9242182ff1ca35ba5() { return CInt(SecondaryResourceLoader.bxs(205288)); }
 
-		public Dictionary<string, object>[] __n57919815ac602d27936064c4() { return CRecords("pvpTiers"); }
+		public Dictionary<string, object>[] __n57919815ac602d27936064c4() { return CRecords(SecondaryResourceLoader.bxs(205296)); }
 
-		public Dictionary<string, object>[] __ncf9727309c457cc9ea76b82f() { return CRecords("pvpItems"); }
+		public Dictionary<string, object>[] __ncf9727309c457cc9ea76b82f() { return CRecords(SecondaryResourceLoader.bxs(205304)); }
 
-		public int __n5d9ae980408df9325fbc46da(string itemKey) { return Keyed("itemPrice", itemKey); }
+		public int __n5d9ae980408df9325fbc46da(string itemKey) { return Keyed(SecondaryResourceLoader.bxs(205312), itemKey); }
 
-		public int __nc9fa0f374b0817113c811bd1() { return CInt("towerFloors"); }
+		public int __nc9fa0f374b0817113c811bd1() { return CInt(SecondaryResourceLoader.bxs(205320)); }
 
-		public Dictionary<string, object> __nef6cbd2161eaea7943ce8693(object key) { return key == null ? CMap("skill") : CMap(key.ToString()); }
+		public Dictionary<string, object> __nef6cbd2161eaea7943ce8693(object key) { return key == null ? CMap(SecondaryResourceLoader.bxs(205328)) : CMap(key.ToString()); }
 
-		// damage after the target's resistance (percent) and the special-hit rate
 		public int[] AdjustDamage(int[] damages, bool special, object resistance)
 		{
 			if (damages == null) return null;
-			float rate = (special ? Math.Max(1f, CFloat("specialDamageRate")) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
+			float rate = (special ? Math.Max(1f, CFloat(SecondaryResourceLoader.bxs(205336))) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
 			int[] adjusted = new int[damages.Length];
 			for (int i = 0; i < damages.Length; i++)
 			{
@@ -654,10 +646,10 @@ namespace Core
 		{
 			if (damages == null) return null;
 			Dictionary<string, int> adjusted = new Dictionary<string, int>();
-			float weak = KeyedFloat("elementWeakness", element);
+			float weak = KeyedFloat(SecondaryResourceLoader.bxs(205344), element);
 			foreach (KeyValuePair<string, int> pair in damages)
 			{
-				float rate = (special ? Math.Max(1f, CFloat("specialDamageRate")) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
+				float rate = (special ? Math.Max(1f, CFloat(SecondaryResourceLoader.bxs(205336))) : 1f) * (1f - DefaultOptions.stj(resistance) / 100f);
 				if (pair.Key == element && weak > 0f) rate *= weak;
 				adjusted[pair.Key] = Math.Max(0, (int)Math.Round(pair.Value * rate));
 			}
@@ -666,114 +658,108 @@ namespace Core
 
 		public Dictionary<string, int> __nad9ae260ecf269e84d4fa79c(Dictionary<string, int> damages, bool special, object element, int resistance)
 		{
-			return AdjustElementDamage(damages, special, element as string ?? Convert.ToString(element), resistance);
+			return AdjustElementDamage(damages, special, element as string != null ? (string)element : Convert.ToString(element), resistance);
 		}
 
-		// ---- party bonuses by stat key and by grade ----
-		public float __n12200e3db252eac7e87be072(string key) { return KeyedFloat("partyBonus", key); }
+		public float __n12200e3db252eac7e87be072(string key) { return KeyedFloat(SecondaryResourceLoader.bxs(205352), key); }
 
-		public float __n0b427acd4088d248408e38b3(int grade) { return At(CFloats("healRateByGrade"), grade); }
+		public float __n0b427acd4088d248408e38b3(int grade) { return At(CFloats(SecondaryResourceLoader.bxs(205360)), grade); }
 
-		public int __n5809addc9f6926fc5c4e20cf() { return Math.Max(1, CInt("skillMultiplier")); }
+		public int __n5809addc9f6926fc5c4e20cf() { return Math.Max(1, CInt(SecondaryResourceLoader.bxs(205368))); }
 
-		public float __n835870d4c625c7e60f9122c4() { float v = CFloat("skillRate"); return v > 0f ? v : 1f; }
+		public float __n835870d4c625c7e60f9122c4() { float v = CFloat(SecondaryResourceLoader.bxs(205376)); return v > 0f ? v : 1f; }
 
-		public float __n1e41fa5a397c649fafed65ef(int id) { return At(CFloats("statAttack"), id); }
+		public float __n1e41fa5a397c649fafed65ef(int id) { return At(CFloats(SecondaryResourceLoader.bxs(205384)), id); }
 
-		public float __n25dfd29c09617dcc9852281c(int id) { return At(CFloats("statDefense"), id); }
+		public float __n25dfd29c09617dcc9852281c(int id) { return At(CFloats(SecondaryResourceLoader.bxs(205392)), id); }
 
-		public float __n38b8bc5c86db41a80615b2f4(int id) { return At(CFloats("statSpeed"), id); }
+		public float __n38b8bc5c86db41a80615b2f4(int id) { return At(CFloats(SecondaryResourceLoader.bxs(205400)), id); }
 
-		public float __nddab094fcd1ca5f66239f6c3(int id) { return At(CFloats("statHeal"), id); }
+		public float __nddab094fcd1ca5f66239f6c3(int id) { return At(CFloats(SecondaryResourceLoader.bxs(205408)), id); }
 
-		public float __ne9619023f7ad0507ccc2f44d(int id) { return At(CFloats("statCritical"), id); }
+		public float __ne9619023f7ad0507ccc2f44d(int id) { return At(CFloats(SecondaryResourceLoader.bxs(205416)), id); }
 
-		public int __nfb8da7eb5b1b399e7321179d(int id) { return At(CInts("statCount"), id); }
+		public int __nfb8da7eb5b1b399e7321179d(int id) { return At(CInts(SecondaryResourceLoader.bxs(205424)), id); }
 
-		public int __n7eddc22b5fb2e3edcb7fbd4f() { return CFloats("statAttack").Length; }
+		public int __n7eddc22b5fb2e3edcb7fbd4f() { return CFloats(SecondaryResourceLoader.bxs(205384)).Length; }
 
-		// ---- grades, fusion, honor, skill tree ----
-		public int __n4bf5122f344554c53bde2ebb() { return CInt("maxGrade"); }
+		public int __n4bf5122f344554c53bde2ebb() { return CInt(SecondaryResourceLoader.bxs(205432)); }
 
-		public bool __n17564af7f02d007fde572f14() { return CBool("gradeLocked"); }
+		public bool __n17564af7f02d007fde572f14() { return CBool(SecondaryResourceLoader.bxs(205440)); }
 
-		public int __n01ba4719c80b6fe911b091a7() { return CInt("awakenGrade"); }
+		public int __n01ba4719c80b6fe911b091a7() { return CInt(SecondaryResourceLoader.bxs(205448)); }
 
-		public int __n4a64a107f0cb32536e5bce6c() { return CInt("soulSlots"); }
+		public int __n4a64a107f0cb32536e5bce6c() { return CInt(SecondaryResourceLoader.bxs(205456)); }
 
-		public int __nab897fbdedfa502b2d839b6a() { return CInt("soulSlots"); }
+		public int __nab897fbdedfa502b2d839b6a() { return CInt(SecondaryResourceLoader.bxs(205456)); }
 
-		public int __n1f18d650d205d71d934c3646(int grade) { return At(CInts("mergeCost"), grade); }
+		public int __n1f18d650d205d71d934c3646(int grade) { return At(CInts(SecondaryResourceLoader.bxs(205464)), grade); }
 
-		public int __nbd4fc42a21f1f860a1030e6e(int grade, int level) { return At(CInts("fuseCost"), grade) * Math.Max(1, level); }
+		public int __nbd4fc42a21f1f860a1030e6e(int grade, int level) { return At(CInts(SecondaryResourceLoader.bxs(205472)), grade) * Math.Max(1, level); }
 
-		public float __nca358758f6d27e6cf4527293(int grade, int otherGrade) { return At(CFloats("fuseDiscount"), otherGrade - grade); }
+		public float __nca358758f6d27e6cf4527293(int grade, int otherGrade) { return At(CFloats(SecondaryResourceLoader.bxs(205480)), otherGrade - grade); }
 
-		public int __ndc0e9c3658a1a3ed1ec94274(int grade) { return At(CInts("specialFuseCost"), grade); }
+		public int __ndc0e9c3658a1a3ed1ec94274(int grade) { return At(CInts(SecondaryResourceLoader.bxs(205488)), grade); }
 
-		public int __necb43e37e6d9a1fe4ea61cb8() { return CInt("specialFuseCost0"); }
+		public int __necb43e37e6d9a1fe4ea61cb8() { return CInt(SecondaryResourceLoader.bxs(205496)); }
 
-		public int __nb9540e7f07b10cab6fdfd23c() { return CInt("dismissReward"); }
+		public int __nb9540e7f07b10cab6fdfd23c() { return CInt(SecondaryResourceLoader.bxs(205504)); }
 
-		public bool __n39cc92c170c478c2de707cba() { return CBool("costumes"); }
+		public bool __n39cc92c170c478c2de707cba() { return CBool(SecondaryResourceLoader.bxs(205512)); }
 
-		public int __n8f11b05da785e43e713d0377(int price) { return At(CInts("honorCost"), price); }
+		public int __n8f11b05da785e43e713d0377(int price) { return At(CInts(SecondaryResourceLoader.bxs(205520)), price); }
 
-		public int __n7c755af07bf07d49e6e2361b() { return CInt("heroHonor"); }
+		public int __n7c755af07bf07d49e6e2361b() { return CInt(SecondaryResourceLoader.bxs(205528)); }
 
 		public int __nc54843d96be93da72d880078(int baseLevel, int wins) { return Math.Min(__nffe679bb831c95b67dc17819() > 0 ? __nffe679bb831c95b67dc17819() : int.MaxValue, baseLevel + Math.Max(0, wins)); }
 
 		public int __n36a9e7f1c95b82ffb99743e0(int exp) { return GetLevelForExp(exp); }
 
-		public int __n67586e98fad27da0b9968bc0() { return CInt("maxFriends"); }
+		public int __n67586e98fad27da0b9968bc0() { return CInt(SecondaryResourceLoader.bxs(205536)); }
 
-		public bool __n21b307391d037faa2db9418c() { return CBool("friends"); }
+		public bool __n21b307391d037faa2db9418c() { return CBool(SecondaryResourceLoader.bxs(205544)); }
 
-		// ---- souls (by soul type) ----
-		public int __ne7cf46a078fed4fafd0b5e3a() { return CInt("soulTypes"); }
+		public int __ne7cf46a078fed4fafd0b5e3a() { return CInt(SecondaryResourceLoader.bxs(205552)); }
 
-		public float __n02f4d0509942c6181f37f081(int type) { return At(CFloats("soulBonus"), type); }
+		public float __n02f4d0509942c6181f37f081(int type) { return At(CFloats(SecondaryResourceLoader.bxs(205560)), type); }
 
-		public int __n2f0fd1e89b8de1d57292742e(int type, int level) { return At(CInts("soulUpgradeCost" + type), level); }
+		public int __n2f0fd1e89b8de1d57292742e(int type, int level) { return At(CInts(SecondaryResourceLoader.bxs(205568) + type), level); }
 
-		public int __n471c3cec4a5849072570e14a(int type) { return At(CInts("soulPrice"), type); }
+		public int __n471c3cec4a5849072570e14a(int type) { return At(CInts(SecondaryResourceLoader.bxs(205576)), type); }
 
-		public int[] __n83891d7fe85c33e52c8b4e58(int type) { return CInts("soulPrices" + type); }
+		public int[] __n83891d7fe85c33e52c8b4e58(int type) { return CInts(SecondaryResourceLoader.bxs(205584) + type); }
 
-		public float[] __nf299791cddd3d6664f667084(int type) { return CFloats("soulBonuses" + type); }
+		public float[] __nf299791cddd3d6664f667084(int type) { return CFloats(SecondaryResourceLoader.bxs(205592) + type); }
 
-		public int __n92de4f26e58b78f2326b1093(int type) { return At(CInts("soulReleaseCost"), type); }
+		public int __n92de4f26e58b78f2326b1093(int type) { return At(CInts(SecondaryResourceLoader.bxs(205600)), type); }
 
-		public int __ndbe99992560260fee220d8e5() { return CInt("soulSlotCost"); }
+		public int __ndbe99992560260fee220d8e5() { return CInt(SecondaryResourceLoader.bxs(205608)); }
 
-		// ---- links and settings ----
-		public bool __n2347f5a2b07e8617c56ff8a8() { return CStr("helpUrl") != null; }
+		public bool __n2347f5a2b07e8617c56ff8a8() { return CStr(SecondaryResourceLoader.bxs(205616)) != null; }
 
-		public string __neb276f7a3082b165e4ebb968() { return CStr("helpUrl"); }
+		public string __neb276f7a3082b165e4ebb968() { return CStr(SecondaryResourceLoader.bxs(205616)); }
 
-		public bool __n30fc442b746fbdd8910df9c3() { return CBool("accountLink"); }
+		public bool __n30fc442b746fbdd8910df9c3() { return CBool(SecondaryResourceLoader.bxs(205624)); }
 
-		// ---- magic lab ----
-		public int GetFirstPackPrice() { return CInt("labPack1"); }
+		public int GetFirstPackPrice() { return CInt(SecondaryResourceLoader.bxs(205632)); }
 
-		public int GetSecondPackPrice() { return CInt("labPack2"); }
+		public int GetSecondPackPrice() { return CInt(SecondaryResourceLoader.bxs(205640)); }
 
-		public int GetThirdPackPrice() { return CInt("labPack3"); }
+		public int GetThirdPackPrice() { return CInt(SecondaryResourceLoader.bxs(205648)); }
 
-		public int GetFirstExchangePrice() { return CInt("labExchange1"); }
+		public int GetFirstExchangePrice() { return CInt(SecondaryResourceLoader.bxs(205656)); }
 
-		public int GetSecondExchangePrice() { return CInt("labExchange2"); }
+		public int GetSecondExchangePrice() { return CInt(SecondaryResourceLoader.bxs(205664)); }
 
-		public int GetClaimUnitCost() { return CInt("labClaimCost"); }
+		public int GetClaimUnitCost() { return CInt(SecondaryResourceLoader.bxs(205672)); }
 
-		public int GetRequiredPoints() { return CInt("labRequiredPoints"); }
+		public int GetRequiredPoints() { return CInt(SecondaryResourceLoader.bxs(205680)); }
 
-		// ---- guild ----
-		public int GetCreateCost() { return CInt("guildCreateCost"); }
+		public int GetCreateCost() { return CInt(SecondaryResourceLoader.bxs(205688)); }
 
 		public int GetLevel(int exp)
 		{
-			int[] table = CInts("guildExp");
+			int[] table = CInts(SecondaryResourceLoader.bxs(205696));
 			int level = 0;
 			while (level < table.Length && exp >= table[level]) level++;
 			return level;
@@ -781,44 +767,41 @@ namespace Core
 
 		public int GetLevelForExp(int exp)
 		{
-			int[] table = CInts("levelExp");
+			int[] table = CInts(SecondaryResourceLoader.bxs(205704));
 			int level = 0;
 			while (level < table.Length && exp >= table[level]) level++;
 			return level;
 		}
 
-		public int GetLevelUpCost(int level) { return At(CInts("guildExp"), level); }
+		public int GetLevelUpCost(int level) { return At(CInts(SecondaryResourceLoader.bxs(205696)), level); }
 
-		public int GetMaxLevel() { return CInts("guildExp").Length; }
+		public int GetMaxLevel() { return CInts(SecondaryResourceLoader.bxs(205696)).Length; }
 
-		public int GetMaxMembers(int level) { return At(CInts("guildMembers"), level); }
+		public int GetMaxMembers(int level) { return At(CInts(SecondaryResourceLoader.bxs(205712)), level); }
 
 		public int GetMemberLimit(int level) { return GetMaxMembers(level); }
 
 		public int GetDisplayLevel(int level) { return level + 1; }
 
-		// ---- mastery (vip) ----
 		public string[] GetMasteryLevels()
 		{
-			object raw = Raw("masteryLevels");
-			return raw as string[] ?? (raw is object[] ? Array.ConvertAll((object[])raw, o => Convert.ToString(o)) : new string[0]);
+			object raw = Raw(SecondaryResourceLoader.bxs(205720));
+			return raw as string[] != null ? (string[])raw : (raw is object[] ? Array.ConvertAll<object, string>((object[])raw, Convert.ToString) : new string[0]);
 		}
 
 		public int GetMaxMasteryLv() { return GetMasteryLevels().Length; }
 
-		public int GetMasteryExpForLevel(int level) { return level <= 0 ? 0 : At(CInts("masteryExp"), level - 1); }
+		public int GetMasteryExpForLevel(int level) { return level <= 0 ? 0 : At(CInts(SecondaryResourceLoader.bxs(205728)), level - 1); }
 
-		// ---- rewards ----
-		public Dictionary<string, object>[] GetRewardTable() { return CRecords("npcRewards"); }
+		public Dictionary<string, object>[] GetRewardTable() { return CRecords(SecondaryResourceLoader.bxs(205736)); }
 
-		public Dictionary<string, object>[] GetCashFilledRewards() { return CRecords("cashRewards"); }
+		public Dictionary<string, object>[] GetCashFilledRewards() { return CRecords(SecondaryResourceLoader.bxs(205744)); }
 
-		public object GetQuestRewards(string questKey) { Dictionary<string, object> map = CMap("questRewards"); return map != null && questKey != null && map.ContainsKey(questKey) ? map[questKey] : null; }
+		public object GetQuestRewards(string questKey) { Dictionary<string, object> map = CMap(SecondaryResourceLoader.bxs(205752)); return map != null && questKey != null && map.ContainsKey(questKey) ? map[questKey] : null; }
 
-		public Dictionary<string, object> getRewardsQuestBar(string mode) { Dictionary<string, object> map = CMap("questBarRewards"); return map != null && mode != null && map.ContainsKey(mode) ? map[mode] as Dictionary<string, object> : null; }
+		public Dictionary<string, object> getRewardsQuestBar(string mode) { Dictionary<string, object> map = CMap(SecondaryResourceLoader.bxs(205760)); return map != null && mode != null && map.ContainsKey(mode) ? map[mode] as Dictionary<string, object> : null; }
 
-		// the most of an item that can be held, by item type
-		public int __n58f7b0780592032e4d8602a3(int itemType) { int max = At(CInts("itemMax"), itemType); return max > 0 ? max : int.MaxValue; }
+		public int __n58f7b0780592032e4d8602a3(int itemType) { int max = At(CInts(SecondaryResourceLoader.bxs(205768)), itemType); return max > 0 ? max : int.MaxValue; }
 
 		[Serializable]
 		internal sealed class SaveBuffer
