@@ -76,7 +76,6 @@ namespace Core
 
         public static DataManager instance ( ) { return fej ( ); }
 
-        // ---- the game's tables, handed over as JSON text by DFGame.LoadGameData ----
         private Dictionary<string , object> Tables
         {
             get
@@ -101,13 +100,12 @@ namespace Core
             return table;
         }
 
-        // a record built from a row; a row the record cannot read is reported and left out
-        private static T Make<T> ( string role , Dictionary<string , object> row , System.Func<Dictionary<string , object> , T> make ) where T : class
+        private static T Make<T> ( string role , Dictionary<string , object> row , int i , System.Func<Dictionary<string , object> , int , T> make ) where T : class
         {
             if ( row == null ) return null;
             try
             {
-                return make ( row );
+                return make ( row , i );
             }
             catch ( System.Exception e )
             {
@@ -115,6 +113,20 @@ namespace Core
                 return null;
             }
         }
+
+        private static ChapterData NewChapter ( Dictionary<string , object> r , int i ) { return new ChapterData ( KeyOf ( r ) , i , r , null ); }
+
+        private static PlayerProfile NewProfile ( Dictionary<string , object> r , int i ) { return new PlayerProfile ( r ); }
+
+        private static LevelConfig NewLevel ( Dictionary<string , object> r , int i ) { return new LevelConfig ( r ); }
+
+        private static ItemStats NewItem ( Dictionary<string , object> r , int i ) { return new ItemStats ( r ); }
+
+        private static ProductEntry NewQuest ( Dictionary<string , object> r , int i ) { return new ProductEntry ( r ); }
+
+        private static ExtraRecord NewMessage ( Dictionary<string , object> r , int i ) { return new ExtraRecord ( r ); }
+
+        private static RewardRule NewScript ( Dictionary<string , object> r , int i ) { return new RewardRule ( r ); }
 
         private object Table ( string role )
         {
@@ -126,17 +138,16 @@ namespace Core
 
         private static string KeyOf ( Dictionary<string , object> row )
         {
-            object key = DefaultOptions.Get ( row , "key" ) ?? DefaultOptions.Get ( row , "code" ) ?? DefaultOptions.Get ( row , "id" );
+            object key = DefaultOptions.Get ( row , "key" ) != null ? DefaultOptions.Get ( row , "key" ) : ( DefaultOptions.Get ( row , "code" ) != null ? DefaultOptions.Get ( row , "code" ) : DefaultOptions.Get ( row , "id" ) );
             return key == null ? null : System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture );
         }
 
         private static string IdOf ( Dictionary<string , object> row )
         {
-            object id = DefaultOptions.Get ( row , "id" ) ?? DefaultOptions.Get ( row , "cid" );
+            object id = DefaultOptions.Get ( row , "id" ) != null ? DefaultOptions.Get ( row , "id" ) : DefaultOptions.Get ( row , "cid" );
             return id == null ? null : System.Convert.ToString ( id , System.Globalization.CultureInfo.InvariantCulture );
         }
 
-        // every table of records is indexed by its rows' key and id
         private Dictionary<string , object> index = new Dictionary<string , object> ( );
 
         private void Index ( string role , Dictionary<string , object> row , object record )
@@ -156,14 +167,13 @@ namespace Core
 
         private static Dictionary<string , object> [ ] Rows ( object table ) { return DefaultOptions.ToRecords ( table ); }
 
-        // chapters, heroes, levels, items, quests, quest messages, event scripts
         public void __n9652595f37edd08c51dfa265 ( string chapters , string heroes , string levels , string items , string quests , string messages , string scripts )
         {
             Dictionary<string , object> [ ] rows = Rows ( Parse ( "chapters" , chapters ) );
             List<ChapterData> chapterList = new List<ChapterData> ( );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                ChapterData chapter = Make ( "chapters" , rows [ i ] , r => new ChapterData ( KeyOf ( r ) , i , r , null ) );
+                ChapterData chapter = Make ( "chapters" , rows [ i ] , i , NewChapter );
                 if ( chapter == null ) continue;
                 chapterList.Add ( chapter );
                 Index ( "chapter" , rows [ i ] , chapter );
@@ -174,7 +184,7 @@ namespace Core
             rows = Rows ( Parse ( "heroes" , heroes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                PlayerProfile profile = Make ( "heroes" , rows [ i ] , r => new PlayerProfile ( r ) );
+                PlayerProfile profile = Make ( "heroes" , rows [ i ] , i , NewProfile );
                 if ( profile == null ) continue;
                 _characters.Add ( profile );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_characters [ KeyOf ( rows [ i ] ) ] = profile;
@@ -185,7 +195,7 @@ namespace Core
             rows = Rows ( Parse ( "levels" , levels ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                LevelConfig level = Make ( "levels" , rows [ i ] , r => new LevelConfig ( r ) );
+                LevelConfig level = Make ( "levels" , rows [ i ] , i , NewLevel );
                 if ( level == null ) continue;
                 _location.Add ( level );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_locations [ KeyOf ( rows [ i ] ) ] = level;
@@ -195,23 +205,22 @@ namespace Core
             rows = Rows ( Parse ( "items" , items ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                ItemStats item = Make ( "items" , rows [ i ] , r => new ItemStats ( r ) );
+                ItemStats item = Make ( "items" , rows [ i ] , i , NewItem );
                 if ( item == null ) continue;
                 _shops.Add ( item );
                 Index ( "item" , rows [ i ] , item );
             }
             _collides = new List<ProductEntry> ( );
             rows = Rows ( Parse ( "quests" , quests ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { ProductEntry quest = Make ( "quests" , rows [ i ] , r => new ProductEntry ( r ) ); if ( quest != null ) _collides.Add ( quest ); }
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ProductEntry quest = Make ( "quests" , rows [ i ] , i , NewQuest ); if ( quest != null ) _collides.Add ( quest ); }
             _triggers = new List<ExtraRecord> ( );
             rows = Rows ( Parse ( "messages" , messages ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { ExtraRecord message = Make ( "messages" , rows [ i ] , r => new ExtraRecord ( r ) ); if ( message != null ) _triggers.Add ( message ); }
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ExtraRecord message = Make ( "messages" , rows [ i ] , i , NewMessage ); if ( message != null ) _triggers.Add ( message ); }
             _scripts = new List<RewardRule> ( );
             rows = Rows ( Parse ( "scripts" , scripts ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { RewardRule script = Make ( "scripts" , rows [ i ] , r => new RewardRule ( r ) ); if ( script != null ) _scripts.Add ( script ); }
+            for ( int i = 0 ; i < rows.Length ; i++ ) { RewardRule script = Make ( "scripts" , rows [ i ] , i , NewScript ); if ( script != null ) _scripts.Add ( script ); }
         }
 
-        // monster sets (by key), skills, stage groups
         public void __n4bf5122f344554c53bde2ebb ( string monsters , string skills , string stageGroups )
         {
             moveDataArr = new Dictionary<string , ChapterData [ ] > ( );
@@ -222,7 +231,7 @@ namespace Core
                 {
                     Dictionary<string , object> [ ] rows = Rows ( pair.Value );
                     ChapterData [ ] set = new ChapterData [ rows.Length ];
-                    for ( int i = 0 ; i < rows.Length ; i++ ) set [ i ] = new ChapterData ( pair.Key , i , rows [ i ] ?? new Dictionary<string , object> ( ) , null );
+                    for ( int i = 0 ; i < rows.Length ; i++ ) set [ i ] = new ChapterData ( pair.Key , i , rows [ i ] != null ? rows [ i ] : new Dictionary<string , object> ( ) , null );
                     moveDataArr [ pair.Key ] = set;
                 }
             }
@@ -230,7 +239,7 @@ namespace Core
             _s_data = new ChapterData [ skillRows.Length ];
             for ( int i = 0 ; i < skillRows.Length ; i++ )
             {
-                _s_data [ i ] = new ChapterData ( KeyOf ( skillRows [ i ] ) , i , skillRows [ i ] ?? new Dictionary<string , object> ( ) , null );
+                _s_data [ i ] = new ChapterData ( KeyOf ( skillRows [ i ] ) , i , skillRows [ i ] != null ? skillRows [ i ] : new Dictionary<string , object> ( ) , null );
                 if ( skillRows [ i ] != null ) Index ( "skill" , skillRows [ i ] , _s_data [ i ] );
             }
             mapArrList = new List<StageGroup> ( );
@@ -260,7 +269,6 @@ namespace Core
             }
         }
 
-        // the shop's items
         public void __nffe679bb831c95b67dc17819 ( string shop )
         {
             Dictionary<string , object> [ ] rows = Rows ( Parse ( "shop" , shop ) );
@@ -269,7 +277,6 @@ namespace Core
             _o_objects = list.ToArray ( );
         }
 
-        // the event calendar and the event rewards
         public void __ndbc1b4c900ffe48d575b5da5 ( string events , string eventRewards )
         {
             zzz_times_list = new List<Dictionary<string , object>> ( );
@@ -280,7 +287,6 @@ namespace Core
 
         public void __n4d7b3ef7300acf70c892d832 ( string guild ) { charm_list = Parse ( "guild" , guild ) as Dictionary<string , object>; }
 
-        // costumes (hero templates by id)
         public void __n36a9e7f1c95b82ffb99743e0 ( string costumes )
         {
             character_list_arr = new List<PlayerProfile> ( );
@@ -288,7 +294,7 @@ namespace Core
             Dictionary<string , object> [ ] rows = Rows ( Parse ( "costumes" , costumes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                PlayerProfile costume = Make ( "costumes" , rows [ i ] , r => new PlayerProfile ( r ) );
+                PlayerProfile costume = Make ( "costumes" , rows [ i ] , i , NewProfile );
                 if ( costume == null ) continue;
                 character_list_arr.Add ( costume );
                 if ( IdOf ( rows [ i ] ) != null ) character_id_list [ IdOf ( rows [ i ] ) ] = costume;
@@ -296,7 +302,6 @@ namespace Core
             }
         }
 
-        // skill trees
         public void __n68aa2e2ee5dff96e3355e6c7 ( string skillTrees )
         {
             stageEffectInfo = new Dictionary<string , ItemGroup> ( );
@@ -312,7 +317,6 @@ namespace Core
             }
         }
 
-        // stage timers
         public void __ne77b9a9ae9e30b0dbdb6f510 ( string timers )
         {
             timerTimeInfos = new Dictionary<string , WaveData> ( );
@@ -321,7 +325,7 @@ namespace Core
             {
                 if ( rows [ i ] == null ) continue;
                 string key = KeyOf ( rows [ i ] );
-                timerTimeInfos [ key ?? i.ToString ( ) ] = new WaveData ( key , DefaultOptions.ToInt ( DefaultOptions.Get ( rows [ i ] , "limit" ) ) ,
+                timerTimeInfos [ key != null ? key : i.ToString ( ) ] = new WaveData ( key , DefaultOptions.ToInt ( DefaultOptions.Get ( rows [ i ] , "limit" ) ) ,
                     new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "packets" ) ) ) , new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "survival" ) ) ) );
             }
         }
@@ -339,7 +343,7 @@ namespace Core
             costume_background_data = Parse ( "banners" , banners ) as Dictionary<string , object>;
             costume_background_list = new List<DFCostumeBannerData> ( );
             Dictionary<string , object> [ ] rows = Rows ( costume_background_data );
-            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) ?? KeyOf ( rows [ i ] ) ) , rows [ i ] ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) != null ? IdOf ( rows [ i ] ) : KeyOf ( rows [ i ] ) ) , rows [ i ] ) );
         }
 
         public void __n1f18d650d205d71d934c3646 ( string specialBattle ) { Parse ( "specialBattle" , specialBattle ); }
@@ -348,7 +352,6 @@ namespace Core
 
         public void __ne52d9c508c502347344d8c07 ( string eventMaps ) { Parse ( "eventMaps" , eventMaps ); }
 
-        // forgets every table (back to the title)
         public void __nc555eab45d08845ae9f10d45 ( )
         {
             Tables.Clear ( );
@@ -369,22 +372,20 @@ namespace Core
             costume_background_list = null;
         }
 
-        // ---- heroes and costumes ----
-        public List<PlayerProfile> GetProfiles ( ) { return _characters ?? new List<PlayerProfile> ( ); }
+        public List<PlayerProfile> GetProfiles ( ) { return _characters != null ? _characters : new List<PlayerProfile> ( ); }
 
-        public PlayerProfile GetProfile ( long id ) { return Find<PlayerProfile> ( "hero" , id ) ?? Find<PlayerProfile> ( "costume" , id ); }
+        public PlayerProfile GetProfile ( long id ) { return Find<PlayerProfile> ( "hero" , id ) != null ? Find<PlayerProfile> ( "hero" , id ) : Find<PlayerProfile> ( "costume" , id ); }
 
-        public PlayerProfile __nab897fbdedfa502b2d839b6a ( string key ) { return Find<PlayerProfile> ( "hero" , key ) ?? Find<PlayerProfile> ( "costume" , key ); }
+        public PlayerProfile __nab897fbdedfa502b2d839b6a ( string key ) { return Find<PlayerProfile> ( "hero" , key ) != null ? Find<PlayerProfile> ( "hero" , key ) : Find<PlayerProfile> ( "costume" , key ); }
 
         public PlayerProfile GetHero ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
 
         public PlayerProfile getIconData ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
 
-        public PlayerProfile __n58f7b0780592032e4d8602a3 ( int id ) { return Find<PlayerProfile> ( "costume" , id ) ?? Find<PlayerProfile> ( "hero" , id ); }
+        public PlayerProfile __n58f7b0780592032e4d8602a3 ( int id ) { return Find<PlayerProfile> ( "costume" , id ) != null ? Find<PlayerProfile> ( "costume" , id ) : Find<PlayerProfile> ( "hero" , id ); }
 
         public DFCostumeBannerData [ ] __nf299791cddd3d6664f667084 ( ) { return costume_background_list == null ? new DFCostumeBannerData [ 0 ] : costume_background_list.ToArray ( ); }
 
-        // ---- levels, items, chapters, skills ----
         public LevelConfig GetLevel ( object id ) { return Find<LevelConfig> ( "level" , id ); }
 
         public LevelConfig GetEntry ( string key ) { return Find<LevelConfig> ( "level" , key ); }
@@ -407,7 +408,6 @@ namespace Core
 
         public ChapterData __nb9540e7f07b10cab6fdfd23c ( int skillId ) { return Find<ChapterData> ( "skill" , skillId ); }
 
-        // the skills that follow one in its tree
         public List<int> __nb35830652a472b4390cfd2ad ( string skillKey )
         {
             List<int> ids = new List<int> ( );
@@ -433,13 +433,12 @@ namespace Core
             return mapArrList [ DefaultOptions.ToInt ( DefaultOptions.Get ( CurrentEvent ( ) , "stageGroup" ) ) % mapArrList.Count ];
         }
 
-        public MissionData [ ] GetShopItems ( ) { return _o_objects ?? new MissionData [ 0 ]; }
+        public MissionData [ ] GetShopItems ( ) { return _o_objects != null ? _o_objects : new MissionData [ 0 ]; }
 
-        public List<ProductEntry> __ne1f45a611e007e297bc0ed3e ( ) { return _collides ?? new List<ProductEntry> ( ); }
+        public List<ProductEntry> __ne1f45a611e007e297bc0ed3e ( ) { return _collides != null ? _collides : new List<ProductEntry> ( ); }
 
-        public List<ExtraRecord> __n79c2a5503350b435a0038d95 ( ) { return _triggers ?? new List<ExtraRecord> ( ); }
+        public List<ExtraRecord> __n79c2a5503350b435a0038d95 ( ) { return _triggers != null ? _triggers : new List<ExtraRecord> ( ); }
 
-        // the scripts table's cut-scene of a stage (its command "cutscene" and the stage id): its title and story lines
         public RewardRule GetCutscene ( int stageId )
         {
             if ( _scripts != null ) foreach ( RewardRule script in _scripts ) if ( script.getCode ( ) == SecondaryResourceLoader.bxs ( 10274 ) && script.GetCutsceneId ( ) == stageId ) return script;
@@ -456,7 +455,6 @@ namespace Core
             return timerTimeInfos != null && stageKey != null && timerTimeInfos.TryGetValue ( stageKey , out timer ) ? timer : null;
         }
 
-        // ---- dungeons ----
         public bool IsSoloUnlocked ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "solo" ) ); }
 
         public bool IsSpecialChapter ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "special" ) ); }
@@ -466,8 +464,8 @@ namespace Core
             Dictionary<string , object> solo = DefaultOptions.Get ( Map ( "specialBattle" ) , "soloHeroes" ) as Dictionary<string , object>;
             object heroes = DefaultOptions.Get ( solo , stageId.ToString ( ) );
             string [ ] names = heroes as string [ ];
-            if ( names == null && heroes is object [ ] ) names = System.Array.ConvertAll ( ( object [ ] ) heroes , o => System.Convert.ToString ( o ) );
-            return names ?? new string [ 0 ];
+            if ( names == null && heroes is object [ ] ) names = System.Array.ConvertAll<object , string> ( ( object [ ] ) heroes , System.Convert.ToString );
+            return names != null ? names : new string [ 0 ];
         }
 
         public Restriction GetRestriction ( string key ) { return new Restriction ( key , DefaultOptions.Get ( Map ( "specialBattle" ) , "restrictions" ) as Dictionary<string , object> ); }
@@ -479,7 +477,6 @@ namespace Core
             return null;
         }
 
-        // ---- sections of the tables the screens read whole ----
         public Dictionary<string , object> GetGuildData ( ) { return charm_list; }
 
         public Dictionary<string , object> getSection ( ) { return Map ( "specialBattle" ); }
@@ -498,7 +495,6 @@ namespace Core
 
         public Monster getMonster ( string key ) { return new Monster ( key , Find<LevelConfig> ( "level" , key ) ); }
 
-        // ---- events ----
         private Dictionary<string , object> EventRow ( int i ) { return zzz_times_list != null && i >= 0 && i < zzz_times_list.Count ? zzz_times_list [ i ] : null; }
 
         private Dictionary<string , object> EventRow ( string key )
@@ -507,7 +503,6 @@ namespace Core
             return null;
         }
 
-        // the event running now: the first whose start has passed and whose end has not
         public int GetCurrentEventIndex ( )
         {
             System.DateTime now = System.DateTime.Now;
@@ -526,7 +521,6 @@ namespace Core
 
         public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "type" ); }
 
-        // the running event's image (the event NPC shows it through OnlineImageManager, as the banner does)
         public string GetEventData ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "image" ); }
 
         public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "imageUrl" ); }
@@ -547,7 +541,6 @@ namespace Core
 
         public List<int> GetEventProfileIds ( string key ) { return GetEventMemberIds ( key ); }
 
-        // the running event's boost for a hero that is one of its members (by the hero's template id), else 0
         public float GetBoostValue ( int eventId ) { string key = GetCurrentEventKey ( ); return key != null && GetEventMemberIds ( key ).Contains ( eventId ) ? DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( key ) , "boost" ) ) : 0f; }
 
         public List<string> __nd841846d6188b78e06fc16db ( )
@@ -585,7 +578,6 @@ namespace Core
             return counts;
         }
 
-        // ---- event maps ----
         private Dictionary<string , object> EventMap ( int i ) { return DefaultOptions.Get ( Map ( "eventMaps" ) , i.ToString ( ) ) as Dictionary<string , object>; }
 
         public int __necb43e37e6d9a1fe4ea61cb8 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( "eventMaps" ) , "first" ) ); }
@@ -602,11 +594,10 @@ namespace Core
 
         public string __n080b7f877def42fe90731289 ( ) { return DefaultOptions.ToStr ( Map ( "eventMaps" ) , "badge" ); }
 
-        // ---- parties sent by the server (ranking, guild, chat) ----
         public TutorialTrack __n8f11b05da785e43e713d0377 ( Dictionary<string , object> data )
         {
             List<TutorialStep> steps = new List<TutorialStep> ( );
-            Dictionary<string , object> [ ] rows = Rows ( DefaultOptions.Get ( data , "heroes" ) ?? DefaultOptions.Get ( data , "party" ) );
+            Dictionary<string , object> [ ] rows = Rows ( DefaultOptions.Get ( data , "heroes" ) != null ? DefaultOptions.Get ( data , "heroes" ) : DefaultOptions.Get ( data , "party" ) );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) steps.Add ( new TutorialStep ( rows [ i ] ) );
             return new TutorialTrack ( steps );
         }
@@ -617,7 +608,6 @@ namespace Core
 
         public TutorialTrack parseRankData ( Dictionary<string , object> data ) { return __n8f11b05da785e43e713d0377 ( data ); }
 
-        // ---- small views ----
         [System.Serializable()]
         public sealed class SoundEntry
         {
@@ -627,8 +617,8 @@ namespace Core
             public string GetFileName ( )
             {
                 Dictionary<string , object> map = data as Dictionary<string , object>;
-                if ( map != null ) return DefaultOptions.ToStr ( map , "file" ) ?? key;
-                return data as string ?? key;
+                if ( map != null ) return DefaultOptions.ToStr ( map , "file" ) != null ? DefaultOptions.ToStr ( map , "file" ) : key;
+                return data as string != null ? ( string ) data : key;
             }
         }
 
@@ -638,7 +628,7 @@ namespace Core
             private string key;
             private Dictionary<string , object> data;
             public Restriction ( string key , Dictionary<string , object> all ) { this.key = key; data = DefaultOptions.Get ( all , key ) as Dictionary<string , object>; }
-            public string GetIcon ( ) { return DefaultOptions.ToStr ( data , "icon" ) ?? key; }
+            public string GetIcon ( ) { return DefaultOptions.ToStr ( data , "icon" ) != null ? DefaultOptions.ToStr ( data , "icon" ) : key; }
         }
 
         [System.Serializable()]
@@ -648,17 +638,15 @@ namespace Core
             private LevelConfig level;
             public Monster ( string key , LevelConfig level ) { this.key = key; this.level = level; }
             public int getGearID ( ) { return level == null ? DefaultOptions.ToInt ( key ) : DefaultOptions.ToInt ( level.__ndbc1b4c900ffe48d575b5da5 ( ) ) ; }
-            public LevelConfig GetLevel ( ) { return level; }
         }
     }
     [System.Serializable()]
 	public sealed class EmptyRecord
 	{
-        // the stage records that are made on the client (tutorials, the first tower, a champion road run, a released hero)
         private static StepRecord Make ( string chapterCode , string kind , int schemeId , string oid , Dictionary<string , object> data )
         {
             ChapterData chapter = DataManager.fej ( ).GetChapter ( chapterCode );
-            return new StepRecord ( chapter , kind , schemeId , oid , data ?? new Dictionary<string , object> ( ) );
+            return new StepRecord ( chapter , kind , schemeId , oid , data != null ? data : new Dictionary<string , object> ( ) );
         }
 
         public static StepRecord CreateFirstTutorial ( ) { return Make ( "dg1" , "tutorial" , 1 , "tutorial_1" , null ); }
@@ -674,7 +662,6 @@ namespace Core
             return new StepRecord ( null , "release" , hero == null ? 0 : hero.getId ( ) , hero == null ? null : hero.getId ( ).ToString ( ) , data );
         }
 
-        // a champion road run: the road's chapter, the stage, the party's effect and the rewards shown
         public static StepRecord fem ( string type , int index , int partyIndex , Dictionary<string , object> [ ] rewards )
         {
             ChapterData chapter = DataManager.fej ( ).GetChapter ( type );
@@ -685,7 +672,6 @@ namespace Core
             return new StepRecord ( chapter , "champion" , index , type + "_" + index , data );
         }
 
-        // fills a stage record from its data: one array of monsters (steps) per wave, none cleared yet, the rest as context
         public static void fem ( ChapterData chapter , int schemeId , string kind , List<StepTrigger [ ] > steps , List<bool> cleared , List<int> clearedNow , Dictionary<string , object> context , object data )
         {
             Dictionary<string , object> map = data as Dictionary<string , object>;
@@ -715,7 +701,6 @@ namespace Core
             }
         }
 
-        // lays units onto their slots from an origin (mirrored when flipped), noting where each went
         public static void fem ( object units , Vector2 origin , bool flip , Vector2 [ ] slots , Vector2 [ ] placed )
         {
             StepBase [ ] list = units as StepBase [ ];
