@@ -75,7 +75,6 @@ namespace Core
             _mCurrentStepCleared = (ObscuredBool) false;
         }
 
-        // ---- a stage run (or a story event): its chapter, mode, waves of monsters and what the server sent ----
         private string Ctx(string key) { object v; return _mGameContext != null && _mGameContext.TryGetValue(key, out v) && v != null ? Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture) : null; }
 
         private int CtxInt(string key) { object v; return _mGameContext != null && _mGameContext.TryGetValue(key, out v) ? DefaultOptions.ToInt(v) : 0; }
@@ -96,12 +95,10 @@ namespace Core
 
         public void SetSolo(bool solo) { _mGameContext["solo"] = solo; }
 
-        // ids: the run's code, its stage index and the stage's id
         public string __n2f0fd1e89b8de1d57292742e() { return _mOidString; }
 
         public int __n58f7b0780592032e4d8602a3() { return _mQuestSchemeID; }
 
-        // the stage id: the index its event script is kept under (BeginEvent loads it by the stage id)
         public int GetStepIndex() { return __n7cb7c4547cf2653590d7a9ac(); }
 
         public int __ne77b9a9ae9e30b0dbdb6f510() { return _mQuestSchemeID; }
@@ -112,7 +109,6 @@ namespace Core
             return _mGame == null ? _mQuestSchemeID : _mGame.GetStageId(_mQuestSchemeID, _mKind);
         }
 
-        // the story event's script line: its target, phase, action and names
         public string GetStepTarget() { return Ctx("target"); }
 
         public int GetStepPhase() { return CtxInt("phase"); }
@@ -125,16 +121,15 @@ namespace Core
 
         public string __n084fed08b978af4d7d196a74() { return Ctx("common"); }
 
-        public string __n68aa2e2ee5dff96e3355e6c7() { return Ctx("name") ?? _mOidString; }
+        public string __n68aa2e2ee5dff96e3355e6c7() { return Ctx("name") != null ? Ctx("name") : _mOidString; }
 
         public string GetName() { return __n68aa2e2ee5dff96e3355e6c7(); }
 
         public string __n4d7b3ef7300acf70c892d832() { return Ctx("event"); }
 
-        // the board: its field, label and markers
-        public string __nbd4fc42a21f1f860a1030e6e() { return Ctx("field") ?? (_mGame == null ? null : _mGame.GetCode()); }
+        public string __nbd4fc42a21f1f860a1030e6e() { return Ctx("field") != null ? Ctx("field") : (_mGame == null ? null : _mGame.GetCode()); }
 
-        public string __ndc0e9c3658a1a3ed1ec94274() { return Ctx("layout") ?? __nbd4fc42a21f1f860a1030e6e(); }
+        public string __ndc0e9c3658a1a3ed1ec94274() { return Ctx("layout") != null ? Ctx("layout") : __nbd4fc42a21f1f860a1030e6e(); }
 
         public string __n57919815ac602d27936064c4() { return Ctx("label"); }
 
@@ -144,17 +139,14 @@ namespace Core
 
         public int __n7bbf3d30ce40a6175e078d7e() { return CtxInt("markers2"); }
 
-        // the stage's index in its chapter's mode (the dungeon master's replay and next) and how many stages the mode has
         public int __n9d1e0e2d9459d06523ad13e2() { return _mQuestSchemeID; }
 
         public int __n67586e98fad27da0b9968bc0() { return _mGame == null ? 0 : _mGame.GetStageCount(_mKind); }
 
-        // the waves: the one being fought, how many there are, their monsters
         public int __n2e79bce0ab075da3ea0aaa8a() { return _mStepOn; }
 
         public int __n452ba1ddef80246c48be7690() { return _mQuestSteps.Count; }
 
-        // the wave being fought, counted from one
         public int __n4a64a107f0cb32536e5bce6c() { return _mStepOn + 1; }
 
         public StepTrigger[] __n1fe99f1f78a1d73ef3e7a6f9() { return _mStepOn >= 0 && _mStepOn < _mQuestSteps.Count ? _mQuestSteps[_mStepOn] : new StepTrigger[0]; }
@@ -182,7 +174,6 @@ namespace Core
 
         public int __n681952bf0a0f7ca811b5e07c() { return CtxInt("results"); }
 
-        // flags of the run
         public bool __ne52d9c508c502347344d8c07() { return CtxBool("hard"); }
 
         public bool __nf299791cddd3d6664f667084() { return CtxBool("seasonal"); }
@@ -197,7 +188,6 @@ namespace Core
 
         public void __n2b4c342f5433ebe591a1da77(bool prepared) { _mIsPreparedForDisplay = prepared; }
 
-        // what the server sent with the run: everything, the party, the rewards
         public Dictionary<string, object> __n7c755af07bf07d49e6e2361b() { return _mGameContext; }
 
         public object __n080b7f877def42fe90731289() { object v; return _mGameContext.TryGetValue("party", out v) ? v : null; }
@@ -214,7 +204,6 @@ namespace Core
             return _mImplicitFetcher;
         }
 
-        // the champion road's points and time
         public void __n07589b8f4ca8f3637634d614(int points) { _mGameContext["points"] = points; }
 
         public void __n83891d7fe85c33e52c8b4e58(string time) { _mGameContext["time"] = time; }
@@ -254,15 +243,13 @@ namespace Core
             _mRandomQuestPoolCreationTime = DateTime.Now.AddSeconds(lifetimeSeconds);
         }
 
-        // ---- a raid (or an invasion, a record box): its entries, its group of stages and its clock ----
         private Dictionary<string, object>[] _mEntries;
 
         private Dictionary<string, object> _mData = new Dictionary<string, object>();
 
-        // the raid's entries: one participant each (unit key, battle ids, level, damage, lost)
         private void __nc555eab45d08845ae9f10d45(Dictionary<string, object>[] entries)
         {
-            _mEntries = entries ?? new Dictionary<string, object>[0];
+            _mEntries = entries != null ? entries : new Dictionary<string, object>[0];
             _mPrototypeEntries = new List<ChoiceRecord>();
             int total = 0;
             for (int i = 0; i < _mEntries.Length; i++)
@@ -270,7 +257,7 @@ namespace Core
                 Dictionary<string, object> entry = _mEntries[i];
                 if (entry == null) continue;
                 int[] battles = DefaultOptions.stm(DefaultOptions.Get(entry, "btl"));
-                string[] ids = Array.ConvertAll(battles, b => b.ToString());
+                string[] ids = Array.ConvertAll<int, string>(battles, Convert.ToString);
                 int damage = DefaultOptions.ToInt(DefaultOptions.Get(entry, "btl_mpl"));
                 _mPrototypeEntries.Add(new ChoiceRecord(DefaultOptions.ToStr(entry, "endless"), ids, damage, DefaultOptions.ToInt(DefaultOptions.Get(entry, "upgrade")),
                     DefaultOptions.ToInt(DefaultOptions.Get(entry, "btl_lpl")), DefaultOptions.ToBool(DefaultOptions.Get(entry, "lost"))));
@@ -293,13 +280,12 @@ namespace Core
 
         public string getIconKey() { return __nffe679bb831c95b67dc17819(); }
 
-        public string __ndbc1b4c900ffe48d575b5da5() { return _mID ?? __nffe679bb831c95b67dc17819(); }
+        public string __ndbc1b4c900ffe48d575b5da5() { return _mID != null ? _mID : __nffe679bb831c95b67dc17819(); }
 
-        public string __n01ba4719c80b6fe911b091a7() { return DefaultOptions.ToStr(_mData, "animation") ?? __nffe679bb831c95b67dc17819(); }
+        public string __n01ba4719c80b6fe911b091a7() { return DefaultOptions.ToStr(_mData, "animation") != null ? DefaultOptions.ToStr(_mData, "animation") : __nffe679bb831c95b67dc17819(); }
 
         public int __n9652595f37edd08c51dfa265() { return _mQuestPoolSize; }
 
-        // the monsters of the first board of the raid
         public StepTrigger[] __n4d7b3ef7300acf70c892d832()
         {
             List<StepTrigger> monsters = new List<StepTrigger>();
@@ -311,7 +297,6 @@ namespace Core
             return monsters.ToArray();
         }
 
-        // the raid boss: its hit points over the boards
         public int getMaxHP() { return (int)_mTotalActivationProbability + DataInt("damageDealt"); }
 
         public int getHP() { return Math.Max(0, getMaxHP() - DataInt("damageDealt")); }
@@ -322,7 +307,7 @@ namespace Core
 
         public int getBoardHP() { return Math.Max(1, _mQuestPoolSize - DataInt("board")); }
 
-        public int getBoardByLobby(int level) { return _mPrototypeEntries.FindAll(e => e.getLv() <= level).Count; }
+        public int getBoardByLobby(int level) { int count = 0; for (int i = 0; i < _mPrototypeEntries.Count; i++) if (_mPrototypeEntries[i].getLv() <= level) count++; return count; }
 
         public int getRaidRequiredLv() { int lv = int.MaxValue; for (int i = 0; i < _mPrototypeEntries.Count; i++) lv = Math.Min(lv, _mPrototypeEntries[i].getLv()); return lv == int.MaxValue ? 0 : lv; }
 
@@ -348,11 +333,9 @@ namespace Core
 
         public void setTearNum(string value) { _mData["tear"] = value; }
 
-        // an invasion: whether it still stands
         public bool __nef6cbd2161eaea7943ce8693() { return !IsExpired(); }
 
-        // a record box: uses, values by level, the code and slot it is sent back with
-        public string GetCode() { return _mID ?? __nffe679bb831c95b67dc17819(); }
+        public string GetCode() { return _mID != null ? _mID : __nffe679bb831c95b67dc17819(); }
 
         public string GetImageId() { return __nffe679bb831c95b67dc17819(); }
 
@@ -410,14 +393,13 @@ namespace Core
             _mCanCloneAtRuntime = canClone;
         }
 
-        // a raid participant: its unit, battles, level, best damage and whether it fell
         public string getLeaderName() { return _mKind; }
 
         public int getLv() { return _mPlayerLevelRequirement; }
 
         public string getMaxDamage() { return ((int)_mActivationProbability).ToString(); }
 
-        public string[] getSupportCellList() { return _mIDs ?? new string[0]; }
+        public string[] getSupportCellList() { return _mIDs != null ? _mIDs : new string[0]; }
 
         public bool isLost() { return _mCanCloneAtRuntime; }
     }
@@ -523,7 +505,6 @@ namespace Core
             _mStepsCleared = new List<int>();
         }
 
-        // ---- a party (or a hero list): its members, its slot presets and its state in battle ----
         private List<float> Hp { get { if (_mStepProgress == null) _mStepProgress = new List<float>(); return _mStepProgress; } }
 
         private List<float> Sp { get { if (_mStepMaximumProgress == null) _mStepMaximumProgress = new List<float>(); return _mStepMaximumProgress; } }
@@ -560,7 +541,7 @@ namespace Core
 
         public int __nf9b5224f2092c2aa2529e675(TutorialStep step) { return Members.IndexOf(step); }
 
-        public TutorialStep GetStepById(int id) { return Members.Find(m => m != null && m.getId() == id); }
+        public TutorialStep GetStepById(int id) { for (int i = 0; i < Members.Count; i++) if (Members[i] != null && Members[i].getId() == id) return Members[i]; return null; }
 
         public TutorialStep GetStep(int id) { return GetStepById(id); }
 
@@ -583,9 +564,8 @@ namespace Core
             return count > 0 && ids.Count > count ? ids.GetRange(0, count) : ids;
         }
 
-        public List<int> getAllQuestIds(int guild) { return ToIdList(Members.FindAll(m => m != null && m.GetState() == guild)); }
+        public List<int> getAllQuestIds(int guild) { List<TutorialStep> found = new List<TutorialStep>(); for (int i = 0; i < Members.Count; i++) if (Members[i] != null && Members[i].GetState() == guild) found.Add(Members[i]); return ToIdList(found); }
 
-        // a member used up (fused away)
         public void __nef6cbd2161eaea7943ce8693(TutorialStep step)
         {
             int index = Members.IndexOf(step);
@@ -596,7 +576,6 @@ namespace Core
             for (int s = 0; s < SlotOrders.Length; s++) SlotOrders[s].Remove(step.getId());
         }
 
-        // a member placed in a preset
         public bool __n8411fbeb6f7a0d0cba9595af(TutorialStep step)
         {
             if (step == null) return false;
@@ -604,7 +583,6 @@ namespace Core
             return false;
         }
 
-        // ---- the presets: a list of member ids per slot, one of them in use, and an order being edited ----
         private List<int>[] SlotOrders
         {
             get
@@ -631,7 +609,7 @@ namespace Core
         public void SetSlotOrder(int slot, int[] ids)
         {
             if (slot < 0 || slot >= SlotOrders.Length) return;
-            SlotOrders[slot] = new List<int>(ids ?? new int[0]);
+            SlotOrders[slot] = new List<int>(ids != null ? ids : new int[0]);
         }
 
         public void SetSlotGroups(List<int>[] groups)
@@ -669,7 +647,6 @@ namespace Core
             return i >= 0 && i < order.Count ? GetStepById(order[i]) : null;
         }
 
-        // the members of the slot in use (all of them when the slot is empty)
         public TutorialStep[] GetActiveSteps()
         {
             List<int> order = Slot(_mStepOn);
@@ -681,7 +658,7 @@ namespace Core
 
         public List<int> GetEditOrder() { return new List<int>(_mStepsCleared); }
 
-        public void SetEditOrder(int[] ids) { _mStepsCleared = new List<int>(ids ?? new int[0]); }
+        public void SetEditOrder(int[] ids) { _mStepsCleared = new List<int>(ids != null ? ids : new int[0]); }
 
         public void RestoreEditOrder(List<int> ids) { _mStepsCleared = ids == null ? new List<int>() : new List<int>(ids); }
 
@@ -697,13 +674,20 @@ namespace Core
 
         public void SortBy(string key)
         {
-            if (key == "level") Members.Sort((a, b) => b.GetLevel().CompareTo(a.GetLevel()));
-            else if (key == "grade") Members.Sort((a, b) => b.__n4d7b3ef7300acf70c892d832().CompareTo(a.__n4d7b3ef7300acf70c892d832()));
-            else if (key == "name") Members.Sort((a, b) => string.Compare(a.GetName(), b.GetName(), StringComparison.Ordinal));
-            else Members.Sort((a, b) => a.getId().CompareTo(b.getId()));
+            if (key == "level") Members.Sort(ByLevel);
+            else if (key == "grade") Members.Sort(ByGrade);
+            else if (key == "name") Members.Sort(ByName);
+            else Members.Sort(ById);
         }
 
-        // ---- the party's figures (the account bar and the party panel) ----
+        private static int ByLevel(TutorialStep a, TutorialStep b) { return b.GetLevel().CompareTo(a.GetLevel()); }
+
+        private static int ByGrade(TutorialStep a, TutorialStep b) { return b.__n4d7b3ef7300acf70c892d832().CompareTo(a.__n4d7b3ef7300acf70c892d832()); }
+
+        private static int ByName(TutorialStep a, TutorialStep b) { return string.Compare(a.GetName(), b.GetName(), StringComparison.Ordinal); }
+
+        private static int ById(TutorialStep a, TutorialStep b) { return a.getId().CompareTo(b.getId()); }
+
         public int GetLevel() { int level = 0; for (int i = 0; i < Members.Count; i++) level = Mathf.Max(level, Members[i].GetLevel()); return level; }
 
         public int __n4a64a107f0cb32536e5bce6c() { return GetLevel(); }
@@ -716,21 +700,32 @@ namespace Core
 
         private float Sum(Func<TutorialStep, int> read) { float total = 0f; TutorialStep[] active = GetActiveSteps(); for (int i = 0; i < active.Length; i++) total += read(active[i]); return total; }
 
-        public float GetPid() { return Sum(m => m.__n7bbf3d30ce40a6175e078d7e()); }
+        public float GetPid() { return Sum(Pid); }
 
-        public float GetSession() { return Sum(m => m.__n681952bf0a0f7ca811b5e07c()); }
+        private static int Pid(TutorialStep m) { return m.__n7bbf3d30ce40a6175e078d7e(); }
 
-        public float GetBook() { return Sum(m => m.__necb43e37e6d9a1fe4ea61cb8()); }
+        public float GetSession() { return Sum(Session); }
 
-        public float GetTicket() { return Sum(m => m.__n07589b8f4ca8f3637634d614()); }
+        private static int Session(TutorialStep m) { return m.__n681952bf0a0f7ca811b5e07c(); }
 
-        public float GetGame() { return Sum(m => m.__nf0d945d170deefb36bf8b325()); }
+        public float GetBook() { return Sum(Book); }
 
-        public float GetPack() { return Sum(m => m.__n2e79bce0ab075da3ea0aaa8a()); }
+        private static int Book(TutorialStep m) { return m.__necb43e37e6d9a1fe4ea61cb8(); }
 
-        public float GetValue(string key) { return Sum(m => m.__naebd54197f941f2940dc67e5(key)); }
+        public float GetTicket() { return Sum(Ticket); }
 
-        // ---- battle: hit points, skill points and skill charge of each member ----
+        private static int Ticket(TutorialStep m) { return m.__n07589b8f4ca8f3637634d614(); }
+
+        public float GetGame() { return Sum(Game); }
+
+        private static int Game(TutorialStep m) { return m.__nf0d945d170deefb36bf8b325(); }
+
+        public float GetPack() { return Sum(Pack); }
+
+        private static int Pack(TutorialStep m) { return m.__n2e79bce0ab075da3ea0aaa8a(); }
+
+        public float GetValue(string key) { float total = 0f; TutorialStep[] active = GetActiveSteps(); for (int i = 0; i < active.Length; i++) total += active[i].__naebd54197f941f2940dc67e5(key); return total; }
+
         private int MaxHp(int i) { return i >= 0 && i < Members.Count && Members[i] != null ? Members[i].maxHealth() : 0; }
 
         private void EnsureState()
@@ -748,14 +743,12 @@ namespace Core
 
         public int[] __necf588d27e7d26b5a05e4eef() { EnsureState(); int[] hp = new int[Hp.Count]; for (int i = 0; i < hp.Length; i++) hp[i] = (int)Hp[i]; return hp; }
 
-        // the member's skill is charged (TryMoveCharacter lets a tapped hero act only then)
         public bool __n79c2a5503350b435a0038d95(int i) { return __nb9540e7f07b10cab6fdfd23c(i) >= 100f; }
 
         public bool IsMemberDead(int i) { return __n02f4d0509942c6181f37f081(i); }
 
         public bool IsSkipped(int i) { return __n02f4d0509942c6181f37f081(i); }
 
-        // everyone down
         public bool __n92de4f26e58b78f2326b1093()
         {
             EnsureState();
@@ -765,10 +758,8 @@ namespace Core
 
         public float __nb9540e7f07b10cab6fdfd23c(int i) { EnsureState(); return i >= 0 && i < Sp.Count ? Sp[i] : 0f; }
 
-        // the member's hit points (its HP meters)
         public float __n77adfc95029e73b173f60e55(int i) { return __n843c31b0edd6b40adaecd13c(i); }
 
-        // the member is down (the board hides it and skips it)
         public bool __n02f4d0509942c6181f37f081(int i) { return __n843c31b0edd6b40adaecd13c(i) <= 0f; }
 
         public bool __n9ddee67f21f22b7d7795f6f6(int i) { EnsureState(); return i >= 0 && i < _mSkillUsed.Length && _mSkillUsed[i]; }
@@ -777,18 +768,14 @@ namespace Core
 
         public void AddSp(int i, float amount) { EnsureState(); if (i >= 0 && i < Sp.Count) Sp[i] = Mathf.Clamp(Sp[i] + amount * _mSpeed, 0f, 100f); }
 
-        // heals a member (a dead one comes back)
         public void __n1fe99f1f78a1d73ef3e7a6f9(int i, int amount) { EnsureState(); if (i >= 0 && i < Hp.Count) Hp[i] = Mathf.Min(MaxHp(i), Hp[i] + amount); }
 
-        // hurts the member in front, or the given one
         public void __n36137e914a7dc19b93434096(int amount) { __n36137e914a7dc19b93434096(amount, _mStepOn); }
 
         public void __n36137e914a7dc19b93434096(int amount, int i) { EnsureState(); if (i >= 0 && i < Hp.Count) Hp[i] = Mathf.Max(0f, Hp[i] - amount * (1f - Bonus("defense"))); }
 
-        // the attack of a member
         public int __nb78167cb0250ed250cfae441(int i) { return i >= 0 && i < Members.Count ? (int)(Members[i].__n7bbf3d30ce40a6175e078d7e() * (1f + Bonus("power"))) : 0; }
 
-        // a member takes hits (a monster's, a trap's): the total (split hits and elemental hits) hurts it, and charges its skill
         public int __nbe09b0ecdafb69ffca8464eb(int[] hits, Dictionary<string, int> elements, bool boss, int i, bool counts, bool finishing)
         {
             int total = 0;
@@ -800,19 +787,16 @@ namespace Core
             return total;
         }
 
-        // the heal a member's path gives (source: the member, names: the linked members, cells: the member's cells on the path)
         public int __n356b8eaab7a7e25e347266a8(int source, object names, int cells)
         {
             return (int)(__nb78167cb0250ed250cfae441(source) * Mathf.Max(1, cells) * (1f + Bonus("heal")));
         }
 
-        // the attack a member's path deals (source: the member, names: the linked members, cells: the member's cells on the path)
         public int __n080b7f877def42fe90731289(int source, object names, int cells)
         {
             return __nb78167cb0250ed250cfae441(source) * Mathf.Max(1, cells);
         }
 
-        // drains a member's skill points (or fills them): true when it emptied
         public bool __n87cf0485a965650b3ff1c6f5(float draining, int i)
         {
             AddSp(i, -draining);
@@ -837,7 +821,6 @@ namespace Core
             }
         }
 
-        // ---- preparing a battle ----
         public void __n8155675d252720b1ca30eca6(bool restoreHp, bool resetSp)
         {
             EnsureState();
@@ -851,7 +834,6 @@ namespace Core
 
         public void __nc09dd51e98f807bbf4e1608c() { _mBuffTimes.Clear(); }
 
-        // skill charges and uses back to the start
         public void __n90921365237b891815d1bba3()
         {
             EnsureState();
@@ -861,7 +843,6 @@ namespace Core
 
         public void __n6f9c67eca1b461dd2b9d1d47() { EnsureState(); for (int i = 0; i < Hp.Count; i++) Hp[i] = MaxHp(i); }
 
-        // member state rebuilt for the party as it is now
         public void __necb43e37e6d9a1fe4ea61cb8()
         {
             EnsureState();
@@ -902,10 +883,8 @@ namespace Core
 
         public float __nc9fa0f374b0817113c811bd1() { return Bonus("critical"); }
 
-        // the boost of a grade
         public float __nf28d714f2fcaedaf89eea0b3(int grade) { return 1f + 0.1f * grade; }
 
-        // ---- buffs: seconds left for each ----
         public float GetStatusTime(string key) { float v; return key != null && _mBuffTimes.TryGetValue(key, out v) ? v : 0f; }
 
         public float GetFirstBuffTime() { return GetStatusTime("buff1"); }
@@ -926,7 +905,6 @@ namespace Core
 
         public bool HasBonusBuffs() { return GetFirstBonusTime() > 0f || GetSecondBonusTime() > 0f; }
 
-        // ---- the run the party is on (stage, event, opponent) ----
         private string Ctx(string key) { object v; return _mContext.TryGetValue(key, out v) && v != null ? v.ToString() : null; }
 
         public void __nbeead77994cf573341ec17b5(string name) { _mContext["name"] = name; }
@@ -955,8 +933,6 @@ namespace Core
 
         public float __na21b15937d09462bef92a1f7() { return _mCounterUpdateTimeElapsed; }
 
-        public void Tick(float dt) { _mCounterUpdateTimeElapsed += dt; }
-
         public bool __ne1f45a611e007e297bc0ed3e() { return Ctx("event") != null; }
 
         public int __n55fa5810fbb2760e86d57852() { return _mStepOn; }
@@ -971,7 +947,6 @@ namespace Core
 
         public void __n29fc79494a0048a5dce25209(string token) { _mContext["token"] = token; }
 
-        // the champion road's sliders per position
         public void __nc54843d96be93da72d880078(List<int> positions, List<float> left, List<float> right)
         {
             _mContext["positions"] = positions;
@@ -979,7 +954,6 @@ namespace Core
             _mContext["sliderRight"] = right;
         }
 
-        // a server connection shown as a track: its progress and status
         public void Prepare(int steps) { _mActiveStepCount = steps; _mCumulatedActiveQuests = 0; }
 
         public int GetProgress() { return _mCumulatedActiveQuests; }
@@ -988,7 +962,6 @@ namespace Core
 
         public void SetStatus(int status) { _mEntityCompletedID = status; }
 
-        // ---- the skills the members use: their damage, status effects and absorb rates ----
         private WaveData Skill(int i) { return i >= 0 && i < Members.Count ? Members[i].__n02f4d0509942c6181f37f081() : null; }
 
         public bool getPhysicalDamage(int i) { string type = i >= 0 && i < Members.Count ? Members[i].getSkillValidType() : null; return type == null || type == GameConfig.OutKeys[0]; }
@@ -1013,7 +986,6 @@ namespace Core
         public float getAbsorbRateByPercent(int i) { WaveData skill = Skill(i); return skill == null ? 0f : skill.__n8f11b05da785e43e713d0377() / 100f; }
     }
 
-    // a list of members that also hands itself over as an array
     [Serializable]
     public sealed class StepList : List<TutorialStep>
     {
@@ -1034,7 +1006,6 @@ namespace Core
         {
         }
 
-        // where the unit stands on the board
         private UnityEngine.Vector2 _boardPosition;
 
         public void SetBoardPosition(UnityEngine.Vector2 position) { _boardPosition = position; }
@@ -1221,14 +1192,12 @@ namespace Core
             }
         }
 
-        // ---- a hero: its ids, grade, level and experience, its template, souls, skills and costume ----
         private Dictionary<string, object> _mSource;
 
         private int _mCostumeId;
 
         private float _mHp = -1f;
 
-        // uid, template id, grade, level, experience, state
         private void Setup(int uid, int templateId, int grade, int level, int exp, int state)
         {
             _mBountyTargetActorUID = (ObscuredInt)uid;
@@ -1245,7 +1214,6 @@ namespace Core
 
         private string Text(string key) { return DefaultOptions.ToStr(_mSource, key); }
 
-        // the template (the hero's kind) from the game's tables
         public PlayerProfile __n50d169ca173b4bf8b8660e31()
         {
             if (_mTarget == null)
@@ -1261,13 +1229,6 @@ namespace Core
 
         public PlayerProfile getHeroClass() { return __n50d169ca173b4bf8b8660e31(); }
 
-        private string TemplateText(System.Func<PlayerProfile, string> read)
-        {
-            PlayerProfile profile = __n50d169ca173b4bf8b8660e31();
-            return profile == null ? null : read(profile);
-        }
-
-        // ids
         public int __ndbc1b4c900ffe48d575b5da5() { return _mBountyTargetActorUID; }
 
         public int getId() { return _mBountyTargetActorUID; }
@@ -1282,7 +1243,6 @@ namespace Core
 
         public int GetIndex() { return _mQuestSchemeNativeID; }
 
-        // grade, level, experience
         public int __n4d7b3ef7300acf70c892d832() { return _mRequiredCount; }
 
         public int __n83891d7fe85c33e52c8b4e58() { return _mStepOn; }
@@ -1299,10 +1259,8 @@ namespace Core
 
         public void __ne7cf46a078fed4fafd0b5e3a(float ratio) { _mInventoryDamageMultiplier = (ObscuredFloat)ratio; }
 
-        // the level cap: the game's hero cap raised by the grade
         public int __nb9540e7f07b10cab6fdfd23c() { return Mathf.Max(1, GameConfig.rkb().__nffe679bb831c95b67dc17819() + (int)_mRequiredCount * 10); }
 
-        // the hero's power at a level (the sum of its stats there)
         public int __nb9540e7f07b10cab6fdfd23c(int level)
         {
             PlayerProfile profile = __n50d169ca173b4bf8b8660e31();
@@ -1312,7 +1270,6 @@ namespace Core
             return power;
         }
 
-        // experience needed for each level grows by the level: level n needs 100 * n
         private static int ExpFor(int level) { return 100 * level * (level + 1) / 2; }
 
         public int __n12200e3db252eac7e87be072(int exp)
@@ -1330,7 +1287,6 @@ namespace Core
             return to > from ? Mathf.Clamp01((exp - from) / (float)(to - from)) : 1f;
         }
 
-        // evolves: one grade up, back to the first level
         public void __n452ba1ddef80246c48be7690()
         {
             _mRequiredCount = (ObscuredInt)((int)_mRequiredCount + 1);
@@ -1340,7 +1296,6 @@ namespace Core
 
         public string __ne52d9c508c502347344d8c07() { return Text("evolveTo"); }
 
-        // state (0 ready; 1 waiting to be revived; others busy)
         public int GetState() { return _mQuestSchemeInternalID; }
 
         public void __n9685b267886e548abf58b64a(int state) { _mQuestSchemeInternalID = state; }
@@ -1353,8 +1308,7 @@ namespace Core
             return party != null && party.GetSteps().Contains(this);
         }
 
-        // names and looks (from the template)
-        public string __nab897fbdedfa502b2d839b6a() { return Text("name") ?? TemplateText(p => p.GetDisplayName()); }
+        public string __nab897fbdedfa502b2d839b6a() { string text = Text("name"); if (text != null) return text; PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetDisplayName(); }
 
         public string __nab897fbdedfa502b2d839b6a(bool withGrade) { return withGrade ? __nab897fbdedfa502b2d839b6a() + " +" + (int)_mRequiredCount : __nab897fbdedfa502b2d839b6a(); }
 
@@ -1364,21 +1318,21 @@ namespace Core
 
         public string getNickname() { return __nab897fbdedfa502b2d839b6a(); }
 
-        public string GetKind() { return TemplateText(p => p.GetKind()); }
+        public string GetKind() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetKind(); }
 
         public string __nbd4fc42a21f1f860a1030e6e() { return GetKind(); }
 
         public string GetTypeCode() { return GetKind(); }
 
-        public string getClassName() { return TemplateText(p => p.GetClassName()); }
+        public string getClassName() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetClassName(); }
 
-        public string getClassType() { return getClassName() ?? TemplateText(p => p.GetElement()); }
+        public string getClassType() { string text = getClassName(); if (text != null) return text; PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetElement(); }
 
-        public string getSkillValidType() { return Text("skillType") ?? TemplateText(p => p.GetElement()); }
+        public string getSkillValidType() { string text = Text("skillType"); if (text != null) return text; PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetElement(); }
 
-        public string getEffectType() { return TemplateText(p => p.GetEffectName()); }
+        public string getEffectType() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetEffectName(); }
 
-        public string __n36a9e7f1c95b82ffb99743e0() { return TemplateText(p => p.GetPrefabName()); }
+        public string __n36a9e7f1c95b82ffb99743e0() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetPrefabName(); }
 
         public string GetCharacterName() { return __n36a9e7f1c95b82ffb99743e0(); }
 
@@ -1390,33 +1344,32 @@ namespace Core
 
         public string __nca358758f6d27e6cf4527293() { return GetAnimationName(); }
 
-        public string GetAvatarName() { return TemplateText(p => p.GetIconName()); }
+        public string GetAvatarName() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetIconName(); }
 
-        public string GetCollectionName() { return TemplateText(p => p.GetIconName()); }
+        public string GetCollectionName() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetIconName(); }
 
         public string GetCostumeName() { return __n36a9e7f1c95b82ffb99743e0(); }
 
         public int GetCostumeVariant() { return _mCostumeId; }
 
-        public string GetSoundName() { return TemplateText(p => p.GetSoundName()); }
+        public string GetSoundName() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetSoundName(); }
 
         public string GetSoundId() { return GetSoundName(); }
 
         public string __n7c755af07bf07d49e6e2361b() { return GetSoundName(); }
 
-        public string __n68aa2e2ee5dff96e3355e6c7() { return TemplateText(p => p.GetEffectName()); }
+        public string __n68aa2e2ee5dff96e3355e6c7() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetEffectName(); }
 
-        public string __nbeead77994cf573341ec17b5() { return TemplateText(p => p.GetExtraName()); }
+        public string __nbeead77994cf573341ec17b5() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetExtraName(); }
 
-        public string __n084fed08b978af4d7d196a74() { return Text("action") ?? TemplateText(p => p.GetExtraNote()); }
+        public string __n084fed08b978af4d7d196a74() { string text = Text("action"); if (text != null) return text; PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? null : p.GetExtraNote(); }
 
-        public string __n517d82deaf1818ee8e1dc437() { return Text("skillTree") ?? GetKind(); }
+        public string __n517d82deaf1818ee8e1dc437() { return Text("skillTree") != null ? Text("skillTree") : GetKind(); }
 
         public string getGear() { return Text("gear"); }
 
         public int getGearID() { return DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "gearId")); }
 
-        // the type of the event that boosts the hero (the running event's "type"; the badge shows only for its members)
         public string GetBoostType() { return DataManager.GetInstance().GetEventName(); }
 
         public float GetRank() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0f : p.GetRarity(); }
@@ -1431,13 +1384,12 @@ namespace Core
 
         public List<int> GetRequirementIds() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null || p.GetRequirements() == null ? new List<int>() : p.GetRequirements(); }
 
-        public List<string> getCitizens() { return new List<string>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")).Length > 0 ? System.Array.ConvertAll(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")), i => i.ToString()) : new string[0]); }
+        public List<string> getCitizens() { return new List<string>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")).Length > 0 ? System.Array.ConvertAll<int, string>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "citizens")), Convert.ToString) : new string[0]); }
 
         public int getCurrentQuesterCount() { return getCitizens().Count; }
 
         public int getMaxCitizenCount() { return DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "maxCitizens")); }
 
-        // the costume worn (0: the hero's own look)
         public int __n77adfc95029e73b173f60e55() { return _mCostumeId != 0 ? _mCostumeId : (int)_mQuestSchemeNativeID; }
 
         public int GetPortraitId() { return __n77adfc95029e73b173f60e55(); }
@@ -1450,7 +1402,6 @@ namespace Core
 
         public void __nffe679bb831c95b67dc17819(int costumeId) { _mCostumeId = costumeId; }
 
-        // stats at the current level (template base + growth), with the grade's bonus
         public int __naebd54197f941f2940dc67e5(string key)
         {
             PlayerProfile p = __n50d169ca173b4bf8b8660e31();
@@ -1464,37 +1415,36 @@ namespace Core
             return p == null || key == null ? 0 : (int)(p.GetStat(key, level) * (1f + 0.1f * (int)_mRequiredCount));
         }
 
-        private int Scaled(System.Func<PlayerProfile, int> read)
+        private int Scaled(int value)
         {
-            PlayerProfile p = __n50d169ca173b4bf8b8660e31();
-            return p == null ? 0 : (int)(read(p) * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, (int)_mStepOn - 1)));
+            return (int)(value * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, (int)_mStepOn - 1)));
         }
 
-        public int __n7bbf3d30ce40a6175e078d7e() { return Scaled(p => p.GetAttack()); }
+        public int __n7bbf3d30ce40a6175e078d7e() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAttack()); }
 
         public int __n7bbf3d30ce40a6175e078d7e(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[0], level); }
 
-        public int __necb43e37e6d9a1fe4ea61cb8() { return Scaled(p => p.GetDefense()); }
+        public int __necb43e37e6d9a1fe4ea61cb8() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetDefense()); }
 
         public int __necb43e37e6d9a1fe4ea61cb8(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[1], level); }
 
-        public int __nf0d945d170deefb36bf8b325() { return Scaled(p => p.GetSpeed()); }
+        public int __nf0d945d170deefb36bf8b325() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetSpeed()); }
 
         public int __nf0d945d170deefb36bf8b325(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[2], level); }
 
-        public int __n681952bf0a0f7ca811b5e07c() { return Scaled(p => p.GetHealth()); }
+        public int __n681952bf0a0f7ca811b5e07c() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetHealth()); }
 
         public int __n681952bf0a0f7ca811b5e07c(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[3], level); }
 
         public int maxHealth() { return Mathf.Max(1, __n681952bf0a0f7ca811b5e07c()); }
 
-        public int __n465a2bc90d4b81f7bbea3071() { return Scaled(p => p.GetMagic()); }
+        public int __n465a2bc90d4b81f7bbea3071() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetMagic()); }
 
-        public int __n2e79bce0ab075da3ea0aaa8a() { return Scaled(p => p.GetEvasion()); }
+        public int __n2e79bce0ab075da3ea0aaa8a() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetEvasion()); }
 
         public int __n2e79bce0ab075da3ea0aaa8a(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[4], level); }
 
-        public int __n07589b8f4ca8f3637634d614() { return Scaled(p => p.GetAccuracy()); }
+        public int __n07589b8f4ca8f3637634d614() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAccuracy()); }
 
         public int __n54a4c5f72d2f5905651d1487() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0 : p.GetCost(); }
 
@@ -1504,21 +1454,16 @@ namespace Core
 
         public string __n4a64a107f0cb32536e5bce6c() { return __nb9540e7f07b10cab6fdfd23c(_mStepOn).ToString(); }
 
-        // hit points in battle
         public int __n5df7504bc193ee4c3deadede()
         {
             if (_mHp < 0f) _mHp = maxHealth();
             return (int)_mHp;
         }
 
-        public void SetHp(float hp) { _mHp = Mathf.Clamp(hp, 0f, maxHealth()); }
-
         public int __n36137e914a7dc19b93434096() { return maxHealth(); }
 
-        // progress towards the next level
         public float __n843c31b0edd6b40adaecd13c() { return __n843c31b0edd6b40adaecd13c(_mProgressCount); }
 
-        // honor: the skill points earned and not spent
         public int __ne422890f83df8359158dde7b()
         {
             int spent = 0;
@@ -1526,7 +1471,6 @@ namespace Core
             return Mathf.Max(0, DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "honor")) + _mPointRewardsEarned - spent);
         }
 
-        // skills learnt: skill id -> level
         public bool __ne6fd3b06d787225ef75293ac(int skillId) { return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.ContainsKey(skillId); }
 
         public int __nbe09b0ecdafb69ffca8464eb(int skillId) { int level; return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.TryGetValue(skillId, out level) ? level : 0; }
@@ -1538,7 +1482,6 @@ namespace Core
             RefreshThresholds();
         }
 
-        // totals over the learnt skills: how many, and their summed levels
         private void RefreshThresholds()
         {
             _mTotalQuestStepCountInSubscription = _mInternalQSchemeToTotalQuestCountThreshold == null ? 0 : _mInternalQSchemeToTotalQuestCountThreshold.Count;
@@ -1546,24 +1489,21 @@ namespace Core
             if (_mInternalQSchemeToTotalQuestCountThreshold != null) foreach (int level in _mInternalQSchemeToTotalQuestCountThreshold.Values) _mCumulatedPointRewardsEarned += level;
         }
 
-        // the skill table of the hero's kind
         public WaveData __n02f4d0509942c6181f37f081()
         {
             if (_mActorOwningTarget == null)
             {
-                _mActorOwningTarget = DataManager.fej().GetTimer(Text("skill") ?? GetKind());
+                _mActorOwningTarget = DataManager.fej().GetTimer(Text("skill") != null ? Text("skill") : GetKind());
             }
             return _mActorOwningTarget;
         }
 
-        // souls worn
         public List<StepTarget> __nb78167cb0250ed250cfae441() { return _mBonusTargetProgresses; }
 
         public StepTarget GetTarget() { return _mBonusTargetProgresses.Count > 0 ? _mBonusTargetProgresses[0] : null; }
 
         public int __n4d0ee73ed74e8041e76e8998() { return _mBonusTargetProgresses.Count; }
 
-        // soul slots open at the hero's grade
         public int __n0b427acd4088d248408e38b3() { return Mathf.Min(GameConfig.rkb().__n4a64a107f0cb32536e5bce6c(), (int)_mRequiredCount + 1); }
 
         public int __n835870d4c625c7e60f9122c4() { return Mathf.Max(0, __n0b427acd4088d248408e38b3() - _mBonusTargetProgresses.Count); }
@@ -1583,7 +1523,6 @@ namespace Core
             if (index >= 0 && index < _mBonusTargetProgresses.Count) _mBonusTargetProgresses.RemoveAt(index);
         }
 
-        // the extra stats the souls bring: names and values
         public List<string> __n87cf0485a965650b3ff1c6f5()
         {
             List<string> names = new List<string>();
@@ -1598,10 +1537,8 @@ namespace Core
             return values;
         }
 
-        // the event boost that the hero brings
         public BoostDetails GetBoostDetails() { return new BoostDetails(DefaultOptions.Get(_mSource, "boost") as Dictionary<string, object>); }
 
-        // the hero's state by name ("" when free)
         [Serializable]
         public sealed class StepStatus
         {
@@ -1686,7 +1623,6 @@ namespace Core
 
         private int _mStunTurns;
 
-        // the monster's config (a level row) and what is read from it
         public LevelConfig GetConfig() { return _mParentEntity; }
 
         public LevelConfig __n50d169ca173b4bf8b8660e31() { return _mParentEntity; }
@@ -1711,7 +1647,6 @@ namespace Core
 
         public void SetDirection(UnityEngine.Vector2 direction) { _mDirection = direction; }
 
-        // hit points: the max (from the config at this step) and the current
         public int GetMaxHp() { return _mIsAllocated; }
 
         public int GetMaxHealth() { return _mIsAllocated; }
@@ -1734,7 +1669,6 @@ namespace Core
 
         public bool IsDefeated() { return _mModifcationTimestamp <= 0; }
 
-        // takes the hits (and the elemental hits); returns what was dealt
         public int ApplyDamage(int[] damages, bool special, Dictionary<string, int> elementDamages)
         {
             int total = 0;
@@ -1745,7 +1679,6 @@ namespace Core
             return dealt;
         }
 
-        // a stun holds for some turns; elites shrug off short ones
         public bool TryStun(float amount)
         {
             int turns = Mathf.CeilToInt(amount);
@@ -1849,7 +1782,6 @@ namespace Core
             _mPossessionDuplicates = new Dictionary<string, int>();
         }
 
-        // ---- a monster soul: its item (kind), level, uid and the stats it gives ----
         public int GetId() { return _mTargetEntity == null ? 0 : _mTargetEntity.GetId(); }
 
         public int __nffe679bb831c95b67dc17819() { return GetId(); }
@@ -1858,7 +1790,6 @@ namespace Core
 
         public void __n67586e98fad27da0b9968bc0(int uid) { _mEntityIndex = uid; }
 
-        // its kind (the item's grade): the level cap and the price go by it
         public int __n2b4c342f5433ebe591a1da77() { return _mTargetEntity == null ? 0 : _mTargetEntity.__nc555eab45d08845ae9f10d45(); }
 
         public string __n8f11b05da785e43e713d0377() { return _mTargetEntity == null ? null : _mTargetEntity.GetName(); }
@@ -1871,7 +1802,6 @@ namespace Core
 
         public int __ndbc1b4c900ffe48d575b5da5() { return GameConfig.rkb().__n471c3cec4a5849072570e14a(__n2b4c342f5433ebe591a1da77()) * Mathf.Max(1, (int)_mProgressCount); }
 
-        // a stat at a level: the item's value grown by the level
         public float __nca358758f6d27e6cf4527293(string key, int level) { return _mTargetEntity == null ? 0f : _mTargetEntity.GetStat(key) * Mathf.Max(1, level); }
 
         public float GetSlotOptionValue(string key, int level) { return __nca358758f6d27e6cf4527293(key, level); }
@@ -1989,7 +1919,6 @@ namespace Core
             Build(names, values, null, EmbeddedResourceLoader.bxn(124635), null);
         }
 
-        // ---- a party's buff summary: each stat name's total (times its count), scaled ----
         private void Build(List<string> names, List<float> values, Dictionary<string, int> counts, float scale, List<int> owners)
         {
             _mTotalProgressPerEntity = new Dictionary<string, ObscuredFloat>();
@@ -2038,7 +1967,7 @@ namespace Core
 
         public float __n4d7b3ef7300acf70c892d832() { return _mTotalCompletionProgress; }
 
-        public ObscuredFloat[] __nbeead77994cf573341ec17b5() { return _mTotalEntityRelatedSteps ?? new ObscuredFloat[0]; }
+        public ObscuredFloat[] __nbeead77994cf573341ec17b5() { return _mTotalEntityRelatedSteps != null ? _mTotalEntityRelatedSteps : new ObscuredFloat[0]; }
     }
 
     [Serializable]
@@ -2085,7 +2014,6 @@ namespace Core
                 new StepWeights(steps, null, 1);
         }
 
-        // ---- a friend: the leader hero, name, level, last login and last use as a helper ----
         public TutorialStep GetLeader() { return _mQuestStep; }
 
         public string __n8f11b05da785e43e713d0377() { return _mQuestStep == null ? null : _mQuestStep.GetAvatarName(); }
@@ -2125,10 +2053,8 @@ namespace Core
             return Math.Max(1, (int)since.TotalMinutes).ToString() + "m";
         }
 
-        // online in the last hour
         public bool __nbd4fc42a21f1f860a1030e6e() { return __nbeead77994cf573341ec17b5().TotalHours < 1; }
 
-        // a helper may be used once a day
         public bool IsAvailable() { return (DateTime.Now - _mRewardedTime).TotalHours >= 24 || _mRewardedTime == DateTime.MinValue; }
 
         public void SetLastUsed(DateTime time) { _mRewardedTime = time; }
@@ -2164,12 +2090,9 @@ namespace Core
             _mExternalPersistedQuestCountSinceLastRDQClone = persistedQuestCount;
         }
 
-        // ---- a friend request: the sender's leader, id, level; whether it is picked ----
         private bool _mSelected;
 
         public string __n8f11b05da785e43e713d0377() { return _mFailedStep == null ? null : _mFailedStep.GetAvatarName(); }
-
-        public TutorialStep GetLeader() { return _mFailedStep; }
 
         public int __n4bf5122f344554c53bde2ebb() { return DefaultOptions.ToInt(_mOwnerID); }
 
@@ -2186,10 +2109,6 @@ namespace Core
         public string __nffe679bb831c95b67dc17819() { return _mName != null ? _mName : __n36a9e7f1c95b82ffb99743e0(); }
 
         public bool __n2b4c342f5433ebe591a1da77() { return _mSelected; }
-
-        public void SetSelected(bool selected) { _mSelected = selected; }
-
-        public bool IsExpired() { return _mRetryExpirationTimestamp != DateTime.MinValue && DateTime.Now > _mRetryExpirationTimestamp; }
     }
 
     [Serializable]
@@ -2223,7 +2142,6 @@ namespace Core
             _mAdditionalEventRewardScriptConditionDictionary = conditions;
         }
 
-        // ---- a mail: id, unread flag, title, sender, age, text and details ----
         public int __n01ba4719c80b6fe911b091a7() { return DefaultOptions.ToInt(_mEntityID); }
 
         public bool __n9652595f37edd08c51dfa265() { return _mIncludeManupulation; }
@@ -2234,10 +2152,8 @@ namespace Core
 
         public TimeSpan __n4bf5122f344554c53bde2ebb() { return _mDelay; }
 
-        public string __ndbc1b4c900ffe48d575b5da5() { return DefaultOptions.ToStr(_mOldData, "text") ?? string.Empty; }
+        public string __ndbc1b4c900ffe48d575b5da5() { return DefaultOptions.ToStr(_mOldData, "text") != null ? DefaultOptions.ToStr(_mOldData, "text") : string.Empty; }
 
         public Dictionary<string, object> __nffe679bb831c95b67dc17819() { return _mAdditionalEventRewardScriptConditionDictionary; }
-
-        public Dictionary<string, object> GetRewards() { return DefaultOptions.Get(_mOldData, "rewards") as Dictionary<string, object>; }
     }
 }
