@@ -127,7 +127,8 @@ public class LobbyJobTests
 
     // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset
     // the server keeps: its heroes in the portraits, the other slots empty; the arrow turns to the next preset, which
-    // the picker remembers for the arena: back in the arena, its label and portraits show that preset.
+    // the picker remembers for the arena: back in the arena, its label and portraits show that preset. Opened again,
+    // back slides the picker down off the screen.
     [Fact]
     public void L6_PartyPickerShowsThePresetsAndRemembersTheOneChosen()
     {
@@ -153,6 +154,10 @@ public class LobbyJobTests
         Assert.True(host.Run(() => info.FindChild(S(200940) + 0).IsActiveAndVisible(), 5));
         Assert.Equal("Party 2", Text(info, S(200884)));
         Assert.False(info.FindChild(S(200940) + 1).IsActiveAndVisible());
+        host.Tap(At(pvp, 200622, 200909));
+        Assert.True(host.Run(() => picker.GetPosition().w > 0f, 5));
+        host.Tap(At(lobby, 135928));
+        Assert.True(host.Run(() => picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
     }
 
     // L7: the overlay's confirm popup: the stats panel's paid reset asks first; Cancel closes it without a request, OK
