@@ -105,7 +105,6 @@ namespace Core
 			}
 		}
 
-        // ---- a chapter (or a tower, a faction, a skill): the row it was read from, its stages by mode ----
         private Dictionary<string , object> _source;
 
         private object Get ( string key ) { return DefaultOptions.Get ( _source , key ); }
@@ -116,23 +115,23 @@ namespace Core
 
         private float Float ( string key ) { return DefaultOptions.ToFloat ( Get ( key ) ); }
 
-        public string GetCode ( ) { return _key ?? _monster; }
+        public string GetCode ( ) { return _key != null ? _key : _monster; }
 
-        public string GetId ( ) { return _key ?? _monster; }
+        public string GetId ( ) { return _key != null ? _key : _monster; }
 
-        public int GetIndex ( ) { return Get ( "index" ) == null ? _direction : Int ( "index" ); }
+        public int GetIndex ( ) { return Get ( SecondaryResourceLoader.bxs ( 101336 ) ) == null ? _direction : Int ( SecondaryResourceLoader.bxs ( 101336 ) ); }
 
-        public int GetQuality ( ) { return Int ( "quality" ); }
+        public int GetQuality ( ) { return Int ( SecondaryResourceLoader.bxs ( 101540 ) ); }
 
-        public string GetBossName ( ) { return Text ( "boss" ) ?? _resourceName; }
+        public string GetBossName ( ) { return Text ( SecondaryResourceLoader.bxs ( 101012 ) ) != null ? Text ( SecondaryResourceLoader.bxs ( 101012 ) ) : _resourceName; }
 
-        public float GetBossHp ( ) { return Float ( "bossHp" ); }
+        public float GetBossHp ( ) { return Float ( SecondaryResourceLoader.bxs ( 101024 ) ); }
 
-        public int GetFirstProgress ( ) { return Int ( "progress1" ); }
+        public int GetFirstProgress ( ) { return Int ( SecondaryResourceLoader.bxs ( 101492 ) ); }
 
-        public int GetSecondProgress ( ) { return Int ( "progress2" ); }
+        public int GetSecondProgress ( ) { return Int ( SecondaryResourceLoader.bxs ( 101504 ) ); }
 
-        public int GetThirdProgress ( ) { return Int ( "progress3" ); }
+        public int GetThirdProgress ( ) { return Int ( SecondaryResourceLoader.bxs ( 101516 ) ); }
 
         public int __n83891d7fe85c33e52c8b4e58 ( ) { return GetFirstProgress ( ); }
 
@@ -140,19 +139,17 @@ namespace Core
 
         public int __n92de4f26e58b78f2326b1093 ( ) { return GetThirdProgress ( ); }
 
-        // the whole progress of a faction, 0..1
         public float __n465a2bc90d4b81f7bbea3071 ( ) { return Mathf.Clamp01 ( ( GetFirstProgress ( ) + GetSecondProgress ( ) + GetThirdProgress ( ) ) / 60f ); }
 
         public int __nc555eab45d08845ae9f10d45 ( ) { return GetIndex ( ); }
 
-        public string __n9652595f37edd08c51dfa265 ( ) { return Text ( "reward" ) ?? _key; }
+        public string __n9652595f37edd08c51dfa265 ( ) { return Text ( SecondaryResourceLoader.bxs ( 101600 ) ) != null ? Text ( SecondaryResourceLoader.bxs ( 101600 ) ) : _key; }
 
-        // the stages of a mode ("bs", "dg1", ... or "" for the only list)
         private Dictionary<string , object> [ ] Stages ( string mode )
         {
-            object stages = Get ( "stages" );
+            object stages = Get ( SecondaryResourceLoader.bxs ( 101684 ) );
             Dictionary<string , object> byMode = stages as Dictionary<string , object>;
-            if ( byMode != null ) return DefaultOptions.ToRecords ( DefaultOptions.Get ( byMode , string.IsNullOrEmpty ( mode ) ? "bs" : mode ) ?? DefaultOptions.Get ( byMode , "bs" ) );
+            if ( byMode != null ) return DefaultOptions.ToRecords ( DefaultOptions.Get ( byMode , string.IsNullOrEmpty ( mode ) ? SecondaryResourceLoader.bxs ( 101048 ) : mode ) != null ? DefaultOptions.Get ( byMode , string.IsNullOrEmpty ( mode ) ? SecondaryResourceLoader.bxs ( 101048 ) : mode ) : DefaultOptions.Get ( byMode , SecondaryResourceLoader.bxs ( 101048 ) ) );
             return DefaultOptions.ToRecords ( stages );
         }
 
@@ -164,11 +161,11 @@ namespace Core
 
         public int GetStageCount ( string mode ) { return Stages ( mode ).Length; }
 
-        public int GetStageId ( int index , string mode ) { Dictionary<string , object> stage = Stage ( index , mode ); return stage == null ? -1 : DefaultOptions.ToInt ( DefaultOptions.Get ( stage , "id" ) ); }
+        public int GetStageId ( int index , string mode ) { Dictionary<string , object> stage = Stage ( index , mode ); return stage == null ? -1 : DefaultOptions.ToInt ( DefaultOptions.Get ( stage , SecondaryResourceLoader.bxs ( 101324 ) ) ); }
 
         public int __n67586e98fad27da0b9968bc0 ( int index , string mode ) { return GetStageId ( index , mode ); }
 
-        public int GetStageEnergy ( int index , string mode ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Stage ( index , mode ) , "energy" ) ); }
+        public int GetStageEnergy ( int index , string mode ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Stage ( index , mode ) , SecondaryResourceLoader.bxs ( 101180 ) ) ); }
 
         public int __n4bf5122f344554c53bde2ebb ( int index , string mode ) { return GetStageEnergy ( index , mode ); }
 
@@ -176,56 +173,55 @@ namespace Core
 
         public string [ ] GetStageRestrictions ( int index , string mode )
         {
-            object raw = DefaultOptions.Get ( Stage ( index , mode ) , "restrictions" );
+            object raw = DefaultOptions.Get ( Stage ( index , mode ) , SecondaryResourceLoader.bxs ( 101576 ) );
             string [ ] names = raw as string [ ];
-            if ( names == null && raw is object [ ] ) names = System.Array.ConvertAll ( ( object [ ] ) raw , o => System.Convert.ToString ( o ) );
-            return names ?? new string [ 0 ];
+            if ( names == null && raw is object [ ] ) names = System.Array.ConvertAll ( ( object [ ] ) raw , new System.Converter<object , string> ( System.Convert.ToString ) );
+            return names != null ? names : new string [ 0 ];
         }
 
         public string [ ] __n68aa2e2ee5dff96e3355e6c7 ( int index , string mode ) { return GetStageRestrictions ( index , mode ); }
 
-        public Dictionary<string , object> [ ] GetRewards ( int index , string mode ) { return DefaultOptions.ToRecords ( DefaultOptions.Get ( Stage ( index , mode ) , "rewards" ) ); }
+        public Dictionary<string , object> [ ] GetRewards ( int index , string mode ) { return DefaultOptions.ToRecords ( DefaultOptions.Get ( Stage ( index , mode ) , SecondaryResourceLoader.bxs ( 101660 ) ) ); }
 
         public Dictionary<string , object> [ ] __ndc0e9c3658a1a3ed1ec94274 ( int index , string mode ) { return GetRewards ( index , mode ); }
 
-        // ---- a dungeon quest's record: what the enemies had left and what each fight gave ----
-        private Dictionary<string , object> Quest { get { return Get ( "quest" ) as Dictionary<string , object> ?? _source; } }
+        private Dictionary<string , object> Quest { get { return ( Get ( SecondaryResourceLoader.bxs ( 101552 ) ) as Dictionary<string , object> ) != null ? Get ( SecondaryResourceLoader.bxs ( 101552 ) ) as Dictionary<string , object> : _source; } }
 
         private float QuestFloat ( string key ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( Quest , key ) ); }
 
         private Dictionary<string , object> QuestMap ( string key ) { return DefaultOptions.Get ( Quest , key ) as Dictionary<string , object>; }
 
-        public float hp_after_combat_for_first ( ) { return QuestFloat ( "hp1" ); }
+        public float hp_after_combat_for_first ( ) { return QuestFloat ( SecondaryResourceLoader.bxs ( 101264 ) ); }
 
-        public float hp_after_combat_for_second ( ) { return QuestFloat ( "hp2" ); }
+        public float hp_after_combat_for_second ( ) { return QuestFloat ( SecondaryResourceLoader.bxs ( 101276 ) ); }
 
-        public float hp_after_combat_for_third ( ) { return QuestFloat ( "hp3" ); }
+        public float hp_after_combat_for_third ( ) { return QuestFloat ( SecondaryResourceLoader.bxs ( 101288 ) ); }
 
-        public float hp_after_combat_for_fourth ( ) { return QuestFloat ( "hp4" ); }
+        public float hp_after_combat_for_fourth ( ) { return QuestFloat ( SecondaryResourceLoader.bxs ( 101300 ) ); }
 
-        public float boss_hp_after_combat ( ) { return QuestFloat ( "bossHp" ); }
+        public float boss_hp_after_combat ( ) { return QuestFloat ( SecondaryResourceLoader.bxs ( 101024 ) ); }
 
-        public float enemy_party_hp_at_conclusion_of_battle ( string enemy ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( QuestMap ( "enemyHp" ) , enemy ) ); }
+        public float enemy_party_hp_at_conclusion_of_battle ( string enemy ) { return DefaultOptions.ToFloat ( DefaultOptions.Get ( QuestMap ( SecondaryResourceLoader.bxs ( 101144 ) ) , enemy ) ); }
 
-        public Dictionary<string , object> reward_for_first ( ) { return QuestMap ( "reward1" ); }
+        public Dictionary<string , object> reward_for_first ( ) { return QuestMap ( SecondaryResourceLoader.bxs ( 101612 ) ); }
 
-        public Dictionary<string , object> reward_for_second ( ) { return QuestMap ( "reward2" ); }
+        public Dictionary<string , object> reward_for_second ( ) { return QuestMap ( SecondaryResourceLoader.bxs ( 101624 ) ); }
 
-        public Dictionary<string , object> reward_for_third ( ) { return QuestMap ( "reward3" ); }
+        public Dictionary<string , object> reward_for_third ( ) { return QuestMap ( SecondaryResourceLoader.bxs ( 101636 ) ); }
 
-        public Dictionary<string , object> reward_for_fourth ( ) { return QuestMap ( "reward4" ); }
+        public Dictionary<string , object> reward_for_fourth ( ) { return QuestMap ( SecondaryResourceLoader.bxs ( 101648 ) ); }
 
-        public Dictionary<string , object> boss_reward ( ) { return QuestMap ( "bossReward" ); }
+        public Dictionary<string , object> boss_reward ( ) { return QuestMap ( SecondaryResourceLoader.bxs ( 101036 ) ); }
 
-        public Dictionary<string , object> enemy_reward ( string enemy ) { return DefaultOptions.Get ( QuestMap ( "enemyRewards" ) , enemy ) as Dictionary<string , object>; }
+        public Dictionary<string , object> enemy_reward ( string enemy ) { return DefaultOptions.Get ( QuestMap ( SecondaryResourceLoader.bxs ( 101168 ) ) , enemy ) as Dictionary<string , object>; }
 
-        public object level_id_for_fourth ( ) { return DefaultOptions.Get ( Quest , "level4" ); }
+        public object level_id_for_fourth ( ) { return DefaultOptions.Get ( Quest , SecondaryResourceLoader.bxs ( 101384 ) ); }
 
-        public object enemy_level_id ( ) { return DefaultOptions.Get ( Quest , "enemyLevel" ); }
+        public object enemy_level_id ( ) { return DefaultOptions.Get ( Quest , SecondaryResourceLoader.bxs ( 101156 ) ); }
 
-        public int floor_number ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Quest , "floor" ) ); }
+        public int floor_number ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Quest , SecondaryResourceLoader.bxs ( 101204 ) ) ); }
 
-        public int [ ] item_type_per_battle ( ) { object raw = DefaultOptions.Get ( Quest , "itemTypes" ); return raw == null ? null : DefaultOptions.stm ( raw ); }
+        public int [ ] item_type_per_battle ( ) { object raw = DefaultOptions.Get ( Quest , SecondaryResourceLoader.bxs ( 101348 ) ); return raw == null ? null : DefaultOptions.stm ( raw ); }
     }
     [System.Serializable()]
 	public sealed class ProductEntry
@@ -253,7 +249,6 @@ namespace Core
 			_tag = dic [ SecondaryResourceLoader.bxs ( 19272 ) ] as string;
 		}
 
-        // ---- a quest: id, kind, goal and reward (which grows with the time it took) ----
         public int GetId ( ) { return _cid; }
 
         public string GetRewardType ( ) { return _action; }
@@ -266,7 +261,6 @@ namespace Core
 
         public float GetProgress ( ) { return _length <= 0 ? 0f : Mathf.Clamp01 ( ( float ) _width / _length ); }
 
-        // seconds left of the quest's time, from when it started
         public int GetDuration ( int startedAt )
         {
             if ( startedAt <= 0 ) return _height;
@@ -277,9 +271,9 @@ namespace Core
         public Dictionary<string , object> GetRewardInfo ( int startedAt )
         {
             Dictionary<string , object> reward = new Dictionary<string , object> ( );
-            reward [ "type" ] = _action;
-            reward [ "amount" ] = startedAt > 0 ? _width : _length;
-            reward [ "name" ] = _name;
+            reward [ SecondaryResourceLoader.bxs ( 101732 ) ] = _action;
+            reward [ SecondaryResourceLoader.bxs ( 101000 ) ] = startedAt > 0 ? _width : _length;
+            reward [ SecondaryResourceLoader.bxs ( 101432 ) ] = _name;
             return reward;
         }
     }
@@ -298,7 +292,6 @@ namespace Core
 			_order = DefaultOptions.cle ( dic [ SecondaryResourceLoader.bxs ( 98861 ) ] );
 		}
 
-        // ---- a quest message (a goal of the quest log): its id, kind, order, goal and reward ----
         public int __nffe679bb831c95b67dc17819 ( ) { return _cid; }
 
         public int GetQuestType ( ) { return _cid; }
@@ -311,14 +304,14 @@ namespace Core
 
         public Dictionary<string , object> __n8f11b05da785e43e713d0377 ( ) { return _data; }
 
-        public Dictionary<string , object> GetRewardInfo ( ) { return DefaultOptions.Get ( _data , "reward" ) as Dictionary<string , object> ?? _data; }
+        public Dictionary<string , object> GetRewardInfo ( ) { return ( DefaultOptions.Get ( _data , SecondaryResourceLoader.bxs ( 101600 ) ) as Dictionary<string , object> ) != null ? DefaultOptions.Get ( _data , SecondaryResourceLoader.bxs ( 101600 ) ) as Dictionary<string , object> : _data; }
 
-        public int GetTarget ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _data , "target" ) ); }
+        public int GetTarget ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _data , SecondaryResourceLoader.bxs ( 101696 ) ) ); }
 
         public float GetProgress ( )
         {
             int target = GetTarget ( );
-            return target <= 0 ? 0f : Mathf.Clamp01 ( DefaultOptions.ToFloat ( DefaultOptions.Get ( _data , "count" ) ) / target );
+            return target <= 0 ? 0f : Mathf.Clamp01 ( DefaultOptions.ToFloat ( DefaultOptions.Get ( _data , SecondaryResourceLoader.bxs ( 101072 ) ) ) / target );
         }
     }
     [System.Serializable()]
@@ -402,7 +395,6 @@ namespace Core
 			}
 		}
 
-        // ---- a script line of an event (also a quest of the quick bar): its command, kind and data ----
         private object Get ( string key ) { return DefaultOptions.Get ( _data , key ); }
 
         public string GetId ( ) { return _command; }
@@ -415,23 +407,19 @@ namespace Core
 
         public string __nc555eab45d08845ae9f10d45 ( ) { return _motionType; }
 
-        public string GetTitle ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , "title" ) ?? _command ); }
+        public string GetTitle ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101720 ) ) != null ? DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101720 ) ) : _command ); }
 
-        public string getDesc ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , "desc" ) ?? _command ); }
+        public string getDesc ( ) { return LocaleSettings.ens ( ).GetString ( DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101108 ) ) != null ? DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101108 ) ) : _command ); }
 
-        public Dictionary<string , object> GetRewardData ( ) { return Get ( "reward" ) as Dictionary<string , object> ?? _data; }
+        public Dictionary<string , object> GetRewardData ( ) { return ( Get ( SecondaryResourceLoader.bxs ( 101600 ) ) as Dictionary<string , object> ) != null ? Get ( SecondaryResourceLoader.bxs ( 101600 ) ) as Dictionary<string , object> : _data; }
 
         public Dictionary<string , object> getRewards ( ) { return GetRewardData ( ); }
 
-        public string getGuild ( ) { return DefaultOptions.ToStr ( _data , "guild" ); }
+        public string getGuild ( ) { return DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101228 ) ); }
 
-        public bool getNeedGather ( ) { return DefaultOptions.ToBool ( Get ( "gather" ) ); }
+        public bool getNeedGather ( ) { return DefaultOptions.ToBool ( Get ( SecondaryResourceLoader.bxs ( 101216 ) ) ); }
 
-        public string getTargetQuestId ( ) { return DefaultOptions.ToStr ( _data , "target" ); }
-
-        public int GetDistance ( ) { return _distance; }
-
-        public int GetSpeed ( ) { return _speed; }
+        public string getTargetQuestId ( ) { return DefaultOptions.ToStr ( _data , SecondaryResourceLoader.bxs ( 101696 ) ); }
     }
     [System.Serializable()]
 	public sealed class StageGroup
@@ -472,7 +460,7 @@ namespace Core
 
         public int GetNumber ( ) { return _mapDataNames == null ? 0 : _mapDataNames.Count; }
 
-        public List<ItemCell [ ] > GetRewards ( ) { return _metaDataList ?? new List<ItemCell [ ] > ( ); }
+        public List<ItemCell [ ] > GetRewards ( ) { return _metaDataList != null ? _metaDataList : new List<ItemCell [ ] > ( ); }
     }
     [System.Serializable()]
 	public sealed class ItemCell
@@ -485,15 +473,13 @@ namespace Core
 			this._layer_depth = layer_depth;
 		}
 
-        public int getLvNum ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , "lv" ) ); }
+        public int getLvNum ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , SecondaryResourceLoader.bxs ( 101408 ) ) ); }
 
-        public Dictionary<string , object> getResult ( ) { return DefaultOptions.Get ( map_data , "result" ) as Dictionary<string , object>; }
+        public Dictionary<string , object> getResult ( ) { return DefaultOptions.Get ( map_data , SecondaryResourceLoader.bxs ( 101588 ) ) as Dictionary<string , object>; }
 
-        public int GetPrice ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , "price" ) ); }
+        public int GetPrice ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( map_data , SecondaryResourceLoader.bxs ( 101468 ) ) ); }
 
-        public object GetRewards ( ) { return DefaultOptions.Get ( map_data , "rewards" ); }
-
-        public int GetDepth ( ) { return _layer_depth; }
+        public object GetRewards ( ) { return DefaultOptions.Get ( map_data , SecondaryResourceLoader.bxs ( 101660 ) ); }
     }
     [System.Serializable()]
 	public sealed class SpriteSlot
@@ -564,7 +550,6 @@ namespace Core
 			}
 		}
 
-        // a skill's table: its id, its value, and its figures by level (column 0 and 1)
         public string __nc555eab45d08845ae9f10d45 ( ) { return _stage_cid; }
 
         public int __n8f11b05da785e43e713d0377 ( ) { return _timer_limit; }
@@ -576,7 +561,6 @@ namespace Core
             return row [ Mathf.Clamp ( level , 0 , row.Count - 1 ) ];
         }
 
-        // the first step of the table reached at a time
         public int GetLayerIndex ( int time , string mode )
         {
             if ( _packet_times == null ) return 0;
@@ -653,16 +637,15 @@ namespace Core
 			}
 		}
 
-        // ---- a shop item, read from the shop table's row ----
         private Dictionary<string , object> _source;
 
         public static MissionData FromData ( Dictionary<string , object> data )
         {
-            string product = DefaultOptions.ToStr ( data , "productId" );
-            MissionData item = new MissionData ( DefaultOptions.ToInt ( DefaultOptions.Get ( data , "id" ) ) , DefaultOptions.ToStr ( data , "key" ) ,
-                DefaultOptions.ToInt ( DefaultOptions.Get ( data , "amount" ) ) , DefaultOptions.ToFloat ( DefaultOptions.Get ( data , "price" ) ) , product , 0 ,
-                ! string.IsNullOrEmpty ( product ) , DefaultOptions.ToStr ( data , "icon" ) , DefaultOptions.ToStr ( data , "category" ) , DefaultOptions.ToStr ( data , "currency" ) ,
-                DefaultOptions.ToBool ( DefaultOptions.Get ( data , "limited" ) ) , null , DefaultOptions.Get ( data , "reward" ) as Dictionary<string , object> );
+            string product = DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 101480 ) );
+            MissionData item = new MissionData ( DefaultOptions.ToInt ( DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 101324 ) ) ) , DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 101360 ) ) ,
+                DefaultOptions.ToInt ( DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 101000 ) ) ) , DefaultOptions.ToFloat ( DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 101468 ) ) ) , product , 0 ,
+                ! string.IsNullOrEmpty ( product ) , DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 101312 ) ) , DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 101060 ) ) , DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 101084 ) ) ,
+                DefaultOptions.ToBool ( DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 101396 ) ) ) , null , DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 101600 ) ) as Dictionary<string , object> );
             item._source = data;
             return item;
         }
@@ -675,7 +658,7 @@ namespace Core
 
         public string GetKey ( ) { return mon; }
 
-        public string GetName ( ) { return Text ( "name" ) ?? mon; }
+        public string GetName ( ) { return Text ( SecondaryResourceLoader.bxs ( 101432 ) ) != null ? Text ( SecondaryResourceLoader.bxs ( 101432 ) ) : mon; }
 
         public long GetAmount ( ) { return _attack; }
 
@@ -689,64 +672,61 @@ namespace Core
 
         public string GetCategory ( ) { return _subtype; }
 
-        public string __n4bf5122f344554c53bde2ebb ( ) { return Text ( "type" ) ?? _subtype; }
+        public string __n4bf5122f344554c53bde2ebb ( ) { return Text ( SecondaryResourceLoader.bxs ( 101732 ) ) != null ? Text ( SecondaryResourceLoader.bxs ( 101732 ) ) : _subtype; }
 
         public string GetIcon ( ) { return _disappear; }
 
         public string __ne52d9c508c502347344d8c07 ( ) { return _disappear; }
 
-        public string GetDescription ( ) { return Text ( "description" ); }
+        public string GetDescription ( ) { return Text ( SecondaryResourceLoader.bxs ( 101120 ) ); }
 
-        public string GetMessageTemplate ( ) { return Text ( "message" ); }
+        public string GetMessageTemplate ( ) { return Text ( SecondaryResourceLoader.bxs ( 101420 ) ); }
 
-        public string GetResultTemplate ( ) { return Text ( "result" ); }
+        public string GetResultTemplate ( ) { return Text ( SecondaryResourceLoader.bxs ( 101588 ) ); }
 
-        public string GetOfferText ( ) { return Text ( "offer" ); }
+        public string GetOfferText ( ) { return Text ( SecondaryResourceLoader.bxs ( 101456 ) ); }
 
-        public string GetPromoKey ( ) { return Text ( "promo" ); }
+        public string GetPromoKey ( ) { return Text ( SecondaryResourceLoader.bxs ( 101528 ) ); }
 
-        public string __nbeead77994cf573341ec17b5 ( ) { return Text ( "label" ); }
+        public string __nbeead77994cf573341ec17b5 ( ) { return Text ( SecondaryResourceLoader.bxs ( 101372 ) ); }
 
-        public string __nab897fbdedfa502b2d839b6a ( ) { return Text ( "timerLabel" ); }
+        public string __nab897fbdedfa502b2d839b6a ( ) { return Text ( SecondaryResourceLoader.bxs ( 101708 ) ); }
 
         public Dictionary<string , object> __ne77b9a9ae9e30b0dbdb6f510 ( ) { return obj_skill; }
 
-        // bought with money through the store: its product
         public bool __n36a9e7f1c95b82ffb99743e0 ( ) { return isSkill; }
 
         public string __n67586e98fad27da0b9968bc0 ( ) { return _bullet; }
 
-        public bool IsExternal ( ) { return Flag ( "external" ); }
+        public bool IsExternal ( ) { return Flag ( SecondaryResourceLoader.bxs ( 101192 ) ); }
 
-        public bool IsServiceItem ( ) { return Flag ( "service" ); }
+        public bool IsServiceItem ( ) { return Flag ( SecondaryResourceLoader.bxs ( 101672 ) ); }
 
-        public bool IsNew ( ) { return Flag ( "new" ); }
+        public bool IsNew ( ) { return Flag ( SecondaryResourceLoader.bxs ( 101444 ) ); }
 
         public bool IsHiddenForCountry ( string country )
         {
-            object hidden = DefaultOptions.Get ( _source , "hiddenIn" );
+            object hidden = DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101240 ) );
             string [ ] countries = hidden as string [ ];
-            if ( countries == null && hidden is object [ ] ) countries = System.Array.ConvertAll ( ( object [ ] ) hidden , o => System.Convert.ToString ( o ) );
+            if ( countries == null && hidden is object [ ] ) countries = System.Array.ConvertAll ( ( object [ ] ) hidden , new System.Converter<object , string> ( System.Convert.ToString ) );
             return countries != null && System.Array.IndexOf ( countries , country ) >= 0;
         }
 
-        // limited items: how many are left, and when the offer ends
         public bool __n01ba4719c80b6fe911b091a7 ( ) { return isDeceit; }
 
-        public int __n2b4c342f5433ebe591a1da77 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "remaining" ) ); }
+        public int __n2b4c342f5433ebe591a1da77 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101564 ) ) ); }
 
         public bool __nffe679bb831c95b67dc17819 ( ) { return isDeceit && __n2b4c342f5433ebe591a1da77 ( ) <= 0; }
 
-        public System.DateTime __n452ba1ddef80246c48be7690 ( ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( _source , "end" ) ); }
+        public System.DateTime __n452ba1ddef80246c48be7690 ( ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101132 ) ) ); }
 
-        public bool __n9652595f37edd08c51dfa265 ( ) { return DefaultOptions.Get ( _source , "end" ) != null; }
+        public bool __n9652595f37edd08c51dfa265 ( ) { return DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101132 ) ) != null; }
 
         public bool __n084fed08b978af4d7d196a74 ( ) { return __n9652595f37edd08c51dfa265 ( ) && __n452ba1ddef80246c48be7690 ( ) > System.DateTime.Now; }
 
-        // the offer's length: days and hours
-        public int __nef6cbd2161eaea7943ce8693 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "days" ) ); }
+        public int __nef6cbd2161eaea7943ce8693 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101096 ) ) ); }
 
-        public int __n9d1e0e2d9459d06523ad13e2 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , "hours" ) ); }
+        public int __n9d1e0e2d9459d06523ad13e2 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( _source , SecondaryResourceLoader.bxs ( 101252 ) ) ); }
     }
     [System.Serializable()]
 	public sealed class ItemGroup
@@ -759,11 +739,8 @@ namespace Core
 			this.anims = anims;
 		}
 
-        // a skill tree: its areas and the nodes of each
         public int __nc555eab45d08845ae9f10d45 ( ) { return anims == null ? 0 : anims.Count; }
 
         public Dictionary<string , object> [ ] __n9652595f37edd08c51dfa265 ( int area ) { return anims != null && area >= 0 && area < anims.Count ? anims [ area ] : new Dictionary<string , object> [ 0 ]; }
-
-        public string GetId ( ) { return _id; }
 	}
 }
