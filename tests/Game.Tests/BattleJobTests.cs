@@ -122,6 +122,7 @@ public class BattleJobTests
             Assert.Equal(new[] { 3, 1 }, Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()).ToArray());
             Assert.Equal(2, heroes);
             int full = (int)Party().__n843c31b0edd6b40adaecd13c(0);
+            int attacks = 0;
             for (int row = 0; row < heroes && !monster.IsReady(); row++)
             {
                 int before = monster.GetMonsterData().GetHp();
@@ -129,6 +130,7 @@ public class BattleJobTests
                 Drag(board, Row(row));
                 Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10));
                 int hit = before - monster.GetMonsterData().GetHp();
+                attacks += hit / Row(row).Length;
                 Assert.Contains(hit.ToString().Length, Numbers(board));
                 Assert.DoesNotContain(1, Numbers(board)); // one hit shows no combo count (the hits here have more digits)
             }
@@ -138,6 +140,14 @@ public class BattleJobTests
             DFPartyHPMeter plate = (DFPartyHPMeter)Master().FindByPath(S(102558) + "/" + S(13700) + "/" + S(13826));
             Assert.True(host.Run(() => Mathf.Approximately(plate.GetCurrentValue(), full - attack), 5));
             Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+            // the perfect round: a path from the first hero through the second's cell links every living hero, their hits land
+            // as one (every hero's attack, by its skill, for each damage kind) and the monster's turn follows
+            int hp = monster.GetMonsterData().GetHp();
+            Drag(board, Row(0).Concat(Row(1).Reverse()).ToArray());
+            Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < hp, 20));
+            Assert.True(hp - monster.GetMonsterData().GetHp() >= attacks);
+            Assert.Contains((hp - monster.GetMonsterData().GetHp()).ToString().Length, Numbers(board));
+            Assert.True(host.Run(() => Party().__n843c31b0edd6b40adaecd13c(0) < full - attack, 20));
         }
     }
 
