@@ -547,7 +547,7 @@ public static partial class PlayerScenes
             "DFHeroPortrait PartySelectionPanel/Companion2Slot; " +
             "DFHeroPortrait PartySelectionPanel/Companion3Slot; " +
             "DFObjectPool PartySelectionPanel/PortraitScrollView; DFButton2 PartySelectionPanel/ResetOverlay; " +
-            "DFHeroPortrait PartySelectionPanel/PortraitScrollView/UIScrollView/Panel/Item_{0-11}; " +
+            "DFHeroPortrait PartySelectionPanel/PortraitScrollView/UIScrollView/Panel/Item_{0-44}; " +
             "JDynamicText PartySelectionPanel/IdBox/Text; JDynamicText PartySelectionPanel/ShopBox/Text; " +
             "DFButton2 PartySelectionPanel/ShopBox/PawnButton" },
         { "DFVipPanel",

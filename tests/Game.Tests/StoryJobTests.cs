@@ -181,6 +181,16 @@ public class StoryJobTests
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
         Assert.Equal("Choose the heroes for the road first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
         Assert.Empty(host.Requests("reqBackgroundInfo"));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(picker.FindByPath("PartySelectionPanel/HomeSlot"));
+        host.Tap(portraits.FindChild("Item_2"));
+        host.Tap(road.FindChild("DownButton"));
+        Assert.True(host.Run(() => host.Requests("reqBackgroundInfo").Length == 1, 10));
+        Assert.Contains("\"param\":{\"3\":", host.Requests("reqBackgroundInfo")[0]);
+        Assert.Contains(" -> 200 ", host.Requests("reqBackgroundInfo")[0]);
+        DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+        Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild

@@ -156,7 +156,7 @@ namespace Core
             return DefaultOptions.ToRecords ( stages );
         }
 
-        private Dictionary<string , object> Stage ( int index , string mode )
+        public Dictionary<string , object> Stage ( int index , string mode )
         {
             Dictionary<string , object> [ ] stages = Stages ( mode );
             return index >= 0 && index < stages.Length ? stages [ index ] : null;

@@ -679,7 +679,8 @@ namespace Core
         {
             ChapterData chapter = DataManager.fej ( ).GetChapter ( type );
             if ( chapter == null ) return null;
-            Dictionary<string , object> data = new Dictionary<string , object> ( );
+            Dictionary<string , object> stage = chapter.Stage ( index , "" );
+            Dictionary<string , object> data = stage == null ? new Dictionary<string , object> ( ) : new Dictionary<string , object> ( stage );
             data [ "party" ] = partyIndex;
             if ( rewards != null ) data [ "rewards" ] = rewards;
             return new StepRecord ( chapter , "champion" , index , type + "_" + index , data );
