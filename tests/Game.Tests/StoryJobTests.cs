@@ -156,7 +156,8 @@ public class StoryJobTests
 
     // B1 (the champion road's start): a road begun lays out its stage slots, each labelled with its stage; the stage's
     // party picker lists the player's three heroes (a new road: no party yet); start with none picked is refused, nothing
-    // sent.
+    // sent; a slot and then a hero (the mage: a class the picker allows) tapped, start sends the party and the board
+    // shows the road's stage.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
