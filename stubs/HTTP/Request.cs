@@ -31,12 +31,6 @@ namespace HTTP
             values[name] = new List<string> { value };
         }
 
-        public string Get(string name)
-        {
-            List<string> list;
-            return values.TryGetValue(name, out list) && list.Count > 0 ? list[0] : null;
-        }
-
         public IEnumerable<string> Keys
         {
             get { return values.Keys; }

@@ -128,11 +128,6 @@ public static class PlayerHost
         return button != null && button.GetFrameCallback() != null ? button : null;
     }
 
-    public static bool RunUntil(Func<bool> done, double seconds, bool tapStart)
-    {
-        return RunUntil(done, seconds, tapStart, false);
-    }
-
     // Runs frames in real time at the code's frame rate until the condition holds (checked before each
     // frame); taps the start button once when the title shows it, if asked to (and a new player's confirm button
     // once when the game scene shows it), and (as a player reading it)
@@ -234,7 +229,7 @@ static class Program
             if (scene != null)
             {
                 PlayerScenes.Load(scene);
-                PlayerHost.RunUntil(() => false, seconds, false);
+                PlayerHost.RunUntil(() => false, seconds, false, false);
                 return 0;
             }
             PlayerScenes.Start();

@@ -46,7 +46,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 
         private static void Set(string key, object value)

@@ -123,35 +123,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> found = new List<Component>();
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
-            }
-            return found.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> found = new List<Component>();
-            Collect(this, type, includeInactive, found);
-            return found.ToArray();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
-        }
-
-        private static void Collect(GameObject g, Type type, bool includeInactive, List<Component> found)
-        {
-            if (!includeInactive && !g.activeInHierarchy) return;
-            found.AddRange(g.GetComponents(type));
-            foreach (Transform child in g.tr.children) Collect(child.gameObject, type, includeInactive, found);
-        }
-
         // Searches the live, active scene objects; a name with '/' is a path ("/Root/Child" from a root).
         public static GameObject Find(string name) { return PlayerLoop.FindObject(name); }
     }
@@ -171,10 +142,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return go != null ? go.GetComponent(type) : null; }
         public T GetComponent<T>() { return go != null ? go.GetComponent<T>() : default(T); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return go != null ? go.GetComponentsInChildren<T>(includeInactive) : new T[0];
-        }
     }
 
     public class Behaviour : Component

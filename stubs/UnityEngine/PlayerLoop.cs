@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop, the host's side of the engine. The player
-// program and the tests call PlayerLoop.Tick (one frame), Run, BeginScene/EndScene (a scene load: Awake and
+// program and the tests call PlayerLoop.Tick (one frame), BeginScene/EndScene (a scene load: Awake and
 // OnEnable of the components added in between wait until the whole scene exists) and Reset (for tests).
 // Life-cycle methods (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) are found by name,
 // public or not, as Unity does. Also Time, driven by the loop, and coroutines with their yield instructions.
@@ -39,11 +39,6 @@ namespace UnityEngine
             Input.EndFrame();
             ProcessDestroys();
             ProcessLevelLoad();
-        }
-
-        public static void Run(int frames, float deltaTime)
-        {
-            for (int i = 0; i < frames; i++) Tick(deltaTime);
         }
 
         public static void BeginScene()

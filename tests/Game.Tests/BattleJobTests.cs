@@ -136,7 +136,7 @@ public class BattleJobTests
             int attack = Mathf.Max(1, monster.GetMonsterData().GetConfig().GetAttack());
             Assert.Equal(full - attack, (int)Party().__n843c31b0edd6b40adaecd13c(0));
             DFPartyHPMeter plate = (DFPartyHPMeter)Master().FindByPath(S(102558) + "/" + S(13700) + "/" + S(13826));
-            Assert.True(host.Run(() => Mathf.Approximately(plate.GetCurrentValue(), full - attack), 5));
+            Assert.True(host.Run(() => System.Math.Abs(plate.GetCurrentValue() - (full - attack)) < 0.01f, 5));
             Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
         }
     }
@@ -285,7 +285,7 @@ public class BattleJobTests
             host.Tap(slots[0]);
             Assert.True(host.Run(() => Shown(lobby.FindChild(S(160572))), 5));
             // the soul's stats by name
-            Assert.Contains("Attack", lobby.FindChild(S(160572)).GetComponentsInChildren<JDynamicText>().Where(Shown).Select(t => t.GetText()));
+            Assert.Equal("Attack", ((JDynamicText)lobby.FindChild(S(160572)).FindByPath(S(224667) + "/" + S(224688) + "/" + S(183837) + "/" + S(183837) + "/text_mernsoulstat1")).GetText());
         }
     }
 

@@ -79,7 +79,7 @@ public sealed class StartHost : IDisposable
 
     public bool Run(Func<bool> done, double seconds = 15, bool tapStart = false)
     {
-        return PlayerHost.RunUntil(done, seconds, tapStart);
+        return PlayerHost.RunUntil(done, seconds, tapStart, false);
     }
 
     // The title up to its start menu (the start button shown).
@@ -95,7 +95,7 @@ public sealed class StartHost : IDisposable
     public DFLobbyMaster Lobby()
     {
         PlayerScenes.Start();
-        if (!PlayerHost.RunUntil(PlayerHost.InLobby, 30, true)) throw new TimeoutException("the start did not reach the lobby");
+        if (!PlayerHost.RunUntil(PlayerHost.InLobby, 30, true, false)) throw new TimeoutException("the start did not reach the lobby");
         return PlayerScenes.Lobby;
     }
 

@@ -36,7 +36,7 @@ public class StartTests
             host.Lobby();
             Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains("1000000007") && l.Contains("-> 200"));
             Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
+            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey", ""));
             Assert.Equal("Ysolde", PlayerHost.LobbyLabel(160911, 160934));
             Assert.Equal("7", PlayerHost.LobbyLabel(160968, 160991));
         }
@@ -102,7 +102,7 @@ public class StartTests
         {
             host.Lobby();
             Assert.Contains(host.Requests("get_session"), l => l.Contains(StartHost.S(241268)));
-            string key = PlayerPrefs.GetString("userkey");
+            string key = PlayerPrefs.GetString("userkey", "");
             Assert.Equal(24, key.Length);
             Assert.Equal(key, DFNetwork.GetInstance().GetPlayerId());
             Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
@@ -120,8 +120,8 @@ public class StartTests
             PlayerPrefs.SetString("userkey", "0123456789abcdef01234567");
             PlayerPrefs.Save();
             host.Lobby();
-            Assert.NotEqual("0123456789abcdef01234567", PlayerPrefs.GetString("userkey"));
-            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(PlayerPrefs.GetString("userkey")));
+            Assert.NotEqual("0123456789abcdef01234567", PlayerPrefs.GetString("userkey", ""));
+            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(PlayerPrefs.GetString("userkey", "")));
         }
     }
 

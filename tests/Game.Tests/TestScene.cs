@@ -63,7 +63,7 @@ public static class TestScene
 
     public static void Run(float seconds)
     {
-        PlayerLoop.Run((int)Math.Ceiling(seconds / Frame), Frame);
+        PlayerHost.RunUntil(() => false, seconds, false, false);
     }
 }
 
