@@ -54,23 +54,34 @@ public class BattleJobTests
     // From the lobby into the first stage of the world map's first chapter: the battle button, the chapter's NPC, the
     // stage's start button and the helper list closed (no helper): calculateBattle and avoidBattle answered, the
     // board's first turn.
-    internal static DFBoardMaster EnterStage(StartHost host)
+    // The world map's first chapter's stage list (the lobby's, shown again back from a run).
+    internal static JObject Stages(StartHost host)
     {
         DFLobbyMaster lobby = PlayerHost.InLobby() ? PlayerScenes.Lobby : host.Lobby();
-        JObject dungeon = lobby.FindChild(S(109677));
-        JObject stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_0");
-        if (!host.Run(() => stage.IsActiveAndVisible(), 1)) // back from a run the stage list shows again
+        JObject rows = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
+        if (!host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 1))
         {
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
             JObject npc = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
             Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
             host.Tap(npc);
-            Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
+            Assert.True(host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 10));
         }
-        host.Tap(stage.FindChild("boton_superpower"));
-        JObject helpers = dungeon.FindChild("panel_minipartylist");
+        return rows;
+    }
+
+    // The stage of a row of the list started (the helper list closed: no helper).
+    internal static void StartStage(StartHost host, int row)
+    {
+        host.Tap(Stages(host).FindByPath("Item_" + row + "/boton_superpower"));
+        JObject helpers = PlayerScenes.Lobby.FindChild(S(109677)).FindChild("panel_minipartylist");
         Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
         host.Tap(helpers.FindChild("boton_close"));
+    }
+
+    internal static DFBoardMaster EnterStage(StartHost host)
+    {
+        StartStage(host, 0);
         DFBoardMaster board = (DFBoardMaster)Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
         return board;

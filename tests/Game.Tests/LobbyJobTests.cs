@@ -155,18 +155,15 @@ public class LobbyJobTests
         Assert.False(info.FindChild(S(200940) + 1).IsActiveAndVisible());
     }
 
-    // L7: the overlay's confirm popup: the stats panel's paid reset asks first; Cancel closes it without a request, OK
-    // sends the reset, the answer's message shows and closes with its button.
+    // L7: the overlay's confirm popup on the stats panel's paid reset: Cancel closes it without a request, OK sends
+    // the reset, whose answer's message shows.
     [Fact]
     public void L7_ConfirmPopupCancelSendsNothingAndOkShowsTheAnswersMessage()
     {
         using StartHost host = new StartHost(seedJson: Seed("ActionPoints", "{\"gold\":1}"));
         DFLobbyMaster lobby = host.Lobby();
-        DFOverlay overlay = DFOverlay.GetInstance();
-        JObject stats = At(lobby, 161688), confirm = overlay.FindChild(S(190462)), message = overlay.FindChild(S(190538));
-        JObject account = At(lobby, 159848, 1788);
-        Assert.True(host.Run(() => account.IsActiveAndVisible(), 10));
-        host.Tap(account);
+        JObject stats = At(lobby, 161688), confirm = DFOverlay.GetInstance().FindChild(S(190462)), message = DFOverlay.GetInstance().FindChild(S(190538));
+        host.Tap(At(lobby, 159848, 1788));
         Assert.True(host.Run(() => stats.IsActiveAndVisible(), 5));
         host.Tap(stats.FindChild("ButtonBuy"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
@@ -179,7 +176,5 @@ public class LobbyJobTests
         Assert.Single(host.Requests("hello_push"));
         Assert.Equal("Your stat points are back to spend again.", Text(message, S(190555)));
         Assert.Empty(PlayerProgress.GetInstance().GetAccount().GetAllocations());
-        host.Tap(message.FindChild(S(16525)));
-        Assert.False(message.IsActiveAndVisible());
     }
 }

@@ -210,27 +210,19 @@ public class StoryJobTests
         Assert.Equal("500", Count(message.FindChild(S(190632))));
     }
 
-    // Q9: the world map's first chapter tapped opens the dungeon panel in the mode the lobby passes: a player who cleared
-    // its first stage sees the chapter's stages, the newest first, each with its number and energy; a stage's start shows
-    // the helper list, and the list closed (no helper) sends that stage to the server.
+    // Q9: the world map's first chapter's stages (BattleJobTests.Stages: the dungeon panel in the mode the lobby
+    // passes): a player who cleared its first stage sees them, the newest first, each with its number and energy; the
+    // second row's start sends that stage to the server.
     [Fact]
     public void Q9_AChapterTappedListsItsStagesAndStartingOneSendsIt()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
-        DFLobbyMaster lobby = host.Lobby();
-        host.Tap(Lobby(160262, 160285));
-        JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
-        Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
-        host.Tap(chapter);
-        JObject dungeon = lobby.FindChild(S(109677)), rows = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel");
+        JObject rows = BattleJobTests.Stages(host);
         Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
         Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
         Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
         Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
-        host.Tap(rows.FindByPath("Item_1/boton_superpower"));
-        JObject helpers = dungeon.FindChild("panel_minipartylist");
-        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
-        host.Tap(helpers.FindChild("boton_close"));
+        BattleJobTests.StartStage(host, 1);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":2") && l.Contains("-> 200")), 10));
     }
 
