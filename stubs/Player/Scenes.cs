@@ -46,22 +46,6 @@ public static partial class PlayerScenes
         }
     }
 
-    // A scene with the network and the global overlay only, as the tests of the network's failure modes use.
-    public static void BuildNetworkScene()
-    {
-        PlayerLoop.BeginScene();
-        try
-        {
-            GameObject jmap = BuildRoots();
-            new GameObject("DFNetwork").AddComponent<DFNetwork>();
-            BuildOverlay(jmap);
-        }
-        finally
-        {
-            PlayerLoop.EndScene();
-        }
-    }
-
     // ---- SceneTitle ----
 
     static void BuildTitle()

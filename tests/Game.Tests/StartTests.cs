@@ -145,4 +145,24 @@ public class StartTests
             Assert.Equal(retry ? 1 : 0, host.Requests("information").Count(l => l.Contains("-> 200")));
         }
     }
+
+    // A7: the network fails as the title switches to the account chosen (A2's "forcibleUserEscape", a forced reset):
+    // the overlay tells it and its button goes back to the title.
+    [Fact]
+    public void A7_NetworkFailureOnTheAccountSwitchGoesBackToTheTitle()
+    {
+        using (StartHost host = new StartHost(newDevice: true, seedJson: StartHost.Seed("hive_vid", "\"1000000007\"", "hive_uid", "\"2000000007\"")))
+        {
+            PlayerPrefs.SetString("hive.device_vid", "1000000007");
+            PlayerPrefs.SetString("hive.device_uid", "2000000007");
+            PlayerScenes.Start();
+            DFTitleScreen title = PlayerScenes.Title;
+            Assert.True(host.Run(() => host.Requests("DFF_MEMBER_CHECK").Any(), 15, true));
+            host.StopServer();
+            JObject message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(message), 10));
+            host.Tap(message.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => PlayerScenes.Title != title, 5));
+        }
+    }
 }
