@@ -147,7 +147,7 @@ public class StartTests
     }
 
     // A7: the network fails as the title switches to the account chosen (A2's "forcibleUserEscape", a forced reset):
-    // the overlay tells it and its button goes back to the title.
+    // the overlay tells it and its button goes back to the title (its menu shown again, the server back).
     [Fact]
     public void A7_NetworkFailureOnTheAccountSwitchGoesBackToTheTitle()
     {
@@ -161,8 +161,9 @@ public class StartTests
             host.StopServer();
             JObject message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
             Assert.True(host.Run(() => StartHost.Shown(message), 10));
+            host.StartServer();
             host.Tap(message.FindChild(StartHost.S(16525)));
-            Assert.True(host.Run(() => PlayerScenes.Title != title, 5));
+            Assert.True(host.Run(() => PlayerScenes.Title != title && PlayerHost.ShownStartButton() != null, 15));
         }
     }
 }
