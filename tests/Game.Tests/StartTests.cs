@@ -36,7 +36,7 @@ public class StartTests
             host.Lobby();
             Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains("1000000007") && l.Contains("-> 200"));
             Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey"));
+            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey", ""));
             Assert.Equal("Ysolde", PlayerHost.LobbyLabel(160911, 160934));
             Assert.Equal("7", PlayerHost.LobbyLabel(160968, 160991));
         }
@@ -102,7 +102,7 @@ public class StartTests
         {
             host.Lobby();
             Assert.Contains(host.Requests("get_session"), l => l.Contains(StartHost.S(241268)));
-            string key = PlayerPrefs.GetString("userkey");
+            string key = PlayerPrefs.GetString("userkey", "");
             Assert.Equal(24, key.Length);
             Assert.Equal(key, DFNetwork.GetInstance().GetPlayerId());
             Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
@@ -120,8 +120,8 @@ public class StartTests
             PlayerPrefs.SetString("userkey", "0123456789abcdef01234567");
             PlayerPrefs.Save();
             host.Lobby();
-            Assert.NotEqual("0123456789abcdef01234567", PlayerPrefs.GetString("userkey"));
-            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(PlayerPrefs.GetString("userkey")));
+            Assert.NotEqual("0123456789abcdef01234567", PlayerPrefs.GetString("userkey", ""));
+            Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(PlayerPrefs.GetString("userkey", "")));
         }
     }
 
@@ -143,6 +143,27 @@ public class StartTests
             if (retry) Assert.True(host.Run(PlayerHost.InLobby, 10));
             else Assert.True(host.Run(() => PlayerScenes.Title != null && PlayerHost.ShownStartButton() != null, 10));
             Assert.Equal(retry ? 1 : 0, host.Requests("information").Count(l => l.Contains("-> 200")));
+        }
+    }
+
+    // A7: the network fails as the title switches to the account chosen (A2's "forcibleUserEscape", a forced reset):
+    // the overlay tells it and its button goes back to the title (its menu shown again, the server back).
+    [Fact]
+    public void A7_NetworkFailureOnTheAccountSwitchGoesBackToTheTitle()
+    {
+        using (StartHost host = new StartHost(newDevice: true, seedJson: StartHost.Seed("hive_vid", "\"1000000007\"", "hive_uid", "\"2000000007\"")))
+        {
+            PlayerPrefs.SetString("hive.device_vid", "1000000007");
+            PlayerPrefs.SetString("hive.device_uid", "2000000007");
+            PlayerScenes.Start();
+            DFTitleScreen title = PlayerScenes.Title;
+            Assert.True(host.Run(() => host.Requests("DFF_MEMBER_CHECK").Any(), 15, true));
+            host.StopServer();
+            JObject message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(message), 10));
+            host.StartServer();
+            host.Tap(message.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => PlayerScenes.Title != title && PlayerHost.ShownStartButton() != null, 15));
         }
     }
 }
