@@ -147,6 +147,13 @@ public partial class DFNewAssetMaster : JObject {
 
 	public virtual void SetReshowFlag(bool rsh_flag) { multiple_party = rsh_flag; }
 
+	public virtual int[] GetStarterIds() {
+		int[] ids = new int[party_status.Length];
+		for (int i = EmbeddedResourceLoader.GetInt(146720); i < ids.Length; i += EmbeddedResourceLoader.GetInt(146724))
+			ids[i] = DataManager.Instance().GetHero(party_status[i]).GetId();
+		return ids;
+	}
+
 	void ResetState() {
 		int i;
 		chrs = null;

@@ -640,7 +640,7 @@ public static partial class PlayerScenes
             "JDynamicText Group_Content/Text_BattleTooltipText2" },
         { "DFNewAssetMaster",
             "JSprite 187335; JSprite 187348; JSprite 187363; JObject 9300; JSprite 9300/14414; JSprite 2077; " +
-            "JDynamicText 2077/9791; JObject 187378; JObject 187378/187409; DFPartyStat 187378/164861; " +
+            "JDynamicText 2077/9791; DFBoardCharacter 9300/3186+{0-2}; JSprite 9300/187696+{0-2}; JSprite 9300/187707+{0-2}; JObject 187378; JObject 187378/187409; DFPartyStat 187378/164861; " +
             "DFButton2 187378/163077; JDynamicText 187378/163077/9791; JDynamicText 187378/16207; " +
             "JDynamicText 187378/146753; JDynamicText 187378/164846; DFButton2 187378/187454; " +
             "JDynamicText 187378/187454/9791; DFHeroPortrait 187378/187734; JObject 187475; DFButton2 187475/187500; " +

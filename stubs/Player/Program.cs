@@ -135,7 +135,8 @@ public static class PlayerHost
 
     // Runs frames in real time at the code's frame rate until the condition holds (checked before each
     // frame); taps the start button once when the title shows it, if asked to (and a new player's confirm button
-    // once when the game scene shows it), and (as a player reading it)
+    // when the game scene shows it: the registration's, then the starter choice's and its popup's yes), and (as a
+    // player reading it)
     // the button of the title's message dialog when it shows one. False when time ran out (both the seconds of play
     // and of the clock).
     public static bool RunUntil(Func<bool> done, double seconds, bool tapStart, bool answerDialogs)
@@ -154,11 +155,17 @@ public static class PlayerHost
                 tapStart = false;
                 continue;
             }
+            JObject popup = tapConfirm && DFOverlay.GetInstance() != null ? DFOverlay.GetInstance().FindChild(Core.SecondaryResourceLoader.bxs(190462)) : null;
+            if (popup != null && popup.IsActiveAndVisible() && PlayerScenes.Game.FindChild(Core.SecondaryResourceLoader.bxs(131564)).IsActiveAndVisible())
+            {
+                Tap(popup.FindChild(Core.SecondaryResourceLoader.bxs(190485)));
+                tapConfirm = false;
+                continue;
+            }
             DFButton2 confirm = tapConfirm ? ShownNewPlayerButton() : null;
             if (confirm != null)
             {
                 Tap(confirm);
-                tapConfirm = false;
                 continue;
             }
             DFButton2 ok = answerDialogs ? ShownDialogButton() : null;

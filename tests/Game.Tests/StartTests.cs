@@ -94,19 +94,35 @@ public class StartTests
 
     // A4: a new device: the server does not know the user, the title still starts the game; the game scene shows
     // the new player's registration, whose confirm sends "get_session_ko" (DFNewAssetMaster's ScrollRoutine) and
-    // stores the userkey it answers; then the lobby.
+    // stores the userkey it answers; the player owns no hero yet: the three starters are offered (DFGame's
+    // BatchRoutine); the next button turns to the archer, confirm and the popup's yes send "req_character_favorite";
+    // the player owns the archer, and the game goes on into the lobby.
     [Fact]
-    public void A4_NewPlayerIsRegistered()
+    public void A4_NewPlayerIsRegisteredAndPicksAStarter()
     {
         using (StartHost host = new StartHost(newDevice: true))
         {
-            host.Lobby();
-            Assert.Contains(host.Requests("get_session"), l => l.Contains(StartHost.S(241268)));
+            PlayerScenes.Start();
+            Assert.True(host.Run(() => DFNetwork.GetInstance() != null && !string.IsNullOrEmpty(DFNetwork.GetInstance().GetPlayerId()) && PlayerHost.ShownNewPlayerButton() != null, 30, true));
+            JObject starters = PlayerScenes.Game.FindChild(StartHost.S(131564));
             string key = PlayerPrefs.GetString("userkey");
             Assert.Equal(24, key.Length);
             Assert.Equal(key, DFNetwork.GetInstance().GetPlayerId());
             Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
-            Assert.Equal("1", PlayerHost.LobbyLabel(160968, 160991));
+            JObject status = starters.FindChild(StartHost.S(187378));
+            Assert.Equal("Choose your first hero", ((JDynamicText)starters.FindByPath(StartHost.S(2077) + "/" + StartHost.S(9791))).GetText());
+            Assert.Equal("Knight", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
+            host.Tap(starters.FindChild(StartHost.S(187623)));
+            Assert.Equal("Archer", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
+            Assert.Equal("Ranged fighter", ((JDynamicText)status.FindChild(StartHost.S(146753))).GetText());
+            host.Tap(PlayerHost.ShownNewPlayerButton());
+            JObject popup = DFOverlay.GetInstance().FindChild(StartHost.S(190462));
+            Assert.True(StartHost.Shown(popup));
+            Assert.Equal("Begin your journey with Archer?", ((JDynamicText)popup.FindByPath(StartHost.S(190515) + "/" + StartHost.S(15582))).GetText());
+            host.Tap(popup.FindChild(StartHost.S(190485)));
+            Assert.True(host.Run(PlayerHost.InLobby));
+            Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"choice\":2") && l.Contains("-> 200"));
+            Assert.Equal("Archer", PlayerProgress.mbt().__nf36a1756634f1e6665ec124d().GetName());
         }
     }
 

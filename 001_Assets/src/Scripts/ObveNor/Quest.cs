@@ -1270,9 +1270,9 @@ namespace Core
         // ids
         public int __ndbc1b4c900ffe48d575b5da5() { return _mBountyTargetActorUID; }
 
-        public int getId() { return _mBountyTargetActorUID; }
+        public int getId() { return GetId(); }
 
-        public int GetId() { return _mBountyTargetActorUID; }
+        public int GetId() { return _mBountyTargetActorUID != 0 ? (int)_mBountyTargetActorUID : (int)_mQuestSchemeNativeID; }
 
         public int GetHeroId() { return _mQuestSchemeNativeID; }
 

@@ -550,6 +550,11 @@ public class DFGame : JObject
 				return Yield(3, Owner.StartCoroutine_Auto(Owner.MenuRoutine()));
 			resume3:
 				DFOverlay.GetInstance().HideLoading();
+				if (PlayerProgress.mbt().__nf36a1756634f1e6665ec124d() == null)
+				{
+					int[] starters = Owner.new_asset_master_.GetStarterIds();
+					return Yield(4, Owner.StartCoroutine_Auto(Owner.BatchRoutine(starters, starters.Length, false, false, null)));
+				}
 				return Yield(4, Owner.StartCoroutine_Auto(Owner.StartupRoutine()));
 			resume4:
 				return YieldDefault(1);
@@ -2308,7 +2313,7 @@ public class DFGame : JObject
 				DFOverlay.GetInstance().HideLoading();
 				Owner.new_asset_master_.OnDispose();
 				Owner.new_asset_master_.SetVisible(false);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.UnloadSpriteRoutine(Asset, null)));
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.StartupRoutine()));
 			resume2:
 				return YieldDefault(1);
 			}
