@@ -89,7 +89,7 @@ public sealed class Language
 		set
 		{
 			serverNameFromServer = value;
-			PlayerPrefs.SetString("Language.ServerName", value ?? string.Empty);
+			PlayerPrefs.SetString("Language.ServerName", value != null ? value : string.Empty);
 			PlayerPrefs.Save();
 		}
 	}

@@ -3233,7 +3233,7 @@ public partial class DFDungeonMaster : JObject
                     case 1: return false;
                 }
                 state = owner.NextTickId();
-                collections = owner.spriteCollections ?? new List<tk2dSpriteCollectionData>();
+                collections = owner.spriteCollections != null ? owner.spriteCollections : new List<tk2dSpriteCollectionData>();
                 animations = new List<tk2dSpriteAnimation>();
                 if (owner.animations != null)
                 {
@@ -3243,7 +3243,7 @@ public partial class DFDungeonMaster : JObject
                 {
                     animations.AddRange(owner.characterAnimations);
                 }
-                clips = owner.audioClips ?? new List<AudioClip>();
+                clips = owner.audioClips != null ? owner.audioClips : new List<AudioClip>();
                 pendingCollections = new List<tk2dSpriteCollectionData>();
                 loadedCollections = new List<tk2dSpriteCollectionData>();
                 for (loadIndex = 0; loadIndex < collections.Count; loadIndex += 1)

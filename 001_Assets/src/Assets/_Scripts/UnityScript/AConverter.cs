@@ -47,7 +47,7 @@ namespace Core
 		// where a downloaded file is kept: the persistent folder, under the url's file name
 		public static string MakeFullPath(string url, bool flat)
 		{
-			string name = url ?? string.Empty ;
+			string name = url != null ? url : string.Empty ;
 			int query = name.IndexOf('?') ;
 			if (query >= 0) name = name.Substring(0, query) ;
 			name = flat ? Path.GetFileName(name) : name.Replace("://", "_").Replace(':', '_') ;
@@ -420,7 +420,7 @@ namespace Core
 
 		public static System.Collections.Generic.Dictionary<string, object> ToDictionary(object value)
 		{
-			return value as System.Collections.Generic.Dictionary<string, object> ?? new System.Collections.Generic.Dictionary<string, object>() ;
+			return value is System.Collections.Generic.Dictionary<string, object> ? ( System.Collections.Generic.Dictionary<string, object> ) value : new System.Collections.Generic.Dictionary<string, object>() ;
 		}
 
 		public static object ConvertValue(object value)
