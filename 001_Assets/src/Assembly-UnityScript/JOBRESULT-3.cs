@@ -75,9 +75,6 @@ namespace Core
 			textKeys = keys;
 		}
 
-		// ---- reward helpers: rewards come as {key: amount} maps or lists of entries ----
-		// a reward map as entries, one map per kind ({kind: amount}, as DFRewardItem and the filters read them);
-		// lists are taken as they are
 		public static System.Collections.Generic.Dictionary<string, object>[] rkj(object rewards)
 		{
 			System.Collections.Generic.Dictionary<string, object> map = rewards as System.Collections.Generic.Dictionary<string, object>;
@@ -96,7 +93,6 @@ namespace Core
 			return entries.ToArray();
 		}
 
-		// a tier row of the config (DFRewardTierPanel reads its "cost" and "duration_sec" apart): its rewards
 		public static System.Collections.Generic.Dictionary<string, object>[] ToDictArray(object rewards)
 		{
 			System.Collections.Generic.Dictionary<string, object> row = rewards as System.Collections.Generic.Dictionary<string, object>;
@@ -113,7 +109,6 @@ namespace Core
 
 		public static System.Collections.Generic.Dictionary<string, object>[] GetCustomRewardsArray(object rewards) { return rkj(rewards); }
 
-		// a reward result line "key:amount,key:amount" (or a map) as entries
 		public static System.Collections.Generic.Dictionary<string, object>[] parseRewards(object rewards)
 		{
 			string text = rewards as string;
@@ -127,10 +122,8 @@ namespace Core
 			return rkj(map);
 		}
 
-		// the text of a reward key
 		public static string rkj(string key) { return LocaleSettings.ens().GetString(key); }
 
-		// a reward as text: "<name> x<amount>, ..."
 		public static string rki(System.Collections.Generic.Dictionary<string, object> rewards)
 		{
 			if (rewards == null) return string.Empty;
@@ -156,7 +149,6 @@ namespace Core
 
 		public static string rki(int value) { return value.ToString("#,0"); }
 
-		// a reward with what the server's answer says was given on top: the two maps in one
 		public static System.Collections.Generic.Dictionary<string, object> rki(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response)
 		{
 			System.Collections.Generic.Dictionary<string, object> merged = new System.Collections.Generic.Dictionary<string, object>();
@@ -172,14 +164,11 @@ namespace Core
 
 		public static System.Collections.Generic.Dictionary<string, object> MergeRewards(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response) { return rki(reward, response); }
 
-		// a text with "{key}" places filled from values
 		public static string Format(object template)
 		{
 			return LocaleSettings.ens().GetString(Convert.ToString(template));
 		}
 
-		// a result to show: the values, with the template's text filled from them under "message"
-		// (shown as a text where a text is wanted)
 		[Serializable]
 		public sealed class FormattedResult : System.Collections.Generic.Dictionary<string, object>
 		{
@@ -207,17 +196,14 @@ namespace Core
 
 		public static string Serialize(System.Collections.Generic.Dictionary<string, object> values) { return JsonFx.Json.JsonWriter.Serialize(values); }
 
-		// a value between two, by a factor 0..1
 		public static float Interpolate(object factor, int from, int to) { return from + (to - from) * UnityEngine.Mathf.Clamp01(DefaultOptions.ToFloat(factor)); }
 
-		// a value between two by the screen: narrow screens (4:3) take the first, wide ones (16:9) the second
 		public static float rki(UnityEngine.Vector2 size, float narrow, float wide)
 		{
 			float aspect = size.y == 0f ? 1f : size.x / size.y;
 			return Interpolate((aspect - 4f / 3f) / (16f / 9f - 4f / 3f), 0, 1) * (wide - narrow) + narrow;
 		}
 
-		// portrait codes: a look's hero (a costume's is the hero of its kind, a hero's its own), and a look's code
 		public static int rkl(int code)
 		{
 			PlayerProfile look = DataManager.fej().__n58f7b0780592032e4d8602a3(code);
@@ -227,7 +213,6 @@ namespace Core
 
 		public static int rkm(object code) { return DefaultOptions.ToInt(code); }
 
-		// the frame of a hero template's portrait: its rarity
 		public static int rkk(int templateId)
 		{
 			PlayerProfile profile = DataManager.fej().__n58f7b0780592032e4d8602a3(templateId);

@@ -2959,7 +2959,6 @@ public partial class DFNetwork : MonoBehaviour
 				new DFNetwork.OverlayCallback(Network, Args).HandleOverlayResult(Error, Status, Data);
 				return YieldDefault(1);
 			resume3:
-				// the player's answer: "yes" retries (the callers wait on this request until the retry ends), "no" leaves the scene
 				if (Args.Retry == null && DFOverlay.GetInstance() != null)
 				{
 					return YieldDefault(3);

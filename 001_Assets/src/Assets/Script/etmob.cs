@@ -1593,7 +1593,6 @@ public partial class DFDungeonMaster : JObject
         return new QuestGenerator(step, key, this).GetEnumerator();
     }
     
-    // After an entry: reveal the loaded dungeon, then start it (a stage through its start request, a raid or hunt straight to the board).
     private System.Collections.IEnumerator RunStartSequence(string key)
     {
         return new StartGenerator(key, this).GetEnumerator();
@@ -1764,7 +1763,7 @@ public partial class DFDungeonMaster : JObject
     }
 
     public virtual DFBottom __nf038decc242e73ab95e6a7bc() => GetBottom();
-    public virtual PlayerProgress __n873003201bf934ec46e1bb3e() => PlayerProgress.mbt(); // the player's progress, whose event log the event scripts write to
+    public virtual PlayerProgress __n873003201bf934ec46e1bb3e() => PlayerProgress.mbt();
     
     public virtual DFHeader GetHeader()
     {
@@ -3410,12 +3409,12 @@ public partial class DFDungeonMaster : JObject
                     owner.gameOver.ResetDisplay();
                     return Yield(3, owner.StartCoroutine(owner.gameOver.ShowResult(owner.currentStep != null ? owner.currentStep.__n2f0fd1e89b8de1d57292742e() : null, owner.currentStep == null, owner.currentStep != null && owner.currentStep.__n4bf5122f344554c53bde2ebb())));
                 }
-                return Yield(4, owner.StartCoroutine(owner.PlayHideSequence())); // the top and bottom bars give way to the result
+                return Yield(4, owner.StartCoroutine(owner.PlayHideSequence()));
             resume4:
                 if (owner.currentStep != null)
                 {
                     owner.resultPanel.ApplyResult(owner.currentStep);
-                    owner.resultPanel.SetContinueCallback(new VoidCallback(owner.OnRetryRequest)); // leave: the run's end goes to the server
+                    owner.resultPanel.SetContinueCallback(new VoidCallback(owner.OnRetryRequest));
                 }
                 ((JObject)owner.resultPanel).SetVisible(true);
                 owner.ShowPanels();
@@ -3617,7 +3616,7 @@ public partial class DFDungeonMaster : JObject
                 owner.overlay.SetVisible(false);
                 owner.SnapPanelPositions();
                 owner.hasEntered = false;
-                PlayerProgress.mbt().ClearRescue(SecondaryResourceLoader.bxs(13204)); // the run is over: its party is free again (DFDungeonPanel's SetActiveParty)
+                PlayerProgress.mbt().ClearRescue(SecondaryResourceLoader.bxs(13204));
                 owner.StartCoroutine_Auto(owner.RunCleanupRoutine());
                 return YieldDefault(1);
             }
@@ -3663,8 +3662,8 @@ public partial class DFDungeonMaster : JObject
                 owner.overlay.SetVisible(false);
                 owner.SetLocked(false);
                 owner.gameOver.ResetState();
-                DFOverlay.GetInstance().HideLoading(); // the continue's request (DFGameOver.SendRetry's loading) is answered
-                PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n6f9c67eca1b461dd2b9d1d47(); // the continue revives the party
+                DFOverlay.GetInstance().HideLoading();
+                PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n6f9c67eca1b461dd2b9d1d47();
                 owner.bottom.UpdateAllSlots();
                 owner.bottom.UpdateSlotMeters();
                 owner.bottom.UpdateBuffs(false);

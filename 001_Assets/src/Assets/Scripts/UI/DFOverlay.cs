@@ -1530,7 +1530,6 @@ public class DFOverlay:JObject
 		if (lobby!=null) lobby.OpenSettingsPanel();
 	}
 
-	// the forms other files call these members by
 	public virtual void __n5eb9b5e2be2b1c1cc48830c4() { ShowLoading(); }
 	public virtual void CreateLoading() { ShowLoading(); }
 	public virtual void ShowBusy() { ShowLoading(); }

@@ -44,7 +44,6 @@ namespace Core
 
 		public static CacheCleaner GetInstance() { return cka() ; }
 
-		// where a downloaded file is kept: the persistent folder, under the url's file name
 		public static string MakeFullPath(string url, bool flat)
 		{
 			string name = url != null ? url : string.Empty ;
@@ -56,7 +55,6 @@ namespace Core
 
 		public static string cka(string url, bool flat) { return MakeFullPath(url, flat) ; }
 
-		// a data file: the downloaded copy when there is one, else the shipped resource
 		public string __nc555eab45d08845ae9f10d45(string path)
 		{
 			string full = Path.IsPathRooted(path) ? path : Path.Combine(Application.persistentDataPath, path) ;
@@ -68,7 +66,6 @@ namespace Core
 
 		public string GetText(string path) { return __nc555eab45d08845ae9f10d45(path) ; }
 
-		// the game's word table for a key: the line "key=text" of the word data file (null when it has none)
 		public string mergeGameWordData(string key)
 		{
 			string words = GetText("gameword.txt") ;
@@ -81,10 +78,9 @@ namespace Core
 					if (eq > 0 && lines[i].Substring(0, eq).Trim() == key) return lines[i].Substring(eq + 1).Trim() ;
 				}
 			}
-			return null ; // none: the caller reads its shipped resource
+			return null ;
 		}
 
-		// fetches a file from the CDN (AndroidPatcher.cdnAddr) into the cache folder and reports (error, code, path) to the callback
 		public static System.Collections.IEnumerator DownloadTexture(string url, bool flat, float timeout, object callback)
 		{
 			string path = MakeFullPath(url, flat) ;
@@ -197,7 +193,6 @@ namespace Core
 			return start_height_ + velocity_ * t - 0.5f * gravity_ * t * t ;
 		}
 
-		// moves the flight on by dt seconds (scaled by the speed); bounces and reversals restart it
 		public void Advance(float dt)
 		{
 			if (state_ != 0) return ;
@@ -216,7 +211,6 @@ namespace Core
 			if (Mathf.Abs(height_) < 0.0001f) height_ = end_height_ ;
 			if (step_ > 0 && bounce_velocity_ > 0f && gravity_ > 0f)
 			{
-				// another, lower hop from the ground
 				step_-- ;
 				start_height_ = 0f ;
 				end_height_ = 0f ;
@@ -266,10 +260,8 @@ namespace Core
 
 		public float GetDistance() { return Mathf.Abs(end_height_ - start_height_) ; }
 
-		// the time flown so far
 		public float __n68aa2e2ee5dff96e3355e6c7() { return elapsed_time_ ; }
 
-		// the vertical speed now
 		public float __ne52d9c508c502347344d8c07() { return velocity_ - gravity_ * elapsed_time_ ; }
 
 		public void SetSpeed(float speed) { speed_ = speed ; }
@@ -304,7 +296,6 @@ namespace Core
 		{
 		}
 
-		// ---- conversions of the values JsonReader hands back (int, long, double, string, bool) ----
 		public static int cle(object value)
 		{
 			if (value == null) return 0 ;
@@ -430,7 +421,6 @@ namespace Core
 			return value ;
 		}
 
-		// a JSON array of objects, however JsonReader typed it
 		public static System.Collections.Generic.Dictionary<string, object>[] ToRecords(object value)
 		{
 			System.Collections.Generic.Dictionary<string, object>[] records = value as System.Collections.Generic.Dictionary<string, object>[] ;
@@ -440,7 +430,6 @@ namespace Core
 			System.Collections.Generic.Dictionary<string, object> map = value as System.Collections.Generic.Dictionary<string, object> ;
 			if (map != null)
 			{
-				// an object keyed by id: its values, each given its key as "id" when it has none
 				System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>> list = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>() ;
 				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in map)
 				{
@@ -466,7 +455,6 @@ namespace Core
 			return value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) ;
 		}
 
-		// server times: seconds since 1970 (UTC), or a date string
 		public static DateTime ToTime(object value)
 		{
 			if (value == null) return DateTime.MinValue ;
@@ -483,7 +471,6 @@ namespace Core
 			return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds).ToLocalTime() ;
 		}
 
-		// the screen-wide selection that the board and shop screens set and clear
 		static object selection_ ;
 
 		static string selectedKey_ ;

@@ -1062,14 +1062,13 @@ public partial class DFBoardMaster : JObject
 				}
 				board.board.ShowPath(points, board.tileColors[first % board.tileColors.Length], 0.5f);
 				startTime = Time.time;
-				board.characters[first].ClearPath(); // its charge at the monster last turn ends before it walks
+				board.characters[first].ClearPath();
 				return Yield(2, board.StartCoroutine_Auto(board.characters[first].MoveAlongPath(segmentPoints.ToArray(), null, speed, 0f)));
 			resume2:
 				endTime = Time.time;
 				progress = 0f;
 				if (count > 1 && count == board.GetAliveCharacters().Length && board.FindNearestTarget() != null)
 				{
-					// every living hero linked: the party's perfect round on the target (their hits as one)
 					for (index = 0; index < count; index++) board.ActedFlags[segmentIndices[index]] = true;
 					board.ClearPath(startIndex);
 					return Yield(3, board.StartCoroutine_Auto(board.GetPerfectController().RunPerfectRound(board.FindNearestTarget())));
@@ -1898,7 +1897,7 @@ public partial class DFBoardMaster : JObject
 					startPosition = characters[index].GetPosition();
 					targetPosition = new Vector4(startPosition.x, startPosition.y, local.x, local.y);
 					characters[index].ClearEffects();
-					progress = characters[index].MoveToPointWithSpeed(targetPosition, 0.5f); // its second value is the move's time
+					progress = characters[index].MoveToPointWithSpeed(targetPosition, 0.5f);
 					endTime = Mathf.Max(endTime, startTime + progress);
 				}
 				phase = 0;
@@ -2336,7 +2335,6 @@ public partial class DFBoardMaster : JObject
 				board.ResetFlags();
 				board.ResetBoard(false);
 				board.ResetTurnState();
-				// the stage's first wave comes on the board (the session path spawns its own in __nae3da...)
 				if (board.OriginParty != null && board.OriginParty.__n2e79bce0ab075da3ea0aaa8a() < 0 && board.OriginParty.NextWave() != null)
 				{
 					board.__neb55bbe158f7e0930600c8bc(false);
@@ -2371,7 +2369,6 @@ public partial class DFBoardMaster : JObject
 				}
 				board.IsBoardReady = true;
 				board.board.EnableCursor();
-				// the stage's event (begun at the entry, DFDungeonMaster.EnterDungeon) plays on the board after its delay
 				board.eventController.StartCoroutine_Auto(board.eventController.RunEventAsync());
 				return Yield(4, board.StartCoroutine_Auto(board.TurnRoutine()));
 			resume4:
@@ -2546,7 +2543,7 @@ public partial class DFBoardMaster : JObject
 				}
 				for (index = 0; index < board.characters.Length; index++)
 				{
-					board.characters[index].SetAlpha(1f); // the continue revived the party: the fallen stand again
+					board.characters[index].SetAlpha(1f);
 				}
 				board.ResetTurnState();
 				board.AnimateCharacters(1f);
