@@ -62,14 +62,20 @@ static partial class Program
         answer["field"] = state.Stage(stage)?["field"]?.DeepClone(); // the board's field where the row names one (StepRecord's "field")
         answer["rewards"] = reward.DeepClone();
         // what the result panel (DFDungeonResultPanel.ApplyResult) reads of the run: the experience and gold it
-        // gives, its time, the heroes and reward ids it gives, its buttons; a key the pool names like one of the
-        // player's counters (its new total for ApplyResponse) is left out
+        // gives, its time, the heroes and reward ids it gives, its buttons; where a key is also one of the player's
+        // counters (the gold), the player's total follows under "user", which ApplyResponse applies after it
         JsonObject result = new JsonObject
         {
             [bxs(101950)] = PlayerState.Int(reward, "exp"), [bxs(9248)] = PlayerState.Int(reward, "gold"), [bxs(9257)] = 0,
             [bxs(9266)] = new JsonArray(), [bxs(94140)] = new JsonArray(), ["retry"] = true, ["loot"] = false, ["hard"] = false,
         };
-        foreach (KeyValuePair<string, JsonNode> pair in result) if (!r.Player.ContainsKey(pair.Key) && !answer.ContainsKey(pair.Key)) answer[pair.Key] = pair.Value?.DeepClone();
+        JsonObject user = new JsonObject();
+        foreach (KeyValuePair<string, JsonNode> pair in result)
+        {
+            if (r.Player.ContainsKey(pair.Key)) user[pair.Key] = r.Player[pair.Key].DeepClone();
+            if (!answer.ContainsKey(pair.Key)) answer[pair.Key] = pair.Value?.DeepClone();
+        }
+        if (user.Count > 0) answer["user"] = user;
         return Ok(answer);
     }
 

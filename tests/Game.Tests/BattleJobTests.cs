@@ -195,8 +195,8 @@ public class BattleJobTests
             JObject content = result.FindChild(S(109677));
             Assert.True(host.Run(() => Shown(result) && Shown(content.FindChild(S(113424))), 20));
             JsonObject run = Answer(host, "calculateBattle", 0);
-            // the score is the run's gold: the server leaves the key out when it names the player's own counter
-            Assert.Equal(run[S(9248)]?.ToString() ?? "0", ((JDynamicText)content.FindByPath(S(9248) + "/" + S(113238))).GetText());
+            // the score is the run's gold (the player's own gold stays: checked at the end)
+            Assert.Equal(run[S(9248)].ToString(), ((JDynamicText)content.FindByPath(S(9248) + "/" + S(113238))).GetText());
             Assert.Equal(run[S(9257)].ToString(), ((JDynamicText)content.FindByPath(S(99716) + "/" + S(113257))).GetText());
             Assert.Equal("Stage Clear!", ((JDynamicText)result.FindByPath(S(2077) + "/" + S(9791))).GetText());
             Assert.Equal("EXP +" + run[S(101950)], ((JDynamicText)content.FindByPath(S(101950) + "/" + S(113221))).GetText());
