@@ -4,6 +4,8 @@
 // dispatch); the answers are in the partial files beside it, one per area (Start, Lobby, Board, Battle, Story,
 // Social, Shop), each handler marked [Action("name", ...)] with the action strings it answers. Keys that the
 // client reads through the constant pool (SecondaryResourceLoader.bxs) are read here from the same pool file.
+// The CDN (GET /cdn/<file>) serves the data tables that the title downloads from the server's own (the seed's
+// "tables", else the shipped files), and one placeholder image for every image.
 // Usage: GameServer [--port N] [--seed seed.json] [--pool ConstantPool.txt] [--no-hmac]
 //        (or GAMESERVER_PORT / GAMESERVER_SEED / GAMESERVER_POOL); the port defaults to 18090,
 //        the one that the project's server_info resource names.
@@ -158,6 +160,19 @@ static partial class Program
         string text = Encoding.UTF8.GetString(body);
         int status;
         JsonObject answer;
+        string file = path.StartsWith("/cdn/") ? path.Substring(5) : "";
+        if (ctx.Request.HttpMethod == "GET" && file != "" && file.IndexOf('.') < 0)
+        {
+            // the CDN's data tables (the title's download, DFTitleScreen.DownloadData: every DFGame.JSON_KEYS name, no
+            // extension): the server's own table (the seed's, else the shipped file), 404 for one it doesn't hold (the
+            // client keeps its shipped copy)
+            byte[] json = state.Tables.TryGetValue(file, out JsonNode table) ? Encoding.UTF8.GetBytes(table.ToJsonString(plain)) : null;
+            Console.WriteLine(path + (json != null ? " -> 200 (data table)" : " -> 404"));
+            ctx.Response.StatusCode = json != null ? 200 : 404;
+            ctx.Response.OutputStream.Write(json ?? new byte[0]);
+            ctx.Response.Close();
+            return;
+        }
         if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/cdn/"))
         {
             // the CDN (configs.json's cdn_url): every image the same blank placeholder, a 1x1 PNG

@@ -1058,6 +1058,7 @@ public partial class DFTitleScreen : JObject
 			{
 				switch (_state)
 				{
+					case 4: goto resume4;
 					case 3: goto resume3;
 					case 2: goto resume2;
 					case 1: return false;
@@ -1074,6 +1075,13 @@ public partial class DFTitleScreen : JObject
 				screen.dataDownloadRoutine = DFNetwork.GetInstance ( ) .RequestLabelCoroutine ( version, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback ( screen.HandleDataDownloaded ) );
 				return Yield(3, screen.dataDownloadRoutine);
 			resume3:
+				count = -1;
+			resume4:
+				count += 1;
+				if ( DFTitleScreen.json_data_downloaded_ && count < DFGame.JSON_KEYS.Length ) {
+					url = DFGame.JSON_KEYS [ count ] + SecondaryResourceLoader.bxs ( 95113 );
+					return Yield(4, screen.StartCoroutine_Auto ( CacheCleaner.DownloadTexture ( url, true, 60f, null ) ));
+				}
 				return YieldDefault(1);
 			}
 
