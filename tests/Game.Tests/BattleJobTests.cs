@@ -20,8 +20,9 @@ public class BattleJobTests
         return StartHost.Seed(new[] { "parties", "[[1,2,3],[1],[1]]" }.Concat(keyValues).ToArray());
     }
 
-    // the monsters' table (data02) as the device downloaded it, every monster with these hit points and attack
-    internal static JsonArray Monsters(int hp, int attack)
+    // the seed with its monsters' table (data02, which the device downloads from the server), every monster with these
+    // hit points and attack
+    internal static string Seed(int hp, int attack, params string[] keyValues)
     {
         JsonArray rows = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data02.json")));
         foreach (JsonNode row in rows)
@@ -29,15 +30,8 @@ public class BattleJobTests
             row["baseMax"] = hp;
             row["attack"] = attack;
         }
-        File.WriteAllText(Application.persistentDataPath + S(131871), rows.ToJsonString());
-        return rows;
-    }
-
-    // the seed with that table on the device and at the server
-    internal static string Seed(int hp, int attack, params string[] keyValues)
-    {
         JsonObject seed = (JsonObject)JsonNode.Parse(Seed(keyValues));
-        seed["tables"] = new JsonObject { ["data02"] = Monsters(hp, attack) };
+        seed["tables"] = new JsonObject { ["data02"] = rows };
         return seed.ToJsonString();
     }
 

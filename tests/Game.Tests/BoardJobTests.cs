@@ -1,7 +1,7 @@
 // One test a board job (B1-B10 in JOBS.md), driven through the project's own classes.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -52,9 +52,8 @@ public class BoardJobTests
     [Fact]
     public void B5_ABeatenMonstersLootFliesToTheTopBarsCount()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1)))
         {
-            BattleJobTests.Monsters(10, 1);
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             JObject[] badges = new[] { 13700, 13711, 13722 }.Select(n => BattleJobTests.Master().FindByPath(S(102558) + "/" + S(n) + "/" + S(13859))).ToArray();
             Assert.Equal(new[] { true, true, false }, badges.Select(b => b.IsActiveAndVisible()).ToArray());
@@ -67,17 +66,18 @@ public class BoardJobTests
         }
     }
 
-    // B8: while an event runs (the events table, a downloaded copy here), the lobby's banner shows its dates and the
+    // B8: while an event runs (the events table, the server's, downloaded), the lobby's banner shows its dates and the
     // event NPC stands in the lobby with its reward due (the table's ended event before it is passed over); tapped, it
     // asks the server for its reward, which shows and is the player's.
     [Fact]
     public void B8_TheRunningEventsBannerAndNpcShowInTheLobby()
     {
-        using (StartHost host = new StartHost(seedJson: StartHost.Seed()))
-        {
-            File.WriteAllText(Application.persistentDataPath + S(132089), "[{\"key\":\"old\",\"type\":\"boost\",\"start\":\"2020-02-02T08:00:00\"," +
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        seed["tables"] = new JsonObject { [S(132089)] = JsonNode.Parse("[{\"key\":\"old\",\"type\":\"boost\",\"start\":\"2020-02-02T08:00:00\"," +
                 "\"end\":\"2020-02-03T08:00:00\",\"boost\":2.0,\"members\":[1]},{\"key\":\"autumn\",\"type\":\"boost\",\"start\":\"2020-03-05T10:30:00\"," +
-                "\"end\":\"2100-12-24T18:00:00\",\"boost\":1.5,\"members\":[1,2]}]");
+                "\"end\":\"2100-12-24T18:00:00\",\"boost\":1.5,\"members\":[1,2]}]") };
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
+        {
             DFLobbyMaster lobby = host.Lobby();
             JObject banner = lobby.FindChild(S(161908));
             JDynamicText dates = (JDynamicText)banner.FindChild("LABEL_EVENT_NAME");

@@ -19,9 +19,8 @@ public class DungeonJobTests
     [Fact]
     public void B1_B2_AStageEnteredSetsUpTheBoardAndAPathDraggedFromAHeroWalksItAndHits()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1000, 1)))
         {
-            BattleJobTests.Monsters(1000, 1);
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             string start = Assert.Single(host.Requests("calculateBattle"));
             Assert.Contains("\"did\":1,", start);
@@ -71,9 +70,8 @@ public class DungeonJobTests
     [Fact]
     public void B3_L8_TheBottomBarShowsThePartyAndAChargedHerosPlateTappedUsesItsSkillOnce()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed()))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(100000, 1)))
         {
-            BattleJobTests.Monsters(100000, 1);
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             TutorialTrack party = BattleJobTests.Party();
             DFMonster monster = Assert.Single(board.GetMonsters(), m => m.IsActive2());

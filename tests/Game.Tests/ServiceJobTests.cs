@@ -2,7 +2,7 @@
 // driven through the project's own classes in scenes built as the game's scenes hold them.
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.Text.Json.Nodes;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -10,17 +10,18 @@ using Xunit;
 public class ServiceJobTests
 {
     // A5: the game scene: DFGame finds its masters, is pressed, loads the data tables that the device keeps
-    // (downloaded copies in the persistent folder) into GameConfig and DataManager, syncs the player, reads the
+    // (the server's, downloaded at the title) into GameConfig and DataManager, syncs the player, reads the
     // packages and hands over to the lobby.
     [Fact]
     public void A5_GameSceneLoadsTheTablesSyncsThePlayerAndHandsOverToTheLobby()
     {
         int partySize = GameConfig.PartySize;
-        using StartHost host = new StartHost();
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        seed["tables"] = new JsonObject { [StartHost.S(131785)] = JsonNode.Parse("{\"partySize\":4}"),
+            [StartHost.S(132048)] = JsonNode.Parse("[{\"id\":7,\"key\":\"gems_100\",\"amount\":100}]") };
+        using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         try
         {
-            File.WriteAllText(Application.persistentDataPath + StartHost.S(131785), "{\"partySize\":4}");
-            File.WriteAllText(Application.persistentDataPath + StartHost.S(132048), "[{\"id\":7,\"key\":\"gems_100\",\"amount\":100}]");
             DFLobbyMaster lobby = host.Lobby();
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("information")));
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("get_my_data")));

@@ -1,6 +1,6 @@
 // One test per story/quest job (Q1-Q10 of JOBS.md), each started as the player starts it: the program's start
 // (StartHost: title, game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed.
-using System.IO;
+using System.Text.Json.Nodes;
 using System.Linq;
 using Core;
 using UnityEngine;
@@ -200,9 +200,10 @@ public class StoryJobTests
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("quest_guild", "\"q_hunt\""));
-        File.WriteAllText(Application.persistentDataPath + S(131785), "{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
-            + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}");
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("quest_guild", "\"q_hunt\""));
+        seed["tables"] = new JsonObject { [S(131785)] = JsonNode.Parse("{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
+            + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}") };
+        using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         host.Lobby();
         DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
         Assert.True(host.Run(() => bar.IsActiveAndVisible(), 5));
