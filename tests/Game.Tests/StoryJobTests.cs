@@ -59,6 +59,29 @@ public class StoryJobTests
         Assert.Single(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\""));
     }
 
+    // Q3: a player past the intro is due for the next tutorial ("party"): the built lobby runs it, its balloon and arrow
+    // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack.
+    [Fact]
+    public void Q3_APlayerPastTheIntroIsGuidedToTheMagicLabAndTappingItMovesOn()
+    {
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", "[\"intro\"]"));
+        host.Lobby();
+        JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
+        JObject arrow = DFOverlay.GetInstance().FindChild(S(106662)), button = Lobby(160262, 160471), pack = Lobby(160502, 160502, 165108, 165478, 166177);
+        Assert.True(host.Run(() => line.GetText() == "Magic Lab: trade your gems and points for energy here.", 20));
+        Assert.True(host.Run(() => At(arrow, button), 10));
+        Assert.Equal("party", DFUITutorial.GetInstance().GetTitle());
+        host.Tap(button);
+        Assert.True(host.Run(() => line.GetText() == "Tap a pack to get it.", 10));
+        Assert.True(host.Run(() => At(arrow, pack), 10));
+        Assert.True(Lobby(160502).IsActiveAndVisible()); // the lab opened
+    }
+
+    static bool At(JObject arrow, JObject target)
+    {
+        return arrow.IsActiveAndVisible() && ((Vector2)arrow.transform.position - (Vector2)target.transform.position).sqrMagnitude < 1f;
+    }
+
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
     // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent;
     // tapping the one whose time has come asks for its reward, which shows.
