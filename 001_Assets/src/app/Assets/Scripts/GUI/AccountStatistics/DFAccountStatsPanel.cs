@@ -210,7 +210,7 @@ public class DFAccountStatsPanel : JObject 	{
 				} else {
 					ol_iconPanelsLeft[j].SetText(
 						newCount + SecondaryResourceLoader.GetString(930) + maxCount);
-					ol_iconPanelsCost[j].SetText("rGui.ASP.SA.SCOStringKey");
+					ol_iconPanelsCost[j].SetStringCode("rGui.ASP.SA.SCOStringKey");
 					ol_iconPanelsCount[j].SetText(
 						SecondaryResourceLoader.GetString(2516) + bonusSum.ToString(SecondaryResourceLoader.GetString(2492)) + SecondaryResourceLoader.GetString(2519));
 				}
