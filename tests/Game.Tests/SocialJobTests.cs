@@ -236,7 +236,7 @@ public class SocialJobTests
             host.Tap(lobby.FindByPath(S(161469)));
             JObject rows = mail.FindByPath(S(169185) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => rows.FindByPath("Item_1").IsActiveAndVisible(), 20));
-            Assert.Equal("welcome", Text(rows, "Item_0/" + S(168624)).GetText());
+            Assert.Equal("Welcome gift", Text(rows, "Item_0/" + S(168624)).GetText());
             Assert.True(rows.FindByPath("Item_0/" + S(111596)).IsActiveAndVisible());
             host.Tap(rows.FindByPath("Item_0/" + S(111596)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGems() == 130, 15));

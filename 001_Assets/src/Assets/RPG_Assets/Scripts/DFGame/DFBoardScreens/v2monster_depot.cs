@@ -172,6 +172,7 @@ namespace Core
 		public string GetString(string key)
 		{
 			if (key == null) return string.Empty;
+			if (key.StartsWith(SecondaryResourceLoader.GetString(95279))) key = key.Substring(2).TrimEnd(')');
 			if (!isLoaded) LoadSettings();
 			object text;
 			if (strings != null && strings.TryGetValue(key, out text) && text != null) return text.ToString();
