@@ -219,6 +219,7 @@ static partial class Program
     // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade", the weekday's
     // chapter 0..6, and "time", then ApplyResponse): today's weekday and the seconds left of the day, and the
     // catalog's "specialEnemy" stats that the special dungeon panel shows (health, attack, defense, variability, level)
+    // and its "specialTitles", the title of each mode (the panel's LookupTitle: the mode's key + "_title")
     [Action("unUpFortress")]
     static (int, JsonObject) SpecialGrade(Request r)
     {
@@ -226,6 +227,7 @@ static partial class Program
         JsonArray enemy = state.Catalog["specialEnemy"] as JsonArray ?? new JsonArray();
         int[] stats = { 213445, 213519, 213597, 213673, 213749 };
         for (int i = 0; i < stats.Length && i < enemy.Count; i++) answer[bxs(stats[i])] = enemy[i].DeepClone();
+        foreach (var title in state.Catalog["specialTitles"] as JsonObject ?? new JsonObject()) answer[title.Key] = title.Value?.DeepClone();
         answer["grade"] = (int)System.DateTime.UtcNow.DayOfWeek + 1;
         answer["time"] = (double)(86400 - PlayerState.Now() % 86400);
         return Ok(answer);

@@ -144,13 +144,15 @@ public static partial class PlayerScenes
             "JTimer PanelLighter/SelectTimer/DateTime; DFButton2 PanelLighter/Close; " +
             "DFButton2 PanelLighter/SelectWindow/HeroTearBonusButton; " +
             "JDynamicText PanelLighter/SelectWindow/Gage/area; " +
-            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/AreaNew; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/AreaNew=RAID_AREA_STATUS; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/Separator/Possible; " +
             "JDynamicText PanelLighter/GageWindow/Name; " +
             "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}@0,0,0,20,20; " +
             "DFButton2 PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/SelectButton; " +
             "JObject PanelLighter/MapListWindow/ScrollableArea/Contents/RankButton{0-2}; " +
-            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/{NameText|MenberText|AchieveText}; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/NameText=RAID_ENTRY_LEVEL; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/MenberText=RAID_ENTRY_LEADER; " +
+            "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/AchieveText; " +
             "JSprite PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/Bonus{1-5}IconSmall; " +
             "JSlicedSprite PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/LevelSprite; " +
             "JDynamicText PanelLighter/MapListWindow/ScrollableArea/Contents/MapListButton{0-4}/LevelSprite/LevelText; " +
