@@ -78,7 +78,9 @@ public class StoryJobTests
         Assert.False(balloon.IsActiveAndVisible());
         host.Tap(waiting);
         Assert.True(host.Run(() => balloon.IsActiveAndVisible(), 5));
-        Assert.True(host.Run(() => ((JDynamicText)balloon.FindChild(S(13296))).GetText().StartsWith(S(177492)), 5));
+        string[] lines = new[] { 12194, 15790, 177464, 177477 }.Select(o => LocaleSettings.GetInstance().GetString(S(177492) + S(o)).Replace(" ", "")).ToArray();
+        Assert.DoesNotContain(lines, l => l.StartsWith(S(177492))); // the friend's lines have their texts
+        Assert.True(host.Run(() => lines.Contains(((JDynamicText)balloon.FindChild(S(13296))).GetText().Replace(" ", "").Replace("\n", "")), 5));
         Assert.Empty(host.Requests("event_reward"));
         JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(ready); // the second NPC, its time come: its reward asked

@@ -1669,7 +1669,7 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 state = new DFUITutorial.ClosedState();
-                DFOverlay.GetInstance().ShowStateChanges(data, null, new CompilerGenerated.CallableWrapper(new DFUITutorial.ClosedFlagSetter(state).SetClosed));
+                DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.GetString(109138), new CompilerGenerated.CallableWrapper(new DFUITutorial.ClosedFlagSetter(state).SetClosed));
             resume2:
                 if (!state.closed && !tutorial.IsBeforeTickLimit(step))
                     return YieldDefault(2);
