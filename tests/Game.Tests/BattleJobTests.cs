@@ -207,6 +207,18 @@ public class BattleJobTests
             Assert.Equal((int)stages[index + 1]["id"], (int)Sent(host, "calculateBattle", 1)["did"]);
             // the clear that next took was reported first: its reward came
             Assert.Equal(gold + (int)stages[index]["rewards"][0]["gold"], PlayerProgress.mbt().GetGold());
+            // the next stage (its story told tap by tap) has two waves: the first's two monsters beaten, the second's come
+            for (int i = 0; i < 8 && !host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 3); i++)
+                if (Shown(Master().GetStoryConversation())) host.Tap(Master().GetStoryConversation());
+            StepTrigger[] first = board.GetMonsters().Where(m => m.IsActive2()).Select(m => m.GetMonsterData()).ToArray();
+            Assert.Equal(2, first.Length);
+            for (int row = 0; row < 2; row++)
+            {
+                Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+                Drag(board, Row(row));
+            }
+            Assert.True(host.Run(() => board.GetMonsters().Count(m => m.IsActive2() && !first.Contains(m.GetMonsterData()) && m.GetMonsterData().GetHp() > 0) == 2, 20));
+            Assert.False(Shown(result));
         }
     }
 

@@ -2608,6 +2608,11 @@ public partial class DFBoardMaster : JObject
 				board.ItemManager.ApplyItemEffects();
 				return Yield(3, board.StartCoroutine_Auto(board.Chest.OpenSequence(board)));
 			resume3:
+				if (board.OriginParty != null && board.OriginParty.NextWave() != null)
+				{
+					board.__neb55bbe158f7e0930600c8bc(false);
+					return Yield(4, board.StartCoroutine_Auto(board.__n89878109b6afc3b0948dea24()));
+				}
 				return Yield(4, board.StartCoroutine_Auto(board.__n445e0909b6677030f4ba1cdb(true)));
 			resume4:
 				board.IsWaiting = false;
