@@ -182,11 +182,11 @@ public class StoryJobTests
     // B1 (the champion road's start): a road begun lays out its stage slots, each labelled with its stage; the stage's
     // party picker lists the player's three heroes (a new road: no party yet); start with none picked is refused, nothing
     // sent; a slot and then a hero (the mage: a class the picker allows) tapped, start sends the party and the board
-    // shows the road's stage.
+    // shows the road's stage; the stage cleared, the road's run is reported under the road's session.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed());
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1));
         DFLobbyMaster lobbyMaster = host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
         host.Tap(Lobby(161859));
@@ -217,6 +217,14 @@ public class StoryJobTests
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
         Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
+        BattleJobTests.Drag(board, BattleJobTests.Row(0));
+        JObject result = BattleJobTests.Master().FindChild(S(102610)), close = result.FindByPath(S(109677) + "/" + S(113343));
+        Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));
+        host.Tap(close);
+        Assert.True(host.Run(() => host.Requests("login").Length == 1, 20));
+        string session = (string)JsonNode.Parse(host.Requests("reqBackgroundInfo")[0].Split(" -> 200 ")[1])["time"];
+        Assert.Contains("\"challengeeId\":\"" + session + "\"", host.Requests("login")[0]);
+        Assert.Contains("\"clearedStages\":[\"road:0\"]", host.Requests("login")[0]);
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild

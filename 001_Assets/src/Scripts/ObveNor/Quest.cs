@@ -206,7 +206,7 @@ namespace Core
 
         public void __n07589b8f4ca8f3637634d614(int points) { _mGameContext["points"] = points; }
 
-        public void __n83891d7fe85c33e52c8b4e58(string time) { _mGameContext["time"] = time; }
+        public void __n83891d7fe85c33e52c8b4e58(string time) { _mGameContext["time"] = time; _mOidString = time; }
     }
 
     [Serializable]
