@@ -217,6 +217,7 @@ public class StoryJobTests
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
         Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
+        Assert.Equal("Easy Road", ((JDynamicText)BattleJobTests.Master().GetTop().FindChild(S(242262))).GetText());
         BattleJobTests.Drag(board, BattleJobTests.Row(0));
         JObject result = BattleJobTests.Master().FindChild(S(102610)), close = result.FindByPath(S(109677) + "/" + S(113343));
         Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));

@@ -669,6 +669,7 @@ namespace Core
             Dictionary<string , object> stage = chapter.Stage ( index , "" );
             Dictionary<string , object> data = stage == null ? new Dictionary<string , object> ( ) : new Dictionary<string , object> ( stage );
             data [ "party" ] = partyIndex;
+            data [ "mode" ] = type;
             if ( rewards != null ) data [ "rewards" ] = rewards;
             return new StepRecord ( chapter , "champion" , index , type + "_" + index , data );
         }

@@ -87,7 +87,7 @@ namespace Core
 
         public string __nffe679bb831c95b67dc17819() { return _mKind; }
 
-        public string __nef6cbd2161eaea7943ce8693() { return _mKind; }
+        public string __nef6cbd2161eaea7943ce8693() { return _mGameContext.ContainsKey("mode") ? Ctx("mode") : _mKind; }
 
         public string __n01ba4719c80b6fe911b091a7() { return Ctx("subKind"); }
 
