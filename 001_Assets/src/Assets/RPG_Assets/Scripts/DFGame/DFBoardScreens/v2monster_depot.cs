@@ -191,7 +191,6 @@ namespace Core
 		public string Translate(object key)
 		{
 			string text = (key as string) != null ? (key as string) : System.Convert.ToString(key);
-			if (text != null && text.StartsWith(SecondaryResourceLoader.GetString(95279))) text = text.Substring(2).TrimEnd(')');
 			return GetString(text);
 		}
 
