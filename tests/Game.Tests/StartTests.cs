@@ -77,6 +77,30 @@ public class StartTests
         }
     }
 
+    // A3: the server stops after the account check: the login fails and its dialog tells it; its button signs in
+    // again: with the server still down the dialog comes back, with the server back the title shows its menu and the
+    // start reaches the lobby.
+    [Fact]
+    public void A3_LoginFailureDialogSignsInAgain()
+    {
+        using (StartHost host = new StartHost())
+        {
+            PlayerScenes.Start();
+            Assert.True(host.Run(() => host.Requests("DFF_MEMBER_CHECK").Any()));
+            host.StopServer();
+            JObject dialog = PlayerScenes.Title.FindChild(StartHost.S(190538));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(host.Run(() => StartHost.Shown(dialog)));
+                Assert.StartsWith("Connection refused", ((JDynamicText)dialog.FindByPath(StartHost.S(190933))).GetText());
+                if (i == 1) host.StartServer();
+                host.Tap(dialog.FindChild(StartHost.S(16525)));
+            }
+            Assert.True(host.Run(PlayerHost.InLobby, 30, true));
+            Assert.Contains(host.Requests("get_session"), l => l.Contains("-> 200"));
+        }
+    }
+
     // A3: a forced update (the data check answers the message and an url): the dialog opens the url.
     [Fact]
     public void A3_ForcedUpdateOpensTheUpdateUrl()

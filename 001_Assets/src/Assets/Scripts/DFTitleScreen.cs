@@ -516,6 +516,7 @@ public partial class DFTitleScreen : JObject
 	{
 		networkBlock.SetVisible ( EmbeddedResourceLoader.bxn ( 202321 ) != 0 ) ;
 		messageDialog.SetVisible ( EmbeddedResourceLoader.bxn ( 202325 ) != 0 ) ;
+		this.LoginSns (  );
 	}
 
 	internal void HideMenuPanel (  )
