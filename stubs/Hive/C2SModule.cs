@@ -6,8 +6,9 @@
 // "hive.game_vid"/"hive.game_uid"), else a local guest (GuestVid/GuestUid, generated once for the run). Where the
 // device is signed in to a Hive account of its own (the device's setting "hive.device_vid"/"hive.device_uid") that
 // differs from the game's, sign-in offers the choice: type "select" with the device's account as the used vid and
-// the game's as the current one; the game hands both back (type "select", usedVidData/currentVidData) and the
-// player takes the used one, which answers as signed in and becomes the game's account. The guest has no
+// the game's as the current one (the vid signed in meanwhile); the game hands both back (type "select",
+// usedVidData/currentVidData) and the player takes the used one where its data names a player (it answers as signed
+// in and becomes the game's account), else the game's own. The guest has no
 // Facebook account, so SNS user/friends/invite requests answer with an error. There is no offerwall.
 // Billing answers unpaid: a purchase fails unless a test's own code sets Inapp.PurchasesPaid = true
 // (a static switch, false by default, with no setting or environment variable behind it).
@@ -152,17 +153,18 @@ public static class C2SModule
             signedIn = true;
             string vid = PlayerPrefs.GetString("hive.game_vid", GuestVid), uid = PlayerPrefs.GetString("hive.game_uid", GuestUid);
             string deviceVid = PlayerPrefs.GetString("hive.device_vid", ""), deviceUid = PlayerPrefs.GetString("hive.device_uid", "");
-            if (arg != null && arg.ContainsKey("usedVidData") && (string)((Parameter)arg["usedVidData"])["vid"] == deviceVid)
+            Parameter used = arg != null && arg.ContainsKey("usedVidData") ? (Parameter)arg["usedVidData"] : null;
+            if (used != null && (string)used["vid"] == deviceVid && !string.IsNullOrEmpty(((Parameter)used["data"])["name"] as string))
             {
-                // the choice: the used account (the device's) is taken
+                // the choice: the used account (the device's) is taken where it has a player (its data's name)
                 PlayerPrefs.SetString("hive.game_vid", deviceVid);
                 PlayerPrefs.SetString("hive.game_uid", deviceUid);
                 PlayerPrefs.Save();
                 Post(Api.Sns_Login, Make("vid", deviceVid, "uid", deviceUid, "sessionToken", sessionToken, "type", "sns"), null);
             }
-            else if (deviceVid != "" && deviceVid != vid)
+            else if (used == null && deviceVid != "" && deviceVid != vid)
             {
-                Post(Api.Sns_Login, Make("sessionToken", sessionToken, "type", "select", "usedVid", deviceVid, "currentVid", vid), null);
+                Post(Api.Sns_Login, Make("vid", vid, "sessionToken", sessionToken, "type", "select", "usedVid", deviceVid, "currentVid", vid), null);
             }
             else
             {

@@ -22,23 +22,26 @@ public class StartTests
         }
     }
 
-    // A2: a new device signed in to Ysolde's Hive account: the SDK offers both accounts (the device's, used, and the
-    // game's guest); the title checks both ("DFF_MEMBER_CHECK"), the player takes the used one and the title switches
-    // to it ("forcibleUserEscape"): the lobby shows Ysolde.
-    [Fact]
-    public void A2_TwoAccountsSwitchToTheChosenOne()
+    // A2: a device signed in to a Hive account of its own, the game's account Rival's: the SDK offers both (the
+    // device's, used, and the game's); the title checks both ("DFF_MEMBER_CHECK"). Ysolde's account has a player: the
+    // player takes it and the title switches to it ("forcibleUserEscape"); an account the server doesn't know has
+    // none: the player goes on with the game's own account (Rival).
+    [Theory]
+    [InlineData("1000000007", "Ysolde", "a1b2c3d4e5f60718293a4b5c")]
+    [InlineData("1000000099", "Rival", "b2c3d4e5f60718293a4b5c6d")]
+    public void A2_TwoAccountsSwitchToTheChosenOne(string vid, string name, string userkey)
     {
         string seed = StartHost.Seed("nickname", "\"Ysolde\"", "level", "7", "hive_vid", "\"1000000007\"", "hive_uid", "\"2000000007\"");
         using (StartHost host = new StartHost(newDevice: true, seedJson: seed))
         {
-            PlayerPrefs.SetString("hive.device_vid", "1000000007");
-            PlayerPrefs.SetString("hive.device_uid", "2000000007");
+            PlayerPrefs.SetString("userkey", "b2c3d4e5f60718293a4b5c6d");
+            PlayerPrefs.SetString("hive.device_vid", vid);
+            PlayerPrefs.SetString("hive.device_uid", "2" + vid.Substring(1));
             host.Lobby();
-            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey", ""));
-            Assert.Equal("Ysolde", PlayerHost.LobbyLabel(160911, 160934));
-            Assert.Equal("7", PlayerHost.LobbyLabel(160968, 160991));
+            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains(vid) && l.Contains(name == "Ysolde" ? "-> 200" : "-> 404"));
+            Assert.Equal(name == "Ysolde" ? 1 : 0, host.Requests("forcibleUserEscape").Count(l => l.Contains(vid) && l.Contains("-> 200")));
+            Assert.Equal(userkey, PlayerPrefs.GetString("userkey", ""));
+            Assert.Equal(name, PlayerHost.LobbyLabel(160911, 160934));
         }
     }
 
