@@ -122,7 +122,8 @@ public class StartTests
     // A4: a new device: the server does not know the user, the title still starts the game; the game scene shows
     // the new player's registration, whose confirm sends "get_session_ko" (DFNewAssetMaster's ScrollRoutine) and
     // stores the userkey it answers; the player owns no hero yet: the three starters are offered (DFGame's
-    // BatchRoutine); the next button turns to the archer, confirm and the popup's yes send "req_character_favorite";
+    // BatchRoutine); the next button turns to the mage (a tap while the carousel turns changes nothing), the previous
+    // one back to the knight and on to the archer; confirm and the popup's yes send "req_character_favorite";
     // the player owns the archer, and the game goes on into the lobby.
     [Fact]
     public void A4_NewPlayerIsRegisteredAndPicksAStarter()
@@ -139,9 +140,19 @@ public class StartTests
             Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
             JObject status = starters.FindChild(StartHost.S(187378));
             Assert.Equal("Choose your first hero", ((JDynamicText)starters.FindByPath(StartHost.S(2077) + "/" + StartHost.S(9791))).GetText());
-            Assert.Equal("Knight", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
-            host.Tap(starters.FindChild(StartHost.S(187623)));
-            Assert.Equal("Archer", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
+            JDynamicText hero = (JDynamicText)status.FindChild(StartHost.S(16207));
+            Assert.Equal("Knight", hero.GetText());
+            JObject prev = starters.FindChild(StartHost.S(187588)), next = starters.FindChild(StartHost.S(187623));
+            host.Tap(next);
+            Assert.Equal("Mage", hero.GetText());
+            host.Tap(prev); // the carousel still turns: nothing changes
+            Assert.Equal("Mage", hero.GetText());
+            host.Run(() => false, 1.5);
+            host.Tap(prev);
+            Assert.Equal("Knight", hero.GetText());
+            host.Run(() => false, 1.5);
+            host.Tap(prev);
+            Assert.Equal("Archer", hero.GetText());
             Assert.Equal("Ranged fighter", ((JDynamicText)status.FindChild(StartHost.S(146753))).GetText());
             host.Tap(PlayerHost.ShownNewPlayerButton());
             JObject popup = DFOverlay.GetInstance().FindChild(StartHost.S(190462));
