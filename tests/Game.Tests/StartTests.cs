@@ -22,23 +22,26 @@ public class StartTests
         }
     }
 
-    // A2: a new device signed in to Ysolde's Hive account: the SDK offers both accounts (the device's, used, and the
-    // game's guest); the title checks both ("DFF_MEMBER_CHECK"), the player takes the used one and the title switches
-    // to it ("forcibleUserEscape"): the lobby shows Ysolde.
-    [Fact]
-    public void A2_TwoAccountsSwitchToTheChosenOne()
+    // A2: a device signed in to a Hive account of its own, the game's account Rival's: the SDK offers both (the
+    // device's, used, and the game's); the title checks both ("DFF_MEMBER_CHECK"). Ysolde's account has a player: the
+    // player takes it and the title switches to it ("forcibleUserEscape"); an account the server doesn't know has
+    // none: the player goes on with the game's own account (Rival).
+    [Theory]
+    [InlineData("1000000007", "Ysolde", "a1b2c3d4e5f60718293a4b5c")]
+    [InlineData("1000000099", "Rival", "b2c3d4e5f60718293a4b5c6d")]
+    public void A2_TwoAccountsSwitchToTheChosenOne(string vid, string name, string userkey)
     {
         string seed = StartHost.Seed("nickname", "\"Ysolde\"", "level", "7", "hive_vid", "\"1000000007\"", "hive_uid", "\"2000000007\"");
         using (StartHost host = new StartHost(newDevice: true, seedJson: seed))
         {
-            PlayerPrefs.SetString("hive.device_vid", "1000000007");
-            PlayerPrefs.SetString("hive.device_uid", "2000000007");
+            PlayerPrefs.SetString("userkey", "b2c3d4e5f60718293a4b5c6d");
+            PlayerPrefs.SetString("hive.device_vid", vid);
+            PlayerPrefs.SetString("hive.device_uid", "2" + vid.Substring(1));
             host.Lobby();
-            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Contains(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007") && l.Contains("-> 200"));
-            Assert.Equal("a1b2c3d4e5f60718293a4b5c", PlayerPrefs.GetString("userkey", ""));
-            Assert.Equal("Ysolde", PlayerHost.LobbyLabel(160911, 160934));
-            Assert.Equal("7", PlayerHost.LobbyLabel(160968, 160991));
+            Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains(vid) && l.Contains(name == "Ysolde" ? "-> 200" : "-> 404"));
+            Assert.Equal(name == "Ysolde" ? 1 : 0, host.Requests("forcibleUserEscape").Count(l => l.Contains(vid) && l.Contains("-> 200")));
+            Assert.Equal(userkey, PlayerPrefs.GetString("userkey", ""));
+            Assert.Equal(name, PlayerHost.LobbyLabel(160911, 160934));
         }
     }
 
@@ -77,6 +80,30 @@ public class StartTests
         }
     }
 
+    // A3: the server stops after the account check: the login fails and its dialog tells it; its button signs in
+    // again: with the server still down the dialog comes back, with the server back the title shows its menu and the
+    // start reaches the lobby.
+    [Fact]
+    public void A3_LoginFailureDialogSignsInAgain()
+    {
+        using (StartHost host = new StartHost())
+        {
+            PlayerScenes.Start();
+            Assert.True(host.Run(() => host.Requests("DFF_MEMBER_CHECK").Any()));
+            host.StopServer();
+            JObject dialog = PlayerScenes.Title.FindChild(StartHost.S(190538));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(host.Run(() => StartHost.Shown(dialog)));
+                Assert.StartsWith("Connection refused", ((JDynamicText)dialog.FindByPath(StartHost.S(190933))).GetText());
+                if (i == 1) host.StartServer();
+                host.Tap(dialog.FindChild(StartHost.S(16525)));
+            }
+            Assert.True(host.Run(PlayerHost.InLobby, 30, true));
+            Assert.Contains(host.Requests("get_session"), l => l.Contains("-> 200"));
+        }
+    }
+
     // A3: a forced update (the data check answers the message and an url): the dialog opens the url.
     [Fact]
     public void A3_ForcedUpdateOpensTheUpdateUrl()
@@ -95,7 +122,8 @@ public class StartTests
     // A4: a new device: the server does not know the user, the title still starts the game; the game scene shows
     // the new player's registration, whose confirm sends "get_session_ko" (DFNewAssetMaster's ScrollRoutine) and
     // stores the userkey it answers; the player owns no hero yet: the three starters are offered (DFGame's
-    // BatchRoutine); the next button turns to the archer, confirm and the popup's yes send "req_character_favorite";
+    // BatchRoutine); the next button turns to the mage (a tap while the carousel turns changes nothing), the previous
+    // one back to the knight and on to the archer; confirm and the popup's yes send "req_character_favorite";
     // the player owns the archer, and the game goes on into the lobby.
     [Fact]
     public void A4_NewPlayerIsRegisteredAndPicksAStarter()
@@ -112,9 +140,19 @@ public class StartTests
             Assert.Contains(host.Requests("get_session_ko"), l => l.Contains("-> 200") && l.Contains(key));
             JObject status = starters.FindChild(StartHost.S(187378));
             Assert.Equal("Choose your first hero", ((JDynamicText)starters.FindByPath(StartHost.S(2077) + "/" + StartHost.S(9791))).GetText());
-            Assert.Equal("Knight", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
-            host.Tap(starters.FindChild(StartHost.S(187623)));
-            Assert.Equal("Archer", ((JDynamicText)status.FindChild(StartHost.S(16207))).GetText());
+            JDynamicText hero = (JDynamicText)status.FindChild(StartHost.S(16207));
+            Assert.Equal("Knight", hero.GetText());
+            JObject prev = starters.FindChild(StartHost.S(187588)), next = starters.FindChild(StartHost.S(187623));
+            host.Tap(next);
+            Assert.Equal("Mage", hero.GetText());
+            host.Tap(prev); // the carousel still turns: nothing changes
+            Assert.Equal("Mage", hero.GetText());
+            host.Run(() => false, 1.5);
+            host.Tap(prev);
+            Assert.Equal("Knight", hero.GetText());
+            host.Run(() => false, 1.5);
+            host.Tap(prev);
+            Assert.Equal("Archer", hero.GetText());
             Assert.Equal("Ranged fighter", ((JDynamicText)status.FindChild(StartHost.S(146753))).GetText());
             host.Tap(PlayerHost.ShownNewPlayerButton());
             JObject popup = DFOverlay.GetInstance().FindChild(StartHost.S(190462));
