@@ -11,6 +11,8 @@
 // Facebook account, so SNS user/friends/invite requests answer with an error. There is no offerwall.
 // Billing answers unpaid: a purchase fails unless a test's own code sets Inapp.PurchasesPaid = true
 // (a static switch, false by default, with no setting or environment variable behind it).
+// The store's product query (the products of Initialize's Inapp.pidList) answers as Inapp_Description with the
+// listed products that the store sells: their prices and currency from the settings file Hive/products.json.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -123,6 +125,7 @@ public static class C2SModule
         {
             error = null;
             Post(Api.Social_Initialize, Sns.signedIn ? Make("autoLoginType", "guest") : new Parameter(), null);
+            Inapp.Describe(arg == null || !arg.ContainsKey("Inapp") ? null : arg["Inapp"] as Parameter);
             return true;
         }
 
@@ -275,6 +278,31 @@ public static class C2SModule
 
         // Paid purchases not yet finished (Finish), handed out again by Restore.
         private static readonly List<Parameter> unfinished = new List<Parameter>();
+
+        // The products of the query's pidList that the settings file prices: pid, currency, price in millionths and
+        // as the store writes it ("USD|4.99").
+        internal static void Describe(Parameter query)
+        {
+            List<string> pids = query == null || !query.ContainsKey("pidList") ? null : query["pidList"] as List<string>;
+            if (pids == null)
+            {
+                return;
+            }
+            using System.IO.Stream file = typeof(C2SModule).Assembly.GetManifestResourceStream("Hive.products.json");
+            System.Text.Json.JsonElement settings = System.Text.Json.JsonDocument.Parse(file).RootElement;
+            string currency = settings.GetProperty("currencyCode").GetString();
+            List<object> list = new List<object>();
+            foreach (string pid in pids)
+            {
+                if (settings.GetProperty("prices").TryGetProperty(pid, out System.Text.Json.JsonElement price))
+                {
+                    decimal amount = price.GetDecimal();
+                    list.Add(Make("pid", pid, "currencyCode", currency, "amountMicros", (long)(amount * 1000000),
+                        "formattedString", currency + "|" + amount.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                }
+            }
+            Post(Api.Inapp_Description, Make("list", list), null);
+        }
 
         public static bool Purchase(Parameter arg, out Error error)
         {

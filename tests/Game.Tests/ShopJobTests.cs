@@ -22,17 +22,20 @@ public class ShopJobTests
         return new StartHost(seedJson: StartHost.Seed(keyValues));
     }
 
-    // the overlay's confirm popup, once shown: its OK tapped
-    static void Confirm(StartHost host)
+    // the overlay's confirm popup, once shown: its OK tapped; its text
+    static string Confirm(StartHost host)
     {
         JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        string text = Text(popup, "confirmText/scrollBackground");
         host.Tap(popup.FindChild(S(190485)));
+        return text;
     }
 
-    // P1: the header's first button opens the store on its first tab, a row an item with its price; an item priced in
-    // gold (10 gems for 50) is confirmed and bought from the server, whose answer becomes the player's gems and gold; a
-    // real-money item stops at the billing stand-in, which answers unpaid: its message, no request, nothing given.
+    // P1: the header's first button opens the store on its first tab, a row an item with its amount and price (a
+    // real-money one the store's price); an item priced in gold (10 gems for 50) is confirmed and bought from the
+    // server, whose answer becomes the player's gems and gold; a real-money item stops at the billing stand-in, which
+    // answers unpaid: its message, no request, nothing given. The second tab's promotion asks its own confirm.
     [Fact]
     public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
@@ -46,6 +49,9 @@ public class ShopJobTests
             Assert.True(rows.FindChild("Item_1").IsVisible());
             Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows
             Assert.Equal("50", Text(rows, "Item_1/" + S(220589)));
+            Assert.Equal("10 gems", Text(rows, "Item_1/" + S(220543)));
+            Assert.Equal("100 gems", Text(rows, "Item_0/" + S(220543)));
+            Assert.Equal("$4.99", Text(rows, "Item_0/" + S(220589)));
             host.Tap(rows.FindChild("Item_1"));
             JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
@@ -64,6 +70,11 @@ public class ShopJobTests
             Assert.Equal(130, PlayerProgress.mbt().GetGems());
             Assert.Empty(host.Requests("item_purchase"));
             Assert.Empty(host.Requests("pc_item_purchase"));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(store.FindByPath("MainPanel/SubMenu2_btn"));
+            host.Tap(rows.FindChild("Item_0"));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Buy the promotion hero No.2?", Text(popup, "confirmText/scrollBackground"));
         }
     }
 
@@ -84,14 +95,14 @@ public class ShopJobTests
 
     // P2: the header's claim button asks for the package table and opens the package shop, a row a package with its
     // banner and price; a package priced in gems is confirmed and bought from the server (its gems taken, its gold
-    // given and shown, the table asked for again once that is closed); a real-money package stops at the billing
-    // stand-in, unpaid: its message, no request. (The two layouts differ: a row's buttons are hit at their place in
+    // given and shown, the table asked for again once that is closed); a real-money package (the store's price) stops at
+    // the billing stand-in, unpaid: its message, no request. (The two layouts differ: a row's buttons are hit at their place in
     // the row.)
     [Fact]
     public void P2_PackageShopSellsAGemPackageThroughTheServerAndStopsARealMoneyOneUnpaid()
     {
         string packages = "{\"gems\":" + Package("uuid-gems", "pack1.png", 1, 320, "\"" + S(193159) + "\":20", "{\"gold\":500}")
-            + ",\"money\":" + Package("uuid-money", "pack2.png", 2, 100, "\"" + S(96990) + "\":\"df.pack2\"", "{\"gems\":100}") + "}";
+            + ",\"money\":" + Package("uuid-money", "pack2.png", 2, 100, "\"" + S(96990) + "\":\"" + HiveBinder.android_products[11] + "\"", "{\"gems\":100}") + "}";
         using (StartHost host = Start("packages", packages, "packageLimits", "{\"gems\":{},\"money\":{}}", "nextClaim", "2100000000"))
         {
             CachedImage("pack1.png");
@@ -115,8 +126,9 @@ public class ShopJobTests
             Assert.Equal("500", message.FindByPath(S(190632) + "/" + S(212286)).GetComponent<tk2dTextMesh>().text); // what it gave
             host.Tap(message.FindChild(S(16525)));
             Assert.True(host.Run(() => host.Requests("fquest_demand_event").Length == 2, 15)); // closed: the shop refreshed
+            Assert.Equal("$4.99", Text(rows, "Item_1/" + S(192767) + "/" + S(95367)));
             host.Tap(rows.FindByPath("Item_1/" + S(192767) + "/" + S(95435)));
-            Confirm(host);
+            Assert.Equal("Buy this package for $4.99?", Confirm(host));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
             Assert.Equal("The purchase could not be completed.", Text(message, S(190555)));
             Assert.Equal(100, PlayerProgress.mbt().GetGems());
@@ -126,9 +138,9 @@ public class ShopJobTests
 
     // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN; a banner opens the
     // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
-    // look first); the gem-priced one is confirmed and bought from the server (its gems taken, owned), then worn by the
-    // player's knights (confirmed, sent); the real-money one stops at the billing stand-in, unpaid: its message, no
-    // request.
+    // look first); the gem-priced one (its gems price shown and confirmed) is bought from the server (its gems taken,
+    // owned), then worn by the player's knights (confirmed, sent); the real-money one (the store's price) stops at the
+    // billing stand-in, unpaid: its message, no request.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -153,8 +165,9 @@ public class ShopJobTests
             Assert.False(costumes.FindChild("Item_3").IsVisible()); // its hero's own look and the kind's two costumes
             DFButton2 buy = (DFButton2)side.FindChild(S(199474));
             Assert.Equal("Buy", Text(buy, S(1927)));
+            Assert.Equal("30 gems", Text(buy, S(2380)));
             host.Tap(buy);
-            Confirm(host);
+            Assert.Equal("Buy Red Knight? 30 gems", Confirm(host));
             Assert.True(host.Run(() => PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(101), 15));
             Assert.Contains(host.Requests("pc_item_purchase"), l => l.Contains("\"partner\":\"101\"") && l.Contains("-> 200"));
             JObject message = DFOverlay.GetInstance().FindChild(S(190538));
@@ -171,8 +184,9 @@ public class ShopJobTests
             host.Tap(message.FindChild(S(16525)));
             host.Tap(costumes.FindChild("Item_2"));
             Assert.True(host.Run(() => buy.button_enabled_, 5));
+            Assert.Equal("$1.99", Text(buy, S(2380)));
             host.Tap(buy);
-            Confirm(host);
+            Assert.Equal("Buy Golden Knight? $1.99", Confirm(host));
             Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "The purchase could not be completed.", 10));
             Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
             Assert.Single(host.Requests("pc_item_purchase"));

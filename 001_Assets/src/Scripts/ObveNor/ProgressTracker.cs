@@ -49,6 +49,15 @@ namespace Core
             return HiveBinder.instance().get_product_price(productId);
         }
 
+        public string __n9652595f37edd08c51dfa265(PlayerProfile costume)
+        {
+            if (costume.__nb78167cb0250ed250cfae441())
+            {
+                return __n9652595f37edd08c51dfa265(costume.__n356b8eaab7a7e25e347266a8());
+            }
+            return string.Format(LocaleSettings.ens().GetString(SecondaryResourceLoader.bxs(122063)), costume.GetPrice());
+        }
+
         public float __n8f11b05da785e43e713d0377(string productId)
         {
             return string.IsNullOrEmpty(productId) ? 0f : (float)HiveBinder.instance().get_usd_price(productId);

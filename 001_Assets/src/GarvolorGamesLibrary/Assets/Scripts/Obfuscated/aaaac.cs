@@ -495,6 +495,8 @@ namespace Core
 
 		public bool __nb78167cb0250ed250cfae441() { return !string.IsNullOrEmpty(__n356b8eaab7a7e25e347266a8()); }
 
+		public int GetPrice() { return DefaultOptions.ToInt(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96989))); }
+
 		public bool __n7c755af07bf07d49e6e2361b() { return DefaultOptions.ToBool(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96988))); }
 
 		public int[] __n90921365237b891815d1bba3() { return DefaultOptions.stm(DefaultOptions.Get(source, SecondaryResourceLoader.GetString(96991))); }

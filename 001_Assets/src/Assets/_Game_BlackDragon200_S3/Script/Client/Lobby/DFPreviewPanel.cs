@@ -264,7 +264,7 @@ public partial class DFPreviewPanel : JObject
         ((JObject)jdynamicText).SetPosition(new Vector4(EmbeddedResourceLoader.ste(178412), EmbeddedResourceLoader.ste(178416), (float)EmbeddedResourceLoader.bxn(178420), (float)EmbeddedResourceLoader.bxn(178424)));
         ((JObject)jdynamicText2).GetParentObject().SetVisible(EmbeddedResourceLoader.bxn(178428) != 0);
         jslicedSprite.SetSprite3(SecondaryResourceLoader.bxs(199755));
-        jdynamicText2.SetText(ProgressTracker.jpv().__n9652595f37edd08c51dfa265(context.Costume.__n356b8eaab7a7e25e347266a8()));
+        jdynamicText2.SetText(ProgressTracker.jpv().__n9652595f37edd08c51dfa265(context.Costume));
         jbutton.__n1e41fa5a397c649fafed65ef(new CompilerGenerated.VoidCallback(new CostumeDetailRefresher(context, this).RefreshCostumeDetail));
         jbutton.__n1e41fa5a397c649fafed65ef(new CompilerGenerated.VoidCallback(new SellConfirmDialog(context, this).ShowSellConfirm));
     }
@@ -752,7 +752,7 @@ public partial class DFPreviewPanel : JObject
             DFOverlay dfoverlay = DFOverlay.GetInstance();
             string text = SecondaryResourceLoader.bxs(199980);
             string[] array = new string[EmbeddedResourceLoader.bxn(178672)];
-            array[EmbeddedResourceLoader.bxn(178676)] = ProgressTracker.jpv().__n9652595f37edd08c51dfa265(this.Context.Costume.__n356b8eaab7a7e25e347266a8());
+            array[EmbeddedResourceLoader.bxn(178676)] = ProgressTracker.jpv().__n9652595f37edd08c51dfa265(this.Context.Costume);
             array[EmbeddedResourceLoader.bxn(178680)] = this.Context.Costume.__n5df7504bc193ee4c3deadede();
             dfoverlay.__nbfadf68eb6772162cf1b0bac(text, array, new CompilerGenerated.VoidCallback(new DetailRefreshHandler(this.Context, this.Owner).OnRefreshDetail), (ICallable)null);
         }
