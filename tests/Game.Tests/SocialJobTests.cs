@@ -43,6 +43,21 @@ public class SocialJobTests
         host.Run(() => false, 0.1);
     }
 
+    // the overlay's message or confirm popup, once shown: its text; its button tapped
+    static string Answer(StartHost host, int dialog, string text, int button)
+    {
+        JObject shown = DFOverlay.GetInstance().FindChild(S(dialog));
+        Assert.True(host.Run(() => shown.IsActiveAndVisible(), 10));
+        string said = Text(shown, text).GetText();
+        host.Tap(shown.FindChild(S(button)));
+        return said;
+    }
+
+    static string Message(StartHost host)
+    {
+        return Answer(host, 190538, S(190555), 16525);
+    }
+
     // the seed with its first player a master of the guild "Dawn Blades", which Seeker asks to join
     static StartHost GuildMember()
     {
@@ -73,12 +88,28 @@ public class SocialJobTests
         Assert.False(lobby.IsVisible());
     }
 
-    // S1: the lobby's guild button opens the guild home with its members; the join requests list Seeker, who is
-    // accepted; the level tab (a tab no one could tap before) shows the guild's level; a donation typed on the
-    // keyboard and confirmed is sent and paid.
+    // S1: a player without a guild founds one (a name asked for first, the price confirmed); the lobby's guild
+    // button opens the guild home with its members; the join requests list Seeker, who is accepted; the level tab (a
+    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused) and confirmed
+    // is sent and paid; the daily bonus is claimed.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
+        using (StartHost host = Start())
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject guild = lobby.FindChild(S(161628)), create = guild.FindChild(S(147975));
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
+            Assert.True(host.Run(() => guild.IsActiveAndVisible(), 20));
+            host.Tap(guild.FindByPath(S(146612) + "/" + S(146653) + "/" + S(146670)));
+            host.Tap(create.FindChild(S(148047)));
+            Assert.Equal("Please enter a valid value.", Message(host));
+            host.Tap(create.FindChild(S(148012)));
+            Type(host, "Night Owls");
+            Assert.Equal("Found the guild Night Owls for 100 gold?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
+            Assert.Equal("The guild Night Owls is founded!", Message(host));
+            Assert.Contains(host.Requests("guild_create"), l => l.Contains("Night Owls") && l.Contains("-> 200"));
+        }
         using (StartHost host = GuildMember())
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -112,12 +143,21 @@ public class SocialJobTests
             Assert.Equal("1500", Arg(level, S(146753), 2));
             host.Tap(level.FindChild(S(147514)));
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
+            Type(host, "0");
+            Assert.Equal("Please enter a valid value.", Message(host));
+            host.Tap(level.FindChild(S(147514)));
+            host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "100");
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 400, 15));
             Assert.Contains(host.Requests("guild_donate"), l => l.Contains("\"amount\":100") && l.Contains("-> 200"));
+            Message(host); // the donation's thanks
+            host.Tap(guild.FindByPath(S(146612) + "/" + S(102571) + "/" + S(146966)));
+            Assert.Equal("You received Gold x200!", Message(host));
+            Assert.Equal("You claimed today's guild bonus.", Message(host));
+            Assert.Equal(600, PlayerProgress.mbt().GetGold());
         }
     }
 
@@ -179,8 +219,9 @@ public class SocialJobTests
         }
     }
 
-    // S4: the friends button lists the friends (level and name) and the friend requests of the server's answer; the
-    // second request accepted makes its player a friend; the first declined leaves the list and the server's state.
+    // S4: the friends button lists the friends (level and name) and the friend requests of the server's answer; a gift
+    // sent to a friend is told; the second request accepted makes its player a friend; the first declined leaves the
+    // list and the server's state.
     [Fact]
     public void S4_FriendsListTheFriendsAndADeclinedRequestLeaves()
     {
@@ -194,6 +235,8 @@ public class SocialJobTests
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
             Assert.Equal("2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
+            host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidOK"));
+            Assert.Equal("You sent Helper a gift!", Message(host));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
             Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
@@ -225,7 +268,7 @@ public class SocialJobTests
     }
 
     // S6: the mail button lists the mails of the answer; taking one pays its reward and leaves it taken; taking
-    // the rest pays theirs, after which there is nothing left to take.
+    // the rest pays theirs, after which there is nothing left to take (its message).
     [Fact]
     public void S6_MailListsTheMailsAndTakingThemPaysTheirRewards()
     {
@@ -247,6 +290,9 @@ public class SocialJobTests
             host.Tap(mail.FindChild(S(169102)));
             Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 5300, 15));
             Assert.False(rows.FindByPath("Item_1/" + S(111596)).IsActiveAndVisible());
+            Assert.Equal("You received Gold x300!", Message(host));
+            host.Tap(mail.FindChild(S(169102)));
+            Assert.Equal("There is nothing left to take.", Message(host));
         }
     }
 
