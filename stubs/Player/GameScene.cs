@@ -725,6 +725,13 @@ public static partial class PlayerScenes
             if (panel == null || Array.IndexOf(HiddenPanels, panel.GetType().Name) < 0) continue;
             panel.visible_ = false;
             child.localPosition = new Vector3(0f, 0f, -10f); // a layer in front of the lobby's own buttons
+            // its prefab's backdrop: an open panel takes the taps on its area (the lobby's characters and NPCs behind
+            // it), behind its own parts and the lobby's buttons (depth -5)
+            JObject backdrop = (JObject)Node(child.gameObject, "JObject", "backdrop");
+            backdrop.pos_ = Vector4.zero;
+            backdrop.size_ = new Vector4(0f, 0f, 20000f, 20000f);
+            backdrop.bounding_box_clickable_ = true;
+            backdrop.transform.localPosition = new Vector3(0f, 0f, 5f);
         }
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);

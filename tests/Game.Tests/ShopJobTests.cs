@@ -229,7 +229,7 @@ public class ShopJobTests
     }
 
     // P5: the status panel's merge button opens fusion in merge mode, a row a hero: only a hero of the same kind and
-    // grade can be picked; the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
+    // grade can be picked (a tap on another reaches nothing behind the panel); the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
     // material's kind, a grade up) stays and its status shows.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
@@ -249,6 +249,8 @@ public class ShopJobTests
             Assert.True(((DFButton2)rows.FindChild("Item_0")).button_enabled_); // hero 4, a knight of grade 1
             Assert.False(((DFButton2)rows.FindChild("Item_1")).button_enabled_); // an archer
             Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // a mage
+            host.Tap(rows.FindChild("Item_1")); // greyed out: the open panel takes the tap, not the lobby's event NPC behind it
+            Assert.False(host.Run(() => host.Requests("event_reward").Length > 0, 2));
             host.Tap(rows.FindChild("Item_0"));
             host.Tap(menu.FindChild(S(129117)));
             Confirm(host);
