@@ -19,12 +19,12 @@ static partial class Program
 
     // the attendance reward (the lobby's timed reward, "get_world_channel_highlight" → OnRewardClaimed: ApplyRewards,
     // UpdateSteps; bxs 163793 the attendance day, whose rewards the attendance panel shows up to it): once a day,
-    // the catalog's "attendance" reward of the next day
+    // the catalog's "attendance" reward of the next day; a day claimed already answers its day, nothing given
     [Action("get_world_channel_highlight")]
     static (int, JsonObject) Attendance(Request r)
     {
         long now = PlayerState.Now();
-        if (PlayerState.Int(r.Player, "nextAttendance") > now) return Fail(400, "already_claimed");
+        if (PlayerState.Int(r.Player, "nextAttendance") > now) return Ok(new JsonObject { [bxs(163793)] = PlayerState.Int(r.Player, "attendanceDay") });
         int day = PlayerState.Int(r.Player, "attendanceDay") + 1;
         JsonArray days = state.Catalog["attendance"] as JsonArray ?? new JsonArray();
         JsonObject reward = days.Count == 0 ? null : days[(day - 1) % days.Count] as JsonObject;

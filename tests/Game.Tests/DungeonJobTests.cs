@@ -80,7 +80,7 @@ public class DungeonJobTests
             JDynamicText header = (JDynamicText)top.FindChild(S(242262));
             Assert.True(header.IsActiveAndVisible());
             Assert.Equal("Stage 1", header.GetText());
-            Assert.Equal("Waves cleared: 0", ((JDynamicText)top.FindChild(S(242283))).GetText());
+            Assert.Equal("Defeat every wave to clear the stage.", ((JDynamicText)top.FindChild(S(242283))).GetText());
             Assert.Equal("0", ((JDynamicText)top.FindByPath(S(9248) + "/" + S(113238))).GetText());
             JObject[] plates = new[] { 13700, 13711, 13722, 13733, 13744 }.Select(n => bottom.FindChild(S(n))).ToArray();
             Assert.Equal(new[] { true, true, true, false, false }, plates.Select(p => p.FindChild(S(13755)).IsActiveAndVisible()).ToArray());

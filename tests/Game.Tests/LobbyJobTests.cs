@@ -62,11 +62,12 @@ public class LobbyJobTests
 
     // L3: the account bar's button opens the stats panel on the player's points; two points planned on gold, one on
     // gems taken back (and a "-" where nothing is planned), the plan is submitted through the confirm popup; the
-    // answer's points become the player's and the panel shows them.
+    // answer's points become the player's and the panel shows them. Their paid reset (L7), with fewer action points than
+    // it costs, is refused, naming them, and nothing is sent.
     [Fact]
     public void L3_StatPointsPlannedAndSubmittedBecomeThePlayersAllocation()
     {
-        using StartHost host = new StartHost(seedJson: Seed());
+        using StartHost host = new StartHost(seedJson: Seed("actionPoints", "5"));
         DFLobbyMaster lobby = host.Lobby();
         JObject stats = At(lobby, 161688), gold = stats.FindByPath("BottomPanel/ItemIcongold"), gems = stats.FindByPath("BottomPanel/ItemIcongems");
         host.Tap(At(lobby, 159848, 1788));
@@ -87,6 +88,10 @@ public class LobbyJobTests
         Assert.Contains("\"partnerToUserIdMap\":{\"gold\":2}", host.Requests("sendCharacterViewLog")[0]);
         Assert.Equal(2, PlayerProgress.GetInstance().GetAccount().GetAllocations()["gold"]);
         Assert.Equal("2/5", Text(gold, "Left"));
+        host.Tap(DFOverlay.GetInstance().FindByPath(S(190538) + "/" + S(16525)));
+        host.Tap(stats.FindChild("ButtonBuy"));
+        Assert.Equal("Not enough action points.", Text(DFOverlay.GetInstance().FindChild(S(190538)), S(190555)));
+        Assert.Empty(host.Requests("hello_push"));
     }
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first

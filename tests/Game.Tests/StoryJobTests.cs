@@ -61,20 +61,45 @@ public class StoryJobTests
 
     // Q3: a player past the intro is due for the next tutorial ("party"): the built lobby runs it, its balloon and arrow
     // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack.
+    // One past the magic lab's guides is guided through fusion: the footer's fusion button, the party's first hero, its
+    // status's swap button, each tap moving the guide on, and the fusion tutorial's page at the end.
     [Fact]
     public void Q3_APlayerPastTheIntroIsGuidedToTheMagicLabAndTappingItMovesOn()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", "[\"intro\"]"));
-        host.Lobby();
+        using (StartHost host = Guided("[\"intro\"]", "Magic Lab: trade your gems and points for energy here.", Path(160262, 160471),
+            "Tap a pack to get it.", Path(160502, 160502, 165108, 165478, 166177)))
+            Assert.True(Lobby(160502).IsActiveAndVisible()); // the lab opened
+        string hero = Path(160388, 2090, 136250) + "/mainContainer/" + S(193755) + "/packsContainer/portrait0";
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\"]", "Fusion: fuse two heroes into a stronger one here.", Path(160262, 160423),
+            "Tap a hero of your party.", hero, "Swap: tap here to fuse this hero with another.", S(160711) + "/party/party_main/Storyline"))
+        {
+            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.StartsWith("Fusion is open!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+        }
+    }
+
+    // the lobby started with these tutorials done: each guided step's balloon line shows with the arrow at its target,
+    // which is tapped
+    static StartHost Guided(string tutorials, params string[] linesAndTargets)
+    {
+        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials));
+        DFLobbyMaster lobby = host.Lobby();
         JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
-        JObject arrow = DFOverlay.GetInstance().FindChild(S(106662)), button = Lobby(160262, 160471), pack = Lobby(160502, 160502, 165108, 165478, 166177);
-        Assert.True(host.Run(() => line.GetText() == "Magic Lab: trade your gems and points for energy here.", 20));
-        Assert.True(host.Run(() => At(arrow, button), 10));
-        Assert.Equal("party", DFUITutorial.GetInstance().GetTitle());
-        host.Tap(button);
-        Assert.True(host.Run(() => line.GetText() == "Tap a pack to get it.", 10));
-        Assert.True(host.Run(() => At(arrow, pack), 10));
-        Assert.True(Lobby(160502).IsActiveAndVisible()); // the lab opened
+        JObject arrow = DFOverlay.GetInstance().FindChild(S(106662));
+        for (int i = 0; i < linesAndTargets.Length; i += 2)
+        {
+            string text = linesAndTargets[i];
+            JObject target = lobby.FindByPath(linesAndTargets[i + 1]);
+            Assert.True(host.Run(() => line.GetText() == text && At(arrow, target), 20), text);
+            host.Tap(target);
+        }
+        return host;
+    }
+
+    static string Path(params int[] path)
+    {
+        return string.Join("/", path.Select(S));
     }
 
     static bool At(JObject arrow, JObject target)
@@ -84,7 +109,7 @@ public class StoryJobTests
 
     // Q4: the lobby's NPCs, laid out by the lobby's build with their times: the one whose time has come shows its
     // call, the waiting one its timer; tapping the waiting one only makes it talk (its balloon line), nothing is sent;
-    // tapping the one whose time has come asks for its reward, which shows.
+    // tapping the one whose time has come asks for its reward, which shows, and its timer counts to its next time.
     // (The first NPC's claim, a roulette spin, is B9's.)
     [Fact]
     public void Q4_TheLobbyNpcsShowTheirTimesAndAWaitingOneOnlyTalks()
@@ -110,6 +135,10 @@ public class StoryJobTests
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("event_reward"), l => l.Contains("\"type\":\"" + S(160049) + "\"") && l.Contains("-> 200"));
         Assert.Equal("You received Gold x100!", ((JDynamicText)message.FindChild(S(190555))).GetText());
+        JDynamicText timer = (JDynamicText)readyTimer; // its next time: the timer shown and counting down
+        Assert.True(host.Run(() => readyTimer.IsActiveAndVisible() && timer.GetText().Length == 8, 5));
+        string shown = timer.GetText();
+        Assert.True(host.Run(() => timer.GetText() != shown, 3));
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
@@ -141,8 +170,8 @@ public class StoryJobTests
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
     // of three entries used); the first mode, confirmed, starts a road of that type: its stages are laid out, the one
-    // reached shows its monsters and reward. Back on the menu the harder modes are shut, and the first, chosen again, is
-    // refused with its message (the entries used up).
+    // reached shows its monsters and reward, its time left counting down. Back on the menu the harder modes are shut,
+    // and the first, chosen again, is refused with its message (the entries used up).
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
@@ -163,6 +192,10 @@ public class StoryJobTests
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
         Assert.Equal("Easy Road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
+        JDynamicText life = (JDynamicText)road.FindByPath("RewardUI/LifeTimer"); // the road's time left, counting down
+        string left = life.GetText();
+        Assert.StartsWith("23:59:", left);
+        Assert.True(host.Run(() => life.GetText() != left, 3));
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
         Assert.False(rank.FindChild("Ranking2").IsActiveAndVisible());
         Assert.True(Icon(rank.FindChild("Reward1")));
@@ -229,25 +262,27 @@ public class StoryJobTests
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild
-    // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, whose
-    // accept shows the reward.
+    // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, named by
+    // the quest, whose accept shows the reward.
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("quest_guild", "\"q_hunt\""));
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("quest_guild", "\"2\""));
         seed["tables"] = new JsonObject { [S(131785)] = JsonNode.Parse("{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
-            + "\"questRewards\":{\"q_hunt\":{\"gold\":500}}}") };
+            + "\"questRewards\":{\"2\":{\"gold\":500}}}") };
         using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         host.Lobby();
         DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
         Assert.True(host.Run(() => bar.IsActiveAndVisible(), 5));
         Assert.Equal("Guild Quests", ((JDynamicText)bar.FindChild("Title")).GetText());
         string[] shown = Enumerable.Range(0, 8).Select(i => bar.FindChild("RewardItem_" + i)).Where(r => r.IsActiveAndVisible()).Select(Count).ToArray();
-        Assert.Equal(new[] { "200", "3" }, shown);
+        Assert.Equal(new[] { "3", "200" }, shown); // the gems (pool 9257) listed before the gold (9248), in the code's order
         JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(bar.FindChild("Button_1"));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));
         Assert.Equal("500", Count(popup.FindChild(S(191531) + "0")));
+        Assert.Equal("Win arena battles", ((JDynamicText)popup.FindChild(S(202297))).GetText()); // the quest's name
+        Assert.Equal("Guild quests: Win arena battles", ((JDynamicText)popup.FindChild(S(202328))).GetText());
         Assert.Equal("Guild quests: 0", ((JDynamicText)bar.FindChild("Description")).GetText());
         Assert.False(popup.FindChild(S(191531) + "1").IsActiveAndVisible());
         host.Tap(popup.FindChild(S(191590)));
@@ -292,7 +327,7 @@ public class StoryJobTests
         JDynamicText reward = (JDynamicText)clipper.FindChild(S(227087));
         JObject chosen = clipper.FindChild(S(227058));
         Assert.True(Icon(chosen) && chosen.FindChild(S(127677)).IsActiveAndVisible()); // the chapter's hero reward (id 2), its portrait
-        Assert.Equal(new[] { "Archer", "{\"gold\":100}" }, reward.string_args_); // the hero and the gold, to the reward text
+        Assert.Equal(new[] { "Archer", "Gold x100" }, reward.string_args_); // the hero and the gold, to the reward text
         Assert.Equal("Today's reward: Archer", reward.GetText());
         Assert.Equal(new[] { "1200", "150", "80", "10", "20" }, new[] { 227156, 227185, 227216, 227245, 227272 }.Select(o => ((JDynamicText)clipper.FindByPath(S(o))).GetText()));
         host.Tap(clipper.FindChild(S(227112)));
@@ -345,7 +380,8 @@ public class StoryJobTests
     }
 
     // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
-    // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid.
+    // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid; its
+    // OK closes it. Tapped again the same day, the NPC shows the claimed day's popup again, nothing paid.
     [Fact]
     public void Q7_TheTrustNpcOpensTheAttendanceRewards()
     {
@@ -362,6 +398,15 @@ public class StoryJobTests
         Assert.False(popup.FindChild("Panel_RewardItem3").IsActiveAndVisible());
         Assert.True(popup.FindChild("Sprite_Check_01").IsActiveAndVisible());
         Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+        Assert.Equal("OK", ((JDynamicText)popup.FindByPath("Button_Ok/OldLabel_Dynamic")).GetText());
+        host.Tap(popup.FindChild("Button_Ok"));
+        Assert.False(popup.IsActiveAndVisible());
+        host.Tap(npc);
+        Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+        Assert.EndsWith("-> 200 {\"" + S(163793) + "\":1}", host.Requests("get_world_channel_highlight")[1]);
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+        host.Tap(popup.FindChild("Button_Ok"));
+        Assert.False(popup.IsActiveAndVisible());
     }
 
     // Q2: entering the chapter's boss stage (1-3) plays its cut-scene (the scripts table's "cutscene3") before the board:

@@ -194,7 +194,7 @@ namespace Core
 			return result;
 		}
 
-		public static string Serialize(System.Collections.Generic.Dictionary<string, object> values) { return JsonFx.Json.JsonWriter.Serialize(values); }
+		public static string Serialize(System.Collections.Generic.Dictionary<string, object> values) { return rki(values); }
 
 		public static float Interpolate(object factor, int from, int to) { return from + (to - from) * UnityEngine.Mathf.Clamp01(DefaultOptions.ToFloat(factor)); }
 

@@ -1326,7 +1326,7 @@ namespace Core
 
 		public object GetQuestStatus() { return Raw(SecondaryResourceLoader.GetString(143124)); }
 
-		public object GetQuestName(string questId) { return Raw(SecondaryResourceLoader.GetString(143128) + questId) != null ? Raw(SecondaryResourceLoader.GetString(143128) + questId) : questId; }
+		public object GetQuestName(string questId) { return LocaleSettings.GetInstance().GetString(SecondaryResourceLoader.GetString(143128) + questId); }
 
 		public int[] GetCompletedQuestTypes() { return DefaultOptions.stm(Raw(SecondaryResourceLoader.GetString(143132))); }
 

@@ -1555,14 +1555,14 @@ public class DFOverlay:JObject
 	public virtual void ShowNotice(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
 	public virtual void ShowInfoMessage(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
 	public virtual void ShowShopMessage(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
-	public virtual void ShowNotice(int day) { ShowAttendanceRewards(day); }
+	public virtual void ShowNotice(int day) { ShowAttendanceRewardsAndClose(day); }
 	public virtual void __n90da3dc763ada5245313313e() { CloseMessage(); }
 	public virtual void ClearDim() { CloseMessage(); }
 	public virtual void Hide() { CloseMessage(); }
 	public virtual void HideOverlay() { CloseMessage(); }
 	public virtual void HideMessage() { CloseMessage(); }
 	public virtual void ClosePurchaseResult() { CloseMessage(); }
-	public virtual void DisplayOKDialog() { ShowNotEnoughCurrency(); }
+	public virtual void DisplayOKDialog() { ShowResourceMessage(SecondaryResourceLoader.bxs(192276)); }
 	public virtual void ShowInsufficientFunds() { ShowNotEnoughCurrency(); }
 	public virtual void __n333eeacf6b8bc01468f09456() { ShowUpdateRequired(); }
 	public virtual void __n9042eda929232074902f1a95() { ShowInventoryFull(); }

@@ -13,7 +13,7 @@ public class JTimer : JDynamicText
 	{
 		date_time_ = time ;
 		if (IsActiveAndVisible()) OnTick(0f) ;
-		SetForcedUpdate(false) ;
+		SetForcedUpdate(true) ;
 	}
 
 	public virtual void Reset()
