@@ -286,7 +286,7 @@ public class BattleJobTests
 
     // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels,
     // its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
-    // opens its detail with its stats' names.
+    // opens its detail with its stats' names; back closes the detail, then the status.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
     {
@@ -313,6 +313,10 @@ public class BattleJobTests
             Assert.True(host.Run(() => Shown(lobby.FindChild(S(160572))), 5));
             // the soul's stats by name
             Assert.Equal("Attack", ((JDynamicText)lobby.FindChild(S(160572)).FindByPath(S(224667) + "/" + S(224688) + "/" + S(183837) + "/" + S(183837) + "/text_mernsoulstat1")).GetText());
+            host.Tap(lobby.FindByPath(S(135928))); // back closes the detail, back again the status: the team panel under it
+            Assert.True(host.Run(() => !Shown(lobby.FindChild(S(160572))), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !Shown(status) && Shown(team), 5));
         }
     }
 

@@ -407,7 +407,7 @@ public class DFStatusPanel : JObject
 			partyRoot.AddEffectWithRepeat ((TweenBase) new ColorPalette ("activity_out"), 0.3f, true);
 		else
 		{
-			((JObject) this).SetVisible (true);
+			((JObject) this).SetVisible (false);
 		}
 	}
 
