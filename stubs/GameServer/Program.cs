@@ -6,8 +6,7 @@
 // client reads through the constant pool (SecondaryResourceLoader.bxs) are read here from the same pool file.
 // The CDN (GET /cdn/<file>) serves the data tables that the title downloads from the server's own (the seed's
 // "tables", else the shipped files), and one placeholder image for every image.
-// Usage: GameServer [--port N] [--seed seed.json] [--pool ConstantPool.txt] [--no-hmac]
-//        (or GAMESERVER_PORT / GAMESERVER_SEED / GAMESERVER_POOL); the port defaults to 18090,
+// Usage: GameServer [--port N] [--seed seed.json]; the port defaults to 18090,
 //        the one that the project's server_info resource names.
 using System;
 using System.Collections.Generic;
@@ -43,7 +42,6 @@ static partial class Program
     static readonly Dictionary<int, string> pool = new Dictionary<int, string>();
     static readonly Dictionary<string, (ActionAttribute, Func<Request, (int, JsonObject)>)> actions = Handlers();
     static PlayerState state;
-    static bool checkHmac = true;
 
     // the string at an offset of the constant pool, as SecondaryResourceLoader.bxs reads it
     static string bxs(int offset)
@@ -58,22 +56,17 @@ static partial class Program
     static int Main(string[] args)
     {
         int port = 18090;
-        string seedPath = Environment.GetEnvironmentVariable("GAMESERVER_SEED");
-        string poolPath = Environment.GetEnvironmentVariable("GAMESERVER_POOL");
-        string envPort = Environment.GetEnvironmentVariable("GAMESERVER_PORT");
-        if (!string.IsNullOrEmpty(envPort)) port = int.Parse(envPort, CultureInfo.InvariantCulture);
+        string seedPath = null;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
             {
                 case "--port": port = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
                 case "--seed": seedPath = args[++i]; break;
-                case "--pool": poolPath = args[++i]; break;
-                case "--no-hmac": checkHmac = false; break;
-                default: Console.Error.WriteLine("usage: GameServer [--port N] [--seed FILE] [--pool FILE] [--no-hmac]"); return 2;
+                default: Console.Error.WriteLine("usage: GameServer [--port N] [--seed FILE]"); return 2;
             }
         }
-        poolPath = poolPath ?? Find("ConstantPool.txt", Path.Combine("001_Assets", "src", "Core", "ConstantPool.txt"));
+        string poolPath = Find("ConstantPool.txt", Path.Combine("001_Assets", "src", "Core", "ConstantPool.txt"));
         seedPath = seedPath ?? Find("seed.json", Path.Combine("stubs", "GameServer", "seed.json"));
         if (poolPath == null || seedPath == null)
         {
@@ -88,7 +81,7 @@ static partial class Program
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         listener.Start();
-        Console.WriteLine("GameServer: listening on http://127.0.0.1:" + port + "/API/ (" + state.Players.Count + " player(s), " + actions.Count + " actions, " + state.Tables.Count + " data tables, hmac " + (checkHmac ? "checked" : "not checked") + ")");
+        Console.WriteLine("GameServer: listening on http://127.0.0.1:" + port + "/API/ (" + state.Players.Count + " player(s), " + actions.Count + " actions, " + state.Tables.Count + " data tables)");
         while (true)
         {
             HttpListenerContext ctx = listener.GetContext();
@@ -247,7 +240,7 @@ static partial class Program
                 return true;
             }
         }
-        if (!checkHmac || (hmac != null && Sign(body, "") == hmac)) return true;
+        if (hmac != null && Sign(body, "") == hmac) return true;
         if (hmac == null || state.ByUserkey(PlayerState.Str(request, "userkey")) != null) return false;
         anonymous = true;
         return true;

@@ -4,7 +4,7 @@
 // "connect" handlers and hands the server's notice, if any, to "notice" (sender, "", text); not reached, it tells
 // "connect_failed". Send/Emit record what the game sends (Sent); a "context" emit joins that context, and a line
 // emitted as "_conmsg" comes back as "conmsg" (the sender's name, "0", the line) to every open connection to the
-// same server in the sender's context, the sender included. Close() tells "disconnect".
+// same server in the sender's context, the sender included.
 // Handlers are registered per event name with On(name, handler); Dispatch hands an incoming event to them.
 using System;
 using System.Collections.Generic;
@@ -87,17 +87,6 @@ public class SocketIOConnection : MonoBehaviour
         open.Add(this);
         Dispatch("connect");
         if (!string.IsNullOrEmpty(notice)) Dispatch("notice", "system", "", notice);
-    }
-
-    public void Close()
-    {
-        if (!ready)
-        {
-            return;
-        }
-        ready = false;
-        open.Remove(this);
-        Dispatch("disconnect");
     }
 
     // Sends a plain message; returns its id (its place in Sent).
