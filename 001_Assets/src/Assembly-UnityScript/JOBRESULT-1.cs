@@ -41,10 +41,10 @@ namespace Core
 			for (int i = 0; i < lines.Length; i++)
 			{
 				lines[i] = new Dictionary<string, string>();
-				lines[i]["DFEConversationLabelCharacterName"] = firstList[i];
-				lines[i]["DFEConversationLabelText"] = secondList[i];
-				lines[i]["DFEConversationLabelBalloon"] = thirdList[i];
-				lines[i]["DFEConversationLabelCommand"] = fourthList[i];
+				lines[i][SecondaryResourceLoader.bxs(200656)] = firstList[i];
+				lines[i][SecondaryResourceLoader.bxs(200660)] = secondList[i];
+				lines[i][SecondaryResourceLoader.bxs(200664)] = thirdList[i];
+				lines[i][SecondaryResourceLoader.bxs(200668)] = fourthList[i];
 			}
 			return lines;
 		}

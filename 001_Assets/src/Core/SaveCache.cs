@@ -21,7 +21,7 @@ namespace Core
 		public static void Store(int level)
 		{
 			if (formatCache == null) formatCache = new Dictionary<string, object>();
-			formatCache["level"] = level;
+			formatCache[SecondaryResourceLoader.bxs(149944)] = level;
 		}
 
 	}

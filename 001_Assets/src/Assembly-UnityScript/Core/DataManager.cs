@@ -94,7 +94,7 @@ namespace Core
             }
             catch ( System.Exception e )
             {
-                Debug.LogError ( "table " + role + " unreadable: " + e.Message );
+                Debug.LogError ( SecondaryResourceLoader.bxs ( 20692 ) + role + SecondaryResourceLoader.bxs ( 20408 ) + e.Message );
             }
             Tables [ role ] = table;
             return table;
@@ -109,7 +109,7 @@ namespace Core
             }
             catch ( System.Exception e )
             {
-                Debug.LogError ( role + " row skipped: " + e.Message );
+                Debug.LogError ( role + SecondaryResourceLoader.bxs ( 20404 ) + e.Message );
                 return null;
             }
         }
@@ -138,13 +138,16 @@ namespace Core
 
         private static string KeyOf ( Dictionary<string , object> row )
         {
-            object key = DefaultOptions.Get ( row , "key" ) != null ? DefaultOptions.Get ( row , "key" ) : ( DefaultOptions.Get ( row , "code" ) != null ? DefaultOptions.Get ( row , "code" ) : DefaultOptions.Get ( row , "id" ) );
+            object key = DefaultOptions.Get ( row , SecondaryResourceLoader.bxs ( 20548 ) );
+            if ( key == null ) key = DefaultOptions.Get ( row , SecondaryResourceLoader.bxs ( 20460 ) );
+            if ( key == null ) key = DefaultOptions.Get ( row , SecondaryResourceLoader.bxs ( 20528 ) );
             return key == null ? null : System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture );
         }
 
         private static string IdOf ( Dictionary<string , object> row )
         {
-            object id = DefaultOptions.Get ( row , "id" ) != null ? DefaultOptions.Get ( row , "id" ) : DefaultOptions.Get ( row , "cid" );
+            object id = DefaultOptions.Get ( row , SecondaryResourceLoader.bxs ( 20528 ) );
+            if ( id == null ) id = DefaultOptions.Get ( row , SecondaryResourceLoader.bxs ( 20456 ) );
             return id == null ? null : System.Convert.ToString ( id , System.Globalization.CultureInfo.InvariantCulture );
         }
 
@@ -154,77 +157,77 @@ namespace Core
         {
             string key = KeyOf ( row );
             string id = IdOf ( row );
-            if ( key != null ) index [ role + "/" + key.ToLower ( ) ] = record;
-            if ( id != null ) index [ role + "/" + id.ToLower ( ) ] = record;
+            if ( key != null ) index [ role + SecondaryResourceLoader.bxs ( 20412 ) + key.ToLower ( ) ] = record;
+            if ( id != null ) index [ role + SecondaryResourceLoader.bxs ( 20412 ) + id.ToLower ( ) ] = record;
         }
 
         private T Find<T> ( string role , object key ) where T : class
         {
             if ( key == null ) return null;
             object record;
-            return index.TryGetValue ( role + "/" + System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture ).ToLower ( ) , out record ) ? record as T : null;
+            return index.TryGetValue ( role + SecondaryResourceLoader.bxs ( 20412 ) + System.Convert.ToString ( key , System.Globalization.CultureInfo.InvariantCulture ).ToLower ( ) , out record ) ? record as T : null;
         }
 
         private static Dictionary<string , object> [ ] Rows ( object table ) { return DefaultOptions.ToRecords ( table ); }
 
         public void __n9652595f37edd08c51dfa265 ( string chapters , string heroes , string levels , string items , string quests , string messages , string scripts )
         {
-            Dictionary<string , object> [ ] rows = Rows ( Parse ( "chapters" , chapters ) );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20452 ) , chapters ) );
             List<ChapterData> chapterList = new List<ChapterData> ( );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                ChapterData chapter = Make ( "chapters" , rows [ i ] , i , NewChapter );
+                ChapterData chapter = Make ( SecondaryResourceLoader.bxs ( 20452 ) , rows [ i ] , i , NewChapter );
                 if ( chapter == null ) continue;
                 chapterList.Add ( chapter );
-                Index ( "chapter" , rows [ i ] , chapter );
+                Index ( SecondaryResourceLoader.bxs ( 20448 ) , rows [ i ] , chapter );
             }
             _c_data = chapterList.ToArray ( );
             _characters = new List<PlayerProfile> ( );
             _profile_characters = new Dictionary<string , PlayerProfile> ( );
-            rows = Rows ( Parse ( "heroes" , heroes ) );
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20520 ) , heroes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                PlayerProfile profile = Make ( "heroes" , rows [ i ] , i , NewProfile );
+                PlayerProfile profile = Make ( SecondaryResourceLoader.bxs ( 20520 ) , rows [ i ] , i , NewProfile );
                 if ( profile == null ) continue;
                 _characters.Add ( profile );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_characters [ KeyOf ( rows [ i ] ) ] = profile;
-                Index ( "hero" , rows [ i ] , profile );
+                Index ( SecondaryResourceLoader.bxs ( 20516 ) , rows [ i ] , profile );
             }
             _location = new List<LevelConfig> ( );
             _profile_locations = new Dictionary<string , LevelConfig> ( );
-            rows = Rows ( Parse ( "levels" , levels ) );
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20560 ) , levels ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                LevelConfig level = Make ( "levels" , rows [ i ] , i , NewLevel );
+                LevelConfig level = Make ( SecondaryResourceLoader.bxs ( 20560 ) , rows [ i ] , i , NewLevel );
                 if ( level == null ) continue;
                 _location.Add ( level );
                 if ( KeyOf ( rows [ i ] ) != null ) _profile_locations [ KeyOf ( rows [ i ] ) ] = level;
-                Index ( "level" , rows [ i ] , level );
+                Index ( SecondaryResourceLoader.bxs ( 20556 ) , rows [ i ] , level );
             }
             _shops = new List<ItemStats> ( );
-            rows = Rows ( Parse ( "items" , items ) );
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20544 ) , items ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                ItemStats item = Make ( "items" , rows [ i ] , i , NewItem );
+                ItemStats item = Make ( SecondaryResourceLoader.bxs ( 20544 ) , rows [ i ] , i , NewItem );
                 if ( item == null ) continue;
                 _shops.Add ( item );
-                Index ( "item" , rows [ i ] , item );
+                Index ( SecondaryResourceLoader.bxs ( 20540 ) , rows [ i ] , item );
             }
             _collides = new List<ProductEntry> ( );
-            rows = Rows ( Parse ( "quests" , quests ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { ProductEntry quest = Make ( "quests" , rows [ i ] , i , NewQuest ); if ( quest != null ) _collides.Add ( quest ); }
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20612 ) , quests ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ProductEntry quest = Make ( SecondaryResourceLoader.bxs ( 20612 ) , rows [ i ] , i , NewQuest ); if ( quest != null ) _collides.Add ( quest ); }
             _triggers = new List<ExtraRecord> ( );
-            rows = Rows ( Parse ( "messages" , messages ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { ExtraRecord message = Make ( "messages" , rows [ i ] , i , NewMessage ); if ( message != null ) _triggers.Add ( message ); }
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20576 ) , messages ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { ExtraRecord message = Make ( SecondaryResourceLoader.bxs ( 20576 ) , rows [ i ] , i , NewMessage ); if ( message != null ) _triggers.Add ( message ); }
             _scripts = new List<RewardRule> ( );
-            rows = Rows ( Parse ( "scripts" , scripts ) );
-            for ( int i = 0 ; i < rows.Length ; i++ ) { RewardRule script = Make ( "scripts" , rows [ i ] , i , NewScript ); if ( script != null ) _scripts.Add ( script ); }
+            rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20632 ) , scripts ) );
+            for ( int i = 0 ; i < rows.Length ; i++ ) { RewardRule script = Make ( SecondaryResourceLoader.bxs ( 20632 ) , rows [ i ] , i , NewScript ); if ( script != null ) _scripts.Add ( script ); }
         }
 
         public void __n4bf5122f344554c53bde2ebb ( string monsters , string skills , string stageGroups )
         {
             moveDataArr = new Dictionary<string , ChapterData [ ] > ( );
-            Dictionary<string , object> sets = Parse ( "monsters" , monsters ) as Dictionary<string , object>;
+            Dictionary<string , object> sets = Parse ( SecondaryResourceLoader.bxs ( 20584 ) , monsters ) as Dictionary<string , object>;
             if ( sets != null )
             {
                 foreach ( KeyValuePair<string , object> pair in sets )
@@ -235,19 +238,19 @@ namespace Core
                     moveDataArr [ pair.Key ] = set;
                 }
             }
-            Dictionary<string , object> [ ] skillRows = Rows ( Parse ( "skills" , skills ) );
+            Dictionary<string , object> [ ] skillRows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20648 ) , skills ) );
             _s_data = new ChapterData [ skillRows.Length ];
             for ( int i = 0 ; i < skillRows.Length ; i++ )
             {
                 _s_data [ i ] = new ChapterData ( KeyOf ( skillRows [ i ] ) , i , skillRows [ i ] != null ? skillRows [ i ] : new Dictionary<string , object> ( ) , null );
-                if ( skillRows [ i ] != null ) Index ( "skill" , skillRows [ i ] , _s_data [ i ] );
+                if ( skillRows [ i ] != null ) Index ( SecondaryResourceLoader.bxs ( 20640 ) , skillRows [ i ] , _s_data [ i ] );
             }
             mapArrList = new List<StageGroup> ( );
-            Dictionary<string , object> [ ] groupRows = Rows ( Parse ( "stageGroups" , stageGroups ) );
+            Dictionary<string , object> [ ] groupRows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20676 ) , stageGroups ) );
             for ( int i = 0 ; i < groupRows.Length ; i++ )
             {
                 if ( groupRows [ i ] == null ) continue;
-                Dictionary<string , object> [ ] maps = Rows ( DefaultOptions.Get ( groupRows [ i ] , "maps" ) );
+                Dictionary<string , object> [ ] maps = Rows ( DefaultOptions.Get ( groupRows [ i ] , SecondaryResourceLoader.bxs ( 20568 ) ) );
                 List<string> names = new List<string> ( );
                 List<int> xs = new List<int> ( );
                 List<int> zs = new List<int> ( );
@@ -255,23 +258,23 @@ namespace Core
                 for ( int m = 0 ; m < maps.Length ; m++ )
                 {
                     if ( maps [ m ] == null ) continue;
-                    names.Add ( DefaultOptions.ToStr ( maps [ m ] , "name" ) );
-                    xs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , "x" ) ) );
-                    zs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , "z" ) ) );
-                    Dictionary<string , object> [ ] layers = Rows ( DefaultOptions.Get ( maps [ m ] , "layers" ) );
+                    names.Add ( DefaultOptions.ToStr ( maps [ m ] , SecondaryResourceLoader.bxs ( 20588 ) ) );
+                    xs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , SecondaryResourceLoader.bxs ( 20736 ) ) ) );
+                    zs.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( maps [ m ] , SecondaryResourceLoader.bxs ( 20740 ) ) ) );
+                    Dictionary<string , object> [ ] layers = Rows ( DefaultOptions.Get ( maps [ m ] , SecondaryResourceLoader.bxs ( 20552 ) ) );
                     ItemCell [ ] layerCells = new ItemCell [ layers.Length ];
                     for ( int l = 0 ; l < layers.Length ; l++ ) layerCells [ l ] = new ItemCell ( layers [ l ] , l );
                     cells.Add ( layerCells );
                 }
-                StageGroup group = new StageGroup ( KeyOf ( groupRows [ i ] ) , names , xs , zs , cells , DefaultOptions.ToFloat ( DefaultOptions.Get ( groupRows [ i ] , "startX" ) ) );
+                StageGroup group = new StageGroup ( KeyOf ( groupRows [ i ] ) , names , xs , zs , cells , DefaultOptions.ToFloat ( DefaultOptions.Get ( groupRows [ i ] , SecondaryResourceLoader.bxs ( 20684 ) ) ) );
                 mapArrList.Add ( group );
-                Index ( "stageGroup" , groupRows [ i ] , group );
+                Index ( SecondaryResourceLoader.bxs ( 20672 ) , groupRows [ i ] , group );
             }
         }
 
         public void __nffe679bb831c95b67dc17819 ( string shop )
         {
-            Dictionary<string , object> [ ] rows = Rows ( Parse ( "shop" , shop ) );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20636 ) , shop ) );
             List<MissionData> list = new List<MissionData> ( );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) list.Add ( MissionData.FromData ( rows [ i ] ) );
             _o_objects = list.ToArray ( );
@@ -280,32 +283,32 @@ namespace Core
         public void __ndbc1b4c900ffe48d575b5da5 ( string events , string eventRewards )
         {
             zzz_times_list = new List<Dictionary<string , object>> ( );
-            Dictionary<string , object> [ ] rows = Rows ( Parse ( "events" , events ) );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20500 ) , events ) );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) zzz_times_list.Add ( rows [ i ] );
-            _t_data = new List<Dictionary<string , object>> ( Rows ( Parse ( "eventRewards" , eventRewards ) ) );
+            _t_data = new List<Dictionary<string , object>> ( Rows ( Parse ( SecondaryResourceLoader.bxs ( 20496 ) , eventRewards ) ) );
         }
 
-        public void __n4d7b3ef7300acf70c892d832 ( string guild ) { charm_list = Parse ( "guild" , guild ) as Dictionary<string , object>; }
+        public void __n4d7b3ef7300acf70c892d832 ( string guild ) { charm_list = Parse ( SecondaryResourceLoader.bxs ( 20512 ) , guild ) as Dictionary<string , object>; }
 
         public void __n36a9e7f1c95b82ffb99743e0 ( string costumes )
         {
             character_list_arr = new List<PlayerProfile> ( );
             character_id_list = new Dictionary<string , PlayerProfile> ( );
-            Dictionary<string , object> [ ] rows = Rows ( Parse ( "costumes" , costumes ) );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20468 ) , costumes ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                PlayerProfile costume = Make ( "costumes" , rows [ i ] , i , NewProfile );
+                PlayerProfile costume = Make ( SecondaryResourceLoader.bxs ( 20468 ) , rows [ i ] , i , NewProfile );
                 if ( costume == null ) continue;
                 character_list_arr.Add ( costume );
                 if ( IdOf ( rows [ i ] ) != null ) character_id_list [ IdOf ( rows [ i ] ) ] = costume;
-                Index ( "costume" , rows [ i ] , costume );
+                Index ( SecondaryResourceLoader.bxs ( 20464 ) , rows [ i ] , costume );
             }
         }
 
         public void __n68aa2e2ee5dff96e3355e6c7 ( string skillTrees )
         {
             stageEffectInfo = new Dictionary<string , ItemGroup> ( );
-            Dictionary<string , object> trees = Parse ( "skillTrees" , skillTrees ) as Dictionary<string , object>;
+            Dictionary<string , object> trees = Parse ( SecondaryResourceLoader.bxs ( 20644 ) , skillTrees ) as Dictionary<string , object>;
             if ( trees == null ) return;
             foreach ( KeyValuePair<string , object> pair in trees )
             {
@@ -320,37 +323,37 @@ namespace Core
         public void __ne77b9a9ae9e30b0dbdb6f510 ( string timers )
         {
             timerTimeInfos = new Dictionary<string , WaveData> ( );
-            Dictionary<string , object> [ ] rows = Rows ( Parse ( "timers" , timers ) );
+            Dictionary<string , object> [ ] rows = Rows ( Parse ( SecondaryResourceLoader.bxs ( 20696 ) , timers ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
                 if ( rows [ i ] == null ) continue;
                 string key = KeyOf ( rows [ i ] );
-                timerTimeInfos [ key != null ? key : i.ToString ( ) ] = new WaveData ( key , DefaultOptions.ToInt ( DefaultOptions.Get ( rows [ i ] , "limit" ) ) ,
-                    new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "packets" ) ) ) , new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , "survival" ) ) ) );
+                timerTimeInfos [ key != null ? key : i.ToString ( ) ] = new WaveData ( key , DefaultOptions.ToInt ( DefaultOptions.Get ( rows [ i ] , SecondaryResourceLoader.bxs ( 20564 ) ) ) ,
+                    new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , SecondaryResourceLoader.bxs ( 20596 ) ) ) ) , new List<float> ( DefaultOptions.stn ( DefaultOptions.Get ( rows [ i ] , SecondaryResourceLoader.bxs ( 20688 ) ) ) ) );
             }
         }
 
-        public void __nbeead77994cf573341ec17b5 ( string sounds ) { Parse ( "sounds" , sounds ); }
+        public void __nbeead77994cf573341ec17b5 ( string sounds ) { Parse ( SecondaryResourceLoader.bxs ( 20660 ) , sounds ); }
 
-        public void __n7cb7c4547cf2653590d7a9ac ( string attendance ) { Parse ( "attendance" , attendance ); }
+        public void __n7cb7c4547cf2653590d7a9ac ( string attendance ) { Parse ( SecondaryResourceLoader.bxs ( 20420 ) , attendance ); }
 
-        public void __nca358758f6d27e6cf4527293 ( string championRoad ) { Parse ( "championRoad" , championRoad ); }
+        public void __nca358758f6d27e6cf4527293 ( string championRoad ) { Parse ( SecondaryResourceLoader.bxs ( 20444 ) , championRoad ); }
 
-        public void __nbd4fc42a21f1f860a1030e6e ( string unlocks ) { Parse ( "unlocks" , unlocks ); }
+        public void __nbd4fc42a21f1f860a1030e6e ( string unlocks ) { Parse ( SecondaryResourceLoader.bxs ( 20728 ) , unlocks ); }
 
         public void __n084fed08b978af4d7d196a74 ( string banners )
         {
-            costume_background_data = Parse ( "banners" , banners ) as Dictionary<string , object>;
+            costume_background_data = Parse ( SecondaryResourceLoader.bxs ( 20432 ) , banners ) as Dictionary<string , object>;
             costume_background_list = new List<DFCostumeBannerData> ( );
             Dictionary<string , object> [ ] rows = Rows ( costume_background_data );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) != null ? IdOf ( rows [ i ] ) : KeyOf ( rows [ i ] ) ) , rows [ i ] ) );
         }
 
-        public void __n1f18d650d205d71d934c3646 ( string specialBattle ) { Parse ( "specialBattle" , specialBattle ); }
+        public void __n1f18d650d205d71d934c3646 ( string specialBattle ) { Parse ( SecondaryResourceLoader.bxs ( 20668 ) , specialBattle ); }
 
-        public void __n2b4c342f5433ebe591a1da77 ( string towers ) { Parse ( "towers" , towers ); }
+        public void __n2b4c342f5433ebe591a1da77 ( string towers ) { Parse ( SecondaryResourceLoader.bxs ( 20708 ) , towers ); }
 
-        public void __ne52d9c508c502347344d8c07 ( string eventMaps ) { Parse ( "eventMaps" , eventMaps ); }
+        public void __ne52d9c508c502347344d8c07 ( string eventMaps ) { Parse ( SecondaryResourceLoader.bxs ( 20492 ) , eventMaps ); }
 
         public void __nc555eab45d08845ae9f10d45 ( )
         {
@@ -374,31 +377,31 @@ namespace Core
 
         public List<PlayerProfile> GetProfiles ( ) { return _characters != null ? _characters : new List<PlayerProfile> ( ); }
 
-        public PlayerProfile GetProfile ( long id ) { return Find<PlayerProfile> ( "hero" , id ) != null ? Find<PlayerProfile> ( "hero" , id ) : Find<PlayerProfile> ( "costume" , id ); }
+        public PlayerProfile GetProfile ( long id ) { PlayerProfile hero = Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20516 ) , id ); return hero != null ? hero : Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20464 ) , id ); }
 
-        public PlayerProfile __nab897fbdedfa502b2d839b6a ( string key ) { return Find<PlayerProfile> ( "hero" , key ) != null ? Find<PlayerProfile> ( "hero" , key ) : Find<PlayerProfile> ( "costume" , key ); }
+        public PlayerProfile __nab897fbdedfa502b2d839b6a ( string key ) { PlayerProfile hero = Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20516 ) , key ); return hero != null ? hero : Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20464 ) , key ); }
 
         public PlayerProfile GetHero ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
 
         public PlayerProfile getIconData ( string key ) { return __nab897fbdedfa502b2d839b6a ( key ); }
 
-        public PlayerProfile __n58f7b0780592032e4d8602a3 ( int id ) { return Find<PlayerProfile> ( "costume" , id ) != null ? Find<PlayerProfile> ( "costume" , id ) : Find<PlayerProfile> ( "hero" , id ); }
+        public PlayerProfile __n58f7b0780592032e4d8602a3 ( int id ) { PlayerProfile costume = Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20464 ) , id ); return costume != null ? costume : Find<PlayerProfile> ( SecondaryResourceLoader.bxs ( 20516 ) , id ); }
 
         public DFCostumeBannerData [ ] __nf299791cddd3d6664f667084 ( ) { return costume_background_list == null ? new DFCostumeBannerData [ 0 ] : costume_background_list.ToArray ( ); }
 
-        public LevelConfig GetLevel ( object id ) { return Find<LevelConfig> ( "level" , id ); }
+        public LevelConfig GetLevel ( object id ) { return Find<LevelConfig> ( SecondaryResourceLoader.bxs ( 20556 ) , id ); }
 
-        public LevelConfig GetEntry ( string key ) { return Find<LevelConfig> ( "level" , key ); }
+        public LevelConfig GetEntry ( string key ) { return Find<LevelConfig> ( SecondaryResourceLoader.bxs ( 20556 ) , key ); }
 
-        public LevelConfig __n67586e98fad27da0b9968bc0 ( int id ) { return Find<LevelConfig> ( "level" , id ); }
+        public LevelConfig __n67586e98fad27da0b9968bc0 ( int id ) { return Find<LevelConfig> ( SecondaryResourceLoader.bxs ( 20556 ) , id ); }
 
-        public LevelConfig __ndc0e9c3658a1a3ed1ec94274 ( string key ) { return Find<LevelConfig> ( "level" , key ); }
+        public LevelConfig __ndc0e9c3658a1a3ed1ec94274 ( string key ) { return Find<LevelConfig> ( SecondaryResourceLoader.bxs ( 20556 ) , key ); }
 
-        public ItemStats __n9d1e0e2d9459d06523ad13e2 ( int id ) { return Find<ItemStats> ( "item" , id ); }
+        public ItemStats __n9d1e0e2d9459d06523ad13e2 ( int id ) { return Find<ItemStats> ( SecondaryResourceLoader.bxs ( 20540 ) , id ); }
 
-        public ChapterData GetChapter ( string code ) { return Find<ChapterData> ( "chapter" , code ); }
+        public ChapterData GetChapter ( string code ) { return Find<ChapterData> ( SecondaryResourceLoader.bxs ( 20448 ) , code ); }
 
-        public ChapterData __n83891d7fe85c33e52c8b4e58 ( string code ) { return Find<ChapterData> ( "chapter" , code ); }
+        public ChapterData __n83891d7fe85c33e52c8b4e58 ( string code ) { return Find<ChapterData> ( SecondaryResourceLoader.bxs ( 20448 ) , code ); }
 
         public ChapterData [ ] __n92de4f26e58b78f2326b1093 ( string key )
         {
@@ -406,15 +409,15 @@ namespace Core
             return moveDataArr != null && key != null && moveDataArr.TryGetValue ( key , out set ) ? set : new ChapterData [ 0 ];
         }
 
-        public ChapterData __nb9540e7f07b10cab6fdfd23c ( int skillId ) { return Find<ChapterData> ( "skill" , skillId ); }
+        public ChapterData __nb9540e7f07b10cab6fdfd23c ( int skillId ) { return Find<ChapterData> ( SecondaryResourceLoader.bxs ( 20640 ) , skillId ); }
 
         public List<int> __nb35830652a472b4390cfd2ad ( string skillKey )
         {
             List<int> ids = new List<int> ( );
-            Dictionary<string , object> [ ] rows = Rows ( Table ( "skills" ) );
+            Dictionary<string , object> [ ] rows = Rows ( Table ( SecondaryResourceLoader.bxs ( 20648 ) ) );
             for ( int i = 0 ; i < rows.Length ; i++ )
             {
-                if ( rows [ i ] != null && DefaultOptions.ToStr ( rows [ i ] , "parent" ) == skillKey ) ids.Add ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) ) );
+                if ( rows [ i ] != null && DefaultOptions.ToStr ( rows [ i ] , SecondaryResourceLoader.bxs ( 20600 ) ) == skillKey ) ids.Add ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) ) );
             }
             return ids;
         }
@@ -425,12 +428,12 @@ namespace Core
             return stageEffectInfo != null && key != null && stageEffectInfo.TryGetValue ( key.ToString ( ) , out tree ) ? tree : null;
         }
 
-        public StageGroup __n471c3cec4a5849072570e14a ( int id ) { return Find<StageGroup> ( "stageGroup" , id ); }
+        public StageGroup __n471c3cec4a5849072570e14a ( int id ) { return Find<StageGroup> ( SecondaryResourceLoader.bxs ( 20672 ) , id ); }
 
         public StageGroup getCurrentStageGroup ( )
         {
             if ( mapArrList == null || mapArrList.Count == 0 ) return null;
-            return mapArrList [ DefaultOptions.ToInt ( DefaultOptions.Get ( CurrentEvent ( ) , "stageGroup" ) ) % mapArrList.Count ];
+            return mapArrList [ DefaultOptions.ToInt ( DefaultOptions.Get ( CurrentEvent ( ) , SecondaryResourceLoader.bxs ( 20672 ) ) ) % mapArrList.Count ];
         }
 
         public MissionData [ ] GetShopItems ( ) { return _o_objects != null ? _o_objects : new MissionData [ 0 ]; }
@@ -455,45 +458,45 @@ namespace Core
             return timerTimeInfos != null && stageKey != null && timerTimeInfos.TryGetValue ( stageKey , out timer ) ? timer : null;
         }
 
-        public bool IsSoloUnlocked ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "solo" ) ); }
+        public bool IsSoloUnlocked ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , SecondaryResourceLoader.bxs ( 20652 ) ) ); }
 
-        public bool IsSpecialChapter ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , "special" ) ); }
+        public bool IsSpecialChapter ( string chapterCode ) { return DefaultOptions.ToBool ( DefaultOptions.Get ( ChapterRow ( chapterCode ) , SecondaryResourceLoader.bxs ( 20664 ) ) ); }
 
         public string [ ] GetSoloHeroes ( int stageId )
         {
-            Dictionary<string , object> solo = DefaultOptions.Get ( Map ( "specialBattle" ) , "soloHeroes" ) as Dictionary<string , object>;
+            Dictionary<string , object> solo = DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20668 ) ) , SecondaryResourceLoader.bxs ( 20656 ) ) as Dictionary<string , object>;
             object heroes = DefaultOptions.Get ( solo , stageId.ToString ( ) );
             string [ ] names = heroes as string [ ];
             if ( names == null && heroes is object [ ] ) names = System.Array.ConvertAll<object , string> ( ( object [ ] ) heroes , System.Convert.ToString );
             return names != null ? names : new string [ 0 ];
         }
 
-        public Restriction GetRestriction ( string key ) { return new Restriction ( key , DefaultOptions.Get ( Map ( "specialBattle" ) , "restrictions" ) as Dictionary<string , object> ); }
+        public Restriction GetRestriction ( string key ) { return new Restriction ( key , DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20668 ) ) , SecondaryResourceLoader.bxs ( 20624 ) ) as Dictionary<string , object> ); }
 
         private Dictionary<string , object> ChapterRow ( string code )
         {
-            Dictionary<string , object> [ ] rows = Rows ( Table ( "chapters" ) );
+            Dictionary<string , object> [ ] rows = Rows ( Table ( SecondaryResourceLoader.bxs ( 20452 ) ) );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null && code != null && string.Equals ( KeyOf ( rows [ i ] ) , code , System.StringComparison.OrdinalIgnoreCase ) ) return rows [ i ];
             return null;
         }
 
         public Dictionary<string , object> GetGuildData ( ) { return charm_list; }
 
-        public Dictionary<string , object> getSection ( ) { return Map ( "specialBattle" ); }
+        public Dictionary<string , object> getSection ( ) { return Map ( SecondaryResourceLoader.bxs ( 20668 ) ); }
 
-        public Dictionary<string , object> __ne6fd3b06d787225ef75293ac ( ) { return Map ( "specialBattle" ); }
+        public Dictionary<string , object> __ne6fd3b06d787225ef75293ac ( ) { return Map ( SecondaryResourceLoader.bxs ( 20668 ) ); }
 
-        public Dictionary<string , object> __n517d82deaf1818ee8e1dc437 ( ) { return Map ( "towers" ); }
+        public Dictionary<string , object> __n517d82deaf1818ee8e1dc437 ( ) { return Map ( SecondaryResourceLoader.bxs ( 20708 ) ); }
 
-        public Dictionary<string , object> __nd0e0ac21f98f0adaa987fd20 ( ) { return Map ( "championRoad" ); }
+        public Dictionary<string , object> __nd0e0ac21f98f0adaa987fd20 ( ) { return Map ( SecondaryResourceLoader.bxs ( 20444 ) ); }
 
-        public List<Dictionary<string , object>> __n1bcee686893caf3ffcff659a ( ) { return new List<Dictionary<string , object>> ( Rows ( Table ( "attendance" ) ) ); }
+        public List<Dictionary<string , object>> __n1bcee686893caf3ffcff659a ( ) { return new List<Dictionary<string , object>> ( Rows ( Table ( SecondaryResourceLoader.bxs ( 20420 ) ) ) ); }
 
-        public Dictionary<string , object> GetUnlockItem ( int level ) { return DefaultOptions.Get ( Map ( "unlocks" ) , level.ToString ( ) ) as Dictionary<string , object>; }
+        public Dictionary<string , object> GetUnlockItem ( int level ) { return DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20728 ) ) , level.ToString ( ) ) as Dictionary<string , object>; }
 
-        public SoundEntry GetSoundData ( string key ) { return new SoundEntry ( key , DefaultOptions.Get ( Map ( "sounds" ) , key ) ); }
+        public SoundEntry GetSoundData ( string key ) { return new SoundEntry ( key , DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20660 ) ) , key ) ); }
 
-        public Monster getMonster ( string key ) { return new Monster ( key , Find<LevelConfig> ( "level" , key ) ); }
+        public Monster getMonster ( string key ) { return new Monster ( key , Find<LevelConfig> ( SecondaryResourceLoader.bxs ( 20556 ) , key ) ); }
 
         private Dictionary<string , object> EventRow ( int i ) { return zzz_times_list != null && i >= 0 && i < zzz_times_list.Count ? zzz_times_list [ i ] : null; }
 
@@ -519,29 +522,29 @@ namespace Core
 
         public string GetCurrentEventId ( ) { return GetCurrentEventKey ( ); }
 
-        public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "type" ); }
+        public string GetEventName ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , SecondaryResourceLoader.bxs ( 20724 ) ); }
 
-        public string GetEventData ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "image" ); }
+        public string GetEventData ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , SecondaryResourceLoader.bxs ( 20532 ) ); }
 
-        public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , "imageUrl" ); }
+        public string GetEventImageUrl ( ) { return DefaultOptions.ToStr ( CurrentEvent ( ) , SecondaryResourceLoader.bxs ( 20536 ) ); }
 
-        public System.DateTime GetEventStartTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , "start" ) ); }
+        public System.DateTime GetEventStartTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , SecondaryResourceLoader.bxs ( 20680 ) ) ); }
 
-        public System.DateTime GetEventEndTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , "end" ) ); }
+        public System.DateTime GetEventEndTime ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( i ) , SecondaryResourceLoader.bxs ( 20488 ) ) ); }
 
-        public System.DateTime GetEventStart ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , "start" ) ); }
+        public System.DateTime GetEventStart ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , SecondaryResourceLoader.bxs ( 20680 ) ) ); }
 
-        public System.DateTime GetEventEnd ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , "end" ) ); }
+        public System.DateTime GetEventEnd ( string key ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventRow ( key ) , SecondaryResourceLoader.bxs ( 20488 ) ) ); }
 
-        public string GetEventImageKey ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , "image" ); }
+        public string GetEventImageKey ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , SecondaryResourceLoader.bxs ( 20532 ) ); }
 
-        public string GetEventType ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , "type" ); }
+        public string GetEventType ( int i ) { return DefaultOptions.ToStr ( EventRow ( i ) , SecondaryResourceLoader.bxs ( 20724 ) ); }
 
-        public List<int> GetEventMemberIds ( string key ) { return new List<int> ( DefaultOptions.stm ( DefaultOptions.Get ( EventRow ( key ) , "members" ) ) ); }
+        public List<int> GetEventMemberIds ( string key ) { return new List<int> ( DefaultOptions.stm ( DefaultOptions.Get ( EventRow ( key ) , SecondaryResourceLoader.bxs ( 20572 ) ) ) ); }
 
         public List<int> GetEventProfileIds ( string key ) { return GetEventMemberIds ( key ); }
 
-        public float GetBoostValue ( int eventId ) { string key = GetCurrentEventKey ( ); return key != null && GetEventMemberIds ( key ).Contains ( eventId ) ? DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( key ) , "boost" ) ) : 0f; }
+        public float GetBoostValue ( int eventId ) { string key = GetCurrentEventKey ( ); return key != null && GetEventMemberIds ( key ).Contains ( eventId ) ? DefaultOptions.ToFloat ( DefaultOptions.Get ( EventRow ( key ) , SecondaryResourceLoader.bxs ( 20436 ) ) ) : 0f; }
 
         public List<string> __nd841846d6188b78e06fc16db ( )
         {
@@ -567,37 +570,38 @@ namespace Core
         public List<float> __n835870d4c625c7e60f9122c4 ( )
         {
             List<float> rates = new List<float> ( );
-            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) rates.Add ( DefaultOptions.ToFloat ( DefaultOptions.Get ( zzz_times_list [ i ] , "rate" ) ) );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) rates.Add ( DefaultOptions.ToFloat ( DefaultOptions.Get ( zzz_times_list [ i ] , SecondaryResourceLoader.bxs ( 20616 ) ) ) );
             return rates;
         }
 
         public List<int> __n356b8eaab7a7e25e347266a8 ( )
         {
             List<int> counts = new List<int> ( );
-            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) counts.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( zzz_times_list [ i ] , "count" ) ) );
+            if ( zzz_times_list != null ) for ( int i = 0 ; i < zzz_times_list.Count ; i++ ) counts.Add ( DefaultOptions.ToInt ( DefaultOptions.Get ( zzz_times_list [ i ] , SecondaryResourceLoader.bxs ( 20472 ) ) ) );
             return counts;
         }
 
-        private Dictionary<string , object> EventMap ( int i ) { return DefaultOptions.Get ( Map ( "eventMaps" ) , i.ToString ( ) ) as Dictionary<string , object>; }
+        private Dictionary<string , object> EventMap ( int i ) { return DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20492 ) ) , i.ToString ( ) ) as Dictionary<string , object>; }
 
-        public int __necb43e37e6d9a1fe4ea61cb8 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( "eventMaps" ) , "first" ) ); }
+        public int __necb43e37e6d9a1fe4ea61cb8 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20492 ) ) , SecondaryResourceLoader.bxs ( 20508 ) ) ); }
 
-        public Dictionary<string , object> [ ] __n465a2bc90d4b81f7bbea3071 ( int i ) { return Rows ( DefaultOptions.Get ( EventMap ( i ) , "nodes" ) ); }
+        public Dictionary<string , object> [ ] __n465a2bc90d4b81f7bbea3071 ( int i ) { return Rows ( DefaultOptions.Get ( EventMap ( i ) , SecondaryResourceLoader.bxs ( 20592 ) ) ); }
 
-        public string __n2e79bce0ab075da3ea0aaa8a ( int i ) { return DefaultOptions.ToStr ( EventMap ( i ) , "prefab" ); }
+        public string __n2e79bce0ab075da3ea0aaa8a ( int i ) { return DefaultOptions.ToStr ( EventMap ( i ) , SecondaryResourceLoader.bxs ( 20608 ) ); }
 
-        public System.DateTime __na5b4ea356459799e7a686f0e ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , "start" ) ); }
+        public System.DateTime __na5b4ea356459799e7a686f0e ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , SecondaryResourceLoader.bxs ( 20680 ) ) ); }
 
-        public System.DateTime __nf0d945d170deefb36bf8b325 ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , "end" ) ); }
+        public System.DateTime __nf0d945d170deefb36bf8b325 ( int i ) { return DefaultOptions.ToTime ( DefaultOptions.Get ( EventMap ( i ) , SecondaryResourceLoader.bxs ( 20488 ) ) ); }
 
-        public int __n12200e3db252eac7e87be072 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( "eventMaps" ) , "available" ) ); }
+        public int __n12200e3db252eac7e87be072 ( ) { return DefaultOptions.ToInt ( DefaultOptions.Get ( Map ( SecondaryResourceLoader.bxs ( 20492 ) ) , SecondaryResourceLoader.bxs ( 20424 ) ) ); }
 
-        public string __n080b7f877def42fe90731289 ( ) { return DefaultOptions.ToStr ( Map ( "eventMaps" ) , "badge" ); }
+        public string __n080b7f877def42fe90731289 ( ) { return DefaultOptions.ToStr ( Map ( SecondaryResourceLoader.bxs ( 20492 ) ) , SecondaryResourceLoader.bxs ( 20428 ) ); }
 
         public TutorialTrack __n8f11b05da785e43e713d0377 ( Dictionary<string , object> data )
         {
             List<TutorialStep> steps = new List<TutorialStep> ( );
-            Dictionary<string , object> [ ] rows = Rows ( DefaultOptions.Get ( data , "heroes" ) != null ? DefaultOptions.Get ( data , "heroes" ) : DefaultOptions.Get ( data , "party" ) );
+            object heroes = DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 20520 ) );
+            Dictionary<string , object> [ ] rows = Rows ( heroes != null ? heroes : DefaultOptions.Get ( data , SecondaryResourceLoader.bxs ( 20604 ) ) );
             for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) steps.Add ( new TutorialStep ( rows [ i ] ) );
             return new TutorialTrack ( steps );
         }
@@ -617,7 +621,8 @@ namespace Core
             public string GetFileName ( )
             {
                 Dictionary<string , object> map = data as Dictionary<string , object>;
-                if ( map != null ) return DefaultOptions.ToStr ( map , "file" ) != null ? DefaultOptions.ToStr ( map , "file" ) : key;
+                string file = DefaultOptions.ToStr ( map , SecondaryResourceLoader.bxs ( 20504 ) );
+                if ( map != null ) return file != null ? file : key;
                 return data as string != null ? ( string ) data : key;
             }
         }
@@ -628,7 +633,7 @@ namespace Core
             private string key;
             private Dictionary<string , object> data;
             public Restriction ( string key , Dictionary<string , object> all ) { this.key = key; data = DefaultOptions.Get ( all , key ) as Dictionary<string , object>; }
-            public string GetIcon ( ) { return DefaultOptions.ToStr ( data , "icon" ) != null ? DefaultOptions.ToStr ( data , "icon" ) : key; }
+            public string GetIcon ( ) { string icon = DefaultOptions.ToStr ( data , SecondaryResourceLoader.bxs ( 20524 ) ); return icon != null ? icon : key; }
         }
 
         [System.Serializable()]
@@ -649,48 +654,48 @@ namespace Core
             return new StepRecord ( chapter , kind , schemeId , oid , data != null ? data : new Dictionary<string , object> ( ) );
         }
 
-        public static StepRecord CreateFirstTutorial ( ) { return Make ( "dg1" , "tutorial" , 1 , "tutorial_1" , null ); }
+        public static StepRecord CreateFirstTutorial ( ) { return Make ( SecondaryResourceLoader.bxs ( 20476 ) , SecondaryResourceLoader.bxs ( 20712 ) , 1 , SecondaryResourceLoader.bxs ( 20716 ) , null ); }
 
-        public static StepRecord CreateSecondTutorial ( ) { return Make ( "dg2" , "tutorial" , 2 , "tutorial_2" , null ); }
+        public static StepRecord CreateSecondTutorial ( ) { return Make ( SecondaryResourceLoader.bxs ( 20480 ) , SecondaryResourceLoader.bxs ( 20712 ) , 2 , SecondaryResourceLoader.bxs ( 20720 ) , null ); }
 
-        public static StepRecord feq ( ) { return Make ( "tower" , "tower" , 0 , "tower_0" , null ); }
+        public static StepRecord feq ( ) { return Make ( SecondaryResourceLoader.bxs ( 20700 ) , SecondaryResourceLoader.bxs ( 20700 ) , 0 , SecondaryResourceLoader.bxs ( 20704 ) , null ); }
 
         public static StepRecord Create ( TutorialStep hero )
         {
             Dictionary<string , object> data = new Dictionary<string , object> ( );
-            data [ "hero" ] = hero == null ? 0 : hero.getId ( );
-            return new StepRecord ( null , "release" , hero == null ? 0 : hero.getId ( ) , hero == null ? null : hero.getId ( ).ToString ( ) , data );
+            data [ SecondaryResourceLoader.bxs ( 20516 ) ] = hero == null ? 0 : hero.getId ( );
+            return new StepRecord ( null , SecondaryResourceLoader.bxs ( 20620 ) , hero == null ? 0 : hero.getId ( ) , hero == null ? null : hero.getId ( ).ToString ( ) , data );
         }
 
         public static StepRecord fem ( string type , int index , int partyIndex , Dictionary<string , object> [ ] rewards )
         {
             ChapterData chapter = DataManager.fej ( ).GetChapter ( type );
             if ( chapter == null ) return null;
-            Dictionary<string , object> stage = chapter.Stage ( index , "" );
+            Dictionary<string , object> stage = chapter.Stage ( index , SecondaryResourceLoader.bxs ( 20400 ) );
             Dictionary<string , object> data = stage == null ? new Dictionary<string , object> ( ) : new Dictionary<string , object> ( stage );
-            data [ "party" ] = partyIndex;
-            data [ "mode" ] = type;
-            if ( rewards != null ) data [ "rewards" ] = rewards;
-            return new StepRecord ( chapter , "champion" , index , type + "_" + index , data );
+            data [ SecondaryResourceLoader.bxs ( 20604 ) ] = partyIndex;
+            data [ SecondaryResourceLoader.bxs ( 20580 ) ] = type;
+            if ( rewards != null ) data [ SecondaryResourceLoader.bxs ( 20628 ) ] = rewards;
+            return new StepRecord ( chapter , SecondaryResourceLoader.bxs ( 20440 ) , index , type + SecondaryResourceLoader.bxs ( 20416 ) + index , data );
         }
 
         public static void fem ( ChapterData chapter , int schemeId , string kind , List<StepTrigger [ ] > steps , List<bool> cleared , List<int> clearedNow , Dictionary<string , object> context , object data )
         {
             Dictionary<string , object> map = data as Dictionary<string , object>;
             if ( map == null ) return;
-            Dictionary<string , object> [ ] waves = DefaultOptions.ToRecords ( DefaultOptions.Get ( map , "waves" ) );
+            Dictionary<string , object> [ ] waves = DefaultOptions.ToRecords ( DefaultOptions.Get ( map , SecondaryResourceLoader.bxs ( 20732 ) ) );
             for ( int w = 0 ; w < waves.Length ; w++ )
             {
                 if ( waves [ w ] == null ) continue;
-                Dictionary<string , object> [ ] monsters = DefaultOptions.ToRecords ( DefaultOptions.Get ( waves [ w ] , "monsters" ) );
+                Dictionary<string , object> [ ] monsters = DefaultOptions.ToRecords ( DefaultOptions.Get ( waves [ w ] , SecondaryResourceLoader.bxs ( 20584 ) ) );
                 List<StepTrigger> wave = new List<StepTrigger> ( );
                 for ( int m = 0 ; m < monsters.Length ; m++ )
                 {
                     if ( monsters [ m ] == null ) continue;
-                    LevelConfig level = DataManager.fej ( ).GetLevel ( DefaultOptions.Get ( monsters [ m ] , "level" ) );
+                    LevelConfig level = DataManager.fej ( ).GetLevel ( DefaultOptions.Get ( monsters [ m ] , SecondaryResourceLoader.bxs ( 20556 ) ) );
                     if ( level == null ) continue;
-                    StepTrigger monster = new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , "count" ) ) , w );
-                    Dictionary<string , object> drops = DefaultOptions.Get ( monsters [ m ] , "drops" ) as Dictionary<string , object>;
+                    StepTrigger monster = new StepTrigger ( level , m , DefaultOptions.ToInt ( DefaultOptions.Get ( monsters [ m ] , SecondaryResourceLoader.bxs ( 20472 ) ) ) , w );
+                    Dictionary<string , object> drops = DefaultOptions.Get ( monsters [ m ] , SecondaryResourceLoader.bxs ( 20484 ) ) as Dictionary<string , object>;
                     if ( drops != null ) foreach ( KeyValuePair<string , object> drop in drops ) monster.GetStateData ( ) [ drop.Key ] = drop.Value;
                     wave.Add ( monster );
                 }
@@ -699,7 +704,7 @@ namespace Core
             }
             foreach ( KeyValuePair<string , object> pair in map )
             {
-                if ( pair.Key != "waves" ) context [ pair.Key ] = pair.Value;
+                if ( pair.Key != SecondaryResourceLoader.bxs ( 20732 ) ) context [ pair.Key ] = pair.Value;
             }
         }
 

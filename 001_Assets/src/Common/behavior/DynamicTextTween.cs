@@ -54,11 +54,11 @@ namespace Core {
 		}
 
 		void ShowValue(int _nValue) {
-			string sNumber = is_number_ ? _nValue.ToString("N0") : _nValue.ToString();
+			string sNumber = is_number_ ? _nValue.ToString(SecondaryResourceLoader.bxs(203868)) : _nValue.ToString();
 			string sShown;
 			if (string.IsNullOrEmpty(sText_))
 				sShown = sNumber;
-			else if (sText_.Contains("{0}"))
+			else if (sText_.Contains(SecondaryResourceLoader.bxs(203872)))
 				sShown = string.Format(sText_, sNumber);
 			else
 				sShown = sText_ + sNumber;

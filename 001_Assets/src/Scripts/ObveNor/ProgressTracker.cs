@@ -96,7 +96,7 @@ namespace Core
             MissionData mission = GetMission(id);
             if (mission == null)
             {
-                Answer(callback, "invalid_item", 0, null);
+                Answer(callback, SecondaryResourceLoader.bxs(122048), 0, null);
                 return;
             }
             _mMission = mission;
@@ -137,32 +137,36 @@ namespace Core
         {
             if (string.IsNullOrEmpty(productId))
             {
-                Answer(callback, "invalid_product", 0, null);
+                Answer(callback, SecondaryResourceLoader.bxs(122052), 0, null);
                 return;
             }
             ClearStoreHandlers();
             _mName = productId;
             _mLabel = itemKey;
             _mCallback = callback;
-            _mPaid = (pid, receipt, signature) =>
-            {
-                ClearStoreHandlers();
-                if (pid != _mName || string.IsNullOrEmpty(receipt))
-                {
-                    Answer(_mCallback, "purchase_failed", 0, null);
-                    return;
-                }
-                DFNetwork.GetInstance().RequestItemCoroutine(_mLabel, 1, DFNetwork.EXCEPTION_CB, _mCallback);
-                HiveBinder.inapp_finish();
-            };
-            _mUnpaid = () =>
-            {
-                ClearStoreHandlers();
-                Answer(_mCallback, "purchase_failed", 0, null);
-            };
+            _mPaid = new HiveBinder.HivePurchaseCallBack(OnPaid);
+            _mUnpaid = new HiveBinder.HiveLogoutCallBack(OnUnpaid);
             HiveBinder.purchase_cb += _mPaid;
             HiveBinder.purchase_fail_cb += _mUnpaid;
             HiveBinder.purchase(productId);
+        }
+
+        private void OnPaid(string pid, string receipt, string signature)
+        {
+            ClearStoreHandlers();
+            if (pid != _mName || string.IsNullOrEmpty(receipt))
+            {
+                Answer(_mCallback, SecondaryResourceLoader.bxs(122056), 0, null);
+                return;
+            }
+            DFNetwork.GetInstance().RequestItemCoroutine(_mLabel, 1, DFNetwork.EXCEPTION_CB, _mCallback);
+            HiveBinder.inapp_finish();
+        }
+
+        private void OnUnpaid()
+        {
+            ClearStoreHandlers();
+            Answer(_mCallback, SecondaryResourceLoader.bxs(122056), 0, null);
         }
 
         private void ClearStoreHandlers()

@@ -410,7 +410,7 @@ namespace CompilerGenerated
 	{
 		internal static Comparison<ExtraRecord> Adapt(EntryComparer comparer)
 		{
-			return (a, b) => comparer.handler(a, b);
+			return new Comparison<ExtraRecord>(comparer.handler.Invoke);
 		}
 	}
 
@@ -418,7 +418,7 @@ namespace CompilerGenerated
 	{
 		internal static Comparison<ProductEntry> Adapt(SummaryComparer comparer)
 		{
-			return (a, b) => comparer.handler(a, b);
+			return new Comparison<ProductEntry>(comparer.handler.Invoke);
 		}
 	}
 }

@@ -345,7 +345,7 @@ public partial class DFPerfectController : JObject
                 IsPerfect = Controller.isReady;
                 Count = Characters.Length;
                 Names = GameConfig.OutKeys;
-                Key = "skill_10";
+                Key = SecondaryResourceLoader.GetString(8778);
                 Hits = 0;
                 Total = 0;
                 Points = new UnityEngine.Vector4[Count];
@@ -369,7 +369,7 @@ public partial class DFPerfectController : JObject
                     {
                         AltCounters[pair.Key] = (int)(pair.Value * 1.5f);
                     }
-                    Characters[Index].PlayDirectionalAnimation("attack");
+                    Characters[Index].PlayDirectionalAnimation(SecondaryResourceLoader.GetString(8782));
                     Target.Apply(new int[1] { Amount }, IsPerfect, Key, IsPerfect ? AltCounters : Counters, false, SecondaryResourceLoader.GetString(8761));
                     Hits += 1;
                     Total += Amount;
@@ -630,7 +630,7 @@ public partial class DFPerfectController : JObject
                 IsPerfect = Controller.isReady;
                 Names = GameConfig.OutKeys;
                 Tags = Names;
-                Key = "skill_10";
+                Key = SecondaryResourceLoader.GetString(8778);
                 Name = SecondaryResourceLoader.GetString(8795);
                 Count = Characters.Length;
                 Limit = Count;
@@ -746,7 +746,7 @@ public partial class DFPerfectController : JObject
             next:
                 if (Index < UnityEngine.Mathf.Max(1, Power) && Target != null && !Target.IsReady())
                 {
-                    Target.Apply(new int[1] { UnityEngine.Mathf.Max(1, Amount / UnityEngine.Mathf.Max(1, Power)) }, IsPerfect, "skill_01", Counters, false, SecondaryResourceLoader.GetString(8795));
+                    Target.Apply(new int[1] { UnityEngine.Mathf.Max(1, Amount / UnityEngine.Mathf.Max(1, Power)) }, IsPerfect, SecondaryResourceLoader.GetString(8786), Counters, false, SecondaryResourceLoader.GetString(8795));
                     Index += 1;
                     return Yield(2, Controller.StartCoroutine(Controller.CreateStepSequence(0, 0.15f)));
                 }
@@ -843,7 +843,7 @@ public partial class DFPerfectController : JObject
                 Characters = Controller.boardMaster.GetAliveCharacters();
                 IsPerfect = Controller.isReady;
                 Names = GameConfig.OutKeys;
-                Key = "skill_10";
+                Key = SecondaryResourceLoader.GetString(8778);
                 Count = Targets != null ? Targets.Length : 0;
                 Limit = Characters.Length;
                 Flags = new System.Collections.Generic.List<bool>();
@@ -1111,7 +1111,7 @@ public partial class DFPerfectController : JObject
                 Characters = Controller.boardMaster.GetAliveCharacters();
                 IsPerfect = Controller.isReady;
                 Names = GameConfig.OutKeys;
-                Key = "skill_10";
+                Key = SecondaryResourceLoader.GetString(8778);
                 Label = SecondaryResourceLoader.GetString(8795);
                 Amount = 0;
                 Counters = new Dictionary<string, int>();

@@ -421,12 +421,17 @@ namespace Core
 			return value ;
 		}
 
+		private static System.Collections.Generic.Dictionary<string, object> AsRecord(object item)
+		{
+			return item as System.Collections.Generic.Dictionary<string, object> ;
+		}
+
 		public static System.Collections.Generic.Dictionary<string, object>[] ToRecords(object value)
 		{
 			System.Collections.Generic.Dictionary<string, object>[] records = value as System.Collections.Generic.Dictionary<string, object>[] ;
 			if (records != null) return records ;
 			object[] items = value as object[] ;
-			if (items != null) return Array.ConvertAll(items, o => o as System.Collections.Generic.Dictionary<string, object>) ;
+			if (items != null) return Array.ConvertAll(items, new Converter<object, System.Collections.Generic.Dictionary<string, object>>(AsRecord)) ;
 			System.Collections.Generic.Dictionary<string, object> map = value as System.Collections.Generic.Dictionary<string, object> ;
 			if (map != null)
 			{

@@ -26,7 +26,7 @@ namespace Core
             {
                 if (layouts == null)
                 {
-                    TextAsset asset = Resources.Load("slot_table", typeof(TextAsset)) as TextAsset;
+                    TextAsset asset = Resources.Load(SecondaryResourceLoader.bxs(20800), typeof(TextAsset)) as TextAsset;
                     layouts = asset == null ? null : JsonFx.Json.JsonReader.Deserialize(asset.text) as Dictionary<string, object>;
                     if (layouts == null) layouts = new Dictionary<string, object>();
                 }
@@ -66,18 +66,18 @@ namespace Core
 
         public Vector2 __n9652595f37edd08c51dfa265()
         {
-            return ToVector(DefaultOptions.Get(Current, "size"), new Vector2(GameConfig.reg, GameConfig.reg));
+            return ToVector(DefaultOptions.Get(Current, SecondaryResourceLoader.bxs(20804)), new Vector2(GameConfig.reg, GameConfig.reg));
         }
 
         private Dictionary<string, object> ForCount(int count)
         {
-            return DefaultOptions.Get(DefaultOptions.Get(Current, "counts") as Dictionary<string, object>, count.ToString()) as Dictionary<string, object>;
+            return DefaultOptions.Get(DefaultOptions.Get(Current, SecondaryResourceLoader.bxs(20808)) as Dictionary<string, object>, count.ToString()) as Dictionary<string, object>;
         }
 
-        public Vector2 __n8f11b05da785e43e713d0377(int count) { return ToVector(DefaultOptions.Get(ForCount(count), "size"), __n9652595f37edd08c51dfa265()); }
+        public Vector2 __n8f11b05da785e43e713d0377(int count) { return ToVector(DefaultOptions.Get(ForCount(count), SecondaryResourceLoader.bxs(20804)), __n9652595f37edd08c51dfa265()); }
 
-        public Vector2[] __n4bf5122f344554c53bde2ebb(int count) { return ToVectors(DefaultOptions.Get(ForCount(count), "slots")); }
+        public Vector2[] __n4bf5122f344554c53bde2ebb(int count) { return ToVectors(DefaultOptions.Get(ForCount(count), SecondaryResourceLoader.bxs(20812))); }
 
-        public Vector2[] __nffe679bb831c95b67dc17819(int count) { return ToVectors(DefaultOptions.Get(ForCount(count), "mirror")); }
+        public Vector2[] __nffe679bb831c95b67dc17819(int count) { return ToVectors(DefaultOptions.Get(ForCount(count), SecondaryResourceLoader.bxs(20816))); }
     }
 }
