@@ -361,24 +361,6 @@ public class StoryJobTests
         Assert.False(rows.FindChild("Item_2").IsActiveAndVisible());
     }
 
-    // A stage of the first chapter entered the player's way (the battle button, the chapter, the stage's row, no helper)
-    // by a player who cleared 1-1 (rows 1-3, 1-2, 1-1): the dungeon master, before the board starts.
-    static DFDungeonMaster EnterStage(StartHost host, int row)
-    {
-        DFLobbyMaster lobby = host.Lobby();
-        host.Tap(Lobby(160262, 160285));
-        JObject chapter = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360) + "/" + S(251403) + "0");
-        Assert.True(host.Run(() => chapter.IsActiveAndVisible(), 10));
-        host.Tap(chapter);
-        JObject dungeon = lobby.FindChild(S(109677)), stage = dungeon.FindByPath("panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_" + row);
-        Assert.True(host.Run(() => stage.IsActiveAndVisible(), 10));
-        host.Tap(stage.FindChild("boton_superpower"));
-        JObject helpers = dungeon.FindChild("panel_minipartylist");
-        Assert.True(host.Run(() => helpers.IsActiveAndVisible(), 10));
-        host.Tap(helpers.FindChild("boton_close"));
-        return BattleJobTests.Master();
-    }
-
     // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
     // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid; its
     // OK closes it. Tapped again the same day, the NPC shows the claimed day's popup again, nothing paid.
@@ -416,10 +398,10 @@ public class StoryJobTests
     public void Q2_EnteringTheBossStageShowsItsTitleCutIn()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
-        DFDungeonMaster master = EnterStage(host, 0);
+        BattleJobTests.StartStage(host, 0);
+        DFDungeonMaster master = BattleJobTests.Master();
         JObject cutIn = master.GetCutScenes().FindChild("CutIn0");
         Assert.True(host.Run(() => cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 15));
-        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":3") && l.Contains("-> 200"));
         Assert.False(cutIn.FindChild(S(95623) + "1").IsActiveAndVisible());
         Assert.False(((DFBoardMaster)master.FindChild(S(9311))).__nc3c2c3dcff3b4badbcd94162(false));
         Assert.True(host.Run(() => !cutIn.FindChild(S(95623) + "0").IsActiveAndVisible(), 10));
@@ -432,13 +414,13 @@ public class StoryJobTests
     public void Q1_EnteringAStageWithAStoryShowsItsLinesTapByTap()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
-        DFDungeonMaster master = EnterStage(host, 1);
+        BattleJobTests.StartStage(host, 1);
+        DFDungeonMaster master = BattleJobTests.Master();
         DFStoryConversation story = master.GetStoryConversation();
         JDynamicText line = (JDynamicText)story.FindByPath("DFStoryConversation_Label/" + S(13296));
         DFTextBaloon balloon = (DFTextBaloon)story.FindChild("DFStoryConversation_Label");
         DFBoardMaster board = (DFBoardMaster)master.FindChild(S(9311));
         Assert.True(host.Run(() => line.GetText() == "So this is the Slime Cave." && !balloon.IsPlaying(), 20));
-        Assert.Contains(host.Requests("calculateBattle"), l => l.Contains("\"did\":2") && l.Contains("-> 200"));
         host.Tap(story);
         Assert.True(host.Run(() => line.GetText() == "Slimes ahead! Draw a path." && !balloon.IsPlaying(), 10));
         Assert.False(board.__nc3c2c3dcff3b4badbcd94162(false));

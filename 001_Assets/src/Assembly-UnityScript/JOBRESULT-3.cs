@@ -98,8 +98,8 @@ namespace Core
 			System.Collections.Generic.Dictionary<string, object> row = rewards as System.Collections.Generic.Dictionary<string, object>;
 			if (row == null) return rkj(rewards);
 			row = new System.Collections.Generic.Dictionary<string, object>(row);
-			row.Remove("cost");
-			row.Remove("duration_sec");
+			row.Remove(SecondaryResourceLoader.bxs(199324));
+			row.Remove(SecondaryResourceLoader.bxs(199327));
 			return rkj(row);
 		}
 
@@ -132,11 +132,11 @@ namespace Core
 			for (int i = 0; i < entries.Length; i++)
 			{
 				if (entries[i] == null || entries[i].Count == 0) continue;
-				if (text.Length > 0) text.Append(", ");
+				if (text.Length > 0) text.Append(SecondaryResourceLoader.bxs(199330));
 				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in entries[i])
 				{
 					text.Append(LocaleSettings.ens().GetString(pair.Key));
-					if (pair.Value != null) text.Append(" x").Append(DefaultOptions.ToInt(pair.Value).ToString("#,0"));
+					if (pair.Value != null) text.Append(SecondaryResourceLoader.bxs(199333)).Append(DefaultOptions.ToInt(pair.Value).ToString(SecondaryResourceLoader.bxs(199336)));
 					break;
 				}
 			}
@@ -147,13 +147,13 @@ namespace Core
 
 		public static string DisplayOption(System.Collections.Generic.Dictionary<string, object> option) { return rki(option); }
 
-		public static string rki(int value) { return value.ToString("#,0"); }
+		public static string rki(int value) { return value.ToString(SecondaryResourceLoader.bxs(199336)); }
 
 		public static System.Collections.Generic.Dictionary<string, object> rki(System.Collections.Generic.Dictionary<string, object> reward, System.Collections.Generic.Dictionary<string, object> response)
 		{
 			System.Collections.Generic.Dictionary<string, object> merged = new System.Collections.Generic.Dictionary<string, object>();
 			if (reward != null) foreach (System.Collections.Generic.KeyValuePair<string, object> pair in reward) merged[pair.Key] = pair.Value;
-			System.Collections.Generic.Dictionary<string, object> given = response == null ? null : DefaultOptions.Get(response, "rewards") as System.Collections.Generic.Dictionary<string, object>;
+			System.Collections.Generic.Dictionary<string, object> given = response == null ? null : DefaultOptions.Get(response, SecondaryResourceLoader.bxs(199339)) as System.Collections.Generic.Dictionary<string, object>;
 			if (given != null && given != reward) foreach (System.Collections.Generic.KeyValuePair<string, object> pair in given) merged[pair.Key] = pair.Value;
 			return merged;
 		}
@@ -174,7 +174,7 @@ namespace Core
 		{
 			public static implicit operator string(FormattedResult result)
 			{
-				return result == null ? null : result["message"] as string;
+				return result == null ? null : result[SecondaryResourceLoader.bxs(199342)] as string;
 			}
 		}
 
@@ -187,10 +187,10 @@ namespace Core
 				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in values)
 				{
 					result[pair.Key] = pair.Value;
-					text = text.Replace("{" + pair.Key + "}", Convert.ToString(pair.Value));
+					text = text.Replace(SecondaryResourceLoader.bxs(199345) + pair.Key + SecondaryResourceLoader.bxs(199348), Convert.ToString(pair.Value));
 				}
 			}
-			result["message"] = text;
+			result[SecondaryResourceLoader.bxs(199342)] = text;
 			return result;
 		}
 

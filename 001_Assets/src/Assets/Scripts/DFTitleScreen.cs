@@ -1076,12 +1076,12 @@ public partial class DFTitleScreen : JObject
 				screen.dataDownloadRoutine = DFNetwork.GetInstance ( ) .RequestLabelCoroutine ( version, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback ( screen.HandleDataDownloaded ) );
 				return Yield(3, screen.dataDownloadRoutine);
 			resume3:
-				count = -1;
+				count = EmbeddedResourceLoader.bxn ( 202441 );
 			resume4:
-				count += 1;
+				count += EmbeddedResourceLoader.bxn ( 202445 );
 				if ( DFTitleScreen.json_data_downloaded_ && count < DFGame.JSON_KEYS.Length ) {
 					url = DFGame.JSON_KEYS [ count ] + SecondaryResourceLoader.bxs ( 95113 );
-					return Yield(4, screen.StartCoroutine_Auto ( CacheCleaner.DownloadTexture ( url, true, 60f, null ) ));
+					return Yield(4, screen.StartCoroutine_Auto ( CacheCleaner.DownloadTexture ( url, true, EmbeddedResourceLoader.ste ( 202443 ), null ) ));
 				}
 				return YieldDefault(1);
 			}
