@@ -108,19 +108,19 @@ static partial class Program
         return Ok(PlayerState.Pick(r.Player, "gems"));
     }
 
-    // a PvP, challenge or timed run's end (DFDungeonMaster.RunRetryRoutine: "modify", "switch_character",
-    // "set_explorer_order"; ApplyStartData / ApplyResponse): a win (portrait non-empty, "modify"/"switch", or
-    // isWin the level reached, "set_explorer_order") adds to the score and the win count, else to the losses
-    [Action("modify", "switch_character", "set_explorer_order")]
+    // a PvP or challenge run's end (DFDungeonMaster.RunRetryRoutine: "modify" challengeeId the battle's session,
+    // "switch_character"; ApplyStartData / ApplyResponse): a win (portrait non-empty) adds to the score and the win
+    // count, else to the losses
+    [Action("modify", "switch_character")]
     static (int, JsonObject) RunResult(Request r)
     {
         JsonObject pvp = PlayerState.Map(r.Player, "pvp");
-        bool win = r.Action == "set_explorer_order" ? PlayerState.Int(r.Body, "isWin") > 0 : !string.IsNullOrEmpty(PlayerState.Str(r.Body, "portrait"));
-        if (r.Action == "set_explorer_order") r.Player["towerFloor"] = System.Math.Max(PlayerState.Int(r.Player, "towerFloor"), PlayerState.Int(r.Body, "isWin"));
+        bool win = !string.IsNullOrEmpty(PlayerState.Str(r.Body, "portrait"));
+        PlayerState.Map(r.Player, "sessions").Remove(PlayerState.Str(r.Body, "challengeeId") ?? "");
         PlayerState.Grant(pvp, win ? "winCount" : "lossCount", 1);
         if (win) PlayerState.Grant(r.Player, "points", state.CatalogInt("winPoints", 10));
         JsonObject answer = PvpView(r.Player);
-        foreach (string key in new[] { "points", "towerFloor" }) answer[key] = PlayerState.Int(r.Player, key);
+        answer["points"] = PlayerState.Int(r.Player, "points");
         return Ok(answer);
     }
 

@@ -129,10 +129,10 @@ static partial class Program
 
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
-    // of a guild ("upFortress", user_id the id). The raid panel sends a raid tier's deck here and tests 400 for its
-    // success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's is answered 400 with the asking
-    // player's own party (the deck the raid is fought with) and a code, which the raid takes and the others show as
-    // an error.
+    // of a guild ("upFortress", user_id the id). The raid panel sends a raid row's deck (the first of its "btl") here
+    // and tests 400 for its success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's but a raid row's
+    // (the catalog's specialDungeon floors) is answered 400 with the row's deck, a hero of each "btl" template at
+    // the row's level "btl_lpl" (the party the raid is fought against); any other, 404.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
@@ -141,9 +141,13 @@ static partial class Program
         JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
         if (other == null)
         {
-            (int status, JsonObject none) = Fail(400, "no_such_user");
-            none["heroes"] = (r.Player["heroes"] ?? new JsonArray()).DeepClone();
-            return (status, none);
+            JsonObject row = (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+                .FirstOrDefault(f => f["btl"] is JsonArray b && b.Count > 0 && PlayerState.Int(b[0]) == id);
+            if (row == null) return Fail(404, "no_such_user");
+            JsonArray deck = new JsonArray();
+            foreach (JsonNode t in (JsonArray)row["btl"])
+                deck.Add(new JsonObject { ["oc"] = deck.Count + 1, ["qs"] = PlayerState.Int(t), ["rc"] = 1, ["pc"] = PlayerState.Int(row, "btl_lpl"), ["ec"] = 0 });
+            return (400, new JsonObject { ["heroes"] = deck, ["name"] = PlayerState.Str(row, "endless") ?? "" });
         }
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
     }
@@ -316,6 +320,32 @@ static partial class Program
         PlayerState.Grant(hunt, "used", 1);
         JsonObject answer = PlayerState.Pick(r.Player, "hunt");
         answer[bxs(144811)] = NewSession(r.Player, "hunt:" + PlayerState.Int(r.Body, "keyword"));
+        return Ok(answer);
+    }
+
+    // a hunt's end (DFDungeonMaster.RunRetryRoutine: explorer_id the hunt's session, isWin the level beaten, 0 a
+    // loss; SaveResponseHandler → DFGuildHuntResultPanel.ApplyResultData): the card's win (the hunts won), id (the
+    // level hunted), rate (won of joined), wait/wait_add (no added wait), point (catalog "huntPoints" for a win);
+    // attempts the hunts left
+    [Action("set_explorer_order")]
+    static (int, JsonObject) HuntResult(Request r)
+    {
+        string key = PlayerState.Str(r.Body, "explorer_id") ?? "";
+        string session = PlayerState.Str(PlayerState.Map(r.Player, "sessions"), key);
+        if (session == null || !session.StartsWith("hunt:")) return Fail(404, "no_such_hunt");
+        PlayerState.Map(r.Player, "sessions").Remove(key);
+        JsonObject hunt = PlayerState.Map(r.Player, "hunt");
+        int point = PlayerState.Int(r.Body, "isWin") > 0 ? state.CatalogInt("huntPoints", 10) : 0;
+        if (point > 0) PlayerState.Grant(hunt, "wins", 1);
+        PlayerState.Grant(hunt, "points", point);
+        JsonObject answer = PlayerState.Pick(r.Player, "hunt");
+        answer["win"] = PlayerState.Int(hunt, "wins");
+        answer["id"] = int.Parse(session.Substring(5));
+        answer["rate"] = (double)PlayerState.Int(hunt, "wins") / System.Math.Max(1, PlayerState.Int(hunt, "used"));
+        answer["wait"] = 0;
+        answer["wait_add"] = 0.0;
+        answer["point"] = point;
+        answer[bxs(109353)] = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
         return Ok(answer);
     }
 

@@ -2,6 +2,7 @@
 // game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed, and what the
 // player then sees (texts, rows) and the state that changed.
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Core;
@@ -66,11 +67,30 @@ public class SocialJobTests
     }
 
     // the battle that a mode's answer starts: the lobby gone, the board's first turn
-    static void Board(StartHost host, DFLobbyMaster lobby)
+    static DFBoardMaster Board(StartHost host, DFLobbyMaster lobby)
     {
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
         Assert.False(lobby.IsVisible());
+        return board;
+    }
+
+    // the other side's heroes (the board's targets, of these templates) shown; the battle played to its end, each
+    // hero's path drawn in turn (the other side strikes back between the turns) until done shows
+    static void Play(StartHost host, DFBoardMaster board, Func<bool> done, params int[] templates)
+    {
+        Assert.Equal(templates, board.GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
+        Assert.All(board.GetTargets(), t => Assert.True(t.IsVisible()));
+        for (int i = 0; i < 30 && !done(); i++)
+            if (host.Run(() => done() || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 10) && !done())
+                BattleJobTests.Drag(board, BattleJobTests.Row(i % BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Length));
+        Assert.True(host.Run(done, 15));
+        Assert.All(board.GetTargets(), t => Assert.True(t.IsReady()));
+    }
+
+    static JDynamicText Title()
+    {
+        return (JDynamicText)BattleJobTests.Master().FindChild(S(102610)).FindByPath(S(2077) + "/" + S(9791));
     }
 
     // S1: the lobby's guild button opens the guild home with its members; the join requests list Seeker, who is
@@ -150,7 +170,11 @@ public class SocialJobTests
             host.Tap(confirm.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
             Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
-            Board(host, lobby);
+            JObject card = BattleJobTests.Master().FindChild(S(102651));
+            Play(host, Board(host, lobby), () => StartHost.Shown(card), 2, 3);
+            Assert.Equal("Hunts won: 1", Text(card, "Text_Hunter").GetText());
+            Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 100% (+0%)", Text(card, "Text_Quest").GetText());
+            Assert.Contains(host.Requests("set_explorer_order"), l => l.Contains("\"isWin\":5") && l.Contains("\"attempts\":2"));
         }
     }
 
@@ -297,7 +321,13 @@ public class SocialJobTests
             Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
             host.Tap(items.FindChild(S(16446)));
             Assert.True(host.Run(() => host.Requests("setParty").Any(l => l.Contains("-> 200")), 15));
-            Board(host, lobby);
+            Play(host, Board(host, lobby), () => StartHost.Shown(Title()), 2, 3);
+            Assert.Equal("Victory!", Title().GetText());
+            TutorialTrack party = BattleJobTests.Party(); // the other side struck back
+            Assert.Contains(Enumerable.Range(0, 3), i => party.__n843c31b0edd6b40adaecd13c(i) < party.__ne422890f83df8359158dde7b(i));
+            string token = (string)JsonNode.Parse(host.Requests("setParty")[0].Split(" -> 200 ")[1])[S(18136)];
+            Assert.Contains("\"winCount\":5", Assert.Single(host.Requests("modify"), l => l.Contains("\"challengeeId\":\"" + token)));
+            Assert.Equal("50", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113208) + "/" + S(113301)).GetText());
         }
     }
 
@@ -309,6 +339,9 @@ public class SocialJobTests
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
+        JsonArray heroes = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data01.json")));
+        heroes.Add(JsonNode.Parse(heroes[0].ToJsonString().Replace("\"id\":1,", "\"id\":11,"))); // the tiger row's hero
+        seed["tables"] = new JsonObject { ["data01"] = heroes };
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -325,7 +358,10 @@ public class SocialJobTests
             host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
             Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":11") && l.Contains("-> 400"));
-            Board(host, lobby);
+            DFBoardMaster board = Board(host, lobby);
+            Assert.Equal(3, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
+            Play(host, board, () => StartHost.Shown(Title()), 11);
+            Assert.Equal("Victory!", Title().GetText());
         }
     }
 }

@@ -917,7 +917,7 @@ namespace Core
 
         public string __nc1ac839fb7714c91881047d6() { return Ctx("event"); }
 
-        public string __n39cc92c170c478c2de707cba() { return Ctx("key"); }
+        public string __n39cc92c170c478c2de707cba() { return Ctx("token"); }
 
         public string __n17564af7f02d007fde572f14() { return Ctx("collection"); }
 
@@ -927,7 +927,7 @@ namespace Core
 
         public int __n4453bce9f539534b4ec33ab5() { return DefaultOptions.ToInt(Ctx("entry")); }
 
-        public int __n7cb7c4547cf2653590d7a9ac() { return DefaultOptions.ToInt(Ctx("stage")); }
+        public int __n7cb7c4547cf2653590d7a9ac() { return DefaultOptions.ToInt(Ctx("cost")); }
 
         public int __na4189a3ea2a3a65ff645917d() { return _mCumulatedActiveQuests; }
 

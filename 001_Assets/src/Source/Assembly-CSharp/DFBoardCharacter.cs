@@ -1778,6 +1778,11 @@ public partial class DFBoardCharacter : DFTarget
 		ShowSecondMeter();
 	}
 
+	public override bool IsReady()
+	{
+		return (p_win_data_ != null) && p_win_data_.__n02f4d0509942c6181f37f081( current_party_index_ );
+	}
+
 	public override int GetCount()
 	{
 		return (p_win_data_ == null) ? int.MaxValue : p_win_data_.__n843c31b0edd6b40adaecd13c( current_party_index_ );

@@ -898,8 +898,13 @@ public partial class DFBoardMaster : JObject
 					case 5: goto resume5;
 					case 1: return false;
 				}
+				if (!board.IsPlayerTurn)
+				{
+					return YieldDefault(1);
+				}
 				step = board.NextTickId();
 				board.IsWaiting = true;
+				board.IsPlayerTurn = false;
 				time = Time.time;
 			resume2:
 				if (board.HasPendingInstances() && Time.time - time < 5f)
@@ -912,6 +917,7 @@ public partial class DFBoardMaster : JObject
 				}
 				if (!board.AllHeroesActed())
 				{
+					board.IsPlayerTurn = true;
 					board.IsWaiting = false;
 					return YieldDefault(1);
 				}
@@ -1205,10 +1211,6 @@ public partial class DFBoardMaster : JObject
 				return Yield(2, board.StartCoroutine_Auto(board.CreateStepSequence(0, 0.5f)));
 			resume2:
 				isResolved = !board.IsBeforeTickLimit(step);
-				if (isResolved)
-				{
-					board.ActedFlags[attackerIndex] = true;
-				}
 				return YieldDefault(1);
 			}
 		}
@@ -2161,8 +2163,15 @@ public partial class DFBoardMaster : JObject
 					case 1: return false;
 				}
 				step = board.NextTickId();
-				cell = board.GetTileMap();
 				characters = board.GetAliveCharacters();
+				if (board.OriginEvent != null)
+				{
+					board.HasPendingAction = true;
+					characters = board.characters;
+					board.characters = board.ActiveCharacters;
+					board.targets = characters;
+				}
+				cell = board.GetTileMap();
 				index = -1;
 				speed = 1f;
 			resume2:
@@ -2170,6 +2179,16 @@ public partial class DFBoardMaster : JObject
 				if (board.IsBeforeTickLimit(step) || characters.Length == 0)
 				{
 					return YieldDefault(1);
+				}
+				if (board.HasPendingAction && index < board.characters.Length)
+				{
+					return Yield(2, board.StartCoroutine_Auto(new BattleRoutine(index, new string[] { cell.__n3dae53a9e8006ebb10e79532()[index].__n36a9e7f1c95b82ffb99743e0() }, null, Vector2.zero, null, board).GetEnumerator()));
+				}
+				if (board.HasPendingAction)
+				{
+					board.HasPendingAction = false;
+					board.targets = board.characters;
+					board.characters = characters;
 				}
 				if (index < board.Monsters.Length)
 				{
@@ -2257,6 +2276,11 @@ public partial class DFBoardMaster : JObject
 					case 1: return false;
 				}
 				isWinner = board.AllTargetsCleared();
+				if (board.OriginEvent != null)
+				{
+					board.MaxLevel = board.OriginEvent.__nad9ae260ecf269e84d4fa79c();
+					board.CurrentLevel = isWinner ? board.MaxLevel : 0;
+				}
 				board.IsFinished = true;
 				board.IsPlayerTurn = false;
 				board.IsEnemyTurn = false;
