@@ -62,11 +62,12 @@ static partial class Program
         answer["field"] = state.Stage(stage)?["field"]?.DeepClone(); // the board's field where the row names one (StepRecord's "field")
         answer["rewards"] = reward.DeepClone();
         // what the result panel (DFDungeonResultPanel.ApplyResult) reads of the run: the experience and gold it
-        // gives, its time, the heroes and reward ids it gives, its other rewards, its buttons; where a key is also
-        // one of the player's counters (gold, gems), the player's total follows under "user", applied after it
+        // gives, the gems it gives (9257, shown in the panel's time label), the heroes and reward ids it gives, its other
+        // rewards, its buttons; where a key is also one of the player's counters (gold, gems), the player's total follows
+        // under "user", applied after it
         JsonObject result = new JsonObject
         {
-            [bxs(101950)] = PlayerState.Int(reward, "exp"), [bxs(9248)] = PlayerState.Int(reward, "gold"), [bxs(9257)] = 0,
+            [bxs(101950)] = PlayerState.Int(reward, "exp"), [bxs(9248)] = PlayerState.Int(reward, "gold"), [bxs(9257)] = PlayerState.Int(reward, bxs(9257)),
             [bxs(9266)] = new JsonArray(), [bxs(94140)] = new JsonArray(), ["retry"] = true, ["loot"] = false, ["hard"] = false,
         };
         foreach (KeyValuePair<string, JsonNode> pair in reward) if (!result.ContainsKey(pair.Key)) result[pair.Key] = pair.Value?.DeepClone();

@@ -2,6 +2,7 @@
 // account switch and link, the sync at the game scene's load, settings, the hero choice and the UI tutorial's
 // pages, the record box).
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 
@@ -140,7 +141,9 @@ static partial class Program
     // - the fusion's upgrade (DFFusionPanel, msg bxs(6658)): a hero of the template, as an entry of the result;
     // - a page of the UI tutorial or of a board event (DFUITutorial, DFEventController: msg the page): the first
     //   request gets a codekey (bxs 116646) that the page's confirm sends back; that second request records the
-    //   page as seen (under "tutorials", which the login brings back) and gives the page's reward (catalog "pages").
+    //   page as seen under the key of its kind, which the login brings back (a UI tutorial's, DFUITutorial's titles
+    //   bxs 117776-117832, under "tutorials" bxs 143028; a board event's under "eventsSeen" bxs 143056), and gives
+    //   the page's reward (catalog "pages").
     [Action("req_character_favorite")]
     static (int, JsonObject) CharacterChoice(Request r)
     {
@@ -155,17 +158,18 @@ static partial class Program
                 [bxs(131003)] = new JsonArray(new JsonObject { [bxs(156297)] = 0, [bxs(19281)] = choice }),
             });
         }
-        return Page(r, msg);
+        bool tutorial = Enumerable.Range(0, 8).Any(k => bxs(117776 + 8 * k) == msg);
+        return Page(r, msg, bxs(tutorial ? 143028 : 143056));
     }
 
     // a tutorial actor's page (DFUITutorial's dungeon, arena, fusion, battle and special sequences): as a page
     [Action("OpenProfilePopUp")]
     static (int, JsonObject) ActorPage(Request r)
     {
-        return Page(r, PlayerState.Str(r.Body, "character"));
+        return Page(r, PlayerState.Str(r.Body, "character"), bxs(143028));
     }
 
-    static (int, JsonObject) Page(Request r, string page)
+    static (int, JsonObject) Page(Request r, string page, string seen)
     {
         string codekey = PlayerState.Str(r.Body, bxs(116646));
         JsonObject codekeys = PlayerState.Map(r.Player, "codekeys");
@@ -177,7 +181,7 @@ static partial class Program
         }
         if (PlayerState.Str(codekeys, codekey) != (page ?? "")) return Fail(400, "invalid_codekey");
         codekeys.Remove(codekey);
-        PlayerState.AddName(r.Player, "tutorials", page ?? "");
+        PlayerState.AddName(r.Player, seen, page ?? "");
         JsonObject reward = state.Entry("pages", page);
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = (JsonObject)(reward ?? new JsonObject()).DeepClone(); // shown as the page's reward (DFOverlay.ShowStateChanges)

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the story's answers (jobs Q5-Q8: the quest log's claims, the champion road).
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 static partial class Program
@@ -63,7 +64,9 @@ static partial class Program
     }
 
     // a road mode chosen (DFChampionRoadPanel.OnModeSelected, value the mode → PlayRoadResult): a new road of
-    // that mode, open for the catalog's "roadHours"; it takes one of the entries
+    // that mode, open for the catalog's "roadHours"; it takes one of the entries. Its party effects
+    // ("PartyEffection", which BuildRoadView reads per stage) are a candidate picked for each stage of the mode's
+    // type (data22's rewardList row: type 1 bxs 16649, 2 bxs 16668, else bxs 7116)
     [Action("setMemoryGold")]
     static (int, JsonObject) RoadStart(Request r)
     {
@@ -73,7 +76,9 @@ static partial class Program
         road["Stage"] = PlayerState.Int(r.Body, "value");
         road["index"] = 0;
         road["Progress"] = new JsonObject();
-        road["party"] = new JsonArray();
+        string type = bxs(new[] { 7116, 16649, 16668 }[PlayerState.Int(r.Body, "value") is 1 or 2 ? PlayerState.Int(r.Body, "value") : 0]);
+        JsonObject row = (state.Tables.GetValueOrDefault("data22")?["rewardList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(t => PlayerState.Str(t, "type") == type);
+        road["party"] = new JsonArray((row?["stages"] as JsonArray ?? new JsonArray()).Select(st => (JsonNode)System.Random.Shared.Next(System.Math.Max(1, (st?["candidates"] as JsonArray)?.Count ?? 1))).ToArray());
         road["ends"] = PlayerState.Now() + 3600L * state.CatalogInt("roadHours", 24);
         return Ok(RoadView(r.Player));
     }

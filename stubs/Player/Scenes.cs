@@ -106,7 +106,9 @@ public static partial class PlayerScenes
         GameObject portrait = Node(jmap, "DFAlignPortrait", "Portrait").gameObject;
         Node(portrait, "JSprite", S(4601));
         Node(portrait, "JSprite", S(1820));
-        GameObject accessory = Node(jmap, "DFAlignAccesory", "Accessory").gameObject;
+        JObject tool = (JObject)Node(jmap, "DFAlignAccesory", "Accessory");
+        tool.size_ = Vector4.zero; // a box of no size: its texts' sizes (DFAlignAccesory's SetSize) are their texts' own
+        GameObject accessory = tool.gameObject;
         string[] textures = { "Texture1", "Texture2", "Texture3", "Texture4", "Texture5", "Texture6", "Full" };
         foreach (string race in new[] { "Race1", "Race2", "Race3" })
         {
@@ -121,7 +123,8 @@ public static partial class PlayerScenes
         tk2dSpriteCollectionData acc = new GameObject("acc").AddComponent<tk2dSpriteCollectionData>();
         acc.spriteDefinitions = new[] { new tk2dSpriteDefinition { name = "Accessory_Default" } };
         ((JSprite)Node(accessory, "JSprite", "AvatarAccAlign")).GetComponent<tk2dSprite>().Collection = acc;
-        for (int i = 0; i < 3; i++) Node(accessory, "JText", "AccesoryTabAlignerText" + i);
+        for (int i = 0; i < 3; i++) // the race tabs side by side (their code sizes them, the scene places them)
+            ((JObject)Node(accessory, "JText", "AccesoryTabAlignerText" + i)).pos_ = new Vector4(0f, 1f, 200f * i, -40f);
         for (int i = 0; i < 9; i++) Node(accessory, "JText", "AccesoryAlignerText" + i);
     }
 

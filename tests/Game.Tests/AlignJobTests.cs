@@ -59,12 +59,15 @@ public class AlignJobTests
             Assert.InRange(character.offset3.y, 50f, 58f);
             Assert.InRange(portrait.offset3.y, 46f, 54f);
             Assert.InRange(slot.offset3.y, 46f, 54f);
-            // the accessory's second race tab shows that race's face with its own (unset) alignment; back on the
-            // first race, the slot stands where the keys left it
-            accessory.FindChild("AccesoryTabAlignerText1").InvokeFrameCallback(); // the accessory's texts have no box to tap yet (the taps issue)
-            Assert.Equal("Race2_Texture1_1", accessory.FindChild("AvatarFace").GetComponent<tk2dSprite>().CurrentSprite.name);
-            Assert.Equal(Vector2.zero, slot.offset3);
-            accessory.FindChild("AccesoryTabAlignerText0").InvokeFrameCallback();
+            // each of the accessory's race tabs tapped shows that race's face with its own (unset) alignment; back on
+            // the first race, the slot stands where the keys left it
+            foreach (int race in new[] { 2, 1 })
+            {
+                PlayerHost.Tap(accessory.FindChild("AccesoryTabAlignerText" + race));
+                Assert.Equal("Race" + (race + 1) + "_Texture1_1", accessory.FindChild("AvatarFace").GetComponent<tk2dSprite>().CurrentSprite.name);
+                Assert.Equal(Vector2.zero, slot.offset3);
+            }
+            PlayerHost.Tap(accessory.FindChild("AccesoryTabAlignerText0"));
             Assert.InRange(slot.offset3.y, 46f, 54f);
             // back to the first clip: the moved offset is kept for the second one and saved to the file
             PlayerHost.Tap(aligner.FindChild(S(3351) + 0));

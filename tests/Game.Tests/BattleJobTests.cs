@@ -181,7 +181,11 @@ public class BattleJobTests
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
-        using (StartHost host = new StartHost(seedJson: Seed(10, 1)))
+        JsonObject seed = (JsonObject)JsonNode.Parse(Seed(10, 1));
+        JsonNode chapters = JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data00.json")));
+        ((JsonArray)chapters[0]["stages"]["dg1"][0]["rewards"]).Add(JsonNode.Parse("{\"gems\":2}")); // the first stage gives gems too
+        seed["tables"]["data00"] = chapters;
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFBoardMaster board = EnterStage(host);
             Drag(board, Row(0));
@@ -191,7 +195,7 @@ public class BattleJobTests
             JsonObject run = Answer(host, "calculateBattle", 0);
             // the score is the run's gold (the player's own gold stays: checked at the end)
             Assert.Equal(run[S(9248)].ToString(), ((JDynamicText)content.FindByPath(S(9248) + "/" + S(113238))).GetText());
-            Assert.Equal(run[S(9257)].ToString(), ((JDynamicText)content.FindByPath(S(99716) + "/" + S(113257))).GetText());
+            Assert.Equal("2", ((JDynamicText)content.FindByPath(S(99716) + "/" + S(113257))).GetText()); // the run's gems
             Assert.Equal("Stage Clear!", ((JDynamicText)result.FindByPath(S(2077) + "/" + S(9791))).GetText());
             Assert.Equal("EXP +" + run[S(101950)], ((JDynamicText)content.FindByPath(S(101950) + "/" + S(113221))).GetText());
             JObject heroes = content.FindChild(S(113178));
@@ -302,7 +306,7 @@ public class BattleJobTests
             TutorialStep hero = Party().__n3dae53a9e8006ebb10e79532()[0];
             JObject main = status.FindByPath("party/party_main");
             Assert.StartsWith(hero.GetName() + " & ", ((JDynamicText)main.FindChild("Exp")).GetText());
-            Assert.StartsWith("Lv.", ((JDynamicText)main.FindChild("Level")).GetText());
+            Assert.Equal("Lv.3", ((JDynamicText)main.FindChild("Level")).GetText()); // the seed hero's level (pc 3)
             Assert.Equal("Add Soul", ((JDynamicText)main.FindByPath("Dungeon/Cost")).GetText());
             Assert.Equal((int)(hero.__n843c31b0edd6b40adaecd13c() * 100 + 0.01f) + "%", ((JDynamicText)main.FindByPath("hp_meter/Text")).GetText());
             JObject[] slots = Enumerable.Range(0, 5).Select(i => main.FindByPath("monster_main/monster_" + i)).ToArray();
@@ -318,11 +322,12 @@ public class BattleJobTests
 
     // D5: in battle the back key is the top bar's button: the leave prompt; pressed again it closes that prompt
     // (no second prompt, nothing sent); the prompt confirmed leaves the run unbeaten (no reward). The party is free
-    // for the next start; on a cleared stage's result back is the continue: the run is left with its reward.
+    // for the next start; on a cleared stage's result whose next is refused for energy, back closes the message and
+    // then is the continue: the run is left with its reward.
     [Fact]
     public void D5_BackInBattleOpensTheLeavePromptBackAgainClosesItAndOnTheResultLeavesTheRun()
     {
-        using (StartHost host = new StartHost(seedJson: Seed(10, 1)))
+        using (StartHost host = new StartHost(seedJson: Seed(10, 1, "energy", "7")))
         {
             DFBoardMaster board = EnterStage(host);
             DFOverlay overlay = DFOverlay.GetInstance();
@@ -330,6 +335,7 @@ public class BattleJobTests
             Back();
             Assert.True(Shown(prompt));
             Assert.Equal("OK", ((JDynamicText)prompt.FindByPath(S(190485) + "/" + S(9791))).GetText());
+            Assert.False(prompt.FindByPath(S(190485) + "/" + S(190492)).IsVisible()); // no cost box: leaving costs nothing
             Back();
             Assert.True(host.Run(() => !Shown(prompt), 5));
             Assert.False(overlay.HasSteps());
@@ -344,6 +350,12 @@ public class BattleJobTests
             Drag(board, Row(0));
             DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));
             Assert.True(host.Run(() => Shown(result.GetContinueButton()), 20));
+            host.Tap(result.FindByPath(S(109677) + "/" + S(113424))); // next, with 1 energy left: refused
+            JObject message = overlay.FindChild(S(190538));
+            Assert.True(host.Run(() => Shown(message), 5));
+            Assert.Equal("Not enough energy.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            Back();
+            Assert.False(Shown(message));
             Back();
             Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 4 && PlayerHost.InLobby(), 30));
             Assert.True(PlayerProgress.mbt().GetGold() > gold);

@@ -30,7 +30,7 @@ public class BoardJobTests
             Assert.Contains(" -> 200 ", Assert.Single(host.Requests("event_reward")));
             JObject wheel = roulette.FindChild(S(161972));
             string[] shown = Enumerable.Range(0, 8).Select(i => Count(wheel.FindChild(S(9237) + i))).ToArray();
-            Assert.Equal(new[] { "100", "2", "300", "50" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
+            Assert.Equal(new[] { "100", "2", "5", "50" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
             JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 15));
             Assert.Equal("100", Count(popup.FindChild(S(190632))));

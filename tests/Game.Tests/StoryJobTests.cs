@@ -179,10 +179,11 @@ public class StoryJobTests
         Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
     }
 
-    // B1 (the champion road's start): a road begun lays out its stage slots, each labelled with its stage; the stage's
-    // party picker lists the player's three heroes (a new road: no party yet); start with none picked is refused, nothing
-    // sent; a slot and then a hero (the mage: a class the picker allows) tapped, start sends the party and the board
-    // shows the road's stage; the stage cleared, the road's run is reported under the road's session.
+    // B1 (the champion road's start): a road begun (its party effects a pick per stage) lays out its stage slots, each
+    // labelled with its stage; the stage's party picker lists the player's three heroes (a new road: no party yet); start
+    // with none picked is refused, nothing sent; a slot and then a hero (the mage: a class the picker allows) tapped,
+    // start sends the party and the board shows the road's stage; the stage cleared, the road's run is reported under
+    // the road's session.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
@@ -196,6 +197,8 @@ public class StoryJobTests
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         JObject slots = road.FindByPath("InfinityPool/mask/content");
+        Assert.Equal(3, JsonNode.Parse(host.Requests("setMemoryGold")[0].Split(" -> 200 ")[1])[S(16677)]["PartyEffection"].AsArray().Count); // a pick per stage
+        Assert.False(host.Logged("System.Int32[]"));
         Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
         host.Tap(rank.FindChild("LoginButton"));
         JObject picker = lobbyMaster.GetPartySelectionPanel();

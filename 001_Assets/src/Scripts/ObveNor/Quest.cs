@@ -1464,12 +1464,7 @@ namespace Core
 
         public float __n843c31b0edd6b40adaecd13c() { return __n843c31b0edd6b40adaecd13c(_mProgressCount); }
 
-        public int __ne422890f83df8359158dde7b()
-        {
-            int spent = 0;
-            foreach (int level in _mInternalQSchemeToTotalQuestCountThreshold.Values) spent += level;
-            return Mathf.Max(0, DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "honor")) + _mPointRewardsEarned - spent);
-        }
+        public int __ne422890f83df8359158dde7b() { return GetLevel() - 1; }
 
         public bool __ne6fd3b06d787225ef75293ac(int skillId) { return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.ContainsKey(skillId); }
 
