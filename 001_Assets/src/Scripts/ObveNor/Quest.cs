@@ -917,7 +917,7 @@ namespace Core
 
         public string __nc1ac839fb7714c91881047d6() { return Ctx("event"); }
 
-        public string __n39cc92c170c478c2de707cba() { return Ctx("key"); }
+        public string __n39cc92c170c478c2de707cba() { return Ctx("token"); }
 
         public string __n17564af7f02d007fde572f14() { return Ctx("collection"); }
 
@@ -927,7 +927,7 @@ namespace Core
 
         public int __n4453bce9f539534b4ec33ab5() { return DefaultOptions.ToInt(Ctx("entry")); }
 
-        public int __n7cb7c4547cf2653590d7a9ac() { return DefaultOptions.ToInt(Ctx("stage")); }
+        public int __n7cb7c4547cf2653590d7a9ac() { return DefaultOptions.ToInt(Ctx("cost")); }
 
         public int __na4189a3ea2a3a65ff645917d() { return _mCumulatedActiveQuests; }
 
@@ -1464,12 +1464,7 @@ namespace Core
 
         public float __n843c31b0edd6b40adaecd13c() { return __n843c31b0edd6b40adaecd13c(_mProgressCount); }
 
-        public int __ne422890f83df8359158dde7b()
-        {
-            int spent = 0;
-            foreach (int level in _mInternalQSchemeToTotalQuestCountThreshold.Values) spent += level;
-            return Mathf.Max(0, DefaultOptions.ToInt(DefaultOptions.Get(_mSource, "honor")) + _mPointRewardsEarned - spent);
-        }
+        public int __ne422890f83df8359158dde7b() { return GetLevel() - 1; }
 
         public bool __ne6fd3b06d787225ef75293ac(int skillId) { return _mInternalQSchemeToTotalQuestCountThreshold != null && _mInternalQSchemeToTotalQuestCountThreshold.ContainsKey(skillId); }
 
