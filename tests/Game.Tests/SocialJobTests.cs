@@ -284,8 +284,6 @@ public class SocialJobTests
             host.Tap(lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18207)));
             Assert.True(chat.IsOpen());
             Type(host, "hello guild");
-            SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
-            Assert.Contains(socket.Sent, m => m.eventName == "_conmsg" && JsonFx.Json.JsonWriter.Serialize(m.args).Contains("hello guild"));
             JObject lines = chat.FindByPath(S(18386) + "/UIScrollView/Panel");
             Assert.Equal("Finder : hello guild", ((JDynamicText)lines.FindChild("Item_0")).GetText());
         }

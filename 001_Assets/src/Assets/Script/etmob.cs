@@ -3828,12 +3828,12 @@ public partial class DFDungeonMaster : JObject
                 }
                 ((JObject)questPanel).SetVisible(false);
                 script = owner.currentStep == null ? null : DataManager.fej().GetCutscene(owner.currentStep.__n7cb7c4547cf2653590d7a9ac());
-                if (script == null || script.GetOption("title") == null) goto story;
-                return Yield(3, owner.StartCoroutine(owner.boardMaster.GetCutScenes().ShowTitle(script.GetOption("title") as string)));
+                if (script == null || script.GetOption(SecondaryResourceLoader.bxs(107660)) == null) goto story;
+                return Yield(3, owner.StartCoroutine(owner.boardMaster.GetCutScenes().ShowTitle(script.GetOption(SecondaryResourceLoader.bxs(107660)) as string)));
             resume3:
             story:
                 if (script == null) goto board;
-                return Yield(4, owner.StartCoroutine(owner.RunTurnSequence(script.GetOption("story") as string, DefaultOptions.ToInt(script.GetOption("from")), DefaultOptions.ToInt(script.GetOption("to")), null)));
+                return Yield(4, owner.StartCoroutine(owner.RunTurnSequence(script.GetOption(SecondaryResourceLoader.bxs(107664)) as string, DefaultOptions.ToInt(script.GetOption(SecondaryResourceLoader.bxs(107668))), DefaultOptions.ToInt(script.GetOption(SecondaryResourceLoader.bxs(107672))), null)));
             resume4:
             board:
                 owner.StartCoroutine_Auto(owner.boardMaster.__n89878109b6afc3b0948dea24());

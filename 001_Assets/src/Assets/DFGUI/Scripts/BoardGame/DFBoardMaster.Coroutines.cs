@@ -84,7 +84,7 @@ public partial class DFBoardMaster : JObject
 				if (character != null)
 				{
 					destination = character.GetScreenPosition();
-					character.PlayActionEffect("In");
+					character.PlayActionEffect(SecondaryResourceLoader.bxs(102540));
 				}
 				isComplete = path != null && board.PartySkill.ExecuteSkill(path);
 				if (!isComplete)
@@ -794,9 +794,9 @@ public partial class DFBoardMaster : JObject
 				count = names != null ? names.Length : 0;
 				total = board.NpcCharacters.Length;
 				delay = 0.1f;
-				if (options != null && options.ContainsKey("delay"))
+				if (options != null && options.ContainsKey(SecondaryResourceLoader.bxs(102544)))
 				{
-					delay = System.Convert.ToSingle(options["delay"]);
+					delay = System.Convert.ToSingle(options[SecondaryResourceLoader.bxs(102544)]);
 				}
 				index = 0;
 			resume2:
@@ -1669,7 +1669,7 @@ public partial class DFBoardMaster : JObject
 				count = characters.Length;
 				for (index = 0; index < count; index++)
 				{
-					characters[index].PlayActionEffect("In");
+					characters[index].PlayActionEffect(SecondaryResourceLoader.bxs(102540));
 				}
 				startTime = Time.time;
 				endTime = startTime + 0.5f;

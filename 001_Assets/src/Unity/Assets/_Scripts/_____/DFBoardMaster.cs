@@ -258,9 +258,9 @@ public partial class DFBoardMaster : JObject {
         public virtual JObject getDialog() { return master.dungeonMaster.GetStoryConversation(); }
 
         public virtual void PlayUIAction(string action) {
-            if (action == "show") master.dungeonMaster.GetBottom().ShowFooterAnimated();
-            else if (action == "hide") master.dungeonMaster.GetBottom().HideFooterAnimated();
-            else if (action == "message") master.dungeonMaster.GetBottom().ShowFooterMessage();
+            if (action == SecondaryResourceLoader.bxs(19030)) master.dungeonMaster.GetBottom().ShowFooterAnimated();
+            else if (action == SecondaryResourceLoader.bxs(19031)) master.dungeonMaster.GetBottom().HideFooterAnimated();
+            else if (action == SecondaryResourceLoader.bxs(19032)) master.dungeonMaster.GetBottom().ShowFooterMessage();
             else master.dungeonMaster.GetBottom().RefreshAll();
         }
     }
