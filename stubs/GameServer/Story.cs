@@ -73,10 +73,11 @@ static partial class Program
         JsonObject road = PlayerState.Map(r.Player, "road");
         if (PlayerState.Int(road, "entries") >= state.CatalogInt("roadEntries", 3)) return Fail(400, bxs(18025));
         PlayerState.Grant(road, "entries", 1);
-        road["Stage"] = PlayerState.Int(r.Body, "value");
+        int mode = PlayerState.Int(r.Body, "value");
+        road["Stage"] = mode;
         road["index"] = 0;
         road["Progress"] = new JsonObject();
-        string type = bxs(new[] { 7116, 16649, 16668 }[PlayerState.Int(r.Body, "value") is 1 or 2 ? PlayerState.Int(r.Body, "value") : 0]);
+        string type = bxs(mode == 1 ? 16649 : mode == 2 ? 16668 : 7116);
         JsonObject row = (state.Tables.GetValueOrDefault("data22")?["rewardList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(t => PlayerState.Str(t, "type") == type);
         road["party"] = new JsonArray((row?["stages"] as JsonArray ?? new JsonArray()).Select(st => (JsonNode)System.Random.Shared.Next(System.Math.Max(1, (st?["candidates"] as JsonArray)?.Count ?? 1))).ToArray());
         road["ends"] = PlayerState.Now() + 3600L * state.CatalogInt("roadHours", 24);

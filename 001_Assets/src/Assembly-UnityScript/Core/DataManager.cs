@@ -300,7 +300,8 @@ namespace Core
                 PlayerProfile costume = Make ( SecondaryResourceLoader.bxs ( 20468 ) , rows [ i ] , i , NewProfile );
                 if ( costume == null ) continue;
                 character_list_arr.Add ( costume );
-                if ( IdOf ( rows [ i ] ) != null ) character_id_list [ IdOf ( rows [ i ] ) ] = costume;
+                string id = IdOf ( rows [ i ] );
+                if ( id != null ) character_id_list [ id ] = costume;
                 Index ( SecondaryResourceLoader.bxs ( 20464 ) , rows [ i ] , costume );
             }
         }
@@ -346,7 +347,13 @@ namespace Core
             costume_background_data = Parse ( SecondaryResourceLoader.bxs ( 20432 ) , banners ) as Dictionary<string , object>;
             costume_background_list = new List<DFCostumeBannerData> ( );
             Dictionary<string , object> [ ] rows = Rows ( costume_background_data );
-            for ( int i = 0 ; i < rows.Length ; i++ ) if ( rows [ i ] != null ) costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( IdOf ( rows [ i ] ) != null ? IdOf ( rows [ i ] ) : KeyOf ( rows [ i ] ) ) , rows [ i ] ) );
+            for ( int i = 0 ; i < rows.Length ; i++ )
+            {
+                if ( rows [ i ] == null ) continue;
+                string id = IdOf ( rows [ i ] );
+                if ( id == null ) id = KeyOf ( rows [ i ] );
+                costume_background_list.Add ( new DFCostumeBannerData ( DefaultOptions.ToInt ( id ) , rows [ i ] ) );
+            }
         }
 
         public void __n1f18d650d205d71d934c3646 ( string specialBattle ) { Parse ( SecondaryResourceLoader.bxs ( 20668 ) , specialBattle ); }
