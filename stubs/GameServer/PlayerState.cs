@@ -109,8 +109,10 @@ sealed class PlayerState
         foreach (string name in new[] { "data00", "data02", "data07", "data09", "data14", "data17", "data19", "data22", "config", "config_extra", "config_more" })
         {
             string path = Path.Combine(dir, name + ".json");
-            if (!File.Exists(path) || Tables.ContainsKey(name)) continue;
-            try { Tables[name] = JsonNode.Parse(File.ReadAllText(path)); } catch (System.Text.Json.JsonException) { }
+            if (File.Exists(path) && !Tables.ContainsKey(name))
+            {
+                try { Tables[name] = JsonNode.Parse(File.ReadAllText(path)); } catch (System.Text.Json.JsonException) { }
+            }
             if (name.StartsWith("config") && Tables.GetValueOrDefault(name) is JsonObject config)
             {
                 foreach (KeyValuePair<string, JsonNode> pair in config) Config[pair.Key] = pair.Value?.DeepClone();

@@ -340,6 +340,7 @@ public class BattleJobTests
             Assert.True(Shown(prompt));
             Assert.Equal("OK", ((JDynamicText)prompt.FindByPath(S(190485) + "/" + S(9791))).GetText());
             Assert.False(prompt.FindByPath(S(190485) + "/" + S(190492)).IsVisible()); // no cost box: leaving costs nothing
+            Assert.False(prompt.FindByPath(S(190515) + "/" + S(112606)).IsVisible()); // nor a reward item: it gives none
             Back();
             Assert.True(host.Run(() => !Shown(prompt), 5));
             Assert.False(overlay.HasSteps());

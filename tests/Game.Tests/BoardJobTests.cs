@@ -14,12 +14,12 @@ public class BoardJobTests
     static string Count(JObject item) => item.FindChild(S(212286)).GetComponent<tk2dTextMesh>().text;
 
     // B9: the lobby's first NPC, once its time has come, asks the server for its reward: the answer's wheel goes on the
-    // roulette, which spins to the won reward and shows it; the reward is the player's; closing it puts the roulette
-    // away. Tapped again before its next time, the server refuses and the lobby says so.
+    // roulette, which spins to the won reward (the third spin: the energy) and shows it; the reward is the player's;
+    // closing it puts the roulette away. Tapped again before its next time, the server refuses and the lobby says so.
     [Fact]
     public void B9_FirstNpcSpinsTheRouletteToTheWonRewardAndGivesIt()
     {
-        using (StartHost host = new StartHost(seedJson: StartHost.Seed("npcTime1", "0")))
+        using (StartHost host = new StartHost(seedJson: StartHost.Seed("npcTime1", "0", "rouletteSpins", "2", "energy", "20")))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject npc = lobby.FindByPath(S(159871) + "/" + S(9300) + "/" + S(159921) + "/" + S(15582) + "/" + S(117597));
@@ -33,8 +33,9 @@ public class BoardJobTests
             Assert.Equal(new[] { "100", "2", "5", "50" }, shown.Where(c => c != "").OrderBy(c => c).ToArray());
             JObject popup = DFOverlay.GetInstance().FindChild(S(190538));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 15));
-            Assert.Equal("100", Count(popup.FindChild(S(190632))));
-            Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+            Assert.Equal("5", Count(popup.FindChild(S(190632))));
+            Assert.Equal("You received Energy x5!", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
+            Assert.Equal(25, PlayerProgress.GetInstance().GetEnergy());
             host.Tap(popup.FindChild(S(16525)));
             Assert.True(host.Run(() => !roulette.IsVisible() && !popup.IsVisible(), 5));
             host.Tap(npc);
@@ -42,7 +43,7 @@ public class BoardJobTests
             Assert.Contains(" -> 400 ", host.Requests("event_reward")[1]);
             Assert.Equal("It isn't time yet. Come back later.", ((JDynamicText)popup.FindByPath(S(190555))).GetText());
             Assert.False(roulette.IsVisible());
-            Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+            Assert.Equal(25, PlayerProgress.GetInstance().GetEnergy());
         }
     }
 

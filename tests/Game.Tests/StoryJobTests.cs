@@ -142,7 +142,7 @@ public class StoryJobTests
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
-    // claim button; claiming sends its type, the reward shows and is paid, the button goes.
+    // claim button; claiming sends its type, the reward shows and is paid, the button goes; the message closes.
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
@@ -162,10 +162,12 @@ public class StoryJobTests
         host.Tap(claim);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("turn_on_battle"), l => l.Contains("\"myhiveid\":1") && l.Contains("-> 200"));
-        Assert.Equal("50", Count(popup.FindChild(S(190632))));
-        Assert.Equal("Quest complete! You received Gold x50.", ((JDynamicText)popup.FindChild(S(190555))).GetText());
-        Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
+        Assert.Equal("100", Count(popup.FindChild(S(190632))));
+        Assert.Equal("Quest complete! You received Gold x100.", ((JDynamicText)popup.FindChild(S(190555))).GetText());
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
         Assert.False(claim.IsActiveAndVisible());
+        host.Tap(popup.FindChild(S(16525)));
+        Assert.True(host.Run(() => !popup.IsVisible(), 5));
     }
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
@@ -266,13 +268,13 @@ public class StoryJobTests
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild
     // quest (the login's quest_guild), lists the mode's rewards; its button opens that quest's reward popup, named by
-    // the quest, whose accept shows the reward.
+    // the quest, whose accept shows the reward, each in its message; the last closed, the quest is claimed and paid.
     [Fact]
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("quest_guild", "\"2\""));
         seed["tables"] = new JsonObject { [S(131785)] = JsonNode.Parse("{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
-            + "\"questRewards\":{\"2\":{\"gold\":500}}}") };
+            + "\"questRewards\":{\"2\":{\"gold\":500,\"gems\":2}}}") };
         using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         host.Lobby();
         DFQuickQuestBar bar = (DFQuickQuestBar)Lobby(161929);
@@ -283,15 +285,22 @@ public class StoryJobTests
         JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(bar.FindChild("Button_1"));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));
-        Assert.Equal("500", Count(popup.FindChild(S(191531) + "0")));
+        Assert.Equal("2", Count(popup.FindChild(S(191531) + "0")));
+        Assert.Equal("500", Count(popup.FindChild(S(191531) + "1")));
         Assert.Equal("Win arena battles", ((JDynamicText)popup.FindChild(S(202297))).GetText()); // the quest's name
         Assert.Equal("Guild quests: Win arena battles", ((JDynamicText)popup.FindChild(S(202328))).GetText());
         Assert.Equal("Guild quests: 0", ((JDynamicText)bar.FindChild("Description")).GetText());
-        Assert.False(popup.FindChild(S(191531) + "1").IsActiveAndVisible());
+        Assert.False(popup.FindChild(S(191531) + "2").IsActiveAndVisible());
         host.Tap(popup.FindChild(S(191590)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
         Assert.False(popup.IsActiveAndVisible());
         Assert.Equal("500", Count(message.FindChild(S(190632))));
+        host.Tap(message.FindChild(S(16525)));
+        Assert.True(host.Run(() => Count(message.FindChild(S(190632))) == "2", 5));
+        host.Tap(message.FindChild(S(16525)));
+        Assert.True(host.Run(() => !message.IsVisible() && PlayerProgress.GetInstance().GetGems() == 122, 10));
+        Assert.Contains(host.Requests("turn_on_battle"), l => l.Contains("\"myhiveid\":2") && l.Contains("-> 200"));
+        Assert.Equal(5500, PlayerProgress.GetInstance().GetGold());
     }
 
     // Q9: the world map's first chapter's stages (BattleJobTests.Stages: the dungeon panel in the mode the lobby

@@ -1063,7 +1063,22 @@ public partial class DFLobbyMaster : JObject
 		questPanel.RefreshActiveQuests();
 		RefreshLobby();
 	}
-	public virtual void getQuestFrom(string questId) { DFOverlay.GetInstance().ShowQuestReward(questId, null); }
+	public virtual void getQuestFrom(string questId) { DFOverlay.GetInstance().ShowQuestReward(questId, new CompilerGenerated.VoidCallback(() => ClaimQuest(questId))); }
+	private void ClaimQuest(string questId)
+	{
+		DFOverlay.GetInstance().CloseMessage();
+		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		Coroutine request = DFNetwork.GetInstance().RequestPageSizeCoroutine(DefaultOptions.ToInt(questId), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnQuestClaimed));
+	}
+	private void OnQuestClaimed(object sender, int status, Dictionary<string, object> response)
+	{
+		if (RuntimeServices.ToBool(sender) || status != EmbeddedResourceLoader.bxn(131260))
+		{
+			DFOverlay.GetInstance().HideLoading();
+			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(sender, response), new string[EmbeddedResourceLoader.bxn(131264)], null);
+		}
+		else StartCoroutine_Auto(DictionaryBatchRoutine(response));
+	}
 	public virtual void openNavigationPane(string mode)
 	{
 		PushCallback(new CompilerGenerated.VoidCallback(OpenDungeonPanel), null);

@@ -1546,7 +1546,7 @@ public class DFOverlay:JObject
 	public virtual void HidePopup() { CloseConfirmPopup(); }
 	public virtual void ClosePopup() { CloseConfirmPopup(); }
 	public virtual void RemoveMessage() { CloseConfirmPopup(); }
-	public virtual void Dismiss() { CloseConfirmPopup(); }
+	public virtual void Dismiss() { CloseMessage(); }
 	public virtual void CloseConfirm() { CloseConfirmPopup(); }
 	public virtual void __n0741d4433ccd6965fce31c08() { CloseConfirmPopupIfOpen(); }
 	public virtual void __n3b852e6349566ac17e1e4350(string message,string[] args,Boo.Lang.ICallable onClose) { ShowScrollMessage(message,args,onClose); }
