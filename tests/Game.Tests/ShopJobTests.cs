@@ -35,7 +35,8 @@ public class ShopJobTests
     // P1: the header's first button opens the store on its first tab, a row an item with its amount and price (a
     // real-money one the store's price); an item priced in gold (10 gems for 50) is confirmed and bought from the
     // server, whose answer becomes the player's gems and gold; a real-money item stops at the billing stand-in, which
-    // answers unpaid: its message, no request, nothing given. The second tab's promotion asks its own confirm.
+    // answers unpaid: its message, no request, nothing given (a row's count shows only with its shield). The second
+    // tab's promotion, its hero named, asks its own confirm.
     [Fact]
     public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
@@ -52,6 +53,7 @@ public class ShopJobTests
             Assert.Equal("10 gems", Text(rows, "Item_1/" + S(220543)));
             Assert.Equal("100 gems", Text(rows, "Item_0/" + S(220543)));
             Assert.Equal("$4.99", Text(rows, "Item_0/" + S(220589)));
+            Assert.False(rows.FindByPath("Item_1/" + S(220489)).IsVisible()); // no count without its shield
             host.Tap(rows.FindChild("Item_1"));
             JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
@@ -72,6 +74,7 @@ public class ShopJobTests
             Assert.Empty(host.Requests("pc_item_purchase"));
             host.Tap(message.FindChild(S(16525)));
             host.Tap(store.FindByPath("MainPanel/SubMenu2_btn"));
+            Assert.Equal("Archer", Text(rows, "Item_0/" + S(220543)));
             host.Tap(rows.FindChild("Item_0"));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
             Assert.Equal("Buy the promotion hero No.2?", Text(popup, "confirmText/scrollBackground"));

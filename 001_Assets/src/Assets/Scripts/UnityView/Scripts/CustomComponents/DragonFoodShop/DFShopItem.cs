@@ -79,6 +79,7 @@ public class DFShopItem : DFButton2 {
     string[] qty_shield_args = new string[EmbeddedResourceLoader.bxn(189429)];
     qty_shield_args[EmbeddedResourceLoader.bxn(189433)] = sid.__n2b4c342f5433ebe591a1da77().ToString();
     qty_shield_text.SetStringCode(qty_format, qty_shield_args);
+    qty_shield_text.SetVisible(is_m);
     if (shadow)
     {
         bool show_shadow = sid.__nffe679bb831c95b67dc17819();
