@@ -139,11 +139,11 @@ public class ShopJobTests
         }
     }
 
-    // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN; a banner opens the
-    // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
-    // look first); the gem-priced one (its gems price shown and confirmed) is bought from the server (its gems taken,
-    // owned), then worn by the player's knights (confirmed, sent); the real-money one (the store's price) stops at the
-    // billing stand-in, unpaid: its message, no request.
+    // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN and its
+    // price; a banner opens the preview of its costume (name, costume button); the costume button lists the costumes of
+    // its kind (the hero's own look first); the gem-priced one (its gems price shown and confirmed) is bought from the
+    // server (its gems taken, owned), then worn by the player's knights (confirmed, sent); the real-money one (the
+    // store's price) stops at the billing stand-in, unpaid: its message, no request.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -157,6 +157,8 @@ public class ShopJobTests
             Assert.True(host.Run(() => ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite != null, 5));
             Assert.Equal(1f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width); // the CDN's placeholder
             Assert.Single(host.Requests("/cdn/banner101.png"));
+            Assert.Equal("30 gems", Text(rows, "Item_0/Profile Panel/Value Text")); // each banner's price
+            Assert.Equal("$1.99", Text(rows, "Item_1/Profile Panel/Value Text"));
             host.Tap(rows.FindByPath("Item_0/Banner Btn"));
             JObject preview = lobby.FindChild(S(160884));
             JObject frame = preview.FindChild(S(160884)), side = preview.FindChild(S(199321));

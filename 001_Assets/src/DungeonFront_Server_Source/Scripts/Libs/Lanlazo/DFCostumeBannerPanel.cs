@@ -118,7 +118,7 @@ public class DFCostumeBannerPanel : JObject {
                 profileText.scale_max_size_ = profileText.GetFontSize();
                 ((JObject)(profileText)).__n9ddee67f21f22b7d7795f6f6(((float)(4)));
                 ((JObject)(profileText)).SetSize(new UnityEngine.Vector4(((int)(324)), ((int)(65)), (infoRect.z - ((int)(638))), ((int)(56))));
-                profileText.SetText(this.GetFontName(iconName));
+                profileText.SetText((iconName != null ? this.GetFontName(iconName) : Core.ProgressTracker.jpv().__n9652595f37edd08c51dfa265(Core.DataManager.fej().__n58f7b0780592032e4d8602a3(banners[index].GetCostumeId()))));
                 ((JObject)(profileText)).SetPosition((profilePosition - new UnityEngine.Vector4(((int)(313)), ((int)(0)), ((int)(30)), (profileText.GetFontSize() * 1))));
                 ((JObject)(profileText)).SetVisible((((int)(1)) != 0));
 
