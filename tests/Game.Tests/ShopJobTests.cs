@@ -247,31 +247,36 @@ public class ShopJobTests
         return status;
     }
 
-    // P5: the status panel's merge button opens fusion in merge mode, a row a hero: only a hero of the same kind and
-    // grade can be picked (a tap on another reaches nothing behind the panel); the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
-    // material's kind, a grade up) stays and its status shows.
+    // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
+    // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
+    // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
+    // (of the material's kind, a grade up) stays and its status shows.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
-        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":30,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
             + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
         string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\"]";
         using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
-            Assert.Equal("Knight & 3", Text(status, "party/party_main/Exp"));
+            Assert.Equal("Knight & 30", Text(status, "party/party_main/Exp"));
             host.Tap(status.FindByPath("party/party_main/Dungeon"));
             JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
             JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            DFButton2 merge = (DFButton2)menu.FindChild(S(129117));
+            Assert.False(merge.button_enabled_); // nothing picked yet
+            Assert.False(menu.FindChild(S(129172)).IsVisible()); // at its highest level: no "must reach it first"
             Assert.True(((DFButton2)rows.FindChild("Item_0")).button_enabled_); // hero 4, a knight of grade 1
             Assert.False(((DFButton2)rows.FindChild("Item_1")).button_enabled_); // an archer
             Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // a mage
             host.Tap(rows.FindChild("Item_1")); // greyed out: the open panel takes the tap, not the lobby's event NPC behind it
             Assert.False(host.Run(() => host.Requests("event_reward").Length > 0, 2));
             host.Tap(rows.FindChild("Item_0"));
-            host.Tap(menu.FindChild(S(129117)));
+            Assert.True(merge.button_enabled_);
+            host.Tap(merge);
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => Roster().Count == 3, 15));
