@@ -35,7 +35,8 @@ public class ShopJobTests
     // P1: the header's first button opens the store on its first tab, a row an item with its amount and price (a
     // real-money one the store's price); an item priced in gold (10 gems for 50) is confirmed and bought from the
     // server, whose answer becomes the player's gems and gold; a real-money item stops at the billing stand-in, which
-    // answers unpaid: its message, no request, nothing given. The second tab's promotion asks its own confirm.
+    // answers unpaid: its message, no request, nothing given (a row's count shows only with its shield). The second
+    // tab's promotion, its hero named, asks its own confirm.
     [Fact]
     public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
@@ -52,6 +53,7 @@ public class ShopJobTests
             Assert.Equal("10 gems", Text(rows, "Item_1/" + S(220543)));
             Assert.Equal("100 gems", Text(rows, "Item_0/" + S(220543)));
             Assert.Equal("$4.99", Text(rows, "Item_0/" + S(220589)));
+            Assert.False(rows.FindByPath("Item_1/" + S(220489)).IsVisible()); // no count without its shield
             host.Tap(rows.FindChild("Item_1"));
             JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
@@ -72,6 +74,7 @@ public class ShopJobTests
             Assert.Empty(host.Requests("pc_item_purchase"));
             host.Tap(message.FindChild(S(16525)));
             host.Tap(store.FindByPath("MainPanel/SubMenu2_btn"));
+            Assert.Equal("Archer", Text(rows, "Item_0/" + S(220543)));
             host.Tap(rows.FindChild("Item_0"));
             Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
             Assert.Equal("Buy the promotion hero No.2?", Text(popup, "confirmText/scrollBackground"));
@@ -136,11 +139,11 @@ public class ShopJobTests
         }
     }
 
-    // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN; a banner opens the
-    // preview of its costume (name, costume button); the costume button lists the costumes of its kind (the hero's own
-    // look first); the gem-priced one (its gems price shown and confirmed) is bought from the server (its gems taken,
-    // owned), then worn by the player's knights (confirmed, sent); the real-money one (the store's price) stops at the
-    // billing stand-in, unpaid: its message, no request.
+    // P3: the footer's costume button opens the costume banners, a row a banner with its image from the CDN and its
+    // price; a banner opens the preview of its costume (name, costume button); the costume button lists the costumes of
+    // its kind (the hero's own look first); the gem-priced one (its gems price shown and confirmed) is bought from the
+    // server (its gems taken, owned), then worn by the player's knights (confirmed, sent); the real-money one (the
+    // store's price) stops at the billing stand-in, unpaid: its message, no request.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -154,6 +157,8 @@ public class ShopJobTests
             Assert.True(host.Run(() => ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite != null, 5));
             Assert.Equal(1f, ((JSimpleSprite)rows.FindByPath("Item_0/Sprite")).GetSpriteRenderer().sprite.rect.width); // the CDN's placeholder
             Assert.Single(host.Requests("/cdn/banner101.png"));
+            Assert.Equal("30 gems", Text(rows, "Item_0/Profile Panel/Value Text")); // each banner's price
+            Assert.Equal("$1.99", Text(rows, "Item_1/Profile Panel/Value Text"));
             host.Tap(rows.FindByPath("Item_0/Banner Btn"));
             JObject preview = lobby.FindChild(S(160884));
             JObject frame = preview.FindChild(S(160884)), side = preview.FindChild(S(199321));
@@ -242,31 +247,36 @@ public class ShopJobTests
         return status;
     }
 
-    // P5: the status panel's merge button opens fusion in merge mode, a row a hero: only a hero of the same kind and
-    // grade can be picked (a tap on another reaches nothing behind the panel); the pick confirmed, the server merges the two: both leave the roster, the new hero (of the
-    // material's kind, a grade up) stays and its status shows.
+    // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
+    // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
+    // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
+    // (of the material's kind, a grade up) stays and its status shows.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
-        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":30,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
             + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
         string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\"]";
         using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
-            Assert.Equal("Knight & 3", Text(status, "party/party_main/Exp"));
+            Assert.Equal("Knight & 30", Text(status, "party/party_main/Exp"));
             host.Tap(status.FindByPath("party/party_main/Dungeon"));
             JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
             JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            DFButton2 merge = (DFButton2)menu.FindChild(S(129117));
+            Assert.False(merge.button_enabled_); // nothing picked yet
+            Assert.False(menu.FindChild(S(129172)).IsVisible()); // at its highest level: no "must reach it first"
             Assert.True(((DFButton2)rows.FindChild("Item_0")).button_enabled_); // hero 4, a knight of grade 1
             Assert.False(((DFButton2)rows.FindChild("Item_1")).button_enabled_); // an archer
             Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // a mage
             host.Tap(rows.FindChild("Item_1")); // greyed out: the open panel takes the tap, not the lobby's event NPC behind it
             Assert.False(host.Run(() => host.Requests("event_reward").Length > 0, 2));
             host.Tap(rows.FindChild("Item_0"));
-            host.Tap(menu.FindChild(S(129117)));
+            Assert.True(merge.button_enabled_);
+            host.Tap(merge);
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => Roster().Count == 3, 15));
