@@ -177,7 +177,7 @@ public class BattleJobTests
     // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows its title, the
     // run's score, time and experience (the server's answer to the stage's start), the party's heroes with their
     // experience and the next button; next reports the clear (its reward comes) and asks the server for the chapter's
-    // next stage (its id, not its energy).
+    // next stage (its id, not its energy); that stage cleared too, the back key on its result leaves with its reward.
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
@@ -216,13 +216,21 @@ public class BattleJobTests
                 if (Shown(Master().GetStoryConversation())) host.Tap(Master().GetStoryConversation());
             StepTrigger[] first = board.GetMonsters().Where(m => m.IsActive2()).Select(m => m.GetMonsterData()).ToArray();
             Assert.Equal(2, first.Length);
-            for (int row = 0; row < 2; row++)
+            for (int row = 0; row < 4; row++)
             {
+                if (row == 2) // the first wave beaten, the second's come; then it too: the next stage's result
+                {
+                    Assert.True(host.Run(() => board.GetMonsters().Count(m => m.IsActive2() && !first.Contains(m.GetMonsterData()) && m.GetMonsterData().GetHp() > 0) == 2, 20));
+                    Assert.False(Shown(result));
+                }
                 Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
-                Drag(board, Row(row));
+                Drag(board, Row(row % 2));
             }
-            Assert.True(host.Run(() => board.GetMonsters().Count(m => m.IsActive2() && !first.Contains(m.GetMonsterData()) && m.GetMonsterData().GetHp() > 0) == 2, 20));
-            Assert.False(Shown(result));
+            Assert.True(host.Run(() => Shown(result.GetContinueButton()), 20));
+            gold = PlayerProgress.mbt().GetGold();
+            Back();
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            Assert.Equal(gold + (int)stages[index + 1]["rewards"][0]["gold"], PlayerProgress.mbt().GetGold());
         }
     }
 

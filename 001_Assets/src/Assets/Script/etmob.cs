@@ -2831,6 +2831,7 @@ public partial class DFDungeonMaster : JObject
             }
             else
             {
+                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
                 object keyValue = data[SecondaryResourceLoader.bxs(18136)];
                 if (!(keyValue is string))
                 {
