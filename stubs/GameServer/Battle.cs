@@ -110,7 +110,8 @@ static partial class Program
 
     // a PvP or challenge run's end (DFDungeonMaster.RunRetryRoutine: "modify" challengeeId the battle's session,
     // "switch_character"; ApplyStartData / ApplyResponse): a win (portrait non-empty) adds to the score and the win
-    // count, else to the losses
+    // count, else to the losses; the result panel (DFDungeonResultPanel.ShowFinalResult, ResultPanelHandler) reads
+    // clearCount (the battle's clears: 1 for a win) and the details: the score gained, the rank, its change, of how many
     [Action("modify", "switch_character")]
     static (int, JsonObject) RunResult(Request r)
     {
@@ -118,9 +119,13 @@ static partial class Program
         bool win = !string.IsNullOrEmpty(PlayerState.Str(r.Body, "portrait"));
         PlayerState.Map(r.Player, "sessions").Remove(PlayerState.Str(r.Body, "challengeeId") ?? "");
         PlayerState.Grant(pvp, win ? "winCount" : "lossCount", 1);
-        if (win) PlayerState.Grant(r.Player, "points", state.CatalogInt("winPoints", 10));
+        int before = state.Ranked(null).IndexOf(r.Player), gained = win ? state.CatalogInt("winPoints", 10) : 0;
+        PlayerState.Grant(r.Player, "points", gained);
         JsonObject answer = PvpView(r.Player);
         answer["points"] = PlayerState.Int(r.Player, "points");
+        answer[bxs(109068)] = win ? 1 : 0;
+        int rank = state.Ranked(null).IndexOf(r.Player);
+        answer[bxs(113801)] = new JsonObject { [bxs(113824)] = gained, [bxs(113845)] = rank + 1, [bxs(113870)] = rank - before, [bxs(113889)] = (double)state.Players.Count };
         return Ok(answer);
     }
 

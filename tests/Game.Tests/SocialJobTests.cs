@@ -341,7 +341,7 @@ public class SocialJobTests
 
     // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
     // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
-    // items listed and confirmed, the battle starts.
+    // items listed and confirmed, the battle starts; won, its result's continue tells the win and goes back to the lobby.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
@@ -371,7 +371,13 @@ public class SocialJobTests
             Assert.Contains(Enumerable.Range(0, 3), i => party.__n843c31b0edd6b40adaecd13c(i) < party.__ne422890f83df8359158dde7b(i));
             string token = (string)JsonNode.Parse(host.Requests("setParty")[0].Split(" -> 200 ")[1])[S(18136)];
             Assert.Contains("\"winCount\":5", Assert.Single(host.Requests("modify"), l => l.Contains("\"challengeeId\":\"" + token)));
-            Assert.Equal("50", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113208) + "/" + S(113301)).GetText());
+            DFDungeonResultPanel result = (DFDungeonResultPanel)BattleJobTests.Master().FindChild(S(102610));
+            Assert.Equal("50 (+10)", Text(result, S(109677) + "/" + S(113208) + "/" + S(113301)).GetText());
+            Assert.Equal("Tier 3 (top 100%)", Text(result, S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // rank 3 of 4
+            Assert.True(host.Run(() => StartHost.Shown(result.GetContinueButton()), 20));
+            host.Tap(result.GetContinueButton());
+            Assert.Equal("You won the battle! Arena wins x1", Message(host)); // the continue: what the win counted, then the lobby
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
         }
     }
 
