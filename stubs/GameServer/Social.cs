@@ -325,8 +325,8 @@ static partial class Program
 
     // a hunt's end (DFDungeonMaster.RunRetryRoutine: explorer_id the hunt's session, isWin the level beaten, 0 a
     // loss; SaveResponseHandler → DFGuildHuntResultPanel.ApplyResultData): the card's win (the hunts won), id (the
-    // level hunted), rate (won of joined), wait/wait_add (no added wait), point (catalog "huntPoints" for a win);
-    // attempts the hunts left
+    // level hunted), rate (won of joined), wait/wait_add (catalog "huntWait", "huntWaitAdd", in %), point (catalog
+    // "huntPoints" for a win); attempts the hunts left
     [Action("set_explorer_order")]
     static (int, JsonObject) HuntResult(Request r)
     {
@@ -342,8 +342,8 @@ static partial class Program
         answer["win"] = PlayerState.Int(hunt, "wins");
         answer["id"] = int.Parse(session.Substring(5));
         answer["rate"] = (double)PlayerState.Int(hunt, "wins") / System.Math.Max(1, PlayerState.Int(hunt, "used"));
-        answer["wait"] = 0;
-        answer["wait_add"] = 0.0;
+        answer["wait"] = state.CatalogInt("huntWait", 0);
+        answer["wait_add"] = state.CatalogInt("huntWaitAdd", 0) / 100.0;
         answer["point"] = point;
         answer[bxs(109353)] = state.CatalogInt("huntAttempts", 3) - PlayerState.Int(hunt, "used");
         return Ok(answer);

@@ -182,7 +182,8 @@ public class SocialJobTests
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer.
+    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
+    // card's plate tells the hunts left and goes back to the lobby.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
@@ -213,8 +214,11 @@ public class SocialJobTests
             JObject card = BattleJobTests.Master().FindChild(S(102651));
             Play(host, Board(host, lobby), () => StartHost.Shown(card), 2, 3);
             Assert.Equal("Hunts won: 1", Text(card, "Text_Hunter").GetText());
-            Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 100% (+0%)", Text(card, "Text_Quest").GetText());
+            Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 120% (+5%)", Text(card, "Text_Quest").GetText()); // the seed's wait
             Assert.Contains(host.Requests("set_explorer_order"), l => l.Contains("\"isWin\":5") && l.Contains("\"attempts\":2"));
+            host.Tap(card.FindChild("Plate"));
+            Assert.Equal("Hunts left today: 2", Message(host));
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
         }
     }
 
