@@ -130,25 +130,25 @@ static partial class Program
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
     // of a guild ("upFortress", user_id the id). The raid panel sends a raid row's deck (the first of its "btl") here
-    // and tests 400 for its success (DFRaidPanel.OnRaidResult): an id that is no player's nor guild's but a raid row's
-    // (the catalog's specialDungeon floors) is answered 400 with the row's deck, a hero of each "btl" template at
-    // the row's level "btl_lpl" (the party the raid is fought against); any other, 404.
+    // and tests 400 for its success (DFRaidPanel.OnRaidResult): a raid row's id (the catalog's specialDungeon floors),
+    // whatever player or guild has the same number, is answered 400 with the row's deck, a hero of each "btl" template
+    // at the row's level "btl_lpl" (the party the raid is fought against); a player's or guild's, its party; any other, 404.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
         int id = PlayerState.Int(r.Body, "user_id");
-        JsonObject guild = Guild(id.ToString());
-        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
-        if (other == null)
+        JsonObject row = (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+            .FirstOrDefault(f => f["btl"] is JsonArray b && b.Count > 0 && PlayerState.Int(b[0]) == id);
+        if (row != null)
         {
-            JsonObject row = (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
-                .FirstOrDefault(f => f["btl"] is JsonArray b && b.Count > 0 && PlayerState.Int(b[0]) == id);
-            if (row == null) return Fail(404, "no_such_user");
             JsonArray deck = new JsonArray();
             foreach (JsonNode t in (JsonArray)row["btl"])
                 deck.Add(new JsonObject { ["oc"] = deck.Count + 1, ["qs"] = PlayerState.Int(t), ["rc"] = 1, ["pc"] = PlayerState.Int(row, "btl_lpl"), ["ec"] = 0 });
             return (400, new JsonObject { ["heroes"] = deck, ["name"] = PlayerState.Str(row, "endless") ?? "" });
         }
+        JsonObject guild = Guild(id.ToString());
+        JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
+        if (other == null) return Fail(404, "no_such_user");
         return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
     }
 

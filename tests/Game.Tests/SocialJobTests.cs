@@ -2,7 +2,6 @@
 // game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed, and what the
 // player then sees (texts, rows) and the state that changed.
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Core;
@@ -386,16 +385,14 @@ public class SocialJobTests
     }
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
-    // battle, which the server takes (400, the raid's success), and the raid's battle starts.
+    // battle, which the server takes (400, the raid's success; its id is also a player's), and the raid's battle starts;
+    // won, its result has no ranking to show a tier for.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
-        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
-            "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
-        JsonArray heroes = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data01.json")));
-        heroes.Add(JsonNode.Parse(heroes[0].ToJsonString().Replace("\"id\":1,", "\"id\":11,"))); // the tiger row's hero
-        seed["tables"] = new JsonObject { ["data01"] = heroes };
+        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":3,\"btl_mpl\":500}," +
+            "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -411,11 +408,12 @@ public class SocialJobTests
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
             host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
-            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":11") && l.Contains("-> 400"));
+            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":1,") && l.Contains("-> 400"));
             DFBoardMaster board = Board(host, lobby);
             Assert.Equal(3, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
-            Play(host, board, () => StartHost.Shown(Title()), 11);
+            Play(host, board, () => StartHost.Shown(Title()), 1);
             Assert.Equal("Victory!", Title().GetText());
+            Assert.Equal("The season's rewards could not be shown.", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // no ranking: no tier
         }
     }
 }
