@@ -96,7 +96,7 @@ public class LobbyJobTests
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
     // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
-    // sends the three presets and the panel shows the heroes in the preset.
+    // sends the three presets and the panel shows the heroes in the preset, with their levels.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
@@ -128,6 +128,7 @@ public class LobbyJobTests
         Assert.True(host.Run(() => !edit.IsActiveAndVisible() && main.FindChild("packsContainer").IsActiveAndVisible(), 5));
         Assert.Equal(new[] { 1, 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
         Assert.True(slot.FindChild(S(154745)).IsActiveAndVisible());
+        Assert.Equal("2", slot.FindChild(S(154745)).GetComponent<tk2dTextMesh>().text); // its hero's level (pc 2), as its status shows it
     }
 
     // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset
