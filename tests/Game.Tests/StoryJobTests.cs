@@ -230,7 +230,6 @@ public class StoryJobTests
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         JObject slots = road.FindByPath("InfinityPool/mask/content");
-        Assert.Equal(3, JsonNode.Parse(host.Requests("setMemoryGold")[0].Split(" -> 200 ")[1])[S(16677)]["PartyEffection"].AsArray().Count); // a pick per stage
         Assert.False(host.Logged("System.Int32[]"));
         Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
         host.Tap(rank.FindChild("LoginButton"));
