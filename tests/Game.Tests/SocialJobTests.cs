@@ -2,7 +2,6 @@
 // game scene, lobby), the job's opener tapped, the stand-in game server answering from its seed, and what the
 // player then sees (texts, rows) and the state that changed.
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Core;
@@ -182,7 +181,8 @@ public class SocialJobTests
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer.
+    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
+    // card's plate tells the hunts left and goes back to the lobby.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
@@ -213,8 +213,11 @@ public class SocialJobTests
             JObject card = BattleJobTests.Master().FindChild(S(102651));
             Play(host, Board(host, lobby), () => StartHost.Shown(card), 2, 3);
             Assert.Equal("Hunts won: 1", Text(card, "Text_Hunter").GetText());
-            Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 100% (+0%)", Text(card, "Text_Quest").GetText());
+            Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 120% (+5%)", Text(card, "Text_Quest").GetText()); // the seed's wait
             Assert.Contains(host.Requests("set_explorer_order"), l => l.Contains("\"isWin\":5") && l.Contains("\"attempts\":2"));
+            host.Tap(card.FindChild("Plate"));
+            Assert.Equal("Hunts left today: 2", Message(host));
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
         }
     }
 
@@ -341,7 +344,7 @@ public class SocialJobTests
 
     // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
     // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
-    // items listed and confirmed, the battle starts.
+    // items listed and confirmed, the battle starts; won, its result's continue tells the win and goes back to the lobby.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
@@ -371,21 +374,25 @@ public class SocialJobTests
             Assert.Contains(Enumerable.Range(0, 3), i => party.__n843c31b0edd6b40adaecd13c(i) < party.__ne422890f83df8359158dde7b(i));
             string token = (string)JsonNode.Parse(host.Requests("setParty")[0].Split(" -> 200 ")[1])[S(18136)];
             Assert.Contains("\"winCount\":5", Assert.Single(host.Requests("modify"), l => l.Contains("\"challengeeId\":\"" + token)));
-            Assert.Equal("50", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113208) + "/" + S(113301)).GetText());
+            DFDungeonResultPanel result = (DFDungeonResultPanel)BattleJobTests.Master().FindChild(S(102610));
+            Assert.Equal("50 (+10)", Text(result, S(109677) + "/" + S(113208) + "/" + S(113301)).GetText());
+            Assert.Equal("Tier 3 (top 100%)", Text(result, S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // rank 3 of 4
+            Assert.True(host.Run(() => StartHost.Shown(result.GetContinueButton()), 20));
+            host.Tap(result.GetContinueButton());
+            Assert.Equal("You won the battle! Arena wins x1", Message(host)); // the continue: what the win counted, then the lobby
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
         }
     }
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
-    // battle, which the server takes (400, the raid's success), and the raid's battle starts.
+    // battle, which the server takes (400, the raid's success; its id is also a player's), and the raid's battle starts;
+    // won, its result has no ranking to show a tier for.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
-        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[11],\"btl_lpl\":3,\"btl_mpl\":500}," +
-            "{\"endless\":\"unit_tower\",\"btl\":[12],\"btl_lpl\":7,\"btl_mpl\":900}]");
-        JsonArray heroes = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data01.json")));
-        heroes.Add(JsonNode.Parse(heroes[0].ToJsonString().Replace("\"id\":1,", "\"id\":11,"))); // the tiger row's hero
-        seed["tables"] = new JsonObject { ["data01"] = heroes };
+        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":3,\"btl_mpl\":500}," +
+            "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -401,11 +408,12 @@ public class SocialJobTests
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
             host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
-            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":11") && l.Contains("-> 400"));
+            Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":1,") && l.Contains("-> 400"));
             DFBoardMaster board = Board(host, lobby);
             Assert.Equal(3, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
-            Play(host, board, () => StartHost.Shown(Title()), 11);
+            Play(host, board, () => StartHost.Shown(Title()), 1);
             Assert.Equal("Victory!", Title().GetText());
+            Assert.Equal("The season's rewards could not be shown.", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // no ranking: no tier
         }
     }
 }
