@@ -39,12 +39,12 @@ public class LobbyJobTests
     }
 
     // L2: the header's claim button (the daily reward, due: its badge on, "Claim") sends the claim; the answer refills
-    // the energy and opens the package shop over the lobby; back to the lobby, the header shows the energy refilled
-    // and the claim button the time to the next claim, its badge off.
+    // the energy and opens the package shop over the lobby (a tap on it where an NPC stands behind reaches no NPC); back
+    // to the lobby, the header shows the energy refilled and the claim button the time to the next claim, its badge off.
     [Fact]
     public void L2_DailyClaimRefillsTheEnergyAndOpensThePackages()
     {
-        using StartHost host = new StartHost(seedJson: Seed("energy", "12", "nextClaim", "0"));
+        using StartHost host = new StartHost(seedJson: Seed("energy", "12", "nextClaim", "0", "npcTime2", "\"2001-01-01 00:00:00\""));
         DFLobbyMaster lobby = host.Lobby();
         JObject packages = At(lobby, 161574), claim = At(lobby, 161306, 161543);
         Assert.True(claim.FindChild(S(150203)).IsActiveAndVisible());
@@ -53,6 +53,8 @@ public class LobbyJobTests
         Assert.True(host.Run(() => packages.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
         Assert.Equal(30, PlayerProgress.GetInstance().GetEnergy());
+        host.Tap(At(lobby, 159871, 9300, 159921, 15582, 160049));
+        Assert.False(host.Run(() => host.Requests("event_reward").Length > 0, 2));
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !packages.IsActiveAndVisible(), 5));
         Assert.Equal("30/30", PlayerHost.LobbyLabel(161012, 161037));
