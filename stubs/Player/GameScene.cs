@@ -535,7 +535,7 @@ public static partial class PlayerScenes
         { "DFRoulette",
             "JSprite 161972; JSprite 216856; DFButton2 113343; DFRewardItem 161972/9237+{0-7}" },
         { "DFChattingMiniPanel",
-            "DFButton2 18155/18182; JDynamicText 18155/18182/9791; DFButton2 18155/18207" },
+            "DFButton2 18155/18182; JDynamicText 18155/18182/9791@0,0,0,600,40; DFButton2 18155/18207" },
         { "DFMiniPartyPanel",
             "JObject 2090; DFButton2 169602; DFButton2 169643; JDynamicText 169686; DFButton2 169735; " +
             "JSprite 169758; JDynamicText 169787; JDynamicText 169814; DFButton2 169849; JDynamicText 169882; " +

@@ -273,7 +273,7 @@ public class SocialJobTests
     }
 
     // S5: the lobby's chat bar opens the chat; what is typed goes out on the chat socket, and the chat server hands
-    // each line back to the context ("conmsg"), the sender included: listed as "sender : text".
+    // each line back to the context ("conmsg"), the sender included: listed as "sender : text", and the bar shows it.
     [Fact]
     public void S5_ChatSendsWhatIsTypedAndListsTheLinesThatComeIn()
     {
@@ -286,6 +286,7 @@ public class SocialJobTests
             Type(host, "hello guild");
             JObject lines = chat.FindByPath(S(18386) + "/UIScrollView/Panel");
             Assert.Equal("Finder : hello guild", ((JDynamicText)lines.FindChild("Item_0")).GetText());
+            Assert.Equal("Finder : hello guild", ((JDynamicText)lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18182) + "/" + S(9791))).GetText());
         }
     }
 

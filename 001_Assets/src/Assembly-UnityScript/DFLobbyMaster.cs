@@ -423,6 +423,8 @@ public partial class DFLobbyMaster : JObject
         roulette = (DFRoulette)FindChild(SecondaryResourceLoader.bxs(161972));
         roulette.SetLobby(this);
         chattingPanel = (DFChattingMiniPanel)FindChild(SecondaryResourceLoader.bxs(18182));
+        if (DFChattingPanel.GetInstance())
+            DFChattingPanel.GetInstance().SetChattingMiniPanel(chattingPanel);
         buttonPool = FindChild(SecondaryResourceLoader.bxs(161989));
         DFButton2 bannerButton = (DFButton2)buttonPool.FindChild(SecondaryResourceLoader.bxs(162012));
         bannerButton.__n1e41fa5a397c649fafed65ef(new VoidCallback(ShowPromotionBanner));
