@@ -63,6 +63,7 @@ public partial class DFLobbyMaster : JObject
     internal void OpenDungeonPanel()
     {
         dungeonPanel.ShowStatus(Core.SecondaryResourceLoader.GetString(18119));
+        GetMainScene().HideMap();
         GetMainScene().GetTouchHandler().SetEnabled(Core.EmbeddedResourceLoader.GetInt(130288) != 0);
         GetMainScene().GetTouchHandler().ResetTouches();
     }
