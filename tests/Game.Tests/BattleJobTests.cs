@@ -288,8 +288,8 @@ public class BattleJobTests
         Assert.True(host.Run(() => Shown(gameOver.FindChild(S(133935))), 10));
     }
 
-    // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels,
-    // its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
+    // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels
+    // (Release, not yet open, says so), its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
     // opens its detail with its stats' names; back closes the detail, then the status.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
@@ -308,6 +308,11 @@ public class BattleJobTests
             Assert.StartsWith(hero.GetName() + " & ", ((JDynamicText)main.FindChild("Exp")).GetText());
             Assert.Equal("Lv.3", ((JDynamicText)main.FindChild("Level")).GetText()); // the seed hero's level (pc 3)
             Assert.Equal("Add Soul", ((JDynamicText)main.FindByPath("Dungeon/Cost")).GetText());
+            host.Tap(main.FindChild("ShowHistory")); // Release, not open to this player yet: its message
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => Shown(message), 5));
+            Assert.Equal("Release is not open yet.", ((JDynamicText)message.FindChild(S(190555))).GetText());
+            host.Tap(message.FindChild(S(16525)));
             Assert.Equal((int)(hero.__n843c31b0edd6b40adaecd13c() * 100 + 0.01f) + "%", ((JDynamicText)main.FindByPath("hp_meter/Text")).GetText());
             JObject[] slots = Enumerable.Range(0, 5).Select(i => main.FindByPath("monster_main/monster_" + i)).ToArray();
             Assert.Equal(hero.__n4d0ee73ed74e8041e76e8998(), slots.Count(Shown));

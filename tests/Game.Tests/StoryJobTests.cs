@@ -61,8 +61,9 @@ public class StoryJobTests
 
     // Q3: a player past the intro is due for the next tutorial ("party"): the built lobby runs it, its balloon and arrow
     // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack.
-    // One past the magic lab's guides is guided through fusion: the footer's fusion button, the party's first hero, its
-    // status's swap button, each tap moving the guide on, and the fusion tutorial's page at the end.
+    // One past the magic lab's guides (Swap open to it) is guided through fusion: the footer's fusion button, the party's
+    // first hero, its status's swap button (which opens fusion), each tap moving the guide on, and the fusion tutorial's
+    // page at the end. One past fusion is guided to release: its page confirmed, it stays done at the next start.
     [Fact]
     public void Q3_APlayerPastTheIntroIsGuidedToTheMagicLabAndTappingItMovesOn()
     {
@@ -75,7 +76,19 @@ public class StoryJobTests
         {
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.True(Lobby(128727).IsActiveAndVisible()); // the swap opened fusion
             Assert.StartsWith("Fusion is open!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+        }
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\",\"fusion\"]", "Your team: tap here to see your heroes and their souls.", Path(160262, 160355),
+            "Tap a hero to see its status.", hero, "Release: tap here to release this hero's souls into another hero.", S(160711) + "/party/party_main/ShowHistory"))
+        {
+            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.StartsWith("Now you know how to release souls.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            host.Tap(confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => host.Requests("req_character_favorite").Count(l => l.Contains("\"msg\":\"userelease\"") && l.Contains("-> 200")) == 2, 10));
+            host.Restart(); // a second start: the release guide stays done, the next one runs
+            Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "fusion_board", 10));
         }
     }
 
@@ -83,7 +96,8 @@ public class StoryJobTests
     // which is tapped
     static StartHost Guided(string tutorials, params string[] linesAndTargets)
     {
-        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials));
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"@160056\",\"@160075\",\"@19038\",\"spec_gold\",\"spec_tow\",\"spec_guild\",\"useaswap\"]";
+        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials, "unlocks", unlocks)); // the shipped unlocks and Swap
         DFLobbyMaster lobby = host.Lobby();
         JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
         JObject arrow = DFOverlay.GetInstance().FindChild(S(106662));

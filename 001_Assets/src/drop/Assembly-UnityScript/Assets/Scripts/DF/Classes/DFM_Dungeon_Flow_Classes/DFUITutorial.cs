@@ -2352,6 +2352,8 @@ public class DFUITutorial : JObject
 
             internal Vector2 position6;
 
+            internal DFUITutorial.PendingPageState state;
+
             internal DFUITutorial tutorial;
 
             public DungeonSequenceEnumerator(DFUITutorial tutorial)
@@ -2369,6 +2371,9 @@ public class DFUITutorial : JObject
                     case 5: goto resume5;
                     case 6: goto resume6;
                     case 7: goto resume7;
+                    case 8: goto resume8;
+                    case 9: goto resume9;
+                    case 10: goto resume10;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2405,6 +2410,25 @@ public class DFUITutorial : JObject
             resume7:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip2:
+                state = new DFUITutorial.PendingPageState();
+                state.pendingUrl = tutorial.GetTitle();
+                DFOverlay.GetInstance().ShowLoading();
+                return Yield(8, DFNetwork.GetInstance().RequestUrlCoroutine(state.pendingUrl, 0, null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.PendingPageLoadHandler(state).OnPendingPageLoaded)));
+            resume8:
+                if (!state.pendingLoaded)
+                    return YieldDefault(8);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pendingError != null)
+                    DFOverlay.GetInstance().ShowMessage(state.pendingError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.PendingPageReadyFlagSetter(state).SetPendingPageReady));
+                else
+                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageRequestStarter(state).RequestPendingPage), new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageCloseStarter(state).ClosePendingPage));
+            resume9:
+                if (!state.pendingReady)
+                    return YieldDefault(9);
+                DFOverlay.GetInstance().HideLoading();
+                if (state.pendingResult != null)
+                    return Yield(10, tutorial.StartCoroutine(tutorial.ShowData(state.pendingResult)));
+            resume10:
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
