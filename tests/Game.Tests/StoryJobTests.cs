@@ -183,7 +183,7 @@ public class StoryJobTests
     }
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
-    // of three entries used); the first mode, confirmed, starts a road of that type: its stages are laid out, the one
+    // of three entries used), the season's time left counting down; the first mode, confirmed, starts a road of that type: its stages are laid out, the one
     // reached shows its monsters and reward, its time left counting down. Back on the menu the harder modes are shut,
     // and the first, chosen again, is refused with its message (the entries used up).
     [Fact]
@@ -198,6 +198,10 @@ public class StoryJobTests
         Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
         Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
         Assert.True(new[] { "BaseButton", "ProperButton", "VictoryButton" }.All(b => ((DFButton2)road.FindByPath("RewardUI/" + b)).button_enabled_));
+        JDynamicText life = (JDynamicText)road.FindByPath("RewardUI/LifeTimer"); // the season's time left, counting down
+        string left = life.GetText();
+        Assert.StartsWith("23:59:", left);
+        Assert.True(host.Run(() => life.GetText() != left, 3));
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
@@ -206,8 +210,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
         Assert.Equal("Easy Road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
-        JDynamicText life = (JDynamicText)road.FindByPath("RewardUI/LifeTimer"); // the road's time left, counting down
-        string left = life.GetText();
+        left = life.GetText(); // the road's time left, counting down
         Assert.StartsWith("23:59:", left);
         Assert.True(host.Run(() => life.GetText() != left, 3));
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());

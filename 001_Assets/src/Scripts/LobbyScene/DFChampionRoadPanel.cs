@@ -115,6 +115,10 @@ public partial class DFChampionRoadPanel : JObject {
 		if(championRoadData == null || !championRoadData.ContainsKey("Stage") || championRoadData["Stage"] == null ){
 			BuildEmptyRoadView();
 			timeInitiated = championRoadData != null && championRoadData.ContainsKey("TimeRemaining") && DefaultOptions.stj(championRoadData["TimeRemaining"]) > 0;
+			if(timeInitiated){
+				lifeTimeTimer.SetEndTime(System.DateTime.Now.AddSeconds(DefaultOptions.stj(championRoadData["TimeRemaining"])));
+				lifeTimeTimer.__n1d88e9361d2516fcec3294ae((Boo.Lang.ICallable)new TimerCallback(OnLifeTimerTick));
+			}
 			ShowRoadMenu(false);
 			return;
 		}
