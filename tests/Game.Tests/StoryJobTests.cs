@@ -383,7 +383,7 @@ public class StoryJobTests
 
     // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
     // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid; its
-    // OK closes it. Tapped again the same day, the NPC shows the claimed day's popup again, nothing paid.
+    // OK closes it. Its call fits a claimed day too: tapped again the same day, it shows that day's popup again, nothing paid.
     [Fact]
     public void Q7_TheTrustNpcOpensTheAttendanceRewards()
     {
@@ -392,7 +392,7 @@ public class StoryJobTests
         JObject npc = Lobby(159871, 9300, 159921, 160211), popup = DFOverlay.GetInstance().FindChild(S(191321));
         Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
         JDynamicText call = (JDynamicText)npc.FindByPath(S(122669) + "/" + S(122676));
-        Assert.True(host.Run(() => call.GetText() == "A trust reward is ready: tap to collect.", 5));
+        Assert.True(host.Run(() => call.GetText() == "Trust rewards: tap to see your days of attendance.", 5));
         host.Tap(npc);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("get_world_channel_highlight"), l => l.Contains("-> 200"));
@@ -403,6 +403,7 @@ public class StoryJobTests
         Assert.Equal("OK", ((JDynamicText)popup.FindByPath("Button_Ok/OldLabel_Dynamic")).GetText());
         host.Tap(popup.FindChild("Button_Ok"));
         Assert.False(popup.IsActiveAndVisible());
+        Assert.Equal("Trust rewards: tap to see your days of attendance.", call.GetText()); // the same call on a claimed day
         host.Tap(npc);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.EndsWith("-> 200 {\"" + S(163793) + "\":1}", host.Requests("get_world_channel_highlight")[1]);
