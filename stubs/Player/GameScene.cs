@@ -102,7 +102,8 @@ public static partial class PlayerScenes
             "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{txt_dungeon|number|txt_start}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/txt_dungeon=DUNGEON_STAGE_TITLE; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{number|txt_start}; " +
             "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}/text; " +
             "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/boton_megahit/icon_superpower; " +
             "JObject panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{btn_start|txt_tutorial|text_level}; " +

@@ -321,6 +321,7 @@ public class StoryJobTests
         JObject rows = BattleJobTests.Stages(host);
         Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
         Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
+        Assert.Equal("Stage", ((JDynamicText)rows.FindByPath("Item_2/txt_dungeon")).GetText()); // the row's title over its number
         Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
         Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
         BattleJobTests.StartStage(host, 1);
