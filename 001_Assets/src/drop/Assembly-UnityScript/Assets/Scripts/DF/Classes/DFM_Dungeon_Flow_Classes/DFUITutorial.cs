@@ -115,6 +115,11 @@ public class DFUITutorial : JObject
         return new DFUITutorial.ActorDataSequence(actor, data, this).GetEnumerator();
     }
 
+    private IEnumerator ShowPendingPage()
+    {
+        return new DFUITutorial.PendingPageSequence(this).GetEnumerator();
+    }
+
     public virtual IEnumerator RunIntroSequence()
     {
         return new DFUITutorial.LobbySequence(this).GetEnumerator();
@@ -2236,8 +2241,6 @@ public class DFUITutorial : JObject
                     case 6: goto resume6;
                     case 7: goto resume7;
                     case 8: goto resume8;
-                    case 9: goto resume9;
-                    case 10: goto resume10;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2274,25 +2277,8 @@ public class DFUITutorial : JObject
             resume7:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip2:
-                state = new DFUITutorial.PendingPageState();
-                state.pendingUrl = tutorial.GetTitle();
-                DFOverlay.GetInstance().ShowLoading();
-                return Yield(8, DFNetwork.GetInstance().RequestUrlCoroutine(state.pendingUrl, 0, null, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFUITutorial.PendingPageLoadHandler(state).OnPendingPageLoaded)));
+                return Yield(8, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
             resume8:
-                if (!state.pendingLoaded)
-                    return YieldDefault(8);
-                DFOverlay.GetInstance().HideLoading();
-                if (state.pendingError != null)
-                    DFOverlay.GetInstance().ShowMessage(state.pendingError, new string[0], new CompilerGenerated.CallableWrapper(new DFUITutorial.PendingPageReadyFlagSetter(state).SetPendingPageReady));
-                else
-                    DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageRequestStarter(state).RequestPendingPage), new CompilerGenerated.VoidCallback(new DFUITutorial.PendingPageCloseStarter(state).ClosePendingPage));
-            resume9:
-                if (!state.pendingReady)
-                    return YieldDefault(9);
-                DFOverlay.GetInstance().HideLoading();
-                if (state.pendingResult != null)
-                    return Yield(10, tutorial.StartCoroutine(tutorial.ShowData(state.pendingResult)));
-            resume10:
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
@@ -2352,8 +2338,6 @@ public class DFUITutorial : JObject
 
             internal Vector2 position6;
 
-            internal DFUITutorial.PendingPageState state;
-
             internal DFUITutorial tutorial;
 
             public DungeonSequenceEnumerator(DFUITutorial tutorial)
@@ -2372,8 +2356,6 @@ public class DFUITutorial : JObject
                     case 6: goto resume6;
                     case 7: goto resume7;
                     case 8: goto resume8;
-                    case 9: goto resume9;
-                    case 10: goto resume10;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2410,6 +2392,51 @@ public class DFUITutorial : JObject
             resume7:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip2:
+                return Yield(8, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
+            resume8:
+            finish:
+                tutorial.EndTutorial();
+                return YieldDefault(1);
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class PendingPageSequence : Boo.Lang.GenericGenerator<Coroutine>
+    {
+        internal DFUITutorial tutorial;
+
+        public PendingPageSequence(DFUITutorial tutorial)
+        {
+            this.tutorial = tutorial;
+        }
+
+        public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator()
+        {
+            return new DFUITutorial.PendingPageSequence.PendingPageSequenceEnumerator(tutorial);
+        }
+
+        [Serializable]
+        internal sealed class PendingPageSequenceEnumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, IEnumerator
+        {
+            internal DFUITutorial.PendingPageState state;
+
+            internal DFUITutorial tutorial;
+
+            public PendingPageSequenceEnumerator(DFUITutorial tutorial)
+            {
+                this.tutorial = tutorial;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 8: goto resume8;
+                    case 9: goto resume9;
+                    case 10: goto resume10;
+                    case 1: return false;
+                }
                 state = new DFUITutorial.PendingPageState();
                 state.pendingUrl = tutorial.GetTitle();
                 DFOverlay.GetInstance().ShowLoading();
@@ -2429,8 +2456,6 @@ public class DFUITutorial : JObject
                 if (state.pendingResult != null)
                     return Yield(10, tutorial.StartCoroutine(tutorial.ShowData(state.pendingResult)));
             resume10:
-            finish:
-                tutorial.EndTutorial();
                 return YieldDefault(1);
             }
         }
