@@ -102,7 +102,8 @@ public static partial class PlayerScenes
             "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{txt_dungeon|number|txt_start}; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/txt_dungeon=DUNGEON_STAGE_TITLE; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{number|txt_start}; " +
             "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}/text; " +
             "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/boton_megahit/icon_superpower; " +
             "JObject panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{btn_start|txt_tutorial|text_level}; " +
@@ -535,7 +536,7 @@ public static partial class PlayerScenes
         { "DFRoulette",
             "JSprite 161972; JSprite 216856; DFButton2 113343; DFRewardItem 161972/9237+{0-7}" },
         { "DFChattingMiniPanel",
-            "DFButton2 18155/18182; JDynamicText 18155/18182/9791; DFButton2 18155/18207" },
+            "DFButton2 18155/18182; JDynamicText 18155/18182/9791@0,0,0,600,40; DFButton2 18155/18207" },
         { "DFMiniPartyPanel",
             "JObject 2090; DFButton2 169602; DFButton2 169643; JDynamicText 169686; DFButton2 169735; " +
             "JSprite 169758; JDynamicText 169787; JDynamicText 169814; DFButton2 169849; JDynamicText 169882; " +

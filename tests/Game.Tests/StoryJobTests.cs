@@ -61,8 +61,9 @@ public class StoryJobTests
 
     // Q3: a player past the intro is due for the next tutorial ("party"): the built lobby runs it, its balloon and arrow
     // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack.
-    // One past the magic lab's guides is guided through fusion: the footer's fusion button, the party's first hero, its
-    // status's swap button, each tap moving the guide on, and the fusion tutorial's page at the end.
+    // One past the magic lab's guides (Swap open to it) is guided through fusion: the footer's fusion button, the party's
+    // first hero, its status's swap button (which opens fusion), each tap moving the guide on, and the fusion tutorial's
+    // page at the end. One past fusion is guided to release: its page confirmed, it stays done at the next start.
     [Fact]
     public void Q3_APlayerPastTheIntroIsGuidedToTheMagicLabAndTappingItMovesOn()
     {
@@ -75,7 +76,19 @@ public class StoryJobTests
         {
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.True(Lobby(128727).IsActiveAndVisible()); // the swap opened fusion
             Assert.StartsWith("Fusion is open!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+        }
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\",\"fusion\"]", "Your team: tap here to see your heroes and their souls.", Path(160262, 160355),
+            "Tap a hero to see its status.", hero, "Release: tap here to release this hero's souls into another hero.", S(160711) + "/party/party_main/ShowHistory"))
+        {
+            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.StartsWith("Now you know how to release souls.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            host.Tap(confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => host.Requests("req_character_favorite").Count(l => l.Contains("\"msg\":\"userelease\"") && l.Contains("-> 200")) == 2, 10));
+            host.Restart(); // a second start: the release guide stays done, the next one runs
+            Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "fusion_board", 10));
         }
     }
 
@@ -83,7 +96,8 @@ public class StoryJobTests
     // which is tapped
     static StartHost Guided(string tutorials, params string[] linesAndTargets)
     {
-        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials));
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"@160056\",\"@160075\",\"@19038\",\"spec_gold\",\"spec_tow\",\"spec_guild\",\"useaswap\"]";
+        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials, "unlocks", unlocks)); // the shipped unlocks and Swap
         DFLobbyMaster lobby = host.Lobby();
         JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
         JObject arrow = DFOverlay.GetInstance().FindChild(S(106662));
@@ -171,7 +185,7 @@ public class StoryJobTests
     }
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
-    // of three entries used); the first mode, confirmed, starts a road of that type: its stages are laid out, the one
+    // of three entries used), the season's time left counting down; the first mode, confirmed, starts a road of that type: its stages are laid out, the one
     // reached shows its monsters and reward, its time left counting down. Back on the menu the harder modes are shut,
     // and the first, chosen again, is refused with its message (the entries used up).
     [Fact]
@@ -186,6 +200,10 @@ public class StoryJobTests
         Assert.Contains(host.Requests("memoryGold"), l => l.Contains("-> 200"));
         Assert.True(road.FindChild("RewardUI").IsActiveAndVisible());
         Assert.True(new[] { "BaseButton", "ProperButton", "VictoryButton" }.All(b => ((DFButton2)road.FindByPath("RewardUI/" + b)).button_enabled_));
+        JDynamicText life = (JDynamicText)road.FindByPath("RewardUI/LifeTimer"); // the season's time left, counting down
+        string left = life.GetText();
+        Assert.StartsWith("23:59:", left);
+        Assert.True(host.Run(() => life.GetText() != left, 3));
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
@@ -194,8 +212,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("setMemoryGold"), l => l.Contains("\"value\":0") && l.Contains("-> 200"));
         Assert.Equal("Easy Road", ((JDynamicText)road.FindChild("RoadNameText")).GetText());
-        JDynamicText life = (JDynamicText)road.FindByPath("RewardUI/LifeTimer"); // the road's time left, counting down
-        string left = life.GetText();
+        left = life.GetText(); // the road's time left, counting down
         Assert.StartsWith("23:59:", left);
         Assert.True(host.Run(() => life.GetText() != left, 3));
         Assert.True(rank.FindChild("Ranking1").IsActiveAndVisible());
@@ -312,6 +329,7 @@ public class StoryJobTests
         JObject rows = BattleJobTests.Stages(host);
         Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
         Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
+        Assert.Equal("Stage", ((JDynamicText)rows.FindByPath("Item_2/txt_dungeon")).GetText()); // the row's title over its number
         Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
         Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
         BattleJobTests.StartStage(host, 1);
@@ -374,7 +392,7 @@ public class StoryJobTests
 
     // Q7's attendance popup: the trust NPC (shown once unlocked) called; its tap claims the day's attendance: the popup
     // lists the attendance table's days with their rewards, the day reached unmarked, and the day's reward is paid; its
-    // OK closes it. Tapped again the same day, the NPC shows the claimed day's popup again, nothing paid.
+    // OK closes it. Its call fits a claimed day too: tapped again the same day, it shows that day's popup again, nothing paid.
     [Fact]
     public void Q7_TheTrustNpcOpensTheAttendanceRewards()
     {
@@ -383,7 +401,7 @@ public class StoryJobTests
         JObject npc = Lobby(159871, 9300, 159921, 160211), popup = DFOverlay.GetInstance().FindChild(S(191321));
         Assert.True(host.Run(() => npc.IsActiveAndVisible(), 10));
         JDynamicText call = (JDynamicText)npc.FindByPath(S(122669) + "/" + S(122676));
-        Assert.True(host.Run(() => call.GetText() == "A trust reward is ready: tap to collect.", 5));
+        Assert.True(host.Run(() => call.GetText() == "Trust rewards: tap to see your days of attendance.", 5));
         host.Tap(npc);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("get_world_channel_highlight"), l => l.Contains("-> 200"));
@@ -394,6 +412,7 @@ public class StoryJobTests
         Assert.Equal("OK", ((JDynamicText)popup.FindByPath("Button_Ok/OldLabel_Dynamic")).GetText());
         host.Tap(popup.FindChild("Button_Ok"));
         Assert.False(popup.IsActiveAndVisible());
+        Assert.Equal("Trust rewards: tap to see your days of attendance.", call.GetText()); // the same call on a claimed day
         host.Tap(npc);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.EndsWith("-> 200 {\"" + S(163793) + "\":1}", host.Requests("get_world_channel_highlight")[1]);
