@@ -385,6 +385,7 @@ public partial class DFLobbyMaster : JObject
 			isLocked = EmbeddedResourceLoader.GetInt(128415) != 0;
 			Boo.Lang.ICallable callback;
 			callback = callbackStack.Pop();
+			deferredCallbacks.Pop();
 			object result = callback.Call((new object[EmbeddedResourceLoader.GetInt(128419)]));
 			string title;
 			title = navigationHistory.Pop();

@@ -364,6 +364,13 @@ public class BattleJobTests
             host.Tap(prompt.FindChild(S(190485)));
             Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
             Assert.Equal(gold, PlayerProgress.mbt().GetGold());
+            // the lobby as it was: its account bar, and a panel opened closes with one back, the footer free again
+            DFLobbyMaster lobby = PlayerScenes.Lobby;
+            Assert.True(host.Run(() => Shown(lobby.FindChild(S(135911))), 5));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
+            Assert.True(host.Run(() => Shown(lobby.FindChild(S(160388))), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !Shown(lobby.FindChild(S(160388))) && ((DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285))).button_enabled_, 5));
             board = EnterStage(host);
             Drag(board, Row(0));
             DFDungeonResultPanel result = (DFDungeonResultPanel)Master().FindChild(S(102610));

@@ -40,7 +40,7 @@ public class PanelJobTests
 
     // B10: the lobby's battle button shows the world map (the lobby's back closes it) with the NPCs open to the player
     // (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
-    // cleared); a tapped NPC hands its chapter over: the dungeon panel opens on its first stage. The shipped seed's
+    // cleared); a tapped NPC hands its chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's
     // player, its saved party presets.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
@@ -64,6 +64,8 @@ public class PanelJobTests
             Assert.True(host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 10));
             Assert.Equal("2-1", ((JDynamicText)rows.FindByPath("Item_0/number")).GetText()); // field102226's first stage
             Assert.False(PlayerScenes.Game.GetWorldMap().IsVisible());
+            host.Tap(lobby.FindChild(S(135928))); // one back: the lobby, its battle button free
+            Assert.True(host.Run(() => !rows.FindChild("Item_0").IsActiveAndVisible() && ((DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285))).button_enabled_, 5));
         }
     }
 

@@ -239,6 +239,8 @@ public partial class DFLobbyMaster : JObject
                 if (step != null) self_.SetLeadCharacter(step.GetSpriteName());
                 if (!immediate) return Yield(2, null);
             resume2:
+                self_.ShowSecondaryPanels();
+                self_.StartStop();
                 self_.RefreshLayout(immediate);
                 if (session != null) self_.StartRequestRoutine(session);
                 if (flag) self_.ConnectLobby(target);

@@ -429,6 +429,7 @@ public partial class DFLobbyMaster : JObject
 				text = SecondaryResourceLoader.GetString (16649);
 			}
 		}
+		PopCallback ();
 		PushPanel (new CompilerGenerated.VoidCallback (this.OpenDungeonPanel), null);
 		game.GetWorldMap ().SetInteractive (EmbeddedResourceLoader.GetInt (129680) != 0);
 		game.GetWorldMap ().HideMap ();
