@@ -1063,7 +1063,7 @@ public partial class DFLobbyMaster : JObject
 		questPanel.RefreshActiveQuests();
 		RefreshLobby();
 	}
-	public virtual void getQuestFrom(string questId) { DFOverlay.GetInstance().ShowQuestReward(questId, new CompilerGenerated.VoidCallback(() => ClaimQuest(questId))); }
+	public virtual void getQuestFrom(string questId) { DFOverlay.GetInstance().ShowQuestReward(questId, new CompilerGenerated.VoidCallback(new QuestClaimHandler(questId, this).Claim)); }
 	private void ClaimQuest(string questId)
 	{
 		DFOverlay.GetInstance().CloseMessage();
@@ -1178,6 +1178,24 @@ public partial class DFLobbyMaster : JObject
 	public virtual IEnumerator PlayRewardSequence(TutorialStep[] items, bool enabled, int sandboxId)
 	{
 		return new RewardSequenceRoutine(items, enabled, sandboxId, this).GetEnumerator();
+	}
+
+	[Serializable]
+	internal sealed class QuestClaimHandler
+	{
+		internal string questId;
+		internal DFLobbyMaster self_;
+
+		public QuestClaimHandler(string questId, DFLobbyMaster self_)
+		{
+			this.questId = questId;
+			this.self_ = self_;
+		}
+
+		public void Claim()
+		{
+			self_.ClaimQuest(questId);
+		}
 	}
 
 	[Serializable]
