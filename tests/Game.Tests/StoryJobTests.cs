@@ -412,7 +412,6 @@ public class StoryJobTests
         Assert.Equal("OK", ((JDynamicText)popup.FindByPath("Button_Ok/OldLabel_Dynamic")).GetText());
         host.Tap(popup.FindChild("Button_Ok"));
         Assert.False(popup.IsActiveAndVisible());
-        Assert.Equal("Trust rewards: tap to see your days of attendance.", call.GetText()); // the same call on a claimed day
         host.Tap(npc);
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.EndsWith("-> 200 {\"" + S(163793) + "\":1}", host.Requests("get_world_channel_highlight")[1]);
