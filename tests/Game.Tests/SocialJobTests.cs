@@ -276,7 +276,8 @@ public class SocialJobTests
     }
 
     // S5: the lobby's chat bar opens the chat; what is typed goes out on the chat socket, and the chat server hands
-    // each line back to the context ("conmsg"), the sender included: listed as "sender : text", and the bar shows it.
+    // each line back to the context ("conmsg"), the sender included: listed as "sender : text", and the bar shows it;
+    // so too after a return to the title and a new start.
     [Fact]
     public void S5_ChatSendsWhatIsTypedAndListsTheLinesThatComeIn()
     {
@@ -290,6 +291,19 @@ public class SocialJobTests
             JObject lines = chat.FindByPath(S(18386) + "/UIScrollView/Panel");
             Assert.Equal("Finder : hello guild", ((JDynamicText)lines.FindChild("Item_0")).GetText());
             Assert.Equal("Finder : hello guild", ((JDynamicText)lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18182) + "/" + S(9791))).GetText());
+            // back to the title (the settings' logout) and started again: the socket, still open, hands lines to the new chat
+            host.Tap(lobby.FindChild(S(135928)));
+            host.Tap(lobby.FindByPath(S(161399)));
+            host.Tap(lobby.FindChild(S(161370)).FindByPath(S(217413) + "/" + S(217610)));
+            Answer(host, 190462, S(190515) + "/" + S(15582), 190485);
+            Message(host);
+            Assert.True(host.Run(() => PlayerScenes.Game == null, 10) && host.Run(PlayerHost.InLobby, 40, true));
+            lobby = PlayerScenes.Lobby;
+            chat = DFChattingPanel.GetInstance();
+            host.Tap(lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18207)));
+            Type(host, "hello again");
+            Assert.EndsWith(" : hello again", ((JDynamicText)chat.FindByPath(S(18386) + "/UIScrollView/Panel/Item_0")).GetText());
+            Assert.EndsWith(" : hello again", ((JDynamicText)lobby.FindByPath(S(18182) + "/" + S(18155) + "/" + S(18182) + "/" + S(9791))).GetText());
         }
     }
 

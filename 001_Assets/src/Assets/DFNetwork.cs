@@ -58,6 +58,8 @@ public partial class DFNetwork : MonoBehaviour
 	
 	private ICallable socketCallback;
 	
+	private DFNetwork.ConnectionHolder socketHolder;
+	
 	private SocketIOConnection socket;
 	
 	private int rank;
@@ -3076,6 +3078,7 @@ public partial class DFNetwork : MonoBehaviour
 				}
 				if ((bool)Network.socket && !Network.socketClosed)
 				{
+					Network.socketHolder.Callback = Network.socketCallback;
 					if (Network.currentContext != null)
 					{
 						Network.EmitSocketEventC(Network.currentContext);
@@ -3089,6 +3092,7 @@ public partial class DFNetwork : MonoBehaviour
 				}
 				Holder = new DFNetwork.ConnectionHolder();
 				Holder.Callback = Network.socketCallback;
+				Network.socketHolder = Holder;
 				Holder.Enabled = false;
 				Holder.Target = new GameObject("SocketIOConnection");
 				GameObject.DontDestroyOnLoad(Holder.Target);
