@@ -40,7 +40,8 @@ public class ServiceJobTests
     // A6: the lobby's settings button opens the settings, showing the player's id and name; the music button mutes
     // the music (prefs, the audio player, its label, the server's sync); the event push button flips its own pref
     // only; the next-language button switches to the shipped second language, whose community page the community
-    // button opens, and the lobby's back button closes the panel, which tells the server the new language.
+    // button opens, and the lobby's back button closes the panel, which tells the server the new language; the
+    // account button's logout goes back to the title.
     [Fact]
     public void A6_SoundAndLanguageSettingsReachPrefsAudioAndTheServer()
     {
@@ -83,6 +84,16 @@ public class ServiceJobTests
             Assert.True(host.Run(() => !settings.IsActiveAndVisible(), 10));
             Assert.True(host.Run(() => host.Requests("hiveAppEvent").Length > 0, 10));
             Assert.Contains("\"userlang\":\"ko\"", host.Requests("hiveAppEvent")[0]);
+            // the account button's logout: back to the title, where the sign-in no longer reaches the settings panel
+            host.Tap(lobby.FindByPath(StartHost.S(161399)));
+            host.Tap(settings.FindByPath(content + StartHost.S(217610)));
+            JObject confirm = DFOverlay.GetInstance().FindChild(StartHost.S(190462)), message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
+            Assert.True(host.Run(() => StartHost.Shown(confirm), 5));
+            host.Tap(confirm.FindChild(StartHost.S(190485)));
+            Assert.True(host.Run(() => StartHost.Shown(message), 10));
+            host.Tap(message.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => PlayerScenes.Game == null && PlayerHost.ShownStartButton() != null, 15));
+            Assert.False(host.Run(() => host.Requests("dropUserData").Length > 0 || host.Logged("NullReferenceException"), 3));
         }
         finally
         {

@@ -611,6 +611,7 @@ public partial class DFSettingsPanel : JObject
 		else
 		{
 			HiveBinder.instance().sync_flag = EmbeddedResourceLoader.bxn(189125) != 0;
+			DisposePanel();
 			DFNetwork.GetInstance().OpenOverlay(SecondaryResourceLoader.bxs(219294));
 		}
 	}
