@@ -53,7 +53,7 @@ static partial class Program
         }
         PlayerState.AddName(r.Player, "enteredStages", stage);
         string key = NewSession(r.Player, stage);
-        JsonObject answer = PlayerState.Pick(r.Player, "energy", "enteredStages");
+        JsonObject answer = PlayerState.Pick(r.Player, "enteredStages");
         answer["data"] = key;
         answer[bxs(18136)] = key;
         answer["BattleKey"] = key;
@@ -64,14 +64,15 @@ static partial class Program
         // what the result panel (DFDungeonResultPanel.ApplyResult) reads of the run: the experience and gold it
         // gives, the gems it gives (9257, shown in the panel's time label), the heroes and reward ids it gives, its other
         // rewards, its buttons; where a key is also one of the player's counters (gold, gems), the player's total follows
-        // under "user", applied after it
+        // under "user", applied after it, and so does the player's energy (the panel shows every key of the answer that
+        // names a reward kind, StringTable2.textKeys, energy among them)
         JsonObject result = new JsonObject
         {
             [bxs(101950)] = PlayerState.Int(reward, "exp"), [bxs(9248)] = PlayerState.Int(reward, "gold"), [bxs(9257)] = PlayerState.Int(reward, bxs(9257)),
             [bxs(9266)] = new JsonArray(), [bxs(94140)] = new JsonArray(), ["retry"] = true, ["loot"] = false, ["hard"] = false,
         };
         foreach (KeyValuePair<string, JsonNode> pair in reward) if (!result.ContainsKey(pair.Key)) result[pair.Key] = pair.Value?.DeepClone();
-        JsonObject user = new JsonObject();
+        JsonObject user = PlayerState.Pick(r.Player, "energy");
         foreach (KeyValuePair<string, JsonNode> pair in result)
         {
             if (r.Player.ContainsKey(pair.Key)) user[pair.Key] = r.Player[pair.Key].DeepClone();

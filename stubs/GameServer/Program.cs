@@ -211,7 +211,8 @@ static partial class Program
                 if (player != null) state.Regen(player);
                 (status, answer) = handler.Item2(new Request { Action = action, Body = request, Player = player });
                 if (player != null) state.Regen(player);
-                if (player != null && answer.ContainsKey("energy") && player.ContainsKey("nextRefill")) answer["nextRefill"] = player["nextRefill"].DeepClone();
+                JsonObject counters = answer.ContainsKey("energy") ? answer : answer["user"] as JsonObject; // where the energy is
+                if (player != null && counters != null && counters.ContainsKey("energy") && player.ContainsKey("nextRefill")) counters["nextRefill"] = player["nextRefill"].DeepClone();
             }
         }
         string reply = answer.ToJsonString(plain);

@@ -176,8 +176,9 @@ public class BattleJobTests
 
     // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows its title, the
     // run's score, time and experience (the server's answer to the stage's start), the party's heroes with their
-    // experience and the next button; next reports the clear (its reward comes) and asks the server for the chapter's
-    // next stage (its id, not its energy); that stage cleared too, the back key on its result leaves with its reward.
+    // experience and levels, no reward item (the energy left is none) and the next button; next reports the clear (its
+    // reward comes) and asks the server for the chapter's next stage (its id, not its energy); that stage cleared too,
+    // the back key on its result leaves with its reward.
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
@@ -201,6 +202,10 @@ public class BattleJobTests
             JObject heroes = content.FindChild(S(113178));
             Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, Enumerable.Range(0, 5).Count(i => Shown(heroes.FindChild(S(3186) + i))));
             Assert.Equal("EXP +0%", ((JDynamicText)heroes.FindChild(S(101950) + 0)).GetText());
+            TutorialStep[] party = Party().__n3dae53a9e8006ebb10e79532();
+            Assert.Equal(party.Select(h => "Lv." + h.GetLevel()), party.Select((h, i) => ((JDynamicText)heroes.FindChild(S(2143) + i)).GetText())); // the heroes' own levels (3, 2, 2)
+            // no reward item: the gold and gems have their labels, and the energy left is no reward
+            Assert.Equal(0, Enumerable.Range(0, 5).Count(i => Shown(content.FindByPath(S(113159) + "/" + S(9237) + i))));
             int gold = PlayerProgress.mbt().GetGold();
             host.Tap(content.FindChild(S(113424)));
             Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 20));
