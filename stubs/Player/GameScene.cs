@@ -331,8 +331,9 @@ public static partial class PlayerScenes
             "JDynamicText party/party_main/{Dungeon|ShowHistory}/Cost; JSprite party/party_main/{Dungeon|ShowHistory}/vartouch; " +
             "JDynamicText party/party_main/monster_main/Heal/Text; JObject party/party_main/monster_main/Heal/vartouch; " +
             "JObject Active_Animation; JObject monster_selected; JObject monster_party; JObject CommonCover; " +
-            "JDynamicText party/monster_expanded/btn_collapse/Text; " +
-            "DFButton2 party/monster_expanded/stat_meter/baby_releasable/Baby_{0-5}" },
+            "JDynamicText party/monster_expanded/btn_collapse/Text=ui_cancel; " +
+            "DFButton2 party/monster_expanded/stat_meter/baby_releasable/Baby_{0-5}; " +
+            "JObject party/monster_expanded/stat_meter/baby_releasable/Baby_{0-5}/Toggle" },
         { "DFEventBoost",
             "JDynamicText 114313; JDynamicText 114324; JSprite 1938" },
         { "DFFusionPanel",

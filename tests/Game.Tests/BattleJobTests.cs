@@ -303,11 +303,12 @@ public class BattleJobTests
 
     // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels
     // (Release, not yet open, says so), its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
-    // opens its detail with its stats' names; back closes the detail, then the status.
+    // opens its detail with its stats' names; back closes the detail. Details (usedanger open) slides in the soul view,
+    // its page and swap button named; back slides it away, back again closes the status.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed("unlocks", "[\"usedanger\"]")))
         {
             DFLobbyMaster lobby = host.Lobby();
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
@@ -337,6 +338,14 @@ public class BattleJobTests
             Assert.Equal("Attack", ((JDynamicText)lobby.FindChild(S(160572)).FindByPath(S(224667) + "/" + S(224688) + "/" + S(183837) + "/" + S(183837) + "/text_mernsoulstat1")).GetText());
             host.Tap(lobby.FindByPath(S(135928))); // back closes the detail, back again the status: the team panel under it
             Assert.True(host.Run(() => !Shown(lobby.FindChild(S(160572))), 5));
+            // Details (open with usedanger): the soul view, its page and swap button named; back slides it away
+            JObject souls = status.FindByPath("party/monster_expanded");
+            host.Tap(main.FindByPath("monster_main/Heal"));
+            Assert.True(host.Run(() => souls.GetPosition().x < 0f, 5));
+            Assert.Equal("Attack", ((JDynamicText)souls.FindByPath("Status/Text")).GetText());
+            Assert.Equal("Cancel", ((JDynamicText)souls.FindByPath("btn_collapse/Text")).GetText());
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => souls.GetPosition().x > 0f && Shown(status), 5));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !Shown(status) && Shown(team), 5));
         }
