@@ -57,6 +57,8 @@ sealed class PlayerState
                 if (p is JsonObject o && !string.IsNullOrEmpty(Str(o, "userkey")))
                 {
                     state.Players.Add((JsonObject)o.DeepClone());
+                    // the uids its heroes hold are used: a new hero never takes one of them, even once they are gone
+                    if (o["heroes"] is JsonArray heroes) state.Players[^1]["nextHeroId"] = Math.Max(Int(o, "nextHeroId"), NextId(heroes, "oc"));
                 }
             }
         }

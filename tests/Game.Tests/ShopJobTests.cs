@@ -250,7 +250,7 @@ public class ShopJobTests
     // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
-    // (of the material's kind, a grade up) stays and its status shows.
+    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
@@ -280,10 +280,13 @@ public class ShopJobTests
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => Roster().Count == 3, 15));
-            TutorialStep merged = Roster().Find(h => h.getId() == 4);
+            TutorialStep merged = Roster().Find(h => h.getId() == 5); // a uid of its own, neither of the two merged
             Assert.Equal(2, merged.__n4d7b3ef7300acf70c892d832());
-            Assert.DoesNotContain(Roster(), h => h.getId() == 1);
+            Assert.DoesNotContain(Roster(), h => h.getId() == 1 || h.getId() == 4);
             Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight", 15)); // the new hero's status
+            host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge
+            Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
+            Assert.False(menu.IsActiveAndVisible());
         }
     }
 

@@ -685,6 +685,7 @@ string	fusionMode;
 			if	(	created.__n4d7b3ef7300acf70c892d832(	)	>=	EmbeddedResourceLoader.bxn(	105893	)	)	{
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131032	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
+			lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
 			ShowMergeResult(	created	);
 		}
 										} 
