@@ -176,8 +176,9 @@ public class BattleJobTests
 
     // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows its title, the
     // run's score, time and experience (the server's answer to the stage's start), the party's heroes with their
-    // experience and the next button; next reports the clear (its reward comes) and asks the server for the chapter's
-    // next stage (its id, not its energy); that stage cleared too, the back key on its result leaves with its reward.
+    // experience and levels, no reward item (the energy left is none) and the next button; next reports the clear (its
+    // reward comes) and asks the server for the chapter's next stage (its id, not its energy); that stage cleared too,
+    // the back key on its result leaves with its reward.
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
@@ -201,6 +202,10 @@ public class BattleJobTests
             JObject heroes = content.FindChild(S(113178));
             Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, Enumerable.Range(0, 5).Count(i => Shown(heroes.FindChild(S(3186) + i))));
             Assert.Equal("EXP +0%", ((JDynamicText)heroes.FindChild(S(101950) + 0)).GetText());
+            TutorialStep[] party = Party().__n3dae53a9e8006ebb10e79532();
+            Assert.Equal(party.Select(h => "Lv." + h.GetLevel()), party.Select((h, i) => ((JDynamicText)heroes.FindChild(S(2143) + i)).GetText())); // the heroes' own levels (3, 2, 2)
+            // no reward item: the gold and gems have their labels, and the energy left is no reward
+            Assert.Equal(0, Enumerable.Range(0, 5).Count(i => Shown(content.FindByPath(S(113159) + "/" + S(9237) + i))));
             int gold = PlayerProgress.mbt().GetGold();
             host.Tap(content.FindChild(S(113424)));
             Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 20));
@@ -298,11 +303,12 @@ public class BattleJobTests
 
     // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels
     // (Release, not yet open, says so), its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
-    // opens its detail with its stats' names; back closes the detail, then the status.
+    // opens its detail with its stats' names; back closes the detail. Details (usedanger open) slides in the soul view,
+    // its page and swap button named; back slides it away, back again closes the status.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
     {
-        using (StartHost host = new StartHost(seedJson: Seed()))
+        using (StartHost host = new StartHost(seedJson: Seed("unlocks", "[\"usedanger\"]")))
         {
             DFLobbyMaster lobby = host.Lobby();
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
@@ -332,6 +338,14 @@ public class BattleJobTests
             Assert.Equal("Attack", ((JDynamicText)lobby.FindChild(S(160572)).FindByPath(S(224667) + "/" + S(224688) + "/" + S(183837) + "/" + S(183837) + "/text_mernsoulstat1")).GetText());
             host.Tap(lobby.FindByPath(S(135928))); // back closes the detail, back again the status: the team panel under it
             Assert.True(host.Run(() => !Shown(lobby.FindChild(S(160572))), 5));
+            // Details (open with usedanger): the soul view, its page and swap button named; back slides it away
+            JObject souls = status.FindByPath("party/monster_expanded");
+            host.Tap(main.FindByPath("monster_main/Heal"));
+            Assert.True(host.Run(() => souls.GetPosition().x < 0f, 5));
+            Assert.Equal("Attack", ((JDynamicText)souls.FindByPath("Status/Text")).GetText());
+            Assert.Equal("Cancel", ((JDynamicText)souls.FindByPath("btn_collapse/Text")).GetText());
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => souls.GetPosition().x > 0f && Shown(status), 5));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !Shown(status) && Shown(team), 5));
         }
