@@ -152,11 +152,14 @@ static partial class Program
         if (msg == bxs(162836) || msg == bxs(6658))
         {
             JsonObject hero = PlayerState.AddHero(r.Player, choice);
-            return Ok(new JsonObject
+            JsonObject answer = new JsonObject
             {
                 ["newHeroes"] = new JsonArray(hero.DeepClone()),
                 [bxs(131003)] = new JsonArray(new JsonObject { [bxs(156297)] = 0, [bxs(19281)] = choice }),
-            });
+            };
+            // the new player's starter leads its first party (the lobby's world map shows that party's leader)
+            if (msg == bxs(162836) && r.Player["parties"] == null) answer[bxs(142720)] = (r.Player["parties"] = new JsonArray(new JsonArray(hero["oc"].DeepClone()))).DeepClone();
+            return Ok(answer);
         }
         bool tutorial = Enumerable.Range(0, 8).Any(k => bxs(117776 + 8 * k) == msg);
         return Page(r, msg, bxs(tutorial ? 143028 : 143056));

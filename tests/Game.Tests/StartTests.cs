@@ -124,7 +124,7 @@ public class StartTests
     // stores the userkey it answers; the player owns no hero yet: the three starters are offered (DFGame's
     // BatchRoutine); the next button turns to the mage (a tap while the carousel turns changes nothing), the previous
     // one back to the knight and on to the archer; confirm and the popup's yes send "req_character_favorite";
-    // the player owns the archer, and the game goes on into the lobby.
+    // the player owns the archer, and the game goes on into the lobby, where the world map shows its first chapter.
     [Fact]
     public void A4_NewPlayerIsRegisteredAndPicksAStarter()
     {
@@ -162,6 +162,10 @@ public class StartTests
             Assert.True(host.Run(PlayerHost.InLobby));
             Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"choice\":2") && l.Contains("-> 200"));
             Assert.Equal("Archer", PlayerProgress.mbt().__nf36a1756634f1e6665ec124d().GetName());
+            host.Tap(PlayerScenes.Lobby.FindByPath(StartHost.S(160262) + "/" + StartHost.S(160285))); // the world map (B10): the archer leads the first party
+            JObject npcs = PlayerScenes.Game.GetWorldMap().FindByPath(StartHost.S(15561) + "/" + StartHost.S(251360));
+            Assert.True(host.Run(() => ((JDynamicText)npcs.FindByPath(StartHost.S(251403) + "0/" + StartHost.S(9791))).GetText() == "Chapter 1", 10));
+            Assert.False(((DFButton2)npcs.FindChild(StartHost.S(251403) + "1")).button_enabled_); // the second chapter not open yet
         }
     }
 
