@@ -338,11 +338,11 @@ public class StoryJobTests
 
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the
     // weekday's chapter, whose reward shows (the logo on that day's reward slot); fighting with the party sends the
-    // chapter's stage.
+    // chapter's stage; without the energy it is refused, and a second try is sent again (the party freed).
     [Fact]
     public void Q10_TheSpecialDungeonOfTheDayShowsItsRewardAndFightingSendsItsStage()
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed());
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("energy", "3", "nextClaim", "0"));
         DFLobbyMaster lobby = host.Lobby();
         JObject hub = lobby.FindChild(S(160314)), special = hub.FindChild("DFSpecialDungeonPanel"), clipper = special.FindChild(S(2090));
         host.Tap(Lobby(161818));
@@ -359,9 +359,20 @@ public class StoryJobTests
         Assert.Equal(new[] { "Archer", "Gold x100" }, reward.string_args_); // the hero and the gold, to the reward text
         Assert.Equal("Today's reward: Archer", reward.GetText());
         Assert.Equal(new[] { "1200", "150", "80", "10", "20" }, new[] { 227156, 227185, 227216, 227245, 227272 }.Select(o => ((JDynamicText)clipper.FindByPath(S(o))).GetText()));
-        host.Tap(clipper.FindChild(S(227112)));
-        JObject start = lobby.GetMiniPartyPanel().FindByPath(S(169849));
-        Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
+        JObject start = lobby.GetMiniPartyPanel().FindByPath(S(169849)), message = DFOverlay.GetInstance().FindChild(S(190538)), packages = Lobby(161574);
+        for (int i = 1; i <= 2; i++) // 3 energy: refused, and the party free again for the next try
+        {
+            host.Tap(clipper.FindChild(S(227112)));
+            Assert.True(host.Run(() => start.IsActiveAndVisible(), 10));
+            host.Tap(start);
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && host.Requests("calculateBattle").Length == i, 10));
+            Assert.Equal("Not enough energy to enter.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            host.Tap(message.FindChild(S(16525)));
+        }
+        host.Tap(Lobby(161306, 161543)); // the daily claim refills the energy; its package shop closed with back
+        Assert.True(host.Run(() => packages.IsActiveAndVisible(), 10));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !packages.IsActiveAndVisible(), 5));
         host.Tap(start);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":" + (301 + day)) && l.Contains("-> 200")), 10));
         // B1: the stage's board is set up with its wave's two monsters (data00) shown
