@@ -65,7 +65,8 @@ public class SocialJobTests
             "gold", "500"));
         JsonObject guild = (JsonObject)((JsonArray)seed["guilds"])[0];
         ((JsonArray)guild["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"master\",\"contribution\":0}"));
-        guild["requests"] = JsonNode.Parse("[4]");
+        ((JsonArray)seed["players"]).Add(JsonNode.Parse("{\"uid\":5,\"userkey\":\"wren\",\"nickname\":\"Wren\",\"level\":3}"));
+        guild["requests"] = JsonNode.Parse("[4,5]");
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
@@ -145,6 +146,10 @@ public class SocialJobTests
             Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
             host.Tap(members.FindChild(S(147349))); // the join requests
             Assert.Equal("Lv.2 Seeker", Text(members, Row(0) + "/" + S(124068)).GetText());
+            host.Tap(members.FindByPath(Row(1) + "/" + S(145514))); // Wren's request turned down
+            Assert.Equal("Turn down the request of Wren?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
+            Assert.Equal("You turned down Wren's request.", Message(host));
+            Assert.Contains(host.Requests("guild_reject_member"), l => l.Contains("\"targetClientUID\":\"5\"") && l.Contains("-> 200"));
             host.Tap(members.FindByPath(Row(0) + "/" + S(145475)));
             Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190462)).IsActiveAndVisible(), 5));
             host.Tap(DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485)));
