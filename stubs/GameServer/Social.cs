@@ -130,14 +130,16 @@ static partial class Program
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
     // of a guild ("upFortress", user_id the id). The raid panel sends a raid row's deck (the first of its "btl") here
-    // and tests 400 for its success (DFRaidPanel.OnRaidResult): a raid row's id (the catalog's specialDungeon floors),
-    // whatever player or guild has the same number, is answered 400 with the row's deck, a hero of each "btl" template
-    // at the row's level "btl_lpl" (the party the raid is fought against); a player's or guild's, its party; any other, 404.
+    // and tests 400 for its success (DFRaidPanel.OnRaidResult): while the player holds the raid's session (RaidStart),
+    // a raid row's id (the catalog's specialDungeon floors), whatever player or guild has the same number, is answered
+    // 400 with the row's deck, a hero of each "btl" template at the row's level "btl_lpl" (the party the raid is fought
+    // against); else a player's or guild's id, its party; any other, 404.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
         int id = PlayerState.Int(r.Body, "user_id");
-        JsonObject row = (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+        bool raid = PlayerState.Map(r.Player, "sessions").Any(s => s.Value?.ToString() == "raid");
+        JsonObject row = !raid ? null : (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
             .FirstOrDefault(f => f["btl"] is JsonArray b && b.Count > 0 && PlayerState.Int(b[0]) == id);
         if (row != null)
         {
@@ -206,7 +208,8 @@ static partial class Program
     }
 
     // ---- rankings ----
-    // the leaderboard (DFLeaderboardPanel.LoadPlayerRows: "value_text" bxs 97543 the rows {infoText, rank, score,
+    // the leaderboard (DFLeaderboardPanel.LoadPlayerRows: "value_text" bxs 97543 the rows {infoText, rank (the
+    // player's id, which the row's view sends to upFortress; the place shown is the row's own count), score,
     // teams, banner} and "rank" bxs 158706 {value_text, score} the player's place; the lobby's and the PvP panel's
     // ranking view read "rankingEntries" bxs 158555 {userScore, infoText, userPortraits}): all players by points
     [Action("saveParty", "savePartyTeamInfo")]
@@ -220,7 +223,7 @@ static partial class Program
             JsonObject p = ranked[i];
             rows.Add(new JsonObject
             {
-                [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(158721)] = i + 1, [bxs(140296)] = PlayerState.Int(p, "points"),
+                [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(158721)] = PlayerState.Int(p, "uid"), [bxs(140296)] = PlayerState.Int(p, "points"),
                 [bxs(128637)] = new JsonArray(Team(p)), [bxs(100520)] = state.LevelExp(p), ["id"] = PlayerState.Int(p, "uid"),
             });
             entries.Add(new JsonObject

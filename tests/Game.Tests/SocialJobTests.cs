@@ -328,7 +328,7 @@ public class SocialJobTests
     }
 
     // S7: the lobby's ranking button lists the players by points with their rank and score, and the player's own
-    // place.
+    // place; a row's view fights that player's party.
     [Fact]
     public void S7_LeaderboardListsThePlayersByPointsAndTheOwnPlace()
     {
@@ -345,6 +345,8 @@ public class SocialJobTests
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
+            host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (outside the raid, whose row has its id)
+            Assert.Equal(new[] { 1, 2, 3 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
         }
     }
 
@@ -396,7 +398,7 @@ public class SocialJobTests
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("sessions", "{\"s9\":\"raid\"}")); // Finder in the raid (its session, RaidStart's)
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
