@@ -65,7 +65,8 @@ public class SocialJobTests
             "gold", "500"));
         JsonObject guild = (JsonObject)((JsonArray)seed["guilds"])[0];
         ((JsonArray)guild["members"]).Add(JsonNode.Parse("{\"uid\":1,\"rank\":\"master\",\"contribution\":0}"));
-        guild["requests"] = JsonNode.Parse("[4]");
+        ((JsonArray)seed["players"]).Add(JsonNode.Parse("{\"uid\":5,\"userkey\":\"wren\",\"nickname\":\"Wren\",\"level\":3}"));
+        guild["requests"] = JsonNode.Parse("[4,5]");
         return new StartHost(seedJson: seed.ToJsonString());
     }
 
@@ -145,6 +146,10 @@ public class SocialJobTests
             Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
             host.Tap(members.FindChild(S(147349))); // the join requests
             Assert.Equal("Lv.2 Seeker", Text(members, Row(0) + "/" + S(124068)).GetText());
+            host.Tap(members.FindByPath(Row(1) + "/" + S(145514))); // Wren's request turned down
+            Assert.Equal("Turn down the request of Wren?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
+            Assert.Equal("You turned down Wren's request.", Message(host));
+            Assert.Contains(host.Requests("guild_reject_member"), l => l.Contains("\"targetClientUID\":\"5\"") && l.Contains("-> 200"));
             host.Tap(members.FindByPath(Row(0) + "/" + S(145475)));
             Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190462)).IsActiveAndVisible(), 5));
             host.Tap(DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485)));
@@ -337,7 +342,7 @@ public class SocialJobTests
     }
 
     // S7: the lobby's ranking button lists the players by points with their rank and score, and the player's own
-    // place.
+    // place; a row's view fights that player's party.
     [Fact]
     public void S7_LeaderboardListsThePlayersByPointsAndTheOwnPlace()
     {
@@ -354,6 +359,8 @@ public class SocialJobTests
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
+            host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (outside the raid, whose row has its id)
+            Assert.Equal(new[] { 1, 2, 3 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
         }
     }
 
@@ -405,7 +412,7 @@ public class SocialJobTests
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("sessions", "{\"s9\":\"raid\"}")); // Finder in the raid (its session, RaidStart's)
         seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":3,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
