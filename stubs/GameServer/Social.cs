@@ -239,15 +239,21 @@ static partial class Program
 
     // ---- PvP ----
     // a PvP battle begun (DFPvpPanel's JoinResponseHandler: "track" bxs 143451 the opponent's party {heroes},
-    // "token" bxs 18136 the session; ApplyResponse): index the opponent's row, cnt the player's preset
+    // "token" bxs 18136 the session; ApplyResponse): index the opponent's row, cnt the player's preset, characters the
+    // items taken into the battle (the config's pvpItems bxs 205304 by their text_name bxs 146753), paid in their gold
     [Action("setParty")]
     static (int, JsonObject) PvpStart(Request r)
     {
         List<JsonObject> opponents = state.Ranked(r.Player);
         int index = PlayerState.Int(r.Body, "index");
         if (index < 0 || index >= opponents.Count) return Fail(404, "no_such_opponent");
+        int gold = 0;
+        foreach (JsonNode name in r.Body["characters"] as JsonArray ?? new JsonArray())
+            gold += PlayerState.Int((state.Config[bxs(205304)] as JsonArray ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(i => PlayerState.Str(i, bxs(146753)) == name?.ToString()), bxs(9248));
+        if (PlayerState.Int(r.Player, "gold") < gold) return Fail(400, "not_enough_gold");
         if (!PlayerState.Spend(r.Player, "stamina", state.CatalogInt("pvpCost", 1))) return Fail(400, "not_enough_stamina");
-        JsonObject answer = PlayerState.Pick(r.Player, "stamina");
+        PlayerState.Spend(r.Player, "gold", gold);
+        JsonObject answer = PlayerState.Pick(r.Player, "stamina", "gold");
         answer[bxs(143451)] = new JsonObject { ["heroes"] = (opponents[index]["heroes"] ?? new JsonArray()).DeepClone() };
         answer[bxs(18136)] = NewSession(r.Player, "pvp:" + PlayerState.Int(opponents[index], "uid"));
         return Ok(answer);

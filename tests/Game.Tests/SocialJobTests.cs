@@ -345,11 +345,15 @@ public class SocialJobTests
 
     // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
     // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
-    // items listed and confirmed, the battle starts; won, its result's continue tells the win and goes back to the lobby.
+    // items listed, the attack item taken (its icon, its gold off the gold shown) and confirmed, the battle starts with
+    // the item paid and applied (against a hero of level 7: the board is laid out by the parties' size); its leave prompt
+    // tells a loss, cancelled; won, its result's continue tells the win and goes back to the lobby.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
-        using (StartHost host = Start("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"))
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"));
+        seed["players"][1]["heroes"][0]["pc"] = 7; // Rival's first hero of level 7
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject pvp = lobby.FindChild(S(160657));
@@ -367,9 +371,18 @@ public class SocialJobTests
             JObject items = pvp.FindChild(S(201145));
             Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
             Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
+            host.Tap(items.FindChild(S(201193) + "0"));
+            Assert.Equal("4900", Text(items, S(201166)).GetText());
+            Assert.Equal("icon_attack", items.FindByPath(S(201193) + "0/" + S(201231)).GetComponent<tk2dSprite>().CurrentSprite.name);
             host.Tap(items.FindChild(S(16446)));
             Assert.True(host.Run(() => host.Requests("setParty").Any(l => l.Contains("-> 200")), 15));
-            Play(host, Board(host, lobby), () => StartHost.Shown(Title()), 2, 3);
+            Assert.Contains("\"characters\":[\"attack\"]", host.Requests("setParty")[0]);
+            DFBoardMaster board = Board(host, lobby);
+            Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+            host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
+            Assert.Equal("Leave the battle? It counts as a loss.", Answer(host, 190462, S(190515) + "/" + S(15582), 16373));
+            Play(host, board, () => StartHost.Shown(Title()), 2, 3);
+            Assert.False(host.Logged("Error: attack")); // the item's bonus applied
             Assert.Equal("Victory!", Title().GetText());
             TutorialTrack party = BattleJobTests.Party(); // the other side struck back
             Assert.Contains(Enumerable.Range(0, 3), i => party.__n843c31b0edd6b40adaecd13c(i) < party.__ne422890f83df8359158dde7b(i));
@@ -385,14 +398,15 @@ public class SocialJobTests
         }
     }
 
-    // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting one sends its
-    // battle, which the server takes (400, the raid's success; its id is also a player's), and the raid's battle starts;
-    // won, its result has no ranking to show a tier for.
+    // S9: the hub's raid mode lists the raid's participants by level with their damage; its party button opens the
+    // party picker, whose start is refused for energy (3 of the raid's 5); selecting a row sends its battle, which the
+    // server takes (400, the raid's success; its id is also a player's), and the raid's battle starts; left, its prompt
+    // goes with it; selected again (a row of level 6) and won, its result has no ranking to show a tier for.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
-        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":3,\"btl_mpl\":500}," +
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("energy", "3"));
+        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":6,\"btl_mpl\":500}," +
             "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
@@ -407,11 +421,25 @@ public class SocialJobTests
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
             Assert.Equal("Raids left today: 1", Text(rows, "Separator/Possible").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
+            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+            host.Tap(raid.FindByPath("PanelLighter/Close"));
+            Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+            host.Tap(picker.FindChild(S(169735)));
+            Assert.Equal("Not enough energy.", Message(host));
+            host.Tap(lobby.FindByPath(S(135928)));
             host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
             Assert.Contains(host.Requests("upFortress"), l => l.Contains("\"user_id\":1,") && l.Contains("-> 400"));
+            Board(host, lobby);
+            host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
+            Assert.Equal("Leave the battle? This fight is not recorded.", Answer(host, 190462, S(190515) + "/" + S(15582), 190485));
+            Assert.True(host.Run(() => PlayerHost.InLobby() && !StartHost.Shown(DFOverlay.GetInstance().FindChild(S(190462))), 30));
+            OpenHub(host, lobby);
+            host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
+            Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
+            host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             DFBoardMaster board = Board(host, lobby);
-            Assert.Equal(3, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
+            Assert.Equal(6, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
             Play(host, board, () => StartHost.Shown(Title()), 1);
             Assert.Equal("Victory!", Title().GetText());
             Assert.Equal("The season's rewards could not be shown.", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // no ranking: no tier

@@ -234,8 +234,8 @@ public class StoryJobTests
     // B1 (the champion road's start): a road begun (its party effects a pick per stage) lays out its stage slots, each
     // labelled with its stage; the stage's party picker lists the player's three heroes (a new road: no party yet); start
     // with none picked is refused, nothing sent; a slot and then a hero (the mage: a class the picker allows) tapped,
-    // start sends the party and the board shows the road's stage; the stage cleared, the road's run is reported under
-    // the road's session.
+    // start sends the party and the board shows the road's stage, whose leave prompt tells it stays uncleared; the stage
+    // cleared, the road's run is reported under the road's session.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
@@ -272,6 +272,10 @@ public class StoryJobTests
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
         Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
         Assert.Equal("Easy Road", ((JDynamicText)BattleJobTests.Master().GetTop().FindChild(S(242262))).GetText());
+        host.Tap(BattleJobTests.Master().GetTop().GetMainButton()); // the leave prompt, cancelled
+        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        Assert.Equal("Leave this road stage? It stays uncleared.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
+        host.Tap(confirm.FindChild(S(16373)));
         BattleJobTests.Drag(board, BattleJobTests.Row(0));
         JObject result = BattleJobTests.Master().FindChild(S(102610)), close = result.FindByPath(S(109677) + "/" + S(113343));
         Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));

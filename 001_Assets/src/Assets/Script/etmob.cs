@@ -2146,6 +2146,7 @@ public partial class DFDungeonMaster : JObject
     
     internal void OnRetryConfirmed()
     {
+        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
         this.timer.__n2583dcdf9a5bc052725a4080();
         DFAudioPlayer.GetInstance().FadeOutMusic(EmbeddedResourceLoader.ste(67194));
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
@@ -2270,6 +2271,7 @@ public partial class DFDungeonMaster : JObject
     
     internal void OnStartRetry()
     {
+        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         ExitDungeon(null, null);
     }

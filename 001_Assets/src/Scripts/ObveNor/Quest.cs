@@ -690,7 +690,7 @@ namespace Core
 
         public int GetLevel() { int level = 0; for (int i = 0; i < Members.Count; i++) level = Mathf.Max(level, Members[i].GetLevel()); return level; }
 
-        public int __n4a64a107f0cb32536e5bce6c() { return GetLevel(); }
+        public int __n4a64a107f0cb32536e5bce6c() { return Members.Count; }
 
         public float GetLevelProgress() { return Members.Count == 0 ? 0f : Members[0].__n2f0fd1e89b8de1d57292742e(); }
 
