@@ -420,9 +420,9 @@ public class SocialJobTests
     }
 
     // S9: the hub's raid mode lists the raid's participants by level with their damage; its party button opens the
-    // party picker, whose start is refused for energy (3 of the raid's 5); selecting a row sends its battle (its id is also a
-    // player's), and the raid's battle starts on the row's deck; left, its prompt
-    // goes with it; selected again (a row of level 6) and won, its result has no ranking to show a tier for.
+    // party picker, whose start is refused for energy (3 of the raid's 5); selecting a row sends its battle (its id is
+    // also a player's), and the raid's battle starts on the row's deck; left, its prompt goes with it; selected again (a
+    // row of level 6) and won, its result has no ranking to show a tier for.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
