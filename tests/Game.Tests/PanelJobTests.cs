@@ -70,7 +70,8 @@ public class PanelJobTests
     }
 
     // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
-    // achieved level's reward slot, confirmed, is asked of the server (loginAppEvent) and its reward shows.
+    // achieved level's reward slot (dark), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
+    // closes the VIP panel, then the store.
     [Fact]
     public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
     {
@@ -86,6 +87,7 @@ public class PanelJobTests
             Assert.True(host.Run(() => vip.IsActiveAndVisible(), 5));
             Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
+            Assert.Equal(UnityEngine.Color.black, ((JSprite)vip.FindByPath("REWARDITEM1/mainSprite")).GetColor());
             host.Tap(vip.FindChild("REWARDITEM1")); // silver: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
             Assert.Equal("Claim the Silver reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
@@ -99,6 +101,11 @@ public class PanelJobTests
             host.Tap(vip.FindChild("REWARDITEM0")); // bronze: not achieved, refused
             Assert.Equal("There is no reward of this level left to claim.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             Assert.Single(host.Requests("loginAppEvent"));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !vip.IsActiveAndVisible() && store.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !store.IsActiveAndVisible(), 5));
         }
     }
 }

@@ -233,7 +233,7 @@ public class DFVipPanel : JObject
 	{
 		string[] masteryLevels = GameConfig.GetInstance (  ).GetMasteryLevels (  );
 		Dictionary<string, int> listAchive = PlayerProgress.GetInstance (  ).GetMasteryLevelAchivementList (  ) ;
-		for ( int i=( int ) 0; i < masteryLevels.Length; i += ( int ) 2 ) 
+		for ( int i=( int ) 0; i < masteryLevels.Length; i += ( int ) 1 ) 
 		{
 			int achieveLevel = ( int ) 0;
 			if ( listAchive.ContainsKey ( SecondaryResourceLoader.GetString ( 174309 ) + masteryLevels [ i ] ) ) achieveLevel = listAchive [ SecondaryResourceLoader.GetString ( 174309 ) + masteryLevels [ i ] ];

@@ -302,7 +302,7 @@ public partial class DFLobbyMaster : JObject
         pvpPanel.HidePanel();
     }
 
-    internal void ShowVipPanel() => vipPanel.HandleAction(Core.SecondaryResourceLoader.GetString(18119));
+    internal void ShowVipPanel() => vipPanel.HandleAction(null);
 
     internal void RefreshVipPanel(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations) => vipPanel.HandleAction(null);
 
