@@ -143,7 +143,7 @@ public class ShopJobTests
     // price; a banner opens the preview of its costume (name, costume button); the costume button lists the costumes of
     // its kind (the hero's own look first); the gem-priced one (its gems price shown and confirmed) is bought from the
     // server (its gems taken, owned), then worn by the player's knights (confirmed, sent); the real-money one (the
-    // store's price) stops at the billing stand-in, unpaid: its message, no request.
+    // store's price) stops at the billing stand-in, unpaid: its message, no request. Back closes the preview, then the banners.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -195,6 +195,11 @@ public class ShopJobTests
             Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "The purchase could not be completed.", 10));
             Assert.False(PlayerProgress.mbt().__n27c24fcb8474773e2af799d0(102));
             Assert.Single(host.Requests("pc_item_purchase"));
+            host.Tap(message.FindChild(S(16525)));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !preview.IsActiveAndVisible() && banners.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !banners.IsActiveAndVisible(), 5));
         }
     }
 

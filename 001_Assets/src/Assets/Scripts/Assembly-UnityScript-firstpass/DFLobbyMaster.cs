@@ -958,6 +958,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void OpenEquipView()
 	{
+		PushCallback(new CompilerGenerated.VoidCallback(costumeBannerPanel.ApplyVisibility), null);
 		costumeBannerPanel.SetVisible(true);
 		costumeBannerPanel.LoadBanners();
 	}
@@ -1137,6 +1138,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void __n2f3be435f659b303d0a05914(string sprite) { SetLeadCharacter(sprite); }
 	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero)
 	{
+		PushPanel(new CompilerGenerated.VoidCallback(__ne95c1453fdd9f6e5a90ab8c3), null);
 		ShowHeroPreview(hero);
 		previewPanel.ApplyPanelLayout();
 		previewPanel.ShowPreview(hero);
@@ -2129,7 +2131,7 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.costumeBannerPanel.SetVisible(false);
+				self_.ProcessPendingCallbacks();
 				return Yield(2, null);
 			resume2:
 				self_.RefreshLobby();
