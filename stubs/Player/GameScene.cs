@@ -90,7 +90,8 @@ public static partial class PlayerScenes
             "DFPartyHPMeter panel_included_top/panel_cutter_bot/party_hp; " +
             "DFObjectPool panel_included_top/panel_cutter_bot/panel_dungeon; " +
             "JDynamicText panel_included_top/panel_cutter_bot/panel_dungeon/text_empty; " +
-            "DFObjectPool panel_partylist; JDynamicText text_error; DFButton2 panel_minipartylist/boton_close; " +
+            "DFObjectPool panel_partylist; DFSelectFriendItem panel_partylist/UIScrollView/Panel/Item_{0-2}; " +
+            "JDynamicText text_error; DFButton2 panel_minipartylist/boton_close; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_amazonas/onOff; " +
             "JDynamicText panel_included_top/panel_cutter_bot/boton_amazonas/text; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_normal/onOff; " +
@@ -109,6 +110,9 @@ public static partial class PlayerScenes
             "JObject panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{btn_start|txt_tutorial|text_level}; " +
             "JSprite panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/restriction_{1-3}; " +
             "DFRewardItem panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/anillo_{0-3}" },
+        { "DFSelectFriendItem",
+            "JDynamicText 872548; JSprite 872579; JDynamicText 872650; JDynamicText 872681; JDynamicText 872712; " +
+            "DFButton2 111660; DFButton2 boton" },
         { "DFObjectPool",
             "JUIScrollableArea UIScrollView; JObject UIScrollView/Panel/Item" },
         { "DFSpecialBattlePanel",
@@ -179,7 +183,8 @@ public static partial class PlayerScenes
             "DFButton2 TopBar/LeftControls/SortMenu/CloseBottom; JObject TopBar/LeftControls/DisabledOverlay; " +
             "JObject TopBar/LeftControls/TutHighlight; JObject TopBar/LeftControls/ArrowDownClip; " +
             "JDynamicText TopBar/InfoLabel; JDynamicText TopBar/Overlay/Label; " +
-            "JObject TopBar/LeftControls/Pool/Row{1-7}; JDynamicText TopBar/LeftControls/Pool/Label{1-7}" },
+            "JObject TopBar/LeftControls/Pool/Row{1-7}; JDynamicText TopBar/LeftControls/Pool/Label{1-7}; " +
+            "DFHeroPortrait TopBar/LeftControls/Pool/UIScrollView/Panel/Item_{0-3}" },
         { "DFPartyPanel",
             "DFButton2 mainContainer/193755/yesButton; DFButton2 mainContainer/193755/noButton; " +
             "JDynamicText mainContainer/193755/193778/textLabel; " +
@@ -320,6 +325,7 @@ public static partial class PlayerScenes
             "DFButton2 party/monster_expanded/ToggleAll; JDynamicText party/monster_expanded/Status/Text; " +
             "JDynamicText party/monster_expanded/Limit/Text; DFButton2 party/monster_expanded/btn_collapse; " +
             "DFButton2 party/monster_expanded/History; DFObjectPool party/monster_expanded/MonsterList; " +
+            "DFMonsterSoul party/monster_expanded/MonsterList/UIScrollView/Panel/Item_{0-3}; " +
             "DFPartyStat party/monster_expanded/stat_meter/DFPartyStat; " +
             "JObject party/monster_expanded/stat_meter/baby_releasable; DFButton2 party/monster_expanded/Fuse; " +
             "DFButton2 party/monster_expanded/fuse_select/Cancel; " +
@@ -731,6 +737,8 @@ public static partial class PlayerScenes
             JObject backdrop = (JObject)Node(child.gameObject, "JObject", "backdrop");
             backdrop.pos_ = Vector4.zero;
             backdrop.size_ = new Vector4(0f, 0f, 20000f, 20000f);
+            // the party picker slides in and out (DFMiniPartyPanel.ShowPartyMode, OnPartyConfirm) and stays shown: its own area
+            if (panel is DFMiniPartyPanel) backdrop.size_ = new Vector4(1f, 1f, 0f, 0f);
             backdrop.bounding_box_clickable_ = true;
             backdrop.transform.localPosition = new Vector3(0f, 0f, 5f);
         }

@@ -12,7 +12,8 @@ public class DungeonJobTests
         return StartHost.S(offset);
     }
 
-    // B1, B2: the stage's start asks the server for the run of the stage tapped (its id); the board is set up: the
+    // B1, B2: a stage's start lists the player's friend as a helper; back closes the list and slides the party picker
+    // off below the lobby. The stage's start asks the server for the run of the stage tapped (its id); the board is set up: the
     // wave's monster shown with its table's hit points, the party's three heroes on their start cells (column 0). A path
     // dragged from the first hero along its row and let go walks the hero to its end cell, and its hit lands on the
     // monster. A path linking two heroes shows the link badge while it is drawn, and both strike.
@@ -21,6 +22,14 @@ public class DungeonJobTests
     {
         using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1000, 1)))
         {
+            host.Tap(BattleJobTests.Stages(host).FindByPath("Item_0/boton_superpower"));
+            DFLobbyMaster lobby = PlayerScenes.Lobby;
+            JObject helpers = lobby.FindChild(S(109677)), helper = helpers.FindByPath("panel_partylist/UIScrollView/Panel/Item_0/" + S(872548));
+            Assert.True(host.Run(() => helper.IsActiveAndVisible(), 10));
+            Assert.Equal("4,Helper", ((JDynamicText)helper).GetText()); // the seed's friend and its level
+            host.Tap(lobby.FindChild(S(135928)));
+            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+            Assert.True(host.Run(() => !helpers.FindChild("panel_minipartylist").IsActiveAndVisible() && picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
             DFBoardMaster board = BattleJobTests.EnterStage(host);
             string start = Assert.Single(host.Requests("calculateBattle"));
             Assert.Contains("\"did\":1,", start);
