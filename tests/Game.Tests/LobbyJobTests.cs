@@ -18,7 +18,8 @@ public class LobbyJobTests
     }
 
     // L1: the lobby shows the player's name, level and energy, below the maximum with the refill countdown; the team
-    // button opens its panel over the lobby with the footer locked, the back button closes it and gives the footer back.
+    // button opens its panel over the lobby with the footer locked, the back button closes it and gives the footer back;
+    // so for the fusion button, which opens the same panel.
     [Fact]
     public void L1_LobbyShowsThePlayersStateAndBackClosesThePanelOpened()
     {
@@ -36,6 +37,10 @@ public class LobbyJobTests
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !heroes.IsActiveAndVisible(), 5));
         Assert.True(battle.button_enabled_ && team.IsActiveAndVisible());
+        host.Tap(At(lobby, 160262, 160423));
+        Assert.True(host.Run(() => heroes.IsActiveAndVisible(), 5));
+        host.Tap(At(lobby, 135928));
+        Assert.True(host.Run(() => !heroes.IsActiveAndVisible() && battle.button_enabled_, 5));
     }
 
     // L2: the header's claim button (the daily reward, due: its badge on, "Claim") sends the claim; the answer refills

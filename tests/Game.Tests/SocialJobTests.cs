@@ -182,7 +182,7 @@ public class SocialJobTests
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
     // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
-    // card's plate tells the hunts left and goes back to the lobby.
+    // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
@@ -218,11 +218,13 @@ public class SocialJobTests
             host.Tap(card.FindChild("Plate"));
             Assert.Equal("Hunts left today: 2", Message(host));
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            Assert.False(DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible());
         }
     }
 
     // S3: the guild panel's third tab opens the guild battle: both guilds of the guild table and the members of
-    // the side shown; switching sides lists the other guild's; the back step closes it over the guild.
+    // the side shown; switching sides lists the other guild's; the back step closes it over the guild, the next the
+    // guild's notice (shown on a first visit), the next the guild.
     [Fact]
     public void S3_GuildTabOpensTheGuildBattleWithTheMembersOfTheSideShown()
     {
@@ -243,6 +245,10 @@ public class SocialJobTests
             host.Tap(lobby.FindChild(S(135928))); // the lobby's back button
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
             Assert.True(guild.IsActiveAndVisible());
+            host.Tap(lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !guild.FindChild(S(148999)).IsActiveAndVisible() && guild.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !guild.IsActiveAndVisible(), 5));
         }
     }
 

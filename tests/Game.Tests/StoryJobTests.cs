@@ -156,7 +156,7 @@ public class StoryJobTests
     }
 
     // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
-    // claim button; claiming sends its type, the reward shows and is paid, the button goes; the message closes.
+    // claim button; claiming sends its type, the reward shows and is paid, the button goes; the message closes, back the log.
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
     {
@@ -182,12 +182,14 @@ public class StoryJobTests
         Assert.False(claim.IsActiveAndVisible());
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => !popup.IsVisible(), 5));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !Lobby(160861).IsActiveAndVisible(), 5));
     }
 
     // Q8: the champion button: the road's state is asked for and the road opens on its mode menu, every mode open (two
     // of three entries used), the season's time left counting down; the first mode, confirmed, starts a road of that type: its stages are laid out, the one
     // reached shows its monsters and reward, its time left counting down. Back on the menu the harder modes are shut,
-    // and the first, chosen again, is refused with its message (the entries used up).
+    // and the first, chosen again, is refused with its message (the entries used up); back closes the road.
     [Fact]
     public void Q8_TheChampionRoadOpensAndAModeChosenLaysOutItsStages()
     {
@@ -229,6 +231,9 @@ public class StoryJobTests
         host.Tap(confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
         Assert.Equal("You have used all your champion road entries.", ((JDynamicText)message.FindChild(S(190555))).GetText());
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !road.IsActiveAndVisible(), 5));
     }
 
     // B1 (the champion road's start): a road begun (its party effects a pick per stage) lays out its stage slots, each

@@ -2931,6 +2931,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
+            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
             owner.LeaveWithEventResult(holder.data);
         }
     }

@@ -766,7 +766,7 @@ public partial class DFChampionRoadPanel : JObject {
 
 			DFOverlay.GetInstance().ShowMessage( _locaTerm,(new string[0]),(Boo.Lang.ICallable)new VoidCallback(OnErrorDismissed));
 		}else{
-			if(!firstLoading) master.PopCallback();
+			if(firstLoading) master.PopCallback();
 			StartCoroutine(PlayRoadResult(_needle));
 		}
 	}

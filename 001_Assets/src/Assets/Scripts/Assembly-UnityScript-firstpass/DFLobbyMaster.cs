@@ -1486,7 +1486,7 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.ResetVipPanel), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshGuildPanel));
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadGuildPanel), new CompilerGenerated.AssetsLoadedCallable(self_.RefreshGuildPanel));
 				self_.ArrangeChattingPanelTop();
 				return Yield(2, null);
 			resume2:

@@ -1499,7 +1499,7 @@ public partial class DFLobbyMaster : JObject
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadSkillTreeData), new CompilerGenerated.AssetsLoadedCallable(self_.ResetTeamHeroesPanel));
+				self_.PushPanel(new CompilerGenerated.VoidCallback(self_.LoadStatusData), new CompilerGenerated.AssetsLoadedCallable(self_.ResetTeamHeroesPanel));
 				self_.teamHeroesPanel.ShowTab(SecondaryResourceLoader.bxs(110686));
 				return Yield(2, null);
 			resume2:
