@@ -252,8 +252,8 @@ public class SocialJobTests
     }
 
     // S4: the friends button lists the friends (level and name) and the friend requests of the server's answer; a gift
-    // sent to a friend is told; the second request accepted makes its player a friend; the first declined leaves the
-    // list and the server's state.
+    // sent to a friend is told; the friend's party viewed is fought (by the friend's id) and won, back to the lobby; the
+    // second request accepted makes its player a friend; the first declined leaves the list and the server's state.
     [Fact]
     public void S4_FriendsListTheFriendsAndADeclinedRequestLeaves()
     {
@@ -269,6 +269,17 @@ public class SocialJobTests
             Assert.Equal("2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
             host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidOK"));
             Assert.Equal("You sent Helper a gift!", Message(host));
+            host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidReq")); // Helper's party viewed: a battle against it
+            DFBoardMaster board = Board(host, lobby);
+            Assert.Contains("\"user_id\":3,", Assert.Single(host.Requests("upFortress")));
+            Assert.Equal(4, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel());
+            Play(host, board, () => StartHost.Shown(Title()), 3);
+            JObject next = ((DFDungeonResultPanel)BattleJobTests.Master().FindChild(S(102610))).GetContinueButton();
+            Assert.True(host.Run(() => StartHost.Shown(next), 20));
+            host.Tap(next);
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            host.Tap(lobby.FindByPath(S(161323)));
+            Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
             Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
@@ -277,6 +288,8 @@ public class SocialJobTests
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
             Assert.Empty(PlayerProgress.mbt().__nca358758f6d27e6cf4527293());
+            host.Tap(lobby.FindChild(S(135928))); // one back closes it
+            Assert.True(host.Run(() => !friends.IsActiveAndVisible(), 5));
         }
     }
 

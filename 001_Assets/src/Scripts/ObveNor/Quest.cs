@@ -2029,7 +2029,7 @@ namespace Core
 
         public int __n2b4c342f5433ebe591a1da77() { return _mQuestStepOn; }
 
-        public int __n68aa2e2ee5dff96e3355e6c7() { return _mProgressNecessary; }
+        public int __n68aa2e2ee5dff96e3355e6c7() { return __nffe679bb831c95b67dc17819(); }
 
         public int __n7cb7c4547cf2653590d7a9ac(string currency) { return currency == null ? 0 : _mProgressNecessary; }
 

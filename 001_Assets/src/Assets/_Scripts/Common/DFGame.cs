@@ -1960,7 +1960,6 @@ public class DFGame : JObject
 					case 1: return false;
 				}
 				DFOverlay.GetInstance().HideLoading();
-				Asset.SetCollection(Name);
 				Owner.lobby_master_.HideSecondaryPanels();
 				Owner.lobby_master_.SetVisible(false);
 				Owner.monster_master_.SetVisible(true);
