@@ -140,10 +140,10 @@ static partial class Program
     // - the new player's hero choice (DFNewAssetMaster, msg bxs(162836)): a hero of the chosen template;
     // - the fusion's upgrade (DFFusionPanel, msg bxs(6658)): a hero of the template, as an entry of the result;
     // - a page of the UI tutorial or of a board event (DFUITutorial, DFEventController: msg the page): the first
-    //   request gets a codekey (bxs 116646) that the page's confirm sends back; that second request records the
-    //   page as seen under the key of its kind, which the login brings back (a UI tutorial's, DFUITutorial's titles
-    //   bxs 117776-117832, under "tutorials" bxs 143028; a board event's under "eventsSeen" bxs 143056), and gives
-    //   the page's reward (catalog "pages").
+    //   request records the page as seen under the key of its kind, which the login brings back (a UI tutorial's,
+    //   DFUITutorial's titles bxs 117776-117832, under "tutorials" bxs 143028; a board event's under "eventsSeen"
+    //   bxs 143056: a page declined stays seen, its decline sends nothing), and gets a codekey (bxs 116646) that the
+    //   page's confirm sends back; that second request gives the page's reward (catalog "pages").
     [Action("req_character_favorite")]
     static (int, JsonObject) CharacterChoice(Request r)
     {
@@ -173,6 +173,7 @@ static partial class Program
     {
         string codekey = PlayerState.Str(r.Body, bxs(116646));
         JsonObject codekeys = PlayerState.Map(r.Player, "codekeys");
+        PlayerState.AddName(r.Player, seen, page ?? "");
         if (codekey == null)
         {
             codekey = System.Convert.ToHexString(RandomNumberGenerator.GetBytes(8)).ToLowerInvariant();
@@ -181,7 +182,6 @@ static partial class Program
         }
         if (PlayerState.Str(codekeys, codekey) != (page ?? "")) return Fail(400, "invalid_codekey");
         codekeys.Remove(codekey);
-        PlayerState.AddName(r.Player, seen, page ?? "");
         JsonObject reward = state.Entry("pages", page);
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = (JsonObject)(reward ?? new JsonObject()).DeepClone(); // shown as the page's reward (DFOverlay.ShowStateChanges)

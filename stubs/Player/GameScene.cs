@@ -766,6 +766,9 @@ public static partial class PlayerScenes
     {
         Component overlay = Node(jmap, "DFOverlay", "DFOverlay");
         overlay.transform.localPosition = new Vector3(0f, 0f, -50f); // the popups in front of every scene object
+        JObject dim = overlay.transform.Find(S(6502)).GetComponent<JObject>(); // its prefab's box over the screen, behind the popups
+        dim.pos_ = Vector4.zero;
+        dim.size_ = new Vector4(0f, 0f, 20000f, 20000f);
         foreach (int popup in new[] { 191321, 191370, 191407, 191483 }) Hide(overlay, S(popup));
     }
 

@@ -52,6 +52,7 @@ public class StoryJobTests
         Assert.Equal("100", Count(popup.FindChild(S(190632))));
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == null, 10));
+        Assert.False(confirm.IsActiveAndVisible() || popup.IsActiveAndVisible()); // the gift's popup and its reward message closed
         Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
         host.Restart(); // a second start: the login brings it back
         Assert.True(PlayerProgress.GetInstance().IsTutorialRuleComplete("intro"));
@@ -60,44 +61,56 @@ public class StoryJobTests
     }
 
     // Q3: a player past the intro is due for the next tutorial ("party"): the built lobby runs it, its balloon and arrow
-    // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack.
+    // at the footer's magic lab button; tapping the button opens the lab and moves the guide on to the lab's first pack,
+    // whose own confirm comes first, then the guide's gift: declined, it closes and the next start runs the next guide.
     // One past the magic lab's guides (Swap open to it) is guided through fusion: the footer's fusion button, the party's
-    // first hero, its status's swap button (which opens fusion), each tap moving the guide on, and the fusion tutorial's
-    // page at the end. One past fusion is guided to release: its page confirmed, it stays done at the next start.
+    // first hero, its status's swap button (which opens fusion), and the fusion tutorial's gift; without Swap open it
+    // waits. The release guide's steps and gift; the arena guide's gift taken shows its reward and closes.
     [Fact]
     public void Q3_APlayerPastTheIntroIsGuidedToTheMagicLabAndTappingItMovesOn()
     {
-        using (StartHost host = Guided("[\"intro\"]", "Magic Lab: trade your gems and points for energy here.", Path(160262, 160471),
+        using (StartHost host = Guided("[\"intro\"]", null, "Magic Lab: trade your gems and points for energy here.", Path(160262, 160471),
             "Tap a pack to get it.", Path(160502, 160502, 165108, 165478, 166177)))
+        {
             Assert.True(Lobby(160502).IsActiveAndVisible()); // the lab opened
+            Assert.True(host.Run(() => Shows("Buy 1 for 10 gems?"), 10));
+            host.Tap(Confirm().FindChild(S(16373)));
+            Assert.True(host.Run(() => Shows("The Magic Lab is open!"), 10));
+            host.Tap(Confirm().FindChild(S(16373)));
+            Assert.True(host.Run(() => !Confirm().IsActiveAndVisible(), 5));
+            host.Restart();
+            Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "magiclab", 10));
+        }
         string hero = Path(160388, 2090, 136250) + "/mainContainer/" + S(193755) + "/packsContainer/portrait0";
-        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\"]", "Fusion: fuse two heroes into a stronger one here.", Path(160262, 160423),
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\"]", "useaswap", "Fusion: fuse two heroes into a stronger one here.", Path(160262, 160423),
             "Tap a hero of your party.", hero, "Swap: tap here to fuse this hero with another.", S(160711) + "/party/party_main/Storyline"))
         {
-            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
-            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
+            Assert.True(host.Run(() => Shows("Fusion is open!"), 10));
             Assert.True(Lobby(128727).IsActiveAndVisible()); // the swap opened fusion
-            Assert.StartsWith("Fusion is open!", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
         }
-        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\",\"fusion\"]", "Your team: tap here to see your heroes and their souls.", Path(160262, 160355),
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\"]", null)) // Swap not open: no guide runs
+            Assert.False(host.Run(() => DFUITutorial.GetInstance().GetTitle() != null, 5));
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\",\"fusion\"]", "userelease", "Your team: tap here to see your heroes and their souls.", Path(160262, 160355),
             "Tap a hero to see its status.", hero, "Release: tap here to release this hero's souls into another hero.", S(160711) + "/party/party_main/ShowHistory"))
+            Assert.True(host.Run(() => Shows("Now you know how to release souls."), 10));
+        using (StartHost host = Guided("[\"intro\",\"party\",\"magiclab\",\"fusion\",\"userelease\",\"fusion_board\"]", null, "Arena: fight other players' parties here.", Path(160262, 160636)))
         {
-            JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
-            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 10));
-            Assert.StartsWith("Now you know how to release souls.", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
-            host.Tap(confirm.FindChild(S(190485)));
-            Assert.True(host.Run(() => host.Requests("req_character_favorite").Count(l => l.Contains("\"msg\":\"userelease\"") && l.Contains("-> 200")) == 2, 10));
-            host.Restart(); // a second start: the release guide stays done, the next one runs
-            Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == "fusion_board", 10));
+            Assert.True(host.Run(() => Shows("The Arena is open!"), 10));
+            host.Tap(Confirm().FindChild(S(190485)));
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && ((JDynamicText)message.FindChild(S(190555))).GetText() == "You received Gold x100!", 10));
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => !message.IsActiveAndVisible() && !Confirm().IsActiveAndVisible(), 5));
         }
     }
 
-    // the lobby started with these tutorials done: each guided step's balloon line shows with the arrow at its target,
-    // which is tapped
-    static StartHost Guided(string tutorials, params string[] linesAndTargets)
+    // the lobby started with these tutorials done and this use open beside the seed's: each guided step's balloon line
+    // shows with the arrow at its target, which is tapped after a tap elsewhere (the quest button: the overlay's dim takes it)
+    static StartHost Guided(string tutorials, string unlock, params string[] linesAndTargets)
     {
-        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"@160056\",\"@160075\",\"@19038\",\"spec_gold\",\"spec_tow\",\"spec_guild\",\"useaswap\"]";
-        StartHost host = new StartHost(seedJson: StartHost.Seed("tutorials", tutorials, "unlocks", unlocks)); // the shipped unlocks and Swap
+        JsonNode seed = JsonNode.Parse(StartHost.Seed("tutorials", tutorials));
+        if (unlock != null) ((JsonArray)seed["players"][0]["unlocks"]).Add(unlock);
+        StartHost host = new StartHost(seedJson: seed.ToJsonString());
         DFLobbyMaster lobby = host.Lobby();
         JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
         JObject arrow = DFOverlay.GetInstance().FindChild(S(106662));
@@ -106,9 +119,21 @@ public class StoryJobTests
             string text = linesAndTargets[i];
             JObject target = lobby.FindByPath(linesAndTargets[i + 1]);
             Assert.True(host.Run(() => line.GetText() == text && At(arrow, target), 20), text);
+            host.Tap(Lobby(161192));
             host.Tap(target);
         }
         return host;
+    }
+
+    static JObject Confirm()
+    {
+        return DFOverlay.GetInstance().FindChild(S(190462));
+    }
+
+    // the overlay's confirm popup shows, its text starting so
+    static bool Shows(string text)
+    {
+        return Confirm().IsActiveAndVisible() && ((JDynamicText)Confirm().FindByPath(S(190515) + "/" + S(15582))).GetText().StartsWith(text);
     }
 
     static string Path(params int[] path)

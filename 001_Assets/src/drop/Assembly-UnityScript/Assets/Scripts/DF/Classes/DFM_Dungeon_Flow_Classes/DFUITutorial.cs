@@ -166,8 +166,8 @@ public class DFUITutorial : JObject
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117776))) return RunIntroSequence();
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117784))) return RunLobbySequence();
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117792))) return RunBoardSequence();
-        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117800))) return RunPartySequence();
-        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117808))) return RunDungeonSequence();
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117800))) return progress.HasFlag(SecondaryResourceLoader.GetString(8022)) ? RunPartySequence() : null;
+        if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117808))) return progress.HasFlag(SecondaryResourceLoader.GetString(98921)) ? RunDungeonSequence() : null;
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117816))) return RunFusionBoardSequence();
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117824))) return RunMagiclabSequence();
         if (!progress.IsTutorialRuleComplete(SecondaryResourceLoader.GetString(117832))) return RunBattleSequence();
@@ -616,7 +616,7 @@ public class DFUITutorial : JObject
 
         public void RequestPage()
         {
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
             Coroutine yieldInstruction = DFNetwork.GetInstance().RequestUrlCoroutine(state.pageUrl, EmbeddedResourceLoader.GetInt(204789), state.pageData[SecondaryResourceLoader.GetString(116646)] as string, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(new DFUITutorial.PageRetryHandler(state).OnPageRetry));
         }
@@ -636,7 +636,7 @@ public class DFUITutorial : JObject
         {
             state.pageReady = (EmbeddedResourceLoader.GetInt(204793) != 0);
             PlayerProgress.GetInstance().CompleteTutorialPage(state.pageUrl);
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
         }
     }
@@ -716,7 +716,7 @@ public class DFUITutorial : JObject
 
         public void RequestPendingPage()
         {
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
             Coroutine yieldInstruction = DFNetwork.GetInstance().RequestUrlCoroutine(state.pendingUrl, EmbeddedResourceLoader.GetInt(204821), state.pendingData[SecondaryResourceLoader.GetString(116646)] as string, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(new DFUITutorial.PendingPageRetryHandler(state).OnPendingPageRetry));
         }
@@ -736,7 +736,7 @@ public class DFUITutorial : JObject
         {
             state.pendingReady = (EmbeddedResourceLoader.GetInt(204825) != 0);
             PlayerProgress.GetInstance().CompleteTutorialPage(state.pendingUrl);
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
         }
     }
@@ -872,7 +872,7 @@ public class DFUITutorial : JObject
 
         public void RequestPanel()
         {
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
             Coroutine yieldInstruction = DFNetwork.GetInstance().RequestUrlCoroutine(state.panelUrl, EmbeddedResourceLoader.GetInt(204865), state.panelData[SecondaryResourceLoader.GetString(116646)] as string, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(new DFUITutorial.PanelRetryHandler(state).OnPanelRetry));
         }
@@ -892,7 +892,7 @@ public class DFUITutorial : JObject
         {
             state.panelReady = (EmbeddedResourceLoader.GetInt(204869) != 0);
             PlayerProgress.GetInstance().CompleteTutorialPage(state.panelUrl);
-            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             DFOverlay.GetInstance().ShowLoading();
         }
     }
@@ -1678,6 +1678,7 @@ public class DFUITutorial : JObject
             resume2:
                 if (!state.closed && !tutorial.IsBeforeTickLimit(step))
                     return YieldDefault(2);
+                DFOverlay.GetInstance().CloseMessage();
                 return YieldDefault(1);
             }
         }
@@ -2067,6 +2068,7 @@ public class DFUITutorial : JObject
                     case 3: goto resume3;
                     case 4: goto resume4;
                     case 5: goto resume5;
+                    case 6: goto resume6;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2093,6 +2095,8 @@ public class DFUITutorial : JObject
             resume5:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip1:
+                return Yield(6, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
+            resume6:
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
@@ -2141,6 +2145,7 @@ public class DFUITutorial : JObject
                 {
                     case 2: goto resume2;
                     case 3: goto resume3;
+                    case 4: goto resume4;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2156,6 +2161,8 @@ public class DFUITutorial : JObject
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
+            resume4:
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
@@ -2432,11 +2439,15 @@ public class DFUITutorial : JObject
             {
                 switch (_state)
                 {
+                    case 7: goto resume7;
                     case 8: goto resume8;
                     case 9: goto resume9;
                     case 10: goto resume10;
                     case 1: return false;
                 }
+            resume7:
+                if (DFOverlay.GetInstance().HasSteps())
+                    return YieldDefault(7);
                 state = new DFUITutorial.PendingPageState();
                 state.pendingUrl = tutorial.GetTitle();
                 DFOverlay.GetInstance().ShowLoading();
@@ -2534,6 +2545,7 @@ public class DFUITutorial : JObject
                     case 5: goto resume5;
                     case 6: goto resume6;
                     case 7: goto resume7;
+                    case 8: goto resume8;
                     case 1: return false;
                 }
                 step = tutorial.NextTickId();
@@ -2570,6 +2582,8 @@ public class DFUITutorial : JObject
             resume7:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip2:
+                return Yield(8, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
+            resume8:
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
@@ -2636,13 +2650,8 @@ public class DFUITutorial : JObject
             resume3:
                 if (tutorial.IsBeforeTickLimit(step)) goto finish;
             skip0:
-                state = new DFUITutorial.LinkState();
-                state.linkUrl = tutorial.GetTitle();
-                new DFUITutorial.LinkOpenedFlagResetter(state).ResetLinkOpened();
-                DFOverlay.GetInstance().ShowConfirmPopup(tutorial.GetTitle(), new string[0], new CompilerGenerated.VoidCallback(new DFUITutorial.LinkOpener(state).OpenLink), new CompilerGenerated.CallableWrapper(new DFUITutorial.LinkOpenedFlagSetter(state).SetLinkOpened));
+                return Yield(4, tutorial.StartCoroutine(tutorial.ShowPendingPage()));
             resume4:
-                if (!state.linkOpened)
-                    return YieldDefault(4);
             finish:
                 tutorial.EndTutorial();
                 return YieldDefault(1);
