@@ -449,6 +449,7 @@ public class DFGameOver : JObject
 			if (RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.GetInt(108782))
 			{
 				this.owner.busy = Core.EmbeddedResourceLoader.GetInt(108786) != 0;
+				DFOverlay.GetInstance().HideLoading();
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[Core.EmbeddedResourceLoader.GetInt(108790)], null);
 				return;
 			}

@@ -778,6 +778,7 @@ public static partial class PlayerScenes
         JObject dim = overlay.transform.Find(S(6502)).GetComponent<JObject>(); // its prefab's box over the screen, behind the popups
         dim.pos_ = Vector4.zero;
         dim.size_ = new Vector4(0f, 0f, 20000f, 20000f);
+        dim.bounding_box_clickable_ = true; // it takes the taps behind the popups (DFOverlay gives it its tap handler)
         foreach (int popup in new[] { 191321, 191370, 191407, 191483 }) Hide(overlay, S(popup));
     }
 

@@ -326,6 +326,9 @@ public class ShopJobTests
             Assert.True(host.Run(() => child.button_enabled_, 15));
             Assert.False(first.button_enabled_);
             Assert.Equal(150, PlayerProgress.mbt().GetGold());
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.Equal("You learned it! Gold +5", Text(message, S(190555)));
+            host.Tap(message.FindChild(S(16525)));
             host.Tap(child); // 200 gold: the tree itself refuses it
             Assert.True(host.Run(() => Text(detail, S(222161)) == "Gold +10\nNot enough gold.", 15));
             Assert.False(((DFButton2)detail.FindChild(S(222610))).button_enabled_);

@@ -288,12 +288,14 @@ public class SocialJobTests
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
             Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
+            Assert.Equal("Done!", Message(host));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
             Assert.Contains("5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
             Assert.Empty(PlayerProgress.mbt().__nca358758f6d27e6cf4527293());
+            Assert.Equal("Done!", Message(host));
             host.Tap(lobby.FindChild(S(135928))); // one back closes it
             Assert.True(host.Run(() => !friends.IsActiveAndVisible(), 5));
         }

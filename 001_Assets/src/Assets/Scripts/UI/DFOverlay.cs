@@ -931,7 +931,6 @@ public class DFOverlay:JObject
 		Vector3 delta=target.cachedTransform.position-cachedTransform.position;
 		focusArrow.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(152108),(float)EmbeddedResourceLoader.bxn(152112),delta.x,delta.y)+new Vector4((float)EmbeddedResourceLoader.bxn(152116),(float)EmbeddedResourceLoader.bxn(152120),offset.x,offset.y));
 		focusArrow.SetVisible(EmbeddedResourceLoader.bxn(152124)!=0);
-		dimLayer.SetBoundingBoxClickable(EmbeddedResourceLoader.bxn(22000)!=0);
 		focusedObjectZ=targetZ;
 		float raisedZ=dimZ-EmbeddedResourceLoader.bxn(152128);
 		Vector3 position=target.cachedTransform.position;
@@ -950,7 +949,6 @@ public class DFOverlay:JObject
 		}
 		focusedObject=null;
 		focusArrow.SetVisible(EmbeddedResourceLoader.bxn(152132)!=0);
-		dimLayer.SetBoundingBoxClickable(EmbeddedResourceLoader.bxn(22004)!=0);
 		RefreshLayout();
 	}
 

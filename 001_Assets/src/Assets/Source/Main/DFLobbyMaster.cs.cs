@@ -1548,6 +1548,7 @@ public partial class DFLobbyMaster : JObject
 				self_.statusPanel.SetParty(hero);
 				return Yield(2, null);
 			resume2:
+				DFOverlay.GetInstance().HideLoading();
 				self_.OpenStatusPanel(hero);
 				return YieldDefault(1);
 			}
