@@ -186,7 +186,7 @@ public class SocialJobTests
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
+    // contractor's defenders (back slides the party picker off), and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
     // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
@@ -206,6 +206,10 @@ public class SocialJobTests
             host.Tap(select.FindChild(S(135999)));
             JObject progress = hunt.FindChild(S(144090));
             Assert.True(progress.IsActiveAndVisible());
+            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+            host.Tap(lobby.FindChild(S(135928))); // back slides the party picker off below the lobby; joined again
+            Assert.True(host.Run(() => picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
+            host.Tap(select.FindChild(S(135999)));
             JObject slots = progress.FindByPath(S(110171) + "/UIScrollView/Panel");
             Assert.Equal("2", Text(slots, "Item_0/" + S(111108)).GetText()); // Rival, Dawn Blades' master
             Assert.False(slots.FindByPath("Item_1").IsActiveAndVisible());

@@ -347,7 +347,7 @@ public class StoryJobTests
 
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the
     // weekday's chapter, whose reward shows (the logo on that day's reward slot); fighting with the party sends the
-    // chapter's stage; without the energy it is refused, and a second try is sent again (the party freed).
+    // chapter's stage; without the energy it is refused, and a second try is sent again (the party freed); back slides the picker off.
     [Fact]
     public void Q10_TheSpecialDungeonOfTheDayShowsItsRewardAndFightingSendsItsStage()
     {
@@ -378,6 +378,10 @@ public class StoryJobTests
             Assert.Equal("Not enough energy to enter.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             host.Tap(message.FindChild(S(16525)));
         }
+        DFMiniPartyPanel picker = lobby.GetMiniPartyPanel(); // back slides the picker off below the lobby; the fight shows it again
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
+        host.Tap(clipper.FindChild(S(227112)));
         host.Tap(Lobby(161306, 161543)); // the daily claim refills the energy; its package shop closed with back
         Assert.True(host.Run(() => packages.IsActiveAndVisible(), 10));
         host.Tap(Lobby(135928));
