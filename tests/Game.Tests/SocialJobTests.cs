@@ -110,8 +110,8 @@ public class SocialJobTests
 
     // S1: a player without a guild founds one (a name asked for first, the price confirmed); the lobby's guild
     // button opens the guild home with its members; the join requests list Seeker, who is accepted; the level tab (a
-    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused) and confirmed
-    // is sent and paid; the daily bonus is claimed.
+    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused, the donation shown again) and confirmed
+    // is sent and paid; the daily bonus is claimed; one back closes the guild.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
@@ -169,7 +169,7 @@ public class SocialJobTests
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "0");
             Assert.Equal("Please enter a valid value.", Message(host));
-            host.Tap(level.FindChild(S(147514)));
+            Assert.True(host.Run(() => guild.FindChild(S(149212)).IsActiveAndVisible(), 5)); // the donation shown again
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "100");
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
@@ -182,6 +182,8 @@ public class SocialJobTests
             Assert.Equal("You received Gold x200!", Message(host));
             Assert.Equal("You claimed today's guild bonus.", Message(host));
             Assert.Equal(600, PlayerProgress.mbt().GetGold());
+            host.Tap(lobby.FindChild(S(135928))); // one back closes the guild
+            Assert.True(host.Run(() => !guild.IsActiveAndVisible(), 5));
         }
     }
 
