@@ -143,7 +143,7 @@ public class ShopJobTests
     // price; a banner opens the preview of its costume (name, costume button); the costume button lists the costumes of
     // its kind (the hero's own look first); the gem-priced one (its gems price shown and confirmed) is bought from the
     // server (its gems taken, owned), then worn by the player's knights (confirmed, sent); the real-money one (the
-    // store's price) stops at the billing stand-in, unpaid: its message, no request. Back closes the preview, then the banners.
+    // store's price) stops at the billing stand-in, unpaid: its message, no request. Back closes the preview; its equip button closes it for the hero's status: back closes that, then the banners.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -198,6 +198,13 @@ public class ShopJobTests
             host.Tap(message.FindChild(S(16525)));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !preview.IsActiveAndVisible() && banners.IsActiveAndVisible(), 5));
+            host.Tap(rows.FindByPath("Item_0/Banner Btn")); // again: its equip button closes it for the hero's status, which back closes
+            Assert.True(host.Run(() => preview.IsActiveAndVisible(), 5));
+            host.Tap(side.FindChild(S(199439)));
+            JObject status = lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => status.IsActiveAndVisible() && !preview.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !status.IsActiveAndVisible() && banners.IsActiveAndVisible(), 5));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !banners.IsActiveAndVisible(), 5));
         }

@@ -422,7 +422,7 @@ public partial class DFPreviewPanel : JObject
 
         public void ApplyEquip()
         {
-            this.Owner._dfLobbyMaster.__ne95c1453fdd9f6e5a90ab8c3();
+            this.Owner._dfLobbyMaster.__nbbd1748549b34a7a5d455ebf();
             this.Owner._dfLobbyMaster.__na04143e5d87a964f3c43def0(this.Context.Item);
         }
     }
