@@ -262,7 +262,7 @@ public class ShopJobTests
     // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
-    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone.
+    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone, the next the team panel.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
@@ -299,6 +299,8 @@ public class ShopJobTests
             host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
             Assert.False(menu.IsActiveAndVisible());
+            host.Tap(lobby.FindByPath(S(135928))); // the next the team panel: the merged hero's status went with it
+            Assert.True(host.Run(() => !lobby.FindChild(S(160388)).IsActiveAndVisible(), 5));
         }
     }
 

@@ -686,6 +686,7 @@ string	fusionMode;
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131032	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
 			lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+			lobbyMaster.PopCallback(	);
 			ShowMergeResult(	created	);
 		}
 										} 
