@@ -143,7 +143,7 @@ public class ShopJobTests
     // price; a banner opens the preview of its costume (name, costume button); the costume button lists the costumes of
     // its kind (the hero's own look first); the gem-priced one (its gems price shown and confirmed) is bought from the
     // server (its gems taken, owned), then worn by the player's knights (confirmed, sent); the real-money one (the
-    // store's price) stops at the billing stand-in, unpaid: its message, no request. Back closes the preview, then the banners.
+    // store's price) stops at the billing stand-in, unpaid: its message, no request. Back closes the preview; its equip button closes it for the hero's status: back closes that, then the banners.
     [Fact]
     public void P3_CostumeBannerOpensItsPreviewWhereAGemCostumeIsBoughtAndARealMoneyOneStopsUnpaid()
     {
@@ -198,6 +198,13 @@ public class ShopJobTests
             host.Tap(message.FindChild(S(16525)));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !preview.IsActiveAndVisible() && banners.IsActiveAndVisible(), 5));
+            host.Tap(rows.FindByPath("Item_0/Banner Btn")); // again: its equip button closes it for the hero's status, which back closes
+            Assert.True(host.Run(() => preview.IsActiveAndVisible(), 5));
+            host.Tap(side.FindChild(S(199439)));
+            JObject status = lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => status.IsActiveAndVisible() && !preview.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !status.IsActiveAndVisible() && banners.IsActiveAndVisible(), 5));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !banners.IsActiveAndVisible(), 5));
         }
@@ -255,7 +262,7 @@ public class ShopJobTests
     // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
-    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone.
+    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone, the next the team panel.
     [Fact]
     public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
@@ -292,6 +299,8 @@ public class ShopJobTests
             host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
             Assert.False(menu.IsActiveAndVisible());
+            host.Tap(lobby.FindByPath(S(135928))); // the next the team panel: the merged hero's status went with it
+            Assert.True(host.Run(() => !lobby.FindChild(S(160388)).IsActiveAndVisible(), 5));
         }
     }
 

@@ -110,8 +110,8 @@ public class SocialJobTests
 
     // S1: a player without a guild founds one (a name asked for first, the price confirmed); the lobby's guild
     // button opens the guild home with its members; the join requests list Seeker, who is accepted; the level tab (a
-    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused) and confirmed
-    // is sent and paid; the daily bonus is claimed.
+    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused, the donation shown again) and confirmed
+    // is sent and paid; the daily bonus is claimed; one back closes the guild.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
@@ -169,7 +169,7 @@ public class SocialJobTests
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "0");
             Assert.Equal("Please enter a valid value.", Message(host));
-            host.Tap(level.FindChild(S(147514)));
+            Assert.True(host.Run(() => guild.FindChild(S(149212)).IsActiveAndVisible(), 5)); // the donation shown again
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "100");
             JObject confirm = DFOverlay.GetInstance().FindChild(S(190462));
@@ -182,11 +182,13 @@ public class SocialJobTests
             Assert.Equal("You received Gold x200!", Message(host));
             Assert.Equal("You claimed today's guild bonus.", Message(host));
             Assert.Equal(600, PlayerProgress.mbt().GetGold());
+            host.Tap(lobby.FindChild(S(135928))); // one back closes the guild
+            Assert.True(host.Run(() => !guild.IsActiveAndVisible(), 5));
         }
     }
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
-    // contractor's defenders, and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
+    // contractor's defenders (back slides the party picker off), and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
     // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
@@ -206,6 +208,10 @@ public class SocialJobTests
             host.Tap(select.FindChild(S(135999)));
             JObject progress = hunt.FindChild(S(144090));
             Assert.True(progress.IsActiveAndVisible());
+            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+            host.Tap(lobby.FindChild(S(135928))); // back slides the party picker off below the lobby; joined again
+            Assert.True(host.Run(() => picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
+            host.Tap(select.FindChild(S(135999)));
             JObject slots = progress.FindByPath(S(110171) + "/UIScrollView/Panel");
             Assert.Equal("2", Text(slots, "Item_0/" + S(111108)).GetText()); // Rival, Dawn Blades' master
             Assert.False(slots.FindByPath("Item_1").IsActiveAndVisible());
