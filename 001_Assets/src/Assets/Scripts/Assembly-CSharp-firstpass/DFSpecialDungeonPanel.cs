@@ -506,7 +506,7 @@ public class DFSpecialDungeonPanel : JObject
 			if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.GetInt(193821))
 			{
 				DFOverlay.GetInstance().HideLoading();
-				PlayerProgress.GetInstance().ClearRescue(SecondaryResourceLoader.GetString(13204)); // refused: the party locked for the request is free again
+				PlayerProgress.GetInstance().ClearRescue(SecondaryResourceLoader.GetString(13204));
 				string message = DFNetwork.GetInstance().ResolveMessage(error, data);
 				if (message == SecondaryResourceLoader.GetString(227592) && !options.force)
 				{
