@@ -130,21 +130,20 @@ static partial class Program
     // a player's (or a guild's master's) party, as DataManager reads a party ({heroes}): the leaderboard's and the
     // guild war's inspect, the chat's and the friends panel's views, the guild hunt's join, the guild panel's view
     // of a guild ("upFortress", user_id the id). The raid panel sends a raid row's deck (the first of its "btl") here
-    // and tests 400 for its success (DFRaidPanel.OnRaidResult): while the player holds the raid's session (RaidStart),
-    // a raid row's id (the catalog's specialDungeon floors), whatever player or guild has the same number, is answered
-    // 400 with the row's deck, a hero of each "btl" template at the row's level "btl_lpl" (the party the raid is fought
-    // against); else a player's or guild's id, its party; any other, 404.
+    // and tests 400 for its success (DFRaidPanel.OnRaidResult), with a body like the views' (nothing tells them apart:
+    // the rows' ids are none of the players' or guilds'): a raid row's id (the catalog's specialDungeon floors), raid
+    // started or not, is answered 400 with the row's deck, a hero of each "btl" template after the row's id at the row's
+    // level "btl_lpl" (the party the raid is fought against); else a player's or guild's id, its party; any other, 404.
     [Action("upFortress")]
     static (int, JsonObject) ViewParty(Request r)
     {
         int id = PlayerState.Int(r.Body, "user_id");
-        bool raid = PlayerState.Map(r.Player, "sessions").Any(s => s.Value?.ToString() == "raid");
-        JsonObject row = !raid ? null : (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+        JsonObject row = (state.Catalog["specialDungeon"]?["floors"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
             .FirstOrDefault(f => f["btl"] is JsonArray b && b.Count > 0 && PlayerState.Int(b[0]) == id);
         if (row != null)
         {
             JsonArray deck = new JsonArray();
-            foreach (JsonNode t in (JsonArray)row["btl"])
+            foreach (JsonNode t in ((JsonArray)row["btl"]).Skip(1))
                 deck.Add(new JsonObject { ["oc"] = deck.Count + 1, ["qs"] = PlayerState.Int(t), ["rc"] = 1, ["pc"] = PlayerState.Int(row, "btl_lpl"), ["ec"] = 0 });
             return (400, new JsonObject { ["heroes"] = deck, ["name"] = PlayerState.Str(row, "endless") ?? "" });
         }

@@ -386,7 +386,7 @@ public class SocialJobTests
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
-            host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (outside the raid, whose row has its id)
+            host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (no raid row has Finder's id)
             Assert.Equal(new[] { 1, 2, 3 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
         }
     }
@@ -446,16 +446,18 @@ public class SocialJobTests
         }
     }
 
-    // S9: the hub's raid mode lists the raid's participants by level with their damage; its party button opens the
-    // party picker, whose start is refused for energy (3 of the raid's 5); selecting a row sends its battle (its id is
-    // also a player's), and the raid's battle starts on the row's deck; left, its prompt goes with it; selected again (a
-    // row of level 6) and won, its result has no ranking to show a tier for.
+    // S9: the hub's raid mode lists the raid's participants by level with their damage; selecting a row before any raid
+    // start sends its battle (its id is no player's), which starts on the row's deck; left, its prompt goes with it. The
+    // party button opens the party picker, whose start begins the raid's own battle: the raid's monsters stand shown,
+    // a path damages them, and the battle played to its end leads back to the lobby. With the raid started, the other
+    // row's battle is the other deck, won: its result has no ranking to show a tier for; the start again is refused for
+    // energy (3 of the raid's 5); one back closes the raid panel.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("energy", "3", "sessions", "{\"s9\":\"raid\"}")); // Finder in the raid (its session, RaidStart's)
-        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[1],\"btl_lpl\":6,\"btl_mpl\":500}," +
-            "{\"endless\":\"unit_tower\",\"btl\":[2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids are also players' (Finder 1, Rival 2)
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("energy", "8"));
+        seed["catalog"]["specialDungeon"]["floors"] = JsonNode.Parse("[{\"endless\":\"unit_tiger\",\"btl\":[21,1],\"btl_lpl\":6,\"btl_mpl\":500}," +
+            "{\"endless\":\"unit_tower\",\"btl\":[22,2],\"btl_lpl\":7,\"btl_mpl\":900}]"); // the rows' ids 21, 22; their decks' heroes 1, 2
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -469,28 +471,63 @@ public class SocialJobTests
             Assert.Equal("500", Text(rows, "MapListButton1/AchieveText").GetText());
             Assert.Equal("Raids left today: 1", Text(rows, "Separator/Possible").GetText());
             Assert.False(rows.FindByPath("MapListButton2").IsActiveAndVisible());
-            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
-            host.Tap(raid.FindByPath("PanelLighter/Close"));
-            Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
-            host.Tap(picker.FindChild(S(169735)));
-            Assert.Equal("Not enough energy.", Message(host));
-            host.Tap(lobby.FindByPath(S(135928)));
             host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
             Assert.True(host.Run(() => host.Requests("upFortress").Any(), 15));
-            Assert.Contains("\"user_id\":1,", host.Requests("upFortress")[0]);
-            Board(host, lobby);
+            Assert.Contains("\"user_id\":21,", host.Requests("upFortress")[0]);
+            DFBoardMaster board = Board(host, lobby);
+            Assert.Equal(6, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's deck: hero 1 at the row's level
+            Assert.Equal(1, ((TutorialStep)board.GetTargets()[0].GetState()).GetHeroId());
             host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
             Assert.Equal("Leave the battle? This fight is not recorded.", Answer(host, 190462, S(190515) + "/" + S(15582), 190485));
             Assert.True(host.Run(() => PlayerHost.InLobby() && !StartHost.Shown(DFOverlay.GetInstance().FindChild(S(190462))), 30));
             OpenHub(host, lobby);
             host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
             Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
-            host.Tap(rows.FindByPath("MapListButton1/SelectButton"));
-            DFBoardMaster board = Board(host, lobby);
-            Assert.Equal(6, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's level
-            Play(host, board, () => StartHost.Shown(Title()), 1);
+            DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
+            host.Tap(raid.FindByPath("PanelLighter/Close"));
+            Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+            host.Tap(picker.FindChild(S(169735)));
+            board = Board(host, lobby);
+            DFMonster[] monsters = board.GetMonsters().Where(m => m.IsActive2()).ToArray(); // the raid's monsters, one of each row
+            Assert.Equal(new[] { "unit_tower", "unit_tiger" }, monsters.Select(m => m.GetMonsterData().GetSpriteName()));
+            Assert.All(monsters, m => Assert.True(m.IsActiveAndVisible()));
+            int hp = monsters.Sum(m => m.GetMonsterData().GetHp());
+            for (int i = 0; i < 40 && !PlayerHost.InLobby(); i++)
+                if (host.Run(() => PlayerHost.InLobby() || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 10) && !PlayerHost.InLobby())
+                {
+                    BattleJobTests.Drag(board, BattleJobTests.Row(i % 3));
+                    Assert.True(i > 0 || host.Run(() => monsters.Sum(m => m.GetMonsterData().GetHp()) < hp, 5)); // the first path's damage
+                }
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30)); // the raid's battle over, back in the lobby
+            Assert.All(monsters, m => Assert.Equal(0, m.GetMonsterData().GetHp()));
+            OpenHub(host, lobby);
+            host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
+            Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
+            host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
+            board = Board(host, lobby);
+            Assert.Contains("\"user_id\":22,", host.Requests("upFortress")[1]);
+            Assert.Equal(7, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the other row's deck: hero 2 at level 7
+            Play(host, board, () => StartHost.Shown(Title()), 2);
             Assert.Equal("Victory!", Title().GetText());
             Assert.Equal("The season's rewards could not be shown.", Text(BattleJobTests.Master().FindChild(S(102610)), S(109677) + "/" + S(113159) + "/" + S(1927)).GetText()); // no ranking: no tier
+            DFDungeonResultPanel result = (DFDungeonResultPanel)BattleJobTests.Master().FindChild(S(102610));
+            Assert.True(host.Run(() => StartHost.Shown(result.GetContinueButton()), 20));
+            host.Tap(result.GetContinueButton());
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            OpenHub(host, lobby);
+            host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
+            Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
+            host.Tap(raid.FindByPath("PanelLighter/Close"));
+            Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+            host.Tap(picker.FindChild(S(169735)));
+            Assert.Equal("Not enough energy.", Message(host));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !picker.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !raid.IsActiveAndVisible(), 5));
+            Assert.True(hub.FindChild("Scroll").IsActiveAndVisible()); // the hub's modes under it
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !hub.FindChild("Scroll").IsActiveAndVisible(), 5));
         }
     }
 }
