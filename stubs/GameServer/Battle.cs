@@ -33,13 +33,9 @@ static partial class Program
             sessions.Remove(run);
             started.Remove(run);
             if (!Cleared(run, cleared, PlayerState.Str(r.Body, "codekey"))) return Ok(PlayerState.Pick(r.Player, "energy", "clearedStages"));
-            JsonObject won = StageReward(cleared);
-            PlayerState.Grant(r.Player, won);
-            PlayerState.AddName(r.Player, "clearedStages", cleared);
-            PlayerState.Grant(PlayerState.Map(r.Player, "clearCounts"), cleared, 1);
-            JsonObject left = Changed(r.Player, won);
-            foreach (string key in new[] { "clearedStages", "clearCounts" }) left[key] = r.Player[key].DeepClone();
-            return Ok(left);
+            JsonArray parties = PlayerState.List(r.Player, "parties");
+            int deck = PlayerState.Int(r.Body, "defendeeDeckIdx");
+            return Ok(RecordClear(r.Player, cleared, deck < parties.Count ? parties[deck] as JsonArray : null));
         }
         int times = System.Math.Max(1, PlayerState.Int(r.Body, "attackerDeckIdx"));
         int energy = StageEnergy(stage);
@@ -85,18 +81,44 @@ static partial class Program
     static (int, JsonObject) StageSync(Request r)
     {
         string stage = PlayerState.Str(PlayerState.Map(r.Player, "sessions"), PlayerState.Str(r.Body, "challengeeId") ?? "") ?? PlayerState.Str(r.Body, "challengeeId") ?? "";
-        JsonObject reward = null;
-        if (PlayerState.Bool(r.Body, "mute_cutscene"))
+        if (!PlayerState.Bool(r.Body, "mute_cutscene")) return Ok(PlayerState.Pick(r.Player, "clearedStages", "clearCounts"));
+        PlayerState.Map(r.Player, "sessions").Remove(PlayerState.Str(r.Body, "challengeeId") ?? "");
+        return Ok(RecordClear(r.Player, stage, null));
+    }
+
+    // a stage cleared: its reward given, the clear recorded (its name, its count; a chapter's stage (data00's
+    // chapters[].stages[mode]) also sets the chapter's cleared index "key:mode", the stage's number in its mode, where
+    // it is the furthest: DFDungeonPanel lists the chapter's stages up to it, PlayerProgress.GetClearedIndex), and the
+    // stage's exp given to each hero of the run's party (its preset) as the result panel counts it
+    // (DFDungeonResultPanel.ApplyResult by TutorialStep: "ec" the exp, the level from the hero's own "pc" up while
+    // the exp reaches 100·n(n+1)/2, below the config's maxHeroLevel + 10 a grade "rc"); the answer carries the changed
+    // totals, the records and the heroes (PlayerProgress.ApplyResponse)
+    static JsonObject RecordClear(JsonObject player, string stage, JsonArray party)
+    {
+        JsonObject won = StageReward(stage);
+        PlayerState.Grant(player, won);
+        PlayerState.AddName(player, "clearedStages", stage);
+        PlayerState.Grant(PlayerState.Map(player, "clearCounts"), stage, 1);
+        JsonObject furthest = PlayerState.Map(player, bxs(143068));
+        foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
+            foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
+            {
+                int i = mode.Value is JsonArray rows ? rows.IndexOf(PlayerState.Find(rows, bxs(101324), stage)) : -1;
+                string key = PlayerState.Str(chapter as JsonObject, bxs(95564))?.ToLower() + bxs(142924) + mode.Key;
+                if (i >= 0 && PlayerState.Int(furthest, key) <= i) furthest[key] = i + 1;
+            }
+        foreach (JsonNode uid in party ?? new JsonArray())
         {
-            reward = StageReward(stage);
-            PlayerState.Grant(r.Player, reward);
-            PlayerState.AddName(r.Player, "clearedStages", stage);
-            PlayerState.Grant(PlayerState.Map(r.Player, "clearCounts"), stage, 1);
-            PlayerState.Map(r.Player, "sessions").Remove(PlayerState.Str(r.Body, "challengeeId") ?? "");
+            JsonObject hero = PlayerState.Find(PlayerState.List(player, "heroes"), "oc", PlayerState.Int(uid));
+            if (hero == null) continue;
+            int exp = PlayerState.Int(hero, "ec") + PlayerState.Int(won, "exp"), level = System.Math.Max(1, PlayerState.Int(hero, "pc"));
+            while (level < System.Math.Max(1, state.ConfigInt("maxHeroLevel", 0) + PlayerState.Int(hero, "rc") * 10) && exp >= 100 * level * (level + 1) / 2) level++;
+            hero["ec"] = exp;
+            hero["pc"] = level;
         }
-        JsonObject answer = Changed(r.Player, reward);
-        foreach (string key in new[] { "clearedStages", "clearCounts" }) answer[key] = (r.Player[key] ?? new JsonArray()).DeepClone();
-        return Ok(answer);
+        JsonObject answer = Changed(player, won);
+        foreach (string key in new[] { "clearedStages", "clearCounts", bxs(143068), "heroes" }) answer[key] = (player[key] ?? new JsonArray()).DeepClone();
+        return answer;
     }
 
     // the paid continue after a defeat (DFGameOver.SendRetry → OnRetryResponse: ApplyData): its price in gems

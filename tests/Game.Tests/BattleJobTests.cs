@@ -176,16 +176,19 @@ public class BattleJobTests
 
     // D2: the stage's one monster beaten by the first path clears the stage: the result panel shows its title, the
     // run's score, time and experience (the server's answer to the stage's start), the party's heroes with their
-    // experience and levels, no reward item (the energy left is none) and the next button; next reports the clear (its
-    // reward comes) and asks the server for the chapter's next stage (its id, not its energy); that stage cleared too,
-    // the back key on its result leaves with its reward.
+    // experience and levels (the knight's reaching Lv.4), no reward item (the energy left is none) and the next button;
+    // next reports the clear (its reward comes, its exp the heroes') and asks the server for the chapter's next stage (its
+    // id, not its energy); that stage cleared too (the knight stays Lv.4), the back key on its result leaves with its
+    // reward, and the team panel's knight is Lv.4.
     [Fact]
     public void D2_AClearedStageShowsItsResultAndNextAsksForTheNextStage()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(Seed(10, 1));
         JsonNode chapters = JsonNode.Parse(File.ReadAllText(Path.Combine(Resources.Root, "data00.json")));
-        ((JsonArray)chapters[0]["stages"]["dg1"][0]["rewards"]).Add(JsonNode.Parse("{\"gems\":2}")); // the first stage gives gems too
+        ((JsonArray)chapters[0]["stages"]["dg1"][0]["rewards"]).Add(JsonNode.Parse("{\"gems\":2,\"exp\":30}")); // the first stage gives gems and exp too
+        ((JsonArray)chapters[0]["stages"]["dg1"][1]["rewards"]).Add(JsonNode.Parse("{\"exp\":30}"));
         seed["tables"]["data00"] = chapters;
+        seed["players"][0]["heroes"][0]["ec"] = 585; // the knight (Lv.3) 15 short of Lv.4
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFBoardMaster board = EnterStage(host);
@@ -201,9 +204,9 @@ public class BattleJobTests
             Assert.Equal("EXP +" + run[S(101950)], ((JDynamicText)content.FindByPath(S(101950) + "/" + S(113221))).GetText());
             JObject heroes = content.FindChild(S(113178));
             Assert.Equal(Party().__n3dae53a9e8006ebb10e79532().Length, Enumerable.Range(0, 5).Count(i => Shown(heroes.FindChild(S(3186) + i))));
-            Assert.Equal("EXP +0%", ((JDynamicText)heroes.FindChild(S(101950) + 0)).GetText());
+            Assert.Equal("EXP +8%", ((JDynamicText)heroes.FindChild(S(101950) + 0)).GetText()); // the knight's 585 + 30: Lv.3's last 5% and 15 of Lv.4's 400
             TutorialStep[] party = Party().__n3dae53a9e8006ebb10e79532();
-            Assert.Equal(party.Select(h => "Lv." + h.GetLevel()), party.Select((h, i) => ((JDynamicText)heroes.FindChild(S(2143) + i)).GetText())); // the heroes' own levels (3, 2, 2)
+            Assert.Equal(new[] { "Level up! Lv.4", "Lv.2", "Lv.2" }, party.Select((h, i) => ((JDynamicText)heroes.FindChild(S(2143) + i)).GetText())); // the knight's 615 reach Lv.4
             // no reward item: the gold and gems have their labels, and the energy left is no reward
             Assert.Equal(0, Enumerable.Range(0, 5).Count(i => Shown(content.FindByPath(S(113159) + "/" + S(9237) + i))));
             int gold = PlayerProgress.mbt().GetGold();
@@ -232,10 +235,21 @@ public class BattleJobTests
                 Drag(board, Row(row % 2));
             }
             Assert.True(host.Run(() => Shown(result.GetContinueButton()), 20));
+            Assert.Equal("Lv.4", ((JDynamicText)heroes.FindChild(S(2143) + 0)).GetText()); // the first clear's exp was the knight's: 645, no second level-up
             gold = PlayerProgress.mbt().GetGold();
             Back();
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
             Assert.Equal(gold + (int)stages[index + 1]["rewards"][0]["gold"], PlayerProgress.mbt().GetGold());
+            // the team panel's knight: Lv.4 with the two clears' exp
+            DFLobbyMaster lobby = PlayerScenes.Lobby;
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
+            JObject team = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+            Assert.True(host.Run(() => Shown(team), 5));
+            host.Tap(team.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+            JObject main = lobby.FindChild(S(160711)).FindByPath("party/party_main");
+            Assert.True(host.Run(() => Shown(main), 5));
+            Assert.Equal("Lv.4", ((JDynamicText)main.FindChild("Level")).GetText());
+            Assert.Equal(645, Party().__n3dae53a9e8006ebb10e79532()[0].__ncf9727309c457cc9ea76b82f());
         }
     }
 

@@ -12,17 +12,21 @@ public class DungeonJobTests
         return StartHost.S(offset);
     }
 
-    // B1, B2: a stage's start lists the player's friend as a helper; back closes the list and slides the party picker
-    // off below the lobby. The stage's start asks the server for the run of the stage tapped (its id); the board is set up: the
-    // wave's monster shown with its table's hit points, the party's three heroes on their start cells (column 0). A path
-    // dragged from the first hero along its row and let go walks the hero to its end cell, and its hit lands on the
-    // monster. A path linking two heroes shows the link badge while it is drawn, and both strike.
+    // B1, B2: the chapter's list offers its first stage alone; a stage's start lists the player's friend as a helper;
+    // back closes the list and slides the party picker off below the lobby. The stage's
+    // start asks the server for the run of the stage tapped (its id); the board is set up: the wave's monster shown with
+    // its table's hit points, the party's three heroes on their start cells (column 0). A path dragged from the first hero
+    // along its row and let go walks the hero to its end cell, and its hit lands on the monster. A path linking two heroes
+    // shows the link badge while it is drawn, and both strike: the stage is won, and back in the lobby the chapter's list
+    // offers the stages after it.
     [Fact]
     public void B1_B2_AStageEnteredSetsUpTheBoardAndAPathDraggedFromAHeroWalksItAndHits()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1000, 1)))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(300, 1)))
         {
-            host.Tap(BattleJobTests.Stages(host).FindByPath("Item_0/boton_superpower"));
+            JObject rows = BattleJobTests.Stages(host);
+            Assert.False(rows.FindChild("Item_1").IsActiveAndVisible()); // nothing cleared yet: 1-1 alone
+            host.Tap(rows.FindByPath("Item_0/boton_superpower"));
             DFLobbyMaster lobby = PlayerScenes.Lobby;
             JObject helpers = lobby.FindChild(S(109677)), helper = helpers.FindByPath("panel_partylist/UIScrollView/Panel/Item_0/" + S(872548));
             Assert.True(host.Run(() => helper.IsActiveAndVisible(), 10));
@@ -36,13 +40,13 @@ public class DungeonJobTests
             Assert.Contains(" -> 200 ", start);
             DFMonster monster = Assert.Single(board.GetMonsters(), m => m.IsActive2());
             Assert.True(monster.IsActiveAndVisible());
-            Assert.Equal(1000, monster.GetMonsterData().GetHp());
+            Assert.Equal(300, monster.GetMonsterData().GetHp());
             DFBoardCharacter[] heroes = board.GetAliveCharacters();
             Assert.Equal(3, heroes.Length);
             DFBoard cells = board.GetBoard();
             for (int i = 0; i < 3; i++) Assert.Equal(cells.GetTilePosition(new Vector2(0f, i)), Place(heroes[i]));
             BattleJobTests.Drag(board, BattleJobTests.Row(0));
-            Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < 1000, 10));
+            Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < 300, 10));
             Vector2 end = cells.GetTilePosition(new Vector2(4f, 0f));
             Assert.True(host.Run(() => Vector2.Distance(end, Place(heroes[0])) < 1f, 5));
             Assert.Equal(cells.GetTilePosition(new Vector2(0f, 1f)), Place(heroes[1]));
@@ -62,6 +66,16 @@ public class DungeonJobTests
             Input.SetMouse(new Vector3(origin.x + 0.5f * step.x, origin.y + 2.5f * step.y, 0f), false);
             PlayerLoop.Tick(PlayerHost.FrameTime);
             Assert.True(host.Run(() => monster.GetMonsterData().GetHp() < before, 10)); // the linked heroes strike
+            // B1: their strike beat the stage's one monster: its result closed, back in the lobby the chapter's list offers
+            // the stages after it (the first cleared: 1-3, 1-2, 1-1, the newest first)
+            JObject close = BattleJobTests.Master().FindByPath(S(102610) + "/" + S(109677) + "/" + S(113343));
+            Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));
+            host.Tap(close);
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            rows = BattleJobTests.Stages(host);
+            Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
+            Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
+            Assert.Equal(1, PlayerProgress.GetInstance().GetClearedIndex("field6708", "dg1"));
         }
     }
 

@@ -671,6 +671,14 @@ namespace Core
 			List<int>[] presets = lastTrack == null ? null : lastTrack.GetSlotOrders();
 			lastTrack = new TutorialTrack(roster);
 			lastTrack.SetSlotGroups(presets);
+			List<TutorialStep> running = runParty == null ? new List<TutorialStep>() : runParty.getHeroes();
+			for (int i = 0; i < running.Count; i++)
+			{
+				if (lastTrack.GetStepById(running[i].getId()) != null)
+				{
+					running[i] = lastTrack.GetStepById(running[i].getId());
+				}
+			}
 			return parsed;
 		}
 
