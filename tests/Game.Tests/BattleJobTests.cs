@@ -318,7 +318,7 @@ public class BattleJobTests
     // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels
     // (Release, not yet open, says so), its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
     // opens its detail with its stats' names; back closes the detail. Details (usedanger open) slides in the soul view,
-    // its page and swap button named; back slides it away, back again closes the status.
+    // its page and swap button named, its pages stepped through by name; back slides it away, back again closes the status.
     [Fact]
     public void D4_APartyPortraitOpensTheHerosStatusWithItsSoulsAndATappedSoulOpensItsDetail()
     {
@@ -357,6 +357,13 @@ public class BattleJobTests
             host.Tap(main.FindByPath("monster_main/Heal"));
             Assert.True(host.Run(() => souls.GetPosition().x < 0f, 5));
             Assert.Equal("Attack", ((JDynamicText)souls.FindByPath("Status/Text")).GetText());
+            string[] pages = new string[7];
+            for (int i = 0; i < pages.Length; i++) // the page button steps through the soul pages, each named, back to the first
+            {
+                host.Tap(souls.FindChild("ToggleAll"));
+                pages[i] = ((JDynamicText)souls.FindByPath("Status/Text")).GetText();
+            }
+            Assert.Equal(new[] { "Recovery", "Defense", "HP", "Speed", "Level", "Attack", "Recovery" }, pages);
             Assert.Equal("Cancel", ((JDynamicText)souls.FindByPath("btn_collapse/Text")).GetText());
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => souls.GetPosition().x > 0f && Shown(status), 5));

@@ -12,8 +12,8 @@ public class DungeonJobTests
         return StartHost.S(offset);
     }
 
-    // B1, B2: the chapter's list offers its first stage alone; a stage's start lists the player's friend as a helper;
-    // back closes the list and slides the party picker off below the lobby. The stage's
+    // B1, B2: the chapter's list offers its first stage alone; a stage's start lists the player's friend as a helper (its
+    // level and name, its last login); back closes the list and slides the party picker off below the lobby. The stage's
     // start asks the server for the run of the stage tapped (its id); the board is set up: the wave's monster shown with
     // its table's hit points, the party's three heroes on their start cells (column 0). A path dragged from the first hero
     // along its row and let go walks the hero to its end cell, and its hit lands on the monster. A path linking two heroes
@@ -30,7 +30,8 @@ public class DungeonJobTests
             DFLobbyMaster lobby = PlayerScenes.Lobby;
             JObject helpers = lobby.FindChild(S(109677)), helper = helpers.FindByPath("panel_partylist/UIScrollView/Panel/Item_0/" + S(872548));
             Assert.True(host.Run(() => helper.IsActiveAndVisible(), 10));
-            Assert.Equal("4,Helper", ((JDynamicText)helper).GetText()); // the seed's friend and its level
+            Assert.Equal("Lv.4 Helper", ((JDynamicText)helper).GetText()); // the seed's friend and its level
+            Assert.Equal("Last login", ((JDynamicText)helpers.FindByPath("panel_partylist/UIScrollView/Panel/Item_0/" + S(872650))).GetText());
             host.Tap(lobby.FindChild(S(135928)));
             DFMiniPartyPanel picker = lobby.GetMiniPartyPanel();
             Assert.True(host.Run(() => !helpers.FindChild("panel_minipartylist").IsActiveAndVisible() && picker.transform.position.y + picker.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));

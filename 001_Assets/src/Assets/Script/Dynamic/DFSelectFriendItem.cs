@@ -39,7 +39,12 @@ public class DFSelectFriendItem : JObject
         this.titleText.SetStringCode(a);
     }
     
-    public  virtual void SetInfo(string a) { this.SetTitle(a); }
+    public  virtual void SetInfo(string a)
+    {
+        string[] args = a.Split(',');
+        this.titleText.SetStringCode("lbl_hero_level_name", new string[] { args[args.Length - 2], args[args.Length - 1] });
+        if (args.Length > 2) this.titleText.SetText(args[0] + " " + this.titleText.GetText());
+    }
     
     public  virtual void SetSelectable(bool a) { this.SetAvatarActive(a); }
     
