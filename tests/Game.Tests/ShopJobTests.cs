@@ -396,7 +396,7 @@ public class ShopJobTests
             Assert.True(host.Run(() => host.Requests("loginClearPop").Any(l => l.Contains("\"codekey\":\"4\"") && l.Contains("-> 200")), 15));
             Assert.Equal("4", Text(field, "Label1"));
             Assert.True(host.Run(() => found.IsActiveAndVisible(), 15));
-            Assert.Equal("2.Seeker", Text(found, "Caring")); // level 2
+            Assert.Equal("Lv.2.Seeker", Text(found, "Caring")); // level 2
         }
     }
 }

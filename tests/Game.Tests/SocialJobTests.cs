@@ -275,10 +275,10 @@ public class SocialJobTests
             JObject friends = lobby.FindChild(S(124202));
             host.Tap(lobby.FindByPath(S(161323)));
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
-            Assert.Equal("4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
+            Assert.Equal("Lv.4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
-            Assert.Equal("2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
+            Assert.Equal("Lv.2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
             host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidOK"));
             Assert.Equal("You sent Helper a gift!", Message(host));
             host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidReq")); // Helper's party viewed: a battle against it
@@ -296,7 +296,7 @@ public class SocialJobTests
             Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
             Assert.Equal("Done!", Message(host));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
-            Assert.Contains("5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
+            Assert.Contains("Lv.5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
