@@ -189,6 +189,7 @@ static partial class Program
         PlayerState.Grant(r.Player, reward);
         JsonObject answer = (JsonObject)(reward ?? new JsonObject()).DeepClone(); // shown as the page's reward (DFOverlay.ShowStateChanges)
         answer[bxs(116646)] = codekey;
+        answer["user"] = Changed(r.Player, reward); // the player's totals that the reward changed, applied after it (DFUITutorial's DataSequence: ApplyResponse)
         return Ok(answer);
     }
 

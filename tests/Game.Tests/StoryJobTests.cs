@@ -33,7 +33,8 @@ public class StoryJobTests
 
     // Q3: a player who hasn't seen the intro: the built lobby runs it, its balloon points at the party, battle and quest
     // buttons in turn, its page is asked for (a codekey comes back),
-    // its confirm sends the codekey and the page's reward shows; then the intro is done, and a second start doesn't run it.
+    // its confirm sends the codekey and the page's reward shows, counted at once; then the intro is done, and a second
+    // start doesn't run it.
     [Fact]
     public void Q3_TheLobbyRunsTheIntroTutorialWhosePageGivesItsReward()
     {
@@ -42,6 +43,7 @@ public class StoryJobTests
         JObject confirm = DFOverlay.GetInstance().FindChild(S(190462)), popup = DFOverlay.GetInstance().FindChild(S(190538));
         JDynamicText line = (JDynamicText)DFOverlay.GetInstance().FindByPath(S(191286) + "/" + S(13296));
         System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(); // the guided steps' balloon, at the lobby's buttons
+        int gold = PlayerProgress.GetInstance().GetGold();
         Assert.True(host.Run(() => { if (line.IsActiveAndVisible() && line.GetText().EndsWith(".") && !lines.Contains(line.GetText())) lines.Add(line.GetText()); return confirm.IsActiveAndVisible(); }, 30));
         Assert.Equal(new[] { "Your party: choose the heroes who fight with you here.", "Battle: pick a dungeon on the world map and fight.", "Quests: finish goals and claim their rewards here." }, lines);
         Assert.Equal("intro", DFUITutorial.GetInstance().GetTitle());
@@ -50,6 +52,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
         Assert.Contains(host.Requests("req_character_favorite"), l => l.Contains("\"msg\":\"intro\",\"" + S(116646) + "\"") && l.Contains("-> 200"));
         Assert.Equal("100", Count(popup.FindChild(S(190632))));
+        Assert.Equal(gold + 100, PlayerProgress.GetInstance().GetGold()); // counted at once
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => DFUITutorial.GetInstance().GetTitle() == null, 10));
         Assert.False(confirm.IsActiveAndVisible() || popup.IsActiveAndVisible()); // the gift's popup and its reward message closed

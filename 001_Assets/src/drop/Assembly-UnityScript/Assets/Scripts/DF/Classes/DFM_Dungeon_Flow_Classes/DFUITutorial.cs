@@ -1674,6 +1674,7 @@ public class DFUITutorial : JObject
                 }
                 step = tutorial.NextTickId();
                 state = new DFUITutorial.ClosedState();
+                PlayerProgress.GetInstance().ApplyResponse(data);
                 DFOverlay.GetInstance().ShowStateChanges(data, SecondaryResourceLoader.GetString(109138), new CompilerGenerated.CallableWrapper(new DFUITutorial.ClosedFlagSetter(state).SetClosed));
             resume2:
                 if (!state.closed && !tutorial.IsBeforeTickLimit(step))
