@@ -901,6 +901,7 @@ public class DFMagiclabPanel : JObject
 			}
 			PlayerProgress.GetInstance().LogAction(SecondaryResourceLoader.GetString(168469));
 			List<TutorialStep> items = PlayerProgress.GetInstance().ApplyRewards(res);
+			this.owner.RefreshContent();
 			int sandboxId = EmbeddedResourceLoader.GetInt(137020);
 			if (res.ContainsKey(SecondaryResourceLoader.GetString(130043)))
 			{

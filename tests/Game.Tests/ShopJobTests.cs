@@ -212,7 +212,7 @@ public class ShopJobTests
 
     // P4: the footer's magic lab button opens the lab, its gem count the player's; an exchange the gems can't pay is
     // refused with a message, no request; a pack is confirmed and bought from the server: the gems it costs go, the
-    // hero it gives joins the roster.
+    // hero it gives joins the roster; the lab's count follows each pack.
     [Fact]
     public void P4_MagicLabPackIsConfirmedBoughtAndItsHeroJoins()
     {
@@ -239,6 +239,13 @@ public class ShopJobTests
             Assert.True(host.Run(() => PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__ne52d9c508c502347344d8c07().Count == heroes + 1, 5));
             Assert.Equal(110, PlayerProgress.mbt().GetGems());
             Assert.Single(host.Requests("pc_item_purchase"));
+            Assert.Equal("110", Text(content, S(165284)));
+            JObject status = lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => status.IsActiveAndVisible(), 10));
+            host.Tap(lobby.FindByPath(S(135928))); // the new hero's status closed, a second pack
+            host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
+            Confirm(host);
+            Assert.True(host.Run(() => Text(content, S(165284)) == "100", 15));
         }
     }
 
