@@ -391,11 +391,12 @@ public class SocialJobTests
         }
     }
 
-    // S8: the lobby's arena button shows the player's score, record and rank and the opponents of the answer,
-    // each with its score; a row with no opponent is left empty and can't be challenged. The first challenged, its
-    // items listed, the attack item taken (its icon, its gold off the gold shown) and confirmed, the battle starts with
-    // the item paid and applied (against a hero of level 7: the board is laid out by the parties' size); its leave prompt
-    // tells a loss, cancelled; won, its result's continue tells the win and goes back to the lobby.
+    // S8: the lobby's arena button shows the player's score, record and rank, its entries (stamina) and the opponents
+    // of the answer, each with its score; a row with no opponent is left empty and can't be challenged. The first
+    // challenged, its items listed, the attack item taken (its icon, its gold off the gold shown) and confirmed, the
+    // battle starts with the item paid and applied (against a hero of level 7: the board is laid out by the parties'
+    // size); its leave prompt tells a loss, cancelled; won, its result's continue tells the win and goes back to the
+    // lobby, where the arena shows an entry spent.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
@@ -415,6 +416,7 @@ public class SocialJobTests
             Assert.Equal("120", Text(pvp, S(200975) + "0/" + S(201027)).GetText());
             Assert.Equal("Helper", Text(pvp, S(200975) + "1/" + S(201012)).GetText());
             Assert.True(((DFButton2)pvp.FindByPath(S(200975) + "2/" + S(16446))).button_enabled_); // Seeker
+            Assert.Equal("5/5", Text(pvp, S(137663)).GetText()); // the entries: the stamina left of its most
             host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
             JObject items = pvp.FindChild(S(201145));
             Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
@@ -443,6 +445,8 @@ public class SocialJobTests
             host.Tap(result.GetContinueButton());
             Assert.Equal("You won the battle! Arena wins x1", Message(host)); // the continue: what the win counted, then the lobby
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160636))); // an entry spent
+            Assert.True(host.Run(() => pvp.IsActiveAndVisible() && Text(pvp, S(137663)).GetText() == "4/5", 20));
         }
     }
 
