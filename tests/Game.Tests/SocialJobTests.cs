@@ -393,10 +393,10 @@ public class SocialJobTests
 
     // S8: the lobby's arena button shows the player's score, record and rank, its entries (stamina) and the opponents
     // of the answer, each with its score; a row with no opponent is left empty and can't be challenged. The first
-    // challenged, its items listed, the attack item taken (its icon, its gold off the gold shown) and confirmed, the
-    // battle starts with the item paid and applied (against a hero of level 7: the board is laid out by the parties'
-    // size); its leave prompt tells a loss, cancelled; won, its result's continue tells the win and goes back to the
-    // lobby, where the arena shows an entry spent.
+    // challenged, its items listed (back slides them off the arena; challenged again), the attack item taken (its
+    // icon, its gold off the gold shown) and confirmed, the battle starts with the item paid and applied (against a
+    // hero of level 7: the board is laid out by the parties' size); its leave prompt tells a loss, cancelled; won, its
+    // result's continue tells the win and goes back to the lobby, where the arena shows an entry spent.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
@@ -420,6 +420,10 @@ public class SocialJobTests
             host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
             JObject items = pvp.FindChild(S(201145));
             Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindByPath(S(135928))); // back: the items slide down off the arena, which stays
+            Assert.True(host.Run(() => items.transform.position.y + items.GetScaledSize().y / 2 <= info.transform.position.y - info.GetScaledSize().y / 2, 5));
+            Assert.True(pvp.IsActiveAndVisible());
+            host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
             Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
             host.Tap(items.FindChild(S(201193) + "0"));
             Assert.Equal("4900", Text(items, S(201166)).GetText());
