@@ -735,16 +735,15 @@ public static partial class PlayerScenes
             child.localPosition = new Vector3(0f, 0f, -10f); // a layer in front of the lobby's own buttons
             // its prefab's backdrop: an open panel takes the taps on its area (the lobby's characters and NPCs behind
             // it), behind its own parts and the lobby's buttons (depth -5)
-            JObject backdrop = (JObject)Node(child.gameObject, "JObject", "backdrop");
-            backdrop.pos_ = Vector4.zero;
-            backdrop.size_ = new Vector4(0f, 0f, 20000f, 20000f);
+            JObject backdrop = Backdrop((JObject)Node(child.gameObject, "JObject", "backdrop"), 5f);
             // the party picker slides in and out (DFMiniPartyPanel.ShowPartyMode, OnPartyConfirm) and stays shown: its own area
             if (panel is DFMiniPartyPanel) backdrop.size_ = new Vector4(1f, 1f, 0f, 0f);
-            backdrop.bounding_box_clickable_ = true;
-            backdrop.transform.localPosition = new Vector3(0f, 0f, 5f);
         }
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
+        // the world map's overlay (DFWorldMap's uiOverlay, shown with the map, hidden by HideMap): its prefab's box over
+        // the screen, in front of the lobby's board and NPCs, behind the map's buttons and the lobby's back (depth -5)
+        Backdrop(game.transform.Find(S(131581) + "/" + S(6502)).GetComponent<JObject>(), -5f);
         game.transform.Find(S(93928) + "/" + S(102748)).localPosition = new Vector3(0f, 0f, -10f); // the story dialogue in front of the board it talks over
         Serialized();
         SegmentParts();
@@ -775,11 +774,19 @@ public static partial class PlayerScenes
     {
         Component overlay = Node(jmap, "DFOverlay", "DFOverlay");
         overlay.transform.localPosition = new Vector3(0f, 0f, -50f); // the popups in front of every scene object
-        JObject dim = overlay.transform.Find(S(6502)).GetComponent<JObject>(); // its prefab's box over the screen, behind the popups
-        dim.pos_ = Vector4.zero;
-        dim.size_ = new Vector4(0f, 0f, 20000f, 20000f);
-        dim.bounding_box_clickable_ = true; // it takes the taps behind the popups (DFOverlay gives it its tap handler)
+        // its prefab's box over the screen, behind the popups: it takes the taps behind them (DFOverlay gives it its tap handler)
+        Backdrop(overlay.transform.Find(S(6502)).GetComponent<JObject>(), 0f);
         foreach (int popup in new[] { 191321, 191370, 191407, 191483 }) Hide(overlay, S(popup));
+    }
+
+    // a box over the screen that takes the taps on it, at a depth of its own before its parent
+    static JObject Backdrop(JObject box, float z)
+    {
+        box.pos_ = Vector4.zero;
+        box.size_ = new Vector4(0f, 0f, 20000f, 20000f);
+        box.bounding_box_clickable_ = true;
+        box.transform.localPosition = new Vector3(0f, 0f, z);
+        return box;
     }
 
     static void Hide(Component parent, string path)

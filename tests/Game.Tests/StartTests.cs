@@ -124,7 +124,8 @@ public class StartTests
     // stores the userkey it answers; the player owns no hero yet: the three starters are offered (DFGame's
     // BatchRoutine); the next button turns to the mage (a tap while the carousel turns changes nothing), the previous
     // one back to the knight and on to the archer; confirm and the popup's yes send "req_character_favorite";
-    // the player owns the archer, and the game goes on into the lobby, where the world map shows its first chapter.
+    // the player owns the archer, and the game goes on into the lobby, where the world map shows its first chapter (the
+    // second's locked NPC tapped, one back closes the map).
     [Fact]
     public void A4_NewPlayerIsRegisteredAndPicksAStarter()
     {
@@ -166,6 +167,10 @@ public class StartTests
             JObject npcs = PlayerScenes.Game.GetWorldMap().FindByPath(StartHost.S(15561) + "/" + StartHost.S(251360));
             Assert.True(host.Run(() => ((JDynamicText)npcs.FindByPath(StartHost.S(251403) + "0/" + StartHost.S(9791))).GetText() == "Chapter 1", 10));
             Assert.False(((DFButton2)npcs.FindChild(StartHost.S(251403) + "1")).button_enabled_); // the second chapter not open yet
+            host.Tap(npcs.FindChild(StartHost.S(251403) + "1")); // its tap taken by the map: one back closes it
+            host.Tap(PlayerScenes.Lobby.FindChild(StartHost.S(135928)));
+            Assert.True(host.Run(() => !PlayerScenes.Game.GetWorldMap().IsVisible(), 5));
+            Assert.Empty(host.Requests("event_reward"));
         }
     }
 
