@@ -373,6 +373,7 @@ public class StoryJobTests
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the
     // weekday's chapter, whose reward shows (the logo on that day's reward slot); fighting with the party sends the
     // chapter's stage; without the energy it is refused, and a second try is sent again (the party freed); back slides the picker off.
+    // Back hides the dungeon, the next back the hub.
     [Fact]
     public void Q10_TheSpecialDungeonOfTheDayShowsItsRewardAndFightingSendsItsStage()
     {
@@ -382,6 +383,13 @@ public class StoryJobTests
         host.Tap(Lobby(161818));
         Assert.True(host.Run(() => hub.FindChild("Scroll").IsActiveAndVisible(), 10));
         Assert.Equal("Special Dungeon", ((JDynamicText)hub.FindByPath("Scroll/SpecialDungeonButton/ServiceButton/title")).GetText());
+        host.Tap(hub.FindByPath("Scroll/SpecialDungeonButton"));
+        Assert.True(host.Run(() => special.IsActiveAndVisible(), 10));
+        host.Tap(Lobby(135928)); // back hides the dungeon, the next the hub; both opened again
+        Assert.True(host.Run(() => !special.IsVisible() && hub.FindChild("Scroll").IsActiveAndVisible(), 5));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !hub.IsVisible(), 5));
+        host.Tap(Lobby(161818));
         host.Tap(hub.FindByPath("Scroll/SpecialDungeonButton"));
         Assert.True(host.Run(() => special.IsActiveAndVisible(), 10));
         int day = (int)System.DateTime.UtcNow.DayOfWeek;
