@@ -129,6 +129,12 @@ public class SocialJobTests
             Assert.Equal("Found the guild Night Owls for 100 gold?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
             Assert.Equal("The guild Night Owls is founded!", Message(host));
             Assert.Contains(host.Requests("guild_create"), l => l.Contains("Night Owls") && l.Contains("-> 200"));
+            JObject notice = guild.FindChild(S(148999)); // the new guild's notice, then the guild, close with one back each
+            Assert.True(host.Run(() => notice.IsActiveAndVisible(), 15));
+            host.Tap(lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !notice.IsVisible() && guild.IsActiveAndVisible(), 5));
+            host.Tap(lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !guild.IsVisible(), 5));
         }
         using (StartHost host = GuildMember())
         {

@@ -2533,6 +2533,7 @@ public partial class DFGuildPanel : JObject
 
     internal void RequestBroadcast()
     {
+        lobby.ProcessPendingCallbacks();
         DFOverlay.GetInstance().ClearDim();
         DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestUserStatusCoroutine(DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(HandleBroadcastResponse));
