@@ -72,7 +72,7 @@ public class PanelJobTests
     }
 
     // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
-    // achieved level's reward slot (dark), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
+    // achieved level's reward slot (dark, its count shown), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
     // closes the VIP panel, then the store.
     [Fact]
     public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
@@ -90,6 +90,9 @@ public class PanelJobTests
             Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
             Assert.Equal(UnityEngine.Color.black, ((JSprite)vip.FindByPath("REWARDITEM1/mainSprite")).GetColor());
+            JObject count = vip.FindByPath("REWARDITEM1/" + S(212286)); // the slot's reward (its key the mastery prefix and level) counted
+            Assert.True(count.IsActiveAndVisible() && count.GetComponent<tk2dTextMesh>().text == "1");
+            Assert.False(vip.FindByPath("REWARDITEM0/" + S(212286)).IsActiveAndVisible());
             host.Tap(vip.FindChild("REWARDITEM1")); // silver: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
             Assert.Equal("Claim the Silver reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
