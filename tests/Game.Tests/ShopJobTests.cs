@@ -345,7 +345,8 @@ public class ShopJobTests
     }
 
     // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name and its stats; move and
-    // delete stay hidden (they are for the player's loose souls).
+    // delete stay hidden (they are for the player's loose souls); the soul behind it takes no tap, and the detail, the
+    // status and the team panel close with one back each.
     [Fact]
     public void P7_SoulDetailShowsTheWornSoulWithItsStats()
     {
@@ -364,6 +365,13 @@ public class ShopJobTests
             Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
             Assert.False(main.FindChild(S(153596)).IsVisible());
             Assert.False(main.FindChild(S(224742)).IsVisible());
+            host.Tap(status.FindByPath("party/party_main/monster_main/monster_0")); // the soul behind the detail: its tap taken by the detail
+            JObject[] shown = { detail, status, lobby.FindChild(S(160388)) }; // one back each: the detail, the status, the team
+            for (int i = 0; i < shown.Length; i++)
+            {
+                host.Tap(lobby.FindChild(S(135928)));
+                Assert.True(host.Run(() => !shown[i].IsVisible() && (i + 1 == shown.Length || shown[i + 1].IsVisible()), 5));
+            }
         }
     }
 

@@ -110,7 +110,8 @@ public class SocialJobTests
 
     // S1: a player without a guild founds one (a name asked for first, the price confirmed); the lobby's guild
     // button opens the guild home with its members; the join requests list Seeker, who is accepted; the level tab (a
-    // tab no one could tap before) shows the guild's level; a donation typed on the keyboard (0 refused, the donation shown again) and confirmed
+    // tab no one could tap before) shows the guild's level; a donation (the donate button behind it taking no tap) typed on
+    // the keyboard (0 refused, the donation shown again) and confirmed
     // is sent and paid; the daily bonus is claimed; one back closes the guild.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
@@ -172,6 +173,7 @@ public class SocialJobTests
             Assert.False(((DFButton2)area.FindChild(S(147165))).button_enabled_);
             Assert.Equal("1500", Arg(level, S(146753), 2));
             host.Tap(level.FindChild(S(147514)));
+            host.Tap(level.FindChild(S(147514))); // behind the donation: its tap taken by the donation
             host.Tap(guild.FindByPath(S(149212) + "/" + S(148012)));
             Type(host, "0");
             Assert.Equal("Please enter a valid value.", Message(host));
