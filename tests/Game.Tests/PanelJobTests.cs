@@ -38,8 +38,8 @@ public class PanelJobTests
         }
     }
 
-    // B10: the lobby's battle button shows the world map (the lobby's back closes it) with the NPCs open to the player
-    // (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
+    // B10: the lobby's battle button shows the world map (a locked NPC's tap taken by the map, the lobby's back closes
+    // it) with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
     // cleared); a tapped NPC hands its chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's
     // player, its saved party presets.
     [Fact]
@@ -52,6 +52,8 @@ public class PanelJobTests
             JObject npcs = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360));
             System.Func<int, DFButton2> npc = i => (DFButton2)npcs.FindChild(S(251403) + i);
             Assert.True(host.Run(() => npc(0).IsActiveAndVisible(), 10));
+            host.Tap(npc(2)); // a locked chapter: the map takes the tap, nothing behind it answers
+            Assert.False(host.Run(() => host.Requests("event_reward").Any() || DFOverlay.GetInstance().FindChild(S(190538)).IsVisible(), 2));
             host.Tap(lobby.FindChild(S(135928))); // back closes the map, the battle button opens it again
             Assert.True(host.Run(() => !PlayerScenes.Game.GetWorldMap().IsVisible(), 5));
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
@@ -70,7 +72,7 @@ public class PanelJobTests
     }
 
     // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
-    // achieved level's reward slot (dark), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
+    // achieved level's reward slot (dark, its count shown), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
     // closes the VIP panel, then the store.
     [Fact]
     public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
@@ -88,6 +90,9 @@ public class PanelJobTests
             Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
             Assert.Equal(UnityEngine.Color.black, ((JSprite)vip.FindByPath("REWARDITEM1/mainSprite")).GetColor());
+            JObject count = vip.FindByPath("REWARDITEM1/" + S(212286)); // the slot's reward (its key the mastery prefix and level) counted
+            Assert.True(count.IsActiveAndVisible() && count.GetComponent<tk2dTextMesh>().text == "1");
+            Assert.False(vip.FindByPath("REWARDITEM0/" + S(212286)).IsActiveAndVisible());
             host.Tap(vip.FindChild("REWARDITEM1")); // silver: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
             Assert.Equal("Claim the Silver reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());
