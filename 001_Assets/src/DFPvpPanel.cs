@@ -513,7 +513,7 @@ public class DFPvpPanel : JObject
 		if ((object)heroIds != null) for (; slot < heroIds.Count; slot += Core.EmbeddedResourceLoader.bxn(180200))
 		{
 			Core.TutorialStep hero = Core.PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n9d1e0e2d9459d06523ad13e2(heroIds[slot]);
-			if (hero != null) { partyPortraits[slot].SetPortrait(hero); } else { partyPortraits[slot].SetFaceIndex(Core.EmbeddedResourceLoader.bxn(180152)); }
+			if (hero != null) { partyPortraits[slot].SetPortrait(hero.__n77adfc95029e73b173f60e55()); } else { partyPortraits[slot].SetFaceIndex(Core.EmbeddedResourceLoader.bxn(180152)); }
 			partyPortraits[slot].SetPosition(new Vector4((float)Core.EmbeddedResourceLoader.bxn(180156), (float)Core.EmbeddedResourceLoader.bxn(180160), (float)(Core.EmbeddedResourceLoader.bxn(180164) + slot * Core.EmbeddedResourceLoader.bxn(180168)), (float)Core.EmbeddedResourceLoader.bxn(180172)));
 			if (heroIds.Count < Core.EmbeddedResourceLoader.bxn(180176)) { partyPortraits[slot].SetOffset(new Vector2((float)Core.EmbeddedResourceLoader.bxn(180180), (float)Core.EmbeddedResourceLoader.bxn(180184))); } else { partyPortraits[slot].SetOffset(new Vector2((float)Core.EmbeddedResourceLoader.bxn(180188), (float)Core.EmbeddedResourceLoader.bxn(180192))); }
 			partyPortraits[slot].SetVisible(Core.EmbeddedResourceLoader.bxn(180196) != 0);

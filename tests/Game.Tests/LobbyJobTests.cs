@@ -155,8 +155,9 @@ public class LobbyJobTests
         host.Tap(At(lobby, 160262, 160636));
         Assert.True(host.Run(() => pvp.IsActiveAndVisible(), 10));
         Assert.Equal("Party 1", Text(pvp, S(200622) + "/" + S(200884)));
-        System.Func<int, string> level = i => At(pvp, 200622).FindByPath(S(200940) + i + "/" + S(154745)).GetComponent<tk2dTextMesh>().text;
-        Assert.Equal(new[] { "3", "2" }, new[] { level(0), level(1) }); // its heroes' levels (pc 3, 2)
+        System.Func<int, bool> level = i => At(pvp, 200622).FindByPath(S(200940) + i + "/" + S(154745)).IsActiveAndVisible();
+        Assert.True(At(pvp, 200622).FindChild(S(200940) + 1).IsActiveAndVisible());
+        Assert.False(level(0) || level(1)); // its heroes by their looks: no level
         JObject opponent = pvp.FindByPath(S(200975) + "0/" + S(193834) + "0");
         Assert.True(host.Run(() => opponent.IsActiveAndVisible(), 10));
         Assert.False(opponent.FindChild(S(154745)).IsActiveAndVisible()); // an opponent's hero by its kind only: no level
@@ -173,7 +174,6 @@ public class LobbyJobTests
         JObject info = At(pvp, 200622);
         Assert.True(host.Run(() => info.FindChild(S(200940) + 0).IsActiveAndVisible(), 5));
         Assert.Equal("Party 2", Text(info, S(200884)));
-        Assert.Equal("2", level(0));
         Assert.False(info.FindChild(S(200940) + 1).IsActiveAndVisible());
         host.Tap(At(pvp, 200622, 200909));
         Assert.True(host.Run(() => picker.GetPosition().w > 0f, 5));

@@ -295,11 +295,12 @@ public class ShopJobTests
             Assert.False(host.Run(() => host.Requests("event_reward").Length > 0, 2));
             host.Tap(rows.FindChild("Item_0"));
             Assert.True(merge.button_enabled_);
+            System.Collections.Generic.List<int> before = Roster().ConvertAll(h => h.getId());
             host.Tap(merge);
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("merge_character").Any(l => l.Contains("\"base\":1,\"material\":4") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => Roster().Count == 3, 15));
-            TutorialStep merged = Roster().Find(h => h.getId() == 5); // a uid of its own, neither of the two merged
+            TutorialStep merged = Roster().Find(h => !before.Contains(h.getId())); // a hero that wasn't in the roster
             Assert.Equal(2, merged.__n4d7b3ef7300acf70c892d832());
             Assert.DoesNotContain(Roster(), h => h.getId() == 1 || h.getId() == 4);
             Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight", 15)); // the new hero's status

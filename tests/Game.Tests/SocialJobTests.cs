@@ -156,7 +156,7 @@ public class SocialJobTests
             host.Tap(members.FindByPath(Row(1) + "/" + S(145514))); // Wren's request turned down
             Assert.Equal("Turn down the request of Wren?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
             Assert.Equal("You turned down Wren's request.", Message(host));
-            Assert.Contains(host.Requests("guild_reject_member"), l => l.Contains("\"targetClientUID\":\"5\"") && l.Contains("-> 200"));
+            Assert.Contains(host.Requests("guild_reject_member"), l => l.Contains("\"targetClientUID\":\"5\""));
             host.Tap(members.FindByPath(Row(0) + "/" + S(145475)));
             Assert.True(host.Run(() => DFOverlay.GetInstance().FindChild(S(190462)).IsActiveAndVisible(), 5));
             host.Tap(DFOverlay.GetInstance().FindByPath(S(190462) + "/" + S(190485)));

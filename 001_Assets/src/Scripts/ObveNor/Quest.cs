@@ -1274,7 +1274,7 @@ namespace Core
 
         public int __n12200e3db252eac7e87be072(int exp)
         {
-            int level = Mathf.Max(1, (int)_mStepOn); // the hero's own level, or past it where the exp reaches the next
+            int level = Mathf.Max(1, (int)_mStepOn);
             while (level < __nb9540e7f07b10cab6fdfd23c() && exp >= ExpFor(level)) level++;
             return level;
         }
