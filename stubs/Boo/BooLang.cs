@@ -30,7 +30,8 @@ namespace Boo.Lang
 
     // The state machine of a compiled generator. MoveNext() (written by the subclass) switches on _state;
     // Yield(state, value) and YieldDefault(state) store the state to resume at and the current value and
-    // return true; MoveNext returns false when the generator has finished.
+    // return true; MoveNext returns false when the generator has finished (at once for an empty generator, whose
+    // subclass writes none).
     [Serializable]
     public abstract class GenericGeneratorEnumerator<T> : IEnumerator<T>, IEnumerator
     {
@@ -48,7 +49,10 @@ namespace Boo.Lang
             get { return _current; }
         }
 
-        public abstract bool MoveNext();
+        public virtual bool MoveNext()
+        {
+            return false;
+        }
 
         protected bool Yield(int state, T value)
         {

@@ -918,22 +918,6 @@ public class DFGame : JObject
 				this.Indices = indices;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.monster_master_.SetVisible(false);
-				Owner.lobby_master_.SetVisible(false);
-				Owner.new_asset_master_.SetReshowFlag(Indices.Length > 1);
-				Owner.new_asset_master_.SetVisible(true);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(Indices, false, null)));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1303,21 +1287,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.monster_master_.SetVisible(false);
-				Owner.lobby_master_.SetVisible(false);
-				Owner.new_asset_master_.SetVisible(true);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecord(Asset)));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1359,22 +1328,6 @@ public class DFGame : JObject
 				this.Names = names;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				for (State = 0; State < Names.Count; State++)
-				{
-					SpriteCache.pub().__n452ba1ddef80246c48be7690(Names[State]);
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.ListRoutine(Asset, Names)));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1403,18 +1356,6 @@ public class DFGame : JObject
 			public PrecacheIterator(DFGame owner)
 			{
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.LoadSpriteAnimations()));
-			resume2:
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -1469,25 +1410,6 @@ public class DFGame : JObject
 				this.FlagC = flagC;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 3: goto resume3;
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.DualFlagRoutine(FlagA, FlagB)));
-			resume2:
-				if (!FlagC)
-				{
-					return YieldDefault(1);
-				}
-				return Yield(3, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(Name)));
-			resume3:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1528,19 +1450,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Name = name;
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.lobby_master_.SetVisible(true);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.lobby_master_.JoinChannel(Asset, Name)));
-			resume2:
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -1634,21 +1543,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 3: goto resume3;
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadModelRoutine(Asset)));
-			resume2:
-				return Yield(3, Owner.StartCoroutine_Auto(Owner.ValueRoutine(Asset)));
-			resume3:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1689,21 +1583,6 @@ public class DFGame : JObject
 				this.FlagA = flagA;
 				this.FlagB = flagB;
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 3: goto resume3;
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunSlideRoutine(FlagA)));
-			resume2:
-				return Yield(3, Owner.StartCoroutine_Auto(Owner.monster_master_.RunFadeRoutine(FlagB)));
-			resume3:
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -1818,20 +1697,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.new_asset_master_.OnDispose();
-				Owner.new_asset_master_.SetVisible(false);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(null)));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -1888,27 +1753,6 @@ public class DFGame : JObject
 				this.Flag = flag;
 				this.Name = name;
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Indices = new int[Assets.Length];
-				for (Index = 0; Index < Assets.Length; Index++)
-				{
-					Indices[Index] = Assets[Index].GetId();
-				}
-				Owner.monster_master_.SetVisible(false);
-				Owner.lobby_master_.SetVisible(false);
-				Owner.new_asset_master_.SetReshowFlag(Count > 1);
-				Owner.new_asset_master_.SetVisible(true);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(Indices, Flag, Name)));
-			resume2:
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -2050,20 +1894,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.new_asset_master_.OnDispose();
-				Owner.new_asset_master_.SetVisible(false);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadItemRoutine(Asset)));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -2098,30 +1928,6 @@ public class DFGame : JObject
 			{
 				this.Value = value;
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				if (Value is StepRecord)
-				{
-					return Yield(2, Owner.StartCoroutine_Auto(Owner.UnloadSpriteRoutine((StepRecord)Value, null)));
-				}
-				if (Value is SessionRecord)
-				{
-					return Yield(2, Owner.StartCoroutine_Auto(Owner.LoadItemRoutine((SessionRecord)Value)));
-				}
-				if (Value is TutorialTrack)
-				{
-					return Yield(2, Owner.StartCoroutine_Auto(Owner.ListRoutine((TutorialTrack)Value, new List<string>())));
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.ConnectRoutine(Value as string)));
-			resume2:
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -2389,19 +2195,6 @@ public class DFGame : JObject
 			{
 				this.Owner = owner;
 			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				PlayerPrefs.Save();
-				return Yield(2, DFNetwork.GetInstance().SyncProgress(null));
-			resume2:
-				return YieldDefault(1);
-			}
 		}
 	}
 
@@ -2430,21 +2223,6 @@ public class DFGame : JObject
 			public ResetStateIterator(DFGame owner)
 			{
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.ClearSpriteCaches();
-				DFTitleScreen.json_data_downloaded_ = false;
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.SaveRoutine()));
-			resume2:
-				Application.LoadLevel(SecondaryResourceLoader.bxs(178353));
-				return YieldDefault(1);
 			}
 		}
 	}
@@ -2568,19 +2346,6 @@ public class DFGame : JObject
 			public ResumeIterator(DFGame owner)
 			{
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.PlayRevealSequence()));
-			resume2:
-				Owner.monster_master_.SetLocked(false);
-				return YieldDefault(1);
 			}
 		}
 	}
