@@ -242,11 +242,12 @@ public class BattleJobTests
     // D3: the party beaten (every hero felled by the monster's hits) shows the game over with its paid continue; the
     // continue (the player has the gems) asks the server, and the party stands again at full health, the board the
     // player's. Beaten again with the gems short, the continue offers a gem pack (real money: the billing stand-in
-    // answers unpaid); exit leaves the run unrewarded.
+    // answers unpaid); exit leaves the run unrewarded, and offers the weak party (Swap open) a hero to strengthen:
+    // taken, the lobby shows that hero's status, the loading cover gone, and one back closes it.
     [Fact]
     public void D3_ThePartyBeatenShowsTheGameOverAndAPaidContinueRevivesItOnTheBoard()
     {
-        using (StartHost host = new StartHost(seedJson: Seed(100000, 100000, "gems", "41")))
+        using (StartHost host = new StartHost(seedJson: Seed(100000, 100000, "gems", "41", "unlocks", "[\"useaswap\"]")))
         {
             DFBoardMaster board = EnterStage(host);
             DFGameOver gameOver = (DFGameOver)Master().FindChild(S(13112));
@@ -273,9 +274,19 @@ public class BattleJobTests
             host.Tap(message.FindChild(S(16525)));
             int gold = PlayerProgress.mbt().GetGold();
             host.Tap(gameOver.FindChild(S(133994)));
-            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby(), 30));
+            Assert.True(host.Run(() => Shown(prompt), 5));
+            Assert.Equal("Your party is still weak. See a hero's status to make it stronger?", ((JDynamicText)prompt.FindByPath(S(190515) + "/" + S(15582))).GetText());
+            host.Tap(prompt.FindChild(S(190485)));
+            DFLobbyMaster lobby = PlayerScenes.Lobby;
+            DFStatusPanel status = (DFStatusPanel)lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => host.Requests("avoidBattle").Length == 2 && PlayerHost.InLobby() && Shown(status), 30));
             Assert.Equal(gold, PlayerProgress.mbt().GetGold());
             Assert.Single(host.Requests("continue_battle"));
+            Assert.StartsWith(Party().GetSteps()[0].GetName() + " & ", ((JDynamicText)status.FindByPath("party/party_main/Exp")).GetText());
+            Assert.False(host.Run(() => !Shown(status) || Shown(DFOverlay.GetInstance().FindChild(S(199))), 1)); // it stays, uncovered
+            Assert.False(((DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285))).button_enabled_);
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !Shown(status) && ((DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285))).button_enabled_, 5));
         }
     }
 

@@ -231,6 +231,7 @@ public partial class DFLobbyMaster : JObject
             {
                 switch (_state)
                 {
+                    case 3: goto resume3;
                     case 2: goto resume2;
                     case 1: return false;
                 }
@@ -240,10 +241,11 @@ public partial class DFLobbyMaster : JObject
                 if (!immediate) return Yield(2, null);
             resume2:
                 self_.ShowSecondaryPanels();
-                self_.StartStop();
                 self_.RefreshLayout(immediate);
                 if (session != null) self_.StartRequestRoutine(session);
                 if (flag) self_.ConnectLobby(target);
+                return Yield(3, self_.StartCoroutine_Auto(self_.StopRoutine()));
+            resume3:
                 return YieldDefault(1);
             }
         }
