@@ -1436,7 +1436,7 @@ public partial class DFDungeonMaster : JObject
     {
         if (step != null)
         {
-            this.StartCoroutine_Auto(game.PackageRoutine(step, target));
+            this.StartCoroutine_Auto(game.DownloadRoutine(step, target));
         }
         else
         {
@@ -2358,7 +2358,7 @@ public partial class DFDungeonMaster : JObject
     
     internal Coroutine GetPlayRoutine()
     {
-        return this.StartCoroutine(game.PackageRoutine(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d(), SecondaryResourceLoader.bxs(108686)));
+        return this.StartCoroutine(game.DownloadRoutine(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d(), SecondaryResourceLoader.bxs(108686)));
     }
     
     internal void ContinueOrRestart()

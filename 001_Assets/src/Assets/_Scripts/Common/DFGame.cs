@@ -872,15 +872,19 @@ public class DFGame : JObject
 			{
 				switch (_state)
 				{
+					case 3: goto resume3;
 					case 2: goto resume2;
 					case 1: return false;
 				}
-				Owner.monster_master_.SetVisible(false);
-				Owner.lobby_master_.SetVisible(false);
-				Owner.new_asset_master_.SetReshowFlag(false);
-				Owner.new_asset_master_.SetVisible(true);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.new_asset_master_.LoadRecords(new int[] { Asset.GetId() }, false, Name)));
+				Owner.new_asset_master_.SetVisible(false);
+				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunExitSequence()));
 			resume2:
+				Owner.monster_master_.SetVisible(false);
+				DFOverlay.GetInstance().HideLoading();
+				Owner.lobby_master_.SetVisible(true);
+				return Yield(3, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Name, false, Asset, null, true)));
+			resume3:
+				Owner.lobby_master_.OpenStatusPanel(Asset, Name);
 				return YieldDefault(1);
 			}
 		}
@@ -1491,26 +1495,6 @@ public class DFGame : JObject
 				this.Asset = asset;
 				this.Name = name;
 				this.Owner = owner;
-			}
-
-			public override bool MoveNext()
-			{
-				switch (_state)
-				{
-					case 3: goto resume3;
-					case 2: goto resume2;
-					case 1: return false;
-				}
-				Owner.new_asset_master_.SetVisible(false);
-				return Yield(2, Owner.StartCoroutine_Auto(Owner.monster_master_.RunExitSequence()));
-			resume2:
-				Owner.monster_master_.SetVisible(false);
-				DFOverlay.GetInstance().HideLoading();
-				Owner.lobby_master_.SetVisible(true);
-				return Yield(3, Owner.StartCoroutine_Auto(Owner.lobby_master_.Join(Name, false, Asset, null, true)));
-			resume3:
-				Owner.lobby_master_.OpenStatusPanel(Asset, Name);
-				return YieldDefault(1);
 			}
 		}
 	}
