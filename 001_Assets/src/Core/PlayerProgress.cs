@@ -674,9 +674,10 @@ namespace Core
 			List<TutorialStep> running = runParty == null ? new List<TutorialStep>() : runParty.getHeroes();
 			for (int i = 0; i < running.Count; i++)
 			{
-				if (lastTrack.GetStepById(running[i].getId()) != null)
+				TutorialStep parsedHero = lastTrack.GetStepById(running[i].getId());
+				if (parsedHero != null)
 				{
-					running[i] = lastTrack.GetStepById(running[i].getId());
+					running[i] = parsedHero;
 				}
 			}
 			return parsed;
