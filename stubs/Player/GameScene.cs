@@ -746,14 +746,15 @@ public static partial class PlayerScenes
         Backdrop(game.transform.Find(S(131581) + "/" + S(6502)).GetComponent<JObject>(), -5f);
         game.transform.Find(S(93928) + "/" + S(102748)).localPosition = new Vector3(0f, 0f, -10f); // the story dialogue in front of the board it talks over
         // the panels that open over another panel's buttons (the soul detail over the status panel's souls, the guild's
-        // donate panel over its level tab's donate button): a layer further in front (depth -30), their backdrop (-25)
-        // before the buttons they cover, as far as the status panel lays its souls (9.6 heights up, DFStatusPanel's
-        // partyMain); the lobby's back in front of those backdrops (-30 with its z_modifier_)
+        // donate panel over its level tab's donate button, the VIP panel over the store's tabs): a layer further in
+        // front (depth -30), their backdrop (-25) before the buttons they cover, as far as the status panel lays its
+        // souls (9.6 heights up, DFStatusPanel's partyMain) and the VIP panel lies from the store (300 lobby widths to
+        // the left, DFVipPanel.RefreshPanel's shake); the lobby's back in front of those backdrops (-30 with its z_modifier_)
         Transform lobby = game.transform.Find(S(131553));
-        foreach (Transform over in new[] { lobby.Find(S(160572)), lobby.Find(S(161628) + "/" + S(149212)) })
+        foreach (Transform over in new[] { lobby.Find(S(160572)), lobby.Find(S(161628) + "/" + S(149212)), lobby.Find(S(162128)) })
         {
             over.localPosition = new Vector3(0f, 0f, -30f - over.parent.position.z);
-            Backdrop((JObject)Node(over.gameObject, "JObject", "backdrop"), 5f).size_ = new Vector4(0f, 0f, 100000f, 100000f);
+            Backdrop((JObject)Node(over.gameObject, "JObject", "backdrop"), 5f).size_ = new Vector4(0f, 0f, 400000f, 400000f);
         }
         lobby.Find(S(135928)).localPosition = new Vector3(0f, 0f, -20f);
         Serialized();

@@ -72,8 +72,8 @@ public class PanelJobTests
     }
 
     // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
-    // achieved level's reward slot (dark, its count shown), confirmed, is asked of the server (loginAppEvent) and its reward shows. Back
-    // closes the VIP panel, then the store.
+    // achieved level's reward slot (dark, its count shown), confirmed, is asked of the server (loginAppEvent) and its reward shows. The
+    // VIP panel covers the store's tabs; back closes it, then the store.
     [Fact]
     public void L4_VipPanelShowsTheLevelAndUnlocksAnAchievedReward()
     {
@@ -107,6 +107,7 @@ public class PanelJobTests
             Assert.Equal("There is no reward of this level left to claim.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
             Assert.Single(host.Requests("loginAppEvent"));
             host.Tap(message.FindChild(S(16525)));
+            host.Tap(store.FindByPath("MainPanel/SubMenu3_btn")); // under the VIP panel: taken by it, nothing opened again
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !vip.IsActiveAndVisible() && store.IsActiveAndVisible(), 5));
             host.Tap(lobby.FindByPath(S(135928)));
