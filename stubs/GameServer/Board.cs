@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the board's answers (jobs B1-B10 and Q9-Q10: entering a stage, the tower and the
 // special dungeon, the event map and the event NPC, the lobby NPCs' rewards, a stage's reset).
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 
@@ -215,14 +216,22 @@ static partial class Program
     }
 
     // the rotating special dungeon (DFSpecialBattlePanel.OnDungeonResponse reads "w_id", "dun_id", "time" and the
-    // "floors" of its SessionRecord): the catalog's "specialDungeon"
+    // "floors" of its SessionRecord, and the "results" it applies, one a raid started today): the catalog's
+    // "specialDungeon" (its "w_id" the raids of a day)
     [Action("special_dungeon_info")]
     static (int, JsonObject) SpecialDungeon(Request r)
     {
         JsonObject dungeon = (state.Catalog["specialDungeon"] as JsonObject ?? new JsonObject()).DeepClone().AsObject();
         foreach (string key in new[] { "w_id", "dun_id", "time" }) if (!dungeon.ContainsKey(key)) dungeon[key] = 0;
         if (dungeon["floors"] is not JsonArray) dungeon["floors"] = new JsonArray();
+        dungeon["results"] = new JsonArray(Enumerable.Range(0, RaidsToday(r.Player)).Select(i => (JsonNode)new JsonObject()).ToArray());
         return Ok(dungeon);
+    }
+
+    // the raids the player started today (RaidStart counts them, Social.cs)
+    static int RaidsToday(JsonObject player)
+    {
+        return PlayerState.Int(PlayerState.Map(player, "raids"), System.DateTime.UtcNow.ToString("yyyy-MM-dd"));
     }
 
     // the special battle hub's main button (DFSpecialBattlePanel.OnRaidResponse reads "grade", the weekday's

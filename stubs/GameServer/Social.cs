@@ -263,11 +263,14 @@ static partial class Program
 
     // ---- raid ----
     // the raid's start (DFRaidPanel.OnRaidResponse tests the status 400 for its success: "hbb" the session, then
-    // ApplyResponse and the raid's routine): the raid's energy (catalog "raidEnergy")
+    // ApplyResponse and the raid's routine): the raid's energy (catalog "raidEnergy"), one of the day's raids (the
+    // special dungeon's "w_id"; none left: the refusal that the panel shows without arguments, btl0004_msg0033)
     [Action("tutorialBattleClear")]
     static (int, JsonObject) RaidStart(Request r)
     {
+        if (RaidsToday(r.Player) >= PlayerState.Int(state.Catalog["specialDungeon"] as JsonObject, "w_id")) return Fail(403, "btl0004_msg0033");
         if (!PlayerState.Spend(r.Player, "energy", state.CatalogInt("raidEnergy", 5))) return Fail(403, "not_enough_energy");
+        PlayerState.Grant(PlayerState.Map(r.Player, "raids"), System.DateTime.UtcNow.ToString("yyyy-MM-dd"), 1);
         JsonObject answer = PlayerState.Pick(r.Player, "energy");
         answer["hbb"] = NewSession(r.Player, "raid");
         return (400, answer);

@@ -466,8 +466,8 @@ public class SocialJobTests
     // start sends its battle (its id is no player's), which starts on the row's deck; left, its prompt goes with it. The
     // party button opens the party picker, whose start begins the raid's own battle: the raid's monsters stand shown,
     // a path damages them, and the battle played to its end leads back to the lobby. With the raid started, the other
-    // row's battle is the other deck, won: its result has no ranking to show a tier for; the start again is refused for
-    // energy (3 of the raid's 5); one back closes the raid panel.
+    // row's battle is the other deck, won: its result has no ranking to show a tier for; the panel reopened shows none of
+    // the day's one raid left, and the start again is refused for it; one back closes the raid panel.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
@@ -519,6 +519,7 @@ public class SocialJobTests
             OpenHub(host, lobby);
             host.Tap(hub.FindByPath("Scroll/SuicideBombButton"));
             Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
+            Assert.Equal("No raids left today.", Text(rows, "Separator/Possible").GetText()); // the day's one raid started
             host.Tap(rows.FindByPath("MapListButton0/SelectButton"));
             board = Board(host, lobby);
             Assert.Contains("\"user_id\":22,", host.Requests("upFortress")[1]);
@@ -536,7 +537,7 @@ public class SocialJobTests
             host.Tap(raid.FindByPath("PanelLighter/Close"));
             Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
             host.Tap(picker.FindChild(S(169735)));
-            Assert.Equal("Not enough energy.", Message(host));
+            Assert.Equal("You have used all of today's raids. Come back tomorrow.", Message(host));
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !picker.IsActiveAndVisible(), 5));
             host.Tap(lobby.FindByPath(S(135928)));

@@ -317,7 +317,7 @@ namespace Core
 
         public bool IsExpired() { return DateTime.Now >= _mRandomQuestPoolCreationTime; }
 
-        public bool canRaid() { return !IsExpired() && getRemainingRaidsToday() > 0; }
+        public bool canRaid() { return !IsExpired(); }
 
         public int getRemainingRaidsToday() { return Math.Max(0, _mQuestPoolSize - _mActiveQuestsOfThisPoolCount); }
 

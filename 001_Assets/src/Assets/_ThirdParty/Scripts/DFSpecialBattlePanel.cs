@@ -616,6 +616,8 @@ public partial class DFSpecialBattlePanel : JObject
 			time = DefaultOptions.stj(param_hash["time"]);
 		Dictionary<string, object>[]	floor_pool = param_hash["floors"] as Dictionary<string, object>[];
 		SessionRecord	log = new SessionRecord(world_desc, world_id, floor_pool, (int)time);
+		if (param_hash.ContainsKey("results"))
+			log.ApplyResults(param_hash["results"] as Dictionary<string, object>[]);
 		List<TutorialStep>	item_list = PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(param_hash);
 		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnRaidResponseDone),
 				       new CompilerGenerated.AssetsLoadedCallable(OnRaidResponseDataLoaded));
