@@ -225,7 +225,8 @@ public static partial class PlayerScenes
             "JDynamicText MainPanel/SCPanel/rlClaimableSeconds; JDynamicText MainPanel/BFPanel/sfbOfflineText; " +
             "JDynamicText MainPanel/BFPanel/sfbPerDayValue; JObject Selected; " +
             "DFButton2 MainPanel/SubMenu{1-3}_btn; JObject MainPanel/SubMenu{1-3}_btn/Selected; " +
-            "JDynamicText MainPanel/SubMenu{1-3}_btn/BTN_TEXT_LABEL; DFShopItem MainPanel/ItemList/UIScrollView/Panel/Item_{0-3}" },
+            "JDynamicText MainPanel/SubMenu1_btn/BTN_TEXT_LABEL=STORE_TAB_GEMS; JDynamicText MainPanel/SubMenu2_btn/BTN_TEXT_LABEL=STORE_TAB_PROMO; " +
+            "JDynamicText MainPanel/SubMenu3_btn/BTN_TEXT_LABEL=STORE_TAB_VIP; DFShopItem MainPanel/ItemList/UIScrollView/Panel/Item_{0-3}" },
         { "DFShopItem",
             "JObject 220460; JDynamicText 220489; JSprite 220524; JDynamicText 220543; JObject 220560; JDynamicText 220589; " +
             "JSprite 220624; JTimer 220661/9791" },
@@ -529,7 +530,7 @@ public static partial class PlayerScenes
             "JSprite InfinityPool/MountainPool/Player; JObject RoadUI; JDynamicText RoadNameText; " +
             "JObject RulesButton; JDynamicText DayText; JDynamicText RewardUI/DayText; " +
             "DFButton2 RewardUI/BaseButton; DFButton2 RewardUI/ProperButton; DFButton2 RewardUI/VictoryButton; " +
-            "JObject RewardUI/CloseButton; JTimer RewardUI/LifeTimer; JDynamicText RewardUI/MonsterAppear; " +
+            "JObject RewardUI/CloseButton; JTimer RewardUI/LifeTimer; JDynamicText RewardUI/MonsterAppear=CHAMPION_ROAD_MONSTER_APPEAR; " +
             "DFButton2 UpButton; DFButton2 DownButton; JDynamicText RankUI/DayText; JDynamicText RankUI/16506; " +
             "DFButton2 RankUI/LoginButton; JSprite InfinityPool/MountainObstacle{0-3}; " +
             "JSprite RankUI/Ranking{1-4}; DFRewardItem RankUI/Reward{1-5}; " +
@@ -564,7 +565,7 @@ public static partial class PlayerScenes
             "DFRewardItem REWARDITEM; JDynamicText REWARD_PERCENT_TEXT; DFPartyHPMeter BAR; " +
             "JUIScrollableArea SCROLLAREA_NEEDDD_SCROLL; JDynamicText LEVELINFO_TEXT; " +
             "JDynamicText NEXTLEVEL_CONDITION_TEXT; DFButton2 LEFTARROW; DFButton2 RIGHTARROW; " +
-            "JDynamicText NEXTLEVEL_ANYTIME; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
+            "JDynamicText NEXTLEVEL_ANYTIME=text_mastery_anytime; JTimer TIMER; DFRewardItem REWARDITEM{0-2}" },
         { "DFCostumeBannerPanel",
             "DFObjectPool Content List; DFButton2 Cancel Btn; DFButton2 Cancel Btn; " +
             "JObject Content List/UIScrollView/Panel/Item_{0-2}@0,0,0,1,1; " +
@@ -674,7 +675,7 @@ public static partial class PlayerScenes
         // the global overlay (both scenes) and the chat panel
         { "DFOverlay",
             "JObject 6502; DFButton2 190462/190485; JDynamicText 190462/190485/9791=ui_ok; " +
-            "JDynamicText 190462/190485/190492/133977; DFButton2 190462/16373; JDynamicText 190462/190515/15582; " +
+            "JDynamicText 190462/190485/190492/133977; DFButton2 190462/16373; JDynamicText 190462/16373/9791=ui_cancel; JDynamicText 190462/190515/15582; " +
             "DFRewardItem 190462/190515/112606; JAnimatedSprite 190462/190515/13283; DFButton2 190538/16525; " +
             "JDynamicText 190538/190555; DFRewardItem 190538/190632; JAnimatedSprite 190538/190703; " +
             "JUIScrollableArea 190538/149103; JUIMask 190538/190778; JUIMask 190538/190847; JDynamicText 190910/190933; " +

@@ -193,6 +193,7 @@ public class LobbyJobTests
         Assert.True(host.Run(() => stats.IsActiveAndVisible(), 5));
         host.Tap(stats.FindChild("ButtonBuy"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+        Assert.Equal("Cancel", Text(confirm, S(16373) + "/" + S(9791)));
         host.Tap(confirm.FindChild(S(16373)));
         Assert.False(confirm.IsActiveAndVisible());
         host.Tap(stats.FindChild("ButtonBuy"));

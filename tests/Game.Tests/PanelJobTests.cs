@@ -93,6 +93,8 @@ public class PanelJobTests
             JObject count = vip.FindByPath("REWARDITEM1/" + S(212286)); // the slot's reward (its key the mastery prefix and level) counted
             Assert.True(count.IsActiveAndVisible() && count.GetComponent<tk2dTextMesh>().text == "1");
             Assert.False(vip.FindByPath("REWARDITEM0/" + S(212286)).IsActiveAndVisible());
+            Assert.True(vip.FindChild("NEXTLEVEL_ANYTIME").IsActiveAndVisible()); // no VIP time runs: its label, no timer
+            Assert.Equal("No time limit: reach the next level any time.", ((JDynamicText)vip.FindChild("NEXTLEVEL_ANYTIME")).GetText());
             host.Tap(vip.FindChild("REWARDITEM1")); // silver: achieved once
             Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
             Assert.Equal("Claim the Silver reward?", ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText());

@@ -46,6 +46,7 @@ public class ShopJobTests
             host.Tap(lobby.FindByPath(S(135911) + "/" + S(160911)));
             JObject store = lobby.FindChild(S(160448));
             Assert.True(host.Run(() => store.IsActiveAndVisible(), 10));
+            Assert.Equal(new[] { "Gems", "Promotion", "VIP" }, new[] { 1, 2, 3 }.Select(i => Text(store, "MainPanel/SubMenu" + i + "_btn/BTN_TEXT_LABEL")));
             JObject rows = store.FindByPath("MainPanel/ItemList/UIScrollView/Panel");
             Assert.True(rows.FindChild("Item_1").IsVisible());
             Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows

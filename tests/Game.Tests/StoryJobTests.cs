@@ -234,6 +234,7 @@ public class StoryJobTests
         string left = life.GetText();
         Assert.StartsWith("23:59:", left);
         Assert.True(host.Run(() => life.GetText() != left, 3));
+        Assert.Equal("Monsters appear! Time left:", ((JDynamicText)road.FindByPath("RewardUI/MonsterAppear")).GetText()); // the timer's label
         Assert.False(rank.IsActiveAndVisible());
         host.Tap(road.FindByPath("RewardUI/BaseButton"));
         Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
