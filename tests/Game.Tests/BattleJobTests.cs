@@ -253,6 +253,30 @@ public class BattleJobTests
         }
     }
 
+    // D2 (a full soul box): the souls at the player's soulLimit (the config's soulLimitCheck on), next on a cleared
+    // stage's result asks for no stage: its message, then the lobby with the first hero's status; one back closes it.
+    [Fact]
+    public void D2_NextWithAFullSoulBoxShowsItsMessageThenTheHerosStatus()
+    {
+        JsonObject seed = (JsonObject)JsonNode.Parse(Seed(10, 1, "soulLimit", "2")); // the seed player's two souls
+        seed["tables"]["config_extra"] = JsonNode.Parse("{\"soulLimitCheck\":true}");
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
+        {
+            Drag(EnterStage(host), Row(0));
+            JObject next = Master().FindByPath(S(102610) + "/" + S(109677) + "/" + S(113424)), message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => Shown(next), 20));
+            host.Tap(next);
+            Assert.True(host.Run(() => Shown(message), 10));
+            Assert.Equal("Your soul box is full. Make room for new souls before you go on.", ((JDynamicText)message.FindChild(S(190555))).GetText());
+            host.Tap(message.FindChild(S(16525)));
+            JObject status = PlayerScenes.Lobby.FindChild(S(160711));
+            Assert.True(host.Run(() => PlayerHost.InLobby() && Shown(status), 30));
+            Assert.Single(host.Requests("calculateBattle"));
+            host.Tap(PlayerScenes.Lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !Shown(status), 5));
+        }
+    }
+
     // D3: the party beaten (every hero felled by the monster's hits) shows the game over with its paid continue; the
     // continue (the player has the gems) asks the server, and the party stands again at full health, the board the
     // player's. Beaten again with the gems short, the continue offers a gem pack (real money: the billing stand-in
