@@ -71,7 +71,7 @@ public class PanelJobTests
         }
     }
 
-    // L4: the store's last tab opens the VIP panel on the player's level and the points the next one needs; an
+    // L4: the store's last tab opens the VIP panel on the player's level, its condition and the points the next one needs; an
     // achieved level's reward slot (dark, its count shown), confirmed, is asked of the server (loginAppEvent) and its reward shows. The
     // VIP panel covers the store's tabs; back closes it, then the store.
     [Fact]
@@ -88,6 +88,11 @@ public class PanelJobTests
             host.Tap(store.FindByPath("MainPanel/SubMenu3_btn"));
             Assert.True(host.Run(() => vip.IsActiveAndVisible(), 5));
             Assert.Equal(new[] { "2" }, ((JDynamicText)vip.FindChild("LEVELINFO_TEXT")).string_args_);
+            JDynamicText condition = (JDynamicText)vip.FindChild("NEXTLEVEL_CONDITION_TEXT"); // the level's unlock (data23)
+            Assert.Equal("1. Gold x100, ", condition.GetText());
+            host.Tap(vip.FindChild("RIGHTARROW")); // the last level's, with no arrow further
+            Assert.Equal("1. Gems x5, ", condition.GetText());
+            Assert.False(vip.FindChild("RIGHTARROW").IsActiveAndVisible());
             Assert.Equal(new[] { "2", "150" }, ((JDynamicText)vip.FindChild("REWARD_PERCENT_TEXT")).string_args_); // 300 - 150
             Assert.Equal(UnityEngine.Color.black, ((JSprite)vip.FindByPath("REWARDITEM1/mainSprite")).GetColor());
             JObject count = vip.FindByPath("REWARDITEM1/" + S(212286)); // the slot's reward (its key the mastery prefix and level) counted
