@@ -48,7 +48,7 @@ public class ShopJobTests
             Assert.True(host.Run(() => store.IsActiveAndVisible(), 10));
             JObject rows = store.FindByPath("MainPanel/ItemList/UIScrollView/Panel");
             Assert.True(rows.FindChild("Item_1").IsVisible());
-            Assert.False(rows.FindChild("Item_2").IsVisible()); // the first tab's two rows
+            Assert.False(rows.FindChild("Item_3").IsVisible()); // the first tab's three rows (the last the stage sweep, Q9)
             Assert.Equal("50", Text(rows, "Item_1/" + S(220589)));
             Assert.Equal("10 gems", Text(rows, "Item_1/" + S(220543)));
             Assert.Equal("100 gems", Text(rows, "Item_0/" + S(220543)));

@@ -358,19 +358,58 @@ public class StoryJobTests
 
     // Q9: the world map's first chapter's stages (BattleJobTests.Stages: the dungeon panel in the mode the lobby
     // passes): a player who cleared its first stage sees them, the newest first, each with its number and energy; the
-    // second row's start sends that stage to the server.
+    // cleared stage's sweep, unpaid, opens the store on its product (billing unpaid); the second row's start sends that
+    // stage to the server. Its purchase set (the test's seed), the sweep opens its picker of counts with their energy;
+    // ten is refused (90 energy), one sweeps: its reward shown until OK, the gold and energy the player's; back shows the
+    // stages again, the next the lobby.
     [Fact]
     public void Q9_AChapterTappedListsItsStagesAndStartingOneSendsIt()
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed("clearedIndex", "{\"field6708:dg1\":1}"));
+        string[] cleared = { "clearedIndex", "{\"field6708:dg1\":1}", "clearedStages", "[\"1\"]" };
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(cleared));
         JObject rows = BattleJobTests.Stages(host);
         Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
         Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
         Assert.Equal("Stage", ((JDynamicText)rows.FindByPath("Item_2/txt_dungeon")).GetText()); // the row's title over its number
         Assert.Equal(new[] { "4", "3", "3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/boton_superpower/text")).GetText()));
         Assert.False(rows.FindChild("Item_3").IsActiveAndVisible());
+        JObject store = Lobby(160448), sweep = store.FindByPath("MainPanel/ItemList/UIScrollView/Panel/Item_2"), message = DFOverlay.GetInstance().FindChild(S(190538));
+        bool Message(StartHost h, string text) => h.Run(() => message.IsActiveAndVisible() && ((JDynamicText)message.FindByPath(S(190555))).GetText() == text, 10);
+        host.Tap(rows.FindByPath("Item_2/boton_megahit")); // 1-1's sweep, unpaid
+        Assert.True(host.Run(() => sweep.IsActiveAndVisible(), 10));
+        Assert.Equal(new[] { "Stage Sweep", "$2.99" }, new[] { 220543, 220589 }.Select(o => ((JDynamicText)sweep.FindChild(S(o))).GetText()));
+        host.Tap(sweep);
+        Assert.True(host.Run(() => Shows("Buy Stage Sweep?"), 5));
+        host.Tap(Confirm().FindChild(S(190485)));
+        Assert.True(Message(host, "The purchase could not be completed."));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !store.IsActiveAndVisible() && rows.FindChild("Item_1").IsActiveAndVisible(), 5));
         BattleJobTests.StartStage(host, 1);
         Assert.True(host.Run(() => host.Requests("calculateBattle").Any(l => l.Contains("\"did\":2") && l.Contains("-> 200")), 10));
+        host.Dispose();
+        using StartHost paid = new StartHost(seedJson: BattleJobTests.Seed(cleared.Concat(new[] { "purchases", "[\"" + S(111273) + "\"]" }).ToArray()));
+        rows = BattleJobTests.Stages(paid);
+        DFMiniPartyPanel picker = PlayerScenes.Lobby.GetMiniPartyPanel();
+        message = DFOverlay.GetInstance().FindChild(S(190538));
+        paid.Tap(rows.FindByPath("Item_2/boton_megahit"));
+        Assert.True(paid.Run(() => picker.FindChild(S(170024)).IsActiveAndVisible(), 10));
+        Assert.Equal(new[] { "x9", "Choose how many times to sweep the stage.", "Sweep 10 times" }, new[] { Path(169787), Path(169814), Path(169957, 1927) }.Select(p => ((JDynamicText)picker.FindByPath(p)).GetText()));
+        Assert.Equal(new[] { "x90", "x3", "x30" }, new[] { 169957, 169987, 170024 }.Select(o => ((JDynamicText)picker.FindByPath(Path(o, 169984))).GetText()));
+        paid.Tap(picker.FindChild(S(169957)));
+        Assert.True(Message(paid, "Not enough energy."));
+        paid.Tap(message.FindChild(S(16525)));
+        paid.Tap(picker.FindChild(S(169987)));
+        Assert.True(Message(paid, "You received Gold x50."));
+        Assert.Contains("\"attackerDeckIdx\":1,", paid.Requests("avoidBattle").Single());
+        paid.Tap(message.FindChild(S(16525)));
+        Assert.True(paid.Run(() => !message.IsVisible(), 5));
+        Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
+        Assert.Equal("27/30", PlayerHost.LobbyLabel(161012, 161037)); // the account bar's energy
+        paid.Tap(Lobby(135928));
+        Assert.True(paid.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 5));
+        paid.Tap(Lobby(135928));
+        Assert.True(paid.Run(() => !rows.FindChild("Item_0").IsActiveAndVisible() && ((DFButton2)Lobby(160262, 160285)).button_enabled_, 5));
     }
 
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the

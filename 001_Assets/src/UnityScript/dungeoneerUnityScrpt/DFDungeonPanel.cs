@@ -312,6 +312,7 @@ public class DFDungeonPanel : JObject {
 								extraData["rescue_energyused"] = secondLevel - beforeLevel;
 							}
 							DFOverlay.GetInstance().ShowRewards(StringTable2.MergeRewards(extraData, hw), "GUI_PARTY_REWARD", new VoidCallback(delegate() {
+								DFOverlay.GetInstance().CloseMessage();
 								DFOverlay.GetInstance().ClosePopup();
 								if (mode == "sj" && lah == 0) {
 									DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.GetString(112245), new string[0], new VoidCallback(CloseAfterAction));
