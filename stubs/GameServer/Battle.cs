@@ -88,8 +88,10 @@ static partial class Program
 
     // a stage cleared: its reward given, the clear recorded (its name, its count; a chapter's stage (data00's
     // chapters[].stages[mode]) also sets the chapter's cleared index "key:mode", the stage's number in its mode, where
-    // it is the furthest: DFDungeonPanel lists the chapter's stages up to it, PlayerProgress.GetClearedIndex), and the
-    // stage's exp given to each hero of the run's party (its preset) as the result panel counts it
+    // it is the furthest: DFDungeonPanel lists the chapter's stages up to it, PlayerProgress.GetClearedIndex; its mode's
+    // last stage puts the chapter's key on the mode's list of cleared chapters, which DFWorldMap reads under "dg1" to
+    // open the next chapter), and the stage's exp given to each hero of the run's party (its preset) as the result
+    // panel counts it
     // (DFDungeonResultPanel.ApplyResult by TutorialStep: "ec" the exp, the level from the hero's own "pc" up while
     // the exp reaches 100·n(n+1)/2, below the config's maxHeroLevel + 10 a grade "rc"); the answer carries the changed
     // totals, the records and the heroes (PlayerProgress.ApplyResponse)
@@ -100,12 +102,14 @@ static partial class Program
         PlayerState.AddName(player, "clearedStages", stage);
         PlayerState.Grant(PlayerState.Map(player, "clearCounts"), stage, 1);
         JsonObject furthest = PlayerState.Map(player, bxs(143068));
+        List<string> keys = new List<string> { "clearedStages", "clearCounts", bxs(143068), "heroes" };
         foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
             foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
             {
                 int i = mode.Value is JsonArray rows ? rows.IndexOf(PlayerState.Find(rows, bxs(101324), stage)) : -1;
-                string key = PlayerState.Str(chapter as JsonObject, bxs(95564))?.ToLower() + bxs(142924) + mode.Key;
+                string name = PlayerState.Str(chapter as JsonObject, bxs(95564))?.ToLower(), key = name + bxs(142924) + mode.Key;
                 if (i >= 0 && PlayerState.Int(furthest, key) <= i) furthest[key] = i + 1;
+                if (i >= 0 && i == ((JsonArray)mode.Value).Count - 1) { PlayerState.AddName(player, mode.Key, name); keys.Add(mode.Key); }
             }
         foreach (JsonNode uid in party ?? new JsonArray())
         {
@@ -117,7 +121,7 @@ static partial class Program
             hero["pc"] = level;
         }
         JsonObject answer = Changed(player, won);
-        foreach (string key in new[] { "clearedStages", "clearCounts", bxs(143068), "heroes" }) answer[key] = (player[key] ?? new JsonArray()).DeepClone();
+        foreach (string key in keys) answer[key] = (player[key] ?? new JsonArray()).DeepClone();
         return answer;
     }
 

@@ -40,14 +40,29 @@ public class PanelJobTests
 
     // B10: the lobby's battle button shows the world map (a locked NPC's tap taken by the map, the lobby's back closes
     // it) with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
-    // cleared); a tapped NPC hands its chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's
-    // player, its saved party presets.
+    // cleared: here chapter 1's last stage, won first by a player with 1-1 and 1-2 cleared); a tapped NPC hands its
+    // chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's player, its
+    // saved party presets, its monsters of 1 hit point.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
     {
-        using (StartHost host = new StartHost(seedJson: StartHost.Seed("dg1", "[\"" + S(6708) + "\"]")))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}")))
         {
             DFLobbyMaster lobby = host.Lobby();
+            BattleJobTests.StartStage(host, 0); // chapter 1's last stage, 1-3: its story tapped on, a hit a monster (1 hit point)
+            DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
+            for (int i = 0; i < 8 && !host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 3); i++)
+                if (BattleJobTests.Master().GetStoryConversation().IsActiveAndVisible()) host.Tap(BattleJobTests.Master().GetStoryConversation());
+            JObject close = BattleJobTests.Master().FindByPath(S(102610) + "/" + S(109677) + "/" + S(113343));
+            for (int row = 0; row < 3; row++) // the first wave's two, the second's one; then the result
+            {
+                Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 20));
+                BattleJobTests.Drag(board, BattleJobTests.Row(row));
+                host.Run(() => close.IsActiveAndVisible(), 3); // its hit landed
+            }
+            Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));
+            host.Tap(close);
+            Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
             JObject npcs = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360));
             System.Func<int, DFButton2> npc = i => (DFButton2)npcs.FindChild(S(251403) + i);
