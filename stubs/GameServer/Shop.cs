@@ -233,7 +233,7 @@ static partial class Program
     // a skill learned (DFSkillTreePanel.SendSkillLearnRequest, "partner_summon": content the hero's uid, min_level
     // the skill; reads "data" bxs 156383 {skill: level}, then ApplyResponse): its cost in gold (the skill tree
     // node's bxs(100407) in data19, the cost that the tree shows and checks, else the catalog's "skillCost"), the
-    // hero's skill a level up
+    // hero's skill a level up (the hero's "tc" {skill: level}, which its parse reads: TutorialStep)
     [Action("partner_summon")]
     static (int, JsonObject) LearnSkill(Request r)
     {
@@ -242,7 +242,7 @@ static partial class Program
         JsonObject node = state.Row(PlayerState.Int(r.Body, "min_level").ToString(), bxs(100276), bxs(223215), "data19");
         int price = node != null ? PlayerState.Int(node, bxs(100407)) : state.CatalogInt("skillCost", 100);
         if (!PlayerState.Spend(r.Player, "gold", price)) return Fail(400, "not_enough_gold");
-        JsonObject skills = PlayerState.Map(hero, "skills");
+        JsonObject skills = PlayerState.Map(hero, "tc");
         PlayerState.Grant(skills, PlayerState.Int(r.Body, "min_level").ToString(), 1);
         JsonObject answer = PlayerState.Pick(r.Player, "gold", "heroes");
         answer[bxs(156383)] = skills.DeepClone();

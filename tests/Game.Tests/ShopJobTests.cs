@@ -314,7 +314,8 @@ public class ShopJobTests
 
     // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
     // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
-    // answer takes its gold, marks it learned and opens its child, which costs more gold than is left: refused.
+    // answer takes its gold, marks it learned and opens its child, which costs more gold than is left: refused. The tree
+    // opened again on the next visit (from the team panel) shows the first learned, its child open.
     [Fact]
     public void P6_SkillTreeLearnsThePickedSkillForTheHeroAndOpensItsChild()
     {
@@ -349,6 +350,11 @@ public class ShopJobTests
             host.Tap(child); // 200 gold: the tree itself refuses it
             Assert.True(host.Run(() => Text(detail, S(222161)) == "Gold +10\nNot enough gold.", 15));
             Assert.False(((DFButton2)detail.FindChild(S(222610))).button_enabled_);
+            for (int i = 0; i < 4; i++) host.Tap(lobby.FindByPath(S(135928))); // back: the detail, the tree, the status, the team
+            Assert.True(host.Run(() => !lobby.FindChild(S(160388)).IsActiveAndVisible(), 5));
+            host.Tap(Status(host, lobby).FindByPath("party/party_main/monster_main/Skills")); // the next visit: the first learned
+            Assert.True(host.Run(() => tree.IsActiveAndVisible() && Text(nodes, "_item0/" + S(223192)) == "Learned", 15));
+            Assert.True(!first.button_enabled_ && child.button_enabled_);
         }
     }
 
