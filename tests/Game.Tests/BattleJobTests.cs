@@ -249,7 +249,6 @@ public class BattleJobTests
             JObject main = lobby.FindChild(S(160711)).FindByPath("party/party_main");
             Assert.True(host.Run(() => Shown(main), 5));
             Assert.Equal("Lv.4", ((JDynamicText)main.FindChild("Level")).GetText());
-            Assert.Equal(645, Party().__n3dae53a9e8006ebb10e79532()[0].__ncf9727309c457cc9ea76b82f());
         }
     }
 

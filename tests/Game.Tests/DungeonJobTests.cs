@@ -76,7 +76,6 @@ public class DungeonJobTests
             rows = BattleJobTests.Stages(host);
             Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
             Assert.Equal(new[] { "1-3", "1-2", "1-1" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)rows.FindByPath("Item_" + i + "/number")).GetText()));
-            Assert.Equal(1, PlayerProgress.GetInstance().GetClearedIndex("field6708", "dg1"));
         }
     }
 

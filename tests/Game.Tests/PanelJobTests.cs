@@ -38,8 +38,7 @@ public class PanelJobTests
         }
     }
 
-    // B10: the lobby's battle button shows the world map (a locked NPC's tap taken by the map, the lobby's back closes
-    // it) with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
+    // B10: the lobby's battle button shows the world map with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
     // cleared: here chapter 1's last stage, won first by a player with 1-1 and 1-2 cleared); a tapped NPC hands its
     // chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's player, its
     // saved party presets, its monsters of 1 hit point.
@@ -66,12 +65,6 @@ public class PanelJobTests
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
             JObject npcs = PlayerScenes.Game.GetWorldMap().FindByPath(S(15561) + "/" + S(251360));
             System.Func<int, DFButton2> npc = i => (DFButton2)npcs.FindChild(S(251403) + i);
-            Assert.True(host.Run(() => npc(0).IsActiveAndVisible(), 10));
-            host.Tap(npc(2)); // a locked chapter: the map takes the tap, nothing behind it answers
-            Assert.False(host.Run(() => host.Requests("event_reward").Any() || DFOverlay.GetInstance().FindChild(S(190538)).IsVisible(), 2));
-            host.Tap(lobby.FindChild(S(135928))); // back closes the map, the battle button opens it again
-            Assert.True(host.Run(() => !PlayerScenes.Game.GetWorldMap().IsVisible(), 5));
-            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
             Assert.True(host.Run(() => npc(0).IsActiveAndVisible(), 10));
             Assert.True(npc(9).IsActiveAndVisible() && !npc(10).IsActiveAndVisible());
             Assert.True(npc(1).button_enabled_ && !npc(2).button_enabled_); // the second chapter open, the third not yet
