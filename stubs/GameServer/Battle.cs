@@ -10,9 +10,10 @@ static partial class Program
     //   run of calculateBattle), then its leave (SendUnitAction → UnitActionHandler, or StartLevel's next or retry:
     //   ApplyResponse): the first request of a run starts it, the next leaves it, and gives the stage's reward with
     //   the run recorded as cleared when the run's report shows it cleared (Cleared);
-    // - the dungeon panel's sweep (RequestFlaggedCountCoroutine: attackerDeckIdx the times, isRevenge the tickets;
-    //   reads "data" with the rewards): the times' energy (or tickets) spent, the stage's reward given that many
-    //   times;
+    // - the dungeon panel's sweep (RequestFlaggedCountCoroutine: attackerDeckIdx the times, isRevenge the tickets,
+    //   isFriend solo; reads "data" with the rewards): what DFDungeonPanel.StartRepeat checks spent (with tickets the
+    //   stage's energy and a ticket per time, else the energy of the config's maxRepeat less the bonus tickets per
+    //   time), the stage's reward given that many times;
     // - the count variant (RequestNamedCountCoroutine): as a start.
     [Action("avoidBattle")]
     static (int, JsonObject) StageStart(Request r)
@@ -38,9 +39,12 @@ static partial class Program
             return Ok(RecordClear(r.Player, cleared, deck < parties.Count ? parties[deck] as JsonArray : null));
         }
         int times = System.Math.Max(1, PlayerState.Int(r.Body, "attackerDeckIdx"));
-        int energy = StageEnergy(stage);
-        bool tickets = PlayerState.Bool(r.Body, "isRevenge");
-        if (!PlayerState.Spend(r.Player, tickets ? "tickets" : "energy", tickets ? times : energy * times)) return Fail(400, tickets ? "not_enough_tickets" : "ERROR_NOPARTY");
+        bool tickets = PlayerState.Bool(r.Body, "isRevenge"), solo = PlayerState.Bool(r.Body, "isFriend");
+        int energy = StageEnergy(stage) * (solo ? System.Math.Max(1, state.ConfigInt("soloEnergyMultiplier", 1)) : 1);
+        if (!tickets) energy = energy * state.ConfigInt(solo ? "soloMaxRepeat" : "maxRepeat", 0) - PlayerState.Int(r.Player, "bonusTickets");
+        JsonObject price = new JsonObject { ["energy"] = energy * times };
+        if (tickets) price["tickets"] = times;
+        if (!PlayerState.Spend(r.Player, price)) return Fail(400, tickets && PlayerState.Int(r.Player, "tickets") < times ? "not_enough_tickets" : "ERROR_NOPARTY");
         JsonObject reward = StageReward(stage);
         JsonObject given = new JsonObject();
         for (int i = 0; i < times; i++) PlayerState.Grant(r.Player, reward);

@@ -240,7 +240,7 @@ public class BattleJobTests
             Back();
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
             Assert.Equal(gold + (int)stages[index + 1]["rewards"][0]["gold"], PlayerProgress.mbt().GetGold());
-            // the team panel's knight: Lv.4 with the two clears' exp
+            // the team panel shows the knight at Lv.4
             DFLobbyMaster lobby = PlayerScenes.Lobby;
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160355)));
             JObject team = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
@@ -253,7 +253,8 @@ public class BattleJobTests
     }
 
     // D2 (a full soul box): the souls at the player's soulLimit (the config's soulLimitCheck on), next on a cleared
-    // stage's result asks for no stage: its message, then the lobby with the first hero's status; one back closes it.
+    // stage's result asks for no stage: its message, closed by its OK, then the lobby with the first hero's status; one
+    // back closes it.
     [Fact]
     public void D2_NextWithAFullSoulBoxShowsItsMessageThenTheHerosStatus()
     {
@@ -270,6 +271,7 @@ public class BattleJobTests
             host.Tap(message.FindChild(S(16525)));
             JObject status = PlayerScenes.Lobby.FindChild(S(160711));
             Assert.True(host.Run(() => PlayerHost.InLobby() && Shown(status), 30));
+            Assert.False(Shown(message));
             Assert.Single(host.Requests("calculateBattle"));
             host.Tap(PlayerScenes.Lobby.FindChild(S(135928)));
             Assert.True(host.Run(() => !Shown(status), 5));

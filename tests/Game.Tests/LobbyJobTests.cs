@@ -19,11 +19,11 @@ public class LobbyJobTests
 
     // L1: the lobby shows the player's name, level and energy, below the maximum with the refill countdown; the team
     // button opens its panel over the lobby with the footer locked, the back button closes it and gives the footer back;
-    // so for the fusion button, which opens the same panel.
+    // so for the fusion button, which opens the same panel. The magic lab, not unlocked, shows its notice.
     [Fact]
     public void L1_LobbyShowsThePlayersStateAndBackClosesThePanelOpened()
     {
-        using StartHost host = new StartHost(seedJson: Seed("nickname", "\"Aria\"", "energy", "12"));
+        using StartHost host = new StartHost(seedJson: Seed("nickname", "\"Aria\"", "energy", "12", "unlocks", "[]"));
         DFLobbyMaster lobby = host.Lobby();
         Assert.Equal("Aria", PlayerHost.LobbyLabel(160911, 160934));
         Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
@@ -41,6 +41,9 @@ public class LobbyJobTests
         Assert.True(host.Run(() => heroes.IsActiveAndVisible(), 5));
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => !heroes.IsActiveAndVisible() && battle.button_enabled_, 5));
+        host.Tap(At(lobby, 160262, 160471));
+        JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+        Assert.True(host.Run(() => message.IsActiveAndVisible() && Text(message, S(190555)) == "The Magic Lab is not open to you yet.", 5));
     }
 
     // L2: the header's claim button (the daily reward, due: its badge on, "Claim") sends the claim; the answer refills

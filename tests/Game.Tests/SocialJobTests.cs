@@ -467,7 +467,8 @@ public class SocialJobTests
     // party button opens the party picker, whose start begins the raid's own battle: the raid's monsters stand shown,
     // a path damages them, and the battle played to its end leads back to the lobby. With the raid started, the other
     // row's battle is the other deck, won: its result has no ranking to show a tier for; the panel reopened shows none of
-    // the day's one raid left, and the start again is refused for it; one back closes the raid panel.
+    // the day's one raid left, and the start again is refused for it, twice (the party free again); one back closes the
+    // raid panel.
     [Fact]
     public void S9_RaidListsItsParticipantsAndSelectingOneSendsItsBattle()
     {
@@ -536,8 +537,11 @@ public class SocialJobTests
             Assert.True(host.Run(() => raid.IsActiveAndVisible(), 20));
             host.Tap(raid.FindByPath("PanelLighter/Close"));
             Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
-            host.Tap(picker.FindChild(S(169735)));
-            Assert.Equal("You have used all of today's raids. Come back tomorrow.", Message(host));
+            for (int i = 0; i < 2; i++) // the refused party free again: asked again, refused again
+            {
+                host.Tap(picker.FindChild(S(169735)));
+                Assert.Equal("You have used all of today's raids. Come back tomorrow.", Message(host));
+            }
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => !picker.IsActiveAndVisible(), 5));
             host.Tap(lobby.FindByPath(S(135928)));

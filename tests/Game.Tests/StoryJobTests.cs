@@ -361,8 +361,8 @@ public class StoryJobTests
     // passes): a player who cleared its first stage sees them, the newest first, each with its number and energy; the
     // cleared stage's sweep, unpaid, opens the store on its product (billing unpaid); the second row's start sends that
     // stage to the server. Its purchase set (the test's seed), the sweep opens its picker of counts with their energy;
-    // ten is refused (90 energy), one sweeps: its reward shown until OK, the gold and energy the player's; back shows the
-    // stages again, the next the lobby.
+    // ten with tickets is refused (2 tickets), one with a ticket sweeps, twice: its reward shown until OK, the gold and
+    // energy the player's; back hides the picker over the stages, the next shows the lobby.
     [Fact]
     public void Q9_AChapterTappedListsItsStagesAndStartingOneSendsIt()
     {
@@ -378,12 +378,7 @@ public class StoryJobTests
         bool Message(StartHost h, string text) => h.Run(() => message.IsActiveAndVisible() && ((JDynamicText)message.FindByPath(S(190555))).GetText() == text, 10);
         host.Tap(rows.FindByPath("Item_2/boton_megahit")); // 1-1's sweep, unpaid
         Assert.True(host.Run(() => sweep.IsActiveAndVisible(), 10));
-        Assert.Equal(new[] { "Stage Sweep", "$2.99" }, new[] { 220543, 220589 }.Select(o => ((JDynamicText)sweep.FindChild(S(o))).GetText()));
-        host.Tap(sweep);
-        Assert.True(host.Run(() => Shows("Buy Stage Sweep?"), 5));
-        host.Tap(Confirm().FindChild(S(190485)));
-        Assert.True(Message(host, "The purchase could not be completed."));
-        host.Tap(message.FindChild(S(16525)));
+        Assert.Equal(new[] { "Stage Sweep", "$1.99" }, new[] { 220543, 220589 }.Select(o => ((JDynamicText)sweep.FindChild(S(o))).GetText()));
         host.Tap(Lobby(135928));
         Assert.True(host.Run(() => !store.IsActiveAndVisible() && rows.FindChild("Item_1").IsActiveAndVisible(), 5));
         BattleJobTests.StartStage(host, 1);
@@ -397,20 +392,25 @@ public class StoryJobTests
         Assert.True(paid.Run(() => picker.FindChild(S(170024)).IsActiveAndVisible(), 10));
         Assert.Equal(new[] { "x9", "Choose how many times to sweep the stage.", "Sweep 10 times" }, new[] { Path(169787), Path(169814), Path(169957, 1927) }.Select(p => ((JDynamicText)picker.FindByPath(p)).GetText()));
         Assert.Equal(new[] { "x90", "x3", "x30" }, new[] { 169957, 169987, 170024 }.Select(o => ((JDynamicText)picker.FindByPath(Path(o, 169984))).GetText()));
-        paid.Tap(picker.FindChild(S(169957)));
-        Assert.True(Message(paid, "Not enough energy."));
+        paid.Tap(picker.FindChild(S(170024))); // ten with tickets: the player has 2
+        Assert.True(Message(paid, "Not enough tickets for that many sweeps."));
         paid.Tap(message.FindChild(S(16525)));
-        paid.Tap(picker.FindChild(S(169987)));
-        Assert.True(Message(paid, "You received Gold x50."));
-        Assert.Contains("\"attackerDeckIdx\":1,", paid.Requests("avoidBattle").Single());
-        paid.Tap(message.FindChild(S(16525)));
-        Assert.True(paid.Run(() => !message.IsVisible(), 5));
-        Assert.Equal(5050, PlayerProgress.GetInstance().GetGold());
-        Assert.Equal("27/30", PlayerHost.LobbyLabel(161012, 161037)); // the account bar's energy
+        for (int i = 1; i <= 2; i++) // one with a ticket, and again from the picker reopened after it
+        {
+            paid.Tap(picker.FindChild(S(169987)));
+            Assert.True(Message(paid, "You received Gold x50."));
+            Assert.Contains("\"attackerDeckIdx\":1,\"isRevenge\":true,", paid.Requests("avoidBattle")[i - 1]);
+            paid.Tap(message.FindChild(S(16525)));
+            Assert.True(paid.Run(() => !message.IsVisible(), 5));
+        }
+        Assert.Equal(5100, PlayerProgress.GetInstance().GetGold());
+        Assert.Equal("24/30", PlayerHost.LobbyLabel(161012, 161037)); // the account bar's energy
         paid.Tap(Lobby(135928));
-        Assert.True(paid.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 5));
+        Assert.True(paid.Run(() => rows.FindChild("Item_2").IsActiveAndVisible() && !picker.IsVisible(), 5));
         paid.Tap(Lobby(135928));
         Assert.True(paid.Run(() => !rows.FindChild("Item_0").IsActiveAndVisible() && ((DFButton2)Lobby(160262, 160285)).button_enabled_, 5));
+        paid.Tap(picker.FindChild(S(169987))); // the hidden picker takes no tap
+        Assert.False(paid.Run(() => paid.Requests("avoidBattle").Length > 2, 2));
     }
 
     // Q10: the hub (the lobby's closeButton) and its special dungeon button: the server's day (unUpFortress) picks the

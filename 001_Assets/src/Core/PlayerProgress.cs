@@ -560,7 +560,7 @@ namespace Core
 			foreach (KeyValuePair<string, object> pair in data)
 			{
 				Dictionary<string, object> inner = pair.Value as Dictionary<string, object>;
-				if ((pair.Key == SecondaryResourceLoader.GetString(142668) || pair.Key == SecondaryResourceLoader.GetString(142672) || pair.Key == SecondaryResourceLoader.GetString(142676) || pair.Key == SecondaryResourceLoader.GetString(142680)) && inner != null)
+				if ((pair.Key == SecondaryResourceLoader.GetString(142668) || pair.Key == SecondaryResourceLoader.GetString(142672) || pair.Key == SecondaryResourceLoader.GetString(142676)) && inner != null)
 				{
 					added.AddRange(ApplyResponse(inner));
 					continue;

@@ -2353,11 +2353,13 @@ public partial class DFDungeonMaster : JObject
     
     internal Coroutine GetStartRoutine()
     {
+        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
         return this.StartCoroutine(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(108677)));
     }
     
     internal Coroutine GetPlayRoutine()
     {
+        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
         return this.StartCoroutine(game.DownloadRoutine(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d(), SecondaryResourceLoader.bxs(108686)));
     }
     

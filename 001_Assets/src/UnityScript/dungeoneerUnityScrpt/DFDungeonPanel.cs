@@ -225,6 +225,7 @@ public class DFDungeonPanel : JObject {
 
 		lobbyMaster.PushBackHandler(new VoidCallback(delegate() {
 			teamPanel.RunPendingAction(SecondaryResourceLoader.GetString(18119));
+			teamPanel.SetVisible(EmbeddedResourceLoader.GetInt(69210) != 0);
 			RefreshStageList();
 			topPanel.ClearEffects();
 			topPanel.SetPosition(ColorPalette.HighlightTint);

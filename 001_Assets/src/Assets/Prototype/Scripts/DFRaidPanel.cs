@@ -567,6 +567,7 @@ public class DFRaidPanel : JObject
 			return;
 		}
 		DFOverlay.GetInstance().hideLoadingDarkMark();
+		PlayerProgress.GetInstance().ClearRescue(SecondaryResourceLoader.ReadString(13204));
 		string messageKey = DFNetwork.GetInstance().ResolveMessage(error, data);
 		if ("btl0004_msg0033" == messageKey)
 		{
