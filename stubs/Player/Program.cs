@@ -96,8 +96,8 @@ public static class PlayerHost
     }
 
     // A tap: the pointer down on the middle of the object's box at its place on the screen (JObject.IsHit) for a
-    // frame, then up.
-    public static void Tap(JObject target)
+    // frame (a long press: held the seconds given), then up.
+    public static void Tap(JObject target, double hold = 0)
     {
         // as a player waits for what slides in to stand still: the frames run until it hasn't moved for a few (10 s
         // at most)
@@ -110,9 +110,9 @@ public static class PlayerHost
         Vector2 size = target.GetScaledSize();
         Vector4 o = target.bounding_box_origin_;
         Vector2 p = (Vector2)target.transform.position - new Vector2(size.x * o.x + o.z, size.y * o.y + o.w);
-        Console.WriteLine("[player] tap " + target.name + " at (" + p.x + ", " + p.y + ")");
+        Console.WriteLine("[player] " + (hold > 0 ? "long press " : "tap ") + target.name + " at (" + p.x + ", " + p.y + ")");
         Input.SetMouse(new Vector3(p.x, p.y, 0f), true);
-        PlayerLoop.Tick(FrameTime);
+        for (double held = 0; held <= hold; held += FrameTime) PlayerLoop.Tick(FrameTime);
         Input.SetMouse(new Vector3(p.x, p.y, 0f), false);
         PlayerLoop.Tick(FrameTime);
     }

@@ -101,6 +101,54 @@ public class ServiceJobTests
         }
     }
 
+    // A6 (the account link, with the config's accountLink): a long press on the promotion button asks to unlink and
+    // sign out, then to sign in again (its cancel keeps the player signed in). Signed in again to the same account, it
+    // is linked to the player ("dropUserData"), and the start finds the player by it; with the device signed in to an
+    // account that has a player (Rival's), the sign-in switches to it ("forcibleUserEscape") and the start reaches it.
+    [Fact]
+    public void A6_AccountLinkSignsInAgainAndLinksOrSwitchesThePlayer()
+    {
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        seed["tables"] = new JsonObject { ["config_extra"] = JsonNode.Parse("{\"accountLink\":true}") };
+        seed["players"][1]["hive_vid"] = "1000000007";
+        using StartHost host = new StartHost(seedJson: seed.ToJsonString());
+        JObject confirm = null, message = null;
+        string question = StartHost.S(190515) + "/" + StartHost.S(15582);
+        void Unlink(int second)
+        {
+            host.Tap(PlayerScenes.Lobby.FindByPath(StartHost.S(161399)));
+            (confirm, message) = (DFOverlay.GetInstance().FindChild(StartHost.S(190462)), DFOverlay.GetInstance().FindChild(StartHost.S(190538)));
+            host.Tap(PlayerScenes.Lobby.FindByPath(StartHost.S(161370) + "/" + StartHost.S(217413) + "/" + StartHost.S(217980)), 0.5);
+            Assert.Equal("Unlink your SNS account and sign out?", Text(confirm, question));
+            host.Tap(confirm.FindChild(StartHost.S(190485)));
+            Assert.StartsWith("Sign in again now? The account you sign in with is linked to this player", Text(confirm, question));
+            host.Tap(confirm.FindChild(StartHost.S(second)));
+        }
+        string Restart(string shown)
+        {
+            Assert.True(host.Run(() => StartHost.Shown(message) && Text(message, StartHost.S(190555)) == shown, 10));
+            host.Tap(message.FindChild(StartHost.S(16525)));
+            Assert.True(host.Run(() => PlayerScenes.Game == null, 10) && host.Run(PlayerHost.InLobby, 30, true));
+            return PlayerHost.LobbyLabel(160911, 160934);
+        }
+        host.Lobby();
+        string vid = HiveBinder.instance().hive_vid;
+        Unlink(16373); // cancelled: still signed in, the settings shown; back closes them
+        Assert.True(host.Run(() => !StartHost.Shown(confirm), 5) && HiveBinder.instance().is_authenticated() && !StartHost.Shown(message));
+        host.Tap(PlayerScenes.Lobby.FindChild(StartHost.S(135928)));
+        Assert.True(host.Run(() => !PlayerScenes.Lobby.FindChild(StartHost.S(161370)).IsActiveAndVisible(), 10));
+        Unlink(190485);
+        Assert.Equal("Finder", Restart("You have been signed out. Tap to sign in again."));
+        Assert.Contains("\"hive_vid\":\"" + vid + "\"", Assert.Single(host.Requests("dropUserData")));
+        Assert.Contains(host.Requests("DFF_MEMBER_CHECK"), l => l.Contains(vid) && l.Contains("-> 200") && l.Contains("Finder"));
+        PlayerPrefs.SetString("hive.device_vid", "1000000007"); // the device signed in to Rival's account meanwhile
+        PlayerPrefs.SetString("hive.device_uid", "2000000007");
+        Unlink(190485);
+        Assert.Equal("Rival", Restart("Your account has changed. Tap to go back to the title."));
+        Assert.Contains(" -> 200 ", Assert.Single(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007")));
+        Assert.Single(host.Requests("dropUserData"));
+    }
+
     static string Text(JObject parent, string path)
     {
         return ((JDynamicText)parent.FindByPath(path)).GetText();

@@ -117,9 +117,9 @@ public sealed class StartHost : IDisposable
         return o != null && o.IsActiveAndVisible();
     }
 
-    public void Tap(JObject button)
+    public void Tap(JObject button, double hold = 0)
     {
-        PlayerHost.Tap(button);
+        PlayerHost.Tap(button, hold);
     }
 
     public void StartServer()
