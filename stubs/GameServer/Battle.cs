@@ -88,10 +88,11 @@ static partial class Program
 
     // a stage cleared: its reward given, the clear recorded (its name, its count; a chapter's stage (data00's
     // chapters[].stages[mode]) also sets the chapter's cleared index "key:mode", the stage's number in its mode, where
-    // it is the furthest: DFDungeonPanel lists the chapter's stages up to it, PlayerProgress.GetClearedIndex; its mode's
-    // last stage puts the chapter's key on the mode's list of cleared chapters, which DFWorldMap reads under "dg1" to
-    // open the next chapter), and the stage's exp given to each hero of the run's party (its preset) as the result
-    // panel counts it
+    // it is the furthest: DFDungeonPanel lists the chapter's stages up to it, PlayerProgress.GetClearedIndex; counts the
+    // mode's clears under "key:mode", GetClearCount (the lobby opens a chapter in its second mode once one is won); its
+    // mode's last stage puts the chapter's key on the mode's list of cleared chapters, which DFWorldMap reads under "dg1"
+    // to open the next chapter and HasCleared to open the chapter's next mode), and the stage's exp given to each hero
+    // of the run's party (its preset) as the result panel counts it
     // (DFDungeonResultPanel.ApplyResult by TutorialStep: "ec" the exp, the level from the hero's own "pc" up while
     // the exp reaches 100·n(n+1)/2, below the config's maxHeroLevel + 10 a grade "rc"); the answer carries the changed
     // totals, the records and the heroes (PlayerProgress.ApplyResponse)
@@ -109,6 +110,7 @@ static partial class Program
                 int i = mode.Value is JsonArray rows ? rows.IndexOf(PlayerState.Find(rows, bxs(101324), stage)) : -1;
                 string name = PlayerState.Str(chapter as JsonObject, bxs(95564))?.ToLower(), key = name + bxs(142924) + mode.Key;
                 if (i >= 0 && PlayerState.Int(furthest, key) <= i) furthest[key] = i + 1;
+                if (i >= 0) PlayerState.Grant(PlayerState.Map(player, "clearCounts"), key, 1);
                 if (i >= 0 && i == ((JsonArray)mode.Value).Count - 1) { PlayerState.AddName(player, mode.Key, name); keys.Add(mode.Key); }
             }
         foreach (JsonNode uid in party ?? new JsonArray())

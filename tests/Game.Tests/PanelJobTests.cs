@@ -40,14 +40,21 @@ public class PanelJobTests
 
     // B10: the lobby's battle button shows the world map with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
     // cleared: here chapter 1's last stage, won first by a player with 1-1 and 1-2 cleared); a tapped NPC hands its
-    // chapter over: the dungeon panel opens on its first stage, and one back closes it. The shipped seed's player, its
-    // saved party presets, its monsters of 1 hit point.
+    // chapter over: the dungeon panel opens on its first stage, and one back closes it. Chapter 1's second mode (B1) is
+    // refused with its text until its first is cleared, then opens on its first stage, which starts (stage 4). The
+    // shipped seed's player, its saved party presets, its monsters of 1 hit point.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
     {
         using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}")))
         {
             DFLobbyMaster lobby = host.Lobby();
+            JObject modes = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot"), message = DFOverlay.GetInstance().FindChild(S(190538));
+            BattleJobTests.Stages(host);
+            host.Tap(modes.FindChild("boton_normal")); // the second mode before the first is cleared
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("Clear this chapter's Normal stages first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+            host.Tap(message.FindChild(S(16525)));
             BattleJobTests.StartStage(host, 0); // chapter 1's last stage, 1-3: its story tapped on, a hit a monster (1 hit point)
             DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
             for (int i = 0; i < 8 && !host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 3); i++)
@@ -76,6 +83,16 @@ public class PanelJobTests
             Assert.False(PlayerScenes.Game.GetWorldMap().IsVisible());
             host.Tap(lobby.FindChild(S(135928))); // one back: the lobby, its battle button free
             Assert.True(host.Run(() => !rows.FindChild("Item_0").IsActiveAndVisible() && ((DFButton2)lobby.FindByPath(S(160262) + "/" + S(160285))).button_enabled_, 5));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285))); // chapter 1 again: in its first mode (1-3 first) while its second has no clear
+            Assert.True(host.Run(() => npc(0).IsActiveAndVisible(), 10));
+            host.Tap(npc(0));
+            Assert.True(host.Run(() => rows.FindChild("Item_2").IsActiveAndVisible(), 10));
+            host.Tap(modes.FindChild("boton_normal")); // its second mode: its first stage alone, started
+            Assert.True(host.Run(() => !rows.FindChild("Item_1").IsActiveAndVisible(), 5));
+            Assert.Equal("1-1", ((JDynamicText)rows.FindByPath("Item_0/number")).GetText());
+            BattleJobTests.StartStage(host, 0);
+            Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 15));
+            Assert.Contains("\"did\":4,", host.Requests("calculateBattle")[1]);
         }
     }
 

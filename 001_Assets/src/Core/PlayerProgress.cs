@@ -1258,7 +1258,7 @@ namespace Core
 
 		public void SetLocation(string location) { State[SecondaryResourceLoader.GetString(143060)] = location; }
 
-		public bool HasCleared(string chapter, string mode) { return Names(SecondaryResourceLoader.GetString(143064)).Contains(chapter + SecondaryResourceLoader.GetString(142924) + mode); }
+		public bool HasCleared(string chapter, string mode) { return __necf588d27e7d26b5a05e4eef(chapter, mode); }
 
 		public bool IsModeCleared(string chapter, string mode) { return HasCleared(chapter, mode); }
 
