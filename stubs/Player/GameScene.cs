@@ -93,13 +93,13 @@ public static partial class PlayerScenes
             "DFObjectPool panel_partylist; DFSelectFriendItem panel_partylist/UIScrollView/Panel/Item_{0-2}; " +
             "JDynamicText text_error; DFButton2 panel_minipartylist/boton_close; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_amazonas/onOff; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/boton_amazonas/text; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/boton_amazonas/text=GUI_NORMALMODE; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_normal/onOff; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/boton_normal/text; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/boton_normal/text=GUI_HARDMODE; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_dificil/onOff; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/boton_dificil/text; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/boton_dificil/text=bs; " +
             "JSlicedSprite panel_included_top/panel_cutter_bot/boton_solomedio/onOff; " +
-            "JDynamicText panel_included_top/panel_cutter_bot/boton_solomedio/text; " +
+            "JDynamicText panel_included_top/panel_cutter_bot/boton_solomedio/text=sj; " +
             "JSprite panel_included_top/panel_cutter_bot/onfo_{0-5}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}; " +
             "DFButton2 panel_included_top/panel_cutter_bot/panel_dungeon/UIScrollView/Panel/Item_{0-3}/{boton_superpower|boton_megahit|boton_help}; " +

@@ -40,7 +40,7 @@ public class PanelJobTests
 
     // B10: the lobby's battle button shows the world map with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
     // cleared: here chapter 1's last stage, won first by a player with 1-1 and 1-2 cleared); a tapped NPC hands its
-    // chapter over: the dungeon panel opens on its first stage, and one back closes it. Chapter 1's second mode (B1) is
+    // chapter over: the dungeon panel opens on its first stage, and one back closes it. Its mode buttons read their modes; chapter 1's second mode (B1) is
     // refused with its text until its first is cleared, then opens on its first stage, which starts (stage 4). The
     // shipped seed's player, its saved party presets, its monsters of 1 hit point.
     [Fact]
@@ -51,6 +51,7 @@ public class PanelJobTests
             DFLobbyMaster lobby = host.Lobby();
             JObject modes = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot"), message = DFOverlay.GetInstance().FindChild(S(190538));
             BattleJobTests.Stages(host);
+            Assert.Equal(new[] { "Normal", "Hard", "Boss", "Solo" }, new[] { "boton_amazonas", "boton_normal", "boton_dificil", "boton_solomedio" }.Select(b => ((JDynamicText)modes.FindByPath(b + "/text")).GetText()));
             host.Tap(modes.FindChild("boton_normal")); // the second mode before the first is cleared
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
             Assert.Equal("Clear this chapter's Normal stages first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());

@@ -360,7 +360,7 @@ public class StoryJobTests
     // Q9: the world map's first chapter's stages (BattleJobTests.Stages: the dungeon panel in the mode the lobby
     // passes): a player who cleared its first stage sees them, the newest first, each with its number and energy; the
     // cleared stage's sweep, unpaid, opens the store on its product (billing unpaid); the second row's start sends that
-    // stage to the server. Its purchase set (the test's seed), the sweep opens its picker of counts with their energy;
+    // stage to the server. Its purchase set (the test's seed), the sweep opens its picker of counts with their energy, no other button;
     // ten with tickets is refused (2 tickets), one with a ticket sweeps, twice: its reward shown until OK, the gold and
     // energy the player's; back hides the picker over the stages, the next shows the lobby.
     [Fact]
@@ -390,10 +390,11 @@ public class StoryJobTests
         message = DFOverlay.GetInstance().FindChild(S(190538));
         paid.Tap(rows.FindByPath("Item_2/boton_megahit"));
         Assert.True(paid.Run(() => picker.FindChild(S(170024)).IsActiveAndVisible(), 10));
+        Assert.False(picker.FindByPath(S(169849)).IsActiveAndVisible()); // no other button
         Assert.Equal(new[] { "x9", "Choose how many times to sweep the stage.", "Sweep 10 times" }, new[] { Path(169787), Path(169814), Path(169957, 1927) }.Select(p => ((JDynamicText)picker.FindByPath(p)).GetText()));
         Assert.Equal(new[] { "x90", "x3", "x30" }, new[] { 169957, 169987, 170024 }.Select(o => ((JDynamicText)picker.FindByPath(Path(o, 169984))).GetText()));
         paid.Tap(picker.FindChild(S(170024))); // ten with tickets: the player has 2
-        Assert.True(Message(paid, "Not enough tickets for that many sweeps."));
+        Assert.True(Message(paid, "Not enough tickets to sweep."));
         paid.Tap(message.FindChild(S(16525)));
         for (int i = 1; i <= 2; i++) // one with a ticket, and again from the picker reopened after it
         {
