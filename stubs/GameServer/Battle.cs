@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the battle's answers (jobs D1-D5: a stage's start and sync, its clear and
 // rewards, the continue after a defeat, the PvP and challenge results, the hero status panel's souls).
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 static partial class Program
@@ -231,17 +232,22 @@ static partial class Program
     }
 
     // a soul upgraded or sold (DFSoulDetailPanel.RequestUpgrade/RequestSell, "getUserFeedbackContent", the soul's
-    // uid in userlang: reads "instant" and "result" {id}, then ApplyResponse): an upgrade takes the catalog's
-    // "soulUpgradeCost" gold and raises the soul's level; a second request for the same soul sells it
+    // uid in userlang: reads "instant" and "result" {id}, then ApplyResponse): a soul of the player's or one a hero
+    // wears ("bpt"); an upgrade takes the gold that the detail shows and checks, the config's "soulPrices" + the
+    // soul's type (data03's value_text, bxs 97543) at its level (else the catalog's "soulUpgradeCost"), and raises
+    // the soul's level; the answer carries the list it is on
     [Action("getUserFeedbackContent")]
     static (int, JsonObject) SoulUpgrade(Request r)
     {
-        JsonArray souls = PlayerState.List(r.Player, "souls");
-        JsonObject soul = PlayerState.Find(souls, "PC", PlayerState.Int(r.Body, "userlang"));
+        int uid = PlayerState.Int(r.Body, "userlang");
+        JsonObject soul = PlayerState.Find(PlayerState.List(r.Player, "souls"), "PC", uid);
+        JsonObject hero = soul != null ? null : PlayerState.List(r.Player, "heroes").OfType<JsonObject>().FirstOrDefault(h => h["bpt"] is JsonArray worn && PlayerState.Find(worn, "PC", uid) != null);
+        if (hero != null) soul = PlayerState.Find(PlayerState.List(hero, "bpt"), "PC", uid);
         if (soul == null) return Fail(400, "no_such_soul");
-        if (!PlayerState.Spend(r.Player, "gold", state.CatalogInt("soulUpgradeCost", 100))) return Fail(400, "not_enough_gold");
+        int type = PlayerState.Int(state.Row(PlayerState.Str(soul, "q"), bxs(98252), bxs(97543), "data03"), bxs(97543));
+        if (!PlayerState.Spend(r.Player, "gold", state.ConfigAt(bxs(205584) + type, PlayerState.Int(soul, "pc"), state.CatalogInt("soulUpgradeCost", 100)))) return Fail(400, "not_enough_gold");
         PlayerState.Grant(soul, "pc", 1);
-        JsonObject answer = PlayerState.Pick(r.Player, "gold", "souls");
+        JsonObject answer = PlayerState.Pick(r.Player, "gold", hero == null ? "souls" : "heroes");
         answer["instant"] = true;
         answer["result"] = new JsonObject { ["id"] = PlayerState.Int(soul, "PC") };
         return Ok(answer);

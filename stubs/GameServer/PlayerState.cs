@@ -108,7 +108,7 @@ sealed class PlayerState
 
     public void LoadTables(string dir)
     {
-        foreach (string name in new[] { "data00", "data02", "data07", "data09", "data14", "data17", "data19", "data22", "config", "config_extra", "config_more" })
+        foreach (string name in new[] { "data00", "data02", "data03", "data07", "data09", "data14", "data17", "data19", "data22", "config", "config_extra", "config_more" })
         {
             string path = Path.Combine(dir, name + ".json");
             if (File.Exists(path) && !Tables.ContainsKey(name))

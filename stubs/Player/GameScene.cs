@@ -269,7 +269,7 @@ public static partial class PlayerScenes
         { "DFSoulDetailPanel",
             "DFMonsterSoul 224667/224688/183837/134042; JDynamicText 224667/224688/1837; " +
             "DFMonsterSoulStat 224667/224688/183837/183837; DFButton2 224667/224688/224713; " +
-            "JDynamicText 224667/224688/224713/9791; DFButton2 224667/224688/153596; " +
+            "JDynamicText 224667/224688/224713/9791=SOUL_UPGRADE; DFButton2 224667/224688/153596; " +
             "DFButton2 224667/224688/224742; DFMonsterSoul 136945/224771/183837/134042; " +
             "JDynamicText 136945/224771/1837; DFMonsterSoulStat 136945/224771/183837/183837; " +
             "JDynamicText 136945/224771/224796; DFPartyHPMeter 136945/224771/224831; " +

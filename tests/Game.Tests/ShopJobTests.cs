@@ -359,27 +359,50 @@ public class ShopJobTests
         }
     }
 
-    // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name and its stats; move and
-    // delete stay hidden (they are for the player's loose souls); the soul behind it takes no tap, and the detail, the
-    // status and the team panel close with one back each.
+    // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name, its stats and its
+    // upgrade button; move and delete stay hidden (they are for the player's loose souls). The upgrade's side panel
+    // shows the config's bonus and cost for the soul's level; confirmed, the upgrade is sent for that soul (its uid of
+    // the hero's "bpt"): the gold goes down by the cost and the detail shows the next level's stats and cost, which is
+    // more than the gold left: refused. One back slides the side panel off, the next closes the detail.
     [Fact]
-    public void P7_SoulDetailShowsTheWornSoulWithItsStats()
+    public void P7_SoulDetailUpgradesTheWornSoul()
     {
-        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]"))
+        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]", "gold", "600"))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
             host.Tap(status.FindByPath("party/party_main/monster_main/monster_0"));
             JObject detail = lobby.FindChild(S(160572));
-            JObject main = detail.FindByPath(S(224667) + "/" + S(224688));
+            JObject main = detail.FindByPath(S(224667) + "/" + S(224688)), side = detail.FindChild(S(136945)), content = side.FindChild(S(224771));
+            string stats = S(183837) + "/" + S(183837) + "/text_mernsoulstat";
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
             Assert.Equal("King Soul", Text(main, S(1837)));
-            Assert.Equal("Attack", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1"));
-            Assert.Equal("HP", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2"));
-            Assert.Equal("+12", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat1_Text"));
-            Assert.Equal("+20", Text(main, S(183837) + "/" + S(183837) + "/text_mernsoulstat2_Text"));
+            Assert.Equal("Attack", Text(main, stats + "1"));
+            Assert.Equal("+12", Text(main, stats + "1_Text"));
+            Assert.Equal("+20", Text(main, stats + "2_Text"));
             Assert.False(main.FindChild(S(153596)).IsVisible());
             Assert.False(main.FindChild(S(224742)).IsVisible());
+            Assert.Equal("Upgrade", Text(main, S(224713) + "/" + S(9791)));
+            host.Tap(main.FindChild(S(224713)));
+            Assert.True(host.Run(() => side.IsActiveAndVisible(), 5));
+            Assert.Equal("Stats +50%", Text(content, S(224874)));
+            Assert.Equal("400", Text(content, S(224713) + "/" + S(133977)));
+            host.Tap(content.FindChild(S(224713)));
+            Assert.Equal("Upgrade King Soul for 400 gold?", Confirm(host));
+            Assert.True(host.Run(() => host.Requests("getUserFeedbackContent").Any(l => l.Contains("\"userlang\":3") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => Text(main, stats + "1_Text") == "+18", 15)); // level 3
+            Assert.Equal("+30", Text(main, stats + "2_Text"));
+            Assert.Equal(200, PlayerProgress.mbt().GetGold());
+            Assert.Equal("600", Text(content, S(224713) + "/" + S(133977)));
+            host.Tap(content.FindChild(S(224713))); // 600 gold: refused
+            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+            Assert.Equal("Not enough gold.", Text(message, S(190555)));
+            host.Tap(message.FindChild(S(16525)));
+            Assert.Single(host.Requests("getUserFeedbackContent"));
+            host.Tap(lobby.FindChild(S(135928))); // back: the side panel slides off, the detail stays
+            Assert.True(host.Run(() => side.GetPosition().x > 0f, 5));
+            Assert.True(detail.IsActiveAndVisible());
             host.Tap(status.FindByPath("party/party_main/monster_main/monster_0")); // the soul behind the detail: its tap taken by the detail
             JObject[] shown = { detail, status, lobby.FindChild(S(160388)) }; // one back each: the detail, the status, the team
             for (int i = 0; i < shown.Length; i++)

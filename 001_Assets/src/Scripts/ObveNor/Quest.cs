@@ -1163,9 +1163,7 @@ namespace Core
                         Dictionary<string, object> target = targets[index];
                         int itemId = DefaultOptions.cle(target["q"]);
                         int targetCount = DefaultOptions.cle(target["pc"]);
-                        __n080b7f877def42fe90731289(new StepTarget(
-                            DataManager.fej().__n9d1e0e2d9459d06523ad13e2(itemId), targetCount,
-                            null));
+                        __n080b7f877def42fe90731289(new StepTarget(target));
                         index++;
                     }
                 }

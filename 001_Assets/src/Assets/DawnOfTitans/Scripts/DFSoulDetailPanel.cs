@@ -845,6 +845,9 @@ public class DFSoulDetailPanel : JObject
 					effect.SetActive(false);
 				}
 				owner.lobby.ShowSecondaryPanels();
+				System.Collections.Generic.List<Core.StepTarget> souls = new System.Collections.Generic.List<Core.StepTarget>(Core.PlayerProgress.mbt().__nc6ec5f2115913eda9ab851d9());
+				foreach (Core.TutorialStep hero in Core.PlayerProgress.mbt().GetRoster().__ne52d9c508c502347344d8c07()) souls.AddRange(hero.__nb78167cb0250ed250cfae441());
+				owner.soul = souls.Find(s => s.__n9652595f37edd08c51dfa265() == owner.soul.__n9652595f37edd08c51dfa265()) ?? owner.soul;
 				owner.UpdateMainPanel(owner.soul);
 				owner.UpdateSidePanel();
 				return YieldDefault(1);

@@ -1566,7 +1566,7 @@ public class DFOverlay:JObject
 	public virtual void ShowInsufficientFunds() { ShowNotEnoughCurrency(); }
 	public virtual void __n333eeacf6b8bc01468f09456() { ShowUpdateRequired(); }
 	public virtual void __n9042eda929232074902f1a95() { ShowInventoryFull(); }
-	public virtual void __nf8ce599a86463edb33e4f6a2() { ShowNotEnoughCurrency(); }
+	public virtual void __nf8ce599a86463edb33e4f6a2() { ShowResourceMessage(SecondaryResourceLoader.bxs(9248)); }
 	public virtual void __n8b88b88e3b10aed84cd75705() { ShowNotEnoughMaterial(); }
 	public virtual void __n33c1ef6b6129222f73c678c8(string key) { ShowResourceMessage(key); }
 	public virtual void ShowLockedNotice(string key) { ShowResourceMessage(key); }
