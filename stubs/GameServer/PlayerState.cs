@@ -27,6 +27,14 @@ sealed class PlayerState
     // the player of the last session (requests signed with an empty key carry no userkey)
     public JsonObject Current;
     JsonObject newPlayer = new JsonObject();
+    Func<int, string> pool = offset => "";
+
+    // the lists and maps of a player's state that the client keeps while an answer leaves them out (PlayerProgress.ApplyResponse
+    // sets the keys that come, ParseHeroes and ParseSouls run on theirs when they come), by their pool offsets: heroes, souls,
+    // unlocks, tutorials, purchases, costumes, clearedStages, eventClaims, completedQuests, claimedQuests; items, clearCounts,
+    // clearedIndex, resets, masteryRewards, ActionPoints (the modes' lists of cleared chapters are data00's modes)
+    static readonly int[] Lists = { 142684, 142708, 143016, 143028, 143036, 143040, 143072, 142920, 143132, 143136 };
+    static readonly int[] Maps = { 142908, 142904, 143068, 142896, 143120, 142712 };
 
     // keys of a player that the server keeps for itself and doesn't hand to the client as its state
     public static readonly string[] Private =
@@ -40,7 +48,7 @@ sealed class PlayerState
     // the files' (the tables a device downloaded)
     public static PlayerState Load(string path, Func<int, string> pool)
     {
-        PlayerState state = new PlayerState();
+        PlayerState state = new PlayerState { pool = pool };
         JsonObject seed = Resolve(JsonNode.Parse(File.ReadAllText(path)), pool) as JsonObject;
         state.ServerName = Str(seed, "serverName") ?? state.ServerName;
         state.RequiredVersion = Str(seed, "requiredVersion") ?? "";
@@ -346,6 +354,11 @@ sealed class PlayerState
         view["friends"] = FriendRows(player, "friendIds");
         view["friendRequests"] = FriendRows(player, "requestIds");
         view["unreadMail"] = UnreadMail(player);
+        // those the player has none of, empty: a player signed in after another (the settings' transfer) keeps none of the other's
+        foreach (int key in Lists) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonArray();
+        foreach (int key in Maps) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonObject();
+        foreach (JsonNode chapter in Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
+            foreach (KeyValuePair<string, JsonNode> mode in chapter?[pool(101684)] as JsonObject ?? new JsonObject()) if (!view.ContainsKey(mode.Key)) view[mode.Key] = new JsonArray();
         return view;
     }
 

@@ -104,13 +104,16 @@ public class ServiceJobTests
     // A6 (the account link, with the config's accountLink): a long press on the promotion button asks to unlink and
     // sign out, then to sign in again (its cancel keeps the player signed in). Signed in again to the same account, it
     // is linked to the player ("dropUserData"), and the start finds the player by it; with the device signed in to an
-    // account that has a player (Rival's), the sign-in switches to it ("forcibleUserEscape") and the start reaches it.
+    // account that has a player (Rival's), the sign-in switches to it ("forcibleUserEscape") and the start reaches it:
+    // Rival has no unlocks, so her magic lab shows its notice where Finder's opened; switched back, Finder's lab opens.
     [Fact]
     public void A6_AccountLinkSignsInAgainAndLinksOrSwitchesThePlayer()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
         seed["tables"] = new JsonObject { ["config_extra"] = JsonNode.Parse("{\"accountLink\":true}") };
         seed["players"][1]["hive_vid"] = "1000000007";
+        seed["players"][1]["tutorials"] = seed["players"][0]["tutorials"].DeepClone();
+        string lab = StartHost.S(160262) + "/" + StartHost.S(160471);
         using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         JObject confirm = null, message = null;
         string question = StartHost.S(190515) + "/" + StartHost.S(15582);
@@ -132,7 +135,7 @@ public class ServiceJobTests
             return PlayerHost.LobbyLabel(160911, 160934);
         }
         host.Lobby();
-        string vid = HiveBinder.instance().hive_vid;
+        string vid = HiveBinder.instance().hive_vid, uid = HiveBinder.instance().hive_uid;
         Unlink(16373); // cancelled: still signed in, the settings shown; back closes them
         Assert.True(host.Run(() => !StartHost.Shown(confirm), 5) && HiveBinder.instance().is_authenticated() && !StartHost.Shown(message));
         host.Tap(PlayerScenes.Lobby.FindChild(StartHost.S(135928)));
@@ -147,6 +150,16 @@ public class ServiceJobTests
         Assert.Equal("Rival", Restart("Your account has changed. Tap to go back to the title."));
         Assert.Contains(" -> 200 ", Assert.Single(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007")));
         Assert.Single(host.Requests("dropUserData"));
+        host.Tap(PlayerScenes.Lobby.FindByPath(lab));
+        message = DFOverlay.GetInstance().FindChild(StartHost.S(190538));
+        Assert.True(host.Run(() => StartHost.Shown(message) && Text(message, StartHost.S(190555)) == "The Magic Lab is not open to you yet.", 5));
+        host.Tap(message.FindChild(StartHost.S(16525)));
+        PlayerPrefs.SetString("hive.device_vid", vid);
+        PlayerPrefs.SetString("hive.device_uid", uid);
+        Unlink(190485);
+        Assert.Equal("Finder", Restart("Your account has changed. Tap to go back to the title."));
+        host.Tap(PlayerScenes.Lobby.FindByPath(lab));
+        Assert.True(host.Run(() => PlayerScenes.Lobby.FindChild(StartHost.S(160502)).IsActiveAndVisible(), 5));
     }
 
     static string Text(JObject parent, string path)
