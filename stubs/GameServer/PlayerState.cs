@@ -27,7 +27,7 @@ sealed class PlayerState
     // the player of the last session (requests signed with an empty key carry no userkey)
     public JsonObject Current;
     JsonObject newPlayer = new JsonObject();
-    Func<int, string> pool = offset => "";
+    Func<int, string> pool;
 
     // the lists and maps of a player's state that the client keeps while an answer leaves them out (PlayerProgress.ApplyResponse
     // sets the keys that come, ParseHeroes and ParseSouls run on theirs when they come), by their pool offsets: heroes, souls,
