@@ -16,12 +16,18 @@ static partial class Program
         return key;
     }
 
-    // a stage's energy and reward: its row of the data tables ("energy", "rewards" [{kind: n}]), else the
-    // catalog's "stageEnergy"
+    // a stage's energy and reward: its row of the data tables ("energy", "rewards" [{kind: n}]), else the config's
+    // "itemPrice" of the chapter's mode that lists it (a special dungeon's, whose entry button shows that price:
+    // DFMiniPartyPanel.ShowCountedEntry), else the catalog's "stageEnergy"
     static int StageEnergy(string stage)
     {
         JsonObject row = state.Stage(stage);
-        return row != null && row.ContainsKey("energy") ? PlayerState.Int(row, "energy") : state.CatalogInt("stageEnergy", 5);
+        if (row != null && row.ContainsKey("energy")) return PlayerState.Int(row, "energy");
+        foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
+            foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
+                if (mode.Value is JsonArray rows && PlayerState.Find(rows, bxs(101324), stage) != null && state.Config[bxs(205312)] is JsonObject prices && prices.ContainsKey(mode.Key))
+                    return PlayerState.Int(prices, mode.Key);
+        return state.CatalogInt("stageEnergy", 5);
     }
 
     static JsonObject StageReward(string stage)
