@@ -359,6 +359,9 @@ sealed class PlayerState
         foreach (int key in Maps) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonObject();
         foreach (JsonNode chapter in Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
             foreach (KeyValuePair<string, JsonNode> mode in chapter?[pool(101684)] as JsonObject ?? new JsonObject()) if (!view.ContainsKey(mode.Key)) view[mode.Key] = new JsonArray();
+        // and each single value that the server keeps for some player (guildId, gold, npcTime1 ...), null where this one has none
+        foreach (JsonObject other in Players)
+            foreach (KeyValuePair<string, JsonNode> pair in other) if (pair.Value is JsonValue && !view.ContainsKey(pair.Key) && Array.IndexOf(Private, pair.Key) < 0) view[pair.Key] = null;
         return view;
     }
 

@@ -105,7 +105,8 @@ public class ServiceJobTests
     // sign out, then to sign in again (its cancel keeps the player signed in). Signed in again to the same account, it
     // is linked to the player ("dropUserData"), and the start finds the player by it; with the device signed in to an
     // account that has a player (Rival's), the sign-in switches to it ("forcibleUserEscape") and the start reaches it:
-    // Rival has no unlocks, so her magic lab shows its notice where Finder's opened; switched back, Finder's lab opens.
+    // Rival has no unlocks, so her magic lab shows its notice where Finder's opened, and her lobby joins her guild's chat;
+    // switched back, Finder's lab opens and his lobby joins no guild's chat.
     [Fact]
     public void A6_AccountLinkSignsInAgainAndLinksOrSwitchesThePlayer()
     {
@@ -148,6 +149,9 @@ public class ServiceJobTests
         PlayerPrefs.SetString("hive.device_uid", "2000000007");
         Unlink(190485);
         Assert.Equal("Rival", Restart("Your account has changed. Tap to go back to the title."));
+        List<SocketIOMessage> sent = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>().Sent;
+        Predicate<SocketIOMessage> guildChat = m => m.eventName == "context" && ((string[])m.args[0])[0] == "guild_101";
+        Assert.Single(sent.FindAll(guildChat)); // her lobby joins her guild's chat
         Assert.Contains(" -> 200 ", Assert.Single(host.Requests("forcibleUserEscape"), l => l.Contains("1000000007")));
         Assert.Single(host.Requests("dropUserData"));
         host.Tap(PlayerScenes.Lobby.FindByPath(lab));
@@ -158,6 +162,7 @@ public class ServiceJobTests
         PlayerPrefs.SetString("hive.device_uid", uid);
         Unlink(190485);
         Assert.Equal("Finder", Restart("Your account has changed. Tap to go back to the title."));
+        Assert.Single(sent.FindAll(guildChat)); // Finder has no guild: his lobby joins none
         host.Tap(PlayerScenes.Lobby.FindByPath(lab));
         Assert.True(host.Run(() => PlayerScenes.Lobby.FindChild(StartHost.S(160502)).IsActiveAndVisible(), 5));
     }
