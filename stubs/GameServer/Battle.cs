@@ -231,11 +231,13 @@ static partial class Program
         return Ok(PlayerState.Pick(r.Player, "heroes", "souls"));
     }
 
-    // a soul upgraded or sold (DFSoulDetailPanel.RequestUpgrade/RequestSell, "getUserFeedbackContent", the soul's
-    // uid in userlang: reads "instant" and "result" {id}, then ApplyResponse): a soul of the player's or one a hero
-    // wears ("bpt"); an upgrade takes the gold that the detail shows and checks, the config's "soulPrices" + the
-    // soul's type (data03's value_text, bxs 97543) at its level (else the catalog's "soulUpgradeCost"), and raises
-    // the soul's level; the answer carries the list it is on
+    // a soul upgraded or evolved (DFSoulDetailPanel.RequestUpgrade/RequestSell, "getUserFeedbackContent", the soul's
+    // uid in userlang: reads "instant" and "result" {id}, then ApplyResponse; the detail shows the soul of that uid):
+    // a soul of the player's or one a hero wears ("bpt"); below its type's top level (data03's value_text, bxs 97543;
+    // the config's "itemMax", bxs 205768) an upgrade takes the gold that the detail shows and checks, the config's
+    // "soulPrices" + the type at its level (else the catalog's "soulUpgradeCost"), and raises the soul's level; at its
+    // top, the config's "soulPrice" at its type, and the soul becomes the first soul of the next type at its level
+    // (none past the top type); the answer carries the list it is on
     [Action("getUserFeedbackContent")]
     static (int, JsonObject) SoulUpgrade(Request r)
     {
@@ -245,8 +247,12 @@ static partial class Program
         if (hero != null) soul = PlayerState.Find(PlayerState.List(hero, "bpt"), "PC", uid);
         if (soul == null) return Fail(400, "no_such_soul");
         int type = PlayerState.Int(state.Row(PlayerState.Str(soul, "q"), bxs(98252), bxs(97543), "data03"), bxs(97543));
-        if (!PlayerState.Spend(r.Player, "gold", state.ConfigAt(bxs(205584) + type, PlayerState.Int(soul, "pc"), state.CatalogInt("soulUpgradeCost", 100)))) return Fail(400, "not_enough_gold");
-        PlayerState.Grant(soul, "pc", 1);
+        int level = PlayerState.Int(soul, "pc"), top = state.ConfigAt(bxs(205768), type, 0);
+        JsonObject next = top > 0 && level >= top ? state.Row((type + 1).ToString(), bxs(97543), bxs(98252), "data03") : null;
+        if (top > 0 && level >= top && next == null) return Fail(400, "no_such_soul");
+        if (!PlayerState.Spend(r.Player, "gold", next != null ? state.ConfigAt(bxs(205576), type, 0) : state.ConfigAt(bxs(205584) + type, level, state.CatalogInt("soulUpgradeCost", 100)))) return Fail(400, "not_enough_gold");
+        if (next != null) soul["q"] = PlayerState.Int(next, bxs(98252));
+        else PlayerState.Grant(soul, "pc", 1);
         JsonObject answer = PlayerState.Pick(r.Player, "gold", hero == null ? "souls" : "heroes");
         answer["instant"] = true;
         answer["result"] = new JsonObject { ["id"] = PlayerState.Int(soul, "PC") };

@@ -362,54 +362,63 @@ public class ShopJobTests
     // P7: a soul worn by the hero, tapped on its status panel, opens the soul detail: its name, its stats and its
     // upgrade button; move and delete stay hidden (they are for the player's loose souls). The upgrade's side panel
     // shows the config's bonus and cost for the soul's level; confirmed, the upgrade is sent for that soul (its uid of
-    // the hero's "bpt"): the gold goes down by the cost and the detail shows the next level's stats and cost, which is
-    // more than the gold left: refused. One back slides the side panel off, the next closes the detail.
+    // the hero's "bpt"): the gold goes down by the cost and the detail shows the next level, the type's top (itemMax):
+    // its side panel now offers the evolution to the next type for the type's soulPrice. Backed out and tapped again
+    // on the status panel, the detail shows the soul as it is now; evolved, it is the next type's soul at its level,
+    // the top type's top: the side panel says so, its button off. One back closes each panel.
     [Fact]
     public void P7_SoulDetailUpgradesTheWornSoul()
     {
-        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]", "gold", "600"))
+        using (StartHost host = Start("parties", "[[1,2,3],[1],[1]]", "gold", "925", "heroes", "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0,\"bpt\":[{\"PC\":3,\"q\":2,\"pc\":9}]},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0}]"))
         {
             DFLobbyMaster lobby = host.Lobby();
-            JObject status = Status(host, lobby);
-            host.Tap(status.FindByPath("party/party_main/monster_main/monster_0"));
+            JObject status = Status(host, lobby), worn = status.FindByPath("party/party_main/monster_main/monster_0");
+            host.Tap(worn);
             JObject detail = lobby.FindChild(S(160572));
             JObject main = detail.FindByPath(S(224667) + "/" + S(224688)), side = detail.FindChild(S(136945)), content = side.FindChild(S(224771));
             string stats = S(183837) + "/" + S(183837) + "/text_mernsoulstat";
             Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
-            Assert.Equal("King Soul", Text(main, S(1837)));
-            Assert.Equal("Attack", Text(main, stats + "1"));
-            Assert.Equal("+12", Text(main, stats + "1_Text"));
-            Assert.Equal("+20", Text(main, stats + "2_Text"));
+            Assert.Equal("Bat Soul", Text(main, S(1837)));
+            Assert.Equal("+27", Text(main, stats + "1_Text")); // level 9
             Assert.False(main.FindChild(S(153596)).IsVisible());
             Assert.False(main.FindChild(S(224742)).IsVisible());
             Assert.Equal("Upgrade", Text(main, S(224713) + "/" + S(9791)));
             host.Tap(main.FindChild(S(224713)));
             Assert.True(host.Run(() => side.IsActiveAndVisible(), 5));
-            Assert.Equal("Stats +50%", Text(content, S(224874)));
-            Assert.Equal("400", Text(content, S(224713) + "/" + S(133977)));
+            Assert.Equal("Stats +11%", Text(content, S(224874)));
+            Assert.Equal("900", Text(content, S(224713) + "/" + S(133977)));
             host.Tap(content.FindChild(S(224713)));
-            Assert.Equal("Upgrade King Soul for 400 gold?", Confirm(host));
+            Assert.Equal("Upgrade Bat Soul for 900 gold?", Confirm(host));
             Assert.True(host.Run(() => host.Requests("getUserFeedbackContent").Any(l => l.Contains("\"userlang\":3") && l.Contains("-> 200")), 15));
-            Assert.True(host.Run(() => Text(main, stats + "1_Text") == "+18", 15)); // level 3
-            Assert.Equal("+30", Text(main, stats + "2_Text"));
-            Assert.Equal(200, PlayerProgress.mbt().GetGold());
-            Assert.Equal("600", Text(content, S(224713) + "/" + S(133977)));
-            host.Tap(content.FindChild(S(224713))); // 600 gold: refused
-            JObject message = DFOverlay.GetInstance().FindChild(S(190538));
-            Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
-            Assert.Equal("Not enough gold.", Text(message, S(190555)));
-            host.Tap(message.FindChild(S(16525)));
-            Assert.Single(host.Requests("getUserFeedbackContent"));
+            Assert.True(host.Run(() => Text(main, stats + "1_Text") == "+30", 15)); // level 10, the top
+            Assert.Equal(25, PlayerProgress.mbt().GetGold());
+            Assert.Equal("Evolve", Text(content, S(224713) + "/" + S(9791)));
+            Assert.Equal("Stats +100%", Text(content, S(224874)));
+            Assert.Equal("20", Text(content, S(224713) + "/" + S(133977)));
             host.Tap(lobby.FindChild(S(135928))); // back: the side panel slides off, the detail stays
             Assert.True(host.Run(() => side.GetPosition().x > 0f, 5));
             Assert.True(detail.IsActiveAndVisible());
-            host.Tap(status.FindByPath("party/party_main/monster_main/monster_0")); // the soul behind the detail: its tap taken by the detail
-            JObject[] shown = { detail, status, lobby.FindChild(S(160388)) }; // one back each: the detail, the status, the team
+            host.Tap(worn); // the soul behind the detail: its tap taken by the detail
+            host.Tap(lobby.FindChild(S(135928)));
+            Assert.True(host.Run(() => !detail.IsVisible(), 5));
+            host.Tap(worn); // opened again from the status panel: the soul as it is now
+            Assert.True(host.Run(() => detail.IsActiveAndVisible(), 15));
+            Assert.Equal("+30", Text(main, stats + "1_Text"));
+            host.Tap(main.FindChild(S(224713)));
+            host.Tap(content.FindChild(S(224713)));
+            Assert.Equal("Evolve Bat Soul for 20 gold?", Confirm(host));
+            Assert.True(host.Run(() => Text(main, S(1837)) == "King Soul", 15));
+            Assert.Equal("+60", Text(main, stats + "1_Text")); // the king at level 10, its type's top and the top type
+            Assert.Equal(5, PlayerProgress.mbt().GetGold());
+            Assert.Equal("This soul is at its highest level.", Text(content, S(146753)));
+            Assert.False(((DFButton2)content.FindChild(S(224713))).button_enabled_);
+            JObject[] shown = { side, detail, status, lobby.FindChild(S(160388)) }; // one back each
             for (int i = 0; i < shown.Length; i++)
             {
                 host.Tap(lobby.FindChild(S(135928)));
-                Assert.True(host.Run(() => !shown[i].IsVisible() && (i + 1 == shown.Length || shown[i + 1].IsVisible()), 5));
+                Assert.True(host.Run(() => (i == 0 ? side.GetPosition().x > 0f : !shown[i].IsVisible()) && (i + 1 == shown.Length || shown[i + 1].IsVisible()), 5));
             }
+            Assert.Equal(2, host.Requests("getUserFeedbackContent").Length);
         }
     }
 

@@ -1781,7 +1781,7 @@ namespace Core
 
         public int __n9652595f37edd08c51dfa265() { return _mEntityIndex; }
 
-        public void __n67586e98fad27da0b9968bc0(int uid) { _mEntityIndex = uid; }
+        public void __n67586e98fad27da0b9968bc0(int level) { _mProgressCount = (ObscuredInt)Mathf.Min(level, GameConfig.rkb().__n58f7b0780592032e4d8602a3(__n2b4c342f5433ebe591a1da77())); }
 
         public int __n2b4c342f5433ebe591a1da77() { return _mTargetEntity == null ? 0 : _mTargetEntity.__nc555eab45d08845ae9f10d45(); }
 
@@ -1791,7 +1791,7 @@ namespace Core
 
         public int __n4d7b3ef7300acf70c892d832() { return _mProgressCount; }
 
-        public void __n4bf5122f344554c53bde2ebb(int level) { _mProgressCount = (ObscuredInt)Mathf.Min(level, GameConfig.rkb().__n58f7b0780592032e4d8602a3(__n2b4c342f5433ebe591a1da77())); }
+        public void __n4bf5122f344554c53bde2ebb(int uid) { _mEntityIndex = uid; }
 
         public int __ndbc1b4c900ffe48d575b5da5() { return GameConfig.rkb().__n471c3cec4a5849072570e14a(__n2b4c342f5433ebe591a1da77()) * Mathf.Max(1, (int)_mProgressCount); }
 

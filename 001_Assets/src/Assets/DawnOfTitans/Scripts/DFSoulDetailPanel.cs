@@ -95,7 +95,7 @@ public class DFSoulDetailPanel : JObject
 		mainPanel.SetVisible(Core.EmbeddedResourceLoader.bxn(192113) != 0);
 		mainPanel.SetPosition(new UnityEngine.Vector4((float)Core.EmbeddedResourceLoader.bxn(192117), (float)Core.EmbeddedResourceLoader.bxn(192121), (float)Core.EmbeddedResourceLoader.bxn(192125), (float)Core.EmbeddedResourceLoader.bxn(192129)));
 		sidePanel.SetVisible(Core.EmbeddedResourceLoader.bxn(192133) != 0);
-		UpdateMainPanel(target);
+		UpdateMainPanel(FindSoul(target.__n9652595f37edd08c51dfa265()) ?? target);
 		((JObject)this).SetVisible(Core.EmbeddedResourceLoader.bxn(192137) != 0);
 		Core.DefaultOptions.sti((string)null);
 	}
@@ -133,6 +133,13 @@ public class DFSoulDetailPanel : JObject
 		mainSoulView.ShowMonster(target);
 		mainNameText.SetText(target.__n8f11b05da785e43e713d0377());
 		mainStat.__n341d5a280d9c5b4ee1ddfed4(target, target.__n4d7b3ef7300acf70c892d832());
+	}
+
+	private Core.StepTarget FindSoul(int uid)
+	{
+		System.Collections.Generic.List<Core.StepTarget> souls = new System.Collections.Generic.List<Core.StepTarget>(Core.PlayerProgress.mbt().__nc6ec5f2115913eda9ab851d9());
+		foreach (Core.TutorialStep hero in Core.PlayerProgress.mbt().GetRoster().__ne52d9c508c502347344d8c07()) souls.AddRange(hero.__nb78167cb0250ed250cfae441());
+		return souls.Find(s => s.__n9652595f37edd08c51dfa265() == uid);
 	}
 
 	public virtual void HideWithTransition(string transition)
@@ -845,9 +852,7 @@ public class DFSoulDetailPanel : JObject
 					effect.SetActive(false);
 				}
 				owner.lobby.ShowSecondaryPanels();
-				System.Collections.Generic.List<Core.StepTarget> souls = new System.Collections.Generic.List<Core.StepTarget>(Core.PlayerProgress.mbt().__nc6ec5f2115913eda9ab851d9());
-				foreach (Core.TutorialStep hero in Core.PlayerProgress.mbt().GetRoster().__ne52d9c508c502347344d8c07()) souls.AddRange(hero.__nb78167cb0250ed250cfae441());
-				owner.soul = souls.Find(s => s.__n9652595f37edd08c51dfa265() == owner.soul.__n9652595f37edd08c51dfa265()) ?? owner.soul;
+				owner.soul = owner.FindSoul(owner.soul.__n9652595f37edd08c51dfa265()) ?? owner.soul;
 				owner.UpdateMainPanel(owner.soul);
 				owner.UpdateSidePanel();
 				return YieldDefault(1);
@@ -922,6 +927,7 @@ public class DFSoulDetailPanel : JObject
 					effect.SetActive(false);
 				}
 				owner.lobby.ShowSecondaryPanels();
+				owner.soul = owner.FindSoul(owner.soul.__n9652595f37edd08c51dfa265()) ?? owner.soul;
 				owner.UpdateMainPanel(owner.soul);
 				owner.UpdateSidePanel();
 				return YieldDefault(1);
