@@ -41,7 +41,7 @@ static partial class Program
         }
         int times = System.Math.Max(1, PlayerState.Int(r.Body, "attackerDeckIdx"));
         bool tickets = PlayerState.Bool(r.Body, "isRevenge"), solo = PlayerState.Bool(r.Body, "isFriend");
-        int energy = StageEnergy(stage) * (solo ? System.Math.Max(1, state.ConfigInt("soloEnergyMultiplier", 1)) : 1);
+        int energy = StageEnergy(stage, solo);
         if (!tickets) energy = energy * state.ConfigInt(solo ? "soloMaxRepeat" : "maxRepeat", 0) - PlayerState.Int(r.Player, "bonusTickets");
         JsonObject price = new JsonObject { ["energy"] = energy * times };
         if (tickets) price["tickets"] = times;

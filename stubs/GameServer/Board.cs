@@ -17,11 +17,12 @@ static partial class Program
     }
 
     // a stage's energy and reward: its row of the data tables ("energy", "rewards" [{kind: n}]), else the
-    // catalog's "stageEnergy"
-    static int StageEnergy(string stage)
+    // catalog's "stageEnergy"; a Solo run's (the request's solo flag) that times the config's soloEnergyMultiplier, as
+    // DFDungeonPanel checks it (GameConfig.GetSoloEnergyMultiplier)
+    static int StageEnergy(string stage, bool solo)
     {
         JsonObject row = state.Stage(stage);
-        return row != null && row.ContainsKey("energy") ? PlayerState.Int(row, "energy") : state.CatalogInt("stageEnergy", 5);
+        return (row != null && row.ContainsKey("energy") ? PlayerState.Int(row, "energy") : state.CatalogInt("stageEnergy", 5)) * (solo ? System.Math.Max(1, state.ConfigInt("soloEnergyMultiplier", 1)) : 1);
     }
 
     static JsonObject StageReward(string stage)
@@ -46,7 +47,7 @@ static partial class Program
     {
         string stage = PlayerState.Str(r.Body, "did") ?? "";
         if (state.Stage(stage) == null) return Fail(400, "ERROR_NOSTAGE"); // no such stage (next on a chapter's last: did -1)
-        if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage)))
+        if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage, PlayerState.Bool(r.Body, "isFriend"))))
         {
             (int status, JsonObject error) = Fail(400, "ERROR_NOPARTY");
             error["responseCode"] = "ERROR_NOPARTY";

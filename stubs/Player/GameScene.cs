@@ -759,6 +759,9 @@ public static partial class PlayerScenes
         }
         lobby.Find(S(135928)).localPosition = new Vector3(0f, 0f, -20f);
         Serialized();
+        // the dungeon panel's list a view that fits its widest rows: DFDungeonPanel.RefreshStageList's Solo rows, 792 wide,
+        // within the 8 a side that ApplySource gives a featured event (a 400 view holds none: no column, ObjectPool.SetItems)
+        lobby.Find(S(109677) + "/panel_included_top/panel_cutter_bot/panel_dungeon").GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 808f, 400f);
         SegmentParts();
         Game = game;
         Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();

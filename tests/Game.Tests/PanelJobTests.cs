@@ -41,12 +41,13 @@ public class PanelJobTests
     // B10: the lobby's battle button shows the world map with the NPCs open to the player (the first ten shown, the first always enabled and captioned with its chapter, the next once the one before is
     // cleared: here chapter 1's last stage, won first by a player with 1-1 and 1-2 cleared); a tapped NPC hands its
     // chapter over: the dungeon panel opens on its first stage, and one back closes it. Its mode buttons read their modes; chapter 1's second mode (B1) is
-    // refused with its text until its first is cleared, then opens on its first stage, which starts (stage 4). The
-    // shipped seed's player, its saved party presets, its monsters of 1 hit point.
+    // refused with its text until its first is cleared, then opens on its first stage, which starts (stage 4). That run
+    // left, chapter 2's Solo (its Boss stage cleared) lists its Boss stage with its solo hero (data25: the mage) at twice
+    // its energy, and its start is charged that. The shipped seed's player, its saved party presets, its monsters of 1 hit point.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}")))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}", "bs", "[\"field102226\"]", "dailyClears", "1")))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject modes = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot"), message = DFOverlay.GetInstance().FindChild(S(190538));
@@ -94,6 +95,22 @@ public class PanelJobTests
             BattleJobTests.StartStage(host, 0);
             Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 2, 15));
             Assert.Contains("\"did\":4,", host.Requests("calculateBattle")[1]);
+            Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+            host.Tap(BattleJobTests.Master().GetTop().GetMainButton()); // left: the lobby, 21 energy of 30 (1-3 4, 1-1 of Hard 5)
+            JObject leave = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => leave.IsActiveAndVisible(), 5));
+            host.Tap(leave.FindChild(S(190485)));
+            Assert.True(host.Run(() => PlayerHost.InLobby() && !leave.IsActiveAndVisible(), 30));
+            host.Tap(lobby.FindByPath(S(160262) + "/" + S(160285)));
+            Assert.True(host.Run(() => npc(1).IsActiveAndVisible(), 10));
+            host.Tap(npc(1));
+            Assert.True(host.Run(() => rows.FindChild("Item_0").IsActiveAndVisible(), 10));
+            host.Tap(modes.FindChild("boton_solomedio")); // 2-1 of Boss (stage 10) at 5 x 2, one hero's icon
+            Assert.True(host.Run(() => ((JDynamicText)rows.FindByPath("Item_0/boton_superpower/text")).GetText() == "10", 5));
+            Assert.True(rows.FindByPath("Item_0/anillo_0").IsActiveAndVisible() && !rows.FindByPath("Item_0/anillo_1").IsActiveAndVisible());
+            BattleJobTests.StartStage(host, 0);
+            Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 3 && PlayerHost.LobbyLabel(161012, 161037) == "11/30", 15));
+            Assert.Contains("\"did\":10,", host.Requests("calculateBattle")[2]);
         }
     }
 
