@@ -17,17 +17,23 @@ static partial class Program
     }
 
     // a stage's energy and reward: its row of the data tables ("energy", "rewards" [{kind: n}]), else the config's
-    // "itemPrice" of the chapter's mode that lists it (a special dungeon's, whose entry button shows that price:
-    // DFMiniPartyPanel.ShowCountedEntry), else the catalog's "stageEnergy"
-    static int StageEnergy(string stage)
+    // "itemPrice" of the chapter's mode that lists it, else the catalog's "stageEnergy"; a Solo run's (the request's
+    // solo flag) that times the config's soloEnergyMultiplier, as DFDungeonPanel checks it (GameConfig.GetSoloEnergyMultiplier)
+    static int StageEnergy(string stage, bool solo)
     {
         JsonObject row = state.Stage(stage);
-        if (row != null && row.ContainsKey("energy")) return PlayerState.Int(row, "energy");
+        return (row != null && row.ContainsKey("energy") ? PlayerState.Int(row, "energy") : ModePrice(stage) ?? state.CatalogInt("stageEnergy", 5)) * (solo ? System.Math.Max(1, state.ConfigInt("soloEnergyMultiplier", 1)) : 1);
+    }
+
+    // the config's "itemPrice" of the chapter's mode that lists a stage (a special dungeon's: its entry button shows
+    // that price, DFMiniPartyPanel.ShowCountedEntry)
+    static int? ModePrice(string stage)
+    {
         foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
             foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
                 if (mode.Value is JsonArray rows && PlayerState.Find(rows, bxs(101324), stage) != null && state.Config[bxs(205312)] is JsonObject prices && prices.ContainsKey(mode.Key))
                     return PlayerState.Int(prices, mode.Key);
-        return state.CatalogInt("stageEnergy", 5);
+        return null;
     }
 
     static JsonObject StageReward(string stage)
@@ -52,7 +58,7 @@ static partial class Program
     {
         string stage = PlayerState.Str(r.Body, "did") ?? "";
         if (state.Stage(stage) == null) return Fail(400, "ERROR_NOSTAGE"); // no such stage (next on a chapter's last: did -1)
-        if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage)))
+        if (!PlayerState.Spend(r.Player, "energy", StageEnergy(stage, PlayerState.Bool(r.Body, "isFriend"))))
         {
             (int status, JsonObject error) = Fail(400, "ERROR_NOPARTY");
             error["responseCode"] = "ERROR_NOPARTY";
