@@ -109,15 +109,14 @@ static partial class Program
         PlayerState.Grant(PlayerState.Map(player, "clearCounts"), stage, 1);
         JsonObject furthest = PlayerState.Map(player, bxs(143068));
         List<string> keys = new List<string> { "clearedStages", "clearCounts", bxs(143068), "heroes" };
-        foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
-            foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
-            {
-                int i = mode.Value is JsonArray rows ? rows.IndexOf(PlayerState.Find(rows, bxs(101324), stage)) : -1;
-                string name = PlayerState.Str(chapter as JsonObject, bxs(95564))?.ToLower(), key = name + bxs(142924) + mode.Key;
-                if (i >= 0 && PlayerState.Int(furthest, key) <= i) furthest[key] = i + 1;
-                if (i >= 0) PlayerState.Grant(PlayerState.Map(player, "clearCounts"), key, 1);
-                if (i >= 0 && i == ((JsonArray)mode.Value).Count - 1) { PlayerState.AddName(player, mode.Key, name); keys.Add(mode.Key); }
-            }
+        foreach ((JsonObject chapter, string mode, JsonArray rows) in state.ChapterModes())
+        {
+            int i = rows.IndexOf(PlayerState.Find(rows, bxs(101324), stage));
+            string name = PlayerState.Str(chapter, bxs(95564))?.ToLower(), key = name + bxs(142924) + mode;
+            if (i >= 0 && PlayerState.Int(furthest, key) <= i) furthest[key] = i + 1;
+            if (i >= 0) PlayerState.Grant(PlayerState.Map(player, "clearCounts"), key, 1);
+            if (i >= 0 && i == rows.Count - 1) { PlayerState.AddName(player, mode, name); keys.Add(mode); }
+        }
         foreach (JsonNode uid in party ?? new JsonArray())
         {
             JsonObject hero = PlayerState.Find(PlayerState.List(player, "heroes"), "oc", PlayerState.Int(uid));
@@ -248,8 +247,9 @@ static partial class Program
         if (soul == null) return Fail(400, "no_such_soul");
         int type = PlayerState.Int(state.Row(PlayerState.Str(soul, "q"), bxs(98252), bxs(97543), "data03"), bxs(97543));
         int level = PlayerState.Int(soul, "pc"), top = state.ConfigAt(bxs(205768), type, 0);
-        JsonObject next = top > 0 && level >= top ? state.Row((type + 1).ToString(), bxs(97543), bxs(98252), "data03") : null;
-        if (top > 0 && level >= top && next == null) return Fail(400, "no_such_soul");
+        bool atTop = top > 0 && level >= top;
+        JsonObject next = atTop ? state.Row((type + 1).ToString(), bxs(97543), bxs(98252), "data03") : null;
+        if (atTop && next == null) return Fail(400, "no_such_soul");
         if (!PlayerState.Spend(r.Player, "gold", next != null ? state.ConfigAt(bxs(205576), type, 0) : state.ConfigAt(bxs(205584) + type, level, state.CatalogInt("soulUpgradeCost", 100)))) return Fail(400, "not_enough_gold");
         if (next != null) soul["q"] = PlayerState.Int(next, bxs(98252));
         else PlayerState.Grant(soul, "pc", 1);

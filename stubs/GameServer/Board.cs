@@ -29,10 +29,9 @@ static partial class Program
     // that price, DFMiniPartyPanel.ShowCountedEntry)
     static int? ModePrice(string stage)
     {
-        foreach (JsonNode chapter in state.Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
-            foreach (KeyValuePair<string, JsonNode> mode in chapter?[bxs(101684)] as JsonObject ?? new JsonObject())
-                if (mode.Value is JsonArray rows && PlayerState.Find(rows, bxs(101324), stage) != null && state.Config[bxs(205312)] is JsonObject prices && prices.ContainsKey(mode.Key))
-                    return PlayerState.Int(prices, mode.Key);
+        foreach ((JsonObject _, string mode, JsonArray rows) in state.ChapterModes())
+            if (PlayerState.Find(rows, bxs(101324), stage) != null && state.Config[bxs(205312)] is JsonObject prices && prices.ContainsKey(mode))
+                return PlayerState.Int(prices, mode);
         return null;
     }
 

@@ -357,12 +357,19 @@ sealed class PlayerState
         // those the player has none of, empty: a player signed in after another (the settings' transfer) keeps none of the other's
         foreach (int key in Lists) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonArray();
         foreach (int key in Maps) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonObject();
-        foreach (JsonNode chapter in Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
-            foreach (KeyValuePair<string, JsonNode> mode in chapter?[pool(101684)] as JsonObject ?? new JsonObject()) if (!view.ContainsKey(mode.Key)) view[mode.Key] = new JsonArray();
+        foreach ((JsonObject _, string mode, JsonArray _) in ChapterModes()) if (!view.ContainsKey(mode)) view[mode] = new JsonArray();
         // and each single value that the server keeps for some player (guildId, gold, npcTime1 ...), null where this one has none
         foreach (JsonObject other in Players)
             foreach (KeyValuePair<string, JsonNode> pair in other) if (pair.Value is JsonValue && !view.ContainsKey(pair.Key) && Array.IndexOf(Private, pair.Key) < 0) view[pair.Key] = null;
         return view;
+    }
+
+    // data00's chapters' modes (pool 101684 "stages": each mode's stage rows)
+    public IEnumerable<(JsonObject chapter, string mode, JsonArray rows)> ChapterModes()
+    {
+        foreach (JsonNode chapter in Tables.GetValueOrDefault("data00") as JsonArray ?? new JsonArray())
+            foreach (KeyValuePair<string, JsonNode> mode in chapter?[pool(101684)] as JsonObject ?? new JsonObject())
+                if (mode.Value is JsonArray rows) yield return ((JsonObject)chapter, mode.Key, rows);
     }
 
     public static int UnreadMail(JsonObject player)
