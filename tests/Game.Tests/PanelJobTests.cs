@@ -43,11 +43,12 @@ public class PanelJobTests
     // chapter over: the dungeon panel opens on its first stage, and one back closes it. Its mode buttons read their modes; chapter 1's second mode (B1) is
     // refused with its text until its first is cleared, then opens on its first stage, which starts (stage 4). That run
     // left, chapter 2's Solo (its Boss stage cleared) lists its Boss stage with its solo hero (data25: the mage) at twice
-    // its energy, and its start is charged that. The shipped seed's player, its saved party presets, its monsters of 1 hit point.
+    // its energy; its sweep with a ticket takes the day's last clear (one a day here), whose message OK closes, leaving the row's
+    // reset, which (the player's free reset, for gems) brings its start back, charged that. The shipped seed's player, its saved party presets, its monsters of 1 hit point.
     [Fact]
     public void B10_WorldMapShowsTheOpenNpcsAndATappedOneOpensItsChapter()
     {
-        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}", "bs", "[\"field102226\"]")))
+        using (StartHost host = new StartHost(seedJson: BattleJobTests.Seed(1, 1, "clearedIndex", "{\"field6708:dg1\":2}", "bs", "[\"field102226\"]", "clearedStages", "[\"10\"]", "dailyClears", "1", "purchases", "[\"" + S(111273) + "\"]")))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject modes = lobby.FindChild(S(109677)).FindByPath("panel_included_top/panel_cutter_bot"), message = DFOverlay.GetInstance().FindChild(S(190538));
@@ -108,8 +109,26 @@ public class PanelJobTests
             host.Tap(modes.FindChild("boton_solomedio")); // 2-1 of Boss (stage 10) at 5 x 2, one hero's icon
             Assert.True(host.Run(() => ((JDynamicText)rows.FindByPath("Item_0/boton_superpower/text")).GetText() == "10", 5));
             Assert.True(rows.FindByPath("Item_0/anillo_0").IsActiveAndVisible() && !rows.FindByPath("Item_0/anillo_1").IsActiveAndVisible());
+            JObject picker = lobby.GetMiniPartyPanel(), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+            host.Tap(rows.FindByPath("Item_0/boton_megahit"));
+            Assert.True(host.Run(() => picker.FindChild(S(169987)).IsActiveAndVisible(), 10));
+            host.Tap(picker.FindChild(S(169987))); // once with a ticket: its reward, then the last clear's message
+            foreach (string text in new[] { "You received Gold x110.", "No Solo clears left today for this stage." })
+            {
+                Assert.True(host.Run(() => message.IsActiveAndVisible(), 10));
+                Assert.Equal(text, ((JDynamicText)message.FindByPath(S(190555))).GetText());
+                host.Tap(message.FindChild(S(16525)));
+            }
+            Assert.True(host.Run(() => !message.IsVisible() && rows.FindByPath("Item_0/boton_help").IsActiveAndVisible() && !rows.FindByPath("Item_0/boton_superpower").IsVisible(), 5));
+            int gems = PlayerProgress.GetInstance().GetGems();
+            host.Tap(rows.FindByPath("Item_0/boton_help"));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible() && ((JDynamicText)confirm.FindByPath(S(190515) + "/" + S(15582))).GetText() == "Reset this stage's clears for 10 gems?", 5));
+            host.Tap(confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => message.IsActiveAndVisible() && ((JDynamicText)message.FindByPath(S(190555))).GetText() == "The stage's clears are reset.", 10));
+            host.Tap(message.FindChild(S(16525)));
+            Assert.True(host.Run(() => !message.IsVisible() && rows.FindByPath("Item_0/boton_superpower").IsActiveAndVisible() && PlayerProgress.GetInstance().GetGems() == gems - 10, 5));
             BattleJobTests.StartStage(host, 0);
-            Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 3 && PlayerHost.LobbyLabel(161012, 161037) == "11/30", 15));
+            Assert.True(host.Run(() => host.Requests("calculateBattle").Length == 3 && PlayerHost.LobbyLabel(161012, 161037) == "1/30", 15));
             Assert.Contains("\"did\":10,", host.Requests("calculateBattle")[2]);
         }
     }

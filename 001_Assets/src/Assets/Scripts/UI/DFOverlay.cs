@@ -1544,7 +1544,7 @@ public class DFOverlay:JObject
 	public virtual void __na1d3b2caef44d52edacb4b1d(StepSchedule schedule,Boo.Lang.ICallable onOk,Boo.Lang.ICallable onCancel) { ShowScheduleConfirmPopup(schedule,onOk,onCancel); }
 	public virtual void __n74345ca5bce4d2dcc37c1922() { CloseConfirmPopup(); }
 	public virtual void HidePopup() { CloseConfirmPopup(); }
-	public virtual void ClosePopup() { CloseConfirmPopup(); }
+	public virtual void ClosePopup() { if (!confirmPopup.IsActiveAndVisible() && messagePopup.IsActiveAndVisible()) CloseMessage(); else CloseConfirmPopup(); }
 	public virtual void RemoveMessage() { CloseConfirmPopup(); }
 	public virtual void Dismiss() { CloseMessage(); }
 	public virtual void CloseConfirm() { CloseConfirmPopup(); }
