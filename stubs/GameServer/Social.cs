@@ -111,11 +111,21 @@ static partial class Program
         });
     }
 
-    // the template ids of a player's heroes
+    // a player's party, as a row shows it (the leaderboard's and the search's first team with heroes): the heroes of
+    // its first preset that has heroes, in its order; without one, the heroes it owns (as the roster's empty order
+    // stands for them all)
+    static IEnumerable<JsonObject> Party(JsonObject player)
+    {
+        JsonArray heroes = player?["heroes"] as JsonArray ?? new JsonArray();
+        JsonArray party = (player?["parties"] as JsonArray ?? new JsonArray()).OfType<JsonArray>().FirstOrDefault(p => p.Count > 0);
+        return party == null ? heroes.OfType<JsonObject>() : party.Select(uid => PlayerState.Find(heroes, "oc", PlayerState.Int(uid))).Where(h => h != null);
+    }
+
+    // the template ids of a player's party; its first is the player's hero on a guild member's row
     static JsonArray Team(JsonObject player)
     {
         JsonArray team = new JsonArray();
-        if (player["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) team.Add(PlayerState.Int(h as JsonObject, "qs"));
+        foreach (JsonObject h in Party(player)) team.Add(PlayerState.Int(h, "qs"));
         return team;
     }
 
@@ -150,7 +160,7 @@ static partial class Program
         JsonObject guild = Guild(id.ToString());
         JsonObject other = state.ByUid(id) ?? (guild == null ? null : state.ByUid(PlayerState.Int(guild, "master")));
         if (other == null) return Fail(404, "no_such_user");
-        return Ok(new JsonObject { ["heroes"] = (other["heroes"] ?? new JsonArray()).DeepClone(), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
+        return Ok(new JsonObject { ["heroes"] = new JsonArray(Party(other).Select(h => h.DeepClone()).ToArray()), ["name"] = PlayerState.Str(other, "nickname") ?? "" });
     }
 
     // ---- mail ----
@@ -278,9 +288,10 @@ static partial class Program
 
     // ---- guild hunt ----
     // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
-    // rows bxs(19452) [{id, name, attempts, banner the level as its exp}], the contractor (the first other guild's
-    // master) with its defenders [{Level, HeroIds, id, wins, Losses}], the timers, rank and refresh cost, by the
-    // pool's keys; the dungeon master's fallbacks ApplyStartData and hand it to the road panel)
+    // rows bxs(19452) [{id, name, attempts, banner the level as its exp, attackerHero its master's hero}], the
+    // contractor (the first other guild's master) with its defenders [{Level, HeroIds, id, wins, Losses}], the timers,
+    // rank and refresh cost, by the pool's keys; the dungeon master's fallbacks ApplyStartData and hand it to the road
+    // panel)
     [Action("visitReward")]
     static (int, JsonObject) HuntStatus(Request r)
     {
@@ -291,12 +302,13 @@ static partial class Program
         foreach (JsonNode n in state.Guilds)
         {
             JsonObject g = n as JsonObject;
+            JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
             rows.Add(new JsonObject
             {
                 [bxs(100558)] = PlayerState.Str(g, "id"), [bxs(1837)] = PlayerState.Str(g, "name") ?? "",
                 [bxs(109353)] = PlayerState.Int(g, "huntAttempts"), [bxs(100520)] = state.LevelExp(g),
+                [bxs(135003)] = PlayerState.Int(Team(master).FirstOrDefault()), // the master's hero
             });
-            JsonObject master = state.ByUid(PlayerState.Int(g, "master"));
             if (master == null || master == r.Player || defenders.Count > 0) continue;
             JsonArray ids = new JsonArray();
             foreach (int template in Team(master).Select(t => PlayerState.Int(t))) ids.Add(template.ToString());
@@ -428,7 +440,7 @@ static partial class Program
     }
 
     // a guild member (or requester) as the member list shows it (DFGuildMemberItem: infoText, myRank, contribution,
-    // userRank the id (a string, as DFGuildPanel reads it), banner the level as its exp)
+    // userRank the id (a string, as DFGuildPanel reads it), banner the level as its exp, attackerHero its hero)
     static JsonObject MemberRow(JsonObject member, string rank)
     {
         JsonObject p = state.ByUid(PlayerState.Int(member, "uid"));
@@ -437,6 +449,7 @@ static partial class Program
             [bxs(1837)] = PlayerState.Str(p, "nickname") ?? "", [bxs(145628)] = rank,
             [bxs(145645)] = PlayerState.Int(member, "contribution"), [bxs(100558)] = PlayerState.Int(member, "uid").ToString(),
             [bxs(100520)] = state.LevelExp(p), [bxs(145864)] = System.DateTime.Now.ToString("s"), // last seen: DFGuildMemberItem reads a date
+            [bxs(135003)] = PlayerState.Int(Team(p).FirstOrDefault()), // the member's hero (a template id, as the portrait takes)
         };
     }
 

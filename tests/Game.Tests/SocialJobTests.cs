@@ -151,6 +151,7 @@ public class SocialJobTests
             Assert.Equal("Dawn Blades", Arg(guild, S(146612) + "/" + S(146762), 1));
             Assert.Equal(new[] { "Finder", "Helper", "Rival" }, Enumerable.Range(0, 3).Select(i => Arg(members, Row(i) + "/" + S(124068), 1)).OrderBy(n => n));
             Assert.Contains("Lv.5 Rival", Enumerable.Range(0, 3).Select(i => Text(members, Row(i) + "/" + S(124068)).GetText()));
+            Assert.Equal(new[] { "wood", "water", "fire" }, Enumerable.Range(0, 3).Select(i => members.FindByPath(Row(i) + "/" + S(124039) + "/" + S(97042)).GetComponent<tk2dSprite>().CurrentSprite.name)); // each member's hero: Rival's archer, Helper's mage, Finder's knight
             host.Tap(members.FindChild(S(147349))); // the join requests
             Assert.Equal("Lv.2 Seeker", Text(members, Row(0) + "/" + S(124068)).GetText());
             host.Tap(members.FindByPath(Row(1) + "/" + S(145514))); // Wren's request turned down
@@ -212,6 +213,7 @@ public class SocialJobTests
             JObject guilds = select.FindByPath(S(143823) + "/UIScrollView/Panel");
             Assert.Equal(new[] { "Lv.2 Dawn Blades", "Lv.1 Iron Wolves" }, Enumerable.Range(0, 2).Select(i => Text(guilds, "Item_" + i + "/" + S(124068)).GetText()));
             Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
+            Assert.Equal(new[] { "wood", "fire" }, Enumerable.Range(0, 2).Select(i => guilds.FindByPath("Item_" + i + "/" + S(124039) + "/" + S(97042)).GetComponent<tk2dSprite>().CurrentSprite.name)); // the masters' heroes: Rival's archer, Seeker's knight
             Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
             host.Tap(select.FindChild(S(135999)));
             JObject progress = hunt.FindChild(S(144090));
@@ -377,11 +379,13 @@ public class SocialJobTests
     }
 
     // S7: the lobby's ranking button lists the players by points with their rank and score, and the player's own
-    // place; a row's view fights that player's party.
+    // place; a row's view fights that player's party (the player's of three, though it owns a fourth hero).
     [Fact]
     public void S7_LeaderboardListsThePlayersByPointsAndTheOwnPlace()
     {
-        using (StartHost host = Start())
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":1,\"ec\":0}"));
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject board = lobby.FindChild(S(157710));
@@ -391,6 +395,7 @@ public class SocialJobTests
             Assert.Equal(new[] { "Rival", "Helper", "Finder" }, Enumerable.Range(0, 3).Select(i => Text(rows, "Item_" + i + "/" + S(158734)).GetText()));
             Assert.Equal("120", Text(rows, "Item_0/" + S(158834)).GetText());
             Assert.Equal("2", Text(rows, "Item_1/" + S(158795)).GetText());
+            Assert.Equal("3", Text(rows, "Item_2/" + S(158795)).GetText()); // Finder's row drawn (its party in its three portraits)
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
