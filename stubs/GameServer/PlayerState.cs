@@ -26,6 +26,8 @@ sealed class PlayerState
     public JsonObject Config = new JsonObject();
     // the player of the last session (requests signed with an empty key carry no userkey)
     public JsonObject Current;
+    // the client's number of party presets (pool 123871, TutorialTrack's slot orders)
+    public int Presets;
     JsonObject newPlayer = new JsonObject();
     Func<int, string> pool;
 
@@ -358,6 +360,9 @@ sealed class PlayerState
         foreach (int key in Lists) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonArray();
         foreach (int key in Maps) if (!view.ContainsKey(pool(key))) view[pool(key)] = new JsonObject();
         foreach ((JsonObject _, string mode, JsonArray _) in ChapterModes()) if (!view.ContainsKey(mode)) view[mode] = new JsonArray();
+        // the party presets, as many as the client keeps (it replaces only the presets that come), empty where the player has none
+        JsonArray parties = List(view, pool(142720));
+        while (parties.Count < Presets) parties.Add(new JsonArray());
         // and each single value that the server keeps for some player (guildId, gold, npcTime1 ...), null where this one has none
         foreach (JsonObject other in Players)
             foreach (KeyValuePair<string, JsonNode> pair in other) if (pair.Value is JsonValue && !view.ContainsKey(pair.Key) && Array.IndexOf(Private, pair.Key) < 0) view[pair.Key] = null;

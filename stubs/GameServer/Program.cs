@@ -40,6 +40,7 @@ static partial class Program
 
     static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     static readonly Dictionary<int, string> pool = new Dictionary<int, string>();
+    static readonly Dictionary<int, int> ints = new Dictionary<int, int>();
     static readonly Dictionary<string, (ActionAttribute, Func<Request, (int, JsonObject)>)> actions = Handlers();
     static PlayerState state;
 
@@ -47,6 +48,12 @@ static partial class Program
     static string bxs(int offset)
     {
         return pool.TryGetValue(offset, out string s) ? s : "";
+    }
+
+    // the int at an offset of the constant pool, as EmbeddedResourceLoader.bxn reads it
+    static int bxn(int offset)
+    {
+        return ints.TryGetValue(offset, out int n) ? n : 0;
     }
 
     static string Message => bxs(19781);        // "message": the error text the title reads
@@ -75,6 +82,7 @@ static partial class Program
         }
         LoadPool(poolPath);
         state = PlayerState.Load(seedPath, bxs);
+        state.Presets = bxn(123871);
         string tables = Find(Path.Combine("Resources", "data00.json"), Path.Combine("001_Assets", "src", "Resources", "data00.json"));
         if (tables != null) state.LoadTables(Path.GetDirectoryName(tables));
 
@@ -127,7 +135,7 @@ static partial class Program
         return null;
     }
 
-    // the pool's strings: lines "offset value", strings as JSON strings (ints and floats are not needed here)
+    // the pool's strings and ints: lines "offset value", strings as JSON strings (floats are not needed here)
     static void LoadPool(string path)
     {
         foreach (string raw in File.ReadLines(path))
@@ -138,6 +146,7 @@ static partial class Program
             if (!int.TryParse(line.Substring(0, space), NumberStyles.Integer, CultureInfo.InvariantCulture, out int offset)) continue;
             string value = line.Substring(space + 1).Trim();
             if (value.StartsWith("\"")) pool[offset] = JsonSerializer.Deserialize<string>(value);
+            else if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n)) ints[offset] = n;
         }
     }
 

@@ -3,8 +3,8 @@
 // who is signed in: GET <url>/socket.io/). Connect() asks it: reached, the connection is Ready at once, tells the
 // "connect" handlers and hands the server's notice, if any, to "notice" (sender, "", text); not reached, it tells
 // "connect_failed". Send/Emit record what the game sends (Sent); a "context" emit joins that context, and a line
-// emitted as "_conmsg" comes back as "conmsg" (the sender's name, "0", the line) to every open connection to the
-// same server in the sender's context, the sender included.
+// emitted as "_conmsg" comes back as "conmsg" (the sender's name: the player signed in when it is sent, "0", the line)
+// to every open connection to the same server in the sender's context, the sender included.
 // Handlers are registered per event name with On(name, handler); Dispatch hands an incoming event to them.
 using System;
 using System.Collections.Generic;
@@ -41,10 +41,9 @@ public class SocketIOConnection : MonoBehaviour
 
     private bool ready;
 
-    // the open connections (the chat server's view of them), this one's context and signed-in name
+    // the open connections (the chat server's view of them) and this one's context
     private static readonly List<SocketIOConnection> open = new List<SocketIOConnection>();
     private string context;
-    private string name;
 
     public bool Ready
     {
@@ -71,12 +70,7 @@ public class SocketIOConnection : MonoBehaviour
         string notice;
         try
         {
-            using (HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
-            using (JsonDocument chat = JsonDocument.Parse(http.GetStringAsync(url + "/socket.io/").Result))
-            {
-                name = chat.RootElement.GetProperty("name").GetString();
-                notice = chat.RootElement.GetProperty("notice").GetString();
-            }
+            notice = Ask("notice");
         }
         catch (Exception)
         {
@@ -87,6 +81,17 @@ public class SocketIOConnection : MonoBehaviour
         open.Add(this);
         Dispatch("connect");
         if (!string.IsNullOrEmpty(notice)) Dispatch("notice", "system", "", notice);
+    }
+
+    // the chat server's value of a key: "name", the player signed in now (the game keeps its socket across the title,
+    // through a logout or a transfer to another player), or "notice"
+    private string Ask(string key)
+    {
+        using (HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
+        using (JsonDocument chat = JsonDocument.Parse(http.GetStringAsync(url + "/socket.io/").Result))
+        {
+            return chat.RootElement.GetProperty(key).GetString();
+        }
     }
 
     // Sends a plain message; returns its id (its place in Sent).
@@ -112,6 +117,7 @@ public class SocketIOConnection : MonoBehaviour
         if (message.eventName == "_conmsg" && first != null)
         {
             open.RemoveAll(c => !c);
+            string name = Ask("name");
             foreach (SocketIOConnection c in open.ToArray())
             {
                 if (c.ready && c.url == url && c.context == context) c.Dispatch("conmsg", name, "0", first[0]);
