@@ -1413,26 +1413,29 @@ namespace Core
             return p == null || key == null ? 0 : (int)(p.GetStat(key, level) * (1f + 0.1f * (int)_mRequiredCount));
         }
 
-        private int Scaled(int value)
+        private int Scaled(int value) { return Scaled(value, _mStepOn); }
+
+        // a stat as it stands at a level (the fusion's and level-up's previews)
+        private int Scaled(int value, int level)
         {
-            return (int)(value * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, (int)_mStepOn - 1)));
+            return (int)(value * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, level - 1)));
         }
 
         public int __n7bbf3d30ce40a6175e078d7e() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAttack()); }
 
-        public int __n7bbf3d30ce40a6175e078d7e(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[0], level); }
+        public int __n7bbf3d30ce40a6175e078d7e(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAttack(), level); }
 
         public int __necb43e37e6d9a1fe4ea61cb8() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetDefense()); }
 
-        public int __necb43e37e6d9a1fe4ea61cb8(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[1], level); }
+        public int __necb43e37e6d9a1fe4ea61cb8(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetDefense(), level); }
 
         public int __nf0d945d170deefb36bf8b325() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetSpeed()); }
 
-        public int __nf0d945d170deefb36bf8b325(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[2], level); }
+        public int __nf0d945d170deefb36bf8b325(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetSpeed(), level); }
 
         public int __n681952bf0a0f7ca811b5e07c() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetHealth()); }
 
-        public int __n681952bf0a0f7ca811b5e07c(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[3], level); }
+        public int __n681952bf0a0f7ca811b5e07c(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetHealth(), level); }
 
         public int maxHealth() { return Mathf.Max(1, __n681952bf0a0f7ca811b5e07c()); }
 
@@ -1440,7 +1443,7 @@ namespace Core
 
         public int __n2e79bce0ab075da3ea0aaa8a() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetEvasion()); }
 
-        public int __n2e79bce0ab075da3ea0aaa8a(int level) { return __naebd54197f941f2940dc67e5(GameConfig.AddKeys[4], level); }
+        public int __n2e79bce0ab075da3ea0aaa8a(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetEvasion(), level); }
 
         public int __n07589b8f4ca8f3637634d614() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAccuracy()); }
 
