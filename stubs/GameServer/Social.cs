@@ -420,7 +420,8 @@ static partial class Program
         return joinType == bxs(150086) ? "approval" : "open";
     }
 
-    // the guilds as the search list shows them (DFGuildItem: uid the name, id, rate the level, mode the join type)
+    // the guilds as the search list shows them (DFGuildItem: uid the name, id, rate the level, mode the id that its tap
+    // hands DFGuildPanel.ShowNotice to join by)
     static JsonArray GuildRows(string keyword)
     {
         JsonArray rows = new JsonArray();
@@ -433,7 +434,7 @@ static partial class Program
             {
                 ["uid"] = name, ["id"] = PlayerState.Int(g, "id"), ["rate"] = PlayerState.Int(g, "level"),
                 ["comp"] = PlayerState.List(g, "members").Count.ToString(), ["update"] = PlayerState.Str(g, "notice") ?? "",
-                ["mode"] = JoinType(g), [bxs(13903)] = PlayerState.Int(g, "level"),
+                ["mode"] = PlayerState.Str(g, "id"), [bxs(13903)] = PlayerState.Int(g, "level"),
             });
         }
         return rows;
