@@ -1247,7 +1247,7 @@ namespace Core
 
         public int GetLevel() { return _mStepOn; }
 
-        public int __n1bcee686893caf3ffcff659a() { return _mStepOn; }
+        public int __n1bcee686893caf3ffcff659a() { return _mRequiredCount; }
 
         public void __n1fe99f1f78a1d73ef3e7a6f9(int level) { _mStepOn = (ObscuredInt)level; }
 
@@ -1257,9 +1257,12 @@ namespace Core
 
         public void __ne7cf46a078fed4fafd0b5e3a(float ratio) { _mInventoryDamageMultiplier = (ObscuredFloat)ratio; }
 
-        public int __nb9540e7f07b10cab6fdfd23c() { return Mathf.Max(1, GameConfig.rkb().__nffe679bb831c95b67dc17819() + (int)_mRequiredCount * 10); }
+        public int __nb9540e7f07b10cab6fdfd23c() { return __nb9540e7f07b10cab6fdfd23c((int)_mRequiredCount); }
 
-        public int __nb9540e7f07b10cab6fdfd23c(int level)
+        // the level cap at a grade (the fusion's preview of a hero at its top shows the next grade's)
+        public int __nb9540e7f07b10cab6fdfd23c(int grade) { return Mathf.Max(1, GameConfig.rkb().__nffe679bb831c95b67dc17819() + grade * 10); }
+
+        private int Power(int level)
         {
             PlayerProfile profile = __n50d169ca173b4bf8b8660e31();
             if (profile == null) return 0;
@@ -1376,7 +1379,7 @@ namespace Core
 
         public int GetOrder() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return p == null ? 0 : p.GetSortOrder(); }
 
-        public int GetValue() { return __nb9540e7f07b10cab6fdfd23c(_mStepOn); }
+        public int GetValue() { return Power(_mStepOn); }
 
         public List<int> GetMemberIds() { return new List<int>(DefaultOptions.stm(DefaultOptions.Get(_mSource, "members"))); }
 
@@ -1453,7 +1456,7 @@ namespace Core
 
         public int __n471c3cec4a5849072570e14a() { return _mStepOn; }
 
-        public string __n4a64a107f0cb32536e5bce6c() { return __nb9540e7f07b10cab6fdfd23c(_mStepOn).ToString(); }
+        public string __n4a64a107f0cb32536e5bce6c() { return Power(_mStepOn).ToString(); }
 
         public int __n5df7504bc193ee4c3deadede()
         {
