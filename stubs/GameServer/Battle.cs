@@ -180,14 +180,12 @@ static partial class Program
         foreach (JsonObject other in state.Ranked(player))
         {
             if (opponents.Count == 3) break;
-            JsonArray team = new JsonArray();
-            if (other["heroes"] is JsonArray heroes) foreach (JsonNode h in heroes) team.Add(PlayerState.Int(h as JsonObject, "qs"));
             opponents.Add(new JsonObject
             {
                 [bxs(1837)] = PlayerState.Str(other, "nickname") ?? "",
                 [bxs(113782)] = PlayerState.Int(other, "points"),
                 [bxs(100558)] = state.CatalogInt("pvpCost", 1),
-                [bxs(128637)] = new JsonArray(team),
+                [bxs(128637)] = new JsonArray(Team(other)), // the party that the row's four portraits show
                 ["id"] = PlayerState.Int(other, "uid"),
             });
         }

@@ -266,7 +266,7 @@ static partial class Program
         if (!PlayerState.Spend(r.Player, "stamina", state.CatalogInt("pvpCost", 1))) return Fail(400, "not_enough_stamina");
         PlayerState.Spend(r.Player, "gold", gold);
         JsonObject answer = PlayerState.Pick(r.Player, "stamina", "gold");
-        answer[bxs(143451)] = new JsonObject { ["heroes"] = (opponents[index]["heroes"] ?? new JsonArray()).DeepClone() };
+        answer[bxs(143451)] = new JsonObject { ["heroes"] = new JsonArray(Party(opponents[index]).Select(h => h.DeepClone()).ToArray()) };
         answer[bxs(18136)] = NewSession(r.Player, "pvp:" + PlayerState.Int(opponents[index], "uid"));
         return Ok(answer);
     }
