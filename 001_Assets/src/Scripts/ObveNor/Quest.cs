@@ -1424,19 +1424,19 @@ namespace Core
             return (int)(value * (1f + 0.1f * (int)_mRequiredCount) * (1f + 0.05f * Mathf.Max(0, level - 1)));
         }
 
-        public int __n7bbf3d30ce40a6175e078d7e() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAttack()); }
+        public int __n7bbf3d30ce40a6175e078d7e() { return __n7bbf3d30ce40a6175e078d7e(_mStepOn); }
 
         public int __n7bbf3d30ce40a6175e078d7e(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetAttack(), level); }
 
-        public int __necb43e37e6d9a1fe4ea61cb8() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetDefense()); }
+        public int __necb43e37e6d9a1fe4ea61cb8() { return __necb43e37e6d9a1fe4ea61cb8(_mStepOn); }
 
         public int __necb43e37e6d9a1fe4ea61cb8(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetDefense(), level); }
 
-        public int __nf0d945d170deefb36bf8b325() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetSpeed()); }
+        public int __nf0d945d170deefb36bf8b325() { return __nf0d945d170deefb36bf8b325(_mStepOn); }
 
         public int __nf0d945d170deefb36bf8b325(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetSpeed(), level); }
 
-        public int __n681952bf0a0f7ca811b5e07c() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetHealth()); }
+        public int __n681952bf0a0f7ca811b5e07c() { return __n681952bf0a0f7ca811b5e07c(_mStepOn); }
 
         public int __n681952bf0a0f7ca811b5e07c(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetHealth(), level); }
 
@@ -1444,7 +1444,7 @@ namespace Core
 
         public int __n465a2bc90d4b81f7bbea3071() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetMagic()); }
 
-        public int __n2e79bce0ab075da3ea0aaa8a() { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetEvasion()); }
+        public int __n2e79bce0ab075da3ea0aaa8a() { return __n2e79bce0ab075da3ea0aaa8a(_mStepOn); }
 
         public int __n2e79bce0ab075da3ea0aaa8a(int level) { PlayerProfile p = __n50d169ca173b4bf8b8660e31(); return Scaled(p == null ? 0 : p.GetEvasion(), level); }
 
