@@ -42,7 +42,7 @@ sealed class PlayerState
     public static readonly string[] Private =
     {
         "hive_vid", "hive_uid", "did", "userlang", "countrycode", "push", "volumeData", "packages", "packageLimits",
-        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "sessions", "started", "nextHeroId",
+        "gachaRewards", "mails", "friendIds", "requestIds", "codekeys", "sessions", "started", "nextHeroId", "questDay",
     };
 
     // the seed; a string (or key) "@N" in it is the pool's string at offset N (a name the client reads through the
@@ -95,9 +95,12 @@ sealed class PlayerState
         return int.TryParse(bar < 0 ? s.Substring(1) : s.Substring(1, bar - 1), out int offset) ? pool(offset) + (bar < 0 ? "" : s.Substring(bar + 1)) : s;
     }
 
-    // the energy that comes back with time: one per catalog "energyMinutes" below the max, "nextRefill" the next
+    // the energy that comes back with time: one per catalog "energyMinutes" below the max, "nextRefill" the next;
+    // and the quest log's goals ("completedQuests"), open again each UTC day
     public void Regen(JsonObject player)
     {
+        if (Int(player, "questDay") != Now() / 86400) player.Remove("completedQuests");
+        player["questDay"] = Now() / 86400;
         int energy = Int(player, "energy"), max = Int(player, "maxEnergy");
         long interval = 60L * CatalogInt("energyMinutes", 10), now = Now(), next = Int(player, "nextRefill");
         if (energy >= max)
@@ -363,6 +366,7 @@ sealed class PlayerState
         // the party presets, as many as the client keeps (it replaces only the presets that come), empty where the player has none
         JsonArray parties = List(view, pool(142720));
         while (parties.Count < Presets) parties.Add(new JsonArray());
+        view[pool(143196)] = (double)((Now() / 86400 + 1) * 86400); // the quest log's reset (DFQuestPanel's timer): the next UTC day, when Regen opens its goals again
         // and each single value that the server keeps for some player (guildId, gold, npcTime1 ...), null where this one has none
         foreach (JsonObject other in Players)
             foreach (KeyValuePair<string, JsonNode> pair in other) if (pair.Value is JsonValue && !view.ContainsKey(pair.Key) && Array.IndexOf(Private, pair.Key) < 0) view[pair.Key] = null;

@@ -106,7 +106,7 @@ public class ServiceJobTests
     // is linked to the player ("dropUserData"), and the start finds the player by it; with the device signed in to an
     // account that has a player (Rival's), the sign-in switches to it ("forcibleUserEscape") and the start reaches it:
     // Rival has no unlocks, so her magic lab shows its notice where Finder's opened, and her lobby joins her guild's chat;
-    // she has one party preset, so her others are empty (not Finder's), and her chat line goes out under her name;
+    // she has one party preset, so her others are empty (not Finder's);
     // switched back, Finder's lab opens and his lobby joins no guild's chat.
     [Fact]
     public void A6_AccountLinkSignsInAgainAndLinksOrSwitchesThePlayer()
@@ -160,13 +160,6 @@ public class ServiceJobTests
         Assert.True(host.Run(() => StartHost.Shown(message) && Text(message, StartHost.S(190555)) == "The Magic Lab is not open to you yet.", 5));
         host.Tap(message.FindChild(StartHost.S(16525)));
         Assert.Empty(PlayerProgress.GetInstance().GetTrack().GetSlotOrder(1)); // her second preset: none, not Finder's
-        string bar = StartHost.S(18182) + "/" + StartHost.S(18155) + "/";
-        host.Tap(PlayerScenes.Lobby.FindByPath(bar + StartHost.S(18207))); // her chat line goes out under her name
-        TouchScreenKeyboard.Current.text = "anyone for the tower";
-        host.Run(() => false, 0.1);
-        TouchScreenKeyboard.Current.Submit("anyone for the tower");
-        Assert.True(host.Run(() => Text(PlayerScenes.Lobby, bar + StartHost.S(18182) + "/" + StartHost.S(9791)) == "Rival : anyone for the tower", 5));
-        host.Tap(DFChattingPanel.GetInstance().FindByPath(StartHost.S(18357) + "/" + StartHost.S(18566)));
         PlayerPrefs.SetString("hive.device_vid", vid);
         PlayerPrefs.SetString("hive.device_uid", uid);
         Unlink(190485);

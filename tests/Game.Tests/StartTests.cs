@@ -25,7 +25,7 @@ public class StartTests
     // A2: a device signed in to a Hive account of its own, the game's account Rival's: the SDK offers both (the
     // device's, used, and the game's); the title checks both ("DFF_MEMBER_CHECK"). Ysolde's account has a player: the
     // player takes it and the title switches to it ("forcibleUserEscape"); an account the server doesn't know has
-    // none: the player goes on with the game's own account (Rival). Either's world map shows, chapter 1 captioned.
+    // none: the player goes on with the game's own account (Rival). Either's team panel opens, its screen tracked with the session.
     [Theory]
     [InlineData("1000000007", "Ysolde", "a1b2c3d4e5f60718293a4b5c")]
     [InlineData("1000000099", "Rival", "b2c3d4e5f60718293a4b5c6d")]
@@ -42,8 +42,12 @@ public class StartTests
             Assert.Equal(name == "Ysolde" ? 1 : 0, host.Requests("forcibleUserEscape").Count(l => l.Contains(vid) && l.Contains("-> 200")));
             Assert.Equal(userkey, PlayerPrefs.GetString("userkey", ""));
             Assert.Equal(name, PlayerHost.LobbyLabel(160911, 160934));
-            host.Tap(PlayerScenes.Lobby.FindByPath(StartHost.S(160262) + "/" + StartHost.S(160285))); // the player's world map shows
-            Assert.True(host.Run(() => ((JDynamicText)PlayerScenes.Game.GetWorldMap().FindByPath(StartHost.S(15561) + "/" + StartHost.S(251360) + "/" + StartHost.S(251403) + "0/" + StartHost.S(9791))).GetText() == "Chapter 1", 10));
+            ScreenTracker.GetInstance().SetSampleRate(1); // every screen tracked, under the session that the switch (or the sign-in) gave
+            host.Tap(PlayerScenes.Lobby.FindByPath(StartHost.S(160262) + "/" + StartHost.S(160355)));
+            JObject team = PlayerScenes.Lobby.FindByPath(StartHost.S(160388) + "/" + StartHost.S(2090) + "/" + StartHost.S(136250));
+            bool shown = host.Run(() => team.IsActiveAndVisible(), 5);
+            ScreenTracker.GetInstance().SetSampleRate(100);
+            Assert.True(shown && !host.Logged("NullReferenceException"));
         }
     }
 

@@ -183,7 +183,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => timer.GetText() != shown, 3));
     }
 
-    // Q5: the quest log from the lobby's quest button: its goals from the shipped messages table (data05), the finished one with its
+    // Q5: the quest log from the lobby's quest button, its reset timer running: its goals from the shipped messages table (data05), the finished one with its
     // claim button; claiming sends its type, the reward shows and is paid, the button goes; the message closes, back the log.
     [Fact]
     public void Q5_TheQuestLogListsTheGoalsAndClaimingAFinishedOnePaysIt()
@@ -210,6 +210,7 @@ public class StoryJobTests
         Assert.False(claim.IsActiveAndVisible());
         host.Tap(popup.FindChild(S(16525)));
         Assert.True(host.Run(() => !popup.IsVisible(), 5));
+        Assert.NotEqual("00:00:00", ((JTimer)log.FindByPath(S(202190))).GetText()); // counting down to the goals' reset
         host.Tap(Lobby(135928));
         Assert.True(host.Run(() => !Lobby(160861).IsActiveAndVisible(), 5));
     }

@@ -880,6 +880,7 @@ public partial class DFTitleScreen : JObject
 				}
 				string text = data [ SecondaryResourceLoader.bxs ( 177272 ) ] as string ;
 				PlayerPrefs.SetString ( SecondaryResourceLoader.bxs ( 177272 ) , text ) ;
+				PlayerProgress.mbt (  ) .__n51b05cecae8a29507731d305 ( data [ SecondaryResourceLoader.bxs ( 142968 ) ] as string ) ;
 				PlayerPrefs.SetString ( SecondaryResourceLoader.bxs ( 177329 ) , this.serverNameHolder.serverName ) ;
 				PlayerPrefs.Save (  );
 				Debug.Log ( SecondaryResourceLoader.bxs ( 189281 ) + text.Substring ( EmbeddedResourceLoader.bxn ( 202433 ) , EmbeddedResourceLoader.bxn ( 202437 ) ) + SecondaryResourceLoader.bxs ( 189201 ) + this.serverNameHolder.serverName ) ;
