@@ -553,10 +553,10 @@ public static partial class PlayerScenes
             "JDynamicText 170067/9791; JObject 170146; JObject 170163; DFHeroPortrait 169537+{0-4}@100,700,110" },
         { "DFPartySelectionPanel",
             "JDynamicText PartySelectionPanel/Title; DFButton2 PartySelectionPanel/ClearButton; " +
-            "DFHeroPortrait PartySelectionPanel/HomeSlot; DFHeroPortrait PartySelectionPanel/HeroSlot; " +
-            "DFHeroPortrait PartySelectionPanel/Companion1Slot; " +
-            "DFHeroPortrait PartySelectionPanel/Companion2Slot; " +
-            "DFHeroPortrait PartySelectionPanel/Companion3Slot; " +
+            "DFHeroPortrait PartySelectionPanel/HomeSlot@100,-1600; DFHeroPortrait PartySelectionPanel/HeroSlot@210,-1600; " +
+            "DFHeroPortrait PartySelectionPanel/Companion1Slot@320,-1600; " +
+            "DFHeroPortrait PartySelectionPanel/Companion2Slot@430,-1600; " +
+            "DFHeroPortrait PartySelectionPanel/Companion3Slot@540,-1600; " +
             "DFObjectPool PartySelectionPanel/PortraitScrollView; DFButton2 PartySelectionPanel/ResetOverlay; " +
             "DFHeroPortrait PartySelectionPanel/PortraitScrollView/UIScrollView/Panel/Item_{0-44}; " +
             "JDynamicText PartySelectionPanel/IdBox/Text; JDynamicText PartySelectionPanel/ShopBox/Text; " +

@@ -266,22 +266,28 @@ public class StoryJobTests
     }
 
     // B1 (the champion road's start): a road begun (its party effects a pick per stage) lays out its stage slots, each
-    // labelled with its stage; the stage's party picker lists the player's three heroes (a new road: no party yet); start
-    // with none picked is refused, nothing sent; a slot and then a hero (the mage: a class the picker allows) tapped,
-    // start sends the party and the board shows the road's stage, whose leave prompt tells it stays uncleared; the stage
-    // cleared, the road's run is reported under the road's session.
+    // labelled with its stage; the stage's party picker lists the player's three heroes (a new road: no party yet), the
+    // knight, archer and mage each pickable (their classes warrior, rogue, mage: data01's "class"); start with none
+    // picked is refused, nothing sent; back hides the picker, back again closes the road; the road begun again, each
+    // slot and then its hero tapped (slots 2-4 open: the player has each class), start sends the party and the board
+    // shows the road's stage, whose leave prompt tells it stays uncleared; the stage cleared, the road's run is
+    // reported under the road's session.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
         using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1));
         DFLobbyMaster lobbyMaster = host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
-        host.Tap(Lobby(161859));
-        Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
-        host.Tap(road.FindByPath("RewardUI/BaseButton"));
-        Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
-        host.Tap(confirm.FindChild(S(190485)));
-        Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
+        System.Action begin = () =>
+        {
+            host.Tap(Lobby(161859));
+            Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
+            host.Tap(road.FindByPath("RewardUI/BaseButton"));
+            Assert.True(host.Run(() => confirm.IsActiveAndVisible(), 5));
+            host.Tap(confirm.FindChild(S(190485)));
+            Assert.True(host.Run(() => rank.IsActiveAndVisible(), 10));
+        };
+        begin();
         JObject slots = road.FindByPath("InfinityPool/mask/content");
         Assert.False(host.Logged("System.Int32[]"));
         Assert.Equal(new[] { "Stage 1", "Stage 2", "Stage 3" }, Enumerable.Range(0, 3).Select(i => ((JDynamicText)slots.FindByPath("_item" + i + "/" + S(17476) + "/" + S(9791))).GetText()).OrderBy(t => t));
@@ -290,17 +296,30 @@ public class StoryJobTests
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         JObject portraits = picker.FindByPath("PartySelectionPanel/PortraitScrollView/UIScrollView/Panel");
         Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => portraits.FindChild("Item_" + i).IsActiveAndVisible()));
+        Assert.True(Enumerable.Range(0, 3).All(i => ((DFButton2)portraits.FindChild("Item_" + i)).button_enabled_));
         host.Tap(road.FindChild("DownButton"));
         JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
         Assert.Equal("Choose the heroes for the road first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
         Assert.Empty(host.Requests("reqBackgroundInfo"));
         host.Tap(message.FindChild(S(16525)));
-        host.Tap(picker.FindByPath("PartySelectionPanel/HomeSlot"));
-        host.Tap(portraits.FindChild("Item_2"));
+        host.Tap(Lobby(135928)); // back: the picker hides, the road stays; back again: the lobby, and the road begun again
+        Assert.True(host.Run(() => !picker.IsActiveAndVisible() && road.IsActiveAndVisible(), 5));
+        host.Tap(Lobby(135928));
+        Assert.True(host.Run(() => !road.IsActiveAndVisible() && !picker.IsActiveAndVisible(), 5));
+        begin();
+        host.Tap(rank.FindChild("LoginButton"));
+        Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        string[] slot = { "HomeSlot", "HeroSlot", "Companion1Slot" };
+        for (int i = 0; i < 3; i++)
+        {
+            host.Tap(picker.FindByPath("PartySelectionPanel/" + slot[i]));
+            host.Tap(portraits.FindChild("Item_" + i));
+        }
+        Assert.Equal(new[] { 1, 2, 3 }, ((DFPartySelectionPanel)picker).getPartyMembers());
         host.Tap(road.FindChild("DownButton"));
         Assert.True(host.Run(() => host.Requests("reqBackgroundInfo").Length == 1, 10));
-        Assert.Contains("\"param\":{\"3\":", host.Requests("reqBackgroundInfo")[0]);
+        Assert.Contains("\"param\":{\"1\":", host.Requests("reqBackgroundInfo")[0]);
         Assert.Contains(" -> 200 ", host.Requests("reqBackgroundInfo")[0]);
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));

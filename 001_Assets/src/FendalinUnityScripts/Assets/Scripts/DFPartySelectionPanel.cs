@@ -286,7 +286,7 @@ public class DFPartySelectionPanel : JObject {
 		CommitTicksRecursive();
 		DisposeTree();
 		if(panelState == ("shop"))  AddEffectWithRepeat(new Core.ShakeTween(new UnityEngine.Vector4(-4,0,960,470),(0.55f)), 0, true);
-		else this.SetVisible(true);
+		else this.SetVisible(panelState == null);
 	}
 
 	public virtual void SetLobby(DFLobbyMaster dFLobbyMaster)
