@@ -487,12 +487,22 @@ static partial class Program
 
     // the guild home (the lobby's guild button and the guild panel's refresh and broadcast, "fquest_pay_event";
     // DFGuildPanel.ApplyGuildData); a player without a guild gets the error bxs(163747), on which the lobby
-    // (OnPurchaseRequested) opens the panel's no-guild page
+    // (OnPurchaseRequested) opens the panel's no-guild page; a player whose request waits (GuildJoin) gets the asked
+    // guild's pending page: its id, name and notice (ShowHistory) and the pending rank bxs(145845)
     [Action("fquest_pay_event")]
     static (int, JsonObject) GuildHome(Request r)
     {
         JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
-        if (guild == null || Member(guild, r.Player) == null) return Fail(404, bxs(163747));
+        if (guild == null || Member(guild, r.Player) == null)
+        {
+            JsonObject asked = state.Guilds.OfType<JsonObject>().FirstOrDefault(g => Node(PlayerState.List(g, "requests"), PlayerState.Int(r.Player, "uid")) != null);
+            if (asked == null) return Fail(404, bxs(163747));
+            return Ok(new JsonObject
+            {
+                [bxs(134449)] = PlayerState.Str(asked, "id"), [bxs(1837)] = PlayerState.Str(asked, "name") ?? "",
+                [bxs(146842)] = PlayerState.Str(asked, "notice") ?? "", [bxs(149301)] = bxs(145845),
+            });
+        }
         return Ok(GuildView(r.Player));
     }
 

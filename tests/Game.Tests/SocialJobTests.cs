@@ -112,7 +112,8 @@ public class SocialJobTests
     // button opens the guild home with its members; the join requests list Seeker, who is accepted; the level tab (a
     // tab no one could tap before) shows the guild's level; a donation (the donate button behind it taking no tap) typed on
     // the keyboard (0 refused, the donation shown again) and confirmed
-    // is sent and paid; the daily bonus is claimed; one back closes the guild.
+    // is sent and paid; the daily bonus is claimed; one back closes the guild. A request to a guild that approves shows its
+    // pending page.
     [Fact]
     public void S1_GuildHomeListsTheMembersAndTheLevelTabTakesADonation()
     {
@@ -193,6 +194,28 @@ public class SocialJobTests
             Assert.Equal(600, PlayerProgress.mbt().GetGold());
             host.Tap(lobby.FindChild(S(135928))); // one back closes the guild
             Assert.True(host.Run(() => !guild.IsActiveAndVisible(), 5));
+        }
+        using (StartHost host = Start()) // a request to Iron Wolves, which approves its members: the pending page, again from the lobby
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject guild = lobby.FindChild(S(161628)), rows = guild.FindByPath(S(147722) + "/" + S(147794));
+            JDynamicText status = Text(guild, S(146612) + "/" + S(146653) + "/" + S(146753));
+            host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
+            Assert.True(host.Run(() => guild.IsActiveAndVisible(), 20));
+            host.Tap(guild.FindByPath(S(146612) + "/" + S(146653) + "/" + S(146697)));
+            Assert.True(host.Run(() => rows.FindByPath(Row(1)).IsActiveAndVisible(), 10));
+            host.Tap(rows.FindByPath(Row(1) + "/Plate"));
+            Assert.Equal("Join the guild Iron Wolves?", Answer(host, 190462, "confirmText/scrollBackground", 190485));
+            Assert.Equal("Your request to join was sent. Wait for the guild's answer.", Message(host));
+            for (int i = 0; i < 2; i++) // after the request's OK, then from the guild button again: no message; back to the lobby
+            {
+                Assert.True(host.Run(() => status.IsActiveAndVisible(), 15));
+                Assert.Equal("Your request to join Iron Wolves is waiting for the guild's answer.", status.GetText());
+                Assert.False(DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible());
+                for (int k = 0; k < 2 && guild.IsActiveAndVisible(); k++) host.Tap(lobby.FindChild(S(135928))); // the notice (once), the guild
+                Assert.True(host.Run(() => !guild.IsActiveAndVisible(), 5));
+                if (i == 0) host.Tap(lobby.FindByPath(S(161306) + "/" + S(161603)));
+            }
         }
     }
 
