@@ -185,7 +185,7 @@ static partial class Program
                 [bxs(1837)] = PlayerState.Str(other, "nickname") ?? "",
                 [bxs(113782)] = PlayerState.Int(other, "points"),
                 [bxs(100558)] = state.CatalogInt("pvpCost", 1),
-                [bxs(128637)] = new JsonArray(Team(other)), // the party that the row's four portraits show
+                [bxs(128637)] = new JsonArray(Team(other)), // the party that the row's five portraits show
                 ["id"] = PlayerState.Int(other, "uid"),
             });
         }

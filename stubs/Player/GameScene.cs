@@ -287,9 +287,9 @@ public static partial class PlayerScenes
             "JDynamicText 200622/200674; JDynamicText 200622/200727; JDynamicText 200622/200782; " +
             "JDynamicText 200622/200827; JDynamicText 200622/200884; DFButton2 200622/200909; " +
             "JDynamicText 136636/201046; DFButton2 136636/201092; DFButton2 201115; JObject 201140; " +
-            "DFButton2 201145/16446; JDynamicText 201145/201166; DFHeroPortrait 200622/200940+{0-3}; " +
+            "DFButton2 201145/16446; JDynamicText 201145/201166; DFHeroPortrait 200622/200940+{0-4}; " +
             "JObject 200975+{0-2}; JDynamicText 200975+{0-2}/201012; JDynamicText 200975+{0-2}/201027; " +
-            "DFButton2 200975+{0-2}/16446; DFHeroPortrait 200975+{0-2}/193834+{0-3}; " +
+            "DFButton2 200975+{0-2}/16446; DFHeroPortrait 200975+{0-2}/193834+{0-4}; " +
             "DFRewardItem 136636/201069+{1-4}; DFButton2 201145/201193+{0-3}; JSprite 201145/201193+{0-3}/17489; " +
             "JSlicedSprite 201145/201193+{0-3}/14414; JDynamicText 201145/201193+{0-3}/201216; JSprite 201145/201193+{0-3}/201231; " +
             "JDynamicText 201145/201193+{0-3}/188653" },
@@ -382,7 +382,7 @@ public static partial class PlayerScenes
             "DFObjectPool 158282; JDynamicText 158282/159057; " +
             "JDynamicText 157855/UIScrollView/Panel/Item_{0-2}/{158734|158795|158834}; " +
             "DFButton2 157855/UIScrollView/Panel/Item_{0-2}/111596; JObject 157855/UIScrollView/Panel/Item_{0-2}/134347; " +
-            "DFHeroPortrait 157855/UIScrollView/Panel/Item_{0-2}/158877+{0-2}; DFGuildItem 158282/UIScrollView/Panel/Item_{0-2}" },
+            "DFHeroPortrait 157855/UIScrollView/Panel/Item_{0-2}/158877+{0-4}; DFGuildItem 158282/UIScrollView/Panel/Item_{0-2}" },
         { "DFFriendsPanel",
             "JObject _Areas; JObject _ScrollRect/_FriendList; JObject _ScrollRect/_RequestList; " +
             "JObject _ScrollRect/_SearchList; JObject _ScrollRect/_FamilyList; JDynamicText _FriendCountText; " +

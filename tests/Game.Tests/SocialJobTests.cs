@@ -379,12 +379,12 @@ public class SocialJobTests
     }
 
     // S7: the lobby's ranking button lists the players by points with their rank and score, and the player's own
-    // place; a row's view fights that player's party (the player's of three, though it owns a fourth hero).
+    // place; a row's view fights that player's party (the player's of five, though it owns a sixth hero).
     [Fact]
     public void S7_LeaderboardListsThePlayersByPointsAndTheOwnPlace()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
-        ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":1,\"ec\":0}"));
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("parties", "[[4,2,3,5,1],[1],[1]]"));
+        foreach (int oc in new[] { 4, 5, 6 }) ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":" + oc + ",\"qs\":" + (oc - 3) + ",\"rc\":1,\"pc\":1,\"ec\":0}"));
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -395,12 +395,13 @@ public class SocialJobTests
             Assert.Equal(new[] { "Rival", "Helper", "Finder" }, Enumerable.Range(0, 3).Select(i => Text(rows, "Item_" + i + "/" + S(158734)).GetText()));
             Assert.Equal("120", Text(rows, "Item_0/" + S(158834)).GetText());
             Assert.Equal("2", Text(rows, "Item_1/" + S(158795)).GetText());
-            Assert.Equal("3", Text(rows, "Item_2/" + S(158795)).GetText()); // Finder's row drawn (its party in its three portraits)
+            Assert.Equal("3", Text(rows, "Item_2/" + S(158795)).GetText()); // Finder's row drawn (its party in its five portraits)
+            Assert.True(rows.FindByPath("Item_2/" + S(158877) + "4").IsActiveAndVisible());
             Assert.Equal("40", Text(board, S(158177) + "/" + S(158248)).GetText());
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
             host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (no raid row has Finder's id)
-            Assert.Equal(new[] { 1, 2, 3 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
+            Assert.Equal(new[] { 1, 2, 3, 2, 1 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
         }
     }
 
@@ -415,6 +416,8 @@ public class SocialJobTests
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"));
         seed["players"][1]["heroes"][0]["pc"] = 7; // Rival's first hero of level 7
+        for (int oc = 2; oc <= 5; oc++) ((JsonArray)seed["players"][2]["heroes"]).Add(JsonNode.Parse("{\"oc\":" + oc + ",\"qs\":1,\"rc\":1,\"pc\":1,\"ec\":0}"));
+        seed["players"][2]["parties"][0] = JsonNode.Parse("[1,2,3,4,5]"); // Helper's party of five
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -428,6 +431,7 @@ public class SocialJobTests
             Assert.Equal("Rival", Text(pvp, S(200975) + "0/" + S(201012)).GetText());
             Assert.Equal("120", Text(pvp, S(200975) + "0/" + S(201027)).GetText());
             Assert.Equal("Helper", Text(pvp, S(200975) + "1/" + S(201012)).GetText());
+            Assert.True(pvp.FindByPath(S(200975) + "1/" + S(193834) + "4").IsActiveAndVisible());
             Assert.True(((DFButton2)pvp.FindByPath(S(200975) + "2/" + S(16446))).button_enabled_); // Seeker
             Assert.Equal("5/5", Text(pvp, S(137663)).GetText()); // the entries: the stamina left of its most
             host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
