@@ -267,24 +267,50 @@ public class ShopJobTests
         return status;
     }
 
-    // P5: the status panel's merge button opens fusion in merge mode for a hero at its highest level, a row a hero:
+    // P5: the status panel's fuse button opens fusion in fuse mode for a hero below its highest level: its preview
+    // shows the gain of one level (the rows, the result's portrait); another hero picked, the fuse asks to confirm with
+    // both names (cancelled once: nothing sent), and the server raises the hero a level and takes the other: the
+    // fusion closes, the status shows the new level, and one back closes it. At its highest level the status panel's
+    // merge button opens fusion in merge mode, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
     // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone, the next the team panel.
     [Fact]
-    public void P5_FusionMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
+    public void P5_FusionRaisesTheHeroALevelThenMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
-        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":30,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
-            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
-        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\"]";
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":29,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0}]";
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\",\"useaswap\"]";
         using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject status = Status(host, lobby);
-            Assert.Equal("Knight & 30", Text(status, "party/party_main/Exp"));
-            host.Tap(status.FindByPath("party/party_main/Dungeon"));
+            Assert.Equal("Knight & 29", Text(status, "party/party_main/Exp"));
+            host.Tap(status.FindByPath("party/party_main/Storyline"));
             JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
             JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            Assert.Equal("29 (+1)", Text(menu, S(129401) + "/scrollArea/scrollBackground/statText1"));
+            Assert.Equal("30", menu.FindByPath(S(129358) + "/" + S(154728)).GetComponent<tk2dSprite>().CurrentSprite.name);
+            host.Tap(rows.FindChild("Item_0"));
+            host.Tap(menu.FindChild(S(129570)));
+            JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
+            Assert.True(host.Run(() => popup.IsActiveAndVisible(), 10));
+            Assert.Equal("Fuse Archer into Knight? Knight goes up a level and Archer is used up.", Text(popup, "confirmText/scrollBackground"));
+            host.Tap(popup.FindChild(S(16373))); // cancelled: nothing sent, the fusion stays
+            Assert.False(host.Run(() => host.Requests("loadMenuStoreData").Length > 0, 1));
+            host.Tap(menu.FindChild(S(129570)));
+            Confirm(host);
+            Assert.True(host.Run(() => host.Requests("loadMenuStoreData").Any(l => l.Contains("\"country\":1") && l.Contains("-> 200")), 15));
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 30", 15)); // the status shows the new level
+            Assert.False(menu.IsActiveAndVisible());
+            host.Tap(lobby.FindByPath(S(135928))); // one back: the status closes, the team panel stays
+            Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
+            JObject party = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+            Assert.True(party.IsActiveAndVisible());
+            host.Tap(party.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+            Assert.True(host.Run(() => status.IsActiveAndVisible(), 15));
+            host.Tap(status.FindByPath("party/party_main/Dungeon"));
             Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
             DFButton2 merge = (DFButton2)menu.FindChild(S(129117));
             Assert.False(merge.button_enabled_); // nothing picked yet

@@ -2306,6 +2306,7 @@ public partial class DFLobbyMaster : JObject
 			resume2:
 				DFOverlay.GetInstance().PlayFireworks();
 				self_.statusPanel.SetParty(first);
+				self_.statusPanel.ShowPartyView(SecondaryResourceLoader.bxs(110686));
 				if (party) self_.fusionPanel.Refresh(SecondaryResourceLoader.bxs(110686));
 				else self_.fusionPanel.Refresh();
 				return Yield(3, null);

@@ -662,6 +662,7 @@ string	fusionMode;
 			PlayerProgress.mbt(	).__n4bf5122f344554c53bde2ebb(	).__nef6cbd2161eaea7943ce8693(	selectedUnit	);
 			PlayerProgress.mbt(	).__na5b4ea356459799e7a686f0e(	response	);
 			lobbyMaster.RefreshLobby(	);
+			lobbyMaster.PopCallback(	);
 			PlayPartyFuseResult(	);
 		}
 										} 
