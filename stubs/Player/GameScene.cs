@@ -828,7 +828,12 @@ public static partial class PlayerScenes
             }
             if (g.GetComponent<DFCanvasPool>() != null) g.transform.Find("mask/content").GetComponent<JObject>().pos_ = Vector4.zero; // unscrolled too
             // the board takes the touches on its cells (no code of the board sets it: its prefab did)
-            if (g.GetComponent<DFBoard>() != null) g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
+            // and its box over them: DFBoard.ResizeBoard lays the cells up and to the right of its position
+            if (g.GetComponent<DFBoard>() != null)
+            {
+                g.GetComponent<DFBoard>().bounding_box_clickable_ = true;
+                g.GetComponent<DFBoard>().bounding_box_origin_ = new Vector4(-0.5f, -0.5f, 0f, 0f);
+            }
             // the party picker's rows sit in pixels (DFPartySelectionPanel.SetPartyData: the portrait list 960x380): no share of the screen
             if (g.GetComponent<DFPartySelectionPanel>() != null) g.transform.Find("PartySelectionPanel").GetComponent<JObject>().size_ = Vector4.zero;
             // and the bottom bar's plates their taps (DFBottom.BindSlot's handler)

@@ -278,17 +278,20 @@ public class BattleJobTests
         }
     }
 
-    // D3: the party beaten (every hero felled by the monster's hits) shows the game over with its paid continue; the
-    // continue (the player has the gems) asks the server, and the party stands again at full health, the board the
-    // player's. Beaten again with the gems short, the continue offers a gem pack (real money: the billing stand-in
+    // D3: the party of five beaten (every hero felled by the monster's hits, each row's path dragged) shows the game over
+    // with its paid continue; the continue (the player has the gems) asks the server, and the party stands again at full
+    // health, the board the player's. Beaten again with the gems short, the continue offers a gem pack (real money: the billing stand-in
     // answers unpaid); exit leaves the run unrewarded, and offers the weak party (Swap open) a hero to strengthen:
     // taken, the lobby shows that hero's status, the loading cover gone, and one back closes it.
     [Fact]
     public void D3_ThePartyBeatenShowsTheGameOverAndAPaidContinueRevivesItOnTheBoard()
     {
-        using (StartHost host = new StartHost(seedJson: Seed(100000, 100000, "gems", "41", "unlocks", "[\"useaswap\"]")))
+        JsonObject seed = (JsonObject)JsonNode.Parse(Seed(100000, 100000, "gems", "41", "unlocks", "[\"useaswap\"]", "parties", "[[1,2,3,4,5],[1],[1]]"));
+        foreach (int oc in new[] { 4, 5 }) ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":" + oc + ",\"qs\":" + (oc - 3) + ",\"rc\":1,\"pc\":1,\"ec\":0}"));
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFBoardMaster board = EnterStage(host);
+            Assert.Equal(5, board.GetAliveCharacters().Length);
             DFGameOver gameOver = (DFGameOver)Master().FindChild(S(13112));
             DFButton2 retry = (DFButton2)gameOver.FindChild(S(133935));
             Beaten(host, board, gameOver);
