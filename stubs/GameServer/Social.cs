@@ -373,11 +373,10 @@ static partial class Program
     }
 
     // the hunt's guild list refreshed (DFGuildHuntPanel.OnRefreshResult → DFLeaderboardPanel.ApplyGuildData:
-    // "guilds" rows, "playerRank", "donation", "score" by the pool's keys): its gems (catalog "huntRefreshCost")
+    // "guilds" rows, "playerRank", "donation", "score" by the pool's keys); nothing charged: the client applies no gems here
     [Action("getExceptionForceResetCount")]
     static (int, JsonObject) HuntRefresh(Request r)
     {
-        if (!PlayerState.Spend(r.Player, "gems", state.CatalogInt("huntRefreshCost", 10))) return Fail(400, "not_enough_gems");
         JsonObject guild = Guild(PlayerState.Str(r.Player, "guildId"));
         JsonObject answer = PlayerState.Pick(r.Player, "gems");
         answer[bxs(151806)] = GuildRows(null);
@@ -421,7 +420,7 @@ static partial class Program
     }
 
     // the guilds as the search list shows them (DFGuildItem: uid the name, id, rate the level, mode the id that its tap
-    // hands DFGuildPanel.ShowNotice to join by)
+    // hands DFGuildPanel.ShowNotice to join by, win the hunts its members won)
     static JsonArray GuildRows(string keyword)
     {
         JsonArray rows = new JsonArray();
@@ -435,6 +434,7 @@ static partial class Program
                 ["uid"] = name, ["id"] = PlayerState.Int(g, "id"), ["rate"] = PlayerState.Int(g, "level"),
                 ["comp"] = PlayerState.List(g, "members").Count.ToString(), ["update"] = PlayerState.Str(g, "notice") ?? "",
                 ["mode"] = PlayerState.Str(g, "id"), [bxs(13903)] = PlayerState.Int(g, "level"),
+                ["win"] = PlayerState.List(g, "members").Sum(m => PlayerState.Int(state.ByUid(PlayerState.Int(m as JsonObject, "uid"))?["hunt"] as JsonObject, "wins")),
             });
         }
         return rows;

@@ -219,13 +219,17 @@ public class SocialJobTests
         }
     }
 
-    // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; joining shows the
+    // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; its leaderboard (opened
+    // twice, no gems taken) shows the hunts each guild's members won, and its back shows the hunt again; joining shows the
     // contractor's defenders (back slides the party picker off), and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
     // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
-        using (StartHost host = Start())
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        seed["players"][1]["hunt"] = JsonNode.Parse("{\"wins\":2}"); // Rival's hunts won (Dawn Blades)
+        seed["players"][3]["hunt"] = JsonNode.Parse("{\"wins\":4}"); // Seeker's (Iron Wolves)
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject hub = OpenHub(host, lobby);
@@ -238,6 +242,16 @@ public class SocialJobTests
             Assert.False(guilds.FindByPath("Item_2").IsActiveAndVisible());
             Assert.Equal(new[] { "wood", "fire" }, Enumerable.Range(0, 2).Select(i => guilds.FindByPath("Item_" + i + "/" + S(124039) + "/" + S(97042)).GetComponent<tk2dSprite>().CurrentSprite.name)); // the masters' heroes: Rival's archer, Seeker's knight
             Assert.Equal("3", Arg(select, S(143689), 1)); // attempts left
+            JObject board = lobby.FindChild(S(157710)), rows = board.FindByPath(S(158282) + "/UIScrollView/Panel");
+            for (int k = 0; k < 2; k++)
+            {
+                host.Tap(select.FindByPath(S(143894)));
+                Assert.True(host.Run(() => rows.FindByPath("Item_1").IsActiveAndVisible(), 15));
+                Assert.Equal(new[] { "Wins: 2  hello", "Wins: 4  " }, Enumerable.Range(0, 2).Select(i => Text(rows, "Item_" + i + "/Text_Update").GetText()));
+                host.Tap(lobby.FindChild(S(135928)));
+                Assert.True(host.Run(() => !board.IsActiveAndVisible() && select.FindChild(S(135999)).IsActiveAndVisible(), 5));
+            }
+            Assert.All(host.Requests("getExceptionForceResetCount"), l => Assert.Contains("-> 200 {\"gems\":120,", l));
             host.Tap(select.FindChild(S(135999)));
             JObject progress = hunt.FindChild(S(144090));
             Assert.True(progress.IsActiveAndVisible());
