@@ -268,18 +268,19 @@ public class ShopJobTests
     }
 
     // P5: the status panel's fuse button opens fusion in fuse mode for a hero below its highest level: its preview
-    // shows the gain of one level (the rows, the result's portrait); another hero picked, the fuse asks to confirm with
+    // shows the gain of one level (the rows, the result's portrait); its sort toggled to "By level" orders the rows by
+    // level, toggled round to "By order obtained" by uid; another hero picked, the fuse asks to confirm with
     // both names (cancelled once: nothing sent), and the server raises the hero a level and takes the other: the
     // fusion closes, the status shows the new level, and one back closes it. At its highest level the status panel's
     // merge button opens fusion in merge mode, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
-    // (of the material's kind, a grade up, a new uid) stays and its status shows; back closes it, the menu gone, the next the team panel.
+    // (of the material's kind, a grade up, a new uid) stays and its status shows it at its level; back closes it, the menu gone, the next the team panel.
     [Fact]
     public void P5_FusionRaisesTheHeroALevelThenMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":29,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
-            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0}]";
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":12,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":6,\"ec\":0}]";
         string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\",\"useaswap\"]";
         using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
         {
@@ -292,6 +293,15 @@ public class ShopJobTests
             Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
             Assert.Equal("29 (+1)", Text(menu, S(129401) + "/scrollArea/scrollBackground/statText1"));
             Assert.Equal("30", menu.FindByPath(S(129358) + "/" + S(154728)).GetComponent<tk2dSprite>().CurrentSprite.name);
+            System.Func<string> levels = () => string.Join(",", Enumerable.Range(0, 4).Select(i => rows.FindByPath("Item_" + i + "/" + S(154728)).GetComponent<tk2dSprite>().CurrentSprite.name));
+            Assert.Equal("By order obtained", Text(menu, S(128856)));
+            Assert.Equal("2,12,2,6", levels());
+            for (int i = 0; i < 4; i++) host.Tap(menu.FindChild(S(128817))); // the sort toggled to its last, by level
+            Assert.Equal("By level", Text(menu, S(128856)));
+            Assert.Equal("12,6,2,2", levels());
+            host.Tap(menu.FindChild(S(128817))); // and round to the first
+            Assert.Equal("By order obtained", Text(menu, S(128856)));
+            Assert.Equal("2,12,2,6", levels());
             host.Tap(rows.FindChild("Item_0"));
             host.Tap(menu.FindChild(S(129570)));
             JObject popup = DFOverlay.GetInstance().FindChild(S(190462));
@@ -330,7 +340,8 @@ public class ShopJobTests
             TutorialStep merged = Roster().Find(h => !before.Contains(h.getId())); // a hero that wasn't in the roster
             Assert.Equal(2, merged.__n4d7b3ef7300acf70c892d832());
             Assert.DoesNotContain(Roster(), h => h.getId() == 1 || h.getId() == 4);
-            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight", 15)); // the new hero's status
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 1", 15)); // the new hero's status
+            Assert.Equal("Lv.1", Text(status, "party/party_main/Level"));
             host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
             Assert.False(menu.IsActiveAndVisible());

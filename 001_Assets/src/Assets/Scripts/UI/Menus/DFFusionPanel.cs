@@ -682,7 +682,7 @@ string	fusionMode;
 			PlayerProgress.mbt(	).__na5b4ea356459799e7a686f0e(	response	);
 			lobbyMaster.RefreshLobby(	);
 			Dictionary<string, object>[]	assets	=	response[	SecondaryResourceLoader.bxs(	131003	)	]	as	Dictionary<string, object>[];
-			TutorialStep	created	=	new	TutorialStep(	EmbeddedResourceLoader.bxn(	105881	),	DefaultOptions.cle(	assets[	EmbeddedResourceLoader.bxn(	105885	)	][	SecondaryResourceLoader.bxs(	19281	)	]	),	EmbeddedResourceLoader.bxn(	105889	)	);
+			TutorialStep	created	=	PlayerProgress.mbt(	).__n4bf5122f344554c53bde2ebb(	).GetStepById(	DefaultOptions.cle(	assets[	EmbeddedResourceLoader.bxn(	105885	)	][	"oc"	]	)	);
 			if	(	created.__n4d7b3ef7300acf70c892d832(	)	>=	EmbeddedResourceLoader.bxn(	105893	)	)	{
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131032	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
