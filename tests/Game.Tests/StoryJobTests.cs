@@ -267,16 +267,20 @@ public class StoryJobTests
     }
 
     // B1 (the champion road's start): a road begun (its party effects a pick per stage) lays out its stage slots, each
-    // labelled with its stage; the stage's party picker lists the player's three heroes (a new road: no party yet), the
-    // knight, archer and mage each pickable (their classes warrior, rogue, mage: data01's "class"); start with none
-    // picked is refused, nothing sent; back hides the picker, back again closes the road; the road begun again, each
-    // slot and then its hero tapped (slots 2-4 open: the player has each class), start sends the party and the board
-    // shows the road's stage, whose leave prompt tells it stays uncleared; the stage cleared, the road's run is
-    // reported under the road's session.
+    // labelled with its stage; the stage's party picker lists the player's four heroes (a new road: no party yet), the
+    // knight, archers and mage each pickable (their classes warrior, rogue, mage: data01's "class"), in the order
+    // obtained until its sort is toggled to "By level"; start with none picked is refused, nothing sent; back hides the
+    // picker and shows the road's party button again, back again closes the road; the road begun again, each slot and
+    // then its hero tapped (slots 2-4 open: the player has each class), back and the party button again: the picker
+    // shows the kept party in its slots; start sends the party and the board holds only the picked heroes, in the road's
+    // stage, whose leave prompt tells it stays uncleared; the stage cleared, the road's run is reported under the road's
+    // session.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1));
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":8,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":3,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":12,\"ec\":0},{\"oc\":4,\"qs\":2,\"rc\":1,\"pc\":6,\"ec\":0}]";
+        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1, "heroes", heroes));
         DFLobbyMaster lobbyMaster = host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
         System.Action begin = () =>
@@ -296,16 +300,23 @@ public class StoryJobTests
         JObject picker = lobbyMaster.GetPartySelectionPanel();
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         JObject portraits = picker.FindByPath("PartySelectionPanel/PortraitScrollView/UIScrollView/Panel");
-        Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => portraits.FindChild("Item_" + i).IsActiveAndVisible()));
-        Assert.True(Enumerable.Range(0, 3).All(i => ((DFButton2)portraits.FindChild("Item_" + i)).button_enabled_));
+        Assert.Equal(new[] { true, true, true, true, false }, Enumerable.Range(0, 5).Select(i => portraits.FindChild("Item_" + i).IsActiveAndVisible()));
+        Assert.True(Enumerable.Range(0, 4).All(i => ((DFButton2)portraits.FindChild("Item_" + i)).button_enabled_));
+        JDynamicText sort = (JDynamicText)picker.FindByPath("PartySelectionPanel/IdBox/Text");
+        string Level(JObject portrait) => portrait.FindChild(S(154745)).IsVisible() ? portrait.FindChild(S(154745)).GetComponent<tk2dTextMesh>().text : "";
+        Assert.Equal("By order obtained", sort.GetText());
+        Assert.Equal(new[] { "8", "3", "12", "6" }, Enumerable.Range(0, 4).Select(i => Level(portraits.FindChild("Item_" + i))));
+        for (int i = 0; i < 4; i++) host.Tap(picker.FindByPath("PartySelectionPanel/ResetOverlay"));
+        Assert.Equal("By level", sort.GetText());
+        Assert.Equal(new[] { "12", "8", "6", "3" }, Enumerable.Range(0, 4).Select(i => Level(portraits.FindChild("Item_" + i))));
         host.Tap(road.FindChild("DownButton"));
         JObject message = DFOverlay.GetInstance().FindChild(S(190538));
         Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
         Assert.Equal("Choose the heroes for the road first.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
         Assert.Empty(host.Requests("reqBackgroundInfo"));
         host.Tap(message.FindChild(S(16525)));
-        host.Tap(Lobby(135928)); // back: the picker hides, the road stays; back again: the lobby, and the road begun again
-        Assert.True(host.Run(() => !picker.IsActiveAndVisible() && road.IsActiveAndVisible(), 5));
+        host.Tap(Lobby(135928)); // back: the picker hides, the road and its party button stay; back again: the lobby, and the road begun again
+        Assert.True(host.Run(() => !picker.IsActiveAndVisible() && road.IsActiveAndVisible() && rank.IsActiveAndVisible(), 5));
         host.Tap(Lobby(135928));
         Assert.True(host.Run(() => !road.IsActiveAndVisible() && !picker.IsActiveAndVisible(), 5));
         begin();
@@ -315,15 +326,23 @@ public class StoryJobTests
         for (int i = 0; i < 3; i++)
         {
             host.Tap(picker.FindByPath("PartySelectionPanel/" + slot[i]));
-            host.Tap(portraits.FindChild("Item_" + i));
+            host.Tap(portraits.FindChild("Item_" + new[] { 3, 0, 1 }[i])); // by level: the archer L3, the mage L12, the knight L8
         }
-        Assert.Equal(new[] { 1, 2, 3 }, ((DFPartySelectionPanel)picker).getPartyMembers());
+        Assert.Equal(new[] { 2, 3, 1 }, ((DFPartySelectionPanel)picker).getPartyMembers());
+        host.Tap(Lobby(135928)); // back, and the party picked again: the kept party in its slots
+        Assert.True(host.Run(() => !picker.IsActiveAndVisible() && rank.IsActiveAndVisible(), 5));
+        host.Tap(rank.FindChild("LoginButton"));
+        Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
+        Assert.Equal(new[] { "3", "12", "8", "" }, slot.Append("Companion2Slot").Select(n => Level(picker.FindByPath("PartySelectionPanel/" + n))));
+        Assert.Equal("By level", sort.GetText());
         host.Tap(road.FindChild("DownButton"));
         Assert.True(host.Run(() => host.Requests("reqBackgroundInfo").Length == 1, 10));
-        Assert.Contains("\"param\":{\"1\":", host.Requests("reqBackgroundInfo")[0]);
+        Assert.Contains("\"param\":{\"2\":", host.Requests("reqBackgroundInfo")[0]);
         Assert.Contains(" -> 200 ", host.Requests("reqBackgroundInfo")[0]);
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
+        Assert.Equal(new[] { 2, 3, 1 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
+        Assert.Equal(3, board.GetAliveCharacters().Length);
         Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
         Assert.Equal("Easy Road", ((JDynamicText)BattleJobTests.Master().GetTop().FindChild(S(242262))).GetText());
         host.Tap(BattleJobTests.Master().GetTop().GetMainButton()); // the leave prompt, cancelled

@@ -1446,7 +1446,7 @@ namespace Core
 			State[SecondaryResourceLoader.GetString(143244)] = until;
 		}
 
-		public void setCurrentSaveGame(string className) { State[SecondaryResourceLoader.GetString(143248)] = className; }
+		public void setCurrentSaveGame(string className) { State[SecondaryResourceLoader.GetString(143248)] = className; SortTrack(className, GetRoster()); }
 
 		public string getCurrentSaveGame() { return Str(SecondaryResourceLoader.GetString(143248)); }
 
@@ -1484,11 +1484,16 @@ namespace Core
 			{
 				activeIndex = index;
 				owner.AddName(SecondaryResourceLoader.GetString(143236), index.ToString());
+				SetActiveParty(owner.GetRoster().GetSlotOrder(index));
+				if (owner.runParty != null) owner.runParty.SetCurrentSlot(index);
+			}
+
+			public void SetActiveParty(List<int> ids)
+			{
 				TutorialTrack roster = owner.GetRoster();
 				List<TutorialStep> heroes = new List<TutorialStep>();
-				foreach (int id in roster.GetSlotOrder(index)) if (roster.GetStepById(id) != null) heroes.Add(roster.GetStepById(id));
+				foreach (int id in ids) if (roster.GetStepById(id) != null) heroes.Add(roster.GetStepById(id));
 				owner.runParty = heroes.Count == 0 ? null : new TutorialTrack(heroes);
-				if (owner.runParty != null) owner.runParty.SetCurrentSlot(index);
 			}
 
 			public void Lock(int index) { SetActiveParty(index); }

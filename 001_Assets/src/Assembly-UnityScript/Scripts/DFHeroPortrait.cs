@@ -461,7 +461,7 @@ public class DFHeroPortrait : DFButton2
             EmbeddedResourceLoader.bxn(120326), EmbeddedResourceLoader.bxn(120330)) * scale);
     }
 
-    public virtual void Reset() { RefreshVisuals(); }
+    public virtual void Reset() { SetFrameEnabled(false); ResetState(); }
     public virtual void ResetButton() { ResetPressedState(); }
     public virtual void SetHoverCallback(Boo.Lang.ICallable callback) { SetLayoutCallback(callback); }
     public virtual void setHeroHealthData(float health, float mana) { SetStarLevelValue(health, mana); }

@@ -576,6 +576,7 @@ public partial class DFChampionRoadPanel : JObject {
 			positionList = _partyPanel.__n6783d71fbecc145cea1e746d();
 			jRankUI.ClearEffects();
 			jRankUI.AddEffect((TweenBase)new ShakeTween(jRankUIOriginalPos, EmbeddedResourceLoader.ste(29933)));
+			jRankUI.SetVisible(true);
 			(jbDownButton as JObject).ClearEffects();
 			(jbDownButton as JObject).AddEffectWithRepeat((TweenBase)new ShakeTween(jbButtonOriginalPos + new Vector4(EmbeddedResourceLoader.bxn(29937), EmbeddedResourceLoader.bxn(29941), EmbeddedResourceLoader.bxn(29945), EmbeddedResourceLoader.bxn(29949)), EmbeddedResourceLoader.ste(29953)), EmbeddedResourceLoader.bxn(29957), EmbeddedResourceLoader.bxn(29961) != 0);
 			_partyPanel.OnPanelCommand(SecondaryResourceLoader.bxs(18119));
@@ -631,6 +632,7 @@ public partial class DFChampionRoadPanel : JObject {
 			_rightList.Add(_sliderRight);
 		}
 
+		PlayerProgress.mbt().GetParties().SetActiveParty(positionList);
 		PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__nc54843d96be93da72d880078(positionList,_leftList,_rightList);
 
 		var _tempDictionary = new Dictionary<int,object>();
