@@ -1122,7 +1122,7 @@ namespace Core
 
 		public string __n8f11b05da785e43e713d0377() { return Str(SecondaryResourceLoader.GetString(142972)); }
 
-		public string __nfb8da7eb5b1b399e7321179d() { return getCurrentSaveGame() != null ? getCurrentSaveGame() : StringTable.Names[0]; }
+		public string __nfb8da7eb5b1b399e7321179d() { return getCurrentSaveGame(); }
 
 		public bool IsGuest() { return Bool(SecondaryResourceLoader.GetString(142976)); }
 
@@ -1448,7 +1448,7 @@ namespace Core
 
 		public void setCurrentSaveGame(string className) { State[SecondaryResourceLoader.GetString(143248)] = className; SortTrack(className, GetRoster()); }
 
-		public string getCurrentSaveGame() { return Str(SecondaryResourceLoader.GetString(143248)); }
+		public string getCurrentSaveGame() { return Str(SecondaryResourceLoader.GetString(143248)) != null ? Str(SecondaryResourceLoader.GetString(143248)) : StringTable.Names[0]; }
 
 		public TutorialTrack getDataSource() { return GetRoster(); }
 

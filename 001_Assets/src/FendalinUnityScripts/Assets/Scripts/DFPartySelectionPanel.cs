@@ -269,7 +269,7 @@ public class DFPartySelectionPanel : JObject {
 		string gamename = Core.PlayerProgress.instance().getCurrentSaveGame();
 		portraitSelector = System.Array.IndexOf(Core.StringTable.Names,gamename);
 		if(portraitSelector < 0) portraitSelector = 0;
-		playerName.SetStringCode(("player_name")+Core.StringTable.Names[portraitSelector]);
+		playerName.SetStringCode(("player_name")+gamename);
 		
 		foreach(DFHeroPortrait hero in party) hero.Reset();
 		portraits.LoadListData(new CompilerGenerated.PoolFillCallback(this.ResetPortrait));
