@@ -167,21 +167,23 @@ static partial class Program
     }
 
     // a hero fed to another ("loadStoreData", country the base, lang the material: reads "instant" and "after",
-    // the base's new exp): the material goes, its level and exp go to the base's exp
+    // the base's new exp): its price in gold taken (the base's, as the pay button shows it: GameConfig's "fuseCost"
+    // bxs 205472 at its grade times its level), the material goes, its level and exp go to the base's exp
     [Action("loadStoreData")]
     static (int, JsonObject) Fuse(Request r)
     {
         (JsonObject first, JsonObject second) = FusionPair(r, "country", "lang");
         if (first == null) return Fail(400, "no_such_hero");
+        if (!PlayerState.Spend(r.Player, "gold", state.ConfigAt(bxs(205472), PlayerState.Int(first, "rc"), 0) * System.Math.Max(1, PlayerState.Int(first, "pc")))) return Fail(400, "not_enough_gold");
         PlayerState.List(r.Player, "heroes").Remove(second);
         first["fv"] = PlayerState.Int(first, "fv") + PlayerState.Int(second, "pc") + PlayerState.Int(second, "ec");
-        JsonObject answer = PlayerState.Pick(r.Player, "heroes");
+        JsonObject answer = PlayerState.Pick(r.Player, "heroes", "gold");
         answer[bxs(130790)] = false;
         answer[bxs(130855)] = (double)PlayerState.Int(first, "fv");
         return Ok(answer);
     }
 
-    // a party fusion ("loadMenuStoreData", country the base, lang the material: reads "level" bxs 130957, the base's
+    // a party fusion ("loadMenuStoreData", country the base, lang the material: reads "fuseLevel" bxs 130957, the base's
     // new level): the material goes, the base goes up a level
     [Action("loadMenuStoreData")]
     static (int, JsonObject) PartyFuse(Request r)

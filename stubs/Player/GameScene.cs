@@ -353,7 +353,7 @@ public static partial class PlayerScenes
             "JDynamicText 128727/128752/129117/2380; JDynamicText 128727/128752/129172; " +
             "JObject 128727/128752/129223; DFHeroPortrait 128727/128752/129252; " +
             "DFHeroPortrait 128727/128752/129305; DFHeroPortrait 128727/128752/129358; " +
-            "DFPartyStat 128727/128752/129401; DFButton2 128727/128752/129456; " +
+            "DFPartyStat 128727/128752/129401; DFButton2 128727/128752/129456@-400,-800; " +
             "JDynamicText 128727/128752/129456/2380; JDynamicText 128727/128752/129515; " +
             "DFButton2 128727/128752/129570; JDynamicText 128727/128752/129570/2380; " +
             "DFHeroPortrait 128727/128752/128794/UIScrollView/Panel/Item_{0-3}" },

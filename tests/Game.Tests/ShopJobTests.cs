@@ -271,11 +271,12 @@ public class ShopJobTests
     // shows the gain of one level (the rows, the result's portrait); its sort toggled to "By level" orders the rows by
     // level, toggled round to "By order obtained" by uid; another hero picked, the fuse asks to confirm with
     // both names (cancelled once: nothing sent), and the server raises the hero a level and takes the other: the
-    // fusion closes, the status shows the new level, and one back closes it. At its highest level the status panel's
+    // fusion closes, the status shows the new level (the account bar keeps the player's), and one back closes it. At its highest level the status panel's
     // merge button opens fusion in merge mode, a row a hero:
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
-    // (of the material's kind, a grade up, a new uid) stays and its status shows it at its level; back closes it, the menu gone, the next the team panel.
+    // (of the material's kind, a grade up, a new uid) stays and its status shows it at its level; fused for gold (its
+    // pay button's price confirmed): the server takes the price and the other, the fusion closes; back closes the status, the next the team panel.
     [Fact]
     public void P5_FusionRaisesTheHeroALevelThenMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
@@ -313,6 +314,7 @@ public class ShopJobTests
             Confirm(host);
             Assert.True(host.Run(() => host.Requests("loadMenuStoreData").Any(l => l.Contains("\"country\":1") && l.Contains("-> 200")), 15));
             Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 30", 15)); // the status shows the new level
+            Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991)); // the account bar keeps the player's level
             Assert.False(menu.IsActiveAndVisible());
             host.Tap(lobby.FindByPath(S(135928))); // one back: the status closes, the team panel stays
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
@@ -342,7 +344,15 @@ public class ShopJobTests
             Assert.DoesNotContain(Roster(), h => h.getId() == 1 || h.getId() == 4);
             Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 1", 15)); // the new hero's status
             Assert.Equal("Lv.1", Text(status, "party/party_main/Level"));
-            host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge
+            host.Tap(status.FindByPath("party/party_main/Storyline")); // fused for gold: grade 2's 150 times level 1
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            host.Tap(rows.FindChild("Item_0"));
+            Assert.Equal("150", Text(menu, S(129456) + "/" + S(2380)));
+            host.Tap(menu.FindChild(S(129456)));
+            Assert.Equal("Fuse Mage into Knight for gold? Mage is used up.", Confirm(host));
+            Assert.True(host.Run(() => host.Requests("loadStoreData").Any(l => l.Contains("\"gold\":4850,\"instant\":false,\"after\":12")), 15));
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 4850 && Roster().Count == 2 && !menu.IsActiveAndVisible() && status.IsActiveAndVisible(), 15));
+            host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge and the fuse
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
             Assert.False(menu.IsActiveAndVisible());
             host.Tap(lobby.FindByPath(S(135928))); // the next the team panel: the merged hero's status went with it

@@ -642,6 +642,7 @@ string	fusionMode;
 			PlayerProgress.mbt(	).__necb43e37e6d9a1fe4ea61cb8(	SecondaryResourceLoader.bxs(	130919	)	);
 			PlayerProgress.mbt(	).__na5b4ea356459799e7a686f0e(	response	);
 			lobbyMaster.RefreshLobby(	);
+			lobbyMaster.PopCallback(	);
 			PlayFuseResult(	instant,	gained	);
 		}
 										} 
