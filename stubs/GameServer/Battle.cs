@@ -103,7 +103,7 @@ static partial class Program
     // totals, the records and the heroes (PlayerProgress.ApplyResponse)
     static JsonObject RecordClear(JsonObject player, string stage, JsonArray party)
     {
-        JsonObject won = StageReward(stage);
+        JsonObject won = RoadClear(player, stage) ?? StageReward(stage);
         PlayerState.Grant(player, won);
         PlayerState.AddName(player, "clearedStages", stage);
         PlayerState.Grant(PlayerState.Map(player, "clearCounts"), stage, 1);

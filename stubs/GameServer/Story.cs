@@ -47,7 +47,7 @@ static partial class Program
         {
             [bxs(16706)] = PlayerState.Int(road, "index"),
             ["PartyEffection"] = (road["party"] ?? new JsonArray()).DeepClone(),
-            ["DispReward"] = (state.Catalog["roadRewards"] ?? new JsonArray()).DeepClone(),
+            ["DispReward"] = new JsonArray(RoadReward(road, PlayerState.Int(road, "index"))),
         };
         view["Progress"] = (road["Progress"] ?? new JsonObject()).DeepClone();
         view["TimeRemaining"] = (double)System.Math.Max(0, PlayerState.Int(road, "ends") - PlayerState.Now());
@@ -78,11 +78,33 @@ static partial class Program
         road["Stage"] = mode;
         road["index"] = 0;
         road["Progress"] = new JsonObject();
-        string type = bxs(mode == 1 ? 16649 : mode == 2 ? 16668 : 7116);
-        JsonObject row = (state.Tables.GetValueOrDefault("data22")?["rewardList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(t => PlayerState.Str(t, "type") == type);
-        road["party"] = new JsonArray((row?["stages"] as JsonArray ?? new JsonArray()).Select(st => (JsonNode)System.Random.Shared.Next(System.Math.Max(1, (st?["candidates"] as JsonArray)?.Count ?? 1))).ToArray());
+        road["party"] = new JsonArray((RoadRow(mode)?["stages"] as JsonArray ?? new JsonArray()).Select(st => (JsonNode)System.Random.Shared.Next(System.Math.Max(1, (st?["candidates"] as JsonArray)?.Count ?? 1))).ToArray());
         road["ends"] = PlayerState.Now() + 3600L * state.CatalogInt("roadHours", 24);
         return Ok(RoadView(r.Player));
+    }
+
+    // the data22 rewardList row of a road mode's type (1 bxs 16649, 2 bxs 16668, else bxs 7116)
+    static JsonObject RoadRow(int mode)
+    {
+        string type = bxs(mode == 1 ? 16649 : mode == 2 ? 16668 : 7116);
+        return (state.Tables.GetValueOrDefault("data22")?["rewardList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(t => PlayerState.Str(t, "type") == type);
+    }
+
+    // a road stage's reward, the one its panel lists (its row's stages[n] "groupData" (bxs 17266)); the status sends the
+    // current stage's as "DispReward", which the stage's run record carries (EmptyRecord.fem) and its result shows
+    static JsonObject RoadReward(JsonObject road, int n)
+    {
+        return ((RoadRow(PlayerState.Int(road, "Stage"))?["stages"] as JsonArray)?.ElementAtOrDefault(n)?[bxs(17266)] as JsonObject)?.DeepClone() as JsonObject ?? new JsonObject();
+    }
+
+    // a road stage won (its session "road:n" synced, StageSync → RecordClear): the road goes on to stage n + 1, and the
+    // stage's reward is what the clear pays (null for any other stage)
+    static JsonObject RoadClear(JsonObject player, string stage)
+    {
+        if (!stage.StartsWith("road:") || !int.TryParse(stage.Substring(5), out int n)) return null;
+        JsonObject road = PlayerState.Map(player, "road");
+        road["index"] = System.Math.Max(PlayerState.Int(road, "index"), n + 1);
+        return RoadReward(road, n);
     }
 
     // a road stage started (DFChampionRoadPanel's stage info: param the stages' records, value2 the stage; reads

@@ -272,15 +272,18 @@ public class StoryJobTests
     // obtained until its sort is toggled to "By level"; start with none picked is refused, nothing sent; back hides the
     // picker and shows the road's party button again, back again closes the road; the road begun again, each slot and
     // then its hero tapped (slots 2-4 open: the player has each class), back and the party button again: the picker
-    // shows the kept party in its slots; start sends the party and the board holds only the picked heroes, in the road's
-    // stage, whose leave prompt tells it stays uncleared; the stage cleared, the road's run is reported under the road's
-    // session.
+    // shows the kept party in its slots; start with three (a road of two) is refused and the run keeps the presets; with
+    // two the board holds only the picked heroes, in the road's stage, whose leave prompt tells it stays uncleared; the
+    // stage cleared, its result shows its listed 100 gold, the road's run is reported under the road's session and pays
+    // it; the road entered again has stage 2 current, with its 2 gems.
     [Fact]
     public void B1_AChampionRoadStagesPickerListsTheHeroesAndAStartWithNonePickedIsRefused()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":8,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":3,\"ec\":0},"
             + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":12,\"ec\":0},{\"oc\":4,\"qs\":2,\"rc\":1,\"pc\":6,\"ec\":0}]";
-        using StartHost host = new StartHost(seedJson: BattleJobTests.Seed(10, 1, "heroes", heroes));
+        JsonObject seed = (JsonObject)JsonNode.Parse(BattleJobTests.Seed(10, 1, "heroes", heroes));
+        seed["tables"]["data22"] = JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.Root, "data22.json")).Replace("\"rewardMaxTime\":60", "\"rewardMaxTime\":2"));
+        using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         DFLobbyMaster lobbyMaster = host.Lobby();
         JObject road = Lobby(161779), rank = road.FindChild("RankUI"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
         System.Action begin = () =>
@@ -335,14 +338,21 @@ public class StoryJobTests
         Assert.True(host.Run(() => picker.IsActiveAndVisible(), 5));
         Assert.Equal(new[] { "3", "12", "8", "" }, slot.Append("Companion2Slot").Select(n => Level(picker.FindByPath("PartySelectionPanel/" + n))));
         Assert.Equal("By level", sort.GetText());
+        host.Tap(road.FindChild("DownButton")); // three for a road of two: refused, the presets kept for the arena
+        Assert.True(host.Run(() => message.IsActiveAndVisible(), 5));
+        Assert.Equal("Too many heroes for this road.", ((JDynamicText)message.FindByPath(S(190555))).GetText());
+        Assert.Equal(new[] { 1, 2, 3 }, BattleJobTests.Party().GetSlotOrder(0));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(picker.FindByPath("PartySelectionPanel/Companion1Slot"));
+        host.Tap(picker.FindByPath("PartySelectionPanel/ClearButton"));
         host.Tap(road.FindChild("DownButton"));
         Assert.True(host.Run(() => host.Requests("reqBackgroundInfo").Length == 1, 10));
         Assert.Contains("\"param\":{\"2\":", host.Requests("reqBackgroundInfo")[0]);
         Assert.Contains(" -> 200 ", host.Requests("reqBackgroundInfo")[0]);
         DFBoardMaster board = (DFBoardMaster)BattleJobTests.Master().FindChild(S(9311));
         Assert.True(host.Run(() => board.__nc3c2c3dcff3b4badbcd94162(false), 30));
-        Assert.Equal(new[] { 2, 3, 1 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
-        Assert.Equal(3, board.GetAliveCharacters().Length);
+        Assert.Equal(new[] { 2, 3 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
+        Assert.Equal(2, board.GetAliveCharacters().Length);
         Assert.Single(board.GetMonsters(), m => m.IsActive2() && m.IsActiveAndVisible()); // the road's stage 401: one slime
         Assert.Equal("Easy Road", ((JDynamicText)BattleJobTests.Master().GetTop().FindChild(S(242262))).GetText());
         host.Tap(BattleJobTests.Master().GetTop().GetMainButton()); // the leave prompt, cancelled
@@ -352,11 +362,20 @@ public class StoryJobTests
         BattleJobTests.Drag(board, BattleJobTests.Row(0));
         JObject result = BattleJobTests.Master().FindChild(S(102610)), close = result.FindByPath(S(109677) + "/" + S(113343));
         Assert.True(host.Run(() => close.IsActiveAndVisible(), 20));
+        Assert.Equal("100", ((JDynamicText)result.FindByPath(S(109677) + "/" + S(9248) + "/" + S(113238))).GetText());
         host.Tap(close);
         Assert.True(host.Run(() => host.Requests("login").Length == 1, 20));
         string session = (string)JsonNode.Parse(host.Requests("reqBackgroundInfo")[0].Split(" -> 200 ")[1])["time"];
         Assert.Contains("\"challengeeId\":\"" + session + "\"", host.Requests("login")[0]);
         Assert.Contains("\"clearedStages\":[\"road:0\"]", host.Requests("login")[0]);
+        Assert.True(host.Run(() => PlayerHost.InLobby() && PlayerProgress.mbt().GetGold() == 5100, 20));
+        host.Tap(Lobby(161859));
+        Assert.True(host.Run(() => road.IsActiveAndVisible(), 10));
+        JObject current = Enumerable.Range(0, 3).Select(i => slots.FindByPath("_item" + i + "/" + S(17476))).Single(b => b.IsActiveAndVisible() && b.FindChild(S(17506)).IsVisible());
+        Assert.Equal("Stage 2", ((JDynamicText)current.FindChild(S(9791))).GetText());
+        host.Tap(current);
+        Assert.True(host.Run(() => rank.IsActiveAndVisible(), 5));
+        Assert.Equal("2", Count(rank.FindChild("Reward1")));
     }
 
     // Q6 (and Q7's quest reward popup): the guild quick-quest bar, shown by the lobby for the player's current guild

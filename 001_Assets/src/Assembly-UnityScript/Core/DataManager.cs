@@ -683,6 +683,7 @@ namespace Core
             data [ SecondaryResourceLoader.bxs ( 20604 ) ] = partyIndex;
             data [ SecondaryResourceLoader.bxs ( 20580 ) ] = type;
             if ( rewards != null ) data [ SecondaryResourceLoader.bxs ( 20628 ) ] = rewards;
+            if ( rewards != null ) foreach ( Dictionary<string , object> reward in rewards ) if ( reward != null ) foreach ( KeyValuePair<string , object> pair in reward ) data [ pair.Key ] = pair.Value;
             return new StepRecord ( chapter , SecondaryResourceLoader.bxs ( 20440 ) , index , type + SecondaryResourceLoader.bxs ( 20416 ) + index , data );
         }
 

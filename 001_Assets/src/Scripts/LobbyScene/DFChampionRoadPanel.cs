@@ -632,7 +632,6 @@ public partial class DFChampionRoadPanel : JObject {
 			_rightList.Add(_sliderRight);
 		}
 
-		PlayerProgress.mbt().GetParties().SetActiveParty(positionList);
 		PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__nc54843d96be93da72d880078(positionList,_leftList,_rightList);
 
 		var _tempDictionary = new Dictionary<int,object>();
@@ -702,6 +701,7 @@ public partial class DFChampionRoadPanel : JObject {
 			}else{
 				var _curTime = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(_needle["time"], typeof(string));
 				_champRoadData.__n83891d7fe85c33e52c8b4e58(_curTime);
+				PlayerProgress.mbt().GetParties().SetActiveParty(positionList);
 				master.StartGameAction(_champRoadData, _curTime);
 			}
 		}));
