@@ -975,6 +975,7 @@ public class DFPvpPanel : JObject
 			target.__n29fc79494a0048a5dce25209((string)token);
 			Core.PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(response);
 			Owner.lobby.RefreshLobby();
+			Core.PlayerProgress.mbt().GetParties().SetActiveParty(Owner.lobby.GetMiniPartyPanel().GetSavedValue(Core.SecondaryResourceLoader.bxs(6495)));
 			Owner.lobby.ReceiveRequestWithList(track, Capture.Names);
 		}
 	}

@@ -18,7 +18,7 @@ sealed class PlayerState
     public readonly List<JsonObject> Players = new List<JsonObject>();
     public JsonObject Catalog = new JsonObject();
     public JsonArray Guilds = new JsonArray();
-    // the game's data tables that the server reads too (001_Assets/src/Resources: data00 the stages, data02 the monsters, data07 the
+    // the game's data tables that the server reads too (001_Assets/src/Resources: data00 the stages, data01 the heroes, data02 the monsters, data07 the
     // tower's floors, data09 the shop, data14 the costumes, data17 the event maps, data19 the skill trees, data22 the road; the
     // config files merged), so that
     // prices, energies, rewards and waves are the client's
@@ -121,7 +121,7 @@ sealed class PlayerState
 
     public void LoadTables(string dir)
     {
-        foreach (string name in new[] { "data00", "data02", "data03", "data07", "data09", "data14", "data17", "data19", "data22", "config", "config_extra", "config_more" })
+        foreach (string name in new[] { "data00", "data01", "data02", "data03", "data07", "data09", "data14", "data17", "data19", "data22", "config", "config_extra", "config_more" })
         {
             string path = Path.Combine(dir, name + ".json");
             if (File.Exists(path) && !Tables.ContainsKey(name))

@@ -289,7 +289,9 @@ static partial class Program
     // ---- guild hunt ----
     // the hunt's status (DFSpecialBattlePanel's raid button → DFGuildHuntPanel.Show: attempts left, the guilds'
     // rows bxs(19452) [{id, name, attempts, banner the level as its exp, attackerHero its master's hero}], the
-    // contractor (the first other guild's master) with its defenders [{Level, HeroIds, id, wins, Losses}], the timers,
+    // contractor (the first other guild's master) with its defenders [{Level, HeroIds, id, level, Losses}: :304 makes
+    // each hero's grade its template's rarity (data01) + level, its level Losses: the master's top grade over its
+    // rarity and top hero level], the timers,
     // rank and refresh cost, by the pool's keys; the dungeon master's fallbacks ApplyStartData and hand it to the road
     // panel)
     [Action("visitReward")]
@@ -315,7 +317,8 @@ static partial class Program
             defenders.Add(new JsonObject
             {
                 [bxs(144699)] = PlayerState.Int(master, "level"), [bxs(119765)] = ids, [bxs(144724)] = PlayerState.Int(master, "uid"),
-                [bxs(13903)] = 0, [bxs(144737)] = 0,
+                [bxs(13903)] = Party(master).Select(h => PlayerState.Int(h, "rc") - PlayerState.Int(state.Row(PlayerState.Str(h, "qs"), "id", bxs(97230), "data01"), bxs(97230))).DefaultIfEmpty().Max(),
+                [bxs(144737)] = Party(master).Select(h => PlayerState.Int(h, "pc")).DefaultIfEmpty().Max(),
             });
         }
         JsonObject answer = RoadView(r.Player);

@@ -221,12 +221,13 @@ public class SocialJobTests
 
     // S2: the hub's guild hunt mode lists the guilds of the answer and the hunt's counts; its leaderboard (opened
     // twice, no gems taken) shows the hunts each guild's members won, and its back shows the hunt again; joining shows the
-    // contractor's defenders (back slides the party picker off), and one chosen and confirmed is sent; the hunt's battle starts from its answer; won, its
-    // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it.
+    // contractor's defenders (back slides the party picker off), and one chosen and confirmed is sent; the hunt's battle starts from its answer
+    // with the saved party (2, 3 of the three heroes) against the defenders at their level; won, its
+    // card's plate tells the hunts left and, its OK tapped, goes back to the lobby without it, the roster whole again.
     [Fact]
     public void S2_GuildHuntListsTheGuildsAndAChosenDefenderIsJoined()
     {
-        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("parties", "[[2,3],[1],[1]]")); // the party 2, 3 of the heroes 1-3
         seed["players"][1]["hunt"] = JsonNode.Parse("{\"wins\":2}"); // Rival's hunts won (Dawn Blades)
         seed["players"][3]["hunt"] = JsonNode.Parse("{\"wins\":4}"); // Seeker's (Iron Wolves)
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
@@ -269,7 +270,11 @@ public class SocialJobTests
             Assert.True(host.Run(() => host.Requests("getMyArea").Any(), 15));
             Assert.Contains(host.Requests("getMyArea"), l => l.Contains("\"keyword\":5") && l.Contains("-> 200") && l.Contains("\"used\":1"));
             JObject card = BattleJobTests.Master().FindChild(S(102651));
-            Play(host, Board(host, lobby), () => StartHost.Shown(card), 2, 3);
+            DFBoardMaster fight = Board(host, lobby);
+            Assert.Equal(new[] { 2, 3 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
+            Assert.Equal(2, fight.GetAliveCharacters().Length); // the party seated, against Rival's heroes at their level 5
+            Assert.All(fight.GetTargets(), t => Assert.Equal(5, ((TutorialStep)t.GetState()).GetLevel()));
+            Play(host, fight, () => StartHost.Shown(card), 2, 3);
             Assert.Equal("Hunts won: 1", Text(card, "Text_Hunter").GetText());
             Assert.Equal("Level 5 hunted. Win rate 100%, points +10. Wait 120% (+5%)", Text(card, "Text_Quest").GetText()); // the seed's wait
             Assert.Contains(host.Requests("set_explorer_order"), l => l.Contains("\"isWin\":5") && l.Contains("\"attempts\":2"));
@@ -277,6 +282,7 @@ public class SocialJobTests
             Assert.Equal("Hunts left today: 2", Message(host));
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
             Assert.False(DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible());
+            Assert.Equal(3, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Length); // the roster whole again
         }
     }
 
@@ -446,8 +452,9 @@ public class SocialJobTests
     // of the answer, each with its score; a row with no opponent is left empty and can't be challenged. The first
     // challenged, its items listed (back slides them off the arena; challenged again), the attack item taken (its
     // icon, its gold off the gold shown) and confirmed, the battle starts with the item paid and applied (against a
-    // hero of level 7: the board is laid out by the parties' size); its leave prompt tells a loss, cancelled; won, its
-    // result's continue tells the win and goes back to the lobby, where the arena shows an entry spent.
+    // hero of level 7: the board is laid out by the parties' size), the preset seated (a fourth hero left out); its leave
+    // prompt tells a loss, cancelled; won, its result's continue tells the win and goes back to the lobby, where the
+    // arena shows an entry spent.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
@@ -455,6 +462,7 @@ public class SocialJobTests
         seed["players"][1]["heroes"][0]["pc"] = 7; // Rival's first hero of level 7
         for (int oc = 2; oc <= 5; oc++) ((JsonArray)seed["players"][2]["heroes"]).Add(JsonNode.Parse("{\"oc\":" + oc + ",\"qs\":1,\"rc\":1,\"pc\":1,\"ec\":0}"));
         seed["players"][2]["parties"][0] = JsonNode.Parse("[1,2,3,4,5]"); // Helper's party of five
+        ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":9,\"ec\":0}")); // a hero outside the preset
         using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
@@ -486,6 +494,8 @@ public class SocialJobTests
             Assert.True(host.Run(() => host.Requests("setParty").Any(l => l.Contains("-> 200")), 15));
             Assert.Contains("\"characters\":[\"attack\"]", host.Requests("setParty")[0]);
             DFBoardMaster board = Board(host, lobby);
+            Assert.Equal(new[] { 1, 2, 3 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
+            Assert.Equal(3, board.GetAliveCharacters().Length); // the preset seated
             Assert.Equal(4900, PlayerProgress.mbt().GetGold());
             host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
             Assert.Equal("Leave the battle? It counts as a loss.", Answer(host, 190462, S(190515) + "/" + S(15582), 16373));
@@ -505,6 +515,7 @@ public class SocialJobTests
             Assert.True(host.Run(() => PlayerHost.InLobby(), 30));
             host.Tap(lobby.FindByPath(S(160262) + "/" + S(160636))); // an entry spent
             Assert.True(host.Run(() => pvp.IsActiveAndVisible() && Text(pvp, S(137663)).GetText() == "4/5", 20));
+            Assert.Equal(4, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Length); // the roster whole again
         }
     }
 

@@ -296,6 +296,7 @@ public class DFGuildHuntPanel : JObject
         }
         int savedValue = this._lobbyMaster.GetMiniPartyPanel().GetSavedValue(SecondaryResourceLoader.bxs(107698));
         PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n9dcf97a184f32623d11a7312(savedValue);
+        PlayerProgress.mbt().GetParties().SetActiveParty(savedValue);
         string huntKey = response[SecondaryResourceLoader.bxs(144811)] as string;
         List<TutorialStep> steps = new List<TutorialStep>();
         for (int i = EmbeddedResourceLoader.bxn(113910); i < entry.HeroIds.Length; i += EmbeddedResourceLoader.bxn(113930))
