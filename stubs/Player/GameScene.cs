@@ -762,6 +762,9 @@ public static partial class PlayerScenes
         // the dungeon panel's list a view that fits its widest rows: DFDungeonPanel.RefreshStageList's Solo rows, 792 wide,
         // within the 8 a side that ApplySource gives a featured event (a 400 view holds none: no column, ObjectPool.SetItems)
         lobby.Find(S(109677) + "/panel_included_top/panel_cutter_bot/panel_dungeon").GetComponent<DFObjectPool>().size_ = new Vector4(0f, 0f, 808f, 400f);
+        // the hero list scrolls its rows as its prefab's scroll area does: a swipe moves the list's panel, its content
+        Transform heroList = lobby.Find(S(160388) + "/" + S(2090) + "/" + S(153415) + "/TopBar/LeftControls/Pool/UIScrollView");
+        heroList.GetComponent<tk2dUIScrollableArea>().contentContainer = heroList.Find("Panel").gameObject;
         SegmentParts();
         Game = game;
         Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();

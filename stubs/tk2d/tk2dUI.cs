@@ -127,8 +127,11 @@ public class tk2dUIScrollableArea : MonoBehaviour
         get { return contentLength; }
         set
         {
+            float was = Math.Max(0f, contentLength - visibleAreaLength) * percent;
             contentLength = value;
             PlaceContent();
+            // the list laid out again where its content now is, when that moved it
+            if (contentContainer != null && OnScroll != null && was != Math.Max(0f, contentLength - visibleAreaLength) * percent) OnScroll(this);
         }
     }
 
@@ -164,6 +167,27 @@ public class tk2dUIScrollableArea : MonoBehaviour
     public void DisableSwipe()
     {
         allowSwipeScrolling = false;
+    }
+
+    private float swipeY = float.NaN;
+
+    private bool held;
+
+    // a swipe: the pointer pressed on the area's box and moved drags the content along with it, as far as it goes
+    private void Update()
+    {
+        if (contentContainer == null) return;
+        BoxCollider box = GetComponent<BoxCollider>();
+        Vector3 at = Input.mousePosition - transform.position - box.center;
+        bool down = Input.GetMouseButton(0), on = Math.Abs(at.x) * 2f <= box.size.x && Math.Abs(at.y) * 2f <= box.size.y;
+        if (down && !held && on && allowSwipeScrolling) swipeY = at.y;
+        else if (!down) swipeY = float.NaN;
+        else if (!float.IsNaN(swipeY))
+        {
+            Value = percent + (at.y - swipeY) / Math.Max(1f, contentLength - visibleAreaLength);
+            swipeY = at.y;
+        }
+        held = down;
     }
 
     private void PlaceContent()

@@ -108,13 +108,17 @@ public class LobbyJobTests
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
     // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
-    // sends the three presets and the panel shows the heroes in the preset, with their levels.
+    // sends the three presets and the panel shows the heroes in the preset, with their levels. Its hero list shows the
+    // roster's levels and sorts them by level; a hero's status opens; a swipe brings the last rows; in its multi-edit a
+    // party's hero is refused, two others are sold (the list and the count redraw), slots bought, then refused for too
+    // few gems; two backs lead to the lobby.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":3,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
-            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0}]";
-        using StartHost host = new StartHost(seedJson: Seed("heroes", heroes, "parties", "[[],[3],[]]"));
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},"
+            + "{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":9,\"ec\":0},{\"oc\":6,\"qs\":3,\"rc\":1,\"pc\":11,\"ec\":0}]";
+        using StartHost host = new StartHost(seedJson: Seed("heroes", heroes, "parties", "[[],[3],[]]", "gems", "8"));
         DFLobbyMaster lobby = host.Lobby();
         host.Tap(At(lobby, 160262, 160355));
         JObject party = At(lobby, 160388, 2090, 136250), main = party.FindByPath("mainContainer/" + S(193755));
@@ -141,6 +145,62 @@ public class LobbyJobTests
         Assert.Equal(new[] { 1, 2 }, PlayerProgress.GetInstance().GetTrack().GetSlotOrder(0));
         Assert.True(slot.FindChild(S(154745)).IsActiveAndVisible());
         Assert.Equal("2", slot.FindChild(S(154745)).GetComponent<tk2dTextMesh>().text); // its hero's level (pc 2), as its status shows it
+        JObject list = At(lobby, 160388, 2090, 153415).FindByPath("TopBar/LeftControls"), confirm = DFOverlay.GetInstance().FindChild(S(190462));
+        System.Func<int, JObject> hero = i => list.FindByPath("Pool/UIScrollView/Panel/Item_" + i);
+        System.Func<string> levels = () => string.Join(" ", Enumerable.Range(0, 4).Select(hero).Where(h => h.IsActiveAndVisible()).Select(h => h.FindChild(S(154745))).Select(l => l.IsActiveAndVisible() ? l.GetComponent<tk2dTextMesh>().text : "-"));
+        host.Tap(At(lobby, 160388, 2090, 239587));
+        Assert.True(host.Run(() => list.IsActiveAndVisible(), 5));
+        Assert.Equal("3 2 2 2", levels());
+        Assert.Equal("Hero Count: 6/20", Text(list, "MultiEdit/Label"));
+        for (int i = 0; i < 4; i++) Tap(host, list.FindChild("SortButton")); // value_text, attack, healRatio, hpRatio, level
+        Assert.Equal("11 9 3 2", levels());
+        host.Tap(hero(1));
+        Assert.True(host.Run(() => lobby.FindChild(S(160711)).IsActiveAndVisible(), 5));
+        Assert.Equal("Archer & 9", Text(lobby.FindChild(S(160711)), "party/party_main/Exp"));
+        host.Tap(At(lobby, 135928));
+        host.Tap(list.FindChild("MultiExitButton"));
+        host.Tap(hero(0));
+        Swipe(hero(1), 250f);
+        Assert.Equal("3 2 2 2", levels());
+        host.Tap(hero(0)); // in a party: refused
+        host.Tap(hero(3));
+        Assert.Equal("2", Text(list, "SortMenu/Panel/NumSelectedLabel"));
+        host.Tap(list.FindByPath("SortMenu/Panel/ApplyButton"));
+        Assert.Equal("Would you like to remove 2 Heroes from the Raid party?", Text(confirm, S(190515) + "/" + S(15582)));
+        Tap(host, confirm.FindChild(S(190485)));
+        Tap(host, confirm.FindChild(S(190485))); // and the confirm of heroes of a rank
+        Assert.True(host.Run(() => Text(list, "MultiEdit/Label") == "Hero Count: 4/20", 5));
+        Assert.Contains("\"param\":[6,4]", host.Requests("sell_characters")[0]);
+        Assert.Equal("9 3 2 2", levels());
+        Tap(host, list.FindChild("MultiButton"));
+        Tap(host, confirm.FindChild(S(190485)));
+        Assert.True(host.Run(() => Text(list, "MultiEdit/Label") == "Hero Count: 4/24", 5));
+        host.Tap(message.FindChild(S(16525)));
+        Tap(host, list.FindChild("MultiButton"));
+        Tap(host, confirm.FindChild(S(190485)));
+        Assert.Equal("Not enough gems.", Text(message, S(190555)));
+        Assert.Single(host.Requests("store_check"));
+        host.Tap(message.FindChild(S(16525)));
+        host.Tap(At(lobby, 135928));
+        host.Tap(At(lobby, 135928));
+        Assert.True(host.Run(() => PlayerHost.InLobby() && !list.IsActiveAndVisible(), 5));
+    }
+
+    // a tap after the button's click lock of a quarter second (DFButton2.SetClickHandler) since its last
+    private static void Tap(StartHost host, JObject button)
+    {
+        host.Run(() => false, 0.3);
+        host.Tap(button);
+    }
+
+    // a swipe on a list: the pointer pressed on it, moved up, let go
+    private static void Swipe(JObject on, float up)
+    {
+        for (int step = 0; step <= 5; step++)
+        {
+            UnityEngine.Input.SetMouse(on.transform.position + new UnityEngine.Vector3(0f, up * step / 5f, 0f), step < 5);
+            UnityEngine.PlayerLoop.Tick(PlayerHost.FrameTime);
+        }
     }
 
     // L6: the party picker before a PvP fight (the preview button's arena, its party button) opens on the first preset

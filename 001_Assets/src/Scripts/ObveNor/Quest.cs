@@ -537,7 +537,7 @@ namespace Core
 
         public TutorialStep[] GetEntries() { return Members.ToArray(); }
 
-        public bool Contains(TutorialStep step) { return Members.Contains(step); }
+        public bool Contains(TutorialStep step) { return __n8411fbeb6f7a0d0cba9595af(step); }
 
         public int __nf9b5224f2092c2aa2529e675(TutorialStep step) { return Members.IndexOf(step); }
 
@@ -1233,7 +1233,7 @@ namespace Core
 
         public int GetId() { return _mBountyTargetActorUID != 0 ? (int)_mBountyTargetActorUID : (int)_mQuestSchemeNativeID; }
 
-        public int GetHeroId() { return _mQuestSchemeNativeID; }
+        public int GetHeroId() { return GetId(); }
 
         public int GetProfileId() { return _mQuestSchemeNativeID; }
 

@@ -155,8 +155,7 @@ public class DFHeroPanel : JObject
 		tutorialHighlight.SetVisible(false);
 		disabledOverlay.SetVisible(false);
 		arrowDownClip.SetVisible(false);
-		pool.SetPosition(new Vector4(0f, 100f, 0f, 0f));
-		pool.SetSize(new Vector4(0f, -250f, 0f, 0f));
+		pool.SetPosition(new Vector4(0f, 0f, 0f, 100f));
 		infoLabel.SetVisible(true);
 		overlay.SetVisible(false);
 		SetSize(new Vector4(0f, -250f, 0f, 0f));
@@ -568,8 +567,7 @@ public class DFHeroPanel : JObject
 		state.portrait.SetBarHidden(false);
 		state.portrait.SetPortrait(state.items[state.index]);
 		state.portrait.ResetButton();
-		state.portrait.SetEnabled(false);
-		state.portrait.SetHighlighted(true);
+		state.portrait.SetEnabled(true);
 		if (GetActiveTrack().Contains(state.items[state.index]))
 		{
 			state.portrait.SetBackgroundEnabled(true);
