@@ -935,7 +935,7 @@ namespace Core
 
 		public void SetSelectedName(string name) { selectedName = name; }
 
-		public string GetSortName() { return selectedName; }
+		public string GetSortName() { return selectedName != null ? selectedName : StringTable.Names[0]; }
 
 		public TutorialStep __n2b4c342f5433ebe591a1da77() { return currentStep; }
 

@@ -947,7 +947,7 @@ public class DFHeroPanel : JObject
 			DFOverlay.GetInstance().HidePopup();
 			if (batch.needsConfirm)
 			{
-				DFOverlay.GetInstance().ShowConfirmPopup("", new string[1], new VoidCallback(new ConfirmSelectionHandler(panel, batch).Confirm), null);
+				DFOverlay.GetInstance().ShowConfirmPopup("Removed heroes can't be brought back. Remove them anyway?", new string[1], new VoidCallback(new ConfirmSelectionHandler(panel, batch).Confirm), null);
 			}
 			else
 			{
