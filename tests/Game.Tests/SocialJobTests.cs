@@ -94,7 +94,7 @@ public class SocialJobTests
     // hero's path drawn in turn (the other side strikes back between the turns) until done shows
     static void Play(StartHost host, DFBoardMaster board, Func<bool> done, params int[] templates)
     {
-        Assert.Equal(templates, board.GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
+        Assert.Equal(templates, board.GetTargets().Select(t => ((TutorialStep)t.GetState()).GetProfileId()));
         Assert.All(board.GetTargets(), t => Assert.True(t.IsVisible()));
         for (int i = 0; i < 30 && !done(); i++)
             if (host.Run(() => done() || board.__nc3c2c3dcff3b4badbcd94162(false) && board.HasPlaceableTile(), 10) && !done())
@@ -444,7 +444,7 @@ public class SocialJobTests
             Assert.Equal("3", Arg(board, S(158177) + "/" + S(158267), 0));
             Assert.Contains(host.Requests("saveParty"), l => l.Contains("\"type\":\"world\""));
             host.Tap(rows.FindByPath("Item_2/" + S(111596))); // Finder's view: a battle against Finder's party (no raid row has Finder's id)
-            Assert.Equal(new[] { 1, 2, 3, 2, 1 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetHeroId()));
+            Assert.Equal(new[] { 1, 2, 3, 2, 1 }, Board(host, lobby).GetTargets().Select(t => ((TutorialStep)t.GetState()).GetProfileId()));
         }
     }
 
@@ -550,7 +550,7 @@ public class SocialJobTests
             Assert.Contains("\"user_id\":21,", host.Requests("upFortress")[0]);
             DFBoardMaster board = Board(host, lobby);
             Assert.Equal(6, ((TutorialStep)board.GetTargets()[0].GetState()).GetLevel()); // the row's deck: hero 1 at the row's level
-            Assert.Equal(1, ((TutorialStep)board.GetTargets()[0].GetState()).GetHeroId());
+            Assert.Equal(1, ((TutorialStep)board.GetTargets()[0].GetState()).GetProfileId());
             host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
             Assert.Equal("Leave the battle? This fight is not recorded.", Answer(host, 190462, S(190515) + "/" + S(15582), 190485));
             Assert.True(host.Run(() => PlayerHost.InLobby() && !StartHost.Shown(DFOverlay.GetInstance().FindChild(S(190462))), 30));
