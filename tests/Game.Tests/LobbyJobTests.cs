@@ -152,7 +152,10 @@ public class LobbyJobTests
         Assert.True(host.Run(() => list.IsActiveAndVisible(), 5));
         Assert.Equal("3 2 2 2", levels());
         Assert.Equal("Hero Count: 6/20", Text(list, "MultiEdit/Label"));
-        for (int i = 0; i < 4; i++) Tap(host, list.FindChild("SortButton")); // value_text, attack, healRatio, hpRatio, level
+        for (int i = 0; i < 2; i++) Tap(host, list.FindChild("SortButton")); // value_text, attack, healRatio
+        Assert.Equal("Sort: by Recovery", Text(list, "SortButton/Label"));
+        Assert.Equal("9 2 11 3", levels()); // the recovery that each one's status shows, highest first: 21 16 14 12
+        for (int i = 0; i < 2; i++) Tap(host, list.FindChild("SortButton")); // hpRatio, level
         Assert.Equal("11 9 3 2", levels());
         host.Tap(hero(1));
         Assert.True(host.Run(() => lobby.FindChild(S(160711)).IsActiveAndVisible(), 5));

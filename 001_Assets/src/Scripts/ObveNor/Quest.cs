@@ -677,10 +677,23 @@ namespace Core
             if (key == "level") Members.Sort(ByLevel);
             else if (key == "grade") Members.Sort(ByGrade);
             else if (key == "name") Members.Sort(ByName);
+            else if (key == "attack") Members.Sort(ByAttack);
+            else if (key == "healRatio") Members.Sort(ByHealRatio);
+            else if (key == "hpRatio") Members.Sort(ByHpRatio);
             else Members.Sort(ById);
         }
 
-        private static int ByLevel(TutorialStep a, TutorialStep b) { return b.GetLevel().CompareTo(a.GetLevel()); }
+        // the stats as the status panel shows them under these keys (DFPartyStat.__n341d5a280d9c5b4ee1ddfed4(TutorialStep))
+        private static int ByAttack(TutorialStep a, TutorialStep b) { return Higher(a.__necb43e37e6d9a1fe4ea61cb8(), b.__necb43e37e6d9a1fe4ea61cb8(), a, b); }
+
+        private static int ByHealRatio(TutorialStep a, TutorialStep b) { return Higher(a.__nf0d945d170deefb36bf8b325(), b.__nf0d945d170deefb36bf8b325(), a, b); }
+
+        private static int ByHpRatio(TutorialStep a, TutorialStep b) { return Higher(a.__n7bbf3d30ce40a6175e078d7e(), b.__n7bbf3d30ce40a6175e078d7e(), a, b); }
+
+        // highest first; equals in the order obtained, whichever sort came before
+        private static int Higher(int x, int y, TutorialStep a, TutorialStep b) { return x != y ? y.CompareTo(x) : ById(a, b); }
+
+        private static int ByLevel(TutorialStep a, TutorialStep b) { return Higher(a.GetLevel(), b.GetLevel(), a, b); }
 
         private static int ByGrade(TutorialStep a, TutorialStep b) { return b.__n4d7b3ef7300acf70c892d832().CompareTo(a.__n4d7b3ef7300acf70c892d832()); }
 
