@@ -167,8 +167,10 @@ static partial class Program
     }
 
     // a hero fed to another ("loadStoreData", country the base, lang the material: reads "instant" and "after",
-    // the base's new exp): its price in gold taken (the base's, as the pay button shows it: GameConfig's "fuseCost"
-    // bxs 205472 at its grade times its level), the material goes, its level and exp go to the base's exp
+    // the base's new "fv", a fraction of a level: the account bar's meter, the seconds the fusion plays after - before):
+    // its price in gold taken (the base's, as the pay button shows it: GameConfig's "fuseCost" bxs 205472 at its grade
+    // times its level), the material goes, its level and exp go to the base's fv as exp of its level (level n takes
+    // 100·n, the rule of a won stage), up to a whole level (the answer's readers take no new level)
     [Action("loadStoreData")]
     static (int, JsonObject) Fuse(Request r)
     {
@@ -176,10 +178,10 @@ static partial class Program
         if (first == null) return Fail(400, "no_such_hero");
         if (!PlayerState.Spend(r.Player, "gold", state.ConfigAt(bxs(205472), PlayerState.Int(first, "rc"), 0) * System.Math.Max(1, PlayerState.Int(first, "pc")))) return Fail(400, "not_enough_gold");
         PlayerState.List(r.Player, "heroes").Remove(second);
-        first["fv"] = PlayerState.Int(first, "fv") + PlayerState.Int(second, "pc") + PlayerState.Int(second, "ec");
+        first["fv"] = System.Math.Min(1, ((double?)first["fv"] ?? 0) + (PlayerState.Int(second, "pc") + PlayerState.Int(second, "ec")) / (100.0 * System.Math.Max(1, PlayerState.Int(first, "pc"))));
         JsonObject answer = PlayerState.Pick(r.Player, "heroes", "gold");
         answer[bxs(130790)] = false;
-        answer[bxs(130855)] = (double)PlayerState.Int(first, "fv");
+        answer[bxs(130855)] = (double)first["fv"];
         return Ok(answer);
     }
 

@@ -276,12 +276,13 @@ public class ShopJobTests
     // only a hero of the same kind and grade can be picked (a tap on another reaches nothing behind the panel), the
     // merge button on once one is; the pick confirmed, the server merges the two: both leave the roster, the new hero
     // (of the material's kind, a grade up, a new uid) stays and its status shows it at its level; fused for gold (its
-    // pay button's price confirmed): the server takes the price and the other, the fusion closes; back closes the status, the next the team panel.
+    // pay button's price confirmed): the server takes the price and the other, whose exp in the hundreds fills the base's
+    // fraction of a level ("after" 1), and the fusion closes within its second; back closes the status, the next the team panel.
     [Fact]
     public void P5_FusionRaisesTheHeroALevelThenMergesThePickedHeroOfTheSameKindAndShowsTheNewOne()
     {
         string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":29,\"ec\":0,\"evolveTo\":\"knight\"},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":2,\"ec\":0},"
-            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":12,\"ec\":0},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":6,\"ec\":0}]";
+            + "{\"oc\":3,\"qs\":3,\"rc\":1,\"pc\":12,\"ec\":300},{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":2,\"ec\":0},{\"oc\":5,\"qs\":2,\"rc\":1,\"pc\":6,\"ec\":0}]";
         string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"usemerge\",\"useaswap\"]";
         using (StartHost host = Start("heroes", heroes, "parties", "[[1,2,3],[1],[1]]", "unlocks", unlocks))
         {
@@ -350,8 +351,8 @@ public class ShopJobTests
             Assert.Equal("150", Text(menu, S(129456) + "/" + S(2380)));
             host.Tap(menu.FindChild(S(129456)));
             Assert.Equal("Fuse Mage into Knight for gold? Mage is used up.", Confirm(host));
-            Assert.True(host.Run(() => host.Requests("loadStoreData").Any(l => l.Contains("\"gold\":4850,\"instant\":false,\"after\":12")), 15));
-            Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 4850 && Roster().Count == 2 && !menu.IsActiveAndVisible() && status.IsActiveAndVisible(), 15));
+            Assert.True(host.Run(() => host.Requests("loadStoreData").Any(l => l.Contains("\"gold\":4850,\"instant\":false,\"after\":1}")), 15)); // the mage's 12 + 300 exp: a whole level of the knight's
+            Assert.True(host.Run(() => PlayerProgress.mbt().GetGold() == 4850 && Roster().Count == 2 && !menu.IsActiveAndVisible() && status.IsActiveAndVisible(), 3)); // the fusion plays after - before: 1 s
             host.Tap(lobby.FindByPath(S(135928))); // back: the status closes, the menu went with the merge and the fuse
             Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
             Assert.False(menu.IsActiveAndVisible());
