@@ -734,6 +734,7 @@ public static partial class PlayerScenes
             if (panel == null || Array.IndexOf(HiddenPanels, panel.GetType().Name) < 0) continue;
             panel.visible_ = false;
             child.localPosition = new Vector3(0f, 0f, -10f); // a layer in front of the lobby's own buttons
+            panel.pos_ = Vector4.zero; // docked on the screen, as its prefab holds it (not one screen up, JObject's default)
             // its prefab's backdrop: an open panel takes the taps on its area (the lobby's characters and NPCs behind
             // it), behind its own parts and the lobby's buttons (depth -5)
             JObject backdrop = Backdrop((JObject)Node(child.gameObject, "JObject", "backdrop"), 5f);

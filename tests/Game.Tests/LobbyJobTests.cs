@@ -185,8 +185,8 @@ public class LobbyJobTests
         Assert.Single(host.Requests("store_check"));
         host.Tap(message.FindChild(S(16525)));
         JObject team = At(lobby, 160388), heroPanel = At(lobby, 160388, 2090, 153415);
-        host.Tap(At(lobby, 135928)); // back: the list slides down off the team panel's box, the party page comes back to its place
-        Assert.True(host.Run(() => heroPanel.transform.position.y + team.GetScaledSize().y / 2 <= team.transform.position.y - team.GetScaledSize().y / 2, 5));
+        host.Tap(At(lobby, 135928)); // back: the list slides down off the screen (the lobby's box), the party page comes back to its place
+        Assert.True(host.Run(() => heroPanel.transform.position.y + team.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
         Assert.True(party.IsActiveAndVisible() && (party.transform.position - team.transform.position).sqrMagnitude == 0f);
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => PlayerHost.InLobby() && !team.IsActiveAndVisible() && !list.IsActiveAndVisible(), 5));
