@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the lobby's answers (jobs L1-L7: daily claim and coupon, stat points, VIP and
 // mastery rewards, party presets, the hero roster's sale and raid party).
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 static partial class Program
@@ -122,15 +123,24 @@ static partial class Program
         return Ok(new JsonObject { ["parties"] = parties.DeepClone() });
     }
 
-    // heroes sold (DFHeroPanel.SendRemoval → HandleResult: ApplyUpdate): the heroes go, their price (catalog
-    // "heroPrice", gold per hero) comes
+    // heroes sold (DFHeroPanel.SendRemoval → HandleResult: ApplyUpdate): the heroes go, their worth comes in gold
+    // (what the multi-edit's label sums, TutorialStep.GetValue)
     [Action("sell_characters")]
     static (int, JsonObject) SellHeroes(Request r)
     {
+        List<JsonNode> heroes = new List<JsonNode>(PlayerState.List(r.Player, "heroes"));
         int sold = PlayerState.RemoveHeroes(r.Player, PlayerState.Ints(r.Body, "param"));
         if (sold == 0) return Fail(400, "no_such_hero");
-        PlayerState.Grant(r.Player, "gold", sold * state.CatalogInt("heroPrice", 100));
+        PlayerState.Grant(r.Player, "gold", heroes.Except(PlayerState.List(r.Player, "heroes")).Sum(h => Worth((JsonObject)h)));
         return Ok(PlayerState.Pick(r.Player, "heroes", "gold"));
+    }
+
+    // a hero's worth as the client's TutorialStep.GetValue (Power) reads it: its template's (data01) GameConfig.OutKeys
+    // stats at its level, each base (bxs 97725 + key) + growth (bxs 97734 + key) per level past 1 (PlayerProfile.GetStat)
+    static int Worth(JsonObject hero)
+    {
+        JsonObject row = state.Row(PlayerState.Str(hero, "qs"), "id", null, "data01");
+        return new[] { 11058, 14782, 11080 }.Sum(k => PlayerState.Int(row, bxs(97725) + bxs(k)) + PlayerState.Int(row, bxs(97734) + bxs(k)) * System.Math.Max(0, PlayerState.Int(hero, "pc") - 1));
     }
 
     // more hero slots (DFHeroPanel.RequestSend → HandleSendResponse: ApplyUpdate, shows the hero limit): the

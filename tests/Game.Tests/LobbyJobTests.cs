@@ -110,8 +110,9 @@ public class LobbyJobTests
     // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
     // sends the three presets and the panel shows the heroes in the preset, with their levels. Its hero list shows the
     // roster's levels and sorts them by level; a hero's status opens; a swipe brings the last rows; in its multi-edit a
-    // party's hero is refused, two others are sold (the list and the count redraw), slots bought, then refused for too
-    // few gems; two backs lead to the lobby.
+    // party's hero is refused, two others are picked (the value label sums their worth, an unpick drops it) and sold:
+    // the gold rises by that worth, the popup lists it, the list and the count redraw; slots bought, then refused for
+    // too few gems; two backs lead to the lobby.
     [Fact]
     public void L5_APartyPresetEditedIsSavedAndShown()
     {
@@ -159,12 +160,20 @@ public class LobbyJobTests
         Assert.Equal("Archer & 9", Text(lobby.FindChild(S(160711)), "party/party_main/Exp"));
         host.Tap(At(lobby, 135928));
         host.Tap(list.FindChild("MultiExitButton"));
+        System.Func<string> worth = () => Text(list, "SortMenu/Panel/NumHeroesLabel"); // the picked heroes' worth: data01's gold 10 a level
         host.Tap(hero(0));
+        Assert.Equal("110", worth()); // the mage of level 11
         Swipe(hero(1), 250f);
         Assert.Equal("3 2 2 2", levels());
         host.Tap(hero(0)); // in a party: refused
         host.Tap(hero(3));
+        Assert.Equal("130", worth()); // and the knight of level 2
+        Tap(host, hero(3));
+        Assert.Equal("110", worth()); // unpicked
+        Tap(host, hero(3));
         Assert.Equal("2", Text(list, "SortMenu/Panel/NumSelectedLabel"));
+        Assert.Equal("130", worth());
+        int gold = PlayerProgress.GetInstance().GetGold();
         host.Tap(list.FindByPath("SortMenu/Panel/ApplyButton"));
         Assert.Equal("Would you like to remove 2 Heroes from the Raid party?", Text(confirm, S(190515) + "/" + S(15582)));
         Tap(host, confirm.FindChild(S(190485)));
@@ -172,6 +181,10 @@ public class LobbyJobTests
         Assert.True(host.Run(() => Text(list, "MultiEdit/Label") == "Hero Count: 4/20", 5));
         Assert.Contains("\"param\":[6,4]", host.Requests("sell_characters")[0]);
         Assert.Equal("9 3 2 2", levels());
+        Assert.Equal(gold + 130, PlayerProgress.GetInstance().GetGold()); // paid the worth the label showed
+        Assert.True(message.IsActiveAndVisible());
+        Assert.Equal("You received Gold x130!", Text(message, S(190555)));
+        host.Tap(message.FindChild(S(16525)));
         Tap(host, list.FindChild("MultiButton"));
         Tap(host, confirm.FindChild(S(190485)));
         Assert.True(host.Run(() => Text(list, "MultiEdit/Label") == "Hero Count: 4/24", 5));

@@ -985,10 +985,10 @@ public class DFHeroPanel : JObject
 			}
 			panel.lobbyMaster.RefreshLobby();
 			Dictionary<string, object> rewards = new Dictionary<string, object>();
-			rewards[""] = panel.selectedValue;
+			rewards["gold"] = panel.selectedValue;
 			panel.ResetSelection();
 			panel.RefreshHeroList();
-			DFOverlay.GetInstance().ShowRewards(rewards, "", null);
+			DFOverlay.GetInstance().ShowRewards(rewards, "MSG_REWARD_RECEIVED", null);
 			panel.isUpdating = false;
 		}
 	}
