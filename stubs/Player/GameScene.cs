@@ -741,6 +741,9 @@ public static partial class PlayerScenes
             // the party picker slides in and out (DFMiniPartyPanel.ShowPartyMode, OnPartyConfirm) and stays shown: its own area
             if (panel is DFMiniPartyPanel) backdrop.size_ = new Vector4(1f, 1f, 0f, 0f);
         }
+        // and the panels inside them that open and slide on their own (the arena's item panel, the hub's modes): docked on theirs
+        foreach (string inner in new[] { S(160657) + "/" + S(201145), S(160314) + "/DFSpecialDungeonPanel", S(160314) + "/DFTemporalTower",
+            S(160314) + "/DFRaidPanel", S(160314) + "/DFGuildHuntPanel" }) game.transform.Find(S(131553) + "/" + inner).GetComponent<JObject>().pos_ = Vector4.zero;
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
         // the world map's overlay (DFWorldMap's uiOverlay, shown with the map, hidden by HideMap): its prefab's box over

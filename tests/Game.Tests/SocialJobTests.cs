@@ -482,8 +482,8 @@ public class SocialJobTests
             host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
             JObject items = pvp.FindChild(S(201145));
             Assert.True(host.Run(() => items.IsActiveAndVisible(), 5));
-            host.Tap(lobby.FindByPath(S(135928))); // back: the items slide down off the arena, which stays
-            Assert.True(host.Run(() => items.transform.position.y + items.GetScaledSize().y / 2 <= info.transform.position.y - info.GetScaledSize().y / 2, 5));
+            host.Tap(lobby.FindByPath(S(135928))); // back: the items slide down off the screen (the lobby's box), the arena stays
+            Assert.True(host.Run(() => items.transform.position.y + items.GetScaledSize().y / 2 <= lobby.transform.position.y - lobby.GetScaledSize().y / 2, 5));
             Assert.True(pvp.IsActiveAndVisible());
             host.Tap(pvp.FindByPath(S(200975) + "0/" + S(16446)));
             Assert.Equal("Attack +10%", Text(items, S(201193) + "0/" + S(188653)).GetText());
