@@ -733,7 +733,9 @@ public static partial class PlayerScenes
             JObject panel = child.GetComponent<JObject>();
             if (panel == null || Array.IndexOf(HiddenPanels, panel.GetType().Name) < 0) continue;
             panel.visible_ = false;
-            child.localPosition = new Vector3(0f, 0f, -10f); // a layer in front of the lobby's own buttons
+            // a layer in front of the lobby's own buttons; the status, which opens over the others (the team panel's
+            // portraits, its hero list, the preview), a layer further: its backdrop (-21) before their buttons (-20 with their z_modifier_)
+            child.localPosition = new Vector3(0f, 0f, panel is DFStatusPanel ? -26f : -10f);
             panel.pos_ = Vector4.zero; // docked on the screen, as its prefab holds it (not one screen up, JObject's default)
             // its prefab's backdrop: an open panel takes the taps on its area (the lobby's characters and NPCs behind
             // it), behind its own parts and the lobby's buttons (depth -5)
@@ -747,18 +749,19 @@ public static partial class PlayerScenes
         // the screen, in front of the lobby's board and NPCs, behind the map's buttons and the lobby's back (depth -5)
         Backdrop(game.transform.Find(S(131581) + "/" + S(6502)).GetComponent<JObject>(), -5f);
         game.transform.Find(S(93928) + "/" + S(102748)).localPosition = new Vector3(0f, 0f, -10f); // the story dialogue in front of the board it talks over
-        // the panels that open over another panel's buttons (the soul detail over the status panel's souls, the guild's
-        // donate panel over its level tab's donate button, the VIP panel over the store's tabs): a layer further in
-        // front (depth -30), their backdrop (-25) before the buttons they cover, as far as the status panel lays its
+        // the panels that open over another panel's buttons (the soul detail, the fusion and the skill tree over the status
+        // panel's buttons and souls, the guild's donate panel over its level tab's donate button, the VIP panel over the
+        // store's tabs): a layer further in front (depth -38), their backdrop (-37) before the buttons they cover (the
+        // status's -36), their own buttons (-48) behind the popups (-50), as far as the status panel lays its
         // souls (9.6 heights up, DFStatusPanel's partyMain) and the VIP panel lies from the store (300 lobby widths to
-        // the left, DFVipPanel.RefreshPanel's shake); the lobby's back in front of those backdrops (-30 with its z_modifier_)
+        // the left, DFVipPanel.RefreshPanel's shake); the lobby's back in front of those backdrops (-39 with its z_modifier_)
         Transform lobby = game.transform.Find(S(131553));
-        foreach (Transform over in new[] { lobby.Find(S(160572)), lobby.Find(S(161628) + "/" + S(149212)), lobby.Find(S(162128)) })
+        foreach (Transform over in new[] { lobby.Find(S(160572)), lobby.Find(S(128727)), lobby.Find(S(161746)), lobby.Find(S(161628) + "/" + S(149212)), lobby.Find(S(162128)) })
         {
-            over.localPosition = new Vector3(0f, 0f, -30f - over.parent.position.z);
-            Backdrop((JObject)Node(over.gameObject, "JObject", "backdrop"), 5f).size_ = new Vector4(0f, 0f, 400000f, 400000f);
+            over.localPosition = new Vector3(0f, 0f, -38f - over.parent.position.z);
+            Backdrop((JObject)Node(over.gameObject, "JObject", "backdrop"), 1f).size_ = new Vector4(0f, 0f, 400000f, 400000f);
         }
-        lobby.Find(S(135928)).localPosition = new Vector3(0f, 0f, -20f);
+        lobby.Find(S(135928)).localPosition = new Vector3(0f, 0f, -29f);
         Serialized();
         // the dungeon panel's list a view that fits its widest rows: DFDungeonPanel.RefreshStageList's Solo rows, 792 wide,
         // within the 8 a side that ApplySource gives a featured event (a 400 view holds none: no column, ObjectPool.SetItems)

@@ -354,7 +354,8 @@ public class BattleJobTests
         Assert.True(host.Run(() => Shown(gameOver.FindChild(S(133935))), 10));
     }
 
-    // D4: a hero's portrait in the team panel opens its status: its name, level and experience, its buttons' labels
+    // D4: a hero's portrait in the team panel opens its status (a tap on it where the next portrait lies behind reaches
+    // not that portrait): its name, level and experience, its buttons' labels
     // (Release, not yet open, says so), its soul slots (as many as the hero has, the rest hidden) with its soul's portrait in the first; the soul tapped
     // opens its detail with its stats' names; back closes the detail. Details (usedanger open) slides in the soul view,
     // its page and swap button named, its pages stepped through by name; back slides it away, back again closes the status.
@@ -372,6 +373,7 @@ public class BattleJobTests
             Assert.True(host.Run(() => Shown(status), 5));
             TutorialStep hero = Party().__n3dae53a9e8006ebb10e79532()[0];
             JObject main = status.FindByPath("party/party_main");
+            host.Tap(team.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait1")); // on the status, the next portrait behind it: the status keeps its hero
             Assert.StartsWith(hero.GetName() + " & ", ((JDynamicText)main.FindChild("Exp")).GetText());
             Assert.Equal("Lv.3", ((JDynamicText)main.FindChild("Level")).GetText()); // the seed hero's level (pc 3)
             Assert.Equal("Add Soul", ((JDynamicText)main.FindByPath("Dungeon/Cost")).GetText());

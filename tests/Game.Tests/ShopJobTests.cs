@@ -268,7 +268,7 @@ public class ShopJobTests
     }
 
     // P5: the status panel's fuse button opens fusion in fuse mode for a hero below its highest level: its preview
-    // shows the gain of one level (the rows, the result's portrait); its sort toggled to "By level" orders the rows by
+    // shows the gain of one level (the rows, the result's portrait), a tap at the status's Release behind it not reaching it; its sort toggled to "By level" orders the rows by
     // level, toggled round to "By order obtained" by uid; another hero picked, the fuse asks to confirm with
     // both names (cancelled once: nothing sent), and the server raises the hero a level and takes the other: the
     // fusion closes, the status shows the new level (the account bar keeps the player's), and one back closes it. At its highest level the status panel's
@@ -294,6 +294,8 @@ public class ShopJobTests
             JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
             Assert.Equal("29 (+1)", Text(menu, S(129401) + "/scrollArea/scrollBackground/statText1"));
+            host.Tap(status.FindByPath("party/party_main/ShowHistory")); // the status's Release, behind the fusion: not reached (no message)
+            Assert.False(DFOverlay.GetInstance().FindChild(S(190538)).IsActiveAndVisible());
             Assert.Equal("30", menu.FindByPath(S(129358) + "/" + S(154728)).GetComponent<tk2dSprite>().CurrentSprite.name);
             System.Func<string> levels = () => string.Join(",", Enumerable.Range(0, 4).Select(i => rows.FindByPath("Item_" + i + "/" + S(154728)).GetComponent<tk2dSprite>().CurrentSprite.name));
             Assert.Equal("By order obtained", Text(menu, S(128856)));
