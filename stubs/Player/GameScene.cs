@@ -728,7 +728,8 @@ public static partial class PlayerScenes
         Node(jmap, "OnlineImageManager", "OnlineImageManager"); // the banners' and lists' downloaded images
         ((JObject)Node(jmap, "DFNoticePanel", "DFNoticePanel")).visible_ = false; // the ticker, hidden until a notice
         DFGame game = (DFGame)Node(jmap, "DFGame", "DFGame");
-        foreach (Transform child in game.transform.Find(S(131553)))
+        Transform lobby = game.transform.Find(S(131553));
+        foreach (Transform child in lobby)
         {
             JObject panel = child.GetComponent<JObject>();
             if (panel == null || Array.IndexOf(HiddenPanels, panel.GetType().Name) < 0) continue;
@@ -745,7 +746,7 @@ public static partial class PlayerScenes
         }
         // and the panels inside them that open and slide on their own (the arena's item panel, the hub's modes): docked on theirs
         foreach (string inner in new[] { S(160657) + "/" + S(201145), S(160314) + "/DFSpecialDungeonPanel", S(160314) + "/DFTemporalTower",
-            S(160314) + "/DFRaidPanel", S(160314) + "/DFGuildHuntPanel" }) game.transform.Find(S(131553) + "/" + inner).GetComponent<JObject>().pos_ = Vector4.zero;
+            S(160314) + "/DFRaidPanel", S(160314) + "/DFGuildHuntPanel" }) lobby.Find(inner).GetComponent<JObject>().pos_ = Vector4.zero;
         // hidden as the scene holds them until the battle and the quest list show them
         foreach (string hidden in new[] { S(93928) + "/" + S(102785), S(93928) + "/" + S(102748), S(131636), S(131581) }) Hide(game, hidden);
         // the world map's overlay (DFWorldMap's uiOverlay, shown with the map, hidden by HideMap): its prefab's box over
@@ -758,7 +759,6 @@ public static partial class PlayerScenes
         // status's -36), their own buttons (-48) behind the popups (-50), as far as the status panel lays its
         // souls (9.6 heights up, DFStatusPanel's partyMain) and the VIP panel lies from the store (300 lobby widths to
         // the left, DFVipPanel.RefreshPanel's shake); the lobby's back in front of those backdrops (-39 with its z_modifier_)
-        Transform lobby = game.transform.Find(S(131553));
         foreach (Transform over in new[] { lobby.Find(S(160572)), lobby.Find(S(128727)), lobby.Find(S(161746)), lobby.Find(S(161628) + "/" + S(149212)), lobby.Find(S(162128)) })
         {
             over.localPosition = new Vector3(0f, 0f, -38f - over.parent.position.z);
@@ -774,7 +774,7 @@ public static partial class PlayerScenes
         heroList.GetComponent<tk2dUIScrollableArea>().contentContainer = heroList.Find("Panel").gameObject;
         SegmentParts();
         Game = game;
-        Lobby = (DFLobbyMaster)game.transform.Find(S(131553)).GetComponent<DFLobbyMaster>();
+        Lobby = (DFLobbyMaster)lobby.GetComponent<DFLobbyMaster>();
         // the labels that the code gives only their arguments hold their text code in the scene
         Transform settings = Lobby.transform.Find(S(161370) + "/" + S(217413));
         settings.Find(S(217556)).GetComponent<JDynamicText>().string_code_ = "SETTING_PLAYER_ID";
