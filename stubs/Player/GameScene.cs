@@ -189,7 +189,7 @@ public static partial class PlayerScenes
             "DFButton2 mainContainer/193755/yesButton; DFButton2 mainContainer/193755/noButton; " +
             "JDynamicText mainContainer/193755/193778/textLabel; " +
             "DFButton2 mainContainer/193755/packsContainer/editPartyButton; " +
-            "JDynamicText mainContainer/193755/packsContainer/editPartyButton/textLabel; " +
+            "JDynamicText mainContainer/193755/packsContainer/editPartyButton/textLabel=PARTY_EDIT_TITLE; " +
             "JUIScrollableArea mainContainer/193755/packsContainer/dynamicTextScrollableArea; " +
             "DFPartyStat mainContainer/193755/packsContainer/chargenContainer/agilityContainer; " +
             "DFHeroPortrait mainContainer/193755/193973/premadePortrait@100,500; " +
