@@ -363,6 +363,56 @@ public class ShopJobTests
         }
     }
 
+    // P5: the status panel's Release opens fusion in release mode; only another hero of the same grade at its highest
+    // level can be picked (not one below it). At the reward grade, 4, the pair released (its confirm naming the reward)
+    // brings the reward in gold, whose message closes with its button; below it, the pair makes a new hero of the
+    // base's kind a grade up, which the status shows; each time the fusion closes, and one back closes the status.
+    [Fact]
+    public void P5_ReleaseMakesANewHeroBelowTheRewardGradeAndPaysTheRewardAtIt()
+    {
+        string heroes = "[{\"oc\":1,\"qs\":1,\"rc\":1,\"pc\":30,\"ec\":0},{\"oc\":2,\"qs\":2,\"rc\":1,\"pc\":30,\"ec\":0},"
+            + "{\"oc\":3,\"qs\":1,\"rc\":4,\"pc\":30,\"ec\":0},{\"oc\":4,\"qs\":2,\"rc\":4,\"pc\":30,\"ec\":0},{\"oc\":5,\"qs\":3,\"rc\":1,\"pc\":22,\"ec\":0}]";
+        string unlocks = "[\"@6495\",\"@13241\",\"@162836\",\"@1970\",\"@176224\",\"@176247\",\"@176268\",\"@170633\",\"userelease\"]";
+        using (StartHost host = Start("heroes", heroes, "parties", "[[3,1],[1],[1]]", "unlocks", unlocks, "gold", "385"))
+        {
+            DFLobbyMaster lobby = host.Lobby();
+            JObject status = Status(host, lobby), message = DFOverlay.GetInstance().FindChild(S(190538));
+            JObject menu = lobby.FindByPath(S(128727) + "/" + S(128727) + "/" + S(128752));
+            JObject rows = menu.FindByPath(S(128794) + "/UIScrollView/Panel");
+            DFButton2 release = (DFButton2)menu.FindChild(S(129117));
+            host.Tap(status.FindByPath("party/party_main/ShowHistory"));
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_3").IsVisible(), 15));
+            host.Tap(rows.FindChild("Item_1")); // hero 1, of another grade: greyed out
+            Assert.False(release.button_enabled_);
+            host.Tap(rows.FindChild("Item_0")); // hero 4, the rows that can be picked first
+            Assert.True(release.button_enabled_);
+            host.Tap(release);
+            Assert.Equal("Release Knight and Archer for 200 gold? Both are used up.", Confirm(host));
+            Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
+            Assert.Equal("You received Gold x200!", Text(message, S(190555)));
+            host.Tap(message.FindChild(S(16525)));
+            Assert.False(message.IsActiveAndVisible());
+            Assert.Equal(585, PlayerProgress.mbt().GetGold());
+            Assert.False(menu.IsActiveAndVisible());
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !status.IsActiveAndVisible(), 5));
+            JObject party = lobby.FindByPath(S(160388) + "/" + S(2090) + "/" + S(136250));
+            host.Tap(party.FindByPath("mainContainer/" + S(193755) + "/packsContainer/portrait0"));
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 30", 15));
+            host.Tap(status.FindByPath("party/party_main/ShowHistory"));
+            Assert.True(host.Run(() => menu.IsActiveAndVisible() && rows.FindChild("Item_0").IsVisible(), 15));
+            Assert.False(((DFButton2)rows.FindChild("Item_2")).button_enabled_); // hero 5, of grade 1 below its highest level
+            host.Tap(rows.FindChild("Item_0")); // hero 2
+            host.Tap(release);
+            Assert.Equal("Release Knight and Archer? Both are used up, and their souls make a new Knight one grade higher.", Confirm(host));
+            Assert.True(host.Run(() => Text(status, "party/party_main/Exp") == "Knight & 1", 15));
+            Assert.Equal(2, Roster().Single(h => h.getId() != 5).__n4d7b3ef7300acf70c892d832()); // and the new hero of grade 2, with hero 5
+            Assert.False(menu.IsActiveAndVisible());
+            host.Tap(lobby.FindByPath(S(135928)));
+            Assert.True(host.Run(() => !status.IsActiveAndVisible() && party.IsActiveAndVisible(), 5));
+        }
+    }
+
     // P6: the status panel's skills button (a hero of grade 8 with its costumes) opens the hero's skill tree, a node a
     // skill: the first open, its child locked; the first picked and learned (confirmed) is sent for that hero; the
     // answer takes its gold, marks it learned and opens its child, which costs more gold than is left: refused. The tree

@@ -737,10 +737,12 @@ string	fusionMode;
 			PlayerProgress.mbt(	).__na5b4ea356459799e7a686f0e(	response	);
 			lobbyMaster.RefreshLobby(	);
 			Dictionary<string, object>[]	assets	=	response[	SecondaryResourceLoader.bxs(	131003	)	]	as	Dictionary<string, object>[];
-			TutorialStep	created	=	new	TutorialStep(	EmbeddedResourceLoader.bxn(	105929	),	DefaultOptions.cle(	assets[	EmbeddedResourceLoader.bxn(	105933	)	][	SecondaryResourceLoader.bxs(	19281	)	]	),	EmbeddedResourceLoader.bxn(	105937	)	);
+			TutorialStep	created	=	PlayerProgress.mbt(	).__n4bf5122f344554c53bde2ebb(	).GetStepById(	DefaultOptions.cle(	assets[	EmbeddedResourceLoader.bxn(	105933	)	][	"oc"	]	)	);
 			if	(	created.__n4d7b3ef7300acf70c892d832(	)	>=	EmbeddedResourceLoader.bxn(	105941	)	)	{
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131101	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
+			lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+			lobbyMaster.PopCallback(	);
 			ShowSpecialResult(	created	);
 		}
 										} 
@@ -761,6 +763,7 @@ string	fusionMode;
 		DFOverlay.GetInstance(	).__nf8282433b55bcf876be0d770(	reward,	SecondaryResourceLoader.bxs(	109138	),	new	CompilerGenerated.VoidCallback(	CloseAfterDismiss	)	);
 										} 
 	internal	void	CloseAfterDismiss	()	{
+		DFOverlay.GetInstance(	).__n90da3dc763ada5245313313e(	);
 		lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
 										} 
 	[Serializable]
