@@ -772,6 +772,9 @@ public static partial class PlayerScenes
         // the hero list scrolls its rows as its prefab's scroll area does: a swipe moves the list's panel, its content
         Transform heroList = lobby.Find(S(160388) + "/" + S(2090) + "/" + S(153415) + "/TopBar/LeftControls/Pool/UIScrollView");
         heroList.GetComponent<tk2dUIScrollableArea>().contentContainer = heroList.Find("Panel").gameObject;
+        // and so does the party's edit page its hero list (DFPartyPanel's partyPool)
+        Transform editList = lobby.Find(S(160388) + "/" + S(2090) + "/" + S(136250) + "/mainContainer/" + S(193755) + "/" + S(193973) + "/partyPool/UIScrollView");
+        editList.GetComponent<tk2dUIScrollableArea>().contentContainer = editList.Find("Panel").gameObject;
         SegmentParts();
         Game = game;
         Lobby = (DFLobbyMaster)lobby.GetComponent<DFLobbyMaster>();

@@ -931,8 +931,6 @@ namespace Core
 			}
 		}
 
-		public string GetSelectedName() { return selectedName; }
-
 		public void SetSelectedName(string name) { selectedName = name; }
 
 		public string GetSortName() { return selectedName != null ? selectedName : StringTable.Names[0]; }

@@ -263,7 +263,7 @@ public class DFPartyPanel : JObject
         mLobbyPage.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(155640), EmbeddedResourceLoader.ReadInt(155644), EmbeddedResourceLoader.ReadInt(155648), EmbeddedResourceLoader.ReadInt(155652)));
         mLobbyPage.SetVisible(EmbeddedResourceLoader.ReadInt(155656) != 0);
 
-        string str1 = PlayerProgress.GetInstance().GetSelectedName();
+        string str1 = PlayerProgress.GetInstance().GetSortName();
         mHeroPageClassIndex = System.Array.IndexOf(StringTable.Names, str1);
         if (mHeroPageClassIndex < EmbeddedResourceLoader.ReadInt(155660)) mHeroPageClassIndex = EmbeddedResourceLoader.ReadInt(155664);
         mClassText.SetStringCode("Create " + str1);
@@ -307,7 +307,7 @@ public class DFPartyPanel : JObject
         mLobbyPage.SetPosition(new Vector4(EmbeddedResourceLoader.ReadInt(155760), EmbeddedResourceLoader.ReadInt(155764), EmbeddedResourceLoader.ReadInt(155768), EmbeddedResourceLoader.ReadInt(155772)));
         mLobbyPage.SetVisible(EmbeddedResourceLoader.ReadInt(155776) != 0);
 
-        string str1 = PlayerProgress.GetInstance().GetSelectedName();
+        string str1 = PlayerProgress.GetInstance().GetSortName();
         mHeroPageClassIndex = System.Array.IndexOf(StringTable.Names, str1);
         if (mHeroPageClassIndex < EmbeddedResourceLoader.ReadInt(155780)) mHeroPageClassIndex = EmbeddedResourceLoader.ReadInt(155784);
         mClassText.SetStringCode("Create " + str1);
@@ -341,7 +341,7 @@ public class DFPartyPanel : JObject
 
     public virtual void OnResume()
     {
-        string str1 = PlayerProgress.GetInstance().GetSelectedName();
+        string str1 = PlayerProgress.GetInstance().GetSortName();
         mHeroPageClassIndex = System.Array.IndexOf(StringTable.Names, str1);
         if (mHeroPageClassIndex < EmbeddedResourceLoader.ReadInt(155820)) mHeroPageClassIndex = EmbeddedResourceLoader.ReadInt(155824);
         mClassText.SetStringCode("Create " + str1);
