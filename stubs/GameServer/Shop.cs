@@ -219,7 +219,8 @@ static partial class Program
     }
 
     // two heroes dismissed ("loadDevilDomStoreData", country and lang: reads bxs 131167, the reward's amount
-    // shown as bxs(130043)): both go, the catalog's "dismissGold" gold for each comes
+    // shown as bxs(130043)): both go, the config's "dismissReward" gold comes, the reward that the fusion shows
+    // (else the catalog's "dismissGold" for each)
     [Action("loadDevilDomStoreData")]
     static (int, JsonObject) Dismiss(Request r)
     {
@@ -227,7 +228,7 @@ static partial class Program
         if (first == null) return Fail(400, "no_such_hero");
         PlayerState.List(r.Player, "heroes").Remove(first);
         PlayerState.List(r.Player, "heroes").Remove(second);
-        int gold = 2 * state.CatalogInt("dismissGold", 100);
+        int gold = state.ConfigInt("dismissReward", 2 * state.CatalogInt("dismissGold", 100));
         PlayerState.Grant(r.Player, "gold", gold);
         JsonObject answer = PlayerState.Pick(r.Player, "heroes", "gold");
         answer[bxs(131167)] = gold;
