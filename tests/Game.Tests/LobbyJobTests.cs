@@ -107,10 +107,11 @@ public class LobbyJobTests
     }
 
     // L5: the team panel shows the first party preset; in its edit page a hero of the roster is put in the first
-    // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; back
-    // sends the three presets and the panel shows the heroes in the preset, with their levels. Its hero list shows the
-    // roster's levels and sorts them by level; a hero's status opens; a swipe brings the last rows; in its multi-edit a
-    // party's hero is refused, two others are picked (the value label sums their worth, an unpick drops it) and sold:
+    // slot; a second hero of the same kind is refused for the second slot with its message, another kind taken; its
+    // sort button reorders the page's list; back sends the three presets and the panel shows the heroes in the preset,
+    // with their levels. Its hero list shows the roster's levels and sorts them by level; a hero's status opens; a
+    // swipe brings the last rows; in its multi-edit a party's hero is refused, two others are picked (the value label
+    // sums their worth, an unpick drops it) and sold:
     // the gold rises by that worth, the popup lists it, the list and the count redraw; slots bought, then refused for
     // too few gems; two backs lead to the lobby.
     [Fact]
@@ -139,6 +140,9 @@ public class LobbyJobTests
         host.Tap(message.FindChild(S(16525)));
         host.Tap(edit.FindChild("defaultPortrait"));
         host.Tap(item(1));
+        for (int i = 0; i < 4; i++) Tap(host, edit.FindChild("castButton")); // attack, healRatio, hpRatio, level
+        Assert.Equal("11", item(0).FindChild(S(154745)).GetComponent<tk2dTextMesh>().text); // the list sorted: the mage of level 11 first
+        Tap(host, edit.FindChild("castButton")); // round to the order obtained, the sort that the hero list then opens on
         host.Tap(At(lobby, 135928));
         Assert.True(host.Run(() => host.Requests("updateNetMasterMetricScale").Any(l => l.Contains("-> 200")), 10));
         Assert.Contains("\"param\":[[1,2],[3],[]]", host.Requests("updateNetMasterMetricScale")[0]);

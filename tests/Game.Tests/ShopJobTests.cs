@@ -386,10 +386,12 @@ public class ShopJobTests
             Assert.False(release.button_enabled_);
             host.Tap(rows.FindChild("Item_0")); // hero 4, the rows that can be picked first
             Assert.True(release.button_enabled_);
+            Assert.Equal("200", menu.FindByPath(S(129066) + "/" + S(212286)).GetComponent<tk2dTextMesh>().text); // the reward's preview
             host.Tap(release);
             Assert.Equal("Release Knight and Archer for 200 gold? Both are used up.", Confirm(host));
             Assert.True(host.Run(() => message.IsActiveAndVisible(), 15));
             Assert.Equal("You received Gold x200!", Text(message, S(190555)));
+            Assert.Equal("200", message.FindByPath(S(190632) + "/" + S(212286)).GetComponent<tk2dTextMesh>().text);
             host.Tap(message.FindChild(S(16525)));
             Assert.False(message.IsActiveAndVisible());
             Assert.Equal(585, PlayerProgress.mbt().GetGold());

@@ -45,7 +45,7 @@ public sealed class StartHost : IDisposable
         SpriteCache.pub().__nc555eab45d08845ae9f10d45();
         DataManager.fej().__nc555eab45d08845ae9f10d45();
         PlayerProgress.mbt().__n01ba4719c80b6fe911b091a7();
-        PlayerProgress.mbt().SetSelectedName(null); // the last sort picked, which the reset above keeps
+        PlayerProgress.mbt().SortTrack(null, null); // the last sort picked, which the reset above keeps
         DFTitleScreen.json_data_downloaded_ = false;
         HiveBinder.is_initialized_ = false; // the SDK not yet set up: the title initializes it and signs in again
     }

@@ -931,8 +931,6 @@ namespace Core
 			}
 		}
 
-		public void SetSelectedName(string name) { selectedName = name; }
-
 		public string GetSortName() { return selectedName != null ? selectedName : StringTable.Names[0]; }
 
 		public TutorialStep __n2b4c342f5433ebe591a1da77() { return currentStep; }

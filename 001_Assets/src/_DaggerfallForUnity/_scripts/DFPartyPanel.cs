@@ -117,7 +117,7 @@ public class DFPartyPanel : JObject
     void Refresh()
     {
         string str1 = StringTable.Names[mHeroPageClassIndex % StringTable.Names.Length];
-        PlayerProgress.GetInstance().SetSelectedName(str1);
+        PlayerProgress.GetInstance().SortTrack(str1, _AvatarParty());
         TutorialTrack avatar = _AvatarParty();
         mPartyPool.Populate(avatar.GetSteps().Count, new CompilerGenerated.PoolItemCallback(Refresh));
     }

@@ -232,7 +232,7 @@ string	fusionMode;
 			SelectionResult.SetVisible(	EmbeddedResourceLoader.bxn(	105201	)	!=	0	);
 			SelectionOutcome.SetVisible(	EmbeddedResourceLoader.bxn(	105205	)	!=	0	);
 			Dictionary<string, object>	reward	=	new	Dictionary<string, object>(	);
-			reward[	SecondaryResourceLoader.bxs(	130043	)	]	=	GameConfig.rkb(	).__nb9540e7f07b10cab6fdfd23c(	);
+			reward[	SecondaryResourceLoader.bxs(	11058	)	]	=	GameConfig.rkb(	).__nb9540e7f07b10cab6fdfd23c(	);
 			SelectionOutcome.SetReward(	reward	);
 		}	else	{
 			SelectionResult.SetVisible(	EmbeddedResourceLoader.bxn(	105209	)	!=	0	);
@@ -759,7 +759,7 @@ string	fusionMode;
 		PlayerProgress.mbt(	).__na5b4ea356459799e7a686f0e(	response	);
 		lobbyMaster.RefreshLobby(	);
 		Dictionary<string, object>	reward	=	new	Dictionary<string, object>(	);
-		reward[	SecondaryResourceLoader.bxs(	130043	)	]	=	DefaultOptions.cle(	response[	SecondaryResourceLoader.bxs(	131167	)	]	);
+		reward[	SecondaryResourceLoader.bxs(	11058	)	]	=	DefaultOptions.cle(	response[	SecondaryResourceLoader.bxs(	131167	)	]	);
 		DFOverlay.GetInstance(	).__nf8282433b55bcf876be0d770(	reward,	SecondaryResourceLoader.bxs(	109138	),	new	CompilerGenerated.VoidCallback(	CloseAfterDismiss	)	);
 										} 
 	internal	void	CloseAfterDismiss	()	{
