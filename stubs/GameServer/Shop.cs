@@ -219,7 +219,7 @@ static partial class Program
     }
 
     // two heroes dismissed ("loadDevilDomStoreData", country and lang: reads bxs 131167, the reward's amount
-    // shown as bxs(130043)): both go, the config's "dismissReward" gold comes, the reward that the fusion shows
+    // shown as bxs(11058) "gold"): both go, the config's "dismissReward" gold comes, the reward that the fusion shows
     // (else the catalog's "dismissGold" for each)
     [Action("loadDevilDomStoreData")]
     static (int, JsonObject) Dismiss(Request r)
