@@ -841,6 +841,7 @@ public class DFMagiclabPanel : JObject
 		PlayerProgress.GetInstance().LogAction(SecondaryResourceLoader.GetString(168425));
 		List<TutorialStep> items = PlayerProgress.GetInstance().ApplyRewards(data);
 		this.lobbyMaster.RefreshLobby();
+		this.RefreshContent();
 		if (data.ContainsKey(SecondaryResourceLoader.GetString(168450)))
 		{
 			Dictionary<string, object>[] entries = (data[SecondaryResourceLoader.GetString(168450)] as Dictionary<string, object>[]);

@@ -7,9 +7,10 @@ using System.Text.Json.Nodes;
 
 static partial class Program
 {
-    // something bought: an entry {price, reward, heroes} (its price taken once per amount, its reward and heroes,
-    // templates, given as often); the answer holds the changed values, the new heroes and the result entries
-    // (bxs 131003 and 168450 {kind, resultParam5 and id the template}) that the magic lab and the fusion read
+    // something bought: an entry {price, reward, heroes} (its price taken once per amount, a count named by a config.json
+    // key that key's value, as the magic lab reads its prices; its reward and heroes, templates, given as often); the
+    // answer holds the changed values, the new heroes and the result entries (bxs 131003 and 168450 {kind, resultParam5
+    // and id the template}) that the magic lab and the fusion read
     static (int, JsonObject) Buy(Request r, string what, JsonObject item, int amount)
     {
         if (item == null) return Fail(404, "TITLE_SALE__ITEM_NOT_AVAILABLE");
@@ -43,7 +44,7 @@ static partial class Program
     static JsonObject Times(JsonObject counts, int amount)
     {
         JsonObject result = new JsonObject();
-        if (counts != null) foreach (KeyValuePair<string, JsonNode> pair in counts) result[pair.Key] = PlayerState.Int(pair.Value) * amount;
+        if (counts != null) foreach (KeyValuePair<string, JsonNode> pair in counts) result[pair.Key] = state.ConfigInt(PlayerState.Str(counts, pair.Key) ?? "", PlayerState.Int(pair.Value)) * amount;
         return result;
     }
 
@@ -73,14 +74,14 @@ static partial class Program
 
     // a shop item through the purchase manager (ProgressTracker.PurchaseMission, partner the id) or the magic lab's
     // exchange (DFMagiclabPanel, partner the exchange, choice the amount: reads "entries" bxs 168450 {id}): the
-    // catalog's "lab" entry of the exchange
+    // catalog's "labExchange" entry of the exchange
     [Action("item_purchase")]
     static (int, JsonObject) Exchange(Request r)
     {
         string id = PlayerState.Str(r.Body, "partner");
         JsonObject row = ShopRow(id);
         if (row != null) return Buy(r, "shop:" + id, row, PlayerState.Int(r.Body, "choice"));
-        return Buy(r, "lab:" + id, state.Entry("lab", id), PlayerState.Int(r.Body, "choice"));
+        return Buy(r, "lab:" + id, state.Entry("labExchange", id), PlayerState.Int(r.Body, "choice"));
     }
 
     // "pc_item_purchase", partner one of:

@@ -213,7 +213,7 @@ public class ShopJobTests
 
     // P4: the footer's magic lab button opens the lab, its gem count the player's; an exchange the gems can't pay is
     // refused with a message, no request; a pack is confirmed and bought from the server: the gems it costs go, the
-    // hero it gives joins the roster; the lab's count follows each pack.
+    // hero it gives joins the roster; the lab's count follows each pack. A convert is confirmed and takes gold.
     [Fact]
     public void P4_MagicLabPackIsConfirmedBoughtAndItsHeroJoins()
     {
@@ -246,7 +246,11 @@ public class ShopJobTests
             host.Tap(lobby.FindByPath(S(135928))); // the new hero's status closed, a second pack
             host.Tap(content.FindByPath(S(165478) + "/" + S(166177)));
             Confirm(host);
-            Assert.True(host.Run(() => Text(content, S(165284)) == "100", 15));
+            Assert.True(host.Run(() => Text(content, S(165284)) == "100" && status.IsActiveAndVisible(), 15));
+            host.Tap(lobby.FindByPath(S(135928))); // a convert takes gold, not gems
+            host.Tap(content.FindByPath(S(165618) + "/" + S(166177)));
+            Assert.Equal("Convert 1 gold?", Confirm(host));
+            Assert.True(host.Run(() => Text(content, S(165247)) == "4999" && Text(content, S(165284)) == "100", 15));
         }
     }
 

@@ -135,6 +135,18 @@ namespace Core
 				if (text.Length > 0) text.Append(SecondaryResourceLoader.bxs(199330));
 				foreach (System.Collections.Generic.KeyValuePair<string, object> pair in entries[i])
 				{
+					if (pair.Key == SecondaryResourceLoader.bxs(94140))
+					{
+						// heroes drawn, by template: each one's name and how often it came
+						int[] ids = DefaultOptions.ToIntArray(pair.Value);
+						for (int j = 0; j < ids.Length; j++)
+						{
+							if (Array.IndexOf(ids, ids[j]) < j) continue;
+							if (j > 0) text.Append(SecondaryResourceLoader.bxs(199330));
+							text.Append(DataManager.GetInstance().GetProfile(ids[j]).GetName()).Append(SecondaryResourceLoader.bxs(199333)).Append(Array.FindAll(ids, id => id == ids[j]).Length);
+						}
+						break;
+					}
 					text.Append(LocaleSettings.ens().GetString(pair.Key));
 					if (pair.Value != null) text.Append(SecondaryResourceLoader.bxs(199333)).Append(DefaultOptions.ToInt(pair.Value).ToString(SecondaryResourceLoader.bxs(199336)));
 					break;

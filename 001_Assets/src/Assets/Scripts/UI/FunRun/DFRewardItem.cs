@@ -221,6 +221,16 @@ public class DFRewardItem : JObject
 
     public virtual void SetReward(Dictionary<string, object> information, Core.TutorialStep owner)
     {
+        if (information.ContainsKey(Core.SecondaryResourceLoader.bxs(94140)))
+        {
+            int[] ids = Core.DefaultOptions.ToIntArray(information[Core.SecondaryResourceLoader.bxs(94140)]);
+            ShowPlayer(ids[0]);
+            if ((bool)countText)
+            {
+                countText.SetText(ids.Length.ToString());
+            }
+            return;
+        }
         bool appendMark = Core.EmbeddedResourceLoader.bxn(184417) != 0;
         if (information.ContainsKey(Core.SecondaryResourceLoader.bxs(215053)))
         {
