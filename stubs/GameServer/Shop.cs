@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the shop's and growth's answers (jobs P1-P7: currency shop, package tiers,
-// costumes, magic lab, hero fusion, skill tree). Prices and rewards are the catalog's ("shop", "lab"); real-money
-// items never come here (the billing stand-in answers unpaid before any request).
+// costumes, magic lab, hero fusion, skill tree). Prices and rewards are the catalog's ("shop", "lab", "labExchange");
+// real-money items never come here (the billing stand-in answers unpaid before any request).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
