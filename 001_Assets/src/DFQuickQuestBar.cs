@@ -226,7 +226,7 @@ public class DFQuickQuestBar : JObject
                     {
                         break;
                     }
-                    if (!array3[i].ContainsKey(SecondaryResourceLoader.GetString(9248)) && !array3[i].ContainsKey(SecondaryResourceLoader.GetString(9257)) && !array3[i].ContainsKey(SecondaryResourceLoader.GetString(9266)))
+                    if (!array3[i].ContainsKey(SecondaryResourceLoader.GetString(9248)) && !array3[i].ContainsKey(SecondaryResourceLoader.GetString(9257)) && !array3[i].ContainsKey(SecondaryResourceLoader.GetString(9266)) && !array3[i].ContainsKey(SecondaryResourceLoader.GetString(94140)))
                     {
                         this.rewardItems[l].SetVisible(true);
                         this.rewardItems[l].setModel(array3[i]);
@@ -399,7 +399,7 @@ public class DFQuickQuestBar : JObject
                     {
                         break;
                     }
-                    if (!array3[l].ContainsKey(SecondaryResourceLoader.GetString(9248)) && !array3[l].ContainsKey(SecondaryResourceLoader.GetString(9257)) && !array3[l].ContainsKey(SecondaryResourceLoader.GetString(9266)))
+                    if (!array3[l].ContainsKey(SecondaryResourceLoader.GetString(9248)) && !array3[l].ContainsKey(SecondaryResourceLoader.GetString(9257)) && !array3[l].ContainsKey(SecondaryResourceLoader.GetString(9266)) && !array3[l].ContainsKey(SecondaryResourceLoader.GetString(94140)))
                     {
                         this.rewardItems[(this.rewardItems.Length - 1 - k)].SetVisible(true);
                         this.rewardItems[(this.rewardItems.Length - 1 - k)].setModel(array3[l]);

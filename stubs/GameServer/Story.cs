@@ -8,7 +8,8 @@ static partial class Program
     // a quest's reward (DFQuestItem: "turn_off_battle" the quest of an id, recorded in "claimedQuests";
     // "turn_on_battle" the log goal of a type, recorded in "completedQuests", its row's claim button hidden; both
     // ApplyResponse and show "reward"): the catalog's "quests" reward of the id (or of the type: the config's
-    // "questRewards" (bxs 205752), as GameConfig.GetQuestRewards shows it in the lobby's quest reward popup, else "questTypes"), once
+    // "questRewards" (bxs 205752), as GameConfig.GetQuestRewards shows it in the lobby's quest reward popup, else "questTypes"), once;
+    // its heroes (bxs 94140, templates) join the roster and come back as "newHeroes", as a purchase's do
     [Action("turn_off_battle", "turn_on_battle")]
     static (int, JsonObject) QuestClaim(Request r)
     {
@@ -18,8 +19,11 @@ static partial class Program
         if (PlayerState.Ints(r.Player, done).Contains(id)) return Fail(400, "already_claimed");
         JsonObject reward = (byType ? state.Config[bxs(205752)]?[id.ToString()] as JsonObject : null) ?? state.Entry(byType ? "questTypes" : "quests", id.ToString()) ?? new JsonObject();
         PlayerState.Grant(r.Player, reward);
+        JsonArray heroes = new JsonArray();
+        foreach (int template in PlayerState.Ints(reward, bxs(94140))) heroes.Add(PlayerState.AddHero(r.Player, template).DeepClone());
         PlayerState.List(r.Player, done).Add(id);
         JsonObject answer = Changed(r.Player, reward);
+        answer["newHeroes"] = heroes;
         answer[done] = r.Player[done].DeepClone();
         answer["reward"] = reward.DeepClone();
         return Ok(answer);

@@ -385,7 +385,7 @@ public class StoryJobTests
     public void Q6_TheQuickQuestBarShowsItsRewardsAndOpensTheQuestsRewardPopup()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("quest_guild", "\"2\""));
-        seed["tables"] = new JsonObject { [S(131785)] = JsonNode.Parse("{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3}},"
+        seed["tables"] = new JsonObject { [S(131785)] = JsonNode.Parse("{\"partySize\":5,\"questBarRewards\":{\"guild\":{\"gold\":200,\"gems\":3,\"ids\":[3]}},"
             + "\"questRewards\":{\"2\":{\"gold\":500,\"gems\":2}}}") };
         using StartHost host = new StartHost(seedJson: seed.ToJsonString());
         host.Lobby();
@@ -393,7 +393,7 @@ public class StoryJobTests
         Assert.True(host.Run(() => bar.IsActiveAndVisible(), 5));
         Assert.Equal("Guild Quests", ((JDynamicText)bar.FindChild("Title")).GetText());
         string[] shown = Enumerable.Range(0, 8).Select(i => bar.FindChild("RewardItem_" + i)).Where(r => r.IsActiveAndVisible()).Select(Count).ToArray();
-        Assert.Equal(new[] { "3", "200" }, shown); // the gems (pool 9257) listed before the gold (9248), in the code's order
+        Assert.Equal(new[] { "1", "3", "200" }, shown); // the hero (pool 94140) once, then the gems (9257) before the gold (9248), in the code's order
         JObject popup = DFOverlay.GetInstance().FindChild(S(191370)), message = DFOverlay.GetInstance().FindChild(S(190538));
         host.Tap(bar.FindChild("Button_1"));
         Assert.True(host.Run(() => popup.IsActiveAndVisible(), 5));

@@ -265,6 +265,10 @@ public class DFQuestRewardPanel : JObject
 					{
 						continue;
 					}
+					if (array5[j].ContainsKey(SecondaryResourceLoader.GetString(94140)))
+					{
+						continue;
+					}
 					panels[num].SetVisible(true);
 					panels[num].SetRewardData(array5[j]);
 					num += 1;
