@@ -67,10 +67,10 @@ public class DFTimer : JObject {
     int msecond = (second % (0x000003e8 * 0x0000003c)) / 0x000003e8;
     int digit = (second % 0x000003e8) / 0x0000000a;
     int msdigit = second % 0x0000000a;
-    bool msdigit_en  = numberSprite_[0].SetSprite5("q" + msdigit);
-    bool digit_en    = numberSprite_[1].SetSprite5("q" + digit);
-    bool msecond_en  = numberSprite_[2].SetSprite5("q" + msecond);
-    numberSprite_[3].SetSprite5("q" + minute);
+    bool msdigit_en  = numberSprite_[6].SetSprite5("q" + msdigit);
+    bool digit_en    = numberSprite_[7].SetSprite5("q" + digit);
+    bool msecond_en  = numberSprite_[4].SetSprite5("q" + msecond);
+    numberSprite_[5].SetSprite5("q" + minute);
     pointSprite_.SetSprite5("point");
 
     UnityEngine.Vector2 size = new UnityEngine.Vector2(15, 22);
@@ -168,10 +168,10 @@ public class DFTimer : JObject {
     int msecond_1  = sec % 10;
     int minute_2x   = msec /10;
     int minute_2   = msec % 10;
-    bool msecond_1x_en  = numberSprite_[0].SetSprite5("q" + msecond_1x);
-    bool msecond_1_en  = numberSprite_[1].SetSprite5("q" + msecond_1);
-    bool minute_2x_en    = numberSprite_[2].SetSprite5("q" + minute_2x);
-    bool minute_2_en    = numberSprite_[3].SetSprite5("q" + minute_2);
+    bool msecond_1x_en  = numberSprite_[6].SetSprite5("q" + msecond_1x);
+    bool msecond_1_en  = numberSprite_[7].SetSprite5("q" + msecond_1);
+    bool minute_2x_en    = numberSprite_[4].SetSprite5("q" + minute_2x);
+    bool minute_2_en    = numberSprite_[5].SetSprite5("q" + minute_2);
     pointSprite_.SetSprite5("point");
     numberSprite_[6].SetVisible(true);
     numberSprite_[7].SetVisible(true);
