@@ -205,7 +205,7 @@ public partial class DFSkillTreePanel : JObject {
         this.PushNode(out_skill_nodes, root_node, trees[EmbeddedResourceLoader.bxn(190109)], EmbeddedResourceLoader.bxn(190113), trees, area);
         float empty_w = EmbeddedResourceLoader.bxn(190117);
         float empty_h = EmbeddedResourceLoader.bxn(190121);
-        int end = (org_len + trees.Length);
+        int end = out_skill_nodes.Count;
         {
             for (int i = org_len; (i < end); i += EmbeddedResourceLoader.bxn(190241)) {
                 if ((out_skill_nodes[i] == null)) {
