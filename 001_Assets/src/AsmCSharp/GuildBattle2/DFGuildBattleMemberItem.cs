@@ -173,7 +173,7 @@ public class DFGuildBattleMemberItem : JObject
 		else
 		{
 			_btn1.SetVisible(false);
-			_btn2.SetVisible(false);
+			_btn2.SetVisible(true);
 			_btn2.SetTouchUpEvent(new CompilerGenerated.VoidCallback(new SelectionHandler(state, this).NotifySelected));
 		}
 		_imgBattleState.SetVisible(true);
