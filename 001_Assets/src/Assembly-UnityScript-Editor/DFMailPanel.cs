@@ -17,6 +17,8 @@ public class DFMailPanel : JObject {
     
     private System.Collections.Generic.Dictionary<string, object>[] mailEntries;
     
+    private System.Collections.Generic.List<int> messageEntryIndices = new System.Collections.Generic.List<int>();
+    
     private bool nothingToClaim;
     
     public DFMailPanel() {
@@ -103,6 +105,7 @@ public class DFMailPanel : JObject {
     
     private void ParseMessages() {
         list_of_messages_ = new System.Collections.Generic.List<Core.StepMessage>();
+        messageEntryIndices = new System.Collections.Generic.List<int>();
         nothingToClaim = Core.EmbeddedResourceLoader.bxn(137288) != 0;
         if (mailEntries != null) {
             int index = Core.EmbeddedResourceLoader.bxn(137292);
@@ -127,6 +130,7 @@ public class DFMailPanel : JObject {
                         extra = (mailEntries[index][Core.SecondaryResourceLoader.bxs(15582)] as System.Collections.Generic.Dictionary<string, object>);
                     }
                     list_of_messages_.Add(new Core.StepMessage(dateLabel, isNew, label, age, body, rewards, extra));
+                    messageEntryIndices.Add(index);
                 }
                 catch (System.Exception error) {
                     UnityEngine.Debug.LogError(error);
@@ -153,8 +157,8 @@ public class DFMailPanel : JObject {
         Core.StepMessage message;
         System.Collections.Generic.Dictionary<string, object> details, rewards;
         DFMailPanel.MessageIndexHolder holder = new DFMailPanel.MessageIndexHolder();
-        holder.Index = index;
-        message = self.GetMessages()[holder.Index];
+        holder.Index = messageEntryIndices[index];
+        message = self.GetMessages()[index];
         ((item.FindByPath(Core.SecondaryResourceLoader.bxs(111596)) as DFButton2)).__nb510c64b17df277c0c58beaf();
         if (!(string.IsNullOrEmpty(message.__n8f11b05da785e43e713d0377()))) {
             item.SetContent(message.__n9652595f37edd08c51dfa265(), message.__nc555eab45d08845ae9f10d45(), message.__n8f11b05da785e43e713d0377(), message.__n4bf5122f344554c53bde2ebb());
@@ -232,6 +236,9 @@ public class DFMailPanel : JObject {
                     entries = Boo.Lang.Runtime.RuntimeServices.Coerce(entries, typeof(System.Collections.Generic.Dictionary<string, object>[]));
                 }
                 target.mailEntries = ((System.Collections.Generic.Dictionary<string, object>[])(entries));
+            }
+            else {
+                mailEntries = new System.Collections.Generic.Dictionary<string, object>[0];
             }
             self.ParseMessages();
             base.SetVisible(Core.EmbeddedResourceLoader.bxn(137352) != 0);
