@@ -264,6 +264,9 @@ public partial class DFBoardItemManager : JObject
 				next_la_index++;
 			}
 		}
+
+		for (int r = next_la_index; r < num2eff.Count; r = r + 1)
+			slotInUse[num2eff[r]] = false;
 	}
 
 	private void SpawnItem(Vector2 posi, int u, int l, Dictionary<string, object> itemData, float intervalSec, Vector2 target_offset, float moveTime)
