@@ -388,7 +388,7 @@ public class DFHeroPortrait : DFButton2
         {
             SetContent(GetOutlineByKind(npcTemp.__n50d169ca173b4bf8b8660e31()),
                 npcTemp.__n4d7b3ef7300acf70c892d832(), npcTemp.__ne422890f83df8359158dde7b(),
-                npcTemp.__n83891d7fe85c33e52c8b4e58(), level);
+                star, level);
         }
     }
 
