@@ -124,6 +124,7 @@ public class DFLeaderboardPanel : JObject
 		_nameDataList = new List<string>();
 		_scoreDataList = new List<int>();
 		_rankDataList = new List<int>();
+		_indexDataList = new List<int>();
 		Dictionary<string,object>[] results = default(Dictionary<string,object>[]);
 		int i = default(int);
 		Dictionary<string,object> resultdata = default(Dictionary<string,object>);
@@ -162,8 +163,9 @@ public class DFLeaderboardPanel : JObject
 					if (resultdata.ContainsKey(SecondaryResourceLoader.bxs(100558))) userRank = DefaultOptions.cle(resultdata[SecondaryResourceLoader.bxs(100558)]);
 					_portraitDataList.Add(userPortraits);
 					_nameDataList.Add(userName);
-					_scoreDataList.Add(totalScore);
+					_scoreDataList.Add(userScore);
 					_rankDataList.Add(userRank);
+					_indexDataList.Add(_indexDataList.Count + EmbeddedResourceLoader.bxn(125283));
 				}
 			}
 			if (returnParams.ContainsKey(SecondaryResourceLoader.bxs(113782))) warValue = DefaultOptions.cle(returnParams[SecondaryResourceLoader.bxs(113782)]);
