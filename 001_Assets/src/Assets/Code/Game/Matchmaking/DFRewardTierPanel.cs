@@ -101,8 +101,8 @@ public class DFRewardTierPanel : JObject
 
 		item_pool_.margin_.y = 328 + txt_size.y + 50 + 24;
 
-		item_pool_.SetItemCount(tiers_.Count, new ItemCallback(SetCashFilledTier));
 		item_pool_.SetItemSize(228);
+		item_pool_.SetItemCount(tiers_.Count, new ItemCallback(SetCashFilledTier));
 
 		display_text_.SetPosition(new Vector4(55, 50, 55, 0));
 		display_text_.SetVisible(true);
@@ -130,7 +130,7 @@ public class DFRewardTierPanel : JObject
 		SetClaimButton(null, -1.0f);
 		buy_btn_.SetEnabled(false);
 
-		if(total_rewards_ == null)
+		if(total_rewards_ == null || rewards != null)
 		{
 			total_rewards_ = new List<Dictionary<string, System.Object>[]>();
 			total_rewards_cost_ = new List<float>();
@@ -152,8 +152,8 @@ public class DFRewardTierPanel : JObject
 
 		item_pool_.margin_.y = 328 + txt_size.y + 50 + 24;
 
-		item_pool_.SetItemCount(total_rewards_.Count, new ItemCallback(SetTotalRewardsTier));
 		item_pool_.SetItemSize(228);
+		item_pool_.SetItemCount(total_rewards_.Count, new ItemCallback(SetTotalRewardsTier));
 
 		display_text_.SetPosition(new Vector4(55, 50, 55, 0));
 		display_text_.SetVisible(true);
@@ -209,7 +209,7 @@ public class DFRewardTierPanel : JObject
 			if (i < tiers_txts_.Length)
 			{
 				tiers_txts_[i].SetStringCode("REWARD_TIER_INDIVIDUAL_ARTIFACT", new string[] { (i + 1).ToString() });
-				tiers_txts_[i].SetPosition(new Vector4(55, 0, 600, -(item_pool_.margin_.y + rewards_cnt * item_pool_.item_size_.y + 13 + (display_txt_offset.Count - 1) * display_txt_height)));
+				tiers_txts_[i].SetPosition(new Vector4(55, 0, 600, -(item_pool_.margin_.y + rewards_cnt * 212 + 13 + (display_txt_offset.Count - 1) * display_txt_height)));
 				tiers_txts_[i].SetVisible(true);
 			}
 
@@ -223,8 +223,8 @@ public class DFRewardTierPanel : JObject
 			}
 		}
 
-		item_pool_.SetItemCount(one_time_rewards_.Count, new ItemCallback(SetArtifactsRewards), display_txt_offset, display_txt_height);
 		item_pool_.SetItemSize(212);
+		item_pool_.SetItemCount(one_time_rewards_.Count, new ItemCallback(SetArtifactsRewards), display_txt_offset, display_txt_height);
 
 		display_text_.SetPosition(new Vector4(55, 50, 55, 0));
 		display_text_.SetVisible(true);
@@ -292,8 +292,8 @@ public class DFRewardTierPanel : JObject
 
 		scrollable_area_.content_area_ = new Vector4(0, 0, 0, 0);
 
-		item_pool_.SetItemCount(frequency_, new ItemCallback(SetAggregatePart));
 		item_pool_.SetItemSize(228);
+		item_pool_.SetItemCount(frequency_, new ItemCallback(SetAggregatePart));
 
 		ClearEffects();
 
