@@ -47,7 +47,7 @@ public partial class JText : JObject {
 	public override void OnShow() {
 		if (text_ != null) {
 			if (text_.text != full_text_)
-				SetText(text_.text);
+				SetText(word_wrap_ ? full_text_ : text_.text);
 		}
 	}
 
@@ -76,7 +76,7 @@ public partial class JText : JObject {
 		UnityEngine.Vector2 box = __n7eddc22b5fb2e3edcb7fbd4f();
 		UnityEngine.Vector2 bounds = new UnityEngine.Vector2();
 		if (scale_) {
-			bounds = text_.GetMeshDimensionsForString(full_text_);
+			bounds = text_.GetMeshDimensionsForString(text);
 			bounds.x = UnityEngine.Mathf.Abs(bounds.x);
 			bounds.y = UnityEngine.Mathf.Abs(bounds.y);
 			float scale = box.x / bounds.x;
