@@ -98,6 +98,7 @@ public class DFDungeonQuestPanel : JObject
   {
 	DFDungeonQuestPanel self = this;
     
+    PrepareGauges(l);
     self.RefreshPartyStats(l);
    
     resultsContainer.ClearEffects();
@@ -291,6 +292,7 @@ public class DFDungeonQuestPanel : JObject
     }
 
     string[] enemyTypes = new string[] { "camouflage_scarecrow", "dancing_axe", "renford's_burglar" };
+    string[] enemyHPKeys = new string[] { "Camouflage Scarecrow", "Dancing Axe", "Renford's Burglar" };
     for (int i = 0; i < enemyTypes.Length; i++)
     {
       if (l.enemy_reward(enemyTypes[i]) != null)
@@ -299,7 +301,7 @@ public class DFDungeonQuestPanel : JObject
         panes[descriptionIndex].SetPosition(new Vector4(20, 252, 320, y));
 
         partyHPMeters[descriptionIndex].percent(0.0f);
-        partyHPMeters[descriptionIndex].AnimateTo(hps["Enemy_" + enemyTypes[i] + "_HP"], 1.0f);
+        partyHPMeters[descriptionIndex].AnimateTo(hps[enemyHPKeys[i]], 1.0f);
 
         itemRewards[descriptionIndex][0].setEntryStandalone(l.enemy_reward(enemyTypes[i]));
         level = DataManager.GetInstance().GetLevel(l.enemy_level_id());
