@@ -224,7 +224,7 @@ public class JDynamicText : JObject
                         if (size.x > maxWidth)
                         {
                             int lastBreak;
-                            lastBreak = line.LastIndexOf("\n");
+                            lastBreak = line.LastIndexOf(" ");
                             bool breakAnywhere;
                             breakAnywhere = breakWords;
                             if (!breakAnywhere)
@@ -361,6 +361,7 @@ public class JDynamicText : JObject
             }
         }
 
+        appliedText = textMesh.text;
         if (size_fit_to_text_)
         {
             Vector2 fitSize;
@@ -371,13 +372,13 @@ public class JDynamicText : JObject
         if (changed)
         {
             for (int i = 0; i < borderMeshes.Count; i += 1)
-                borderMeshes[i].text = StripFormatting(textMesh.text);
+                borderMeshes[i].text = StripTags(textMesh.text);
         }
 
         if (shadowMesh != null)
         {
             if (changed)
-                shadowMesh.text = StripFormatting(textMesh.text);
+                shadowMesh.text = StripTags(textMesh.text);
         }
     }
 
@@ -490,9 +491,9 @@ public class JDynamicText : JObject
                 {
                     borderObject = borderMeshes[i].gameObject;
                     borderObject.transform.parent = cachedTransform;
-                    borderObject.transform.localPosition = decorationOffsets[i]*distance;
+                    borderObject.transform.localPosition = decorationOffsets[i]*distance*0.01f;
                     borderMesh = borderObject.GetComponent<TextMesh>();
-                    borderMesh.text = StripFormatting(textMesh.text);
+                    borderMesh.text = StripTags(textMesh.text);
                     borderMesh.offsetZ = textMesh.offsetZ + (float) -0.001;
                     borderMesh.characterSize = textMesh.characterSize;
                     borderMesh.lineSpacing = textMesh.lineSpacing;
@@ -511,7 +512,7 @@ public class JDynamicText : JObject
                     borderObject.GetComponent<Renderer>().sharedMaterial = GetComponent<Renderer>().sharedMaterial;
                     borderObject.GetComponent<Renderer>().enabled = IsActiveAndVisible();
                     borderObject.SetActive(true);
-                    borderMeshes.Add(borderMesh);
+                    borderMeshes[i] = borderMesh;
                 }
             }
             else if (border_width_ == 0)
@@ -590,7 +591,7 @@ public class JDynamicText : JObject
             shadowObject.transform.parent = cachedTransform;
             shadowObject.transform.localPosition = new Vector3(distance.x, distance.y, (float) 0.01)*unit;
             mesh = shadowObject.GetComponent<TextMesh>();
-            mesh.text = StripFormatting(textMesh.text);
+            mesh.text = StripTags(textMesh.text);
             mesh.offsetZ = textMesh.offsetZ + (float) -0.1;
             mesh.characterSize = textMesh.characterSize;
             mesh.lineSpacing = textMesh.lineSpacing;
@@ -650,7 +651,7 @@ public class JDynamicText : JObject
     {
         float unit;
         unit = 0.01f;
-        for (int i = 0; i < borderMeshes.Count; i += 1)
+        for (int i = 0; i < Mathf.Min(borderMeshes.Count, decorationOffsets.Length); i += 1)
             borderMeshes[i].transform.localPosition = decorationOffsets[i]*(float) border_width_*unit;
         if (shadowMesh != null)
             shadowMesh.transform.localPosition = new Vector3(shadow_distance_.x, shadow_distance_.y,
