@@ -46,6 +46,7 @@ public partial class DFLobbyMaster : JObject
 						if (eventConfigs.ContainsKey(key))
 						{
 							Dictionary<string, object> eventConfig = eventConfigs[key] as Dictionary<string, object>;
+							binding = new ButtonBinding();
 							binding.Button = (DFButton2)buttonPool.FindChild(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(163203), slot.ToString()));
 							binding.Title = eventConfig[SecondaryResourceLoader.bxs(163224)] as string;
 							if (!string.IsNullOrEmpty(binding.Title))
@@ -114,6 +115,7 @@ public partial class DFLobbyMaster : JObject
 				index = EmbeddedResourceLoader.bxn(130088);
 				while (index < banners.Length)
 				{
+					binding = new ButtonBinding();
 					binding.Button = (DFButton2)buttonPool.FindChild(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(163203), slot.ToString()));
 					Dictionary<string, object> banner = banners[index];
 					DateTime dateTime = DateTime.Now.AddDays(EmbeddedResourceLoader.bxn(130092));
