@@ -1421,6 +1421,7 @@ public partial class DFTitleScreen : JObject
 				screen.vidToUuidMap = new Dictionary < string , Dictionary < string , object > > ( );
 				screen.vidToUuidMap [ id ] = info;
 				screen.vidToUuidMap [ secret ] = details;
+				HiveBinder.transfer_cb -= new HiveBinder.HiveTransferCallBack ( screen.ConnectToServer );
 				HiveBinder.transfer_cb += new HiveBinder.HiveTransferCallBack ( screen.ConnectToServer );
 				HiveBinder.sns_login_select ( info, details );
 				return YieldDefault(1);
