@@ -41,7 +41,7 @@ public class JLine : JObject
         if (!_lineMesh) return;
         Color[] colors = _lineMesh.colors; 
         if (colors == null) return;
-        for (var i = 0; i < colors.Length; i += 2)
+        for (var i = 0; i < colors.Length; i++)
             colors[i].a = opacity; 
         _lineMesh.colors = colors;
     }
