@@ -69,7 +69,7 @@ public class JApplication : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // thresh ∝ (画面の高さ) ^ 2
-        DRAG_THLESH_SQ = (int)(DRAG_THLESH_SQ * (Screen.height / 640f) * (Screen.height / 640f));
+        DRAG_THLESH_SQ = (int)(10 * (Screen.height / 640f) * (Screen.height / 640f));
     }
         
     public virtual void Start()
@@ -438,7 +438,7 @@ public class JApplication : MonoBehaviour
         tar.alter_objects();
             
         JObject o = null;
-        int node_num = object_list.Count;
+        int node_num = object_list != null ? object_list.Count : 0;
         int u_num = updater_list.Count;
             
         if (object_list != null) {
@@ -452,7 +452,7 @@ public class JApplication : MonoBehaviour
             }
         }
             
-        total_object_num = total_object_num + object_list.Count;
+        total_object_num = total_object_num + node_num;
         total_num = total_num + update_count;
         total_update_time = (float) (total_update_time + (System.DateTime.Now - updater_st).TotalMilliseconds);
             
