@@ -236,7 +236,7 @@ public class DFDamageNumber : JObject {
         SetVisible(EmbeddedResourceLoader.bxn(56809) != 0);
     }
     public virtual void CountTo(int target, float duration, string style) {
-        style = SecondaryResourceLoader.bxs(96453);
+        if (style == null) { style = SecondaryResourceLoader.bxs(96453); }
         if (isCounting) { if (countTarget == target) { if (style == currentStyle) { return; } } }
         if (!(isCounting) && currentValue == target && style == currentStyle) { return; }
         currentStyle = style;
