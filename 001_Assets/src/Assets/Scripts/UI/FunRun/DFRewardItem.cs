@@ -25,6 +25,8 @@ public class DFRewardItem : JObject
 
     private Color savedTitleColor;
 
+    private bool colorsSaved;
+
     public DFRewardItem()
     {
         size_scale_ = Core.EmbeddedResourceLoader.bxn(184997);
@@ -538,6 +540,7 @@ public class DFRewardItem : JObject
         if (!(pressAlpha <= Core.EmbeddedResourceLoader.bxn(184973)))
         {
             Color color = new Color(Core.EmbeddedResourceLoader.bxn(184977) - pressAlpha, Core.EmbeddedResourceLoader.bxn(184981) - pressAlpha, Core.EmbeddedResourceLoader.bxn(184985) - pressAlpha);
+            colorsSaved = true;
             mainSprite.SetColor(color);
             subSprite.SetColor(color);
             if ((bool)countText)
@@ -557,13 +560,14 @@ public class DFRewardItem : JObject
     {
         mainSprite.SetColor(Color.white);
         subSprite.SetColor(Color.white);
-        if ((bool)countText)
+        if ((bool)countText && colorsSaved)
         {
             countText.SetColor(savedCountColor);
         }
-        if ((bool)titleText)
+        if ((bool)titleText && colorsSaved)
         {
             titleText.SetBaseColor(savedTitleColor);
         }
+        colorsSaved = false;
     }
 }
