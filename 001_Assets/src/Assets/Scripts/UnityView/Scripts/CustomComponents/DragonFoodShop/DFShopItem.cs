@@ -327,6 +327,6 @@ public class DFShopItem : DFButton2 {
         buy_timer_object.SetVisible(EmbeddedResourceLoader.bxn(189893) != 0);
         buy_timer.SetEndTime(sid.__n452ba1ddef80246c48be7690());
     }
-    else buy_timer_object.SetVisible(EmbeddedResourceLoader.bxn(189897) != 0);
+    else if (buy_timer_object) buy_timer_object.SetVisible(EmbeddedResourceLoader.bxn(189897) != 0);
   }
 }
