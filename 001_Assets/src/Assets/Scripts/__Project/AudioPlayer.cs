@@ -515,7 +515,7 @@ public class DFAudioPlayer : MonoBehaviour {
 		loopAudioFading[index] = true;
 		loopAudioVolume[index] = loopSourceList[index].volume;
 		loopAudioFadeTimeElapsed[index] = 0f;
-		loopAudioStopAfterFade[index] = false;
+		loopAudioStopAfterFade[index] = true;
 	}
 	
 	public virtual void SetLayerFade(int index, float fadeDuration) {
