@@ -1028,6 +1028,8 @@ public partial class DFGuildPanel : JObject
                             guildData = new Dictionary<string, object>();
                         if (guildData.ContainsKey(SecondaryResourceLoader.GetString(150288)))
                             guildData[SecondaryResourceLoader.GetString(150288)] = DefaultOptions.ToInt(guildData[SecondaryResourceLoader.GetString(150288)]) + amount;
+                        else
+                            guildData[SecondaryResourceLoader.GetString(150288)] = amount;
                         if (response.ContainsKey(SecondaryResourceLoader.GetString(145645)))
                         {
                             for (int index = EmbeddedResourceLoader.GetInt(116886); index < members.Count; index += EmbeddedResourceLoader.GetInt(116890))
@@ -1738,7 +1740,9 @@ public partial class DFGuildPanel : JObject
     private void SaveNotice()
     {
         string notice = noticeEditText.GetText();
-        object currentNotice = guildData[SecondaryResourceLoader.GetString(146842)];
+        object currentNotice = string.Empty;
+        if (guildData != null && guildData.ContainsKey(SecondaryResourceLoader.GetString(146842)))
+            currentNotice = guildData[SecondaryResourceLoader.GetString(146842)];
         if (!(currentNotice is string))
             currentNotice = RuntimeServices.Coerce(currentNotice, typeof(string));
         if (string.Compare(notice, (string)currentNotice) == 0)
@@ -2492,7 +2496,9 @@ public partial class DFGuildPanel : JObject
 
     internal void ShowHistory()
     {
-        object notice = guildData[SecondaryResourceLoader.GetString(146842)];
+        object notice = string.Empty;
+        if (guildData != null && guildData.ContainsKey(SecondaryResourceLoader.GetString(146842)))
+            notice = guildData[SecondaryResourceLoader.GetString(146842)];
         if (!(notice is string))
             notice = RuntimeServices.Coerce(notice, typeof(string));
         noticeEditText.SetText((string)notice);
@@ -2503,7 +2509,9 @@ public partial class DFGuildPanel : JObject
 
     internal void OnSpritesLoadedHistory(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations)
     {
-        object notice = guildData[SecondaryResourceLoader.GetString(146842)];
+        object notice = string.Empty;
+        if (guildData != null && guildData.ContainsKey(SecondaryResourceLoader.GetString(146842)))
+            notice = guildData[SecondaryResourceLoader.GetString(146842)];
         if (!(notice is string))
             notice = RuntimeServices.Coerce(notice, typeof(string));
         noticeEditText.SetText((string)notice);
