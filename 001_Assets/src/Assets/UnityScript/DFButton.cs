@@ -174,7 +174,7 @@ disabled_tint_applied_ = true;
 return;
 }
 }
-if (on_clicked_darken_ > 0f && !disabled) {
+if ((on_clicked_darken_ > 0f || disabled_tint_applied_) && !disabled) {
 i = 0;
 while (i < sprite_.Length) {
 sprite_[i].SetColor(Color.white);
