@@ -135,7 +135,7 @@ public class DFAlignAccesory : JObject
 			string line = sr.ReadLine();
 			while (!string.IsNullOrEmpty(line))
 			{
-				string pattern = @"([a-zA-Z]+)(\d+)_(.*?)_(.*?)_([0-9\.-]+),([0-9\.-]+),([0-9\.-]+),([0-9\.-]+)";
+				string pattern = @"([a-zA-Z0-9]+)_(.*?)_(.*?)_(.*?)_([0-9\.-]+)[,_]([0-9\.-]+)[,_]([0-9\.-]+)[,_]([0-9\.-]+)";
 
 				MatchCollection match = Regex.Matches(line, pattern);
 				for (int i2 = 0; i2 < match.Count; ++i2)
@@ -307,9 +307,9 @@ public class DFAlignAccesory : JObject
 		}
 		// Vector rotation
 		else if (Input.GetKeyDown(KeyCode.Q) || Input.GetKey(KeyCode.Q))
-			sprAccAligner.SetRotation(sprAccAligner.GetRotation() + 90f);
+			sprAccAligner.SetRotation(sprAccAligner.GetRotation() + 90f * ets);
 		else if (Input.GetKeyDown(KeyCode.E) || Input.GetKey(KeyCode.E))
-			sprAccAligner.SetRotation(sprAccAligner.GetRotation() - 90f);
+			sprAccAligner.SetRotation(sprAccAligner.GetRotation() - 90f * ets);
 
 		// Follow the frame of the playing animation
 		if (isPlayIdle)
