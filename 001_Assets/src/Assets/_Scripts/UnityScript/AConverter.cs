@@ -472,6 +472,7 @@ namespace Core
 			}
 			double seconds = value is long ? (long)value : (double)stj(value) ;
 			if (value is long || value is int || value is double) seconds = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture) ;
+			if (text != null) double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) ;
 			if (seconds <= 0) return DateTime.MinValue ;
 			return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds).ToLocalTime() ;
 		}
