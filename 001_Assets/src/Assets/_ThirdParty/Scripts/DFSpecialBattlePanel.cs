@@ -189,7 +189,7 @@ public partial class DFSpecialBattlePanel : JObject
 				bool	unused = obj.SetSprite4(anchor, "GuildHuntFrame");
 				button = _ncstudy_button;
 			}
-			if (hash.ContainsKey("busy") && Equals(hash["busy"], true))
+			if (hash.ContainsKey("busy") && Equals(hash["busy"], true) && false == unavail.Contains((string)hash["eta"]))
 			{
 				--global_offset;
 				unavail.Add((string)hash["eta"]);
