@@ -54,8 +54,8 @@ public class DFStatusPanel : JObject
 	private JDynamicText selectedValueText;
 	private TutorialStep party;
 	private bool detailOpen;
-	private int partySlot = 1;
-	private int poolSlot = 1;
+	private int partySlot = -1;
+	private int poolSlot = -1;
 	private int pageIndex = 1;
 	private bool readOnly;
 	private TutorialStep pendingParty;
@@ -195,9 +195,9 @@ public class DFStatusPanel : JObject
 		sz.hpText.SetText (((int)(k * 100 + 0.01f)) + "%");
 		RefreshSoulSummary ();
 		sz.detailOpen = false;
-		partySlot = 1;
-		poolSlot = 1;
-		sz.swapButton.SetEnabled (true);
+		partySlot = -1;
+		poolSlot = -1;
+		sz.swapButton.SetEnabled (false);
 		sz.infoButton.SetEnabled (true);
 		sz.UpdateActionButtons ();
 		RefreshPageView (true);
@@ -247,9 +247,9 @@ public class DFStatusPanel : JObject
 		sz.hpText.SetText (((int)(k * 100 + 0.01f)) + "%");
 		RefreshSoulSummary ();
 		sz.detailOpen = false;
-		partySlot = 1;
-		poolSlot = 1;
-		sz.swapButton.SetEnabled (true);
+		partySlot = -1;
+		poolSlot = -1;
+		sz.swapButton.SetEnabled (false);
 		sz.infoButton.SetEnabled (true);
 		sz.UpdateActionButtons ();
 		RefreshPageView (true);
@@ -601,13 +601,13 @@ public class DFStatusPanel : JObject
 			return;
 		string str = StringTable.ExtendedNames [pageIndex % StringTable.ExtendedNames.Length];
 		pageText.SetStringCode ("misc_" + str);
-		if (poolSlot != 1) {
+		if (poolSlot != -1) {
 			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (HighlightSoul));
-			poolSlot = 1;
+			poolSlot = -1;
 		}
-		if (partySlot != 1) {
+		if (partySlot != -1) {
 			((JObject) expandedSouls [partySlot]).FindChild ("Active_Animation").SetVisible (false);
-			partySlot = 1;
+			partySlot = -1;
 		}
 		RefreshPageView (false);
 		UpdateSoulStats (null, null);
@@ -626,13 +626,13 @@ public class DFStatusPanel : JObject
 			soulPool.__n32c8b6fae276699df71a4033 ((ICallable) new CompilerGenerated.bul (MarkSoul));
 			cb.UpdateSelectionTotals ();
 		}
-		if (partySlot != 1) {
+		if (partySlot != -1) {
 			((JObject) expandedSouls [partySlot]).FindChild ("Active_Animation").SetVisible (false);
-			partySlot = 1;
+			partySlot = -1;
 		}
-		if (poolSlot != 1) {
+		if (poolSlot != -1) {
 			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (UnmarkSoul));
-			poolSlot = 1;
+			poolSlot = -1;
 			UpdateButtons ();
 			UpdateSoulStats (null, null);
 		}
@@ -645,7 +645,7 @@ public class DFStatusPanel : JObject
 		var uc = PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 ();
 		var ud = party.__nb78167cb0250ed250cfae441 ();
 
-		if (partySlot != 1 && poolSlot == 1) {
+		if (partySlot != -1 && poolSlot == -1) {
 			so.ShowRemoveDialog ((ICallable) new CompilerGenerated.VoidCallback (ClearSelection));
 			return;
 		}
@@ -666,12 +666,12 @@ public class DFStatusPanel : JObject
 		var uc = PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 ();
 		StepTarget ua = null;
 		var ue = party.__nb78167cb0250ed250cfae441 ();
-		if (partySlot != 1 && ue != null) {
+		if (partySlot != -1 && ue != null) {
 			if (partySlot < ue.Count) {
 				ua = ue [partySlot];
 			}
 		}
-		if (poolSlot != 1)
+		if (poolSlot != -1)
 			lobbyMaster.__ne943419b8fb3d5804468fa99 (uc [poolSlot]);
 		else if (ua != null)
 			lobbyMaster.__ne943419b8fb3d5804468fa99 (ua);
@@ -681,7 +681,7 @@ public class DFStatusPanel : JObject
 	{
 		var manager = PlayerProgress.mbt ();
 		var uc = manager.__nc6ec5f2115913eda9ab851d9 ();
-		if (DFUITutorial.GetInstance ().GetTitle () == "userelease")
+		if (DFUITutorial.GetInstance () != null && DFUITutorial.GetInstance ().GetTitle () == "userelease")
 		{
 			this.pendingParty = this.party;
 			this.pendingSoul = uc [poolSlot];
@@ -778,11 +778,11 @@ public class DFStatusPanel : JObject
 	{
 		var sz = this;
 		((JObject) expandedSouls [partySlot]).FindChild ("Active_Animation").SetVisible (false);
-		partySlot = 1;
-		if (poolSlot != 1) {
+		partySlot = -1;
+		if (poolSlot != -1) {
 			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (DimSoul));
 		}
-		poolSlot = 1;
+		poolSlot = -1;
 		RefreshPageView (false);
 		RefreshSoulSummary ();
 		sz.RefreshPartySlots ();
@@ -803,13 +803,13 @@ public class DFStatusPanel : JObject
 				}
 				if (selectMode)
 					return;
-				if (this.partySlot != 1)
+				if (this.partySlot != -1)
 				{
 					((JObject) this.expandedSouls [this.partySlot]).FindChild ("Active_Animation").SetVisible (false);
 					if (this.partySlot == utd)
 					{
-						this.partySlot = 1;
-						UpdateSoulStats (null, (this.poolSlot == 1) ? null : PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 () [this.poolSlot]);
+						this.partySlot = -1;
+						UpdateSoulStats (null, (this.poolSlot == -1) ? null : PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 () [this.poolSlot]);
 						UpdateButtons ();
 						return;
 					}
@@ -819,7 +819,7 @@ public class DFStatusPanel : JObject
 				if (ud.Count < partySlot)
 					partySlot = ud.Count;
 				((JObject) this.expandedSouls [this.partySlot]).FindChild ("Active_Animation").SetVisible (true);
-				if (this.poolSlot == 1)
+				if (this.poolSlot == -1)
 					UpdateSoulStats ((ud.Count <= utd) ? null : ud [utd], null);
 				else
 					UpdateSoulStats ((ud.Count <= utd) ? null : ud [utd], PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 () [this.poolSlot]);
@@ -856,19 +856,19 @@ public class DFStatusPanel : JObject
 				} else
 				{
 					List<StepTarget> ud = party.__nb78167cb0250ed250cfae441 ();
-					if (poolSlot != 1)
+					if (poolSlot != -1)
 					{
 						soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (FlashSoul));
 						if (poolSlot == index) {
-							poolSlot = 1;
-							UpdateSoulStats ((partySlot == 1 || (ud.Count <= partySlot)) ? null : ud [partySlot], null);
+							poolSlot = -1;
+							UpdateSoulStats ((partySlot == -1 || (ud.Count <= partySlot)) ? null : ud [partySlot], null);
 							UpdateButtons ();
 							return;
 						}
 					}
 					poolSlot = index;
 					soul.SetHighlight (true);
-					if (partySlot == 1)
+					if (partySlot == -1)
 						UpdateSoulStats (null, u [index]);
 					else
 						UpdateSoulStats ((ud.Count <= partySlot) ? null : ud [partySlot], u [index]);
@@ -931,24 +931,24 @@ public class DFStatusPanel : JObject
 		var gf = party.__nb78167cb0250ed250cfae441 ();
 		(((JObject) swapButton).FindChild ("Text") as JDynamicText).SetStringCode ("ui_cancel");
 
-		if (partySlot != 1 && poolSlot == 1) {
+		if (partySlot != -1 && poolSlot == -1) {
 			if (partySlot < gf.Count) {
 				(((JObject) swapButton).FindChild ("Text") as JDynamicText).SetStringCode ("ui_swap");
 				swapButton.SetEnabled (true);
 			}
 			else
 				swapButton.SetEnabled (false);
-		} else if (partySlot != 1 && poolSlot != 1)
+		} else if (partySlot != -1 && poolSlot != -1)
 			swapButton.SetEnabled (true);
 		else
 			swapButton.SetEnabled (false);
 
 		bool nv = false;
 		List<StepTarget> uv = party.__nb78167cb0250ed250cfae441 ();
-		if (partySlot != 1)
+		if (partySlot != -1)
 			if (partySlot < uv.Count)
 				nv = true;
-		if (poolSlot != 1 || nv) {
+		if (poolSlot != -1 || nv) {
 			infoButton.SetEnabled (true);
 		} else {
 			infoButton.SetEnabled (false);
@@ -957,14 +957,14 @@ public class DFStatusPanel : JObject
 
 	public virtual void ResetSelection ()
 	{
-		if (partySlot != 1) {
+		if (partySlot != -1) {
 			((JObject) expandedSouls [partySlot]).FindChild ("Active_Animation").SetVisible (false);
-			partySlot = 1;
+			partySlot = -1;
 		}
-		if (poolSlot != 1)
+		if (poolSlot != -1)
 		{
 			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (ClearSoulFlash));
-			poolSlot = 1;
+			poolSlot = -1;
 		}
 	}
 
@@ -995,8 +995,8 @@ public class DFStatusPanel : JObject
 		((JObject) expandedStat).SetVisible (false);
 		selectMode = true;
 		selectedIndices = new List<int> ();
-		partySlot = 1;
-		poolSlot = 1;
+		partySlot = -1;
+		poolSlot = -1;
 		for (int j = 0; j < expandedSouls.Length; ++j)
 		{
 			((JObject) expandedSouls [j]).FindChild ("Active_Animation").SetVisible (false);
