@@ -11,7 +11,7 @@ public class JAnimatedSprite : JObject {
 		if (animatedSprite == null)
 			Debug.LogError("cannot find animation sprite component " + name + ".");
 		if (!IsActiveAndVisible())
-			animatedSprite.GetComponent<Renderer>().enabled = true;
+			animatedSprite.GetComponent<Renderer>().enabled = false;
 	}
 
 	public virtual void SetColor(Color c) {
