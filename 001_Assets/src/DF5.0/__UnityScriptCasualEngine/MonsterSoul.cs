@@ -99,7 +99,7 @@ public class DFMonsterSoul : DFButton2
 	public virtual void ShowMonsterData(ItemStats monster, int modifier)
 	{
 		DFMonsterSoul element = this;
-		if (modifier < EmbeddedResourceLoader.bxn(142188))
+		if (modifier < EmbeddedResourceLoader.bxn(142188) && !RuntimeServices.EqualityOperator(monster, null))
 		{
 			modifier = GameConfig.rkb().__n58f7b0780592032e4d8602a3(monster.__nc555eab45d08845ae9f10d45());
 		}
@@ -115,9 +115,9 @@ public class DFMonsterSoul : DFButton2
 			num = monster.__nc555eab45d08845ae9f10d45();
 			selectedSprite.SetVisible(EmbeddedResourceLoader.bxn(142200) != 0);
 		}
-		bool num2 = portraitSprite.SetSprite5(element.GetPortraitName(monster.__n8f11b05da785e43e713d0377()));
+		bool num2 = !RuntimeServices.EqualityOperator(monster, null) && portraitSprite.SetSprite5(element.GetPortraitName(monster.__n8f11b05da785e43e713d0377()));
 		portraitSprite.SetOffset(new Vector2((float)EmbeddedResourceLoader.bxn(142204), (float)EmbeddedResourceLoader.bxn(142208)));
-		portraitSprite.SetVisible(EmbeddedResourceLoader.bxn(142212) != 0);
+		portraitSprite.SetVisible(!RuntimeServices.EqualityOperator(monster, null) && EmbeddedResourceLoader.bxn(142212) != 0);
 		portraitSprite.SetScale(new Vector3((float)EmbeddedResourceLoader.bxn(142216), (float)EmbeddedResourceLoader.bxn(142220), (float)EmbeddedResourceLoader.bxn(142224)));
 		frameSprite.SetSprite5(SecondaryResourceLoader.bxs(171922));
 		if (modifier > EmbeddedResourceLoader.bxn(142228))
