@@ -7,6 +7,9 @@ using CompilerGenerated;
 
 public partial class DFChattingPanel : JObject {
 	
+	// 풀 항목별로 현재 표시 중인 메시지 인덱스.
+	private Dictionary<JDynamicText, int> boundItemIndex = new Dictionary<JDynamicText, int>();
+	
 	// 인스턴스를 리턴한다.
 	public static DFChattingPanel GetInstance() {
 		return instance_;
@@ -114,24 +117,25 @@ public partial class DFChattingPanel : JObject {
 		// 텍스트 값들을 복제한다.
 		jText.SetText(messageTexts[index]);
 
-		// 옵션이 0이면 넘어간다.
-		if (messageKinds[index] == 0)
-			return;
+		// 재사용된 항목은 인덱스만 갱신한다.
+		bool alreadyBound = boundItemIndex.ContainsKey(jText);
+		boundItemIndex[jText] = index;
 
-		if(messageKinds[index] == EmbeddedResourceLoader.GetInt(30269)) {
-			return;
-		}
-		else {
+		if(!alreadyBound) {
 			jText.AddEventHandler(new VoidCallback(() => {
+				int current = boundItemIndex[jText];
+				// 옵션이 0이면 넘어간다.
+				if (messageKinds[current] == 0 || messageKinds[current] == EmbeddedResourceLoader.GetInt(30269))
+					return;
 				if(currentChannel == SecondaryResourceLoader.GetString(93928)) {
 					DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.GetString(93943), new string[EmbeddedResourceLoader.GetInt(48457)], null);
 				} else {
 					DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.GetString(93988),
-					                                         new string[] { senderNames[index] },
+					                                         new string[] { senderNames[current] },
 					                                         new VoidCallback(() => {
 						DFOverlay.GetInstance().ShowLoading();
 						DFOverlay.GetInstance().ClosePopup();
-						DFNetwork.GetInstance().RequestTargetCoroutine(messageKinds[index], DFNetwork.EXCEPTION_CB, new ErrorCallback(HandleServerReply));
+						DFNetwork.GetInstance().RequestTargetCoroutine(messageKinds[current], DFNetwork.EXCEPTION_CB, new ErrorCallback(HandleServerReply));
 					}),
 					                                         new VoidCallback(CloseOverlay));
 				}
