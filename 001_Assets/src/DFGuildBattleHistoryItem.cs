@@ -47,7 +47,9 @@ public class DFGuildBattleHistoryItem : JObject
 
 	public virtual void SetData(Dictionary<string, object> record, Dictionary<string, object> attacker, Dictionary<string, object> defender)
 	{
-		DateTime battleTime = Convert.ToDateTime(record[Core.SecondaryResourceLoader.GetString(134994)]);
+		DateTime battleTime = DateTime.Now;
+		if (record.ContainsKey(Core.SecondaryResourceLoader.GetString(134994)) && record[Core.SecondaryResourceLoader.GetString(134994)] is string)
+			battleTime = Convert.ToDateTime(record[Core.SecondaryResourceLoader.GetString(134994)]);
 		TimeSpan elapsed = DateTime.Now.Subtract(battleTime);
 		if (attacker.ContainsKey(Core.SecondaryResourceLoader.GetString(1837)))
 		{
