@@ -830,7 +830,7 @@ public partial class DFMonster : DFTarget
 					bonus += adjusted[GameConfig.OutKeys[i]];
 				}
 			}
-			for (i = EmbeddedResourceLoader.GetInt(139888); i < damages.Length; i += EmbeddedResourceLoader.GetInt(139892))
+			for (i = EmbeddedResourceLoader.GetInt(139888); damages != null && i < damages.Length; i += EmbeddedResourceLoader.GetInt(139892))
 			{
 				damages[i] = damages[i] + bonus;
 			}
@@ -1697,6 +1697,7 @@ public partial class DFMonster : DFTarget
 		if (effectObject != null)
 		{
 			SpriteCache.GetInstance().Despawn(effectObject, cachedTransform);
+			effectObject = null;
 		}
 		if (runningSkill != null)
 		{
