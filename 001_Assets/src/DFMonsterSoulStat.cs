@@ -92,7 +92,7 @@ public class DFMonsterSoulStat : JObject
 			var text = "+#,##0";
 			if (GameConfig.AddKeys[j] == "dashDamageReduceRate") text = "#0.#";
 			var text2 = num6.ToString(text);
-			if (num7 > 0f) text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" (+", num7.ToString(text)), "%)"));
+			if (num7 > 0f) text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" (+", num7.ToString(text.TrimStart('+'))), GameConfig.AddKeys[j] == "dashDamageReduceRate" ? "%)" : ")"));
 			mernsoulstatValueText[num5].SetText(text2);
 			((JObject)mernsoulstatValueText[num5]).SetVisible(true);
 			num5++;
@@ -119,13 +119,15 @@ public class DFMonsterSoulStat : JObject
 				break;
 			}
 
+			mernsoulstatText[num5].SetStringCode(GameConfig.OutKeys[k]);
 			((JObject)mernsoulstatText[num5]).SetVisible(true);
+			mernsoulstatText[num5].SetBaseColor(white);
 			((JObject)icons[num5]).SetVisible(true);
 			var txtureName = RuntimeServices.op_Addition("Sprite#", GameConfig.OutKeys[k]);
 			if (GameConfig.OutKeys[k] == "earthComebackDefense") txtureName = "Sprite#mirrorDefense";
 			var item = icons[num5].SetSprite5(txtureName);
 			var text2 = num9.ToString("+#,##0");
-			if (num10 > 0f) text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" (+", num10.ToString("+#,##0")), "%)"));
+			if (num10 > 0f) text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(" (+", num10.ToString("#,##0")), "%)"));
 			mernsoulstatValueText[num5].SetText(text2);
 			((JObject)mernsoulstatValueText[num5]).SetVisible(true);
 			num5++;
