@@ -304,7 +304,7 @@ public partial class DFNewAssetMaster : JObject {
 			for (i = EmbeddedResourceLoader.GetInt(147280); i < col_pos.Length; i += EmbeddedResourceLoader.GetInt(147300))
 				party_chrs[i].SetPosition(col_pos[i] + new Vector4((float)EmbeddedResourceLoader.GetInt(147284), (float)EmbeddedResourceLoader.GetInt(147288), (float)EmbeddedResourceLoader.GetInt(147292), (float)EmbeddedResourceLoader.GetInt(147296)));
 			for (int c = EmbeddedResourceLoader.GetInt(147304); c < chrs.Count; c += EmbeddedResourceLoader.GetInt(147408)) {
-				for (i = EmbeddedResourceLoader.GetInt(147308); i <= chrs[EmbeddedResourceLoader.GetInt(147404)].GetRank(); i += EmbeddedResourceLoader.GetInt(147400)) {
+				for (i = EmbeddedResourceLoader.GetInt(147308); i <= chrs[c].GetRank(); i += EmbeddedResourceLoader.GetInt(147400)) {
 					party_chr_party_mark[c * EmbeddedResourceLoader.GetInt(147312) + i].ClearEffects();
 					party_chr_party_mark[c * EmbeddedResourceLoader.GetInt(147316) + i].SetSprite5(SecondaryResourceLoader.GetString(187869));
 					party_chr_party_mark[c * EmbeddedResourceLoader.GetInt(147320) + i].SetScale(new Vector3((float)EmbeddedResourceLoader.GetInt(147324), (float)EmbeddedResourceLoader.GetInt(147328), (float)EmbeddedResourceLoader.GetInt(147332)));
@@ -942,6 +942,7 @@ public partial class DFNewAssetMaster : JObject {
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.GetInt(148388)], new VoidCallback(RetryFlow));
 		} else {
 			if (data != null && data.ContainsKey(SecondaryResourceLoader.GetString(188997)) && DefaultOptions.IsTrue(data[SecondaryResourceLoader.GetString(188997)])) {
+				detailbox.ApplyResults(results);
 				DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.GetString(189016), new string[EmbeddedResourceLoader.GetInt(148392)], new VoidCallback(RetryFlowAfterWarning));
 				return;
 			}
@@ -1041,6 +1042,7 @@ public partial class DFNewAssetMaster : JObject {
 	void UnregisterHiveCallbacks() {
 		HiveBinder.login_cb -= new HiveBinder.HiveLoginCallBack(OnLoginReply);
 		HiveBinder.login_select_cb -= new HiveBinder.HiveLoginSelectCallBack(OnLoginSelect);
+		HiveBinder.transfer_cb -= new HiveBinder.HiveTransferCallBack(OnTransfer);
 		HiveBinder.cancel_hive_window -= new HiveBinder.HiveInitCallBack(OnHiveCancel);
 	}
 
