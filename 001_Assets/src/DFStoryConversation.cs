@@ -316,7 +316,7 @@ public partial class DFStoryConversation : JObject
 					else if (text6 == "GOALPORT_WhoVadar")
 						text3 = "Goalport_WhoVadar";
 					else
-						text3 = matchCollection[0].Groups[2].Value;
+						text3 = matchCollection[0].Groups[1].Value;
 					if (text3 != null)
 						val2 = new DialogueLog(label);
 					continue;
