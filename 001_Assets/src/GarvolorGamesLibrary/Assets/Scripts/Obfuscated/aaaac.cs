@@ -138,6 +138,9 @@ namespace Core
 			extraName = original.GetExtraName();
 			tags = new List<string>((IEnumerable<string>)original.GetTags());
 			extraNote = original.GetExtraNote();
+			locked = original.locked;
+			skillIds = original.skillIds != null ? new List<int>(original.skillIds) : null;
+			source = original.source;
 		}
 		
 		public PlayerProfile(Dictionary<string, object> original)
