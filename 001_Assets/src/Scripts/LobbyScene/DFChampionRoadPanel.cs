@@ -155,9 +155,9 @@ public partial class DFChampionRoadPanel : JObject {
 		}
 		
 		float timeSecond = 0;
-		if(_info != null){
-			if(_info.ContainsKey("TimeRemaining")){
-				timeSecond = DefaultOptions.stj(_info["TimeRemaining"]);
+		if(championRoadData != null){
+			if(championRoadData.ContainsKey("TimeRemaining")){
+				timeSecond = DefaultOptions.stj(championRoadData["TimeRemaining"]);
 			}
 		}
 
