@@ -1877,6 +1877,7 @@ namespace Core
             List<int> owners = new List<int>();
             for (int stepIndex = 0; stepIndex < steps.Length; stepIndex++)
             {
+                if (steps[stepIndex] == null || steps[stepIndex].__n50d169ca173b4bf8b8660e31() == null) continue;
                 string name = steps[stepIndex].__n50d169ca173b4bf8b8660e31()
                     .__ne7cf46a078fed4fafd0b5e3a();
                 float value = steps[stepIndex].__n50d169ca173b4bf8b8660e31()
