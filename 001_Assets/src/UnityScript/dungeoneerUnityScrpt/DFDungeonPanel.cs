@@ -547,7 +547,7 @@ public class DFDungeonPanel : JObject {
 		} else {
 			finalItem = vo.GetStageCount(mode);
 		}
-		itemCount = ((index > 0) ? Mathf.Min(index + 9, finalItem) : 1);
+		itemCount = ((mode == "sj") ? finalItem : ((index > 0) ? Mathf.Min(index + 9, finalItem) : 1));
 		if (mode == "sj") {
 			dungeonPool.item_size_ = new Vector2(792.0f, 120.0f);
 		} else {
