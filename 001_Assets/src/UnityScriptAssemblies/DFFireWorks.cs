@@ -74,7 +74,7 @@ public class DFFireWorks : JObject
         }
         
         this.isPlaying = false;
-        ((JObject)this).SetForcedUpdate(true);
+        ((JObject)this).SetForcedUpdate(false);
     }
     public virtual void Finish()
     {
