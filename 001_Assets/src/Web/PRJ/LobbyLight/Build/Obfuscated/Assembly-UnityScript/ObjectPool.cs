@@ -107,7 +107,7 @@ public class DFObjectPool : JObject
 
 		Vector2 viewSize = this.GetViewSize();
 		this.columns_ = (int)Mathf.Floor((viewSize.x - this.margin_.x * EmbeddedResourceLoader.GetInt(150084)) / this.item_size_.x);
-		int rowCount = count / this.columns_;
+		int rowCount = (count + this.columns_ - 1) / this.columns_;
 		int expandedCount = self.CountExpandedRows(rowCount);
 		this.content_.SetSize(new Vector4(EmbeddedResourceLoader.GetInt(150088), EmbeddedResourceLoader.GetInt(150092), EmbeddedResourceLoader.GetInt(150096), this.margin_.y * EmbeddedResourceLoader.GetInt(150100) + this.item_size_.y * Mathf.Ceil(total / this.columns_) + expandedCount * this.expandedHeight_));
 		self.LayoutItems();
@@ -299,7 +299,7 @@ public class DFObjectPool : JObject
 
 							itemTop = top - rowOffset;
 							self.GetItems()[row * this.columns_ + column].SetPosition(new Vector4((float)EmbeddedResourceLoader.GetInt(150272), (float)EmbeddedResourceLoader.GetInt(150276), this.margin_.x, itemTop));
-							self.GetItems()[row * this.columns_ + column].SetSize(new Vector4(EmbeddedResourceLoader.GetInt(150280), EmbeddedResourceLoader.GetInt(150284), EmbeddedResourceLoader.GetInt(150288), this.item_size_.y + this.rowHeights_[row * this.columns_ + column]));
+							self.GetItems()[row * this.columns_ + column].SetSize(new Vector4(EmbeddedResourceLoader.GetInt(150280), EmbeddedResourceLoader.GetInt(150284), EmbeddedResourceLoader.GetInt(150288), this.item_size_.y + this.rowHeights_[firstRow + row]));
 						} else {
 							itemTop = top - this.item_size_.y * (firstRow + row + EmbeddedResourceLoader.GetFloat(150292)) - expandedCount * this.expandedHeight_;
 							self.GetItems()[row * this.columns_ + column].SetPosition(new Vector4((float)EmbeddedResourceLoader.GetInt(150296), (float)EmbeddedResourceLoader.GetInt(150300), left, itemTop));
