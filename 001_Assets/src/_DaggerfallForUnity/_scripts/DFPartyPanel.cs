@@ -612,7 +612,7 @@ public class DFPartyPanel : JObject
             else if (mPickupIndex != EmbeddedResourceLoader.ReadInt(156160) && mPickupIndex != index)
             {
                 List<int> partyOrder = _PartyOrder();
-                if (index >= partyOrder.Count) return;
+                if (index >= partyOrder.Count || mPickupIndex >= partyOrder.Count) return;
 
                 int tempInt = partyOrder[mPickupIndex];
                 partyOrder[mPickupIndex] = partyOrder[index];
