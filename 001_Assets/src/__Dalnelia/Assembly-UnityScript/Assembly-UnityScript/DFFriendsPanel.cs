@@ -91,9 +91,9 @@ public class DFFriendsPanel : JObject
         familyButton.SetDisabledCallback(new CompilerGenerated.ButtonCallback(this.ApplyTabDisabledStyle));
         currentTab = firstTab;
         tabPages = new JObject[4];
-        tabPages[firstTab] = requestList;
+        tabPages[firstTab] = friendList;
         tabPages[thirdTab] = searchList;
-        tabPages[secondTab] = friendList;
+        tabPages[secondTab] = requestList;
         tabPages[fourthTab] = familyList;
         friendPool = (DFObjectPool)FindByPath("_FriendPool");
         requestPool = (DFObjectPool)FindByPath("_RequestPool");
@@ -420,6 +420,9 @@ public class DFFriendsPanel : JObject
         string g = PlayerProgress.mbt().__ndbc1b4c900ffe48d575b5da5();
         JDynamicText i = (JDynamicText)createFamilyGroup.FindByPath("_CreateFamilyText");
         JDynamicText r = (JDynamicText)createFamilyGroup.FindByPath("_PersonalIDText");
+
+        for (int k = g.Length; k < 12; k++)
+            g = "0" + g;
 
         i.SetText(string.Format("[CREATE_FAMILY_GROUP]", g.Substring(0, 4), g.Substring(4, 4), g.Substring(8, 4)));
         r.SetStringCode("I have {0} Family Invites!", new string[] { string.Format("{0}/15", a) });
