@@ -187,9 +187,9 @@ public class DFBuffIcon : JObject
 			c = new Color(EmbeddedResourceLoader.GetInt(27021), EmbeddedResourceLoader.GetInt(27025), EmbeddedResourceLoader.GetInt(27029));
 		
 		if (text_)
-		if (number_ >= EmbeddedResourceLoader.GetInt(27033))
+		if (n >= EmbeddedResourceLoader.GetInt(27033))
 		{
-			text_.SetText(number_.ToString());
+			text_.SetText(n.ToString());
 			text_.SetBaseColor(c);
 			text_.SetVisible(EmbeddedResourceLoader.GetInt(27037) != 0);
 		}
