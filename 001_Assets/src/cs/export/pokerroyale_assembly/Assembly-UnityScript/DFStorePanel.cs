@@ -73,7 +73,11 @@ public partial class DFStorePanel : JObject
         bfPerDayText = (JDynamicText)bfPanel.FindChild("sfbPerDayValue");
         tabButtons = new DFButton2[3];
         tabMarkers = new JObject[3];
-        itemsByTab = new List<MissionData>[3];
+        itemsByTab = new List<MissionData>[Categories.Length];
+        for (int cat = 0; cat < itemsByTab.Length; cat += 1)
+        {
+            itemsByTab[cat] = new List<MissionData>();
+        }
         Boo.Lang.ICallable tabCallback = new CompilerGenerated.Callback(OnTabClicked);
         for (int tab = 0; tab < 3; tab += 1)
         {
