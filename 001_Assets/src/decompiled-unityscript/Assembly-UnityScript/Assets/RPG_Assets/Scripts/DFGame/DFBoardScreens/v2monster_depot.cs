@@ -488,7 +488,7 @@ public partial class DFChest : JObject
 					{
 						chest.rewardSprites[index].SetSprite4(collection, key);
 					}
-					((JObject)chest.rewardSprites[index]).SetVisible(true);
+					((JObject)chest.rewardSprites[index]).SetVisible(key != Core.SecondaryResourceLoader.GetString(94140));
 					((JObject)chest.rewardSprites[index]).SetAlpha(0f);
 					chest.rewardTypes.Add(key);
 					chest.rewardTrajectories.Add(new Core.TrajectoryCalculator(0.6f, 40f));
