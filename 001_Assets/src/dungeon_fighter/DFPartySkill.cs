@@ -1406,10 +1406,12 @@ public partial class DFPartySkill : JObject
         if (flareEffect != null)
         {
             SpriteCache.pub().__n843c31b0edd6b40adaecd13c(flareEffect, cachedTransform);
+            flareEffect = null;
         }
         if (flareEffectBack != null)
         {
             SpriteCache.pub().__n843c31b0edd6b40adaecd13c(flareEffectBack, cachedTransform);
+            flareEffectBack = null;
         }
     }
 
@@ -1432,10 +1434,12 @@ public partial class DFPartySkill : JObject
         if (ringEffect != null)
         {
             SpriteCache.pub().__n843c31b0edd6b40adaecd13c(ringEffect, cachedTransform);
+            ringEffect = null;
         }
         if (ringEffectBack != null)
         {
             SpriteCache.pub().__n843c31b0edd6b40adaecd13c(ringEffectBack, cachedTransform);
+            ringEffectBack = null;
         }
     }
 
