@@ -967,6 +967,7 @@ public class DFRunningSkill : JObject
 		{
 			character.SetIdleAnimation();
 		}
+		bEffectShown = !bEffectShown;
 	}
 
 	private IEnumerator animationPhaseOfTakeItEasy(Vector2[] points, string[] keys, float delay, float duration)
