@@ -853,11 +853,11 @@ public class HiveBinder
 
 	public static string emoji_id
 	{
-		get { return "[\\u1F30-\\u1F5F]|[\\u1F60-\\u1F64]|[\\u1F68-\\u1F6F]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]|[\\s\\'\\`\\<\\>]"; }
+		get { return "\\uD83C[\\uDF00-\\uDFFF]|\\uD83D[\\uDC00-\\uDDFF]|\\uD83D[\\uDE00-\\uDE4F]|\\uD83D[\\uDE80-\\uDEFF]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]|[\\s\\'\\`\\<\\>]"; }
 	}
 	public static string get_emoji()
 	{
-		return "[\\u1F30-\\u1F5F]|[\\u1F60-\\u1F64]|[\\u1F68-\\u1F6F]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]";
+		return "\\uD83C[\\uDF00-\\uDFFF]|\\uD83D[\\uDC00-\\uDDFF]|\\uD83D[\\uDE00-\\uDE4F]|\\uD83D[\\uDE80-\\uDEFF]|[\\u2600-\\u26F0]|[\\u2700-\\u27B0]";
 	}
 
 	public double get_usd_price(string pid)
