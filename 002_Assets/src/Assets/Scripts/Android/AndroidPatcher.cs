@@ -755,7 +755,7 @@ public class AndroidPatcher : MonoBehaviour
   private IEnumerator ComputeChecksum(String path, Action<String> cb)
   {
     String checksum = null;
-    new Thread(() => { checksum = ComputeChecksum(path); }).Start();
+    new Thread(() => { try { checksum = ComputeChecksum(path); } catch (Exception e) { LogE(e); checksum = string.Empty; } }).Start();
     while (checksum == null)
     {
       if (totalBytes != 0)
