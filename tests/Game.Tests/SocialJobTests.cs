@@ -306,6 +306,8 @@ public class SocialJobTests
             Assert.Equal("Rival", Arg(rows, "Item_0/Txt_Lv", 1));
             host.Tap(battle.FindChild("Btn_SwitchTeam"));
             Assert.Equal("Seeker", Arg(rows, "Item_0/Txt_Lv", 1));
+            host.Tap(rows.FindByPath("Item_0/Btn_Unknown")); // an opponent's row tapped: that member's card, OK closes it
+            Assert.Equal("Seeker: level 3, defense 200", Message(host));
             host.Tap(lobby.FindChild(S(135928))); // the lobby's back button
             Assert.True(host.Run(() => !battle.IsActiveAndVisible(), 5));
             Assert.True(guild.IsActiveAndVisible());
