@@ -406,6 +406,13 @@ public class BattleJobTests
             }
             Assert.Equal(new[] { "Recovery", "Defense", "HP", "Speed", "Level", "Attack", "Recovery" }, pages);
             Assert.Equal("Cancel", ((JDynamicText)souls.FindByPath("btn_collapse/Text")).GetText());
+            // the loose souls' rings: none until one is tapped; the second tapped, then the first: the pick moves to it
+            JObject[] pool = { souls.FindByPath("MonsterList/UIScrollView/Panel/Item_0"), souls.FindByPath("MonsterList/UIScrollView/Panel/Item_1") };
+            Assert.False(pool[1].FindChild(S(17506)).IsVisible());
+            host.Tap(pool[1]);
+            Assert.True(pool[1].FindChild(S(17506)).IsVisible());
+            host.Tap(pool[0]);
+            Assert.Equal(new[] { true, false }, pool.Select(p => p.FindChild(S(17506)).IsVisible()).ToArray());
             host.Tap(lobby.FindByPath(S(135928)));
             Assert.True(host.Run(() => souls.GetPosition().x > 0f && Shown(status), 5));
             host.Tap(lobby.FindByPath(S(135928)));
