@@ -324,14 +324,16 @@ public class SocialJobTests
     [Fact]
     public void S4_FriendsListTheFriendsAndADeclinedRequestLeaves()
     {
-        using (StartHost host = Start("requestIds", "[4,2]"))
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("requestIds", "[4,2]", "friendIds", "[3,5]"));
+        ((JsonArray)seed["players"]).Add(JsonNode.Parse("{\"uid\":5,\"userkey\":\"wren\",\"nickname\":\"Wren\",\"level\":3}")); // a friend who owns no hero
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
             JObject friends = lobby.FindChild(S(124202));
             host.Tap(lobby.FindByPath(S(161323)));
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
             Assert.Equal("Lv.4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
-            Assert.False(friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible());
+            Assert.Equal("Lv.3.Wren", Text(friends, "_FriendPool/" + Row(1) + "/Caring").GetText()); // no hero: listed all the same
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
             Assert.Equal("Lv.2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
             host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidOK"));
@@ -348,10 +350,10 @@ public class SocialJobTests
             host.Tap(lobby.FindByPath(S(161323)));
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(1) + "/FrdReqAllow"));
-            Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(1)).IsActiveAndVisible(), 15));
+            Assert.True(host.Run(() => friends.FindByPath("_FriendPool/" + Row(2)).IsActiveAndVisible(), 15));
             Assert.Equal("Done!", Message(host));
             Assert.Contains(host.Requests("clientLoginNews"), l => l.Contains("\"membershipstate\":2") && l.Contains("-> 200"));
-            Assert.Contains("Lv.5.Rival", new[] { 0, 1 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
+            Assert.Contains("Lv.5.Rival", new[] { 0, 1, 2 }.Select(i => Text(friends, "_FriendPool/" + Row(i) + "/Caring").GetText()));
             host.Tap(friends.FindByPath("_RequestPool/" + Row(0) + "/FrdReqDeny"));
             Assert.True(host.Run(() => !friends.FindByPath("_RequestPool/" + Row(0)).IsActiveAndVisible(), 15));
             Assert.Contains(host.Requests("clientLoginFirst"), l => l.Contains("\"membershipstate\":4") && l.Contains("-> 200"));
