@@ -334,6 +334,9 @@ public class SocialJobTests
             Assert.True(host.Run(() => friends.FindByPath("_RequestPool/" + Row(1)).IsActiveAndVisible(), 20));
             Assert.Equal("Lv.4.Helper", Text(friends, "_FriendPool/" + Row(0) + "/Caring").GetText()); // level 4
             Assert.Equal("Lv.3.Wren", Text(friends, "_FriendPool/" + Row(1) + "/Caring").GetText()); // no hero: listed all the same
+            host.Tap(friends.FindByPath("_RequestButton")); // the requests tab, then the friends tab again: the friends' page shown
+            host.Tap(friends.FindByPath("_FriendButton"));
+            Assert.True(host.Run(() => !friends.FindByPath("_ScrollRect/_RequestList").IsActiveAndVisible(), 5) && friends.FindByPath("_ScrollRect/_FriendList").IsActiveAndVisible());
             Assert.Equal("Knight", Text(friends, "_RequestPool/" + Row(0) + "/Name").GetText()); // Seeker's leading hero
             Assert.Equal("Lv.2.Seeker", Text(friends, "_RequestPool/" + Row(0) + "/Caring").GetText());
             host.Tap(friends.FindByPath("_FriendPool/" + Row(0) + "/FrdLstAidOK"));
