@@ -1,6 +1,8 @@
 // One test a shop and growth job (P1-P8 in JOBS.md): the program started the player's way (StartHost: title,
 // game scene, lobby), the job's opener tapped, the stand-in server answering from its seed.
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Core;
 using Xunit;
 
@@ -40,7 +42,12 @@ public class ShopJobTests
     [Fact]
     public void P1_StoreSellsAGoldItemThroughTheServerAndStopsARealMoneyItemUnpaid()
     {
-        using (StartHost host = Start())
+        JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed());
+        JsonArray shop = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(UnityEngine.Resources.Root, "data09.json")));
+        // the catalog holds an item of the fourth category, SC, too (no tab of the three opens it)
+        shop.Add(JsonNode.Parse("{\"id\":6,\"key\":\"GOLD_1000\",\"name\":\"1000 gold\",\"type\":\"gold\",\"amount\":1000,\"price\":10,\"currency\":\"gems\",\"category\":\"SC\"}"));
+        seed["tables"] = new JsonObject { [S(132048)] = shop };
+        using (StartHost host = new StartHost(seedJson: seed.ToJsonString()))
         {
             DFLobbyMaster lobby = host.Lobby();
             host.Tap(lobby.FindByPath(S(135911) + "/" + S(160911)));
