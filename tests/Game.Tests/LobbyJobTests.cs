@@ -140,6 +140,12 @@ public class LobbyJobTests
         host.Tap(message.FindChild(S(16525)));
         host.Tap(edit.FindChild("defaultPortrait"));
         host.Tap(item(1));
+        JObject frame = edit.FindByPath("randomPortrait/" + S(17506));
+        host.Tap(edit.FindChild("randomPortrait")); // an empty slot picked up, then a filled one tapped: nothing to swap, the pick kept
+        host.Tap(edit.FindChild("premadePortrait"));
+        Assert.True(frame.IsActiveAndVisible());
+        host.Tap(edit.FindChild("randomPortrait")); // and put down
+        Assert.False(frame.IsActiveAndVisible());
         for (int i = 0; i < 4; i++) Tap(host, edit.FindChild("castButton")); // attack, healRatio, hpRatio, level
         Assert.Equal("11", item(0).FindChild(S(154745)).GetComponent<tk2dTextMesh>().text); // the list sorted: the mage of level 11 first
         Tap(host, edit.FindChild("castButton")); // round to the order obtained, the sort that the hero list then opens on
