@@ -140,6 +140,6 @@ public class DFAttendanceRewardsPanel : JObject {
 
 	internal void CloseOverlay() {
 
-		DFOverlay.GetInstance().__n0769e91093c8be5a4205e737();
+		DFOverlay.GetInstance().CloseAttendanceRewards();
 	}
 }

@@ -235,9 +235,9 @@ public partial class DFChampionRoadPanel : JObject {
 		ShowRewardUI();
 		DFOverlay _overlay = DFOverlay.GetInstance();
 
-		_overlay.__nbfadf68eb6772162cf1b0bac( "CLAN_RAIDROAD_LOADING",new string[]{LocaleSettings.ens().__n2b4c342f5433ebe591a1da77(SecondaryResourceLoader.bxs(16984)+_str)},(Boo.Lang.ICallable)new VoidCallback(delegate() {
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		_overlay.ShowConfirmPopup( "CLAN_RAIDROAD_LOADING",new string[]{LocaleSettings.ens().__n2b4c342f5433ebe591a1da77(SecondaryResourceLoader.bxs(16984)+_str)},(Boo.Lang.ICallable)new VoidCallback(delegate() {
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().RequestSessionCountCoroutine(modeIndex, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new ErrorCallback(OnRequestFinished));
 		}),(Boo.Lang.ICallable)new VoidCallback(OnErrorRetry));
 	}
@@ -692,11 +692,11 @@ public partial class DFChampionRoadPanel : JObject {
 
 		_champRoadData.__n07589b8f4ca8f3637634d614(_max - _points);
 
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestSessionMapCoroutine(_tempDictionary, toLoadIndex, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new ErrorCallback(delegate(object _result1,int _exceptionCode, Dictionary<string, object> _needle) {
 
 			if(Boo.Lang.Runtime.RuntimeServices.ToBool(_result1) || _exceptionCode != EmbeddedResourceLoader.bxn(29965)){
-				DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+				DFOverlay.GetInstance().HideLoading();
 				DFOverlay.GetInstance().ShowMessage( DFNetwork.GetInstance().ResolveMessage(_result1, _needle),(new string[0]),null);
 			}else{
 				var _curTime = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(_needle["time"], typeof(string));
@@ -722,7 +722,7 @@ public partial class DFChampionRoadPanel : JObject {
 	}
 
 	void ShowUnavailableMessage(){
-		DFOverlay.GetInstance().__n3b852e6349566ac17e1e4350("CLAN_ROAD_RULES",(new string[0]),null);
+		DFOverlay.GetInstance().ShowScrollMessage("CLAN_ROAD_RULES",(new string[0]),null);
 	}
 
 	void SelectDefaultMode(){
@@ -761,7 +761,7 @@ public partial class DFChampionRoadPanel : JObject {
 	void OnRequestFinished( object _result,int _exceptionCode, Dictionary<string, object> _needle){
 
 		if(Boo.Lang.Runtime.RuntimeServices.ToBool(_result) || _exceptionCode != EmbeddedResourceLoader.bxn(29925)){
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			string _locaTerm = DFNetwork.GetInstance().ResolveMessage(_result, _needle);
 
 			if(_locaTerm == SecondaryResourceLoader.bxs(18025)) _locaTerm = SecondaryResourceLoader.bxs(18062);
@@ -775,7 +775,7 @@ public partial class DFChampionRoadPanel : JObject {
 
 	// the road after a mode was chosen: the answer becomes the road's data, then the road fades in
 	System.Collections.IEnumerator PlayRoadResult(Dictionary<string,object> _needle){
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		__na81af496817fc09139a62d0a(_needle);
 		wRoadUI.ClearEffects();
 		wRoadUI.SetAlpha(0f);
@@ -787,12 +787,12 @@ public partial class DFChampionRoadPanel : JObject {
 	}
 
 	void OnErrorDismissed(){
-		DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+		DFOverlay.GetInstance().CloseMessage();
 		ShowRoadMenu(firstLoading);
 	}
 
 	void OnErrorRetry(){
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		ShowRoadMenu(firstLoading);
 	}
 

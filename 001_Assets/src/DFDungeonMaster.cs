@@ -125,25 +125,25 @@ public partial class DFDungeonMaster : JObject
         }
         if (false == RuntimeServices.EqualityOperator(currentSession, null))
         {
-            DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(102817), new string[EmbeddedResourceLoader.bxn(66058)], new VoidCallback(OnRetryConfirmed), new VoidCallback(CloseOverlay));
+            DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(102817), new string[EmbeddedResourceLoader.bxn(66058)], new VoidCallback(OnRetryConfirmed), new VoidCallback(CloseOverlay));
         }
         else if (false == RuntimeServices.EqualityOperator(currentTrack, null))
         {
             if (currentTrack.__n7cb7c4547cf2653590d7a9ac() > EmbeddedResourceLoader.bxn(66062))
             {
-                DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(102862), new string[EmbeddedResourceLoader.bxn(66066)], new VoidCallback(OnOverlayRetry), null);
+                DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(102862), new string[EmbeddedResourceLoader.bxn(66066)], new VoidCallback(OnOverlayRetry), null);
             }
             else if (false == string.IsNullOrEmpty(currentTrack.__nb8c9e440ead3ddaccf7cc7e8()))
             {
-                DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(102905), new string[EmbeddedResourceLoader.bxn(66070)], new VoidCallback(ShowSyncPrompt), null);
+                DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(102905), new string[EmbeddedResourceLoader.bxn(66070)], new VoidCallback(ShowSyncPrompt), null);
             }
             else if (false == string.IsNullOrEmpty(currentTrack.__nc1ac839fb7714c91881047d6()))
             {
-                DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(102862), new string[EmbeddedResourceLoader.bxn(66074)], new VoidCallback(ShowServerErrorPrompt), null);
+                DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(102862), new string[EmbeddedResourceLoader.bxn(66074)], new VoidCallback(ShowServerErrorPrompt), null);
             }
             else
             {
-                DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(102966), new string[EmbeddedResourceLoader.bxn(66078)], new VoidCallback(OnStartRetry), null);
+                DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(102966), new string[EmbeddedResourceLoader.bxn(66078)], new VoidCallback(OnStartRetry), null);
             }
         }
         else
@@ -161,11 +161,11 @@ public partial class DFDungeonMaster : JObject
                         lines = new string[EmbeddedResourceLoader.bxn(66090)];
                         lines[EmbeddedResourceLoader.bxn(66094)] = resultCount.ToString();
                     }
-                    DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(title, lines, new VoidCallback(OnStartSequence), null);
+                    DFOverlay.GetInstance().ShowConfirmPopup(title, lines, new VoidCallback(OnStartSequence), null);
                     return;
                 }
             }
-            DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(103163), new string[EmbeddedResourceLoader.bxn(66098)], new VoidCallback(OnRetryRequest), null);
+            DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(103163), new string[EmbeddedResourceLoader.bxn(66098)], new VoidCallback(OnRetryRequest), null);
         }
     }
     
@@ -1266,7 +1266,7 @@ public partial class DFDungeonMaster : JObject
             bool seasonal = this.currentStep.__nf299791cddd3d6664f667084();
             if (!this.currentStep.__n4bf5122f344554c53bde2ebb())
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 DFNetwork.GetInstance().RequestNamedFlaggedCoroutine(currentStep.__n2f0fd1e89b8de1d57292742e(),
                     currentStep.__n58f7b0780592032e4d8602a3(),
                     currentStep.__ne52d9c508c502347344d8c07(),
@@ -1277,7 +1277,7 @@ public partial class DFDungeonMaster : JObject
             }
             else if (pendingCount > EmbeddedResourceLoader.bxn(66614))
             {
-                DFOverlay.GetInstance().__n73c73df6f97bf6b7b2c9ab54(pendingCount, new ChoiceOption(GetRetryRoutine));
+                DFOverlay.GetInstance().ShowLevelUp(pendingCount, new ChoiceOption(GetRetryRoutine));
             }
             else
             {
@@ -1299,8 +1299,8 @@ public partial class DFDungeonMaster : JObject
         {
             if (!context.schedule.__ndbc1b4c900ffe48d575b5da5() && context.schedule.__nffe679bb831c95b67dc17819() >= EmbeddedResourceLoader.bxn(66618))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-                DFOverlay.GetInstance().__na1d3b2caef44d52edacb4b1d(context.schedule, new VoidCallback(new FetchCharacterHandler(this, context).Invoke), new VoidCallback(new ShowCharacterHandler(context, this).Invoke));
+                DFOverlay.GetInstance().HideLoading();
+                DFOverlay.GetInstance().ShowScheduleConfirmPopup(context.schedule, new VoidCallback(new FetchCharacterHandler(this, context).Invoke), new VoidCallback(new ShowCharacterHandler(context, this).Invoke));
                 return;
             }
         }
@@ -1320,10 +1320,10 @@ public partial class DFDungeonMaster : JObject
         else
         {
             callback = new ErrorCallback(new UnitActionHandler(this, context).OnResponse);
-            DFOverlay.GetInstance().__n0741d4433ccd6965fce31c08();
+            DFOverlay.GetInstance().CloseConfirmPopupIfOpen();
             if (SecondaryResourceLoader.bxs(11724) != currentStep.__nffe679bb831c95b67dc17819())
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 if (flagged)
                 {
                     DFNetwork.GetInstance().RequestNamedFlaggedCoroutine(currentStep.__n2f0fd1e89b8de1d57292742e(),
@@ -1421,7 +1421,7 @@ public partial class DFDungeonMaster : JObject
                 }
             }
 
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestSessionBatchCoroutine(boardKey,
                 context.hasPending,
                 isCleared,
@@ -1521,7 +1521,7 @@ public partial class DFDungeonMaster : JObject
             {
                 if (DFNetwork.GetInstance() != null)
                 {
-                    DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                    DFOverlay.GetInstance().ShowLoading();
                     DFNetwork.GetInstance().RequestNamedFlaggedCoroutine(currentStep.__n2f0fd1e89b8de1d57292742e(), 
                     currentStep.__n58f7b0780592032e4d8602a3(), currentStep.__ne52d9c508c502347344d8c07(), EmbeddedResourceLoader.bxn(66722) != 0,
                     PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n55fa5810fbb2760e86d57852(), DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(new ActionResponseHandler(context, this).OnResponse));
@@ -1529,11 +1529,11 @@ public partial class DFDungeonMaster : JObject
             }
             else
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 if (pendingCount > EmbeddedResourceLoader.bxn(66726))
                 {
-                    DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-                    DFOverlay.GetInstance().__n73c73df6f97bf6b7b2c9ab54(pendingCount, new VoidCallback(new RetryAfterDelayHandler(this, context).Invoke));
+                    DFOverlay.GetInstance().HideLoading();
+                    DFOverlay.GetInstance().ShowLevelUp(pendingCount, new VoidCallback(new RetryAfterDelayHandler(this, context).Invoke));
                 }
                 else
                 {
@@ -1549,7 +1549,7 @@ public partial class DFDungeonMaster : JObject
 
         if (PlayerProgress.mbt().__nc09dd51e98f807bbf4e1608c())
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(107602), new string[EmbeddedResourceLoader.bxn(66730)], new CoroutineCallbackAdapter(GetStartRoutine));
         }
         else
@@ -1558,7 +1558,7 @@ public partial class DFDungeonMaster : JObject
             {
                 if (PlayerProgress.mbt().__n9ddee67f21f22b7d7795f6f6())
                 {
-                    DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                    DFOverlay.GetInstance().HideLoading();
                     DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(107641), new string[EmbeddedResourceLoader.bxn(66734)], new CoroutineCallbackAdapter(GetPlayRoutine));
                     return;
                 }
@@ -1648,8 +1648,8 @@ public partial class DFDungeonMaster : JObject
         {
             if (!this.requestSent)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
-                DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+                DFOverlay.GetInstance().ShowLoading();
+                DFOverlay.GetInstance().CloseConfirmPopup();
                 DFNetwork.GetInstance().RequestSecureCoroutine(this.currentTrack.__n39cc92c170c478c2de707cba(), 
                 currentTrack.__n7cb7c4547cf2653590d7a9ac().ToString(), !context.isVictory ? SecondaryResourceLoader.bxs(107689) : SecondaryResourceLoader.bxs(107682), EmbeddedResourceLoader.bxn(66762), 
                 DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(new ResultResponseHandler(this, context).OnResponse));
@@ -1659,8 +1659,8 @@ public partial class DFDungeonMaster : JObject
         {
             if (!requestSent)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
-                DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+                DFOverlay.GetInstance().ShowLoading();
+                DFOverlay.GetInstance().CloseConfirmPopup();
                 context.elapsed = currentTrack.__na21b15937d09462bef92a1f7();
                 context.currentLevel = boardMaster.GetCurrentLevel();
                 int maxLevel = boardMaster.GetMaxLevel();
@@ -1673,8 +1673,8 @@ public partial class DFDungeonMaster : JObject
         {
             if (!requestSent)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
-                DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+                DFOverlay.GetInstance().ShowLoading();
+                DFOverlay.GetInstance().CloseConfirmPopup();
                 DFNetwork.GetInstance().RequestSecureNamedCoroutine(
                     this.currentTrack.__nc1ac839fb7714c91881047d6(), !context.isVictory ? SecondaryResourceLoader.bxs(107689) : SecondaryResourceLoader.bxs(107682), EmbeddedResourceLoader.bxn(66766),
                     DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(new ChallengeResponseHandler(context, this).OnResponse));
@@ -2146,7 +2146,7 @@ public partial class DFDungeonMaster : JObject
     
     internal void OnRetryConfirmed()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().CloseConfirmPopup();
         this.timer.__n2583dcdf9a5bc052725a4080();
         DFAudioPlayer.GetInstance().FadeOutMusic(EmbeddedResourceLoader.ste(67194));
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
@@ -2155,13 +2155,13 @@ public partial class DFDungeonMaster : JObject
     
     internal void CloseOverlay()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().CloseConfirmPopup();
     }
     
     internal void OnOverlayRetry()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseConfirmPopup();
+        DFOverlay.GetInstance().ShowLoading();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         requestSent = EmbeddedResourceLoader.bxn(67198) != 0;
         DFNetwork.GetInstance().RequestSecureCoroutine(currentTrack.__n39cc92c170c478c2de707cba(), 
@@ -2183,8 +2183,8 @@ public partial class DFDungeonMaster : JObject
     
     internal void ShowSyncPrompt()
     {
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().ShowLoading();
+        DFOverlay.GetInstance().CloseConfirmPopup();
         requestSent = EmbeddedResourceLoader.bxn(67210) != 0;
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         DFNetwork.GetInstance().RequestTimedCoroutine(currentTrack.__nb8c9e440ead3ddaccf7cc7e8(), 
@@ -2198,14 +2198,14 @@ public partial class DFDungeonMaster : JObject
    
     internal void OnSyncResponse(object error, int code, Dictionary<string, object> data)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67214))
         {
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67218)], new VoidCallback(OnSyncRetry));
         }
         else
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestLocaleDefaultCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(OnSyncFallback));
         }
     }
@@ -2219,7 +2219,7 @@ public partial class DFDungeonMaster : JObject
     {
         if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67222))
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67226)], new VoidCallback(OnSyncRetryDismiss));
         }
         else
@@ -2235,8 +2235,8 @@ public partial class DFDungeonMaster : JObject
     
     internal void ShowServerErrorPrompt()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseConfirmPopup();
+        DFOverlay.GetInstance().ShowLoading();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         requestSent = EmbeddedResourceLoader.bxn(67230) != 0;
         DFNetwork.GetInstance().RequestSecureNamedCoroutine(
@@ -2271,21 +2271,21 @@ public partial class DFDungeonMaster : JObject
     
     internal void OnStartRetry()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().CloseConfirmPopup();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         ExitDungeon(null, null);
     }
     
     internal void OnStartSequence()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().CloseConfirmPopup();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         SendTurnActions();
     }
     
     internal void OnRetryRequest()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+        DFOverlay.GetInstance().CloseConfirmPopup();
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         SendUnitAction(null, null, EmbeddedResourceLoader.bxn(67246) != 0);
     }
@@ -2297,8 +2297,8 @@ public partial class DFDungeonMaster : JObject
     
     internal void ShowNetworkRetry()
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseConfirmPopup();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestSessionStatusCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(OnNetworkRetryResponse));
     }
     
@@ -2353,13 +2353,13 @@ public partial class DFDungeonMaster : JObject
     
     internal Coroutine GetStartRoutine()
     {
-        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+        DFOverlay.GetInstance().CloseMessage();
         return this.StartCoroutine(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(108677)));
     }
     
     internal Coroutine GetPlayRoutine()
     {
-        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+        DFOverlay.GetInstance().CloseMessage();
         return this.StartCoroutine(game.DownloadRoutine(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d(), SecondaryResourceLoader.bxs(108686)));
     }
     
@@ -2382,8 +2382,8 @@ public partial class DFDungeonMaster : JObject
     
     internal void ShowFetchPrompt()
     {
-        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseMessage();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestResetCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(OnFetchResponse));
     }
     
@@ -2391,7 +2391,7 @@ public partial class DFDungeonMaster : JObject
     {
         if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67262))
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67266)], new VoidCallback(ReturnToMenu));
         }
         else
@@ -2422,8 +2422,8 @@ public partial class DFDungeonMaster : JObject
     
     internal void ShowPostPrompt()
     {
-        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseMessage();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(OnPostResponse));
     }
     
@@ -2431,7 +2431,7 @@ public partial class DFDungeonMaster : JObject
     {
         if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67270))
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67274)], new VoidCallback(ReloadAfterPost));
         }
         else
@@ -2536,7 +2536,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             owner.CheckScheduleAndLoad(context.key);
         }
     }
@@ -2559,7 +2559,7 @@ public partial class DFDungeonMaster : JObject
                 owner.ApplyStartData(data);
                 if (owner.pendingCount > EmbeddedResourceLoader.bxn(67286))
                 {
-                    DFOverlay.GetInstance().__n73c73df6f97bf6b7b2c9ab54(owner.pendingCount, new VoidCallback(new DelayedRetryHandler(context, owner).Invoke));
+                    DFOverlay.GetInstance().ShowLevelUp(owner.pendingCount, new VoidCallback(new DelayedRetryHandler(context, owner).Invoke));
                 }
                 else
                 {
@@ -2618,7 +2618,7 @@ public partial class DFDungeonMaster : JObject
         
         public void OnResponse(object error, int code, Dictionary<string, object> data)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (!RuntimeServices.ToBool(error) && code == EmbeddedResourceLoader.bxn(67290))
             {
                 DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(108713), new string[EmbeddedResourceLoader.bxn(67298)], new VoidCallback(new ReloadFailureHandler(context, owner).Invoke));
@@ -2641,8 +2641,8 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseConfirmPopup();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestByIndexPairCoroutine(context.schedule.__nffe679bb831c95b67dc17819(), DFNetwork.EXCEPTION_CB, new ErrorCallback(new AccountRecoveryHandler(context, owner).OnResponse));
         }
     }
@@ -2701,10 +2701,10 @@ public partial class DFDungeonMaster : JObject
         {
             if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67306))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 string message = DFNetwork.GetInstance().ResolveMessage(error, data);
                 if (message == SecondaryResourceLoader.bxs(108766))
-                    DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(108803), new string[EmbeddedResourceLoader.bxn(67310)], new VoidCallback(owner.ShowNetworkRetry), null);
+                    DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(108803), new string[EmbeddedResourceLoader.bxn(67310)], new VoidCallback(owner.ShowNetworkRetry), null);
                 else
                     DFOverlay.GetInstance().ShowMessage(message, new string[EmbeddedResourceLoader.bxn(67314)], new VoidCallback(owner.ExitToDefault));
             }
@@ -2713,7 +2713,7 @@ public partial class DFDungeonMaster : JObject
                 PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(data);
                 if (context.hasPending)
                 {
-                    DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+                    DFOverlay.GetInstance().CloseMessage();
                     DFOverlay.GetInstance().__nf8282433b55bcf876be0d770(owner.currentStep.__na5b4ea356459799e7a686f0e(), SecondaryResourceLoader.bxs(108880), new CoroutineCallbackAdapter(owner.GetNetworkRoutine));
                 }
                 else
@@ -2737,7 +2737,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             owner.RequestLevelStart(context.isNext);
         }
     }
@@ -2757,7 +2757,7 @@ public partial class DFDungeonMaster : JObject
         {
             if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67318))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67322)], null);
             }
             else
@@ -2765,7 +2765,7 @@ public partial class DFDungeonMaster : JObject
                 owner.ApplyStartData(data);
                 if (owner.pendingCount > EmbeddedResourceLoader.bxn(67326))
                 {
-                    DFOverlay.GetInstance().__n73c73df6f97bf6b7b2c9ab54(owner.pendingCount, new VoidCallback(new RetryDelayHandler(context, owner).Invoke));
+                    DFOverlay.GetInstance().ShowLevelUp(owner.pendingCount, new VoidCallback(new RetryDelayHandler(context, owner).Invoke));
                 }
                 else
                 {
@@ -2788,7 +2788,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             owner.RequestLevelStart(context.isNext);
         }
     }
@@ -2822,7 +2822,7 @@ public partial class DFDungeonMaster : JObject
             }
             if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67330))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 string message = DFNetwork.GetInstance().ResolveMessage(error, data);
                 if (message == SecondaryResourceLoader.bxs(107559))
                 {
@@ -2835,7 +2835,7 @@ public partial class DFDungeonMaster : JObject
             }
             else
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 object keyValue = data[SecondaryResourceLoader.bxs(18136)];
                 if (!(keyValue is string))
                 {
@@ -2904,7 +2904,7 @@ public partial class DFDungeonMaster : JObject
         {
             DFDungeonMaster.ResponseHolder response = new DFDungeonMaster.ResponseHolder();
             response.data = data;
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (!RuntimeServices.ToBool(error) && code == EmbeddedResourceLoader.bxn(67354))
             {
                 PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(response.data);
@@ -2935,7 +2935,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             owner.LeaveWithEventResult(holder.data);
         }
     }
@@ -2959,8 +2959,8 @@ public partial class DFDungeonMaster : JObject
             {
                 if (counter.count > EmbeddedResourceLoader.bxn(67386))
                 {
-                    DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
-                    DFOverlay.GetInstance().__n337bd04255668685af26ff1e();
+                    DFOverlay.GetInstance().HideLoading();
+                    DFOverlay.GetInstance().PlayFireworks();
                     DFOverlay overlayInstance = DFOverlay.GetInstance();
                     string message = SecondaryResourceLoader.bxs(109250);
                     string[] lines = new string[EmbeddedResourceLoader.bxn(67390)];
@@ -2973,7 +2973,7 @@ public partial class DFDungeonMaster : JObject
                 }
                 return;
             }
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, holder.data), new string[EmbeddedResourceLoader.bxn(67382)], new VoidCallback(owner.ReturnToLobby));
         }
     }
@@ -2991,7 +2991,7 @@ public partial class DFDungeonMaster : JObject
         
         public void Invoke()
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestLocaleDefaultCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(new FallbackResponseHandler(owner, counter).OnResponse));
         }
     }
@@ -3010,7 +3010,7 @@ public partial class DFDungeonMaster : JObject
         public void OnResponse(object error, int code, Dictionary<string, object> data)
         {
             DFDungeonMaster.CountHolder counter = new DFDungeonMaster.CountHolder();
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67398))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67402)], new VoidCallback(owner.ReturnToTitle));
@@ -3050,7 +3050,7 @@ public partial class DFDungeonMaster : JObject
         
         public void OnResponse(object error, int code, Dictionary<string, object> data)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(error) || code != EmbeddedResourceLoader.bxn(67422))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[EmbeddedResourceLoader.bxn(67426)], new VoidCallback(owner.ReturnToDungeon));
@@ -3817,7 +3817,7 @@ public partial class DFDungeonMaster : JObject
                     case 1: return false;
                 }
                 state = owner.NextTickId();
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 questPanel = owner.game.GetDungeonQuestPanel();
                 message = key;
                 duration = 0f;
@@ -3966,7 +3966,7 @@ public partial class DFDungeonMaster : JObject
                 {
                     return YieldDefault(1);
                 }
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(owner.OnErrorFallback));
                 return YieldDefault(1);
             }

@@ -12,7 +12,7 @@ public partial class DFEventController : JObject
 	{
 		public void OnResult(object error, int status, System.Collections.Generic.Dictionary<string, object> data)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(error, null) || status != EmbeddedResourceLoader.bxn(76362))
 			{
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new System.String[EmbeddedResourceLoader.bxn(76366)], new CompilerGenerated.CallableWrapper(new DFEventController.NamedFlagToggler(State).ToggleNamedFlag));
@@ -40,8 +40,8 @@ public partial class DFEventController : JObject
 
 		public void Send()
 		{
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().RequestUrlCoroutine(State.name, EmbeddedResourceLoader.bxn(76374), Controller.eventParameters[SecondaryResourceLoader.bxs(116646)] as string, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFEventController.NamedFlagHolder(State).OnResult));
 		}
 	}
@@ -60,8 +60,8 @@ public partial class DFEventController : JObject
 		{
 			State.isActive = EmbeddedResourceLoader.bxn(76378) != 0;
 			PlayerProgress.mbt().__nc04b5bb1a5b2eb3e9cd48054(State.name);
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 		}
 	}
 
@@ -94,7 +94,7 @@ public partial class DFEventController : JObject
 
 		public void OnConfirm(object error, int status, System.Collections.Generic.Dictionary<string, object> data)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(error, null) || status != EmbeddedResourceLoader.bxn(76386))
 			{
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new System.String[EmbeddedResourceLoader.bxn(76390)], new CompilerGenerated.CallableWrapper(new DFEventController.FlagGetter(State).Get));
@@ -122,8 +122,8 @@ public partial class DFEventController : JObject
 
 		public void Send()
 		{
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 			UnityEngine.Coroutine w = DFNetwork.GetInstance().RequestUrlCoroutine(State.label, EmbeddedResourceLoader.bxn(76398), Controller.pendingLoadArgs[SecondaryResourceLoader.bxs(116646)] as string, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFEventController.ConfirmCallback(State).OnConfirm));
 		}
 	}
@@ -142,8 +142,8 @@ public partial class DFEventController : JObject
 		{
 			State.isLocked = EmbeddedResourceLoader.bxn(76402) != 0;
 			PlayerProgress.mbt().__nc04b5bb1a5b2eb3e9cd48054(State.label);
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 		}
 	}
 

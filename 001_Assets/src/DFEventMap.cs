@@ -74,7 +74,7 @@ public class DFEventMap : JObject
 
 		public void HandleRetryResult(object error, int status, Dictionary<string, object> response)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(96913))
 			{
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[EmbeddedResourceLoader.bxn(96917)], null);
@@ -104,8 +104,8 @@ public class DFEventMap : JObject
 
 		public void RequestRetry()
 		{
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().RequestPageCoroutine(owner.event_index, context.claimId, DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(new MapResponseHandler(owner, context).HandleRetryResult));
 		}
 	}
@@ -139,7 +139,7 @@ public class DFEventMap : JObject
 				string message = SecondaryResourceLoader.bxs(122622);
 				string[] args = new string[EmbeddedResourceLoader.bxn(96933)];
 				args[EmbeddedResourceLoader.bxn(96937)] = context.cost.ToString();
-				overlay.__nbfadf68eb6772162cf1b0bac(message, args, new VoidCallback(new RetryHandler(context, owner).RequestRetry), null);
+				overlay.ShowConfirmPopup(message, args, new VoidCallback(new RetryHandler(context, owner).RequestRetry), null);
 			}
 		}
 	}
@@ -169,7 +169,7 @@ public class DFEventMap : JObject
 				string message = SecondaryResourceLoader.bxs(122622);
 				string[] args = new string[EmbeddedResourceLoader.bxn(96945)];
 				args[EmbeddedResourceLoader.bxn(96949)] = status.availableCount.ToString();
-				overlay.__nbfadf68eb6772162cf1b0bac(message, args, new VoidCallback(owner.RequestMapReload), null);
+				overlay.ShowConfirmPopup(message, args, new VoidCallback(owner.RequestMapReload), null);
 			}
 		}
 	}
@@ -550,7 +550,7 @@ public class DFEventMap : JObject
 
 	internal void ShowInfoPopup()
 	{
-		DFOverlay.GetInstance().__n3b852e6349566ac17e1e4350(SecondaryResourceLoader.bxs(122441), new string[EmbeddedResourceLoader.bxn(96881)], null);
+		DFOverlay.GetInstance().ShowScrollMessage(SecondaryResourceLoader.bxs(122441), new string[EmbeddedResourceLoader.bxn(96881)], null);
 	}
 
 	internal void RefreshIfOpen()
@@ -563,14 +563,14 @@ public class DFEventMap : JObject
 
 	internal void RequestMapReload()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().CloseConfirmPopup();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestPageCoroutine(event_index, EmbeddedResourceLoader.bxn(96885), DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback(HandleMapLoaded));
 	}
 
 	internal void HandleMapLoaded(object error, int status, Dictionary<string, object> response)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(96889))
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[EmbeddedResourceLoader.bxn(96893)], null);

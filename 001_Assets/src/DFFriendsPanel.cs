@@ -147,7 +147,7 @@ public class DFFriendsPanel : JObject
             createFamilyButton.SetVisible(true);
             joinFamilyButton.SetVisible(true);
         }
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         Coroutine x = DFNetwork.GetInstance().RequestByIndexCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(this.OnFriendsLoaded));
         ScreenTracker.GetInstance().PushScreen("view_friends");
     }
@@ -361,7 +361,7 @@ public class DFFriendsPanel : JObject
     {
         DFFriendsPanel.InviteContext a = new DFFriendsPanel.InviteContext();
         a.InviteId = searchField.__n5e24b50a31417174455a31c1();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         Coroutine r = DFNetwork.GetInstance().RequestNameCoroutine(a.InviteId, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(new DFFriendsPanel.InviteResultHandler(a, this).OnFriendRowLoaded));
     }
 
@@ -404,7 +404,7 @@ public class DFFriendsPanel : JObject
 
         if (int.TryParse(b, out d))
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().__n452ba1ddef80246c48be7690(a.__n5e24b50a31417174455a31c1(), DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(this.OnInviteResponse));
             Debug.Log(string.Format("Join Family Request id={0}", a.__n5e24b50a31417174455a31c1()));
         }
@@ -498,7 +498,7 @@ public class DFFriendsPanel : JObject
 
     private void RequestSnsUser(string a)
     {
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         HiveBinder.sns_user_cb += new HiveBinder.HiveSnsUserCallBack(this.OnSnsUser);
         HiveBinder.sns_user(a);
     }
@@ -523,14 +523,14 @@ public class DFFriendsPanel : JObject
                 return;
             }
         }
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         DFOverlay.GetInstance().ShowMessage("Facebook Error", new string[0], null);
     }
 
     private void OnSnsFriends(Dictionary<string, object> a)
     {
         HiveBinder.sns_friends_cb -= new HiveBinder.HiveSnsFriendsCallBack(this.OnSnsFriends);
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         try
         {
             if (!ReferenceEquals(a, null))
@@ -553,7 +553,7 @@ public class DFFriendsPanel : JObject
                             Dictionary<string, object> r = d["account"] as Dictionary<string, object>;
                             string w = r["user_id"] as string;
 
-                            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                            DFOverlay.GetInstance().ShowLoading();
                             Coroutine let = DFNetwork.GetInstance().RequestKeyValueCoroutine("[INVITED_YOU_TO_JOIN_HIS_FAMILY_GROUP]", w, DFNetwork.EXCEPTION_CB,
                                 new CompilerGenerated.ErrorCallback(this.OnSnsMessageResponse));
                             return;
@@ -585,7 +585,7 @@ public class DFFriendsPanel : JObject
     {
         if (PlayerProgress.mbt().__nbeead77994cf573341ec17b5().Count > 0)
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
 
             Coroutine r = DFNetwork.GetInstance().RequestStatusCoroutine(
                 DFNetwork.EXCEPTION_CB,
@@ -625,7 +625,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnFriendsLoaded(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             Debug.LogError(RuntimeServices.ToBool(a) ? a : d["error"]);
@@ -684,7 +684,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnRequestsLoaded(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -704,7 +704,7 @@ public class DFFriendsPanel : JObject
     {
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             return;
         }
@@ -713,7 +713,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnRequestsRefreshed(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -742,7 +742,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnFriendsRefreshed(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -768,7 +768,7 @@ public class DFFriendsPanel : JObject
     {
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             return;
         }
@@ -777,7 +777,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnChatResponse(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -796,7 +796,7 @@ public class DFFriendsPanel : JObject
     {
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             return;
         }
@@ -805,7 +805,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnInviteResponse(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -820,7 +820,7 @@ public class DFFriendsPanel : JObject
     {
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             return;
         }
@@ -833,7 +833,7 @@ public class DFFriendsPanel : JObject
 
     internal void OnRecommendResponse(object a, int b, Dictionary<string, object> d)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
         {
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
@@ -857,7 +857,7 @@ public class DFFriendsPanel : JObject
             if (!ReferenceEquals(d["_WID"], null))
                 i["_WID"] = DefaultOptions.cle(d["_WID"]);
 
-        DFOverlay.GetInstance().__n337bd04255668685af26ff1e();
+        DFOverlay.GetInstance().PlayFireworks();
         DFOverlay.GetInstance().ShowEventMessage(
                 "[FAMILY_SHOW_SUPERLIKE]",
                 new string[] { StringTable2.rki(i), g.ToString() },
@@ -933,8 +933,8 @@ public class DFFriendsPanel : JObject
 
         public void RemoveFriendRequest()
         {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseConfirmPopup();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestByIdPairCoroutine(Context.Friend.__nffe679bb831c95b67dc17819(), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnRequestsLoaded));
         }
     }
@@ -982,7 +982,7 @@ public class DFFriendsPanel : JObject
                 DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(17793), new string[0], null);
             else
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 Coroutine i = DFNetwork.GetInstance().RequestTargetCoroutine(a, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnRemoveFriendResult));
             }
         }
@@ -1002,7 +1002,7 @@ public class DFFriendsPanel : JObject
 
         public void OnFriendInfoLoaded(object a, int b, Dictionary<string, object> d)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             else
@@ -1013,7 +1013,7 @@ public class DFFriendsPanel : JObject
                 Owner.RefreshFriendList();
                 Dictionary<string, object> g = new Dictionary<string, object>();
                 g["_WID"] = 0;
-                DFOverlay.GetInstance().__n337bd04255668685af26ff1e();
+                DFOverlay.GetInstance().PlayFireworks();
                 DFOverlay.GetInstance().ShowEventMessage(
                     SecondaryResourceLoader.bxs(128577),
                     new string[] { StringTable2.rki(g), Context.Friend.__n01ba4719c80b6fe911b091a7() },
@@ -1039,7 +1039,7 @@ public class DFFriendsPanel : JObject
         {
             if (PlayerProgress.mbt().__nbeead77994cf573341ec17b5().Count > 0)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 DFNetwork.GetInstance().RequestLevelCoroutine(Context.Friend.__nffe679bb831c95b67dc17819(), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(new DFFriendsPanel.FriendInfoHandler(Owner, Context).OnFriendInfoLoaded));
             }
         }
@@ -1061,7 +1061,7 @@ public class DFFriendsPanel : JObject
         {
             if (PlayerProgress.mbt().__nca358758f6d27e6cf4527293().Count > 0)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 Coroutine i = DFNetwork.GetInstance().RequestRankCoroutine(Context.Request.__n4bf5122f344554c53bde2ebb(), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnRequestsRefreshed));
             }
         }
@@ -1083,7 +1083,7 @@ public class DFFriendsPanel : JObject
         {
             if (PlayerProgress.mbt().__nca358758f6d27e6cf4527293().Count > 0)
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 Coroutine i = DFNetwork.GetInstance().RequestScoreCoroutine(Context.Request.__n4bf5122f344554c53bde2ebb(), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnFriendsRefreshed));
             }
         }
@@ -1108,7 +1108,7 @@ public class DFFriendsPanel : JObject
                 DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(17793), new string[0], null);
             else
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 Coroutine w = DFNetwork.GetInstance().RequestTargetCoroutine(a, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnRewardClaimed));
             }
         }
@@ -1128,7 +1128,7 @@ public class DFFriendsPanel : JObject
 
         public void OpenRewardDetail()
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             Coroutine r = DFNetwork.GetInstance().RequestByNameCoroutine(Context.Data[SecondaryResourceLoader.bxs(100558)].ToString(), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnChatResponse));
         }
     }
@@ -1152,7 +1152,7 @@ public class DFFriendsPanel : JObject
                 DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(17793), new string[0], null);
             else
             {
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 Coroutine r = DFNetwork.GetInstance().RequestTargetCoroutine(a, DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(Owner.OnAcceptResponse));
             }
         }
@@ -1173,7 +1173,7 @@ public class DFFriendsPanel : JObject
         public void OnFriendRowLoaded(object a, int b, Dictionary<string, object> d)
         {
             DFFriendsPanel.SnsFriendsContext ii = new DFFriendsPanel.SnsFriendsContext();
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
             {
                 string g = DFNetwork.GetInstance().ResolveMessage(a, d);
@@ -1240,7 +1240,7 @@ public class DFFriendsPanel : JObject
         {
             if (RuntimeServices.ToBool(a) || b != Constants._REPLY_OK)
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(a, d), new string[0], null);
             }
             else

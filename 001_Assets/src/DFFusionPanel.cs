@@ -454,17 +454,17 @@ string	fusionMode;
 				string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105661	)	];
 				names[	EmbeddedResourceLoader.bxn(	105665	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 				names[	EmbeddedResourceLoader.bxn(	105669	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130250	),	names,	new	CompilerGenerated.VoidCallback(	ShowFusionConfirm	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130250	),	names,	new	CompilerGenerated.VoidCallback(	ShowFusionConfirm	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105673	)	];
 				names[	EmbeddedResourceLoader.bxn(	105677	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 				names[	EmbeddedResourceLoader.bxn(	105681	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130250	),	names,	new	CompilerGenerated.VoidCallback(	OnRetryConfirmed	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130250	),	names,	new	CompilerGenerated.VoidCallback(	OnRetryConfirmed	),	(Boo.Lang.ICallable)null	);
 			}
 		}
 										} 
 	void	RequestFuse	()	{
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).RequestMoveCoroutine(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnFuseResponse	)	);
 										} 
 	void	PlayFuseResult	(	bool	instant,	float	duration	)	{
@@ -479,7 +479,7 @@ string	fusionMode;
 		string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105693	)	];
 		names[	EmbeddedResourceLoader.bxn(	105697	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 		names[	EmbeddedResourceLoader.bxn(	105701	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-		DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130364	),	names,	new	CompilerGenerated.VoidCallback(	RequestPartyFuse	),	(Boo.Lang.ICallable)null	);
+		DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130364	),	names,	new	CompilerGenerated.VoidCallback(	RequestPartyFuse	),	(Boo.Lang.ICallable)null	);
 										} 
 	void	PlayPartyFuseResult	()	{
 		StartCoroutine_Auto(	lobbyMaster.__nf18311a94c727d2335514851(	firstUnit,	selectedUnit,	EmbeddedResourceLoader.bxn(	105705	)	!=	0,	EmbeddedResourceLoader.bxn(	105709	)	!=	0,	(float)EmbeddedResourceLoader.bxn(	105713	)	)	);
@@ -500,18 +500,18 @@ string	fusionMode;
 			string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105737	)	];
 			names[	EmbeddedResourceLoader.bxn(	105741	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 			names[	EmbeddedResourceLoader.bxn(	105745	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-			DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130427	),	names,	new	CompilerGenerated.VoidCallback(	new	FuseConfirmHandler(	flags,	this	).ConfirmFuseResult	),	(Boo.Lang.ICallable)null	);
+			DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130427	),	names,	new	CompilerGenerated.VoidCallback(	new	FuseConfirmHandler(	flags,	this	).ConfirmFuseResult	),	(Boo.Lang.ICallable)null	);
 		}
 										} 
 	void	RequestMerge	()	{
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).__nf1260ec16554becc64eb1176(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnMergeResponse	)	);
 										} 
 	void	ShowMergeResult	(	TutorialStep	unit	)	{
 		StartCoroutine_Auto(	lobbyMaster.__n6273ce2923ece709dc889c21(	unit	)	);
 										} 
 	void	RequestUpgrade	()	{
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).RequestUrlCoroutine(	SecondaryResourceLoader.bxs(	6658	),	DataManager.fej(	).__nab897fbdedfa502b2d839b6a(	firstUnit.__ne52d9c508c502347344d8c07(	)	).__nffe679bb831c95b67dc17819(	),	null,	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnUpgradeResponse	)	);
 										} 
 	void	DiscardSelection	()	{
@@ -550,25 +550,25 @@ string	fusionMode;
 				string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105789	)	];
 				names[	EmbeddedResourceLoader.bxn(	105793	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 				names[	EmbeddedResourceLoader.bxn(	105797	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130529	),	names,	new	CompilerGenerated.VoidCallback(	new	FuseRetryHandler(	this,	options	).ConfirmFuseRetry	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130529	),	names,	new	CompilerGenerated.VoidCallback(	new	FuseRetryHandler(	this,	options	).ConfirmFuseRetry	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105801	)	];
 				names[	EmbeddedResourceLoader.bxn(	105805	)	]	=	firstUnit.__nab897fbdedfa502b2d839b6a(	);
 				names[	EmbeddedResourceLoader.bxn(	105809	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
 				names[	EmbeddedResourceLoader.bxn(	105813	)	]	=	GameConfig.rkb(	).__nb9540e7f07b10cab6fdfd23c(	).ToString(	);
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130586	),	names,	new	CompilerGenerated.VoidCallback(	new	DismissConfirmHandler(	options,	this	).ConfirmDismiss	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130586	),	names,	new	CompilerGenerated.VoidCallback(	new	DismissConfirmHandler(	options,	this	).ConfirmDismiss	),	(Boo.Lang.ICallable)null	);
 			}
 		}
 										} 
 	void	RequestSpecialFuse	()	{
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).RequestMoveThirdCoroutine(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnSpecialFuseResponse	)	);
 										} 
 	void	ShowSpecialResult	(	TutorialStep	unit	)	{
 		StartCoroutine_Auto(	lobbyMaster.__n6273ce2923ece709dc889c21(	unit	)	);
 										} 
 	void	RequestDismiss	()	{
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).RequestMoveFourthCoroutine(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnDismissResponse	)	);
 										} 
 	public	virtual	void	SetMode	(	string	m	)	{
@@ -591,7 +591,7 @@ string	fusionMode;
 		}	else	{
 			text	=	SecondaryResourceLoader.bxs(	130712	);
 		}
-		DFOverlay.GetInstance(	).__n3b852e6349566ac17e1e4350(	text,	vals,	(Boo.Lang.ICallable)null	);
+		DFOverlay.GetInstance(	).ShowScrollMessage(	text,	vals,	(Boo.Lang.ICallable)null	);
 										} 
 	internal	void	OnConfirmPressed	()	{
 		if	(	selectionState	==	SecondaryResourceLoader.bxs(	6658	)	)	{
@@ -607,22 +607,22 @@ string	fusionMode;
 		SetVisible(	EmbeddedResourceLoader.bxn(	105837	)	!=	0	);
 										} 
 	internal	void	ShowFusionConfirm	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		string[]	names	=	new	string[	EmbeddedResourceLoader.bxn(	105841	)	];
 		names[	EmbeddedResourceLoader.bxn(	105845	)	]	=	selectedUnit.__nab897fbdedfa502b2d839b6a(	);
-		DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	130737	),	names,	new	CompilerGenerated.VoidCallback(	OnConfirmed	),	(Boo.Lang.ICallable)null	);
+		DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	130737	),	names,	new	CompilerGenerated.VoidCallback(	OnConfirmed	),	(Boo.Lang.ICallable)null	);
 										} 
 	internal	void	OnConfirmed	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestFuse(	);
 										} 
 	internal	void	OnRetryConfirmed	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestFuse(	);
 										} 
 	internal	void	OnFuseResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105849	)	)	{
-			DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+			DFOverlay.GetInstance(	).HideLoading(	);
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105853	)	],	null	);
 		}	else	{
 			float	gained	=	EmbeddedResourceLoader.bxn(	105857	);
@@ -647,13 +647,13 @@ string	fusionMode;
 		}
 										} 
 	internal	void	RequestPartyFuse	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
-		DFOverlay.GetInstance(	).__n5eb9b5e2be2b1c1cc48830c4(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
+		DFOverlay.GetInstance(	).ShowLoading(	);
 		DFNetwork.GetInstance(	).RequestMoveAltCoroutine(	firstUnit.__ndbc1b4c900ffe48d575b5da5(	),	selectedUnit.__ndbc1b4c900ffe48d575b5da5(	),	DFNetwork.EXCEPTION_YESNO_RESET,	new	CompilerGenerated.ErrorCallback(	OnPartyFuseResponse	)	);
 										} 
 	internal	void	OnPartyFuseResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105865	)	)	{
-			DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+			DFOverlay.GetInstance(	).HideLoading(	);
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105869	)	],	null	);
 		}	else	{
 			ScreenTracker.GetInstance(	).SendEvent(	SecondaryResourceLoader.bxs(	130805	),	SecondaryResourceLoader.bxs(	130934	),	firstUnit.__n77adfc95029e73b173f60e55(	).ToString(	),	firstUnit.__n4d7b3ef7300acf70c892d832(	)	);
@@ -668,12 +668,12 @@ string	fusionMode;
 		}
 										} 
 	internal	void	RetryFuse	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestMerge(	);
 										} 
 	internal	void	OnMergeResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105873	)	)	{
-			DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+			DFOverlay.GetInstance(	).HideLoading(	);
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105877	)	],	null	);
 		}	else	{
 			ScreenTracker.GetInstance(	).SendEvent(	SecondaryResourceLoader.bxs(	130805	),	SecondaryResourceLoader.bxs(	130990	),	firstUnit.__n77adfc95029e73b173f60e55(	).ToString(	),	firstUnit.__n4d7b3ef7300acf70c892d832(	)	);
@@ -694,7 +694,7 @@ string	fusionMode;
 										} 
 	internal	void	OnUpgradeResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105897	)	||	!response.ContainsKey(	SecondaryResourceLoader.bxs(	131003	)	)	)	{
-			DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+			DFOverlay.GetInstance(	).HideLoading(	);
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105901	)	],	new	CompilerGenerated.VoidCallback(	ClearAndClose	)	);
 			return;
 		}
@@ -710,24 +710,24 @@ string	fusionMode;
 		DiscardSelection(	);
 										} 
 	internal	void	RetrySpecialFuse	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestSpecialFuse(	);
 										} 
 	internal	void	RetrySpecialFuseAgain	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestSpecialFuse(	);
 										} 
 	internal	void	RetryFuseSend	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestDismiss(	);
 										} 
 	internal	void	RetryFuseSendAgain	()	{
-		DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+		DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 		RequestDismiss(	);
 										} 
 	internal	void	OnSpecialFuseResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105921	)	)	{
-			DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+			DFOverlay.GetInstance(	).HideLoading(	);
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105925	)	],	null	);
 		}	else	{
 			ScreenTracker.GetInstance(	).SendEvent(	SecondaryResourceLoader.bxs(	130805	),	SecondaryResourceLoader.bxs(	131086	),	firstUnit.__n77adfc95029e73b173f60e55(	).ToString(	),	firstUnit.__n4d7b3ef7300acf70c892d832(	)	);
@@ -747,7 +747,7 @@ string	fusionMode;
 		}
 										} 
 	internal	void	OnDismissResponse	(	object	error,	int	status,	Dictionary<string, object>	response	)	{
-		DFOverlay.GetInstance(	).__nede32b8d0c106280601647d9(	);
+		DFOverlay.GetInstance(	).HideLoading(	);
 		if	(	Boo.Lang.Runtime.RuntimeServices.ToBool(	error	)	||	status	!=	EmbeddedResourceLoader.bxn(	105945	)	)	{
 			DFOverlay.GetInstance(	).ShowMessage(	DFNetwork.GetInstance(	).ResolveMessage(	error,	response	),	new	string[	EmbeddedResourceLoader.bxn(	105949	)	],	null	);
 			return;
@@ -763,7 +763,7 @@ string	fusionMode;
 		DFOverlay.GetInstance(	).__nf8282433b55bcf876be0d770(	reward,	SecondaryResourceLoader.bxs(	109138	),	new	CompilerGenerated.VoidCallback(	CloseAfterDismiss	)	);
 										} 
 	internal	void	CloseAfterDismiss	()	{
-		DFOverlay.GetInstance(	).__n90da3dc763ada5245313313e(	);
+		DFOverlay.GetInstance(	).CloseMessage(	);
 		lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
 										} 
 	[Serializable]
@@ -806,9 +806,9 @@ string	fusionMode;
 			panel	=	owner;
 		}
 		public	void	ConfirmFuseResult	()	{
-			DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+			DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 			if	(	flagHolder.NeedsConfirm	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105953	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuse	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105953	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuse	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				panel.RequestMerge(	);
 			}
@@ -823,9 +823,9 @@ string	fusionMode;
 			options	=	fuseOptions;
 		}
 		public	void	ConfirmSpecial	()	{
-			DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+			DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 			if	(	options.NeedsRetry	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105957	)	],	new	CompilerGenerated.VoidCallback(	panel.RetrySpecialFuse	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105957	)	],	new	CompilerGenerated.VoidCallback(	panel.RetrySpecialFuse	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				panel.RequestSpecialFuse(	);
 			}
@@ -840,11 +840,11 @@ string	fusionMode;
 			options	=	fuseOptions;
 		}
 		public	void	ConfirmFuseRetry	()	{
-			DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+			DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 			if	(	options.NeedsSpecialConfirm	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131253	),	new	string[	EmbeddedResourceLoader.bxn(	105961	)	],	new	CompilerGenerated.VoidCallback(	new	SpecialConfirmHandler(	panel,	options	).ConfirmSpecial	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131253	),	new	string[	EmbeddedResourceLoader.bxn(	105961	)	],	new	CompilerGenerated.VoidCallback(	new	SpecialConfirmHandler(	panel,	options	).ConfirmSpecial	),	(Boo.Lang.ICallable)null	);
 			}	else	if	(	options.NeedsRetry	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105965	)	],	new	CompilerGenerated.VoidCallback(	panel.RetrySpecialFuseAgain	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105965	)	],	new	CompilerGenerated.VoidCallback(	panel.RetrySpecialFuseAgain	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				panel.RequestSpecialFuse(	);
 			}
@@ -859,9 +859,9 @@ string	fusionMode;
 			panel	=	owner;
 		}
 		public	void	ConfirmDismissRetry	()	{
-			DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+			DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 			if	(	options.NeedsRetry	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105969	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuseSend	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105969	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuseSend	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				panel.RequestDismiss(	);
 			}
@@ -876,11 +876,11 @@ string	fusionMode;
 			panel	=	owner;
 		}
 		public	void	ConfirmDismiss	()	{
-			DFOverlay.GetInstance(	).__n74345ca5bce4d2dcc37c1922(	);
+			DFOverlay.GetInstance(	).CloseConfirmPopup(	);
 			if	(	options.NeedsSpecialConfirm	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131253	),	new	string[	EmbeddedResourceLoader.bxn(	105973	)	],	new	CompilerGenerated.VoidCallback(	new	DismissRetryHandler(	options,	panel	).ConfirmDismissRetry	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131253	),	new	string[	EmbeddedResourceLoader.bxn(	105973	)	],	new	CompilerGenerated.VoidCallback(	new	DismissRetryHandler(	options,	panel	).ConfirmDismissRetry	),	(Boo.Lang.ICallable)null	);
 			}	else	if	(	options.NeedsRetry	)	{
-				DFOverlay.GetInstance(	).__nbfadf68eb6772162cf1b0bac(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105977	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuseSendAgain	),	(Boo.Lang.ICallable)null	);
+				DFOverlay.GetInstance(	).ShowConfirmPopup(	SecondaryResourceLoader.bxs(	131202	),	new	string[	EmbeddedResourceLoader.bxn(	105977	)	],	new	CompilerGenerated.VoidCallback(	panel.RetryFuseSendAgain	),	(Boo.Lang.ICallable)null	);
 			}	else	{
 				panel.RequestDismiss(	);
 			}

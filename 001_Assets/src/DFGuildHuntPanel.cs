@@ -276,13 +276,13 @@ public class DFGuildHuntPanel : JObject
         string messageCode = SecondaryResourceLoader.bxs(144853);
         string[] messageArgs = new string[EmbeddedResourceLoader.bxn(113962)];
         messageArgs[EmbeddedResourceLoader.bxn(113966)] = this._attemptsLeft.ToString();
-        overlay.__nbfadf68eb6772162cf1b0bac(messageCode, messageArgs, new VoidCallback(() => this.ConfirmEnter(entry)), null);
+        overlay.ShowConfirmPopup(messageCode, messageArgs, new VoidCallback(() => this.ConfirmEnter(entry)), null);
     }
 
     private void ConfirmEnter(HuntEntryData entry)
     {
-        DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().CloseConfirmPopup();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestLevelIndexCoroutine(entry.Level, DFNetwork.EXCEPTION_YESNO_RESET, new ErrorCallback((error, status, response) => this.OnJoinResponse(entry, error, status, response)));
     }
 
@@ -290,7 +290,7 @@ public class DFGuildHuntPanel : JObject
     {
         if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(113902))
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[EmbeddedResourceLoader.bxn(113906)], null);
             return;
         }
@@ -372,7 +372,7 @@ public class DFGuildHuntPanel : JObject
 
     public virtual void RequestHunt(string id)
     {
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestTargetCoroutine(DefaultOptions.cle(id), DFNetwork.EXCEPTION_CB, new ErrorCallback(this.OnJoinResult));
     }
 
@@ -407,7 +407,7 @@ public class DFGuildHuntPanel : JObject
 
     private void RequestLeaderboard()
     {
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         DFNetwork.GetInstance().RequestLocaleResetCoroutine(DFNetwork.EXCEPTION_CB, new ErrorCallback(this.OnRefreshResult));
     }
 
@@ -429,7 +429,7 @@ public class DFGuildHuntPanel : JObject
     {
         if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(113786))
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[EmbeddedResourceLoader.bxn(113790)], null);
         }
         else
@@ -440,7 +440,7 @@ public class DFGuildHuntPanel : JObject
 
     internal void OnRefreshResult(object error, int status, Dictionary<string,object> response)
     {
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(113794))
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[EmbeddedResourceLoader.bxn(113798)], null);
         else

@@ -52,7 +52,7 @@ public class DFIdInterfaceController : DFButton2
 
     private void OnPressed()
     {
-        DFOverlay.GetInstance().__nc41e3dad7ffcbd2d4efb87ec(new CompilerGenerated.bub(OnTextEntered));
+        DFOverlay.GetInstance().ShowTextInput(new CompilerGenerated.bub(OnTextEntered));
     }
 
 

@@ -396,12 +396,12 @@ public class DFLeaderboardPanel : JObject
     {
 		if (_activeLeaderboard == SecondaryResourceLoader.bxs(158429))
 		{
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			Coroutine coroutine = DFNetwork.GetInstance().RequestLookupCoroutine(SecondaryResourceLoader.bxs(158926), DFNetwork.EXCEPTION_CB, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(OnAlternateBoardLoaded));
 		}
 		else
 		{
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			Coroutine coroutine = DFNetwork.GetInstance().RequestLookupCoroutine(SecondaryResourceLoader.bxs(158947), DFNetwork.EXCEPTION_CB, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(OnDefaultBoardLoaded));
 		}
     }
@@ -481,7 +481,7 @@ public class DFLeaderboardPanel : JObject
     {
         if (RuntimeServices.ToBool(returnObject) || code != EmbeddedResourceLoader.bxn(125739))
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(returnObject, userData), new string[EmbeddedResourceLoader.bxn(125743)], (Boo.Lang.ICallable)null);
 		}
 		else
@@ -502,7 +502,7 @@ public class DFLeaderboardPanel : JObject
     {
         if (RuntimeServices.ToBool(returnObject) || code != EmbeddedResourceLoader.bxn(125747))
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(returnObject, userData), new string[EmbeddedResourceLoader.bxn(125751)], (Boo.Lang.ICallable)null);
 		}
 		else _parentScript.HandleRequestFailure(DataManager.fej().__n8f11b05da785e43e713d0377(userData), SecondaryResourceLoader.bxs(6495));
@@ -510,7 +510,7 @@ public class DFLeaderboardPanel : JObject
    
    internal void OnAlternateBoardLoaded(object returnObject, int code, Dictionary<string,object> userData)
     {
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (RuntimeServices.ToBool(returnObject) || code != EmbeddedResourceLoader.bxn(125755))
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(returnObject, userData), new string[EmbeddedResourceLoader.bxn(125759)], (Boo.Lang.ICallable)null);
@@ -523,7 +523,7 @@ public class DFLeaderboardPanel : JObject
    
    internal void OnDefaultBoardLoaded(object returnObject, int code, Dictionary<string,object> userData)
     {
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (RuntimeServices.ToBool(returnObject) || code != EmbeddedResourceLoader.bxn(125763))
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(returnObject, userData), new string[EmbeddedResourceLoader.bxn(125767)], (Boo.Lang.ICallable)null);
@@ -573,7 +573,7 @@ public class DFLeaderboardPanel : JObject
 				DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(17793), new string[EmbeddedResourceLoader.bxn(125779)], (Boo.Lang.ICallable)null);
 				return;
 			}
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			Coroutine coroutine = DFNetwork.GetInstance().RequestTargetCoroutine(userInspectTier, DFNetwork.EXCEPTION_CB, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(panel.OnPlayerInspectLoaded));
 		}
 	}
@@ -597,7 +597,7 @@ public class DFLeaderboardPanel : JObject
 				DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(17793), new string[EmbeddedResourceLoader.bxn(125787)], (Boo.Lang.ICallable)null);
 				return;
 			}
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			Coroutine coroutine = DFNetwork.GetInstance().RequestTargetCoroutine(userInspectTier, DFNetwork.EXCEPTION_CB, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(panel.OnGuildWarInspectLoaded));
 		}
 	}

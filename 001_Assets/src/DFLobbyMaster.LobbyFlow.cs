@@ -254,7 +254,7 @@ public partial class DFLobbyMaster : JObject
 		DFLobbyMaster lobby = this;
 		if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(6495)))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(6495));
+			DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(6495));
 			return;
 		}
 		if (!string.IsNullOrEmpty(DFUITutorial.GetInstance().GetTitle()))
@@ -268,10 +268,10 @@ public partial class DFLobbyMaster : JObject
 			string message = SecondaryResourceLoader.bxs(163499);
 			string[] args = new string[EmbeddedResourceLoader.bxn(130172)];
 			args[EmbeddedResourceLoader.bxn(130176)] = ServerConnection.__n68aa2e2ee5dff96e3355e6c7();
-			overlay.__nbfadf68eb6772162cf1b0bac(message, args, new CompilerGenerated.VoidCallback(ConnectServerSession), null);
+			overlay.ShowConfirmPopup(message, args, new CompilerGenerated.VoidCallback(ConnectServerSession), null);
 			return;
 		}
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestResetCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnLobbyDataReceived));
 	}
 
@@ -305,7 +305,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __nbea0b72e71bfe7f15a88c253()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnPvpBattleRequested));
 	}
 
@@ -327,7 +327,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __nd8f7d74ec3a8f99d48818dd8()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnItemUseRequested));
 	}
 
@@ -351,10 +351,10 @@ public partial class DFLobbyMaster : JObject
 	{
 		if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(19038)))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(19038));
+			DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(19038));
 			return;
 		}
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestUserStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnPurchaseRequested));
 	}
 
@@ -376,7 +376,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __n0d95dedc99951bc847fe9999()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnLobbyLoadResponse));
 	}
 
@@ -387,7 +387,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __n6e708a45221ae89ebdacccf4()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestLevelStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnEventDataResponse));
 	}
 
@@ -464,13 +464,13 @@ public partial class DFLobbyMaster : JObject
 
 	private void RequestTimedStatus()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestTimedStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnRewardClaimed));
 	}
 
 	public virtual void __n69987d9dbeb0371cd9e95af4()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestSessionStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnBattleRequested));
 	}
 
@@ -547,7 +547,7 @@ public partial class DFLobbyMaster : JObject
 
 	public virtual void __n1fb3b094d8104b358a60785f()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestSessionStatusCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnRewardRequested));
 	}
 
@@ -846,7 +846,7 @@ public partial class DFLobbyMaster : JObject
 
 	internal void ShowOverlayNotice()
 	{
-		DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(162836));
+		DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(162836));
 	}
 
 	internal void OpenSquad()
@@ -857,7 +857,7 @@ public partial class DFLobbyMaster : JObject
 
 	internal void ShowOverlayDetail()
 	{
-		DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(13241));
+		DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(13241));
 	}
 
 	internal void OpenIntro()
@@ -1070,7 +1070,7 @@ public partial class DFLobbyMaster : JObject
 	private void ClaimQuest(string questId)
 	{
 		DFOverlay.GetInstance().CloseMessage();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		Coroutine request = DFNetwork.GetInstance().RequestPageSizeCoroutine(DefaultOptions.ToInt(questId), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnQuestClaimed));
 	}
 	private void OnQuestClaimed(object sender, int status, Dictionary<string, object> response)

@@ -39,7 +39,7 @@ public class DFMailPanel : JObject {
     }
     
     public virtual void RefreshAndRequest() {
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         UnityEngine.Coroutine request = DFNetwork.GetInstance().RequestListCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(OnMailListResponse));
     }
     
@@ -188,7 +188,7 @@ public class DFMailPanel : JObject {
     private void RequestMessage(int index) {
         DFMailPanel.MessageRequestHolder request = new DFMailPanel.MessageRequestHolder();
         request.MessageIndex = index;
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         UnityEngine.Coroutine coroutine = DFNetwork.GetInstance().RequestDetailCoroutine(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(mailEntries[request.MessageIndex][Core.SecondaryResourceLoader.bxs(169324)]), DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFMailPanel.MessageReadCallback(request, this).Invoke));
     }
     
@@ -197,7 +197,7 @@ public class DFMailPanel : JObject {
             DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(169331), new string[Core.EmbeddedResourceLoader.bxn(137328)], null);
         }
         else {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestDefaultDetailCoroutine(DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(OnClaimResponse));
         }
     }
@@ -224,7 +224,7 @@ public class DFMailPanel : JObject {
     
     internal void OnMailListResponse(object error, int status, System.Collections.Generic.Dictionary<string, object> response) {
         DFMailPanel self = this;
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if ((Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(137344))) {
             DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[Core.EmbeddedResourceLoader.bxn(137348)], null);
         }
@@ -265,7 +265,7 @@ public class DFMailPanel : JObject {
         int[] claimedIds;
         int index;
         DFMailPanel.ClaimResultHolder result = new DFMailPanel.ClaimResultHolder();
-        DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+        DFOverlay.GetInstance().HideLoading();
         if ((Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(137404))) {
             message = DFNetwork.GetInstance().ResolveMessage(error, response);
             DFOverlay.GetInstance().ShowMessage(message, new string[Core.EmbeddedResourceLoader.bxn(137408)], null);
@@ -361,7 +361,7 @@ public class DFMailPanel : JObject {
 
         public void Run() {
             if (Result.Items == null || Result.Items.Count == 0) {
-                DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+                DFOverlay.GetInstance().CloseMessage();
                 return;
             }
             Panel.HidePanel();
@@ -384,7 +384,7 @@ public class DFMailPanel : JObject {
         public void Invoke(object error, int status, System.Collections.Generic.Dictionary<string, object> response) {
             string message;
             DFMailPanel.DeleteResultHolder result = new DFMailPanel.DeleteResultHolder();
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (!(Boo.Lang.Runtime.RuntimeServices.ToBool(error)) && (status == Core.EmbeddedResourceLoader.bxn(137432))) {
                 Core.PlayerProgress.mbt().__nb9540e7f07b10cab6fdfd23c(Core.SecondaryResourceLoader.bxs(169489));
                 result.Items = Core.PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(response);
@@ -416,7 +416,7 @@ public class DFMailPanel : JObject {
 
         public void Run() {
             if (Result.Items == null || Result.Items.Count == 0) {
-                DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+                DFOverlay.GetInstance().CloseMessage();
                 return;
             }
             Panel.HidePanel();

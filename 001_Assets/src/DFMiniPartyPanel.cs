@@ -519,7 +519,7 @@ public class DFMiniPartyPanel : JObject
 	{
 		if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(170633)))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(170633));
+			DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(170633));
 			return;
 		}
 		this.currentIndex -= EmbeddedResourceLoader.bxn(138728);
@@ -530,7 +530,7 @@ public class DFMiniPartyPanel : JObject
 	{
 		if (!PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(SecondaryResourceLoader.bxs(170633)))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8(SecondaryResourceLoader.bxs(170633));
+			DFOverlay.GetInstance().ShowResourceMessage(SecondaryResourceLoader.bxs(170633));
 			return;
 		}
 		this.currentIndex += EmbeddedResourceLoader.bxn(138732);

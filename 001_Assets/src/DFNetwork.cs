@@ -2049,7 +2049,7 @@ public partial class DFNetwork : MonoBehaviour
 	
 	internal void OnOverlayClosed()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		OpenOverlay("ko.message.notice.maintenance");
 	}
 	
@@ -2213,8 +2213,8 @@ public partial class DFNetwork : MonoBehaviour
 		
 		public void StartPostRequest()
 		{
-			DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().CloseConfirmPopup();
+			DFOverlay.GetInstance().ShowLoading();
 			Args.Payload["checkCharFavoriteList"] = true;
 			Args.Retry = Network.StartCoroutine(Network.SendRequestRoutine(Args.Payload, Args.Mode, Args.Callback));
 		}

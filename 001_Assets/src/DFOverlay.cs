@@ -1530,33 +1530,25 @@ public class DFOverlay:JObject
 		if (lobby!=null) lobby.OpenSettingsPanel();
 	}
 
-	public virtual void __n5eb9b5e2be2b1c1cc48830c4() { ShowLoading(); }
 	public virtual void CreateLoading() { ShowLoading(); }
 	public virtual void ShowBusy() { ShowLoading(); }
 	public virtual void showLoadingDarkMark() { ShowLoading(); }
-	public virtual void __nede32b8d0c106280601647d9() { HideLoading(); }
 	public virtual void DeleteOverlay() { HideLoading(); }
 	public virtual void RestoreInput() { HideLoading(); }
 	public virtual void hideLoadingDarkMark() { HideLoading(); }
-	public virtual void __nbfadf68eb6772162cf1b0bac(string message,string[] args,Boo.Lang.ICallable onOk,Boo.Lang.ICallable onCancel) { ShowConfirmPopup(message,args,onOk,onCancel); }
 	public virtual void ShowChoicePopup(string message,string[] args,Boo.Lang.ICallable onOk,Boo.Lang.ICallable onCancel) { ShowDualConfirmPopup(message,args,onOk,onCancel); }
 	public virtual void CreateNetConfirm(string message,string[] args,int cost,Boo.Lang.ICallable onOk,Boo.Lang.ICallable onCancel) { ShowCostConfirmPopup(message,args,cost,onOk,onCancel); }
-	public virtual void __na1d3b2caef44d52edacb4b1d(StepSchedule schedule,Boo.Lang.ICallable onOk,Boo.Lang.ICallable onCancel) { ShowScheduleConfirmPopup(schedule,onOk,onCancel); }
-	public virtual void __n74345ca5bce4d2dcc37c1922() { CloseConfirmPopup(); }
 	public virtual void HidePopup() { CloseConfirmPopup(); }
 	public virtual void ClosePopup() { if (!confirmPopup.IsActiveAndVisible() && messagePopup.IsActiveAndVisible()) CloseMessage(); else CloseConfirmPopup(); }
 	public virtual void RemoveMessage() { CloseConfirmPopup(); }
 	public virtual void Dismiss() { CloseMessage(); }
 	public virtual void CloseConfirm() { CloseConfirmPopup(); }
-	public virtual void __n0741d4433ccd6965fce31c08() { CloseConfirmPopupIfOpen(); }
-	public virtual void __n3b852e6349566ac17e1e4350(string message,string[] args,Boo.Lang.ICallable onClose) { ShowScrollMessage(message,args,onClose); }
 	public virtual void ShowDetails(string message,string[] args,Boo.Lang.ICallable onClose) { ShowBodyMessage(message,args,onClose); }
 	public virtual void ShowInfo(string message,string[] args,Boo.Lang.ICallable onClose) { ShowBodyMessage(message,args,onClose); }
 	public virtual void ShowNotice(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
 	public virtual void ShowInfoMessage(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
 	public virtual void ShowShopMessage(string message,string[] args,Boo.Lang.ICallable onClose) { ShowAlert(message,args,onClose); }
 	public virtual void ShowNotice(int day) { ShowAttendanceRewardsAndClose(day); }
-	public virtual void __n90da3dc763ada5245313313e() { CloseMessage(); }
 	public virtual void ClearDim() { CloseMessage(); }
 	public virtual void Hide() { CloseMessage(); }
 	public virtual void HideOverlay() { CloseMessage(); }
@@ -1564,28 +1556,18 @@ public class DFOverlay:JObject
 	public virtual void ClosePurchaseResult() { CloseMessage(); }
 	public virtual void DisplayOKDialog() { ShowResourceMessage(SecondaryResourceLoader.bxs(192276)); }
 	public virtual void ShowInsufficientFunds() { ShowNotEnoughCurrency(); }
-	public virtual void __n333eeacf6b8bc01468f09456() { ShowUpdateRequired(); }
-	public virtual void __n9042eda929232074902f1a95() { ShowInventoryFull(); }
 	public virtual void __nf8ce599a86463edb33e4f6a2() { ShowResourceMessage(SecondaryResourceLoader.bxs(9248)); }
-	public virtual void __n8b88b88e3b10aed84cd75705() { ShowNotEnoughMaterial(); }
-	public virtual void __n33c1ef6b6129222f73c678c8(string key) { ShowResourceMessage(key); }
 	public virtual void ShowLockedNotice(string key) { ShowResourceMessage(key); }
 	public virtual void ShowLockedMessage(string key) { ShowResourceMessage(key); }
 	public virtual void __nf8282433b55bcf876be0d770(Dictionary<string,object> values,string message,Boo.Lang.ICallable onDone) { ShowStateChanges(values,message,onDone); }
 	public virtual void ShowReward(Dictionary<string,object> rewards,string message,Boo.Lang.ICallable onClose) { ShowStateChanges(rewards,message,onClose); }
 	public virtual void __ne265f8cf3e730f27951a3696(string title,Dictionary<string,object>[] rewards,Boo.Lang.ICallable onClose) { ShowRewardList(title,rewards,onClose); }
 	public virtual void __nc0f5813fb8b24dee6b05b2e0(Dictionary<string,object> rewards,string name,TutorialStep step,Boo.Lang.ICallable onClose) { ShowStepReward(rewards,name,step,onClose); }
-	public virtual void __n73c73df6f97bf6b7b2c9ab54(int level,Boo.Lang.ICallable onClose) { ShowLevelUp(level,onClose); }
-	public virtual void __n337bd04255668685af26ff1e() { PlayFireworks(); }
 	public virtual void PlaySuccessEffect() { PlayFireworks(); }
-	public virtual void __nb412b7ca11d3dd01e842298e(StepTarget target,Boo.Lang.ICallable onUse,Boo.Lang.ICallable onSecond,Boo.Lang.ICallable onClose) { ShowSoulPopup(target,onUse,onSecond,onClose); }
-	public virtual void __ne3defd590b95c2d4d97b5561() { CloseSoulPopup(); }
-	public virtual void __nc41e3dad7ffcbd2d4efb87ec(Boo.Lang.ICallable onDone) { ShowTextInput(onDone); }
 	public virtual void ShowInputPopup(Boo.Lang.ICallable onDone) { ShowTextInput(onDone); }
 	public virtual void OpenNameKeyboard(Boo.Lang.ICallable onChange) { OpenKeyboardUntilDone(onChange); }
 	public virtual void OpenNumberKeyboard(Boo.Lang.ICallable onChange) { OpenKeyboardForResult(onChange); }
 	public virtual void OpenTextKeyboard(Boo.Lang.ICallable onChange,string initialText) { OpenKeyboardWithText(onChange,initialText); }
-	public virtual void __n0769e91093c8be5a4205e737() { CloseAttendanceRewards(); }
 	public virtual void Close() { CloseQuestReward(); }
 	public virtual void __naebd54197f941f2940dc67e5() { ResetState(); }
 	public virtual void ResetMessages() { ResetState(); }

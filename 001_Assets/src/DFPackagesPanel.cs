@@ -839,7 +839,7 @@ public partial class DFPackagesPanel : JObject
             return;
         }
 
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         ProgressTracker.jpv().__n01ba4719c80b6fe911b091a7(UUID, product_id,
             new ErrorCallback(new PurchaseResponseHandler(purchase, this).OnPurchaseResponse));
     }
@@ -1160,7 +1160,7 @@ public partial class DFPackagesPanel : JObject
         else
         {
             PlayerProgress.mbt().__n7bbf3d30ce40a6175e078d7e(response);
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             this.ShowPanel(response, EmbeddedResourceLoader.bxn(154360) != 0);
         }
     }
@@ -1245,7 +1245,7 @@ public partial class DFPackagesPanel : JObject
 
         public void OnOverlayClosed()
         {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             this.panel.buy_package(this.state.pageData);
         }
     }
@@ -1267,7 +1267,7 @@ public partial class DFPackagesPanel : JObject
             var overlay = DFOverlay.GetInstance();
             var args = new string[EmbeddedResourceLoader.bxn(154364)];
             args[EmbeddedResourceLoader.bxn(154368)] = this.panel.get_package_price(this.state.pageData);
-            overlay.__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(193484), args,
+            overlay.ShowConfirmPopup(SecondaryResourceLoader.bxs(193484), args,
                 new VoidCallback(new CloseOverlayHandler(this.state, this.panel).OnOverlayClosed), (ICallable) null);
         }
     }
@@ -1366,7 +1366,7 @@ public partial class DFPackagesPanel : JObject
 
         public void OnClaimResponse(object sender, int success, Dictionary<string, object> response)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(sender) || success != EmbeddedResourceLoader.bxn(154396))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(sender, response),
@@ -1481,7 +1481,7 @@ public partial class DFPackagesPanel : JObject
 
         public void RetryAfterError()
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestNamedPairCoroutine(
                 this.panel.m_item_info_list[this.state.itemIndex][SecondaryResourceLoader.bxs(1837)] as string,
                 this.panel.m_item_info_list[this.state.itemIndex][SecondaryResourceLoader.bxs(183139)] as string,
@@ -1596,7 +1596,7 @@ public partial class DFPackagesPanel : JObject
                 this.panel.m_show_third_update = EmbeddedResourceLoader.bxn(154544) != 0;
             if (this.retryState.attempt < this.retryState.maxAttempts)
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 if (level > EmbeddedResourceLoader.bxn(154548) && !(left_time <= EmbeddedResourceLoader.bxn(154552)))
                     this.panel.StartCoroutine(this.panel.wait_and_show_tier(this.retryState.attempt, this.retryState.maxAttempts,
                         this.purchaseState.purchaseData, level, left_time,
@@ -1606,7 +1606,7 @@ public partial class DFPackagesPanel : JObject
             }
             else
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 if (level > EmbeddedResourceLoader.bxn(154556) && !(left_time <= EmbeddedResourceLoader.bxn(154560)))
                 {
                     this.panel.show_reward_tier(this.purchaseState.purchaseData, level, left_time,
@@ -1638,8 +1638,8 @@ public partial class DFPackagesPanel : JObject
 
         public void StartRetry()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB,
                 new ErrorCallback(new RetryResponseHandler(this.panel, this.retryState, this.purchaseState).OnRetryResponse));
         }
@@ -1664,14 +1664,14 @@ public partial class DFPackagesPanel : JObject
             PlayerProgress.mbt().__n7bbf3d30ce40a6175e078d7e(response);
             if (this.retryState.attempt < this.retryState.maxAttempts)
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 this.panel.StartCoroutine(this.panel.wait_and_refresh(this.retryState.attempt, this.retryState.maxAttempts, response));
             }
             else if (RuntimeServices.EqualityOperator((object) response, (object) null))
                 this.panel.m_lobby_menu.ProcessPendingCallbacks();
             else
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 this.panel.ShowPanel(response, EmbeddedResourceLoader.bxn(154572) != 0);
             }
         }
@@ -1691,8 +1691,8 @@ public partial class DFPackagesPanel : JObject
 
         public void FallbackRetry()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseMessage();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestUserAllCoroutine(DFNetwork.EXCEPTION_CB,
                 new ErrorCallback(new RetryCallbackHandler(this.retryState, this.panel).OnRetryCallback));
         }
@@ -1716,7 +1716,7 @@ public partial class DFPackagesPanel : JObject
             retry.responseData = response;
             if (RuntimeServices.ToBool(sender) || success != EmbeddedResourceLoader.bxn(154576))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(sender, retry.responseData),
                     new string[EmbeddedResourceLoader.bxn(154580)], null);
                 return;
@@ -1754,14 +1754,14 @@ public partial class DFPackagesPanel : JObject
 
             if (has_tiers && first_reward != null)
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().__nf8282433b55bcf876be0d770(StringTable2.rki(first_reward, retry.responseData),
                     SecondaryResourceLoader.bxs(109138),
                     new VoidCallback(new RetryStartHandler(retry, this.panel, this.purchaseState).StartRetry));
             }
             else if (!has_tiers && group != null)
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().__nf8282433b55bcf876be0d770(StringTable2.rki(group, retry.responseData),
                     SecondaryResourceLoader.bxs(109138),
                     new VoidCallback(new RetryFallbackHandler(retry, this.panel).FallbackRetry));

@@ -297,7 +297,7 @@ public partial class DFPreviewPanel : JObject
         context.Info = costume;
         context.Id = context.Info.__nffe679bb831c95b67dc17819();
         context.Code = context.Info.__n356b8eaab7a7e25e347266a8();
-        DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+        DFOverlay.GetInstance().ShowLoading();
         ProgressTracker.jpv().__ndbc1b4c900ffe48d575b5da5(context.Id, context.Code, new CompilerGenerated.ErrorCallback(new PurchaseResponseHandler(this, context).OnPurchaseResponse));
     }
 
@@ -496,7 +496,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnEquipResponse(object result, int i, Dictionary<string, object> object2)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(result) || i != EmbeddedResourceLoader.bxn(178588))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(result, object2), new string[EmbeddedResourceLoader.bxn(178592)], (ICallable)null);
@@ -524,7 +524,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnEquipSucceeded(object result, int i, Dictionary<string, object> object2)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(result) || i != EmbeddedResourceLoader.bxn(178596))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(result, object2), new string[EmbeddedResourceLoader.bxn(178600)], (ICallable)null);
@@ -552,7 +552,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnEquipRequested()
         {
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().ShowLoading();
             if (!this.Context.Costume.__n7c755af07bf07d49e6e2361b())
             {
                 DFNetwork.GetInstance().RequestUserNullCoroutine(this.Owner._pid, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new CostumeEquipResponse(this.Owner, this.Context).OnEquipResponse));
@@ -598,7 +598,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnSellResponse(object result, int i, Dictionary<string, object> object2)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(result) || i != EmbeddedResourceLoader.bxn(178616))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(result, object2), new string[EmbeddedResourceLoader.bxn(178620)], (ICallable)null);
@@ -630,7 +630,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnUnequipResponse(object result, int i, Dictionary<string, object> object2)
         {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if (RuntimeServices.ToBool(result) || i != EmbeddedResourceLoader.bxn(178636))
             {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(result, object2), new string[EmbeddedResourceLoader.bxn(178640)], (ICallable)null);
@@ -662,8 +662,8 @@ public partial class DFPreviewPanel : JObject
 
         public void OnBulkRequest()
         {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseConfirmPopup();
+            DFOverlay.GetInstance().ShowLoading();
             if (!this.Context.Costume.__n7c755af07bf07d49e6e2361b())
             {
                 DFNetwork.GetInstance().RequestUserIdsNullCoroutine(this.Context.ItemIds.ToArray(), DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new SellResponseHandler(this.Context, this.Owner).OnSellResponse));
@@ -694,7 +694,7 @@ public partial class DFPreviewPanel : JObject
             string[] array = new string[EmbeddedResourceLoader.bxn(178656)];
             array[EmbeddedResourceLoader.bxn(178660)] = this.Context.Costume.__n471c3cec4a5849072570e14a(EmbeddedResourceLoader.bxn(178664) != 0);
             array[EmbeddedResourceLoader.bxn(178668)] = this.Context.Costume.__n5df7504bc193ee4c3deadede();
-            dfoverlay.__nbfadf68eb6772162cf1b0bac(text, array, new CompilerGenerated.VoidCallback(new BulkRequestHandler(this.Context, this.Owner).OnBulkRequest), (ICallable)null);
+            dfoverlay.ShowConfirmPopup(text, array, new CompilerGenerated.VoidCallback(new BulkRequestHandler(this.Context, this.Owner).OnBulkRequest), (ICallable)null);
         }
     }
 
@@ -730,7 +730,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnRefreshDetail()
         {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+            DFOverlay.GetInstance().CloseConfirmPopup();
             this.Owner.PurchaseCostume(this.Context.Costume);
         }
     }
@@ -754,7 +754,7 @@ public partial class DFPreviewPanel : JObject
             string[] array = new string[EmbeddedResourceLoader.bxn(178672)];
             array[EmbeddedResourceLoader.bxn(178676)] = ProgressTracker.jpv().__n9652595f37edd08c51dfa265(this.Context.Costume);
             array[EmbeddedResourceLoader.bxn(178680)] = this.Context.Costume.__n5df7504bc193ee4c3deadede();
-            dfoverlay.__nbfadf68eb6772162cf1b0bac(text, array, new CompilerGenerated.VoidCallback(new DetailRefreshHandler(this.Context, this.Owner).OnRefreshDetail), (ICallable)null);
+            dfoverlay.ShowConfirmPopup(text, array, new CompilerGenerated.VoidCallback(new DetailRefreshHandler(this.Context, this.Owner).OnRefreshDetail), (ICallable)null);
         }
     }
 
@@ -772,7 +772,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnLoadComplete()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(this.Response.Response);
             this.Owner._dfLobbyMaster.RefreshLobby();
             int count = PlayerProgress.mbt().__n1b696403d8982756c236afbc();
@@ -797,7 +797,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnPayloadResult()
         {
-            DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+            DFOverlay.GetInstance().CloseMessage();
             if (this.Response.Data.ContainsKey(SecondaryResourceLoader.bxs(17266)))
             {
                 Dictionary<string, object> payload = this.Response.Data[SecondaryResourceLoader.bxs(17266)] as Dictionary<string, object>;
@@ -848,14 +848,14 @@ public partial class DFPreviewPanel : JObject
             response.Response = object2;
             if (RuntimeServices.ToBool(result) || i != EmbeddedResourceLoader.bxn(178684))
             {
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(result, response.Response), new string[EmbeddedResourceLoader.bxn(178688)], (ICallable)null);
             }
             else
             {
                 double price = ProgressTracker.jpv().__n8f11b05da785e43e713d0377(this.Context.Code);
                 ScreenTracker.GetInstance().SendEvent(SecondaryResourceLoader.bxs(155399), SecondaryResourceLoader.bxs(193671), string.Empty, (long)(DefaultOptions.cle((object)price) * EmbeddedResourceLoader.bxn(178692)));
-                DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                DFOverlay.GetInstance().HideLoading();
                 response.Count = PlayerProgress.mbt().__n1b696403d8982756c236afbc();
                 PlayerProgress.mbt().__nb9540e7f07b10cab6fdfd23c(SecondaryResourceLoader.bxs(200207));
                 if (response.Response.ContainsKey(SecondaryResourceLoader.bxs(200230)))

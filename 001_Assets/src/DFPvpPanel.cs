@@ -565,7 +565,7 @@ public class DFPvpPanel : JObject
 			}
 			partyIndex = lobby.GetMiniPartyPanel().GetSavedValue(Core.SecondaryResourceLoader.bxs(6495));
 			Core.PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n9dcf97a184f32623d11a7312(partyIndex);
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().RequestNamesCoroutine(capture.Slot, capture.Names.ToArray(), partyIndex, DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new DFPvpPanel.JoinResponseHandler(this, capture).HandleJoinCallback));
 		}
 	}
@@ -583,7 +583,7 @@ public class DFPvpPanel : JObject
 
 	private void OnRankingButton()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestLookupCoroutine(Core.SecondaryResourceLoader.bxs(158947), DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(HandleRankingResponse));
 	}
 
@@ -653,18 +653,18 @@ public class DFPvpPanel : JObject
 
 	internal void ShowRetryPrompt()
 	{
-		DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().CloseMessage();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestResetCoroutine(DFNetwork.EXCEPTION_CB, new CompilerGenerated.ErrorCallback(HandleJoinResponse));
 	}
 
 	internal void HandleJoinResponse(object error, int status, Dictionary<string, object> response)
 	{
 		if (RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(180572)) {
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[Core.EmbeddedResourceLoader.bxn(180576)], null);
 		} else {
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			ApplyData(response);
 		}
 	}
@@ -685,7 +685,7 @@ public class DFPvpPanel : JObject
 	{
 		DFPvpPanel self = this;
 		DFPvpPanel.RankingCapture capture = new DFPvpPanel.RankingCapture();
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(180608))
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[Core.EmbeddedResourceLoader.bxn(180612)], null);
@@ -962,7 +962,7 @@ public class DFPvpPanel : JObject
 		{
 			if (RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(180624))
 			{
-				DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+				DFOverlay.GetInstance().HideLoading();
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, response), new string[Core.EmbeddedResourceLoader.bxn(180628)], null);
 				return;
 			}

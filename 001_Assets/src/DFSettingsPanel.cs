@@ -493,7 +493,7 @@ public partial class DFSettingsPanel : JObject
 	{
 		soundEnabled = (soundEnabled ? 1 : 0) == EmbeddedResourceLoader.bxn(189049);
 		SetSoundEnabled(soundEnabled);
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().SyncProgress((ICallable)new CompilerGenerated.ErrorCallback(OnDeviceInfoResponse));
 	}
 
@@ -516,13 +516,13 @@ public partial class DFSettingsPanel : JObject
 
 	public virtual void SnsLogin()
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		HiveBinder.sns_login((string)null);
 	}
 
 	public virtual void ShowSnsLoginOptions()
 	{
-		DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(218377), new string[EmbeddedResourceLoader.bxn(189117)], (ICallable)new CompilerGenerated.VoidCallback(SnsLogoutAndRefresh), (ICallable)null);
+		DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(218377), new string[EmbeddedResourceLoader.bxn(189117)], (ICallable)new CompilerGenerated.VoidCallback(SnsLogoutAndRefresh), (ICallable)null);
 	}
 
 	public virtual void ShareOnSns()
@@ -592,13 +592,13 @@ public partial class DFSettingsPanel : JObject
 	{
 		if (GameConfig.rkb().__n30fc442b746fbdd8910df9c3())
 		{
-			DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(219169), new string[EmbeddedResourceLoader.bxn(189121)], (ICallable)new CompilerGenerated.VoidCallback(ConfirmSnsLogout), (ICallable)null);
+			DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(219169), new string[EmbeddedResourceLoader.bxn(189121)], (ICallable)new CompilerGenerated.VoidCallback(ConfirmSnsLogout), (ICallable)null);
 		}
 	}
 
 	public virtual void HandleLogout()
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		PlayerPrefs.SetString(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(177253), Language.ServerName), PlayerPrefs.GetString(SecondaryResourceLoader.bxs(177272), string.Empty));
 		PlayerPrefs.SetString(SecondaryResourceLoader.bxs(177281), PlayerPrefs.GetString(SecondaryResourceLoader.bxs(177272), string.Empty));
 		PlayerPrefs.SetString(SecondaryResourceLoader.bxs(177272), string.Empty);
@@ -789,7 +789,7 @@ public partial class DFSettingsPanel : JObject
 
 	internal void OnDeviceInfoResponse(object error, int status, Dictionary<string, object> data)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (!RuntimeServices.ToBool(error) && status == EmbeddedResourceLoader.bxn(189201))
 		{
 			if (data.ContainsKey(SecondaryResourceLoader.bxs(180756)))
@@ -856,20 +856,20 @@ public partial class DFSettingsPanel : JObject
 
 	internal void SnsLogoutAndRefresh()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().CloseConfirmPopup();
+		DFOverlay.GetInstance().ShowLoading();
 		HiveBinder.sns_logout();
 	}
 
 	internal void ConfirmSnsLogout()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-		DFOverlay.GetInstance().__nbfadf68eb6772162cf1b0bac(SecondaryResourceLoader.bxs(220229), new string[EmbeddedResourceLoader.bxn(189261)], (ICallable)new CompilerGenerated.VoidCallback(OnSnsLogoutConfirmed), (ICallable)null);
+		DFOverlay.GetInstance().CloseConfirmPopup();
+		DFOverlay.GetInstance().ShowConfirmPopup(SecondaryResourceLoader.bxs(220229), new string[EmbeddedResourceLoader.bxn(189261)], (ICallable)new CompilerGenerated.VoidCallback(OnSnsLogoutConfirmed), (ICallable)null);
 	}
 
 	internal void OnSnsLogoutConfirmed()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		if (string.IsNullOrEmpty(HiveBinder.instance().hive_uid))
 		{
 			PlayerPrefs.SetString(RuntimeServices.op_Addition(SecondaryResourceLoader.bxs(177253), Language.ServerName), PlayerPrefs.GetString(SecondaryResourceLoader.bxs(177272), string.Empty));
@@ -881,14 +881,14 @@ public partial class DFSettingsPanel : JObject
 		else
 		{
 			reloginAfterLogout = EmbeddedResourceLoader.bxn(189265) != 0;
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			HiveBinder.sns_logout();
 		}
 	}
 
 	internal void OnLoginResponse(object error, int status, Dictionary<string, object> data)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(189269))
 		{
 			HiveBinder.instance().sync_flag = EmbeddedResourceLoader.bxn(189273) != 0;
@@ -984,7 +984,7 @@ public partial class DFSettingsPanel : JObject
 
 		public void OnServerLoaded(object error, int status, Dictionary<string, object> data)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (RuntimeServices.ToBool(error) || status != EmbeddedResourceLoader.bxn(189293))
 			{
 				HiveBinder.instance().sync_flag = EmbeddedResourceLoader.bxn(189297) != 0;

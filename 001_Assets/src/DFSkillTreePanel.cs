@@ -780,7 +780,7 @@ public partial class DFSkillTreePanel : JObject {
         node_button.__n1e41fa5a397c649fafed65ef(new CompilerGenerated.VoidCallback(new RewardClosure(this, context).TryRequestReward));
     }
     internal void ShowTreeHelp() {
-        DFOverlay.GetInstance().__n3b852e6349566ac17e1e4350(SecondaryResourceLoader.bxs(224218), new string[EmbeddedResourceLoader.bxn(191301)], null);
+        DFOverlay.GetInstance().ShowScrollMessage(SecondaryResourceLoader.bxs(224218), new string[EmbeddedResourceLoader.bxn(191301)], null);
     }
     internal void ShowResetConfirm() {
         DFOverlay.GetInstance().ShowMessage(SecondaryResourceLoader.bxs(224249), new string[EmbeddedResourceLoader.bxn(191305)], null);
@@ -810,7 +810,7 @@ public partial class DFSkillTreePanel : JObject {
     internal void ClearSpriteData(System.Collections.Generic.List<tk2dSpriteCollectionData> collections, System.Collections.Generic.List<tk2dSpriteAnimation> animations) {
     }
     internal void CloseOverlay() {
-        DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+        DFOverlay.GetInstance().CloseMessage();
     }
     internal void ReturnToSelectedNode() {
         DFSkillTreePanel.DFSkillTreeNode selected = null;
@@ -1017,7 +1017,7 @@ public partial class DFSkillTreePanel : JObject {
         }
         
         public void HandleResetResponse(object message, int code, Dictionary<string, object> reply) {
-            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+            DFOverlay.GetInstance().HideLoading();
             if ((RuntimeServices.ToBool(message) || (code != EmbeddedResourceLoader.bxn(191445)))) {
                 DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(message, reply), new string[EmbeddedResourceLoader.bxn(191449)], null);
                 return;
@@ -1037,7 +1037,7 @@ public partial class DFSkillTreePanel : JObject {
                 this.owner.hero.__nd0e0ac21f98f0adaa987fd20(sp_updates);
                 this.owner.ShowTree(this.owner.hero, EmbeddedResourceLoader.bxn(191461) != 0, EmbeddedResourceLoader.bxn(191465) != 0, this.owner.panel_y);
                 this.owner.lobby_master.PopCallback();
-                DFOverlay.GetInstance().__n337bd04255668685af26ff1e();
+                DFOverlay.GetInstance().PlayFireworks();
                 DFOverlay.GetInstance().__nc0f5813fb8b24dee6b05b2e0(this.context.skillData[SecondaryResourceLoader.bxs(114324)] as Dictionary<string, object>, this.context.requirementText, this.owner.hero, new CompilerGenerated.VoidCallback(this.owner.CloseOverlay));
             }
         }
@@ -1054,8 +1054,8 @@ public partial class DFSkillTreePanel : JObject {
         }
         
         public void SendSkillLearnRequest() {
-            DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
-            DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+            DFOverlay.GetInstance().CloseConfirmPopup();
+            DFOverlay.GetInstance().ShowLoading();
             DFNetwork.GetInstance().RequestSlotPairCoroutine(this.owner.hero.__ndbc1b4c900ffe48d575b5da5(), DefaultOptions.cle(this.context.skillData[SecondaryResourceLoader.bxs(100276)]), DFNetwork.EXCEPTION_YESNO_RESET, new CompilerGenerated.ErrorCallback(new ResetResponseClosure(this.context, this.owner).HandleResetResponse));
         }
     }
@@ -1076,7 +1076,7 @@ public partial class DFSkillTreePanel : JObject {
             string[] confirm_args = new string[EmbeddedResourceLoader.bxn(191469)];
             confirm_args[EmbeddedResourceLoader.bxn(191473)] = this.context.requirementText;
             confirm_args[EmbeddedResourceLoader.bxn(191477)] = this.context.cost.ToString();
-            overlay.__nbfadf68eb6772162cf1b0bac(confirm_key, confirm_args, new CompilerGenerated.VoidCallback(new LearnRequestClosure(this.owner, this.context).SendSkillLearnRequest), (Boo.Lang.ICallable)null);
+            overlay.ShowConfirmPopup(confirm_key, confirm_args, new CompilerGenerated.VoidCallback(new LearnRequestClosure(this.owner, this.context).SendSkillLearnRequest), (Boo.Lang.ICallable)null);
         }
     }
     [Serializable]

@@ -305,7 +305,7 @@ public class DFSoulDetailPanel : JObject
 		context.souls.Add(soul);
 		if ((UnityEngine.Object)DFNetwork.GetInstance() != (UnityEngine.Object)null)
 		{
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			int[] ids = new int[context.souls.Count];
 			index = Core.EmbeddedResourceLoader.bxn(192465);
 			while (index < context.souls.Count)
@@ -344,7 +344,7 @@ public class DFSoulDetailPanel : JObject
 			DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(17793), new string[Core.EmbeddedResourceLoader.bxn(192473)], (Boo.Lang.ICallable)null);
 			return;
 		}
-		DFOverlay.GetInstance().__nb412b7ca11d3dd01e842298e(soul, (Boo.Lang.ICallable)new CompilerGenerated.buk(RefreshAfterMove), (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(TryMoveSoul), (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(CloseOverlay));
+		DFOverlay.GetInstance().ShowSoulPopup(soul, (Boo.Lang.ICallable)new CompilerGenerated.buk(RefreshAfterMove), (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(TryMoveSoul), (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(CloseOverlay));
 	}
 
 	private void RequestMove(bool isRelease, bool checkCost)
@@ -382,7 +382,7 @@ public class DFSoulDetailPanel : JObject
 			int required = Core.GameConfig.rkb().__n92de4f26e58b78f2326b1093(soul.__n2b4c342f5433ebe591a1da77());
 			if (Core.PlayerProgress.mbt().__n2f0fd1e89b8de1d57292742e() < required)
 			{
-				DFOverlay.GetInstance().__n8b88b88e3b10aed84cd75705();
+				DFOverlay.GetInstance().ShowNotEnoughMaterial();
 				return;
 			}
 		}
@@ -398,7 +398,7 @@ public class DFSoulDetailPanel : JObject
 				text = Core.SecondaryResourceLoader.bxs(225191);
 			}
 		}
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestTaggedCoroutine(group.__ndbc1b4c900ffe48d575b5da5(), soul.__n9652595f37edd08c51dfa265(), text, DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(new DFSoulDetailPanel.MoveResultHandler(this, context).OnMoveResult));
 	}
 
@@ -415,13 +415,13 @@ public class DFSoulDetailPanel : JObject
 		string[] args = new string[Core.EmbeddedResourceLoader.bxn(192481)];
 		args[Core.EmbeddedResourceLoader.bxn(192485)] = soul.__n8f11b05da785e43e713d0377();
 		args[Core.EmbeddedResourceLoader.bxn(192489)] = cost.ToString();
-		overlay.__nbfadf68eb6772162cf1b0bac(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnUpgradeDone), (Boo.Lang.ICallable)null);
+		overlay.ShowConfirmPopup(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnUpgradeDone), (Boo.Lang.ICallable)null);
 	}
 
 	private void RequestUpgrade()
 	{
 		lobby.HideSecondaryPanels();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestSingleCoroutine(soul.__n9652595f37edd08c51dfa265(), DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(OnBatchResult));
 	}
 
@@ -438,13 +438,13 @@ public class DFSoulDetailPanel : JObject
 		string[] args = new string[Core.EmbeddedResourceLoader.bxn(192493)];
 		args[Core.EmbeddedResourceLoader.bxn(192497)] = soul.__n8f11b05da785e43e713d0377();
 		args[Core.EmbeddedResourceLoader.bxn(192501)] = price.ToString();
-		overlay.__nbfadf68eb6772162cf1b0bac(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnSellDone), (Boo.Lang.ICallable)null);
+		overlay.ShowConfirmPopup(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnSellDone), (Boo.Lang.ICallable)null);
 	}
 
 	private void RequestSell()
 	{
 		lobby.HideSecondaryPanels();
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestSingleCoroutine(soul.__n9652595f37edd08c51dfa265(), DFNetwork.EXCEPTION_YESNO_RESET, (Boo.Lang.ICallable)new CompilerGenerated.ErrorCallback(OnSellResult));
 	}
 
@@ -492,12 +492,12 @@ public class DFSoulDetailPanel : JObject
 		string[] args = new string[Core.EmbeddedResourceLoader.bxn(192513)];
 		args[Core.EmbeddedResourceLoader.bxn(192517)] = soul.__n8f11b05da785e43e713d0377();
 		args[Core.EmbeddedResourceLoader.bxn(192521)] = soul.__ndbc1b4c900ffe48d575b5da5().ToString();
-		overlay.__nbfadf68eb6772162cf1b0bac(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnDeleteConfirmed), (Boo.Lang.ICallable)null);
+		overlay.ShowConfirmPopup(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnDeleteConfirmed), (Boo.Lang.ICallable)null);
 	}
 
 	internal void OnDeleteConfirmed()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		RequestDelete();
 	}
 
@@ -534,26 +534,26 @@ public class DFSoulDetailPanel : JObject
 
 	internal void OnSacrificeDone()
 	{
-		DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+		DFOverlay.GetInstance().CloseMessage();
 		lobby.ProcessPendingCallbacks();
 	}
 
 	internal void RefreshAfterMove(bool checkCost)
 	{
-		DFOverlay.GetInstance().__ne3defd590b95c2d4d97b5561();
+		DFOverlay.GetInstance().CloseSoulPopup();
 		RequestMove(Core.EmbeddedResourceLoader.bxn(192569) != 0, checkCost);
 	}
 
 	internal void TryMoveSoul()
 	{
-		DFOverlay.GetInstance().__ne3defd590b95c2d4d97b5561();
+		DFOverlay.GetInstance().CloseSoulPopup();
 		if (soul.__n2b4c342f5433ebe591a1da77() >= Core.EmbeddedResourceLoader.bxn(192573))
 		{
 			DFOverlay overlay = DFOverlay.GetInstance();
 			string text = Core.SecondaryResourceLoader.bxs(225367);
 			string[] args = new string[Core.EmbeddedResourceLoader.bxn(192577)];
 			args[Core.EmbeddedResourceLoader.bxn(192581)] = soul.__n8f11b05da785e43e713d0377();
-			overlay.__nbfadf68eb6772162cf1b0bac(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnMoveConfirmed), (Boo.Lang.ICallable)null);
+			overlay.ShowConfirmPopup(text, args, (Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(OnMoveConfirmed), (Boo.Lang.ICallable)null);
 		}
 		else
 		{
@@ -563,18 +563,18 @@ public class DFSoulDetailPanel : JObject
 
 	internal void OnMoveConfirmed()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		RequestMove(Core.EmbeddedResourceLoader.bxn(192593) != 0, Core.EmbeddedResourceLoader.bxn(192597) != 0);
 	}
 
 	internal void CloseOverlay()
 	{
-		DFOverlay.GetInstance().__ne3defd590b95c2d4d97b5561();
+		DFOverlay.GetInstance().CloseSoulPopup();
 	}
 
 	internal void OnUpgradeDone()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		RequestUpgrade();
 	}
 
@@ -583,7 +583,7 @@ public class DFSoulDetailPanel : JObject
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(192601))
 		{
 			lobby.ShowSecondaryPanels();
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[Core.EmbeddedResourceLoader.bxn(192605)], (Boo.Lang.ICallable)null);
 			return;
 		}
@@ -599,13 +599,13 @@ public class DFSoulDetailPanel : JObject
 		Core.PlayerProgress.mbt().__necb43e37e6d9a1fe4ea61cb8(Core.SecondaryResourceLoader.bxs(225507));
 		Core.PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(data);
 		lobby.RefreshLobby();
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		PlayStatusEffect(success);
 	}
 
 	internal void OnSellDone()
 	{
-		DFOverlay.GetInstance().__n74345ca5bce4d2dcc37c1922();
+		DFOverlay.GetInstance().CloseConfirmPopup();
 		RequestSell();
 	}
 
@@ -614,7 +614,7 @@ public class DFSoulDetailPanel : JObject
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(192609))
 		{
 			lobby.ShowSecondaryPanels();
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[Core.EmbeddedResourceLoader.bxn(192613)], (Boo.Lang.ICallable)null);
 			return;
 		}
@@ -648,7 +648,7 @@ public class DFSoulDetailPanel : JObject
 		Core.PlayerProgress.mbt().__necb43e37e6d9a1fe4ea61cb8(Core.SecondaryResourceLoader.bxs(225507));
 		Core.PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(data);
 		lobby.RefreshLobby();
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		StartCoroutine_Auto(ResultCoroutine(success, amount));
 		if (success)
 		{
@@ -672,7 +672,7 @@ public class DFSoulDetailPanel : JObject
 	{
 		lobby.PopCallback();
 		lobby.ProcessPendingCallbacks();
-		DFOverlay.GetInstance().__n90da3dc763ada5245313313e();
+		DFOverlay.GetInstance().CloseMessage();
 	}
 
 	[System.Serializable]
@@ -712,7 +712,7 @@ public class DFSoulDetailPanel : JObject
 
 		public void OnSacrificeResult(object error, int status, System.Collections.Generic.Dictionary<string, object> data)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(192645))
 			{
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[Core.EmbeddedResourceLoader.bxn(192649)], (Boo.Lang.ICallable)null);
@@ -772,7 +772,7 @@ public class DFSoulDetailPanel : JObject
 
 		public void OnMoveResult(object error, int status, System.Collections.Generic.Dictionary<string, object> data)
 		{
-			DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+			DFOverlay.GetInstance().HideLoading();
 			if (Boo.Lang.Runtime.RuntimeServices.ToBool(error) || status != Core.EmbeddedResourceLoader.bxn(192673))
 			{
 				DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(error, data), new string[Core.EmbeddedResourceLoader.bxn(192677)], (Boo.Lang.ICallable)null);

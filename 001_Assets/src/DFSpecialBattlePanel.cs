@@ -357,7 +357,7 @@ public partial class DFSpecialBattlePanel : JObject
 
 	void	_HandleClickMainButton()
 	{
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestTargetStatusCoroutine(DFNetwork.EXCEPTION_CB,
 							   new CompilerGenerated.ErrorCallback(OnRaidResponse));
 	}
@@ -366,7 +366,7 @@ public partial class DFSpecialBattlePanel : JObject
 	{
 		if (PlayerProgress.mbt().__n7cb7c4547cf2653590d7a9ac())
 		{
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().RequestByIndexCoroutine(DFNetwork.EXCEPTION_CB,
 							      new CompilerGenerated.ErrorCallback((connection, error_code, param_hash) =>
 								      _RequestUpdateSeedCB(connection, error_code, param_hash, callback)));
@@ -380,7 +380,7 @@ public partial class DFSpecialBattlePanel : JObject
 				     Dictionary<string, object> param_hash,
 				     string callback)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (connection == null && error_code == 200)
 		{
 			PlayerProgress.mbt().__n1f18d650d205d71d934c3646(param_hash);
@@ -401,12 +401,12 @@ public partial class DFSpecialBattlePanel : JObject
 	void	_HandleClickSuicideBombButton()
 	{
 		if (false == PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6("spec_tow"))
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8("spec_tow");
+			DFOverlay.GetInstance().ShowResourceMessage("spec_tow");
 		else if (DFUITutorial.GetInstance().GetTitle() == "spec_tow")
 			StartCoroutine(_ProgressScuderyTutorial());
 		else
 		{
-			DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+			DFOverlay.GetInstance().ShowLoading();
 			DFNetwork.GetInstance().__n465a2bc90d4b81f7bbea3071(DFNetwork.EXCEPTION_CB,
 								   new CompilerGenerated.ErrorCallback(OnDungeonResponse));
 		}
@@ -416,7 +416,7 @@ public partial class DFSpecialBattlePanel : JObject
 	{
 		_spotInfo.DisableSwipe();
 		yield return StartCoroutine(DFUITutorial.GetInstance().PlayLayoutSequence(new string[] { "spec_tow" }, null, new Vector2(0f, 0f), true));
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().__n465a2bc90d4b81f7bbea3071(DFNetwork.EXCEPTION_CB,
 							   new CompilerGenerated.ErrorCallback(OnDungeonResponse));
 	}
@@ -425,10 +425,10 @@ public partial class DFSpecialBattlePanel : JObject
 	{
 		if (false == PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6("spec_gold"))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8("spec_gold");
+			DFOverlay.GetInstance().ShowResourceMessage("spec_gold");
 			return ;
 		}
-		DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+		DFOverlay.GetInstance().ShowLoading();
 		DFNetwork.GetInstance().RequestLocaleDefaultCoroutine(DFNetwork.EXCEPTION_CB,
 						      new CompilerGenerated.ErrorCallback(OnGuildHuntResponse));
 	}
@@ -442,7 +442,7 @@ public partial class DFSpecialBattlePanel : JObject
 	{
 		if (false == PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6("spec_guild"))
 		{
-			DFOverlay.GetInstance().__n33c1ef6b6129222f73c678c8("spec_guild");
+			DFOverlay.GetInstance().ShowResourceMessage("spec_guild");
 			return ;
 		}
 		else
@@ -546,7 +546,7 @@ public partial class DFSpecialBattlePanel : JObject
 				       int error_code,
 				       Dictionary<string, object> param_hash)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (connection != null || error_code != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(connection,
@@ -601,7 +601,7 @@ public partial class DFSpecialBattlePanel : JObject
 					  int error_code,
 					  Dictionary<string, object> param_hash)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (connection != null || error_code != 200)
 		{
 			DFOverlay.GetInstance().ShowMessage(DFNetwork.GetInstance().ResolveMessage(connection,
@@ -646,7 +646,7 @@ public partial class DFSpecialBattlePanel : JObject
 					    int error_code,
 					    Dictionary<string, object> param_hash)
 	{
-		DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+		DFOverlay.GetInstance().HideLoading();
 		if (connection != null || error_code != 200)
 		{
 			string	error_msg = DFNetwork.GetInstance().ResolveMessage(connection,

@@ -691,10 +691,10 @@ public class DFStatusPanel : JObject
 		}
 		else
 		{
-			DFOverlay.GetInstance ().__n5eb9b5e2be2b1c1cc48830c4 ();
+			DFOverlay.GetInstance ().ShowLoading ();
 			DFNetwork.GetInstance ().__n5df7504bc193ee4c3deadede (party.__ndbc1b4c900ffe48d575b5da5 (),
 				uc [poolSlot].__n9652595f37edd08c51dfa265 (), DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) => {
-					DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
+					DFOverlay.GetInstance ().HideLoading ();
 					if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200)
 					{
 						DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
@@ -715,18 +715,18 @@ public class DFStatusPanel : JObject
 	private void ShowRemoveDialog (ICallable callback)
 	{
 		var ud2 = party.__nb78167cb0250ed250cfae441 ();
-		DFOverlay.GetInstance ().__nb412b7ca11d3dd01e842298e (ud2 [partySlot], (ICallable) new CompilerGenerated.buk (withCost =>
+		DFOverlay.GetInstance ().ShowSoulPopup (ud2 [partySlot], (ICallable) new CompilerGenerated.buk (withCost =>
 			{
-				DFOverlay.GetInstance ().__ne3defd590b95c2d4d97b5561 ();
+				DFOverlay.GetInstance ().CloseSoulPopup ();
 				SendRemoveRequest (true, withCost, callback);
 			}), (ICallable) new CompilerGenerated.VoidCallback (() =>
 			{
-				DFOverlay.GetInstance ().__ne3defd590b95c2d4d97b5561 ();
+				DFOverlay.GetInstance ().CloseSoulPopup ();
 				if (ud2 [partySlot].__n2b4c342f5433ebe591a1da77 () >= 4)
 				{
-					DFOverlay.GetInstance ().__nbfadf68eb6772162cf1b0bac ("DFTrainAlert2", new string[] { ud2 [partySlot].__n8f11b05da785e43e713d0377 () },
+					DFOverlay.GetInstance ().ShowConfirmPopup ("DFTrainAlert2", new string[] { ud2 [partySlot].__n8f11b05da785e43e713d0377 () },
 						(ICallable) new CompilerGenerated.VoidCallback (() => {
-							DFOverlay.GetInstance ().__n74345ca5bce4d2dcc37c1922 ();
+							DFOverlay.GetInstance ().CloseConfirmPopup ();
 							SendRemoveRequest (false, false, callback); }), (ICallable) null);
 				}
 				else
@@ -743,7 +743,7 @@ public class DFStatusPanel : JObject
 			var mde = GameConfig.rkb ().__n92de4f26e58b78f2326b1093 (ud [partySlot].__n2b4c342f5433ebe591a1da77 ());
 			if (PlayerProgress.mbt ().__n2f0fd1e89b8de1d57292742e () < mde)
 			{
-				DFOverlay.GetInstance ().__n8b88b88e3b10aed84cd75705 ();
+				DFOverlay.GetInstance ().ShowNotEnoughMaterial ();
 				return;
 			}
 		}
@@ -754,9 +754,9 @@ public class DFStatusPanel : JObject
 			else
 				err = "DFNetworkErrorPotionNoCost";
 		}
-		DFOverlay.GetInstance ().__n5eb9b5e2be2b1c1cc48830c4 ();
+		DFOverlay.GetInstance ().ShowLoading ();
 		DFNetwork.GetInstance ().RequestTaggedCoroutine (party.__ndbc1b4c900ffe48d575b5da5 (), ud [partySlot].__n9652595f37edd08c51dfa265 (), err, DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) => {
-			DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
+			DFOverlay.GetInstance ().HideLoading ();
 			if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200) {
 				DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
 			} else {
@@ -971,16 +971,16 @@ public class DFStatusPanel : JObject
 	public virtual void ShowReleaseDialog ()
 	{
 		int cost = GameConfig.rkb ().__ndbe99992560260fee220d8e5 ();
-		DFOverlay.GetInstance ().__nbfadf68eb6772162cf1b0bac ("DFReleaseGolem", new string[]{ cost.ToString () },
+		DFOverlay.GetInstance ().ShowConfirmPopup ("DFReleaseGolem", new string[]{ cost.ToString () },
 			(ICallable) new CompilerGenerated.VoidCallback (() =>
 				{
-					DFOverlay.GetInstance ().__n74345ca5bce4d2dcc37c1922 ();
+					DFOverlay.GetInstance ().CloseConfirmPopup ();
 					if (PlayerProgress.mbt ().__n2f0fd1e89b8de1d57292742e () < cost)
 					{
-						DFOverlay.GetInstance ().__n8b88b88e3b10aed84cd75705 ();
+						DFOverlay.GetInstance ().ShowNotEnoughMaterial ();
 						return;
 					}
-					DFOverlay.GetInstance ().__n5eb9b5e2be2b1c1cc48830c4 ();
+					DFOverlay.GetInstance ().ShowLoading ();
 					DFNetwork.GetInstance ().RequestOwnerCoroutine (party.__ndbc1b4c900ffe48d575b5da5 (), DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback (OnSoulAction));
 				}), (ICallable) null);
 	}
@@ -1062,10 +1062,10 @@ public class DFStatusPanel : JObject
 			}
 		}
 
-		DFOverlay.GetInstance ().__nbfadf68eb6772162cf1b0bac ("DFTrainAlert", new string[] { selectedIndices.Count.ToString (), id.ToString () }, (ICallable) new CompilerGenerated.VoidCallback (() => {
-			DFOverlay.GetInstance ().__n74345ca5bce4d2dcc37c1922 ();
+		DFOverlay.GetInstance ().ShowConfirmPopup ("DFTrainAlert", new string[] { selectedIndices.Count.ToString (), id.ToString () }, (ICallable) new CompilerGenerated.VoidCallback (() => {
+			DFOverlay.GetInstance ().CloseConfirmPopup ();
 			if (ue)
-				DFOverlay.GetInstance ().__nbfadf68eb6772162cf1b0bac ("DFTrainAlert2", new string[0], (ICallable) new CompilerGenerated.VoidCallback (sz.CloseOverlayAndReset), (ICallable) null);
+				DFOverlay.GetInstance ().ShowConfirmPopup ("DFTrainAlert2", new string[0], (ICallable) new CompilerGenerated.VoidCallback (sz.CloseOverlayAndReset), (ICallable) null);
 			else {
 				sz.SendBatchRequest ();
 			}
@@ -1074,7 +1074,7 @@ public class DFStatusPanel : JObject
 
 	private void SendBatchRequest ()
 	{
-		DFOverlay.GetInstance ().__n5eb9b5e2be2b1c1cc48830c4 ();
+		DFOverlay.GetInstance ().ShowLoading ();
 		var ur = PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 ();
 		int[] _id = new int[selectedIndices.Count];
 		var uu = new List<StepTarget> ();
@@ -1085,7 +1085,7 @@ public class DFStatusPanel : JObject
 
 		DFNetwork.GetInstance ().RequestItemIdsCoroutine (_id, DFNetwork.EXCEPTION_YESNO_RESET, (ICallable) new CompilerGenerated.ErrorCallback ((response, status, headers) =>
 			{
-				DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
+				DFOverlay.GetInstance ().HideLoading ();
 				if (Boo.Lang.Runtime.RuntimeServices.ToBool (response) || status != 200)
 				{
 					DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
@@ -1160,7 +1160,7 @@ public class DFStatusPanel : JObject
 
 	internal void ShowJoinInfo ()
 	{
-		DFOverlay.GetInstance ().__n33c1ef6b6129222f73c678c8 ("useaswap");
+		DFOverlay.GetInstance ().ShowResourceMessage ("useaswap");
 	}
 
 	internal void RequestSoulAdd ()
@@ -1175,7 +1175,7 @@ public class DFStatusPanel : JObject
 
 	internal void ShowSoulAddInfo ()
 	{
-		DFOverlay.GetInstance ().__n33c1ef6b6129222f73c678c8 ("usemerge");
+		DFOverlay.GetInstance ().ShowResourceMessage ("usemerge");
 	}
 
 	internal void RequestTrade ()
@@ -1190,17 +1190,17 @@ public class DFStatusPanel : JObject
 
 	internal void ShowTradeInfo ()
 	{
-		DFOverlay.GetInstance ().__n33c1ef6b6129222f73c678c8 ("userelease");
+		DFOverlay.GetInstance ().ShowResourceMessage ("userelease");
 	}
 
 	internal void ShowLockedSlotInfo ()
 	{
-		DFOverlay.GetInstance ().__n33c1ef6b6129222f73c678c8 ("usedanger");
+		DFOverlay.GetInstance ().ShowResourceMessage ("usedanger");
 	}
 
 	internal void ShowEmptySlotInfo ()
 	{
-		DFOverlay.GetInstance ().__n33c1ef6b6129222f73c678c8 ("usedanger");
+		DFOverlay.GetInstance ().ShowResourceMessage ("usedanger");
 	}
 
 	internal void ResetView ()
@@ -1241,7 +1241,7 @@ public class DFStatusPanel : JObject
 
 	internal void ShowInfoOverlay ()
 	{
-		DFOverlay.GetInstance ().__ne3defd590b95c2d4d97b5561 ();
+		DFOverlay.GetInstance ().CloseSoulPopup ();
 	}
 
 	internal void DimSoul (DFMonsterSoul soul)
@@ -1264,7 +1264,7 @@ public class DFStatusPanel : JObject
 		var sz = this;
 		if (response != null || status != 200)
 		{
-			DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
+			DFOverlay.GetInstance ().HideLoading ();
 			DFOverlay.GetInstance ().ShowMessage (DFNetwork.GetInstance ().ResolveMessage (response, headers), new string[0], null);
 		}
 		else
@@ -1279,7 +1279,7 @@ public class DFStatusPanel : JObject
 				sz.RefreshPartySlots ();
 				CloseSoulDetail ();
 			}
-			DFOverlay.GetInstance ().__nede32b8d0c106280601647d9 ();
+			DFOverlay.GetInstance ().HideLoading ();
 		}
 	}
 
@@ -1296,7 +1296,7 @@ public class DFStatusPanel : JObject
 	internal void CloseOverlayAndReset ()
 	{
 		var sz = this;
-		DFOverlay.GetInstance ().__n74345ca5bce4d2dcc37c1922 ();
+		DFOverlay.GetInstance ().CloseConfirmPopup ();
 		sz.SendBatchRequest ();
 	}
 }

@@ -512,9 +512,9 @@ public class DFTower : JObject
         private void challenge_start()
         {
 			if (Core.PlayerProgress.mbt().__nc09dd51e98f807bbf4e1608c())
-				DFOverlay.GetInstance().__n333eeacf6b8bc01468f09456();
+				DFOverlay.GetInstance().ShowUpdateRequired();
 			else if (Core.GameConfig.rkb().__n1b696403d8982756c236afbc() && Core.PlayerProgress.mbt().__n9ddee67f21f22b7d7795f6f6())
-				DFOverlay.GetInstance().__n9042eda929232074902f1a95();
+				DFOverlay.GetInstance().ShowInventoryFull();
 			else if (Core.PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n25dfd29c09617dcc9852281c(this.app.GetMiniPartyPanel().GetCurrentIndex()))
 				DFOverlay.GetInstance().ShowMessage("Error_Tower_Economy", new string[1], null);
 			else
@@ -530,13 +530,13 @@ public class DFTower : JObject
 				var line = floors[floor].__n084fed08b978af4d7d196a74(0, "");
 
                 Core.PlayerProgress.mbt().__ne52d9c508c502347344d8c07((Core.StepSchedule)null);
-                DFOverlay.GetInstance().__n5eb9b5e2be2b1c1cc48830c4();
+                DFOverlay.GetInstance().ShowLoading();
                 DFNetwork.GetInstance().RequestFlaggedCoroutine(line, 1, true, false, false, DFNetwork.EXCEPTION_YESNO_RESET,
                     new CompilerGenerated.ErrorCallback((result_, code_, data_) =>
                     {    
                         if (Boo.Lang.Runtime.RuntimeServices.ToBool(result_) || code_ != 200)
                         {
-                            DFOverlay.GetInstance().__nede32b8d0c106280601647d9();
+                            DFOverlay.GetInstance().HideLoading();
 
                             var _R = DFNetwork.GetInstance().ResolveMessage(result_, data_);
 
