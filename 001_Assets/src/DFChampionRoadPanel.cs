@@ -451,7 +451,7 @@ public partial class DFChampionRoadPanel : JObject {
 		(_button as JObject).SetSize(new Vector4(EmbeddedResourceLoader.bxn(29501), EmbeddedResourceLoader.bxn(29505), EmbeddedResourceLoader.bxn(29509), EmbeddedResourceLoader.bxn(29513)));
 		_button.__n1e41fa5a397c649fafed65ef((Boo.Lang.ICallable)new VoidCallback(delegate() {
 			ShowStageInfo(slotIndex);
-			master.__ncba92ea7a343d28b3b27c89c((Boo.Lang.ICallable)new VoidCallback(RefreshStageList), (Boo.Lang.ICallable)new AssetsLoadedCallable(OnSpritesReady));
+			master.PushCallback((Boo.Lang.ICallable)new VoidCallback(RefreshStageList), (Boo.Lang.ICallable)new AssetsLoadedCallable(OnSpritesReady));
 		}));
 		_button.__n51b05cecae8a29507731d305(slotIndex > toLoadIndex);
 		_cleared.SetVisible(slotIndex < toLoadIndex);
@@ -572,7 +572,7 @@ public partial class DFChampionRoadPanel : JObject {
 		(jbDownButton as JObject).AddEffect((TweenBase)new ShakeTween(jbButtonOriginalPos, EmbeddedResourceLoader.ste(29829)));
 		(jbDownButton as JObject).SetVisible(EmbeddedResourceLoader.bxn(29833) != 0);
 
-		master.__ncba92ea7a343d28b3b27c89c((Boo.Lang.ICallable)new VoidCallback(delegate() {
+		master.PushCallback((Boo.Lang.ICallable)new VoidCallback(delegate() {
 			positionList = _partyPanel.__n6783d71fbecc145cea1e746d();
 			jRankUI.ClearEffects();
 			jRankUI.AddEffect((TweenBase)new ShakeTween(jRankUIOriginalPos, EmbeddedResourceLoader.ste(29933)));
@@ -743,7 +743,7 @@ public partial class DFChampionRoadPanel : JObject {
 
 	void OnStartButtonClicked(){
 		ShowRoadMenu(EmbeddedResourceLoader.bxn(29921) != 0);
-		master.__ncba92ea7a343d28b3b27c89c((Boo.Lang.ICallable)new VoidCallback(RefreshPanelAfterStart), (Boo.Lang.ICallable)new AssetsLoadedCallable(OnAnimationsReady));
+		master.PushCallback((Boo.Lang.ICallable)new VoidCallback(RefreshPanelAfterStart), (Boo.Lang.ICallable)new AssetsLoadedCallable(OnAnimationsReady));
 	}
 
 	void RefreshPanelAfterStart(){

@@ -1691,7 +1691,7 @@ public partial class DFDungeonMaster : JObject
     
     private void LeaveWithWeeklyResult(Dictionary<string, object> data)
     {
-        game.GetLobbyMaster().__n4a492b8bd19e97f4e8bc667f().__n85bd07c841bd814f6ea4177e(data);
+        game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
             this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(6495)));
@@ -1704,7 +1704,7 @@ public partial class DFDungeonMaster : JObject
     
     private void LeaveWithEventResult(Dictionary<string, object> data)
     {
-        game.GetLobbyMaster().__n8f7f4b8a3c0094364163c4a7().__n85bd07c841bd814f6ea4177e(data);
+        game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
             this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(107698)));
@@ -1717,7 +1717,7 @@ public partial class DFDungeonMaster : JObject
     
     private void LeaveWithRaidResult(Dictionary<string, object> data)
     {
-        game.GetLobbyMaster().__na6b4bd4596cef75cfa2655c3().__n85bd07c841bd814f6ea4177e(data);
+        game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
             this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(107719)));
@@ -2310,7 +2310,7 @@ public partial class DFDungeonMaster : JObject
         }
         else
         {
-            game.GetLobbyMaster().__n4b84350f693b6609a1fcf87e().__n85bd07c841bd814f6ea4177e(data);
+            game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
             ExitDungeon(null, null);
         }
     }
@@ -2333,7 +2333,7 @@ public partial class DFDungeonMaster : JObject
         }
         else
         {
-            game.GetLobbyMaster().__n4b84350f693b6609a1fcf87e().__n85bd07c841bd814f6ea4177e(data);
+            game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
             ExitDungeon(null, null);
         }
     }
@@ -2342,7 +2342,7 @@ public partial class DFDungeonMaster : JObject
     {
         if (!RuntimeServices.ToBool(error) && code == EmbeddedResourceLoader.bxn(67258))
         {
-            game.GetLobbyMaster().__n4b84350f693b6609a1fcf87e().__n85bd07c841bd814f6ea4177e(data);
+            game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
             ExitDungeon(null, null);
         }
         else

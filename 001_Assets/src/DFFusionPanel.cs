@@ -517,7 +517,7 @@ string	fusionMode;
 	void	DiscardSelection	()	{
 		PlayerProgress.mbt(	).__n067ed4c6df693296a14bf61f(	(string)null	);
 		PlayerProgress.mbt(	).__n4bf5122f344554c53bde2ebb(	).__nef6cbd2161eaea7943ce8693(	selectedUnit	);
-		lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+		lobbyMaster.ProcessPendingCallbacks(	);
 										} 
 	void	ConfirmSpecialFuse	()	{
 		FuseOptions	options	=	new	FuseOptions(	);
@@ -687,7 +687,7 @@ string	fusionMode;
 			if	(	created.__n4d7b3ef7300acf70c892d832(	)	>=	EmbeddedResourceLoader.bxn(	105893	)	)	{
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131032	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
-			lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+			lobbyMaster.ProcessPendingCallbacks(	);
 			lobbyMaster.PopCallback(	);
 			ShowMergeResult(	created	);
 		}
@@ -741,7 +741,7 @@ string	fusionMode;
 			if	(	created.__n4d7b3ef7300acf70c892d832(	)	>=	EmbeddedResourceLoader.bxn(	105941	)	)	{
 				DFNetwork.GetInstance(	).__n1d88e9361d2516fcec3294ae(	SecondaryResourceLoader.bxs(	131101	)	+	created.__n77adfc95029e73b173f60e55(	)	+	SecondaryResourceLoader.bxs(	131083	)	);
 			}
-			lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+			lobbyMaster.ProcessPendingCallbacks(	);
 			lobbyMaster.PopCallback(	);
 			ShowSpecialResult(	created	);
 		}
@@ -764,7 +764,7 @@ string	fusionMode;
 										} 
 	internal	void	CloseAfterDismiss	()	{
 		DFOverlay.GetInstance(	).CloseMessage(	);
-		lobbyMaster.__nbbd1748549b34a7a5d455ebf(	);
+		lobbyMaster.ProcessPendingCallbacks(	);
 										} 
 	[Serializable]
 	internal	sealed	class	SlotIndexHolder	{

@@ -218,7 +218,7 @@ public class DFGuildHuntPanel : JObject
         _transaction = null;
         if (properties != null) { if (properties.ContainsKey(SecondaryResourceLoader.bxs(144657))) { _transaction = properties[SecondaryResourceLoader.bxs(144657)] as string; } }
         this._huntSlotPool.__neacf92248fb326c695e12781((defenders != null) ? defenders.Length : EmbeddedResourceLoader.bxn(113622), new ItemCallback(this.PopulateHuntSlot));
-        this._lobbyMaster.__ncba92ea7a343d28b3b27c89c(
+        this._lobbyMaster.PushCallback(
             new VoidCallback(() =>
             {
                 this._huntProgressPanel.ClearEffects();
@@ -393,7 +393,7 @@ public class DFGuildHuntPanel : JObject
         this._huntSelectionPanel.AddEffectWithRepeat(new ShakeTween(new Vector4(EmbeddedResourceLoader.bxn(113754), EmbeddedResourceLoader.bxn(113758), EmbeddedResourceLoader.bxn(113762), EmbeddedResourceLoader.bxn(113766)), EmbeddedResourceLoader.ste(113770)), EmbeddedResourceLoader.bxn(113774), EmbeddedResourceLoader.bxn(113778) != 0);
         DFRewardTierPanel siegeTierPanel = _lobbyMaster.GetRewardTierPanel();
         siegeTierPanel.ShowTierRewards(siegeTiers);
-        _lobbyMaster.__ncba92ea7a343d28b3b27c89c(
+        _lobbyMaster.PushCallback(
             new VoidCallback(() =>
             {
                 siegeTierPanel.HandleMessage(SecondaryResourceLoader.bxs(18119));
@@ -450,7 +450,7 @@ public class DFGuildHuntPanel : JObject
 
             DFLeaderboardPanel leaderboardPanel = _lobbyMaster.GetLeaderboardPanel();
             leaderboardPanel.ApplyGuildData(response);
-            _lobbyMaster.__ncba92ea7a343d28b3b27c89c(
+            _lobbyMaster.PushCallback(
                 new VoidCallback(() =>
                 {
                     leaderboardPanel.OnButtonPressed(SecondaryResourceLoader.bxs(18119));

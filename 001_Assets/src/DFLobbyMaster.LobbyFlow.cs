@@ -300,7 +300,7 @@ public partial class DFLobbyMaster : JObject
 	public virtual void __n6bd92ceb13f2f8646af0b964()
 	{
 		vipPanel.RefreshPanel(SecondaryResourceLoader.bxs(110686));
-		__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(ShowVipPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshVipPanel));
+		PushCallback(new CompilerGenerated.VoidCallback(ShowVipPanel), new CompilerGenerated.AssetsLoadedCallable(RefreshVipPanel));
 	}
 
 	public virtual void __nbea0b72e71bfe7f15a88c253()
@@ -878,7 +878,6 @@ public partial class DFLobbyMaster : JObject
 	}
 
 	public virtual void PushPanel(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
-	public virtual void __ncba92ea7a343d28b3b27c89c(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void LoadPanelAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void LoadSprites(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
 	public virtual void LoadPartyAssets(Boo.Lang.ICallable onBack, Boo.Lang.ICallable onAssets) { PushCallback(onBack, onAssets); }
@@ -1136,8 +1135,6 @@ public partial class DFLobbyMaster : JObject
 		ShowHeroPreview(hero);
 	}
 
-	public virtual void __n34d0caaccc2f57751c275225(bool visible) { SetLeadCharacterVisible(visible); }
-	public virtual void __n2f3be435f659b303d0a05914(string sprite) { SetLeadCharacter(sprite); }
 	public virtual void __n0bd232eeba591149df623af4(TutorialStep hero)
 	{
 		PushPanel(new CompilerGenerated.VoidCallback(__ne95c1453fdd9f6e5a90ab8c3), null);
@@ -1146,26 +1143,15 @@ public partial class DFLobbyMaster : JObject
 		previewPanel.ShowPreview(hero);
 	}
 	public virtual void __nc00af464cb316e706c0f8f97(TutorialStep hero) { ShowHeroPreview(hero); }
-	public virtual void __na04143e5d87a964f3c43def0(TutorialStep hero) { OpenStatusPanel(hero); }
 	public virtual void __ne95c1453fdd9f6e5a90ab8c3()
 	{
 		previewPanel.SetVisible(false);
 		SetLeadCharacterVisible(false);
 		RefreshLayout(false);
 	}
-	public virtual void __n14e1193babfe9f96c3bcbf7b(string mode, TutorialStep hero) { BeginConnect(mode, hero); }
-	public virtual void __nb967490b8e91bddfacbaf8c6(TutorialStep hero) { RemoveHero(hero); }
-	public virtual void __nc28013376a1c6957dee88028(TutorialStep hero, bool readOnly) { ApplyConfig(hero, readOnly); }
-	public virtual void __n5ced918db4058273981bf7ae(TutorialStep hero) { BeginLeave(hero); }
-	public virtual void __nd243d708714f4b44c7bcd4db() { ConnectLobby(); }
-	public virtual void __nbbd1748549b34a7a5d455ebf() { ProcessPendingCallbacks(); }
 	public virtual void __nd7fc808ff16cc2c88d1d4116() { DFOverlay.GetInstance().CloseMessage(); roulette.SetVisible(false); RefreshLobby(); }
 	public virtual void __n845865ec5b63c2631b312794(bool hasUnread) { FilterButton.FindChild(SecondaryResourceLoader.bxs(150203)).SetVisible(hasUnread); }
 	public virtual void __n0a958ab6cf3ee6df451fd2db(string item, string key) { __n9b72cde5046c103643401df8(item); }
-	public virtual DFChampionRoadPanel __n4a492b8bd19e97f4e8bc667f() { return GetChampionRoadPanel(); }
-	public virtual DFChampionRoadPanel __n4b84350f693b6609a1fcf87e() { return GetChampionRoadPanel(); }
-	public virtual DFChampionRoadPanel __n8f7f4b8a3c0094364163c4a7() { return GetChampionRoadPanel(); }
-	public virtual DFChampionRoadPanel __na6b4bd4596cef75cfa2655c3() { return GetChampionRoadPanel(); }
 	public virtual IEnumerator __n6273ce2923ece709dc889c21(TutorialStep hero) { return PlaceTokensCoroutine(hero); }
 
 	public virtual void __ne943419b8fb3d5804468fa99(StepTarget soul)

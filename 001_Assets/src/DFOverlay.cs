@@ -1594,12 +1594,12 @@ public class DFOverlay:JObject
 
 	void RunLobbyAction()
 	{
-		lobby.__nd243d708714f4b44c7bcd4db();
+		lobby.ConnectLobby();
 	}
 
 	void RunProgressAction()
 	{
-		lobby.__n5ced918db4058273981bf7ae(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d());
+		lobby.BeginLeave(PlayerProgress.mbt().__nf36a1756634f1e6665ec124d());
 	}
 
 	void SkipBaloons()

@@ -812,7 +812,7 @@ public partial class DFPackagesPanel : JObject
                 new VoidCallback(new TierOpenHandler(tier, this).OpenTier));
             tier.tierPanel = this.m_lobby_menu.GetRewardTierPanel();
             tier.tierPanel.ShowDetail(convert, index, left_time, desc);
-            this.m_lobby_menu.__ncba92ea7a343d28b3b27c89c(
+            this.m_lobby_menu.PushCallback(
                 new VoidCallback(new TierRefreshHandler(tier, this).RefreshTier),
                 new AssetsLoadedCallable(new TierCloseHandler(tier).OnTierClosed));
         }
@@ -2093,7 +2093,7 @@ public partial class DFPackagesPanel : JObject
                 this.tierState = new TierHolder();
                 this.tierState.tierPanel = this.panel.m_lobby_menu.GetRewardTierPanel();
                 this.tierState.tierPanel.ShowDetail(this.purchaseData, this.level, this.amount, this.name);
-                this.panel.m_lobby_menu.__ncba92ea7a343d28b3b27c89c(
+                this.panel.m_lobby_menu.PushCallback(
                     new VoidCallback(new TierResetHandler(this.panel, this.tierState).ResetTier),
                     new AssetsLoadedCallable(new TierCollectionHandler(this.tierState).OnTierCollected));
                 if (RuntimeServices.EqualityOperator((object) this.responseData, (object) null))

@@ -145,7 +145,7 @@ public partial class DFPreviewPanel : JObject
         this._data = data;
         JDynamicText nameText = (JDynamicText)this._frame.FindChild(SecondaryResourceLoader.bxs(16207));
         nameText.SetText(data.__nab897fbdedfa502b2d839b6a(EmbeddedResourceLoader.bxn(178192) != 0));
-        this._dfLobbyMaster.__n34d0caaccc2f57751c275225(EmbeddedResourceLoader.bxn(178196) != 0);
+        this._dfLobbyMaster.SetLeadCharacterVisible(EmbeddedResourceLoader.bxn(178196) != 0);
         DFPartyStat dfpartyStat = (DFPartyStat)this._equipFrame.FindByPath(SecondaryResourceLoader.bxs(199526));
         JDynamicText powerText = (JDynamicText)((JObject)dfpartyStat).FindChild(SecondaryResourceLoader.bxs(199559));
         powerText.SetText(data.__n4a64a107f0cb32536e5bce6c());
@@ -422,8 +422,8 @@ public partial class DFPreviewPanel : JObject
 
         public void ApplyEquip()
         {
-            this.Owner._dfLobbyMaster.__nbbd1748549b34a7a5d455ebf();
-            this.Owner._dfLobbyMaster.__na04143e5d87a964f3c43def0(this.Context.Item);
+            this.Owner._dfLobbyMaster.ProcessPendingCallbacks();
+            this.Owner._dfLobbyMaster.OpenStatusPanel(this.Context.Item);
         }
     }
 
@@ -460,7 +460,7 @@ public partial class DFPreviewPanel : JObject
 
         public void OnCostumeEquipped()
         {
-            this.Owner._dfLobbyMaster.__n2f3be435f659b303d0a05914(this.Context.Costume.__n01ba4719c80b6fe911b091a7());
+            this.Owner._dfLobbyMaster.SetLeadCharacter(this.Context.Costume.__n01ba4719c80b6fe911b091a7());
             this.Owner.UpdateCostumeButton(this.Owner._costumeIdList[this.Context.Index]);
             TutorialStep costumeData = new TutorialStep(EmbeddedResourceLoader.bxn(178556), this.Context.Costume.__nffe679bb831c95b67dc17819(), EmbeddedResourceLoader.bxn(178560), GameConfig.rkb().__nffe679bb831c95b67dc17819(), EmbeddedResourceLoader.bxn(178564), EmbeddedResourceLoader.bxn(178568));
             this.Owner.SelectSlot(this.Context.Index);

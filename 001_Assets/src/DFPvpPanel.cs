@@ -474,7 +474,7 @@ public class DFPvpPanel : JObject
 			self.HideSections();
 			leaderboardCapture.Panel = lobby.GetLeaderboardPanel();
 			leaderboardCapture.Panel.ApplyLeaderboardData(data);
-			lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankRefreshHandler(leaderboardCapture, this).RefreshAfterSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankRefreshFailHandler(leaderboardCapture).HandleRefreshFailure));
+			lobby.PushCallback(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankRefreshHandler(leaderboardCapture, this).RefreshAfterSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankRefreshFailHandler(leaderboardCapture).HandleRefreshFailure));
 		}
 	}
 
@@ -496,7 +496,7 @@ public class DFPvpPanel : JObject
 		self.HideSections();
 		capture.Panel = lobby.GetLeaderboardPanel();
 		capture.Panel.OnOpen();
-		lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankRefreshHandler2(capture, this).RefreshAfterSuccessAlt), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankRefreshFailHandler2(capture).HandleRefreshFailureAlt));
+		lobby.PushCallback(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankRefreshHandler2(capture, this).RefreshAfterSuccessAlt), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankRefreshFailHandler2(capture).HandleRefreshFailureAlt));
 	}
 
 	private void PromptRefresh()
@@ -541,7 +541,7 @@ public class DFPvpPanel : JObject
 			for (; index < itemButtons.Length; index += Core.EmbeddedResourceLoader.bxn(180252)) { self.UpdateItemButton(itemButtons[index], Core.EmbeddedResourceLoader.bxn(180248) != 0, index); }
 			costText = (JDynamicText)itemPanel.FindByPath(Core.SecondaryResourceLoader.bxs(201166));
 			costText.SetText(Core.PlayerProgress.mbt().__n58f7b0780592032e4d8602a3().ToString());
-			lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(ResetTeamAndSlide), new CompilerGenerated.AssetsLoadedCallable(HandleAssetsLoaded));
+			lobby.PushCallback(new CompilerGenerated.VoidCallback(ResetTeamAndSlide), new CompilerGenerated.AssetsLoadedCallable(HandleAssetsLoaded));
 		} else { DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(110556), new string[Core.EmbeddedResourceLoader.bxn(180256)], null); }
 	}
 
@@ -578,7 +578,7 @@ public class DFPvpPanel : JObject
 		capture.Party.ShowSelectableEntry(Core.SecondaryResourceLoader.bxs(110686), new CompilerGenerated.VoidCallback(new DFPvpPanel.PartyStartCheck(this, capture).CheckPartyReady));
 		self.SlideOut();
 		capture.Party.GetSavedValue(Core.SecondaryResourceLoader.bxs(6495));
-		lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new DFPvpPanel.PartyStartHandler(capture, this).StartPartySuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.PartyStartFailHandler(capture).HandleStartFailure));
+		lobby.PushCallback(new CompilerGenerated.VoidCallback(new DFPvpPanel.PartyStartHandler(capture, this).StartPartySuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.PartyStartFailHandler(capture).HandleStartFailure));
 	}
 
 	private void OnRankingButton()
@@ -594,7 +594,7 @@ public class DFPvpPanel : JObject
 		self.SlideOut();
 		capture.Panel = lobby.GetRewardTierPanel();
 		capture.Panel.ShowDefaultTiers();
-		lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new DFPvpPanel.RewardSuccessHandler(this, capture).ShowRewardSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RewardFailHandler(capture).HandleRewardFailure));
+		lobby.PushCallback(new CompilerGenerated.VoidCallback(new DFPvpPanel.RewardSuccessHandler(this, capture).ShowRewardSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RewardFailHandler(capture).HandleRewardFailure));
 	}
 
 	private void SlideOut()
@@ -694,7 +694,7 @@ public class DFPvpPanel : JObject
 		self.SlideOut();
 		capture.Panel = lobby.GetLeaderboardPanel();
 		capture.Panel.__n465b106fe3affe824d091f5f(response);
-		lobby.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankingSuccessHandler(capture, this).ShowRankingSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankingFailHandler(capture).HandleRankingFailure));
+		lobby.PushCallback(new CompilerGenerated.VoidCallback(new DFPvpPanel.RankingSuccessHandler(capture, this).ShowRankingSuccess), new CompilerGenerated.AssetsLoadedCallable(new DFPvpPanel.RankingFailHandler(capture).HandleRankingFailure));
 	}
 
 	[Serializable]

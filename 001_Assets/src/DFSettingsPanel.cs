@@ -374,7 +374,7 @@ public partial class DFSettingsPanel : JObject
 		pushPanel.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(188693), EmbeddedResourceLoader.ste(188697), (float)EmbeddedResourceLoader.bxn(188701), (float)EmbeddedResourceLoader.bxn(188705)));
 		pushPanel.AddEffect(new ShakeTween(new Vector4(EmbeddedResourceLoader.ste(188709), EmbeddedResourceLoader.ste(188713), (float)EmbeddedResourceLoader.bxn(188717), (float)EmbeddedResourceLoader.bxn(188721)), EmbeddedResourceLoader.ste(188725)));
 		pushPanel.SetVisible(EmbeddedResourceLoader.bxn(188729) != 0);
-		lobbyMaster.__ncba92ea7a343d28b3b27c89c((ICallable)new CompilerGenerated.VoidCallback(ShowAccountPanel), (ICallable)null);
+		lobbyMaster.PushCallback((ICallable)new CompilerGenerated.VoidCallback(ShowAccountPanel), (ICallable)null);
 		lobbyRefreshButton.__n1e41fa5a397c649fafed65ef((ICallable)new CompilerGenerated.VoidCallback(lobbyMaster.RefreshIfCooldownElapsed));
 	}
 
@@ -511,7 +511,7 @@ public partial class DFSettingsPanel : JObject
 		guestPanel.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(189077), (float)EmbeddedResourceLoader.bxn(189081), (float)EmbeddedResourceLoader.bxn(189085), (float)EmbeddedResourceLoader.bxn(189089)));
 		guestPanel.AddEffect(new ShakeTween(new Vector4((float)EmbeddedResourceLoader.bxn(189093), (float)EmbeddedResourceLoader.bxn(189097), (float)EmbeddedResourceLoader.bxn(189101), (float)EmbeddedResourceLoader.bxn(189105)), EmbeddedResourceLoader.ste(189109)));
 		guestPanel.SetVisible(EmbeddedResourceLoader.bxn(189113) != 0);
-		lobbyMaster.__ncba92ea7a343d28b3b27c89c((ICallable)new CompilerGenerated.VoidCallback(ShowGuestState), (ICallable)null);
+		lobbyMaster.PushCallback((ICallable)new CompilerGenerated.VoidCallback(ShowGuestState), (ICallable)null);
 	}
 
 	public virtual void SnsLogin()

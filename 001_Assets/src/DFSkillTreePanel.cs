@@ -183,12 +183,12 @@ public partial class DFSkillTreePanel : JObject {
         selected_skill_key = last_selected_skill_key;
         float popup_z = default(float);
         UnityEngine.Vector3 popup_pos = default(UnityEngine.Vector3);
-        lobby_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new ZoomRestoreClosure(popup_pos, this, popup_z).ApplyZoomPosition), new CompilerGenerated.AssetsLoadedCallable(ReleaseSpriteData));
+        lobby_master.PushCallback(new CompilerGenerated.VoidCallback(new ZoomRestoreClosure(popup_pos, this, popup_z).ApplyZoomPosition), new CompilerGenerated.AssetsLoadedCallable(ReleaseSpriteData));
         level_max_skill_area.ClearEffects();
         level_max_skill_area.SetPosition(original_level_max_area_pos);
         level_max_skill_area.SetVisible(EmbeddedResourceLoader.bxn(190081) != 0);
         this.UpdateLevelMaxSkill(selected_skill_key);
-        lobby_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(RestoreSelectedNode), new CompilerGenerated.AssetsLoadedCallable(ApplySpriteData));
+        lobby_master.PushCallback(new CompilerGenerated.VoidCallback(RestoreSelectedNode), new CompilerGenerated.AssetsLoadedCallable(ApplySpriteData));
     }
     public virtual void RefreshDetail() {
         this.UpdateLevelMaxSkill(selected_skill_key);
@@ -519,7 +519,7 @@ public partial class DFSkillTreePanel : JObject {
         skill_dimmed.ClearEffects();
         skill_dimmed.SetPosition(original_skill_detail_pos);
         skill_dimmed.SetVisible(EmbeddedResourceLoader.bxn(190901) != 0);
-        lobby_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(new ZoomResetClosure(default(UnityEngine.Vector3), this, default(float)).ApplyZoomOnClose), new CompilerGenerated.AssetsLoadedCallable(ClearSpriteData));
+        lobby_master.PushCallback(new CompilerGenerated.VoidCallback(new ZoomResetClosure(default(UnityEngine.Vector3), this, default(float)).ApplyZoomOnClose), new CompilerGenerated.AssetsLoadedCallable(ClearSpriteData));
     }
     private void UpdateDetailSkill(DFSkillTreePanel.DFSkillTreeNode current) {
         SkillDetailContext context = new SkillDetailContext();
@@ -698,7 +698,7 @@ public partial class DFSkillTreePanel : JObject {
         level_max_skill_area.SetVisible(EmbeddedResourceLoader.bxn(191189) != 0);
         level_max_skill_area.AddEffect(new ShakeTween(original_level_max_area_pos, EmbeddedResourceLoader.ste(191193)));
         this.UpdateLevelMaxSkill(skill_key);
-        lobby_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(ReturnToSelectedNode), new CompilerGenerated.AssetsLoadedCallable(UnloadSpriteData));
+        lobby_master.PushCallback(new CompilerGenerated.VoidCallback(ReturnToSelectedNode), new CompilerGenerated.AssetsLoadedCallable(UnloadSpriteData));
     }
     private void UpdateLevelMaxSkill(string skill_key) {
         level_max_reward_item.SetItem(skill_key, EmbeddedResourceLoader.bxn(191197), EmbeddedResourceLoader.bxn(191201) != 0);

@@ -200,7 +200,7 @@ public class DFSoulDetailPanel : JObject
 		sidePanel.AddEffect((Core.TweenBase)new Core.ColorPalette(Core.SecondaryResourceLoader.bxs(111004)));
 		sidePanel.SetVisible(Core.EmbeddedResourceLoader.bxn(192225) != 0);
 		UpdateSidePanel();
-		lobby.__ncba92ea7a343d28b3b27c89c((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(ShowSideDetails), (Boo.Lang.ICallable)new CompilerGenerated.CallableWrapper(ToggleFlag));
+		lobby.PushCallback((Boo.Lang.ICallable)new CompilerGenerated.VoidCallback(ShowSideDetails), (Boo.Lang.ICallable)new CompilerGenerated.CallableWrapper(ToggleFlag));
 	}
 
 	private void UpdateSidePanel()

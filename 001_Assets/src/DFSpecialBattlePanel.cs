@@ -313,7 +313,7 @@ public partial class DFSpecialBattlePanel : JObject
 	{
 		_scroll.SetVisible(false);
 		if (start_dungeon)
-			_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnTowerReady),
+			_master.PushCallback(new CompilerGenerated.VoidCallback(OnTowerReady),
 					       new CompilerGenerated.AssetsLoadedCallable(OnDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.SetVisible(false);
@@ -324,7 +324,7 @@ public partial class DFSpecialBattlePanel : JObject
 	public virtual void	ShowRaid(SessionRecord info)
 	{
 		_scroll.SetVisible(false);
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnRaidReady),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnRaidReady),
 				       new CompilerGenerated.AssetsLoadedCallable(OnTowerDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.SetVisible(false);
@@ -339,7 +339,7 @@ public partial class DFSpecialBattlePanel : JObject
 
 	public virtual void	ShowDungeon()
 	{
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnDungeonReady),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnDungeonReady),
 				       new CompilerGenerated.AssetsLoadedCallable(OnDungeonDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.SetVisible(false);
@@ -348,7 +348,7 @@ public partial class DFSpecialBattlePanel : JObject
 
 	public virtual void	ShowGuildHunt()
 	{
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnGuildHuntReady),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnGuildHuntReady),
 				       new CompilerGenerated.AssetsLoadedCallable(OnGuildHuntDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.SetVisible(false);
@@ -391,7 +391,7 @@ public partial class DFSpecialBattlePanel : JObject
 
 	void	_ShowSpecialDungeon(string error_callback)
 	{
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnTowerResponseDone),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnTowerResponseDone),
 				       new CompilerGenerated.AssetsLoadedCallable(OnColiseumDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.AddEffectWithRepeat(new ColorPalette("s_r"), 0, false);
@@ -553,7 +553,7 @@ public partial class DFSpecialBattlePanel : JObject
 												 param_hash), new string[0], null);
 			return ;
 		}
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnDungeonCleared),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnDungeonCleared),
 				       new CompilerGenerated.AssetsLoadedCallable(OnRaidDataLoaded));
 		int	grade = DefaultOptions.cle(param_hash["grade"]);
 		float	time = DefaultOptions.stj(param_hash["time"]);
@@ -619,7 +619,7 @@ public partial class DFSpecialBattlePanel : JObject
 		if (param_hash.ContainsKey("results"))
 			log.ApplyResults(param_hash["results"] as Dictionary<string, object>[]);
 		List<TutorialStep>	item_list = PlayerProgress.mbt().__na5b4ea356459799e7a686f0e(param_hash);
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnRaidResponseDone),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnRaidResponseDone),
 				       new CompilerGenerated.AssetsLoadedCallable(OnRaidResponseDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.AddEffectWithRepeat(new ColorPalette("s_r"), 0, false);
@@ -657,7 +657,7 @@ public partial class DFSpecialBattlePanel : JObject
 			return ;
 		}
 
-		_master.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(OnGuildHuntResponseDone),
+		_master.PushCallback(new CompilerGenerated.VoidCallback(OnGuildHuntResponseDone),
 				       new CompilerGenerated.AssetsLoadedCallable(OnGuildHuntResponseDataLoaded));
 		_scroll.ClearEffects();
 		_scroll.AddEffectWithRepeat(new ColorPalette("s_r"), 0, false);

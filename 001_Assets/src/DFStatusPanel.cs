@@ -591,7 +591,7 @@ public class DFStatusPanel : JObject
 		selectPanel.SetVisible (false);
 		((JObject) selectButton).SetVisible (false);
 		((JObject) infoButton).SetVisible (false);
-		lobbyMaster.__ncba92ea7a343d28b3b27c89c ((ICallable) new CompilerGenerated.VoidCallback (ResetView), (ICallable) new CompilerGenerated.AssetsLoadedCallable (OnSpriteDataChanged));
+		lobbyMaster.PushCallback ((ICallable) new CompilerGenerated.VoidCallback (ResetView), (ICallable) new CompilerGenerated.AssetsLoadedCallable (OnSpriteDataChanged));
 		ScreenTracker.GetInstance ().PushScreen ("ui_monster_stats");
 	}
 
@@ -1140,12 +1140,12 @@ public class DFStatusPanel : JObject
 
 	internal void RequestPartyUpdate ()
 	{
-		lobbyMaster.__nc28013376a1c6957dee88028 (party, readOnly);
+		lobbyMaster.ApplyConfig (party, readOnly);
 	}
 
 	internal void RequestPartyRemove ()
 	{
-		lobbyMaster.__nb967490b8e91bddfacbaf8c6 (party);
+		lobbyMaster.RemoveHero (party);
 	}
 
 	internal void RequestPartyJoin ()
@@ -1155,7 +1155,7 @@ public class DFStatusPanel : JObject
 			DFOverlay.GetInstance ().ShowMessage ("DFPartyLevelMax", new string[0], null);
 			return;
 		}
-		lobbyMaster.__n14e1193babfe9f96c3bcbf7b ("useaswap", party);
+		lobbyMaster.BeginConnect ("useaswap", party);
 	}
 
 	internal void ShowJoinInfo ()
@@ -1170,7 +1170,7 @@ public class DFStatusPanel : JObject
 		else if (party.__ne52d9c508c502347344d8c07 () == null)
 			DFOverlay.GetInstance ().ShowMessage ("DFPartyLevelMax", new string[0], null);
 		else
-			lobbyMaster.__n14e1193babfe9f96c3bcbf7b ("usemerge", party);
+			lobbyMaster.BeginConnect ("usemerge", party);
 	}
 
 	internal void ShowSoulAddInfo ()
@@ -1185,7 +1185,7 @@ public class DFStatusPanel : JObject
 			DFOverlay.GetInstance ().ShowMessage ("DFTradeLimit", new string[0], null);
 			return;
 		}
-		lobbyMaster.__n14e1193babfe9f96c3bcbf7b ("userelease", party);
+		lobbyMaster.BeginConnect ("userelease", party);
 	}
 
 	internal void ShowTradeInfo ()

@@ -116,7 +116,7 @@ public class DFTeamHeroesPanel : global::JObject
 		((global::JObject)this.primaryButton).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199861) != 0);
 		this.primaryButton.SetEnabled(global::Core.EmbeddedResourceLoader.bxn(199865) != 0);
 		this.primaryButton.__n1e41fa5a397c649fafed65ef(new global::CompilerGenerated.VoidCallback(this.lobbyMaster.ProcessPendingCallbacks));
-		this.lobbyMaster.__ncba92ea7a343d28b3b27c89c(new global::CompilerGenerated.VoidCallback(this.RefreshLayout), new global::CompilerGenerated.AssetsLoadedCallable(this.OnSpritesLoaded));
+		this.lobbyMaster.PushCallback(new global::CompilerGenerated.VoidCallback(this.RefreshLayout), new global::CompilerGenerated.AssetsLoadedCallable(this.OnSpritesLoaded));
 		((global::JObject)this).SetVisible(global::Core.EmbeddedResourceLoader.bxn(199869) != 0);
 	}
 
@@ -239,7 +239,7 @@ public class DFTeamHeroesPanel : global::JObject
 		this.primaryButton.SetEnabled(global::Core.EmbeddedResourceLoader.bxn(200313) != 0);
 		this.secondaryButton.SetEnabled(global::Core.EmbeddedResourceLoader.bxn(200317) != 0);
 		this.primaryButton.__n1e41fa5a397c649fafed65ef(new global::CompilerGenerated.VoidCallback(this.lobbyMaster.ProcessPendingCallbacks));
-		this.lobbyMaster.__ncba92ea7a343d28b3b27c89c(new global::CompilerGenerated.VoidCallback(this.RefreshPanel), new global::CompilerGenerated.AssetsLoadedCallable(this.OnAnimationsLoaded));
+		this.lobbyMaster.PushCallback(new global::CompilerGenerated.VoidCallback(this.RefreshPanel), new global::CompilerGenerated.AssetsLoadedCallable(this.OnAnimationsLoaded));
 	}
 
 	internal void RefreshLayout() => this.ShowPartyPanel();

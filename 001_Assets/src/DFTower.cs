@@ -497,7 +497,7 @@ public class DFTower : JObject
 		var _P = app.GetMiniPartyPanel();
 		_P.__n2751ace98fdfea0715fcedab("Tab1", new CompilerGenerated.VoidCallback(challenge_start));
 
-        app.__ncba92ea7a343d28b3b27c89c(new CompilerGenerated.VoidCallback(() =>
+        app.PushCallback(new CompilerGenerated.VoidCallback(() =>
         {
             _P.RunPendingAction("Close");
 
