@@ -478,7 +478,7 @@ public partial class DFBoardMaster : JObject
 				characters[i].ResetDamageNumber();
 			}
 		}
-		dungeonMaster.__nf038decc242e73ab95e6a7bc().__n43882baa21a7479ae6990c2a();
+		dungeonMaster.__nf038decc242e73ab95e6a7bc().ClearChain();
 	}
 	
 	private bool CanSkipTurn()
@@ -712,7 +712,7 @@ public partial class DFBoardMaster : JObject
 		{
 			return;
 		}
-		dungeonMaster.__nf038decc242e73ab95e6a7bc().__nd10c8375d0a88efd1bb0fa1a(EmbeddedResourceLoader.bxn(16497) != 0);
+		dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateBuffs(EmbeddedResourceLoader.bxn(16497) != 0);
 	}
 	
 	public virtual void SelectCharacter(int idx)
@@ -735,10 +735,10 @@ public partial class DFBoardMaster : JObject
 		else
 		{
 			PlayerProgress.mbt().__n9d1e0e2d9459d06523ad13e2(GameConfig.Drag);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n7ca19a2994e0f667ba5e504e(idx);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n8cbe9b40a9caad8751f0d148();
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n5afca95c7d5190420fa373fe(idx);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n2ecc640698d4b261e06ed01d();
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateSlot(idx);
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateLeader();
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetSlot(idx);
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetLeader();
 		}
 	}
 	
@@ -760,8 +760,8 @@ public partial class DFBoardMaster : JObject
 		}
 		else
 		{
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n7ca19a2994e0f667ba5e504e(orbedPlayerNum);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().__n5afca95c7d5190420fa373fe(orbedPlayerNum);
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateSlot(orbedPlayerNum);
+			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetSlot(orbedPlayerNum);
 		}
 	}
 	

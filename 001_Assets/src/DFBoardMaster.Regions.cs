@@ -8,7 +8,7 @@ public partial class DFBoardMaster : JObject {
         IsHolding = false;
         if (!__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(17349) != 0)) {
         } else {
-            dungeonMaster.__nf038decc242e73ab95e6a7bc().__n43882baa21a7479ae6990c2a();
+            dungeonMaster.__nf038decc242e73ab95e6a7bc().ClearChain();
             Vector2[] path;
             List<int> seenIds;
             List<int> repeatedIds;

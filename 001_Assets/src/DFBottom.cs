@@ -509,15 +509,6 @@ public class DFBottom : JObject
         if(this.flg_dic_m) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14289), new string[Core.EmbeddedResourceLoader.bxn(26793)], (Boo.Lang.ICallable)null); else if(this.flg_dic_sm) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14322), new string[Core.EmbeddedResourceLoader.bxn(26797)], (Boo.Lang.ICallable)null); else if(!Core.PlayerProgress.mbt().__n168ecebe5a48f35a3e7490a6(Core.SecondaryResourceLoader.bxs(12194))) DFOverlay.GetInstance().ShowResourceMessage(Core.SecondaryResourceLoader.bxs(12194)); else if(Core.GameConfig.rkb().__n3bcd568bf4e0fbd910b39710() && this.fingerpprt) DFOverlay.GetInstance().ShowMessage(Core.SecondaryResourceLoader.bxs(14369), new string[Core.EmbeddedResourceLoader.bxn(26801)], (Boo.Lang.ICallable)null); else this.master.ToggleLock();
     }
 
-    public virtual void __n8cbe9b40a9caad8751f0d148() { this.UpdateLeader(); }
-    public virtual void __n2ecc640698d4b261e06ed01d() { this.ResetLeader(); }
-    public virtual void __n67df21b268fabeed13b2f2e4(bool bool_) { this.SetFlags(bool_); }
-    public virtual void __n7ca19a2994e0f667ba5e504e(int num) { this.UpdateSlot(num); }
-    public virtual void __n5afca95c7d5190420fa373fe(int num) { this.ResetSlot(num); }
-    public virtual void __nd10c8375d0a88efd1bb0fa1a(bool bool_) { this.UpdateBuffs(bool_); }
-    public virtual void __nf62e12b82c17828ae60d1f45(int int_) { this.SetChainCount(int_); }
-    public virtual void __n43882baa21a7479ae6990c2a() { this.ClearChain(); }
-    public virtual JObject[] __n0dcf836e8c7001d0faf4a4b2() { return this.GetSlots(); }
 
     [Serializable]
     sealed class SlotIndexHolder

@@ -840,7 +840,7 @@ public partial class DFDungeonMaster : JObject
         this.bottom.Refresh();
         this.bottom.RefreshAll();
         this.bottom.UpdateAllSlots();
-        this.bottom.__n8cbe9b40a9caad8751f0d148();
+        this.bottom.UpdateLeader();
         this.bottom.UpdateBuffs(EmbeddedResourceLoader.bxn(66302) != 0);
         ((JObject)bottom).SetPosition(this.bottomPosition);
         ((JObject)top).SetAlpha(EmbeddedResourceLoader.bxn(66306));
@@ -943,7 +943,7 @@ public partial class DFDungeonMaster : JObject
         }
         else if (step != null)
         {
-            this.bottom.__n67df21b268fabeed13b2f2e4(PlayerProgress.mbt().__n9685b267886e548abf58b64a(step.__n7cb7c4547cf2653590d7a9ac()));
+            this.bottom.SetFlags(PlayerProgress.mbt().__n9685b267886e548abf58b64a(step.__n7cb7c4547cf2653590d7a9ac()));
         }
         
         if (GameConfig.rkb().__n3bcd568bf4e0fbd910b39710() && step != null && false == PlayerProgress.mbt().__n9685b267886e548abf58b64a(step.__n7cb7c4547cf2653590d7a9ac()))
