@@ -455,14 +455,14 @@ public class DFFriendsPanel : JObject
             if (a < iCount)
             {
                 cb.SetEnabled(true);
-                by.__n10615499a77aed8633d54609(c);
-                by.__ne8bad7881c93417c59fdaeff(new Color(1, 1, 0) * 2);
+                by.SetSpriteColor(c);
+                by.SetCountColor(new Color(1, 1, 0) * 2);
             }
             else
             {
                 cb.SetEnabled(false);
-                by.__n10615499a77aed8633d54609(new Color(255, 255, 255));
-                by.__ne8bad7881c93417c59fdaeff(new Color(1, 1, 1));
+                by.SetSpriteColor(new Color(255, 255, 255));
+                by.SetCountColor(new Color(1, 1, 1));
             }
         }
 

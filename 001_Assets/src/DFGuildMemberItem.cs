@@ -296,15 +296,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146157)] = EmbeddedResourceLoader.bxn(114510);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114514));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114514));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114518));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114518));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114522), EmbeddedResourceLoader.ste(114526),
             EmbeddedResourceLoader.bxn(114530) - EmbeddedResourceLoader.bxn(114534) * rewardCount,
             EmbeddedResourceLoader.bxn(114538)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114542) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114546) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114546) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146142);
 
@@ -322,15 +322,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146157)] = EmbeddedResourceLoader.bxn(114566);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114570));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114570));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114574));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114574));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114578), EmbeddedResourceLoader.ste(114582),
             EmbeddedResourceLoader.bxn(114586) - EmbeddedResourceLoader.bxn(114590) * rewardCount,
             EmbeddedResourceLoader.bxn(114594)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114598) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114602) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114602) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146129);
 
@@ -348,15 +348,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146196)] = EmbeddedResourceLoader.bxn(114622);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114626));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114626));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114630));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114630));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114634), EmbeddedResourceLoader.ste(114638),
             EmbeddedResourceLoader.bxn(114642) - EmbeddedResourceLoader.bxn(114646) * rewardCount,
             EmbeddedResourceLoader.bxn(114650)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114654) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114658) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114658) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146116);
 
@@ -374,15 +374,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146227)] = EmbeddedResourceLoader.bxn(114678);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114682));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114682));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114686));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114686));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114690), EmbeddedResourceLoader.ste(114694),
             EmbeddedResourceLoader.bxn(114698) - EmbeddedResourceLoader.bxn(114702) * rewardCount,
             EmbeddedResourceLoader.bxn(114706)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114710) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114714) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114714) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146103);
 
@@ -400,15 +400,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146227)] = EmbeddedResourceLoader.bxn(114734);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114738));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114738));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114742));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114742));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114746), EmbeddedResourceLoader.ste(114750),
             EmbeddedResourceLoader.bxn(114754) - EmbeddedResourceLoader.bxn(114758) * rewardCount,
             EmbeddedResourceLoader.bxn(114762)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114766) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114770) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114770) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146090);
 
@@ -426,15 +426,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146262)] = EmbeddedResourceLoader.bxn(114790);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114794));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114794));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114798));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114798));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114802), EmbeddedResourceLoader.ste(114806),
             EmbeddedResourceLoader.bxn(114810) - EmbeddedResourceLoader.bxn(114814) * rewardCount,
             EmbeddedResourceLoader.bxn(114818)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114822) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114826) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114826) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(146079);
 
@@ -452,15 +452,15 @@ public class DFGuildMemberItem : JObject
           itemData = new Dictionary<string, object>();
           itemData[SecondaryResourceLoader.bxs(146262)] = EmbeddedResourceLoader.bxn(114846);
 
-          _rewardItems[rewardCount].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(114850));
+          _rewardItems[rewardCount].SetSizeScale(EmbeddedResourceLoader.ste(114850));
           _rewardItems[rewardCount].__nd41ab920863795a707bd1797(itemData);
-          _rewardItems[rewardCount].__ne937dacec3d8bc3b029f7578(EmbeddedResourceLoader.ste(114854));
+          _rewardItems[rewardCount].SetPressAlpha(EmbeddedResourceLoader.ste(114854));
           _rewardItems[rewardCount].SetPosition(new Vector4(EmbeddedResourceLoader.bxn(114858), EmbeddedResourceLoader.ste(114862),
             EmbeddedResourceLoader.bxn(114866) - EmbeddedResourceLoader.bxn(114870) * rewardCount,
             EmbeddedResourceLoader.bxn(114874)));
 
           _rewardItems[rewardCount].SetVisible(EmbeddedResourceLoader.bxn(114878) != 0);
-          _rewardItems[rewardCount].__ne5da328b96eb08948bc56ee3(EmbeddedResourceLoader.bxn(114882) != 0);
+          _rewardItems[rewardCount].SetClickable(EmbeddedResourceLoader.bxn(114882) != 0);
 
           _types[rewardCount] = SecondaryResourceLoader.bxs(13711);
 

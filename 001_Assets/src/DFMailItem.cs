@@ -81,7 +81,7 @@ public class DFMailItem : JObject {
         rewardItem.__nd41ab920863795a707bd1797(rewards);
         if (rewards != null) {
             if (rewards.ContainsKey(Core.SecondaryResourceLoader.bxs(168959))) {
-                rewardItem.__na476fc5d8cc94ceba942340b();
+                rewardItem.ShowPresetA();
             }
         }
     }

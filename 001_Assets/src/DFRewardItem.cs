@@ -77,7 +77,6 @@ public class DFRewardItem : JObject
         }
     }
 
-    public virtual void __n6454b80f94faa96a1fe5c106(float scale) { SetSizeScale(scale); }
     public virtual void SetThumbnailScale(float scale) { SetSizeScale(scale); }
 
     public virtual void ShowPresetA()
@@ -489,11 +488,6 @@ public class DFRewardItem : JObject
 
     public virtual void SetHighlighted(bool show) { ShowEffect(show); }
     public virtual void SetActive(bool show) { ShowEffect(show); }
-    public virtual void __na476fc5d8cc94ceba942340b() { ShowPresetA(); }
-    public virtual void __ne8bad7881c93417c59fdaeff(Color color) { SetCountColor(color); }
-    public virtual void __n10615499a77aed8633d54609(Color color) { SetSpriteColor(color); }
-    public virtual void __ne937dacec3d8bc3b029f7578(float alpha) { SetPressAlpha(alpha); }
-    public virtual void __ne5da328b96eb08948bc56ee3(bool sw) { SetClickable(sw); }
 
     public virtual void SetCountColor(Color color)
     {

@@ -79,7 +79,7 @@ public class DFRoulette : JObject
 		{
 			float degrees = EmbeddedResourceLoader.ste(186161) / rewardItems.Length * i;
 			float radians = degrees / EmbeddedResourceLoader.ste(186165) * EmbeddedResourceLoader.ste(186169);
-			rewardItems[i].__n6454b80f94faa96a1fe5c106(EmbeddedResourceLoader.ste(186173));
+			rewardItems[i].SetSizeScale(EmbeddedResourceLoader.ste(186173));
 			rewardItems[i].__nd41ab920863795a707bd1797(rewards[i]);
 			((JObject)rewardItems[i]).SetPosition(new UnityEngine.Vector4(EmbeddedResourceLoader.bxn(186177), EmbeddedResourceLoader.bxn(186181), UnityEngine.Mathf.Cos(radians) * radius, UnityEngine.Mathf.Sin(radians) * radius));
 			rewardItems[i].cachedTransform.localRotation = UnityEngine.Quaternion.AngleAxis(degrees - EmbeddedResourceLoader.ste(186185), new UnityEngine.Vector3(EmbeddedResourceLoader.bxn(186189), EmbeddedResourceLoader.bxn(186193), EmbeddedResourceLoader.bxn(186197)));
