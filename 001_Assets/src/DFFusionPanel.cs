@@ -168,7 +168,7 @@ string	fusionMode;
 		PopulatePool(	);
 		UpdateMergeUI(	);
 		if	(	fusionMode	==	SecondaryResourceLoader.bxs(	6658	)	)	{
-			PartyPool.__n6ab26e5d14ad455b0508f428(	(float)EmbeddedResourceLoader.bxn(	105025	)	);
+			PartyPool.SetScrollPosition(	(float)EmbeddedResourceLoader.bxn(	105025	)	);
 		}
 		SelectionBusyLabel.SetStringCode(	SecondaryResourceLoader.bxs(	129814	)	);
 		if	(	unit.__n83891d7fe85c33e52c8b4e58(	)	<	GameConfig.rkb(	).__nffe679bb831c95b67dc17819(	)	||	unit.__ne422890f83df8359158dde7b(	)	<	GameConfig.rkb(	).__n8f11b05da785e43e713d0377(	EmbeddedResourceLoader.bxn(	105029	)	)	)	{

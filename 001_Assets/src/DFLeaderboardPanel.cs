@@ -107,7 +107,7 @@ public class DFLeaderboardPanel : JObject
 		((JObject)_bottomBar).SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(124911), (float)EmbeddedResourceLoader.bxn(124915), (float)EmbeddedResourceLoader.bxn(124919), (float)EmbeddedResourceLoader.bxn(124923)));
 		((JObject)_bottomBar).SetVisible(EmbeddedResourceLoader.bxn(124927) != 0);
 		_guildList.__neacf92248fb326c695e12781(_portraitDataList.Count, (Boo.Lang.ICallable)new CompilerGenerated.ItemCallback(RenderPlayerRow));
-		_guildList.__n6ab26e5d14ad455b0508f428((float)EmbeddedResourceLoader.bxn(124931));
+		_guildList.SetScrollPosition((float)EmbeddedResourceLoader.bxn(124931));
 		((JObject)_guildList).SetVisible(EmbeddedResourceLoader.bxn(124935) != 0);
 		((JObject)_playerList).SetVisible(EmbeddedResourceLoader.bxn(124939) != 0);
 		((JObject)this).SetVisible(EmbeddedResourceLoader.bxn(124943) != 0);
@@ -191,7 +191,7 @@ public class DFLeaderboardPanel : JObject
 		((JObject)_bottomBar).SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(125031), (float)EmbeddedResourceLoader.bxn(125035), (float)EmbeddedResourceLoader.bxn(125039), (float)EmbeddedResourceLoader.bxn(125043)));
 		((JObject)_bottomBar).SetVisible(EmbeddedResourceLoader.bxn(125047) != 0);
 		_guildList.__neacf92248fb326c695e12781(_portraitDataList.Count, (Boo.Lang.ICallable)new CompilerGenerated.ItemCallback(RenderGuildWarRow));
-		_guildList.__n6ab26e5d14ad455b0508f428((float)EmbeddedResourceLoader.bxn(125051));
+		_guildList.SetScrollPosition((float)EmbeddedResourceLoader.bxn(125051));
 		((JObject)_guildList).SetVisible(EmbeddedResourceLoader.bxn(125055) != 0);
 		((JObject)_playerList).SetVisible(EmbeddedResourceLoader.bxn(125059) != 0);
     }
@@ -309,7 +309,7 @@ public class DFLeaderboardPanel : JObject
 			}
 		}
 		_guildList.__neacf92248fb326c695e12781(_portraitDataList.Count, (Boo.Lang.ICallable)new CompilerGenerated.ItemCallback(RenderPlayerRow));
-		_guildList.__n6ab26e5d14ad455b0508f428((float)EmbeddedResourceLoader.bxn(125291));
+		_guildList.SetScrollPosition((float)EmbeddedResourceLoader.bxn(125291));
 		((JObject)_guildList).SetVisible(EmbeddedResourceLoader.bxn(125295) != 0);
 		((JObject)_playerList).SetVisible(EmbeddedResourceLoader.bxn(125299) != 0);
     }
@@ -441,7 +441,7 @@ public class DFLeaderboardPanel : JObject
 		((JObject)_guildList).SetVisible(EmbeddedResourceLoader.bxn(125623) != 0);
 		_playerList.__neacf92248fb326c695e12781(_playerData.Count, (Boo.Lang.ICallable)new CompilerGenerated.SlotAction(RenderGuildItem));
 		((JObject)_playerList).SetVisible(EmbeddedResourceLoader.bxn(125627) != 0);
-		_playerList.__n6ab26e5d14ad455b0508f428((float)EmbeddedResourceLoader.bxn(125631));
+		_playerList.SetScrollPosition((float)EmbeddedResourceLoader.bxn(125631));
 		_guildWarPanel.SetVisible(EmbeddedResourceLoader.bxn(125635) != 0);
 		((JObject)this).SetVisible(EmbeddedResourceLoader.bxn(125639) != 0);
 		_panelRich.ClearEffects();

@@ -382,17 +382,12 @@ public class DFObjectPool : JObject
 	public virtual void __neacf92248fb326c695e12781(int count, Boo.Lang.ICallable callback, System.Collections.Generic.List<int> rowHeights, System.Collections.Generic.List<int> rowOverlaps) { this.SetItems(count, callback, rowHeights, rowOverlaps); }
 	public virtual void ForEach(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
 	public virtual void LoadListData(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
-	public virtual void __n32c8b6fae276699df71a4033(Boo.Lang.ICallable callback) { this.ForEachItem(callback); }
-	public virtual void __nd29dfe7bb7eb1aaa31a2df1f(int itemIndex, Boo.Lang.ICallable callback) { this.UpdateItem(itemIndex, callback); }
 	public virtual void SetScroll(float value) { this.SetScrollPosition(value); }
 	public virtual void SetScrollOffset(float value) { this.SetScrollPosition(value); }
-	public virtual void __n6ab26e5d14ad455b0508f428(float value) { this.SetScrollPosition(value); }
 	public virtual void EnableScroll() { this.EnableSwipe(); }
 	public virtual void __n23262ad17bb267f2cdb7101d() { this.EnableSwipe(); }
 	public virtual void DisableScroll() { this.DisableSwipe(); }
 	public virtual void __n2943c8f670f74549e133ab0a() { this.DisableSwipe(); }
-	public virtual void __nd7e4b365b17d3f35afa2c88a(bool enabled) { this.SetVariableHeight(enabled); }
-	public virtual void __nf904fc98684571dae80b719e() { this.Refresh(); }
 	public virtual void SetDistanceBetweenObjects(int spacing) { this.SetRowSpacing(spacing); }
 	public virtual void SetSelectable(bool selectable) { this.SetLocked(!selectable); }
 	public virtual void SetItemSize(int height) { this.item_size_.y = height; }

@@ -147,11 +147,11 @@ public partial class DFPackagesPanel : JObject
         this.update_item_list(null);
         if (this.m_show_third_update)
         {
-            this.m_object_pool.__n6ab26e5d14ad455b0508f428((float) EmbeddedResourceLoader.bxn(153140));
+            this.m_object_pool.SetScrollPosition((float) EmbeddedResourceLoader.bxn(153140));
             this.m_show_third_update = EmbeddedResourceLoader.bxn(153144) != 0;
         }
         else
-            this.m_object_pool.__n6ab26e5d14ad455b0508f428((float) EmbeddedResourceLoader.bxn(153148));
+            this.m_object_pool.SetScrollPosition((float) EmbeddedResourceLoader.bxn(153148));
 
         this.SetVisible(EmbeddedResourceLoader.bxn(153152) != 0);
     }
@@ -357,7 +357,7 @@ public partial class DFPackagesPanel : JObject
         DefaultOptions.clf();
         if (this.m_item_info_list.Count == 0)
         {
-            this.m_object_pool.__n32c8b6fae276699df71a4033(new ItemBinder(this.HideItem));
+            this.m_object_pool.ForEachItem(new ItemBinder(this.HideItem));
             if (num1 > EmbeddedResourceLoader.bxn(153352))
             {
                 this.m_data_loading_ani.SetVisible(EmbeddedResourceLoader.bxn(153356) != 0);
@@ -414,7 +414,7 @@ public partial class DFPackagesPanel : JObject
             this.m_object_pool_bg.SetVisible(EmbeddedResourceLoader.bxn(153464) != 0);
         }
 
-        this.m_object_pool.__nd7e4b365b17d3f35afa2c88a(EmbeddedResourceLoader.bxn(153468) != 0);
+        this.m_object_pool.SetVariableHeight(EmbeddedResourceLoader.bxn(153468) != 0);
         this.m_object_pool.__neacf92248fb326c695e12781(this.m_item_info_list.Count,
             new ItemCallback(this.bind_item_view), intList1, intList2);
     }
@@ -1108,7 +1108,7 @@ public partial class DFPackagesPanel : JObject
 
     public virtual void ClearIconCache()
     {
-        this.m_object_pool.__n32c8b6fae276699df71a4033(new ItemBinder(this.ClearItemSprite));
+        this.m_object_pool.ForEachItem(new ItemBinder(this.ClearItemSprite));
         var stringList = new List<string>((IEnumerable<string>) this.package_res_sprite_dict.Keys);
         for (var index = EmbeddedResourceLoader.bxn(154336);
              index < stringList.Count;
@@ -2162,7 +2162,7 @@ public partial class DFPackagesPanel : JObject
                     if (this.panel.package_res_sprite_dict.ContainsKey(this.packageKey))
                     {
                         this.iconHolder.icon = this.panel.package_res_sprite_dict[this.packageKey];
-                        this.panel.m_object_pool.__n32c8b6fae276699df71a4033(new ItemBinder(new ClearSpriteHandler(this.iconHolder).ClearIconIfSame));
+                        this.panel.m_object_pool.ForEachItem(new ItemBinder(new ClearSpriteHandler(this.iconHolder).ClearIconIfSame));
                         Object.Destroy(this.iconHolder.icon.texture);
                         Object.Destroy(this.iconHolder.icon);
                     }

@@ -309,31 +309,31 @@ public partial class DFPreviewPanel : JObject
     private void SelectSlot(int iCount)
     {
         DFObjectPool dfobjectPool = this._frame.FindByPath(SecondaryResourceLoader.bxs(199399)) as DFObjectPool;
-        dfobjectPool.__n32c8b6fae276699df71a4033(new CompilerGenerated.ObjectPoolCallback(this.SelectCostumeItem));
-        dfobjectPool.__nd29dfe7bb7eb1aaa31a2df1f(iCount, new CompilerGenerated.ObjectPoolCallback(this.DeselectCostumeItem));
+        dfobjectPool.ForEachItem(new CompilerGenerated.ObjectPoolCallback(this.SelectCostumeItem));
+        dfobjectPool.UpdateItem(iCount, new CompilerGenerated.ObjectPoolCallback(this.DeselectCostumeItem));
     }
 
     private void HighlightSlot(int iCount)
     {
         DFObjectPool dfobjectPool = this._frame.FindByPath(SecondaryResourceLoader.bxs(199399)) as DFObjectPool;
-        dfobjectPool.__n32c8b6fae276699df71a4033(new CompilerGenerated.ObjectPoolCallback(this.HighlightCostumeItem));
+        dfobjectPool.ForEachItem(new CompilerGenerated.ObjectPoolCallback(this.HighlightCostumeItem));
         if (this._pid != EmbeddedResourceLoader.bxn(178516))
         {
-            dfobjectPool.__nd29dfe7bb7eb1aaa31a2df1f(iCount, new CompilerGenerated.ObjectPoolCallback(this.UnhighlightCostumeItem));
+            dfobjectPool.UpdateItem(iCount, new CompilerGenerated.ObjectPoolCallback(this.UnhighlightCostumeItem));
         }
     }
 
     private void HighlightCostume(int costumeId)
     {
         DFObjectPool dfobjectPool = this._frame.FindByPath(SecondaryResourceLoader.bxs(199399)) as DFObjectPool;
-        dfobjectPool.__n32c8b6fae276699df71a4033(new CompilerGenerated.ObjectPoolCallback(this.ResetCostumeItem));
+        dfobjectPool.ForEachItem(new CompilerGenerated.ObjectPoolCallback(this.ResetCostumeItem));
         if (this._pid != EmbeddedResourceLoader.bxn(178520))
         {
             for (int i = EmbeddedResourceLoader.bxn(178524); i < this._costumeIdList.Length; i += EmbeddedResourceLoader.bxn(178528))
             {
                 if (this._costumeIdList[i] == costumeId)
                 {
-                    dfobjectPool.__nd29dfe7bb7eb1aaa31a2df1f(i, new CompilerGenerated.ObjectPoolCallback(this.ClearCostumeItem));
+                    dfobjectPool.UpdateItem(i, new CompilerGenerated.ObjectPoolCallback(this.ClearCostumeItem));
                 }
             }
         }

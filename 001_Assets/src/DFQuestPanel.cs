@@ -106,7 +106,7 @@ public class DFQuestPanel : JObject {
 			cPanel.SetVisible(EmbeddedResourceLoader.bxn(180872) != 0);
 			uPanel.SetVisible(EmbeddedResourceLoader.bxn(180876) != 0);
 
-			__objectPool_c.__n6ab26e5d14ad455b0508f428(EmbeddedResourceLoader.bxn(180880));
+			__objectPool_c.SetScrollPosition(EmbeddedResourceLoader.bxn(180880));
 		} else {
 			mTab = SecondaryResourceLoader.bxs(170424);
 
@@ -120,7 +120,7 @@ public class DFQuestPanel : JObject {
 			uPanel.SetVisible(EmbeddedResourceLoader.bxn(180916) != 0);
 			cPanel.SetVisible(EmbeddedResourceLoader.bxn(180920) != 0);
 
-			__objectPool_u.__n6ab26e5d14ad455b0508f428(EmbeddedResourceLoader.bxn(180924));
+			__objectPool_u.SetScrollPosition(EmbeddedResourceLoader.bxn(180924));
 		}
 
 		SetVisible(EmbeddedResourceLoader.bxn(180928) != 0);
@@ -248,7 +248,7 @@ public class DFQuestPanel : JObject {
 			fButton.SetEnabled(EmbeddedResourceLoader.bxn(181116) != 0);
 			RefreshFilteredQuests();
 
-			__objectPool_c.__n6ab26e5d14ad455b0508f428(EmbeddedResourceLoader.bxn(181120));
+			__objectPool_c.SetScrollPosition(EmbeddedResourceLoader.bxn(181120));
 
 			uPanel.SetVisible(EmbeddedResourceLoader.bxn(181124) != 0);
 			cPanel.SetVisible(EmbeddedResourceLoader.bxn(181128) != 0);
@@ -263,7 +263,7 @@ public class DFQuestPanel : JObject {
 			fButton.SetEnabled(EmbeddedResourceLoader.bxn(181160) != 0);
 			RefreshActiveQuests();
 
-			__objectPool_u.__n6ab26e5d14ad455b0508f428(EmbeddedResourceLoader.bxn(181164));
+			__objectPool_u.SetScrollPosition(EmbeddedResourceLoader.bxn(181164));
 
 			uPanel.SetVisible(EmbeddedResourceLoader.bxn(181168) != 0);
 			cPanel.SetVisible(EmbeddedResourceLoader.bxn(181172) != 0);

@@ -543,7 +543,7 @@ public class DFStatusPanel : JObject
 								UpdateSoulStats (null, null);
 							}
 						}
-						this.soulPool.__nd29dfe7bb7eb1aaa31a2df1f (i, (ICallable) new CompilerGenerated.bul (j => j.SetHighlight (this.groupToggles [index])));
+						this.soulPool.UpdateItem (i, (ICallable) new CompilerGenerated.bul (j => j.SetHighlight (this.groupToggles [index])));
 					}
 				UpdateSelectionTotals ();
 			}));
@@ -562,7 +562,7 @@ public class DFStatusPanel : JObject
 		int i = PlayerProgress.mbt ().__nc6ec5f2115913eda9ab851d9 ().Count;
 		soulPool.__neacf92248fb326c695e12781 (i, (ICallable) new CompilerGenerated.bwh (SetupSoulButton));
 		if (a)
-			soulPool.__n6ab26e5d14ad455b0508f428 (0f);
+			soulPool.SetScrollPosition (0f);
 
 		if (DFUITutorial.GetInstance () != null && DFUITutorial.GetInstance ().GetTitle () == "userelease")
 			soulPool.__n2943c8f670f74549e133ab0a ();
@@ -602,7 +602,7 @@ public class DFStatusPanel : JObject
 		string str = StringTable.ExtendedNames [pageIndex % StringTable.ExtendedNames.Length];
 		pageText.SetStringCode ("misc_" + str);
 		if (poolSlot != -1) {
-			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (HighlightSoul));
+			soulPool.UpdateItem (poolSlot, (ICallable) new CompilerGenerated.bul (HighlightSoul));
 			poolSlot = -1;
 		}
 		if (partySlot != -1) {
@@ -623,7 +623,7 @@ public class DFStatusPanel : JObject
 		pageText.SetStringCode ("misc_" + str);
 		if (selectMode) {
 			selectedIndices.Clear ();
-			soulPool.__n32c8b6fae276699df71a4033 ((ICallable) new CompilerGenerated.bul (MarkSoul));
+			soulPool.ForEachItem ((ICallable) new CompilerGenerated.bul (MarkSoul));
 			cb.UpdateSelectionTotals ();
 		}
 		if (partySlot != -1) {
@@ -631,7 +631,7 @@ public class DFStatusPanel : JObject
 			partySlot = -1;
 		}
 		if (poolSlot != -1) {
-			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (UnmarkSoul));
+			soulPool.UpdateItem (poolSlot, (ICallable) new CompilerGenerated.bul (UnmarkSoul));
 			poolSlot = -1;
 			UpdateButtons ();
 			UpdateSoulStats (null, null);
@@ -780,7 +780,7 @@ public class DFStatusPanel : JObject
 		((JObject) expandedSouls [partySlot]).FindChild ("Active_Animation").SetVisible (false);
 		partySlot = -1;
 		if (poolSlot != -1) {
-			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (DimSoul));
+			soulPool.UpdateItem (poolSlot, (ICallable) new CompilerGenerated.bul (DimSoul));
 		}
 		poolSlot = -1;
 		RefreshPageView (false);
@@ -858,7 +858,7 @@ public class DFStatusPanel : JObject
 					List<StepTarget> ud = party.__nb78167cb0250ed250cfae441 ();
 					if (poolSlot != -1)
 					{
-						soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (FlashSoul));
+						soulPool.UpdateItem (poolSlot, (ICallable) new CompilerGenerated.bul (FlashSoul));
 						if (poolSlot == index) {
 							poolSlot = -1;
 							UpdateSoulStats ((partySlot == -1 || (ud.Count <= partySlot)) ? null : ud [partySlot], null);
@@ -963,7 +963,7 @@ public class DFStatusPanel : JObject
 		}
 		if (poolSlot != -1)
 		{
-			soulPool.__nd29dfe7bb7eb1aaa31a2df1f (poolSlot, (ICallable) new CompilerGenerated.bul (ClearSoulFlash));
+			soulPool.UpdateItem (poolSlot, (ICallable) new CompilerGenerated.bul (ClearSoulFlash));
 			poolSlot = -1;
 		}
 	}
@@ -1001,7 +1001,7 @@ public class DFStatusPanel : JObject
 		{
 			((JObject) expandedSouls [j]).FindChild ("Active_Animation").SetVisible (false);
 		}
-		soulPool.__n32c8b6fae276699df71a4033 ((ICallable) new CompilerGenerated.bul (ResetSoulDim));
+		soulPool.ForEachItem ((ICallable) new CompilerGenerated.bul (ResetSoulDim));
 		swapButton.SetEnabled (false);
 		UpdateSoulStats (null, null);
 		sz.UpdateSelectionTotals ();
@@ -1015,7 +1015,7 @@ public class DFStatusPanel : JObject
 		selectPanel.SetVisible (false);
 		releasableGroup.SetVisible (false);
 		((JObject) expandedStat).SetVisible (true);
-		soulPool.__n32c8b6fae276699df71a4033 ((ICallable) new CompilerGenerated.bul (ResetSoulMark));
+		soulPool.ForEachItem ((ICallable) new CompilerGenerated.bul (ResetSoulMark));
 		selectMode = false;
 		selectedIndices = null;
 		for (int j = 0; j < groupToggles.Length; ++j)

@@ -207,7 +207,7 @@ public class DFTower : JObject
 			if (!(p >= 0))
 				p = 0;
 			
-			carousel.__n6ab26e5d14ad455b0508f428(p);
+			carousel.SetScrollPosition(p);
 
 			ScreenTracker.GetInstance().PushScreen("Tower");
 	}
@@ -392,7 +392,7 @@ public class DFTower : JObject
         {
             floor = index_;
             sort_backgrounds();
-            carousel.__nf904fc98684571dae80b719e();
+            carousel.Refresh();
             
             if (group_floors != null)
             {
