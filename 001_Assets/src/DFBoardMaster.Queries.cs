@@ -208,11 +208,6 @@ public partial class DFBoardMaster : JObject {
         return MapRoot;
     }
 
-    public virtual DFDungeonMaster __ncde0a477c1bd5d1169068fae() { return GetDungeonMaster(); }
-    public virtual DFHitManager __nf0f639189843668f480629df() { return GetHitManager(); }
-    public virtual DFBoardItemManager __nb4cc09a903fa62a167ff8ad0() { return GetItemManager(); }
-    public virtual DFEventController __n9eefa461c6e7babd740914c9() { return GetEventController(); }
-    public virtual bool __nb4094beb6bc464fe59fe3204(int idx) { return TryMoveCharacter(idx); }
 
     public class TutorialRunner {
         private DFBoardMaster master;

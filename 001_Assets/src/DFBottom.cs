@@ -501,7 +501,7 @@ public class DFBottom : JObject
 
     internal void CheckBoard()
     {
-        bool boardreduction00 = this.board_master.__nb4094beb6bc464fe59fe3204(Core.GameConfig.reg);
+        bool boardreduction00 = this.board_master.TryMoveCharacter(Core.GameConfig.reg);
     }
 
     internal void ShowStatusOverlay()
@@ -529,7 +529,7 @@ public class DFBottom : JObject
 
         public void ValidateBoardSlot()
         {
-            bool boardreduction00 = this.Owner.board_master.__nb4094beb6bc464fe59fe3204(this.State.Index);
+            bool boardreduction00 = this.Owner.board_master.TryMoveCharacter(this.State.Index);
         }
 
     }

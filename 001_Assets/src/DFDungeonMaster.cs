@@ -950,9 +950,9 @@ public partial class DFDungeonMaster : JObject
         {
             this.SetLocked(EmbeddedResourceLoader.bxn(66386) != 0);
         }
-        this.boardMaster.__n9eefa461c6e7babd740914c9().__n4ba2dda5de045ea17115565f(step);
+        this.boardMaster.GetEventController().__n4ba2dda5de045ea17115565f(step);
         
-        if (step.__n5df7504bc193ee4c3deadede()) if (false == this.boardMaster.__n9eefa461c6e7babd740914c9().__n7ee0b50516caede857d357cd())
+        if (step.__n5df7504bc193ee4c3deadede()) if (false == this.boardMaster.GetEventController().__n7ee0b50516caede857d357cd())
         {
             SpriteCache.pub().__ncf9727309c457cc9ea76b82f(SecondaryResourceLoader.bxs(6374));
             this.audioClips.Add(SpriteCache.pub().__n12200e3db252eac7e87be072(SecondaryResourceLoader.bxs(6374)));

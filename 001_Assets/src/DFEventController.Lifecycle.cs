@@ -209,7 +209,7 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_ChangeScence");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_ChangeScence"));
 		
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, bg_01!");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, bg_01!");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JSceneChange" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 1 && IsEventBlocked(kScriptBase.__n7cb7c4547cf2653590d7a9ac()) == false && kScriptBase.__nef6cbd2161eaea7943ce8693() == "bg_01")
 		{
@@ -222,7 +222,7 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__ncf9727309c457cc9ea76b82f("SE_Block_Effect");
 			audioClips.Add(SpriteCache.pub().__n12200e3db252eac7e87be072("SE_Block_Effect"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, bg_02 !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, bg_02 !");
 		}
 		else if (fyf())
 		{
@@ -254,7 +254,7 @@ public partial class DFEventController : JObject
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_StegosaurusTrash"));
 			audioClips.Add(SpriteCache.pub().__n12200e3db252eac7e87be072("SE_EventRoar"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, " + strCommon);
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JSceneChange, " + strCommon);
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JChangeLocation" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 1 && IsEventBlocked(kScriptBase.__n7cb7c4547cf2653590d7a9ac()) == false && kScriptBase.__nef6cbd2161eaea7943ce8693() == "bg_01")
 		{
@@ -288,8 +288,8 @@ public partial class DFEventController : JObject
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_StegosaurusTrash"));
 			audioClips.Add(SpriteCache.pub().__n12200e3db252eac7e87be072("SE_EventRoar"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JChangeLocation, bg_03!");
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JChangeLocation, bg_05 !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JChangeLocation, bg_03!");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JChangeLocation, bg_05 !");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JMonsterAppear" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 0)
 		{
@@ -299,7 +299,7 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_Sanctum");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_Sanctum"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JMonsterAppear !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JMonsterAppear !");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "bg_06")
 		{
@@ -318,7 +318,7 @@ public partial class DFEventController : JObject
 			eDFMonster.SetVisible(false);
 			
 			boardMaster.GetField().__n82cb0b6c8239aa1dad7532c6();
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("bg_06");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("bg_06");
 			
 			SpriteCache.pub().__nc9fa0f374b0817113c811bd1("DFX_Obj_Key");
 			SpriteCache.pub().__nc9fa0f374b0817113c811bd1("KeySanctum_GoldSymbol");
@@ -426,8 +426,8 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_Bird_Report");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_Bird_Report"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_ClenchedFistSymbol !");
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_ClenchedFistSymbol, sound !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_ClenchedFistSymbol !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_ClenchedFistSymbol, sound !");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JKeyShow_GoldSymbol" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 0 && IsEventBlocked(kScriptBase.__n7cb7c4547cf2653590d7a9ac()) == false && kScriptBase.__nef6cbd2161eaea7943ce8693() == "bg_01")
 		{
@@ -443,8 +443,8 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_Bird_Report");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_Bird_Report"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_GoldSymbol !");
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_GoldSymbol, sound !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_GoldSymbol !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_GoldSymbol, sound !");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JKeyShow_OpenPalmSymbol" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 0 && IsEventBlocked(kScriptBase.__n7cb7c4547cf2653590d7a9ac()) == false && kScriptBase.__nef6cbd2161eaea7943ce8693() == "bg_01")
 		{
@@ -460,8 +460,8 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_Bird_Report");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_Bird_Report"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpenPalmSymbol !");
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpenPalmSymbol, sound !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpenPalmSymbol !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpenPalmSymbol, sound !");
 		}
 		else if (kScriptBase.__n68aa2e2ee5dff96e3355e6c7() == "JKeyShow_OpposedHandSymbol" && kScriptBase.__n9d1e0e2d9459d06523ad13e2() == 0 && IsEventBlocked(kScriptBase.__n7cb7c4547cf2653590d7a9ac()) == false && kScriptBase.__nef6cbd2161eaea7943ce8693() == "bg_01")
 		{
@@ -477,8 +477,8 @@ public partial class DFEventController : JObject
 			SpriteCache.pub().__n080b7f877def42fe90731289("SE_Event_Bird_Report");
 			audioClips.Add(SpriteCache.pub().__nd841846d6188b78e06fc16db("SE_Event_Bird_Report"));
 			
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpposedHandSymbol !");
-			boardMaster.__ncde0a477c1bd5d1169068fae().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpposedHandSymbol, sound !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpposedHandSymbol !");
+			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("message : JKeyShow_OpposedHandSymbol, sound !");
 		}
 		else
 		{

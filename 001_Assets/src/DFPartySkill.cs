@@ -116,7 +116,7 @@ public partial class DFPartySkill : JObject
 
     public virtual void SetupBreakObject()
     {
-        breakObject = boardMaster.__ncde0a477c1bd5d1169068fae().FindChild(SecondaryResourceLoader.bxs(194523));
+        breakObject = boardMaster.GetDungeonMaster().FindChild(SecondaryResourceLoader.bxs(194523));
         skillInformation = (JDynamicText) breakObject.FindChild(SecondaryResourceLoader.bxs(9791));
         breakObject.ClearEffects();
         breakObject.SetVisible(EmbeddedResourceLoader.bxn(157000) != 0);
