@@ -1367,11 +1367,8 @@ public class DFBoard : JObject {
 	}
 
 	public virtual void ShowHint(int mode) { SetMode(mode); }
-	public virtual void __nd2b626dae0c97499d0cc2bdc(int mode) { SetMode(mode); }
-	public virtual void __n951a5261ad98036aba4de65a(int mode, Vector2 cell) { FocusCell(mode, cell); }
 	public virtual void __ne3e334b9572c1ffaa6f92aee(Vector2 size, string theme, JObject[] targets) { SetupBoard(size, theme, targets); }
 	public virtual void __n51b05cecae8a29507731d305(List<Vector2> marked) { MarkCells(marked); }
-	public virtual void __n7a53cc5deb60512f3dacacc7() { ClearMarks(); }
 
 	public virtual Vector2 GetTilePosition(Vector2 cell) {
 		return ToLocalPoint(cell);

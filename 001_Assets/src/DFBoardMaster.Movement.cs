@@ -478,7 +478,7 @@ public partial class DFBoardMaster : JObject
 				characters[i].ResetDamageNumber();
 			}
 		}
-		dungeonMaster.__nf038decc242e73ab95e6a7bc().ClearChain();
+		dungeonMaster.GetBottom().ClearChain();
 	}
 	
 	private bool CanSkipTurn()
@@ -712,7 +712,7 @@ public partial class DFBoardMaster : JObject
 		{
 			return;
 		}
-		dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateBuffs(EmbeddedResourceLoader.bxn(16497) != 0);
+		dungeonMaster.GetBottom().UpdateBuffs(EmbeddedResourceLoader.bxn(16497) != 0);
 	}
 	
 	public virtual void SelectCharacter(int idx)
@@ -735,10 +735,10 @@ public partial class DFBoardMaster : JObject
 		else
 		{
 			PlayerProgress.mbt().__n9d1e0e2d9459d06523ad13e2(GameConfig.Drag);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateSlot(idx);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateLeader();
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetSlot(idx);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetLeader();
+			dungeonMaster.GetBottom().UpdateSlot(idx);
+			dungeonMaster.GetBottom().UpdateLeader();
+			dungeonMaster.GetBottom().ResetSlot(idx);
+			dungeonMaster.GetBottom().ResetLeader();
 		}
 	}
 	
@@ -760,8 +760,8 @@ public partial class DFBoardMaster : JObject
 		}
 		else
 		{
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().UpdateSlot(orbedPlayerNum);
-			dungeonMaster.__nf038decc242e73ab95e6a7bc().ResetSlot(orbedPlayerNum);
+			dungeonMaster.GetBottom().UpdateSlot(orbedPlayerNum);
+			dungeonMaster.GetBottom().ResetSlot(orbedPlayerNum);
 		}
 	}
 	

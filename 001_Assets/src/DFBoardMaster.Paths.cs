@@ -152,7 +152,7 @@ public partial class DFBoardMaster : JObject {
         }
 
         board.AssignGroup(RoundCount, pabcount, p, IsCleared);
-        dungeonMaster.__nf038decc242e73ab95e6a7bc().SetChainCount(path_heightmap.Count);
+        dungeonMaster.GetBottom().SetChainCount(path_heightmap.Count);
         int n = EmbeddedResourceLoader.bxn(18109);
         for (rl = rpath.Length - EmbeddedResourceLoader.bxn(18113); rl >= EmbeddedResourceLoader.bxn(18125); rl -= EmbeddedResourceLoader.bxn(18121)) if (TileIds[(int)rpath[rl].x, (int)rpath[rl].y] == TurnLimit) n += EmbeddedResourceLoader.bxn(18117);
         if (n == EmbeddedResourceLoader.bxn(18129)) {

@@ -221,7 +221,7 @@ public partial class DFBoardMaster : JObject {
         }
 
         public virtual System.Collections.IEnumerator RunSequence(string key) {
-            return master.dungeonMaster.GetGame().__nf4078feff3099697b696ac32(key);
+            return master.dungeonMaster.GetGame().ConnectRoutine(key);
         }
 
         public virtual System.Collections.IEnumerator RunScript(string key) {

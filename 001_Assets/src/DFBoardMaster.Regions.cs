@@ -8,7 +8,7 @@ public partial class DFBoardMaster : JObject {
         IsHolding = false;
         if (!__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(17349) != 0)) {
         } else {
-            dungeonMaster.__nf038decc242e73ab95e6a7bc().ClearChain();
+            dungeonMaster.GetBottom().ClearChain();
             Vector2[] path;
             List<int> seenIds;
             List<int> repeatedIds;
@@ -196,7 +196,7 @@ public partial class DFBoardMaster : JObject {
             }
         }
     }
-    private void RefreshBoard() => board.__n7a53cc5deb60512f3dacacc7();
+    private void RefreshBoard() => board.ClearMarks();
     private int CountDistinctRegions(Vector2[] path) {
         List<int> groupIds = new List<int>();
         int index = EmbeddedResourceLoader.bxn(17761);

@@ -19,7 +19,7 @@ public partial class DFBoardMaster : JObject
         ActiveCharacters = null;
         BoardState.__nc555eab45d08845ae9f10d45(a.__ndc0e9c3658a1a3ed1ec94274(), PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n4a64a107f0cb32536e5bce6c());
         var num = BoardState.__n9652595f37edd08c51dfa265();
-        board.__ne3e334b9572c1ffaa6f92aee(num, a.__nbd4fc42a21f1f860a1030e6e(), dungeonMaster.__nf038decc242e73ab95e6a7bc().GetSlots());
+        board.__ne3e334b9572c1ffaa6f92aee(num, a.__nbd4fc42a21f1f860a1030e6e(), dungeonMaster.GetBottom().GetSlots());
         BoardField.Display(a.__nbd4fc42a21f1f860a1030e6e(), num);
         if (a.__nbd4fc42a21f1f860a1030e6e() == SecondaryResourceLoader.bxs(7090))
             BoardField.SetLabel(a.__n57919815ac602d27936064c4(), a.__ncf9727309c457cc9ea76b82f(), EmbeddedResourceLoader.bxn(18809) != 0, (float)EmbeddedResourceLoader.bxn(18813));
@@ -72,7 +72,7 @@ public partial class DFBoardMaster : JObject
             targets[i] = Monsters[i];
         BoardState.__nc555eab45d08845ae9f10d45(a.__nffe679bb831c95b67dc17819(), PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__n4a64a107f0cb32536e5bce6c());
         var vector = BoardState.__n9652595f37edd08c51dfa265();
-        board.__ne3e334b9572c1ffaa6f92aee(vector, SecondaryResourceLoader.bxs(7090), dungeonMaster.__nf038decc242e73ab95e6a7bc().GetSlots());
+        board.__ne3e334b9572c1ffaa6f92aee(vector, SecondaryResourceLoader.bxs(7090), dungeonMaster.GetBottom().GetSlots());
         BoardField.Display(SecondaryResourceLoader.bxs(7090), vector);
         BoardField.SetLabel(a.__ndbc1b4c900ffe48d575b5da5(), (float)EmbeddedResourceLoader.bxn(18849), EmbeddedResourceLoader.bxn(18853) != 0, (float)EmbeddedResourceLoader.bxn(18857));
         Monsters[EmbeddedResourceLoader.bxn(18861)].ShowEffect();
@@ -148,7 +148,7 @@ public partial class DFBoardMaster : JObject
         var str = a.__n17564af7f02d007fde572f14();
         if (str == null)
             str = SecondaryResourceLoader.bxs(6495);
-        board.__ne3e334b9572c1ffaa6f92aee(num2, str, dungeonMaster.__nf038decc242e73ab95e6a7bc().GetSlots());
+        board.__ne3e334b9572c1ffaa6f92aee(num2, str, dungeonMaster.GetBottom().GetSlots());
         BoardField.Display(str, num2);
         __n10d76ebde09e23d3c615f5d7();
         if (SpawnedRoot == null)

@@ -463,9 +463,6 @@ holder.Callback.Call(new object[0]);
 internal DFButton2.CallbackHolder holder;
 }
 public virtual void __n51b05cecae8a29507731d305(bool enabled){ SetEnabled(enabled); }
-public virtual void __n1347c120e654db31caff99d4(){ RefreshState(); }
-public virtual void __nb510c64b17df277c0c58beaf(){ ResetPressedState(); }
 public virtual void ResetState(){ ResetPressedState(); }
 public virtual void SetGrayed(bool disabled){ SetDisabledTint(disabled); }
-public virtual void __nea7fdfd6d2012ffacd12ee8d(float alpha){ SetHighlightAlpha(alpha); }
 }

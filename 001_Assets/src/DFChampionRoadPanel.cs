@@ -573,7 +573,7 @@ public partial class DFChampionRoadPanel : JObject {
 		(jbDownButton as JObject).SetVisible(EmbeddedResourceLoader.bxn(29833) != 0);
 
 		master.PushCallback((Boo.Lang.ICallable)new VoidCallback(delegate() {
-			positionList = _partyPanel.__n6783d71fbecc145cea1e746d();
+			positionList = _partyPanel.getPartyMembers();
 			jRankUI.ClearEffects();
 			jRankUI.AddEffect((TweenBase)new ShakeTween(jRankUIOriginalPos, EmbeddedResourceLoader.ste(29933)));
 			jRankUI.SetVisible(true);
@@ -606,7 +606,7 @@ public partial class DFChampionRoadPanel : JObject {
 		var _getTime = DefaultOptions.stj(_result["decideBossTime"]);
 
 		DFPartySelectionPanel _partyPanel = master.GetPartySelectionPanel();
-		List<int> _selected = _partyPanel.__n6783d71fbecc145cea1e746d();
+		List<int> _selected = _partyPanel.getPartyMembers();
 		if(_selected == null || _selected.Count == 0)	{
 			DFOverlay.GetInstance().ShowMessage( SecondaryResourceLoader.bxs(17882),new string[]{SecondaryResourceLoader.bxs(17927)},null);
 			return;

@@ -144,7 +144,7 @@ public class DFCostumeBannerPanel : JObject {
 
                 ((JObject)(bannerButton)).SetPosition(new UnityEngine.Vector4(((int)(0)), ((int)(7)), infoRect.x, infoRect.y));
                 ((JObject)(bannerButton)).SetSize(new UnityEngine.Vector4(((int)(15)), ((int)(15)), infoRect.z, infoRect.w));
-                bannerButton.__nea7fdfd6d2012ffacd12ee8d(((float)(1)));
+                bannerButton.SetHighlightAlpha(((float)(1)));
                 ((JObject)(bannerButton)).SetVisible((((int)(1)) != 0));
 
                 bannerButton.__n1e41fa5a397c649fafed65ef(((Boo.Lang.ICallable)(new CompilerGenerated.VoidCallback(new DFCostumeBannerPanel.EntrySubmitter(holder, this).SubmitEntry))));

@@ -209,7 +209,7 @@ public partial class DFDungeonMaster : JObject
         else if (this.dungeonType != SecondaryResourceLoader.bxs(103214))
         {
             Debug.LogError(SecondaryResourceLoader.bxs(103401) + this.dungeonType);
-            this.StartCoroutine_Auto(this.game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(103514)));
+            this.StartCoroutine_Auto(this.game.ConnectRoutine(SecondaryResourceLoader.bxs(103514)));
         }
 
         return UnityRuntimeServices.EmptyEnumerator;
@@ -952,7 +952,7 @@ public partial class DFDungeonMaster : JObject
         }
         this.boardMaster.GetEventController().__n4ba2dda5de045ea17115565f(step);
         
-        if (step.__n5df7504bc193ee4c3deadede()) if (false == this.boardMaster.GetEventController().__n7ee0b50516caede857d357cd())
+        if (step.__n5df7504bc193ee4c3deadede()) if (false == this.boardMaster.GetEventController().IsEventActive())
         {
             SpriteCache.pub().__ncf9727309c457cc9ea76b82f(SecondaryResourceLoader.bxs(6374));
             this.audioClips.Add(SpriteCache.pub().__n12200e3db252eac7e87be072(SecondaryResourceLoader.bxs(6374)));
@@ -1281,7 +1281,7 @@ public partial class DFDungeonMaster : JObject
             }
             else
             {
-                this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32((string)null));
+                this.StartCoroutine_Auto(game.ConnectRoutine((string)null));
             }
         }
         else
@@ -1467,7 +1467,7 @@ public partial class DFDungeonMaster : JObject
             {
                 destination = target;
             }
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(destination));
+            this.StartCoroutine_Auto(game.ConnectRoutine(destination));
         }
     }
     
@@ -1620,7 +1620,7 @@ public partial class DFDungeonMaster : JObject
     
     public virtual void StartSyncRoutine()
     {
-        this.StartCoroutine_Auto(this.game.__n17fe3a39eabb7d60ae4c9e76());
+        this.StartCoroutine_Auto(this.game.RefreshRoutine());
     }
     
     public virtual System.Collections.IEnumerator RunSlideRoutine(bool flag)
@@ -1694,11 +1694,11 @@ public partial class DFDungeonMaster : JObject
         game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(6495)));
+            this.StartCoroutine_Auto(game.ConnectRoutine(SecondaryResourceLoader.bxs(6495)));
         }
         else
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32((string)null));
+            this.StartCoroutine_Auto(game.ConnectRoutine((string)null));
         }
     }
     
@@ -1707,11 +1707,11 @@ public partial class DFDungeonMaster : JObject
         game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(107698)));
+            this.StartCoroutine_Auto(game.ConnectRoutine(SecondaryResourceLoader.bxs(107698)));
         }
         else
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32((string)null));
+            this.StartCoroutine_Auto(game.ConnectRoutine((string)null));
         }
     }
     
@@ -1720,11 +1720,11 @@ public partial class DFDungeonMaster : JObject
         game.GetLobbyMaster().GetChampionRoadPanel().__n85bd07c841bd814f6ea4177e(data);
         if (null != data)
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(107719)));
+            this.StartCoroutine_Auto(game.ConnectRoutine(SecondaryResourceLoader.bxs(107719)));
         }
         else
         {
-            this.StartCoroutine_Auto(game.__nf4078feff3099697b696ac32((string)null));
+            this.StartCoroutine_Auto(game.ConnectRoutine((string)null));
         }
     }
     
@@ -1762,7 +1762,6 @@ public partial class DFDungeonMaster : JObject
         return bottom;
     }
 
-    public virtual DFBottom __nf038decc242e73ab95e6a7bc() => GetBottom();
     public virtual PlayerProgress __n873003201bf934ec46e1bb3e() => PlayerProgress.mbt();
     
     public virtual DFHeader GetHeader()
@@ -1789,8 +1788,8 @@ public partial class DFDungeonMaster : JObject
     {
         ((JObject)timer).ClearEffects();
         ((JObject)timer).SetPosition(new Vector4(EmbeddedResourceLoader.ste(66778), EmbeddedResourceLoader.bxn(66782), EmbeddedResourceLoader.bxn(66786), EmbeddedResourceLoader.bxn(66790)));
-        timer.__ncc0b9653e532357d0b429267(seconds, onFinished);
-        timer.__n2583dcdf9a5bc052725a4080();
+        timer.StartTimer(seconds, onFinished);
+        timer.Pause();
         ((JObject)timer).SetVisible(EmbeddedResourceLoader.bxn(66794) != 0);
         ((JObject)timer).AddEffect(new ShakeTween(new Vector4(EmbeddedResourceLoader.ste(66798), EmbeddedResourceLoader.bxn(66802), EmbeddedResourceLoader.bxn(66806), -StringTable2.rki(this.__n7eddc22b5fb2e3edcb7fbd4f(), EmbeddedResourceLoader.bxn(66810), EmbeddedResourceLoader.bxn(66814))), EmbeddedResourceLoader.ste(66818), EmbeddedResourceLoader.bxn(66822) != 0));
     }
@@ -1798,7 +1797,7 @@ public partial class DFDungeonMaster : JObject
     public virtual void HideTimer()
     {
         ((JObject)timer).ClearEffects();
-        timer.__n2583dcdf9a5bc052725a4080();
+        timer.Pause();
         ((JObject)timer).AddEffectWithRepeat(new ShakeTween(new Vector4(EmbeddedResourceLoader.ste(66826), EmbeddedResourceLoader.bxn(66830), EmbeddedResourceLoader.bxn(66834), EmbeddedResourceLoader.bxn(66838)), EmbeddedResourceLoader.ste(66842)), EmbeddedResourceLoader.bxn(66846), EmbeddedResourceLoader.bxn(66850) != 0);
     }
     
@@ -1806,13 +1805,12 @@ public partial class DFDungeonMaster : JObject
     {
         ((JObject)timer).ClearEffects();
         ((JObject)timer).SetPosition(new Vector4(EmbeddedResourceLoader.ste(66854), EmbeddedResourceLoader.bxn(66858), EmbeddedResourceLoader.bxn(66862), EmbeddedResourceLoader.bxn(66866)));
-        timer.__nbde583c6025e52bb807ba83d(seconds, new Color(EmbeddedResourceLoader.bxn(66870), EmbeddedResourceLoader.bxn(66874), EmbeddedResourceLoader.bxn(66878)));
-        timer.__n2583dcdf9a5bc052725a4080();
+        timer.ShowMilliseconds(seconds, new Color(EmbeddedResourceLoader.bxn(66870), EmbeddedResourceLoader.bxn(66874), EmbeddedResourceLoader.bxn(66878)));
+        timer.Pause();
         ((JObject)timer).SetVisible(EmbeddedResourceLoader.bxn(66882) != 0);
         ((JObject)timer).AddEffect(new ShakeTween(new Vector4(EmbeddedResourceLoader.ste(66886), EmbeddedResourceLoader.bxn(66890), EmbeddedResourceLoader.bxn(66894), EmbeddedResourceLoader.bxn(66898)), EmbeddedResourceLoader.ste(66902), EmbeddedResourceLoader.bxn(66906) != 0));
     }
     
-    public virtual void __naf2c6f1512d1cabedeaf129e() => ToggleLock();
 
     public virtual void ToggleLock()
     {
@@ -1826,7 +1824,6 @@ public partial class DFDungeonMaster : JObject
         this.bottom.PlayFooterAnimation(locked);
     }
     
-    public virtual void __ne5ac1aa9730d7514b541895e() => AnimateBottom();
 
     public virtual void AnimateBottom()
     {
@@ -2147,7 +2144,7 @@ public partial class DFDungeonMaster : JObject
     internal void OnRetryConfirmed()
     {
         DFOverlay.GetInstance().CloseConfirmPopup();
-        this.timer.__n2583dcdf9a5bc052725a4080();
+        this.timer.Pause();
         DFAudioPlayer.GetInstance().FadeOutMusic(EmbeddedResourceLoader.ste(67194));
         DelayedTextQueue.byb().__n8f11b05da785e43e713d0377();
         this.StartSummary();
@@ -2292,7 +2289,7 @@ public partial class DFDungeonMaster : JObject
     
     internal System.Collections.IEnumerator GetRetryRoutine()
     {
-        return game.__nf4078feff3099697b696ac32((string)null);
+        return game.ConnectRoutine((string)null);
     }
     
     internal void ShowNetworkRetry()
@@ -2354,7 +2351,7 @@ public partial class DFDungeonMaster : JObject
     internal Coroutine GetStartRoutine()
     {
         DFOverlay.GetInstance().CloseMessage();
-        return this.StartCoroutine(game.__nf4078feff3099697b696ac32(SecondaryResourceLoader.bxs(108677)));
+        return this.StartCoroutine(game.ConnectRoutine(SecondaryResourceLoader.bxs(108677)));
     }
     
     internal Coroutine GetPlayRoutine()

@@ -363,7 +363,7 @@ public partial class DFEventController : JObject
 
 		public void Show()
 		{
-			State.seal.__n0a1e590be279f21d8acc2300();
+			State.seal.Refresh();
 			((JObject)State.seal).SetVisible(EmbeddedResourceLoader.bxn(76594) != 0);
 		}
 	}
@@ -383,7 +383,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monsters[EmbeddedResourceLoader.bxn(76598)]).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76602), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76606)) * (float)EmbeddedResourceLoader.bxn(76610), EmbeddedResourceLoader.bxn(76614), (float)EmbeddedResourceLoader.bxn(76618));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monsters[EmbeddedResourceLoader.bxn(76598)]).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76602), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76606)) * (float)EmbeddedResourceLoader.bxn(76610), EmbeddedResourceLoader.bxn(76614), (float)EmbeddedResourceLoader.bxn(76618));
 			((JObject)Controller.boardMaster).AddEffect(new OffsetTween(EmbeddedResourceLoader.bxn(76622), EmbeddedResourceLoader.bxn(76626)));
 		}
 	}
@@ -463,7 +463,7 @@ public partial class DFEventController : JObject
 			dictionary[SecondaryResourceLoader.bxs(11058)] = EmbeddedResourceLoader.bxn(76770);
 			int num = PlayerProgress.mbt().__n4bf5122f344554c53bde2ebb().__nbe09b0ecdafb69ffca8464eb((int[])null, dictionary, EmbeddedResourceLoader.bxn(76774) != 0, State.count, EmbeddedResourceLoader.bxn(76778) != 0, EmbeddedResourceLoader.bxn(76782) != 0);
 			State.character.StartAttack((int[])null, EmbeddedResourceLoader.bxn(76786) != 0, (string)null, dictionary, EmbeddedResourceLoader.bxn(76790) != 0);
-			Controller.boardMaster.GetDungeonMaster().__ne5ac1aa9730d7514b541895e();
+			Controller.boardMaster.GetDungeonMaster().AnimateBottom();
 		}
 	}
 
@@ -498,7 +498,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76802), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76806)) * (float)EmbeddedResourceLoader.bxn(76810), EmbeddedResourceLoader.bxn(76814), (float)EmbeddedResourceLoader.bxn(76818));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76802), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76806)) * (float)EmbeddedResourceLoader.bxn(76810), EmbeddedResourceLoader.bxn(76814), (float)EmbeddedResourceLoader.bxn(76818));
 		}
 	}
 
@@ -517,7 +517,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76822), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76826)) * (float)EmbeddedResourceLoader.bxn(76830), EmbeddedResourceLoader.bxn(76834), (float)EmbeddedResourceLoader.bxn(76838));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76822), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76826)) * (float)EmbeddedResourceLoader.bxn(76830), EmbeddedResourceLoader.bxn(76834), (float)EmbeddedResourceLoader.bxn(76838));
 		}
 	}
 
@@ -536,7 +536,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76842), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76846)) * (float)EmbeddedResourceLoader.bxn(76850), EmbeddedResourceLoader.bxn(76854), (float)EmbeddedResourceLoader.bxn(76858));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76842), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76846)) * (float)EmbeddedResourceLoader.bxn(76850), EmbeddedResourceLoader.bxn(76854), (float)EmbeddedResourceLoader.bxn(76858));
 		}
 	}
 
@@ -555,7 +555,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76862), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76866)) * (float)EmbeddedResourceLoader.bxn(76870), EmbeddedResourceLoader.bxn(76874), (float)EmbeddedResourceLoader.bxn(76878));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76862), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76866)) * (float)EmbeddedResourceLoader.bxn(76870), EmbeddedResourceLoader.bxn(76874), (float)EmbeddedResourceLoader.bxn(76878));
 		}
 	}
 
@@ -574,7 +574,7 @@ public partial class DFEventController : JObject
 
 		public void Spawn()
 		{
-			Controller.boardMaster.GetHitManager().__n488dd18b3472bf98987028cf(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76882), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76886)) * (float)EmbeddedResourceLoader.bxn(76890), EmbeddedResourceLoader.bxn(76894), (float)EmbeddedResourceLoader.bxn(76898));
+			Controller.boardMaster.GetHitManager().SpawnHitEffect(((JObject)State.monster).GetScreenPosition() + new UnityEngine.Vector2(UnityEngine.Random.value - EmbeddedResourceLoader.ste(76882), UnityEngine.Random.value - EmbeddedResourceLoader.ste(76886)) * (float)EmbeddedResourceLoader.bxn(76890), EmbeddedResourceLoader.bxn(76894), (float)EmbeddedResourceLoader.bxn(76898));
 		}
 	}
 

@@ -8,10 +8,10 @@ public partial class DFEventController : JObject {
 
 	private void LayoutButtonCorners(float point) {
 
-		GameObject label1 = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75222));
-		GameObject label2 = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75226));
-		GameObject label3 = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75230));
-		GameObject label4 = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75234));
+		GameObject label1 = this.GetActiveObject(EmbeddedResourceLoader.bxn(75222));
+		GameObject label2 = this.GetActiveObject(EmbeddedResourceLoader.bxn(75226));
+		GameObject label3 = this.GetActiveObject(EmbeddedResourceLoader.bxn(75230));
+		GameObject label4 = this.GetActiveObject(EmbeddedResourceLoader.bxn(75234));
 
 		if (label1 == null || label2 == null || label3 == null || label4 == null) return;
 
@@ -46,8 +46,8 @@ public partial class DFEventController : JObject {
 	}
 
 	private void UpdateBarScales(float point, int index) {
-		GameObject topLabel = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75334));
-		GameObject bottomLabel = this.__nd888cef627ee1175f77b7e07(EmbeddedResourceLoader.bxn(75338));
+		GameObject topLabel = this.GetActiveObject(EmbeddedResourceLoader.bxn(75334));
+		GameObject bottomLabel = this.GetActiveObject(EmbeddedResourceLoader.bxn(75338));
 
 		float unknown1 = EmbeddedResourceLoader.ste(75342);
 		float unknown2 = EmbeddedResourceLoader.ste(75346);
@@ -146,7 +146,7 @@ public partial class DFEventController : JObject {
 	internal void ShowPendingPrompt() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75502)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75506) != 0)) { return; }
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75510), new Vector2((float)EmbeddedResourceLoader.bxn(75514), (float)EmbeddedResourceLoader.bxn(75518)));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75510), new Vector2((float)EmbeddedResourceLoader.bxn(75514), (float)EmbeddedResourceLoader.bxn(75518)));
 	}
 
 	internal void SetSecondaryTarget(object target, int eyeRound, Dictionary<string, object> cutInFx) {
@@ -179,25 +179,25 @@ public partial class DFEventController : JObject {
 	internal void ShowPromptStart() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != 0) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75550) != 0)) { return; }
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75554), new Vector2((float)EmbeddedResourceLoader.bxn(75558), (float)EmbeddedResourceLoader.bxn(75562)));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75554), new Vector2((float)EmbeddedResourceLoader.bxn(75558), (float)EmbeddedResourceLoader.bxn(75562)));
 	}
 
 	internal void ShowPromptEnd() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75566)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75570) != 0)) { return; }
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75574), new Vector2((float)EmbeddedResourceLoader.bxn(75578), (float)EmbeddedResourceLoader.bxn(75582)));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75574), new Vector2((float)EmbeddedResourceLoader.bxn(75578), (float)EmbeddedResourceLoader.bxn(75582)));
 	}
 
 	internal void ShowPromptRetry() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75586)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75590) != 0)) { return; }
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75594), new Vector2((float)EmbeddedResourceLoader.bxn(75598), (float)EmbeddedResourceLoader.bxn(75602)));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75594), new Vector2((float)EmbeddedResourceLoader.bxn(75598), (float)EmbeddedResourceLoader.bxn(75602)));
 	}
 
 	internal void ShowPromptOnMatch() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75606)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75610) != 0)) { return; }
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75614), new Vector2((float)EmbeddedResourceLoader.bxn(75618), (float)EmbeddedResourceLoader.bxn(75622)));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75614), new Vector2((float)EmbeddedResourceLoader.bxn(75618), (float)EmbeddedResourceLoader.bxn(75622)));
 	}
 
 	internal void PlayTrackFive() {
@@ -215,15 +215,15 @@ public partial class DFEventController : JObject {
 	internal void ShowCommandPrompt() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75630)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75634) != 0)) { return; }
-		this.boardMaster.GetBoard().__nd2b626dae0c97499d0cc2bdc(EmbeddedResourceLoader.bxn(75638));
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75642), new Vector2((float)EmbeddedResourceLoader.bxn(75646), (float)EmbeddedResourceLoader.bxn(75650)));
+		this.boardMaster.GetBoard().SetMode(EmbeddedResourceLoader.bxn(75638));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75642), new Vector2((float)EmbeddedResourceLoader.bxn(75646), (float)EmbeddedResourceLoader.bxn(75650)));
 	}
 
 	internal void ShowCommandPromptAlt() {
 		if (this.eventData.__nab897fbdedfa502b2d839b6a() != EmbeddedResourceLoader.bxn(75654)) { return; }
 		if (!this.boardMaster.__nc3c2c3dcff3b4badbcd94162(EmbeddedResourceLoader.bxn(75658) != 0)) { return; }
-		this.boardMaster.GetBoard().__nd2b626dae0c97499d0cc2bdc(EmbeddedResourceLoader.bxn(75662));
-		this.boardMaster.GetBoard().__n951a5261ad98036aba4de65a(EmbeddedResourceLoader.bxn(75666), new Vector2((float)EmbeddedResourceLoader.bxn(75670), (float)EmbeddedResourceLoader.bxn(75674)));
+		this.boardMaster.GetBoard().SetMode(EmbeddedResourceLoader.bxn(75662));
+		this.boardMaster.GetBoard().FocusCell(EmbeddedResourceLoader.bxn(75666), new Vector2((float)EmbeddedResourceLoader.bxn(75670), (float)EmbeddedResourceLoader.bxn(75674)));
 	}
 
 	internal void PlayChimeLow() {

@@ -313,11 +313,11 @@ public partial class DFEventController : JObject
 			
 			eDFMonster.ChangeSprite("DFX_Event_LookatSanctum");
 			eDFMonster.ShowEffect();
-			eDFMonster.__n9fe900fadc2bebdacab00b12();
+			eDFMonster.LockPosition();
 			eDFMonster.SetPosition(new Vector4(0, 0, 0, 0));
 			eDFMonster.SetVisible(false);
 			
-			boardMaster.GetField().__n82cb0b6c8239aa1dad7532c6();
+			boardMaster.GetField().FadeToGray();
 			boardMaster.GetDungeonMaster().__n873003201bf934ec46e1bb3e().__nc04b5bb1a5b2eb3e9cd48054("bg_06");
 			
 			SpriteCache.pub().__nc9fa0f374b0817113c811bd1("DFX_Obj_Key");

@@ -482,10 +482,6 @@ public partial class DFEventController : JObject
 		return eventRunning;
 	}
 
-	public virtual bool __n7ee0b50516caede857d357cd()
-	{
-		return IsEventActive();
-	}
 
 	public virtual bool IsAnimationStep()
 	{
@@ -497,10 +493,6 @@ public partial class DFEventController : JObject
 		return eventData != null && !string.IsNullOrEmpty(eventData.__n084fed08b978af4d7d196a74());
 	}
 
-	public virtual GameObject __nd888cef627ee1175f77b7e07(int index)
-	{
-		return GetActiveObject(index);
-	}
 
 	public virtual void CreateMapWithName(string name, int index)
 	{

@@ -437,14 +437,14 @@ public class DFEventMap : JObject
 				button.on_disabled_darken_ = EmbeddedResourceLoader.ste(96645);
 				button.SetEnabled(EmbeddedResourceLoader.bxn(96649) != 0);
 				clickable = EmbeddedResourceLoader.bxn(96653) != 0;
-				button.__n1347c120e654db31caff99d4();
+				button.RefreshState();
 			}
 			else
 			{
 				button.on_disabled_darken_ = EmbeddedResourceLoader.bxn(96657);
 				button.SetEnabled((node.claimed ? 1 : 0) == EmbeddedResourceLoader.bxn(96661));
 				clickable = (node.claimed ? 1 : 0) == EmbeddedResourceLoader.bxn(96665);
-				button.__n1347c120e654db31caff99d4();
+				button.RefreshState();
 			}
 		}
 		else
@@ -455,7 +455,7 @@ public class DFEventMap : JObject
 			button.on_disabled_darken_ = EmbeddedResourceLoader.bxn(96681);
 			button.SetEnabled((node.claimed ? 1 : 0) == EmbeddedResourceLoader.bxn(96685));
 			clickable = (node.claimed ? 1 : 0) == EmbeddedResourceLoader.bxn(96689);
-			button.__n1347c120e654db31caff99d4();
+			button.RefreshState();
 		}
 		if (!clickable)
 		{

@@ -1186,5 +1186,4 @@ public partial class DFField : JObject
 	public virtual void PlaceSprite(string field, Vector2 menuSize) => Display(field, menuSize);
 	public virtual void SetDuration(float duration) => fadeDuration = duration;
 	public virtual void __n51b05cecae8a29507731d305() => BeginFade();
-	public virtual void __n82cb0b6c8239aa1dad7532c6() => FadeToGray();
 }

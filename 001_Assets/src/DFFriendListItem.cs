@@ -80,5 +80,4 @@ public class DFFriendListItem : JObject
     {
         fourthButton.setCallback(cb);
     }
-    public virtual void __nc12e4186f7d657a96bedc0d0(Boo.Lang.ICallable cb) { setBtnMyBattleCB(cb); }
 }

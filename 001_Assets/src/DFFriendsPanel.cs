@@ -346,8 +346,8 @@ public class DFFriendsPanel : JObject
     {
         DFFriendsPanel.RequestContext c = new DFFriendsPanel.RequestContext();
         c.Request = requests[a];
-        (b.FindByPath("_OkButton") as DFButton2).__nb510c64b17df277c0c58beaf();
-        (b.FindByPath("_CancelButton") as DFButton2).__nb510c64b17df277c0c58beaf();
+        (b.FindByPath("_OkButton") as DFButton2).ResetPressedState();
+        (b.FindByPath("_CancelButton") as DFButton2).ResetPressedState();
         b.SetPortrait(c.Request.__n8f11b05da785e43e713d0377());
         b.__n55d89d08086a1c63eedb7894(SecondaryResourceLoader.bxs(111682) + (c.Request.__n01ba4719c80b6fe911b091a7() + 1) + "." + c.Request.__nffe679bb831c95b67dc17819());
         b.SetName(c.Request.__n36a9e7f1c95b82ffb99743e0());
@@ -1215,7 +1215,7 @@ public class DFFriendsPanel : JObject
                 Owner.searchResultItem.__n55d89d08086a1c63eedb7894(title);
                 Owner.searchResultItem.SetName(sinceText);
                 Owner.searchResultItem.SetPortrait(found.__n8f11b05da785e43e713d0377());
-                Owner.searchResultItem.__nc12e4186f7d657a96bedc0d0(new CompilerGenerated.VoidCallback(new DFFriendsPanel.RewardDetailHandler(Owner, ii).OpenRewardDetail));
+                Owner.searchResultItem.setBtnMyBattleCB(new CompilerGenerated.VoidCallback(new DFFriendsPanel.RewardDetailHandler(Owner, ii).OpenRewardDetail));
                 Owner.searchResultItem.SetVisible(true);
                 Owner.searchResultItem.SetSecondAction(new CompilerGenerated.VoidCallback(new DFFriendsPanel.InviteDetailHandler(Context, Owner).ConfirmInvite));
             }

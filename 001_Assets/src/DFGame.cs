@@ -158,20 +158,12 @@ public class DFGame : JObject
 		return new DFGame.RefreshCoroutine(this).GetEnumerator();
 	}
 
-	public virtual IEnumerator __n17fe3a39eabb7d60ae4c9e76()
-	{
-		return RefreshRoutine();
-	}
 
 	public virtual IEnumerator ConnectRoutine(string param_)
 	{
 		return new DFGame.ConnectCoroutine(param_, this).GetEnumerator();
 	}
 
-	public virtual IEnumerator __nf4078feff3099697b696ac32(string param_)
-	{
-		return ConnectRoutine(param_);
-	}
 
 	public virtual IEnumerator DownloadRoutine(TutorialStep step_, string name_)
 	{

@@ -52,10 +52,6 @@ public class DFGuildBattlePanel : JObject
 	}
 
 	// the lobby calls this once the guild battle assets are loaded
-	public virtual void __n91db6b7e7991c45589b9600d()
-	{
-		Open();
-	}
 
 	public virtual void Open()
 	{

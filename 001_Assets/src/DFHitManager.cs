@@ -190,7 +190,6 @@ public virtual void SetComboOverride(int value)
     comboOverride = value;
 }
 
-public virtual void __n8bac5e2264527776efce144e(int value) => SetComboOverride(value);
 
 public virtual void ReleasePools()
 {
@@ -487,7 +486,6 @@ void SpawnComboNumber(Vector2 position, int count, float delay, float offset)
     }
 }
 
-public virtual void __n488dd18b3472bf98987028cf(Vector2 position, int amount, float delay) => SpawnHitEffect(position, amount, delay);
 
 public virtual void SpawnHitEffect(Vector2 position, int amount, float delay)
 {

@@ -797,7 +797,7 @@ public partial class DFLobbyMaster : JObject
 
 	internal void OnGuildBattleAssetsLoaded(List<tk2dSpriteCollectionData> collections, List<tk2dSpriteAnimation> animations)
 	{
-		guildBattlePanel.__n91db6b7e7991c45589b9600d();
+		guildBattlePanel.Open();
 	}
 
 	internal void OpenDungeonRoutine()

@@ -159,7 +159,7 @@ public class DFMailPanel : JObject {
         DFMailPanel.MessageIndexHolder holder = new DFMailPanel.MessageIndexHolder();
         holder.Index = messageEntryIndices[index];
         message = self.GetMessages()[index];
-        ((item.FindByPath(Core.SecondaryResourceLoader.bxs(111596)) as DFButton2)).__nb510c64b17df277c0c58beaf();
+        ((item.FindByPath(Core.SecondaryResourceLoader.bxs(111596)) as DFButton2)).ResetPressedState();
         if (!(string.IsNullOrEmpty(message.__n8f11b05da785e43e713d0377()))) {
             item.SetContent(message.__n9652595f37edd08c51dfa265(), message.__nc555eab45d08845ae9f10d45(), message.__n8f11b05da785e43e713d0377(), message.__n4bf5122f344554c53bde2ebb());
         }

@@ -412,7 +412,6 @@ public class DFMiniPartyPanel : JObject
 		}
 	}
 
-	public virtual void __n2751ace98fdfea0715fcedab(string mode, ICallable onSelect) { ShowSelectableEntry(mode, onSelect); }
 
 	public virtual void RefreshParty() { RefreshProgressText(); }
 

@@ -222,7 +222,6 @@ public partial class DFMonster : DFTarget
 		cachedTransform.localPosition = localPosition;
 	}
 
-	public virtual void __n9fe900fadc2bebdacab00b12() => LockPosition();
 
 	public virtual void PlayAlert()
 	{

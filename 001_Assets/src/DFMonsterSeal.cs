@@ -25,7 +25,6 @@ public class DFMonsterSeal : JObject
 		}
 	}
 
-	public virtual void __n0a1e590be279f21d8acc2300() => Refresh();
 
 	public virtual void Refresh()
 	{

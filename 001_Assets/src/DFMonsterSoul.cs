@@ -168,11 +168,10 @@ public class DFMonsterSoul : DFButton2
 
 	public virtual void Refresh()
 	{
-		__nb510c64b17df277c0c58beaf();
+		ResetPressedState();
 		lockSprite.SetVisible(EmbeddedResourceLoader.bxn(142304) != 0);
 	}
 
-	public virtual void __n2547229950bffa02f70e91b2(int count, int piece) => set_tier_count(count, piece);
 
 	public virtual void set_tier_count(int count, int piece)
 	{

@@ -2111,7 +2111,7 @@ public partial class DFNetwork : MonoBehaviour
 			string a2 = ((object[])(b.args))[0] as string;
 			string b2 = ((object[])(b.args))[1] as string;
 			string format = ((object[])(b.args))[2] as string;
-			DFNoticePanel.GetInstance().__ncdd72ae0b987edc0779c13df(format);
+			DFNoticePanel.GetInstance().ShowNotice(format);
 		}
 		catch (System.Exception ex)
 		{

@@ -72,10 +72,6 @@ public class DFNoticePanel : JObject
 	}
 
 
-	public virtual void __ncdd72ae0b987edc0779c13df(string message)
-	{
-		ShowNotice(message);
-	}
 
 
 	public virtual void Dismiss()

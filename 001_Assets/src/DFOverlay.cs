@@ -518,7 +518,7 @@ public class DFOverlay:JObject
 		messageText.SetAlignmentLeft();
 		messageText.SetStringCode(message,args);
 		messageText.SetPosition(new Vector4(EmbeddedResourceLoader.ste(150956),EmbeddedResourceLoader.ste(150960),(float)EmbeddedResourceLoader.bxn(150964),(float)EmbeddedResourceLoader.bxn(150968)));
-		messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(150972));
+		messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(150972));
 		messageScroll.OnLayoutChanged();
 		messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(150976)!=0);
 		messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(150980)!=0);
@@ -699,7 +699,7 @@ public class DFOverlay:JObject
 		messageText.SetAlignmentRight();
 		messageText.SetSize(new Vector4((float)EmbeddedResourceLoader.bxn(151496),(float)EmbeddedResourceLoader.bxn(151500),(float)EmbeddedResourceLoader.bxn(151504),(float)EmbeddedResourceLoader.bxn(151508)));
 		messageText.SetStringCode(message,args);
-		messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(151512));
+		messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(151512));
 		messageScroll.OnLayoutChanged();
 		messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151516)!=0);
 		messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(151520)!=0);
@@ -733,7 +733,7 @@ public class DFOverlay:JObject
 			messagePopup.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(151588),EmbeddedResourceLoader.ste(151592),(float)EmbeddedResourceLoader.bxn(151596),-messagePopup.__n7eddc22b5fb2e3edcb7fbd4f().y/EmbeddedResourceLoader.ste(151600)));
 			messageText.word_wrap_=EmbeddedResourceLoader.bxn(151604)!=0;
 			messageText.SetPosition(new Vector4(EmbeddedResourceLoader.ste(151608),EmbeddedResourceLoader.ste(151612),(float)EmbeddedResourceLoader.bxn(151616),-(textSize.y*EmbeddedResourceLoader.ste(151620)+EmbeddedResourceLoader.bxn(151624))/EmbeddedResourceLoader.ste(151628)));
-			messageScroll.__nbfce63de1d968e6fe96eeff1(textSize.y*EmbeddedResourceLoader.ste(151632)+EmbeddedResourceLoader.bxn(151636));
+			messageScroll.SetContentMinLength(textSize.y*EmbeddedResourceLoader.ste(151632)+EmbeddedResourceLoader.bxn(151636));
 			messageScroll.OnLayoutChanged();
 			messageScroll.SetScrollValue((float)EmbeddedResourceLoader.bxn(151640));
 			messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151644)!=0);
@@ -746,7 +746,7 @@ public class DFOverlay:JObject
 			messagePopup.SetSize(new Vector4((float)EmbeddedResourceLoader.bxn(151672),(float)EmbeddedResourceLoader.bxn(151676),(float)EmbeddedResourceLoader.bxn(151680),height+EmbeddedResourceLoader.bxn(151684)+EmbeddedResourceLoader.bxn(151688)));
 			messagePopup.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(151692),EmbeddedResourceLoader.ste(151696),(float)EmbeddedResourceLoader.bxn(151700),-messagePopup.__n7eddc22b5fb2e3edcb7fbd4f().y/EmbeddedResourceLoader.ste(151704)));
 			messageText.word_wrap_=EmbeddedResourceLoader.bxn(151708)!=0;
-			messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(151712));
+			messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(151712));
 			messageScroll.OnLayoutChanged();
 			messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151716)!=0);
 			messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(151720)!=0);
@@ -786,7 +786,7 @@ public class DFOverlay:JObject
 			messageText.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(151756),EmbeddedResourceLoader.ste(151760),(float)EmbeddedResourceLoader.bxn(151764),(float)EmbeddedResourceLoader.bxn(151768)));
 			messageText.SetAlignmentRight();
 			messageText.SetSize(new Vector4((float)EmbeddedResourceLoader.bxn(151772),(float)EmbeddedResourceLoader.bxn(151776),(float)EmbeddedResourceLoader.bxn(151780),(float)EmbeddedResourceLoader.bxn(151784)));
-			messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(151788));
+			messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(151788));
 			messageScroll.OnLayoutChanged();
 			messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151792)!=0);
 			messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(151796)!=0);
@@ -825,7 +825,7 @@ public class DFOverlay:JObject
 			messageText.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(151864),EmbeddedResourceLoader.ste(151868),(float)EmbeddedResourceLoader.bxn(151872),(float)EmbeddedResourceLoader.bxn(151876)));
 			messageText.SetAlignmentRight();
 			messageText.SetSize(new Vector4((float)EmbeddedResourceLoader.bxn(151880),(float)EmbeddedResourceLoader.bxn(151884),(float)EmbeddedResourceLoader.bxn(151888),(float)EmbeddedResourceLoader.bxn(151892)));
-			messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(151896));
+			messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(151896));
 			messageScroll.OnLayoutChanged();
 			messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151900)!=0);
 			messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(151904)!=0);
@@ -854,7 +854,7 @@ public class DFOverlay:JObject
 		messageText.SetPosition(new Vector4((float)EmbeddedResourceLoader.bxn(151956),EmbeddedResourceLoader.ste(151960),(float)EmbeddedResourceLoader.bxn(151964),(float)EmbeddedResourceLoader.bxn(151968)));
 		messageText.SetAlignmentRight();
 		messageText.SetSize(new Vector4((float)EmbeddedResourceLoader.bxn(151972),(float)EmbeddedResourceLoader.bxn(151976),(float)EmbeddedResourceLoader.bxn(151980),(float)EmbeddedResourceLoader.bxn(151984)));
-		messageScroll.__nbfce63de1d968e6fe96eeff1((float)EmbeddedResourceLoader.bxn(151988));
+		messageScroll.SetContentMinLength((float)EmbeddedResourceLoader.bxn(151988));
 		messageScroll.OnLayoutChanged();
 		messageTopMask.SetVisible(EmbeddedResourceLoader.bxn(151992)!=0);
 		messageBottomMask.SetVisible(EmbeddedResourceLoader.bxn(151996)!=0);
@@ -1395,7 +1395,7 @@ public class DFOverlay:JObject
 		int ownedIndex=EmbeddedResourceLoader.bxn(152568);
 		if (soulCounts[soulIndex]>EmbeddedResourceLoader.bxn(152572)) ownedIndex=soulIndex;
 		int slot=EmbeddedResourceLoader.bxn(152576);
-		for (;slot<soulSlots.Length; slot+=EmbeddedResourceLoader.bxn(152580)) soulSlots[slot].__n2547229950bffa02f70e91b2(slot,soulCounts[slot]);
+		for (;slot<soulSlots.Length; slot+=EmbeddedResourceLoader.bxn(152580)) soulSlots[slot].set_tier_count(slot,soulCounts[slot]);
 		if (ownedIndex>=EmbeddedResourceLoader.bxn(152584))
 		{
 			string[] args=new string[EmbeddedResourceLoader.bxn(152588)];

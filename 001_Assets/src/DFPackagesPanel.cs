@@ -527,7 +527,7 @@ public partial class DFPackagesPanel : JObject
 
                         buy_btn.SetPosition(new Vector4(EmbeddedResourceLoader.bxn(153668), EmbeddedResourceLoader.bxn(153672), rect.x, rect.y));
                         buy_btn.SetSize(new Vector4(EmbeddedResourceLoader.bxn(153676), EmbeddedResourceLoader.bxn(153680), rect.z, rect.w));
-                        buy_btn.__nea7fdfd6d2012ffacd12ee8d(EmbeddedResourceLoader.ste(153684));
+                        buy_btn.SetHighlightAlpha(EmbeddedResourceLoader.ste(153684));
                         if (this.m_is_showing)
                         {
                             buy_btn.SetVisible(EmbeddedResourceLoader.bxn(153688) != 0);
@@ -551,7 +551,7 @@ public partial class DFPackagesPanel : JObject
                         rect = this.get_package_res_property(to_dictionary(layout[SecondaryResourceLoader.bxs(192873)]), sprite);
                         detail_btn.SetPosition(new Vector4(EmbeddedResourceLoader.bxn(153708), EmbeddedResourceLoader.bxn(153712), rect.x, rect.y));
                         detail_btn.SetSize(new Vector4(EmbeddedResourceLoader.bxn(153716), EmbeddedResourceLoader.bxn(153720), rect.z, rect.w));
-                        detail_btn.__nea7fdfd6d2012ffacd12ee8d(EmbeddedResourceLoader.ste(153724));
+                        detail_btn.SetHighlightAlpha(EmbeddedResourceLoader.ste(153724));
                         if (this.m_is_showing)
                             detail_btn.SetVisible(EmbeddedResourceLoader.bxn(153728) != 0);
                         else

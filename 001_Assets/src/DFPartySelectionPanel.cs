@@ -69,7 +69,6 @@ public class DFPartySelectionPanel : JObject {
 		return availableIds;
 	}
 
-	public virtual System.Collections.Generic.List<int> __n6783d71fbecc145cea1e746d() { return getPartyMembers(); }
 
 	private void AddPortrait(int i, DFHeroPortrait hp){ 
 		Core.TutorialTrack ag = this.DataSource;

@@ -694,11 +694,11 @@ public partial class DFPartySkill : JObject
             }
             executed = EmbeddedResourceLoader.bxn(157340) != 0;
             bool critical = RollCritical(step);
-            boardMaster.GetHitManager().__n8bac5e2264527776efce144e(hitEffectIndex);
+            boardMaster.GetHitManager().SetComboOverride(hitEffectIndex);
             int[] damages = new int[EmbeddedResourceLoader.bxn(157344)];
             damages[EmbeddedResourceLoader.bxn(157348)] = damage;
             targets[i].Apply(damages, critical, null, null, EmbeddedResourceLoader.bxn(157352) != 0, SecondaryResourceLoader.bxs(8776));
-            boardMaster.GetHitManager().__n8bac5e2264527776efce144e(EmbeddedResourceLoader.bxn(157356));
+            boardMaster.GetHitManager().SetComboOverride(EmbeddedResourceLoader.bxn(157356));
         }
         return executed;
     }

@@ -374,7 +374,7 @@ public partial class DFSkillTreePanel : JObject {
                 }
                 node_button.__n51b05cecae8a29507731d305((can_press != 0));
                 required = EmbeddedResourceLoader.bxn(190657) != 0;
-                node_button.__n1347c120e654db31caff99d4();
+                node_button.RefreshState();
             }
             else
             {
@@ -386,7 +386,7 @@ public partial class DFSkillTreePanel : JObject {
                     can_press = ((this.mgr_working ? 1 : 0) == EmbeddedResourceLoader.bxn(190677));
                 }
                 node_button.__n51b05cecae8a29507731d305(can_press);
-                node_button.__n1347c120e654db31caff99d4();
+                node_button.RefreshState();
             }
 
         }
@@ -403,7 +403,7 @@ public partial class DFSkillTreePanel : JObject {
                 can_press = ((this.mgr_working ? 1 : 0) == EmbeddedResourceLoader.bxn(190709));
             }
             node_button.__n51b05cecae8a29507731d305(can_press);
-            node_button.__n1347c120e654db31caff99d4();
+            node_button.RefreshState();
         }
 
         DFRewardItem reward_item = (DFRewardItem)(node.FindByPath(SecondaryResourceLoader.bxs(122317)));
@@ -769,7 +769,7 @@ public partial class DFSkillTreePanel : JObject {
         }
 
         level_max_skill_name_text.SetText(sp_tooltip_text);
-        level_max_skill_area_content.__nbfce63de1d968e6fe96eeff1(y_offset);
+        level_max_skill_area_content.SetContentMinLength(y_offset);
         level_max_skill_area_content.OnLayoutChanged();
         level_max_skill_area_content.SetScrollValue((float)EmbeddedResourceLoader.bxn(191297));
     }

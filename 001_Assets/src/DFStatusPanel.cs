@@ -507,7 +507,7 @@ public class DFStatusPanel : JObject
 	{
 		((JObject) d).__nddab094fcd1ca5f66239f6c3 ((ICallable) new CompilerGenerated.VoidCallback (() =>
 			{
-				((DFButton2) d).__nb510c64b17df277c0c58beaf ();
+				((DFButton2) d).ResetPressedState ();
 				lobbyMaster.__ne943419b8fb3d5804468fa99 (c);
 			}));
 	}
@@ -836,7 +836,7 @@ public class DFStatusPanel : JObject
 			soul.SetHighlight (true);
 		else
 			soul.SetHighlight (false);
-		((DFButton2) soul).__nb510c64b17df277c0c58beaf ();
+		((DFButton2) soul).ResetPressedState ();
 		((DFButton2) soul).__n1e41fa5a397c649fafed65ef ((ICallable) new CompilerGenerated.VoidCallback (() =>
 			{
 				if (selectMode)

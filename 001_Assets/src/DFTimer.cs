@@ -43,9 +43,6 @@ public class DFTimer : JObject {
     nowTimes_ = -1.0f;
   }
   
-  public virtual void __ncc0b9653e532357d0b429267(int sec, Boo.Lang.ICallable value) { StartTimer(sec, value); }
-  public virtual void __n2583dcdf9a5bc052725a4080() { Pause(); }
-  public virtual void __nbde583c6025e52bb807ba83d(int second, UnityEngine.Color color) { ShowMilliseconds(second, color); }
 
   public virtual void Resume() {
     isCountDown_ = false;

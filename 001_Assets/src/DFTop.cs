@@ -252,7 +252,7 @@ public class DFTop : JObject
 
   internal void OnSecondaryButtonClicked()
   {
-    this.dungeonMaster.__naf2c6f1512d1cabedeaf129e();
+    this.dungeonMaster.ToggleLock();
   }
 
   internal void OnChattingOpened()

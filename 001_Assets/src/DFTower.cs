@@ -495,7 +495,7 @@ public class DFTower : JObject
 			this.AddEffect(new Core.ShakeTween(new Vector4(0, 0, 0, 0), 0.2f));
 
 		var _P = app.GetMiniPartyPanel();
-		_P.__n2751ace98fdfea0715fcedab("Tab1", new CompilerGenerated.VoidCallback(challenge_start));
+		_P.ShowSelectableEntry("Tab1", new CompilerGenerated.VoidCallback(challenge_start));
 
         app.PushCallback(new CompilerGenerated.VoidCallback(() =>
         {
@@ -559,7 +559,7 @@ public class DFTower : JObject
                         
                         if (floor_data_ != null)
                         {
-		                        Core.PlayerProgress.mbt().__nb80d00ff2021d295c1d7ac48(_B, battle_key);
+		                        Core.PlayerProgress.mbt().QueueStep(_B, battle_key);
                             this.app.StartGameAction(floor_data_, (string)null);
                         }
                         else

@@ -256,7 +256,7 @@ public partial class DFWorldMap : JObject
 		mapSprite.SetPosition(new Vector4(EmbeddedResourceLoader.bxn(208967), EmbeddedResourceLoader.bxn(208971), EmbeddedResourceLoader.bxn(208975), -Mathf.Max((mapSize.y - uiSize.y) / EmbeddedResourceLoader.ste(208979), (float)EmbeddedResourceLoader.bxn(208983))));
 		mapSprite.SetOffset(mapOffset);
 		uiContent.SetSize(new Vector4(EmbeddedResourceLoader.bxn(208987), EmbeddedResourceLoader.bxn(208991), mapSize.x, mapSize.y));
-		uiScrollArea.__nbfce63de1d968e6fe96eeff1(mapSize.y);
+		uiScrollArea.SetContentMinLength(mapSize.y);
 		uiScrollArea.OnLayoutChanged();
 
 		JSprite markerSprite = null;
@@ -602,7 +602,7 @@ public partial class DFWorldMap : JObject
 		mapSprite.SetPosition(textureCroppingCoordinates);
 		mapSprite.SetOffset(new Vector2(EmbeddedResourceLoader.bxn(209791), EmbeddedResourceLoader.bxn(209795)));
 		uiContent.SetSize(new Vector4(EmbeddedResourceLoader.bxn(209799), EmbeddedResourceLoader.bxn(209803), uiSize.x, uiSize.y));
-		uiScrollArea.__nbfce63de1d968e6fe96eeff1(mapSize.y);
+		uiScrollArea.SetContentMinLength(mapSize.y);
 		uiScrollArea.OnLayoutChanged();
 		uiScrollArea.SetScrollValue((float)EmbeddedResourceLoader.bxn(209807));
 		uiScrollArea.DisableSwipe();
@@ -682,7 +682,7 @@ public partial class DFWorldMap : JObject
 		mapSprite.SetPosition(textureCroppingCoordinates);
 		mapSprite.SetOffset(new Vector2(EmbeddedResourceLoader.bxn(209963), EmbeddedResourceLoader.bxn(209967)));
 		uiContent.SetSize(new Vector4(EmbeddedResourceLoader.bxn(209971), EmbeddedResourceLoader.bxn(209975), uiSize.x, uiSize.y));
-		uiScrollArea.__nbfce63de1d968e6fe96eeff1(mapSize.y);
+		uiScrollArea.SetContentMinLength(mapSize.y);
 		uiScrollArea.OnLayoutChanged();
 		uiScrollArea.SetScrollValue((float)EmbeddedResourceLoader.bxn(209979));
 		uiScrollArea.DisableSwipe();
@@ -772,7 +772,7 @@ public partial class DFWorldMap : JObject
 		mapSprite.SetPosition(new Vector4(EmbeddedResourceLoader.bxn(210167), EmbeddedResourceLoader.bxn(210171), EmbeddedResourceLoader.bxn(210175), -Mathf.Max((mapSize.y - uiSize.y) / EmbeddedResourceLoader.ste(210179), (float)EmbeddedResourceLoader.bxn(210183))));
 		mapSprite.SetOffset(new Vector2(EmbeddedResourceLoader.bxn(210187), EmbeddedResourceLoader.bxn(210191)));
 		uiContent.SetSize(new Vector4(EmbeddedResourceLoader.bxn(210195), EmbeddedResourceLoader.bxn(210199), mapSize.x, mapSize.y));
-		uiScrollArea.__nbfce63de1d968e6fe96eeff1(mapSize.y);
+		uiScrollArea.SetContentMinLength(mapSize.y);
 		uiScrollArea.OnLayoutChanged();
 		JSprite child = null;
 		int num = EmbeddedResourceLoader.bxn(210203);

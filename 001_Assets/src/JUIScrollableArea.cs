@@ -147,5 +147,4 @@ public class JUIScrollableArea : JObject
 	public virtual void SetContentHeight(float len) { SetContentMinLength(len) ; }
 	public virtual void SetContentLength(float len) { SetContentMinLength(len) ; }
 	public virtual void RefreshScrollViewSize(float len) { SetContentMinLength(len) ; }
-	public virtual void __nbfce63de1d968e6fe96eeff1(float len) { SetContentMinLength(len) ; }
 } ;

@@ -1432,7 +1432,6 @@ namespace Core
 			State[SecondaryResourceLoader.GetString(143088)] = key;
 		}
 
-		public void __nb80d00ff2021d295c1d7ac48(StepRecord record, string key) { QueueStep(record, key); }
 
 		public void SetHasRequests(bool value) { State[SecondaryResourceLoader.GetString(143104)] = value ? Math.Max(1, Int(SecondaryResourceLoader.GetString(143104))) : 0; }
 
