@@ -147,8 +147,8 @@ public partial class DFBoardCharacter : DFTarget
 				for ( int j = 0; j < matches.Count; j++ ) 
 				{
 					string c = matches[ j ].Groups[ 1 ].Value;
-					float x = float.Parse( matches[ j ].Groups[ 2 ].Value );
-					float y = float.Parse( matches[ j ].Groups[ 3 ].Value );
+					float x = float.Parse( matches[ j ].Groups[ 2 ].Value, System.Globalization.CultureInfo.InvariantCulture );
+					float y = float.Parse( matches[ j ].Groups[ 3 ].Value, System.Globalization.CultureInfo.InvariantCulture );
 					sCHARACTER_PIECE_LOCATIONS_BY_NAME[ c ] = new Vector2( x, y );
 				}
 			}
@@ -1095,7 +1095,7 @@ public partial class DFBoardCharacter : DFTarget
 				float num5 = magnitude - c;
 				if ( num5 > (float) 0 ) vector3 += new Vector4( 0f, 0f, vector4.x * num5, vector4.y * num5 );
 				
-				controlled_time_ = num6 + old_controlled_time_;
+				controlled_time_ = num6;
 
 				monster_target_.Play
 				(
@@ -1186,7 +1186,7 @@ public partial class DFBoardCharacter : DFTarget
 
 			if ( text_flash_time_ > text_flash_timer_ )
 			{
-				( (JObject) this ).SetOffset( new Vector2( 0f, 0f ) );
+				( (JObject) character_anim_ ).SetOffset( new Vector2( 0f, 0f ) );
 				is_text_flashing_ = false;
 				character_anim_.SetColor( new Color( 1f, 1f, 1f ) * ( this.draw_color_ ) );
 				if ( is_stored_magic_sounds_ )
@@ -1306,7 +1306,8 @@ public partial class DFBoardCharacter : DFTarget
 		float old_v = this.draw_color_;
 		this.draw_color_ = p_new_v;
 
-		character_anim_.SetColor( character_anim_.GetColor() * p_new_v / old_v );
+		if ( old_v == 0f ) character_anim_.SetColor( new Color( 1f, 1f, 1f ) * p_new_v );
+		else character_anim_.SetColor( character_anim_.GetColor() * p_new_v / old_v );
 	}
 
 	public virtual void StartHopping()
@@ -1752,13 +1753,13 @@ public partial class DFBoardCharacter : DFTarget
 
 	public override void Show()
 	{
-		is_scaling_major_ = false;
+		is_scaling_major_ = true;
 		if ( (bool) (Object) targeting_arrow_ ) ( (JObject) targeting_arrow_ ).SetVisible( false );
 	}
 
 	public override void Hide()
 	{
-		is_scaling_major_ = true;
+		is_scaling_major_ = false;
 		if ( (bool) (Object) targeting_arrow_ ) ( (JObject) targeting_arrow_ ).SetVisible( false );
 	}
 
@@ -1835,7 +1836,7 @@ public partial class DFBoardCharacter : DFTarget
 		if ( aura_sprites_ == null ) return;
 		
 		float num = t / 4f * 2f;
-		float a = 360f / aura_sprites_.Length;
+		float a = 360f / aura_sprites_.Length * Mathf.Deg2Rad;
 		float num3 = 18f;
 		float num4 = 16f;
 		float num5 = 32f;

@@ -263,7 +263,7 @@ public class DFCostumeBannerPanel : JObject {
         System.Text.RegularExpressions.MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(fontName, pattern);
         if ((matches != null)) {
             if ((matches.Count > ((int)(0))))
-                baseSize = float.Parse(matches[((int)(0))].Groups[((int)(1))].Value);
+                baseSize = float.Parse(matches[((int)(0))].Groups[((int)(1))].Value, System.Globalization.CultureInfo.InvariantCulture);
         }
         float scaledSize = baseSize;
 

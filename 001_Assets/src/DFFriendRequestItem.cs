@@ -56,7 +56,7 @@ public class DFFriendRequestItem : JObject
     }
     public virtual void setNameColor(UnityEngine.Vector4 color)
     {
-        ((JObject)uname).SetPosition(color);
+        uname.SetBaseColor((UnityEngine.Color)color);
     }
     public virtual void SetSelected(bool visible)
     {

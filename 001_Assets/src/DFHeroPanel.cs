@@ -375,7 +375,7 @@ public class DFHeroPanel : JObject
 		pool.margin_ = new Vector2(3f, num4 - 5f);
 		rowLabels[0].SetPosition(new Vector4(-40f, 40f, 60f, -30f));
 		rowLabels[0].SetVisible(true);
-		string[] array = new string[7] { "Equipped : {0}/{1}", "Equipped : {0}/{1}\nDPS : {2}/1", "Equipped : {0}/{1}\nNo DPS", "Equipped : {0}/{1}\nNo HP", "Equipped : {0}/{1}\nNo STR", "Equipped : {0}/{1}\nNo INT", "Equipped : {0}/{1}\nNo VIT" };
+		string[] array = new string[7] { "Equipped : {0}/{1}", "Equipped : {0}/{1}\nDPS", "Equipped : {0}/{1}\nNo DPS", "Equipped : {0}/{1}\nNo HP", "Equipped : {0}/{1}\nNo STR", "Equipped : {0}/{1}\nNo INT", "Equipped : {0}/{1}\nNo VIT" };
 		for (int j = 0; j < 7; j++)
 		{
 			List<TutorialStep> list4 = new List<TutorialStep>();

@@ -194,9 +194,13 @@ public partial class DFNetwork : MonoBehaviour
 		{
 			serverPort = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(a[SecondaryResourceLoader.bxs(178476)]);
 		}
-		baseUrl = "http://" + baseHost + ":" + basePort;
-		gameUrl = SecondaryResourceLoader.bxs(20163) + baseHost + ":" + gamePort;
-		serverUrl = "http://" + serverHost + ":" + serverPort;
+		if (a.ContainsKey("ssl"))
+		{
+			logRequests = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(a["ssl"]);
+		}
+		baseUrl = (logRequests ? "https://" : "http://") + baseHost + ":" + basePort;
+		gameUrl = (logRequests ? "https://" : SecondaryResourceLoader.bxs(20163)) + baseHost + ":" + gamePort;
+		serverUrl = (logRequests ? "https://" : "http://") + serverHost + ":" + serverPort;
 	}
 	
 	public virtual void LoadSettings()
@@ -286,8 +290,8 @@ public partial class DFNetwork : MonoBehaviour
 		string text3 = gameUrl;
 		if (a.ContainsKey(SecondaryResourceLoader.bxs(178966)))
 		{
-			text2 = "http://" + (a[SecondaryResourceLoader.bxs(178966)] as string) + ":" + basePort;
-			text3 = SecondaryResourceLoader.bxs(20163) + (a[SecondaryResourceLoader.bxs(178966)] as string) + ":" + gamePort;
+			text2 = (logRequests ? "https://" : "http://") + (a[SecondaryResourceLoader.bxs(178966)] as string) + ":" + basePort;
+			text3 = (logRequests ? "https://" : SecondaryResourceLoader.bxs(20163)) + (a[SecondaryResourceLoader.bxs(178966)] as string) + ":" + gamePort;
 			a.Remove(SecondaryResourceLoader.bxs(178966));
 		}
 		if (!a.ContainsKey("date_"))
@@ -1792,18 +1796,18 @@ public partial class DFNetwork : MonoBehaviour
 				object[] array = args;
 				int index = 0;
 				string[] array2 = new string[1];
-				array2[0] = a;
+				array2[0] = currentContext;
 				array[index] = array2;
 				int fv = socketIOConnection.Emit(str, args);
 			}
 			else
 			{
-				pendingContexts.Add(a);
+				pendingContexts.Add(currentContext);
 			}
 		}
 		else
 		{
-			pendingContexts.Add(a);
+			pendingContexts.Add(currentContext);
 		}
 	}
 	

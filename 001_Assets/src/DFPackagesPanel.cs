@@ -1022,7 +1022,7 @@ public partial class DFPackagesPanel : JObject
         if (matchCollection != null)
             if (matchCollection.Count > EmbeddedResourceLoader.bxn(154260))
                 num4 = float.Parse(matchCollection[EmbeddedResourceLoader.bxn(154264)].Groups[
-                    EmbeddedResourceLoader.bxn(154268)].Value);
+                    EmbeddedResourceLoader.bxn(154268)].Value, System.Globalization.CultureInfo.InvariantCulture);
 
         var num5 = num4;
         if (!(num3 <= EmbeddedResourceLoader.bxn(154272)))

@@ -436,7 +436,7 @@ public partial class DFPerfectController : JObject
                     Controller.rotationStarted = false;
                     return YieldDefault(1);
                 }
-                Controller.HideMarker();
+                Controller.ShowMarker();
             rotate:
                 if (Elapsed < 1f && Controller.rotationStarted)
                 {
@@ -445,7 +445,7 @@ public partial class DFPerfectController : JObject
                     return Yield(2, null);
                 }
                 Controller.markers[0].transform.localRotation = UnityEngine.Quaternion.identity;
-                Controller.ShowMarker();
+                Controller.HideMarker();
                 Controller.rotationStarted = false;
                 return YieldDefault(1);
             resume2:
@@ -1217,7 +1217,7 @@ public partial class DFPerfectController : JObject
                 Marker = Controller.markers[Index];
                 Position = Target.GetSprite().cachedTransform.position;
                 Marker.transform.position = Position;
-                Controller.HideMarker();
+                Controller.ShowMarker();
                 Timer = 0f;
             pulse:
                 if (Timer < 0.5f)
@@ -1227,7 +1227,7 @@ public partial class DFPerfectController : JObject
                     return Yield(2, null);
                 }
                 Marker.transform.localScale = UnityEngine.Vector3.one;
-                Controller.ShowMarker();
+                Controller.HideMarker();
                 return YieldDefault(1);
             resume2:
                 Timer += UnityEngine.Time.deltaTime;

@@ -233,12 +233,12 @@ public partial class DFPerfectController : JObject
 
 	internal void ShowMarker()
 	{
-		markers[0].SetActive(value: false);
+		markers[0].SetActive(value: true);
 	}
 
 	internal void HideMarker()
 	{
-		markers[0].SetActive(value: true);
+		markers[0].SetActive(value: false);
 	}
 
 	private int CompareCharDiff(CharDiff left, CharDiff right)

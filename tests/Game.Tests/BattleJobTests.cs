@@ -140,6 +140,8 @@ public class BattleJobTests
                 Assert.DoesNotContain(1, Numbers(board)); // one hit shows no combo count (the hits here have more digits)
             }
             Assert.True(host.Run(() => Party().__n843c31b0edd6b40adaecd13c(0) < full, 20));
+            host.Run(() => false, 0.2);
+            Assert.All(board.GetAliveCharacters(), c => Assert.Equal(Vector2.zero, c.GetBodySprite().offset3)); // the hit's shake over
             int attack = Mathf.Max(1, monster.GetMonsterData().GetConfig().GetAttack());
             Assert.Equal(full - attack, (int)Party().__n843c31b0edd6b40adaecd13c(0));
             DFPartyHPMeter plate = (DFPartyHPMeter)Master().FindByPath(S(102558) + "/" + S(13700) + "/" + S(13826));

@@ -71,6 +71,10 @@ public class FrameworkTests
         TestScene.Run(0.5f);
         Assert.Equal(0f, panel.GetAlpha());
         Assert.Equal(1, done.Count);
+        panel.AddEffect(new SpriteFadeTween(0f, 1f, 1f)); // a fade cleared halfway ends at its target
+        TestScene.Run(0.25f);
+        panel.ClearEffects();
+        Assert.Equal(1f, panel.GetAlpha());
     }
 
     [Fact]

@@ -175,11 +175,11 @@ public class ServiceJobTests
     }
 
     // A8: the lobby joins the guild's chat context on the socket; the notice that the server holds comes on connect
-    // and shows on the ticker, which hides itself again.
+    // and shows on the ticker, which hides itself again. A context left (null) goes back to the player's invasion.
     [Fact]
     public void A8_SocketCarriesTheGuildContextAndShowsTickerNotices()
     {
-        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\"").Replace("Welcome to Dungeon Finder!", "Maintenance at 05:00"));
+        using StartHost host = new StartHost(seedJson: StartHost.Seed("guildId", "\"101\"", "invasion", "\"inv_3\"").Replace("Welcome to Dungeon Finder!", "Maintenance at 05:00"));
         host.Lobby();
         SocketIOConnection socket = GameObject.Find("SocketIOConnection").GetComponent<SocketIOConnection>();
         Assert.True(socket.Ready);
@@ -187,6 +187,8 @@ public class ServiceJobTests
         DFNoticePanel notice = DFNoticePanel.GetInstance();
         Assert.Equal("Maintenance at 05:00", ((JDynamicText)notice.FindByPath("UINoticePanel/NoticeText")).GetText());
         Assert.True(host.Run(() => !notice.visible_, 10));
+        DFNetwork.GetInstance().EmitSocketEventC(null); // as the guild left does
+        Assert.Contains(socket.Sent, m => m.eventName == "context" && ((string[])m.args[0])[0] == "inv_3");
     }
 
     // A9: the lobby plays its music looped at the clip's own volume; the settings' sound button stops it and saves

@@ -458,15 +458,16 @@ public class SocialJobTests
     // S8: the lobby's arena button shows the player's score, record and rank, its entries (stamina) and the opponents
     // of the answer, each with its score; a row with no opponent is left empty and can't be challenged. The first
     // challenged, its items listed (back slides them off the arena; challenged again), the attack item taken (its
-    // icon, its gold off the gold shown) and confirmed, the battle starts with the item paid and applied (against a
-    // hero of level 7: the board is laid out by the parties' size), the preset seated (a fourth hero left out); its leave
-    // prompt tells a loss, cancelled; won, its result's continue tells the win and goes back to the lobby, where the
-    // arena shows an entry spent.
+    // icon, its gold off the gold shown) and confirmed, the battle starts with the item paid and applied (against
+    // heroes of level 14: the board is laid out by the parties' size), the preset seated (a fourth hero left out); the
+    // strikes go to the hero that the turn marked; its leave prompt tells a loss, cancelled; won, its result's continue
+    // tells the win and goes back to the lobby, where the arena shows an entry spent.
     [Fact]
     public void S8_ArenaShowsTheRecordAndTheOpponents()
     {
         JsonObject seed = (JsonObject)JsonNode.Parse(StartHost.Seed("pvp", "{\"winCount\":4,\"lossCount\":2}", "parties", "[[1,2,3],[1],[1]]"));
-        seed["players"][1]["heroes"][0]["pc"] = 7; // Rival's first hero of level 7
+        seed["players"][1]["heroes"][0]["pc"] = 14; // Rival's heroes of level 14
+        seed["players"][1]["heroes"][1]["pc"] = 14;
         for (int oc = 2; oc <= 5; oc++) ((JsonArray)seed["players"][2]["heroes"]).Add(JsonNode.Parse("{\"oc\":" + oc + ",\"qs\":1,\"rc\":1,\"pc\":1,\"ec\":0}"));
         seed["players"][2]["parties"][0] = JsonNode.Parse("[1,2,3,4,5]"); // Helper's party of five
         ((JsonArray)seed["players"][0]["heroes"]).Add(JsonNode.Parse("{\"oc\":4,\"qs\":1,\"rc\":1,\"pc\":9,\"ec\":0}")); // a hero outside the preset
@@ -504,6 +505,7 @@ public class SocialJobTests
             Assert.Equal(new[] { 1, 2, 3 }, BattleJobTests.Party().__n3dae53a9e8006ebb10e79532().Select(h => h.getId()));
             Assert.Equal(3, board.GetAliveCharacters().Length); // the preset seated
             Assert.Equal(4900, PlayerProgress.mbt().GetGold());
+            Assert.Same(board.GetTargets().OrderBy(t => t.GetCount()).First(), board.FindNearestTarget()); // the strikes go to the weaker hero, the one the turn marked
             host.Tap(BattleJobTests.Master().GetTop().GetMainButton());
             Assert.Equal("Leave the battle? It counts as a loss.", Answer(host, 190462, S(190515) + "/" + S(15582), 16373));
             Play(host, board, () => StartHost.Shown(Title()), 2, 3);

@@ -1,6 +1,7 @@
 // The start jobs (A1 start, A2 two accounts, A3 title errors, A4 new player, A7 network failure) run as the
 // player runs them: the title scene built by the player's PlayerScenes, its frame loop, against the stand-in
 // game server on a free 127.0.0.1 port.
+using System.Collections.Generic;
 using System.Linq;
 using Core;
 using UnityEngine;
@@ -19,6 +20,10 @@ public class StartTests
             Assert.NotNull(PlayerProgress.mbt().GetSessionUUID()); // the login's session, kept for the analytics hits
             Assert.Equal("Finder", PlayerHost.LobbyLabel(160911, 160934));
             Assert.Equal("3", PlayerHost.LobbyLabel(160968, 160991));
+            DFNetwork network = DFNetwork.GetInstance(); // the server settings' ssl switch (off for the stand-in) sends the requests over https
+            network.ApplyConfig(new Dictionary<string, object> { { "ssl", true } });
+            Assert.Equal("https", network.BuildSignedRequest(new Dictionary<string, object> { { "action", "get_session" } }).uri.Scheme);
+            network.ApplyConfig(new Dictionary<string, object> { { "ssl", false } });
         }
     }
 

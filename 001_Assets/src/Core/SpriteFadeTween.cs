@@ -28,5 +28,9 @@ namespace Core {
 			if (!(_ftime < fDuration_))
 				Complete();
 		}
+
+		protected override void OnFinish() {
+			OnUpdate(fDuration_, 0);
+		}
 	}
 }
