@@ -1,5 +1,6 @@
 // One test a shop and growth job (P1-P8 in JOBS.md): the program started the player's way (StartHost: title,
 // game scene, lobby), the job's opener tapped, the stand-in server answering from its seed.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -101,11 +102,11 @@ public class ShopJobTests
     {
         return "{\"" + S(99771) + "\":{\"en\":\"" + image + "\",\"" + S(99896) + "\":{\"" + S(95456) + "\":{\"" + S(95472) + "\":" + x + ",\""
             + S(95475) + "\":160,\"" + S(3374) + "\":200,\"" + S(95478) + "\":60},\"" + S(95367) + "\":{\"" + S(95472) + "\":300,\"" + S(95475)
-            + "\":150}}},\"" + S(182953) + "\":\"" + uuid + "\",\"" + S(99784) + "\":" + no + "," + price + ",\"" + S(17266) + "\":" + gives + "}";
+            + "\":150},\"" + S(95378) + "\":{\"" + S(95472) + "\":300,\"" + S(95475) + "\":100}}},\"" + S(182953) + "\":\"" + uuid + "\",\"" + S(99784) + "\":" + no + "," + price + ",\"" + S(17266) + "\":" + gives + "}";
     }
 
     // P2: the header's claim button asks for the package table and opens the package shop, a row a package with its
-    // banner and price; a package priced in gems is confirmed and bought from the server (its gems taken, its gold
+    // banner, price and buy text (on a comma-decimal device too); a package priced in gems is confirmed and bought from the server (its gems taken, its gold
     // given and shown, the table asked for again once that is closed); a real-money package (the store's price) stops at
     // the billing stand-in, unpaid: its message, no request. (The two layouts differ: a row's buttons are hit at their place in
     // the row.)
@@ -119,10 +120,15 @@ public class ShopJobTests
             CachedImage("pack1.png");
             CachedImage("pack2.png");
             DFLobbyMaster lobby = host.Lobby();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a device with a comma decimal separator
             host.Tap(lobby.FindByPath(S(161306) + "/" + S(161543)));
             JObject shop = lobby.GetPackagesPanel();
             JObject rows = shop.FindByPath(S(95308) + "/UIScrollView/Panel");
             Assert.True(host.Run(() => shop.IsActiveAndVisible() && rows.FindChild("Item_1").IsVisible(), 15));
+            string buy = Text(rows, "Item_1/" + S(192767) + "/" + S(95378));
+            CultureInfo.CurrentCulture = culture;
+            Assert.Equal("$5", buy); // the store's $4.99 read as 4.99
             Assert.Contains(host.Requests("fquest_demand_event"), l => l.Contains("-> 200"));
             JObject gemRow = rows.FindByPath("Item_0/" + S(192767));
             Assert.NotNull(((JSimpleSprite)gemRow.FindChild(S(95360))).GetSpriteRenderer().sprite); // its banner
